@@ -1,0 +1,31 @@
+using System.Xml.Serialization;
+
+namespace Rallato.Common.Appointment
+{
+    /// <summary>
+    /// The root element is NEWPAT_Rec, and each property becomes a child element of the same name,
+    /// so renaming a property changes the XML.
+    /// </summary>
+    [XmlRoot("NEWPAT_Rec")]
+    public class NewPatientInfo
+    {
+        public string LName { get; set; }
+        public string FName { get; set; }
+        public string MI { get; set; }
+        public string HPhone { get; set; }
+        public string MPhone { get; set; }
+        public string Email { get; set; }
+        public string Street1 { get; set; }
+        public string Street2 { get; set; }
+        public string City { get; set; }
+        public string ST { get; set; }
+        public string Zip { get; set; }
+        public int RefByType { get; set; }
+        public int RefByID { get; set; }
+
+        /// <summary>
+        /// XmlSerializer requires this public parameterless constructor.
+        /// </summary>
+        public NewPatientInfo() { }
+    }
+}

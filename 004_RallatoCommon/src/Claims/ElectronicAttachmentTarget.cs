@@ -1,0 +1,13 @@
+namespace Rallato.Common.Claims
+{
+    /// <summary>
+    /// Undefined is the implicit 0, so a default target matches no real target.
+    /// </summary>
+    public enum ElectronicAttachmentTarget
+    {
+        Undefined,
+        Claim,
+        Labcase,
+        VALDETIALabcase
+    }
+}

@@ -1,0 +1,46 @@
+using System.ComponentModel;
+
+namespace Rallato.Common.Documents
+{
+    /// <summary>
+    /// No_Orientation (0) and None (1) are distinct stored values. Both are shown to users and must
+    /// not be merged, and Left through Outer count on from 2.
+    /// </summary>
+    public enum EImageOrientation : byte
+    {
+        /// <summary>
+        /// No Orientation ("<No Orientation>")
+        /// </summary>
+        [Description("No Orientation")] No_Orientation = 0,
+
+        /// <summary>
+        /// None
+        /// </summary>
+        [Description("<None>")] None,
+
+        /// <summary>
+        /// Left
+        /// </summary>
+        [Description("Left Side of Mouth")] Left,
+
+        /// <summary>
+        /// Right
+        /// </summary>
+        [Description("Right Side of Mouth")] Right,
+
+        /// <summary>
+        /// Entire Mouth
+        /// </summary>
+        [Description("Entire Mouth")] EntireMouth,
+
+        /// <summary>
+        /// Inner
+        /// </summary>
+        [Description("Inner")] Inner,
+
+        /// <summary>
+        /// outer
+        /// </summary>
+        [Description("Outer")] Outer,
+    }
+}

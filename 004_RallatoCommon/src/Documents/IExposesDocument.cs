@@ -1,0 +1,7 @@
+namespace Rallato.Common.Documents
+{
+    public interface IExposesDocument
+    {
+        IDocument Document { get; }
+    }
+}

@@ -1,0 +1,51 @@
+namespace Rallato.Common
+{
+	/// <summary>
+	/// Numbering jumps from 22 to 30. Each member's number is explicit, so adding a member must not
+	/// reuse an existing value.
+	/// </summary>
+	public enum EPelneroModule : int
+	{
+		InvalidModule = 0,
+		Ledger = 1,
+		Office = 2,
+		FamilyFile = 3,
+		AppointmentBook = 4,
+		AppointmentList = 5,
+		Chart = 6,
+		PrintModule = 7,
+		CollectionManager = 8,
+		TxPlanManager = 9,
+		ReferralManager = 10,
+		TxPlanner = 11,
+		Perio = 12,
+		Presenter = 13,
+		DocumentCenter = 14,
+		PatientPicture = 15,
+		PatientQuestionnaire = 16,
+		SearchPayments = 17,
+		MoreInformation = 18,
+		QuickLabels = 19,
+		ListManager = 20,
+		BridaTo = 21,
+		OfficeJournal = 22,
+		EDex = 30,
+		PresenterShowMode = 31,
+		QuickLetter = 32,
+		LabCaseManager = 33,
+		PaymentAgreementManager = 34,
+		RecurringTaskManager = 35,
+		HealthHistory = 36,
+		ProviderCreditBalanceUtility = 37,
+		Prescriptions = 38,
+		DxPrint = 39,
+		ReportManager = 40,
+		SignatureManager = 41,
+		ContinuingCare = 42,
+		GuarantorNotes = 43,
+		ClaimsManager = 44,
+		ResourceCenter = 45,
+		UpdateManager = 46,
+		Installer = 47
+	}
+}

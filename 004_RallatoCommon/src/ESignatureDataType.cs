@@ -1,0 +1,14 @@
+namespace Rallato.Common
+{
+	#region enums
+	/// <summary>
+	/// Undefined is 0, so default-initialized data is not read as strokes or bitmap.
+	/// </summary>
+	public enum ESignatureDataType : int
+	{
+		Undefined = 0,
+		InkStrokes = 1,
+		Bitmap = 2
+	}
+	#endregion
+}

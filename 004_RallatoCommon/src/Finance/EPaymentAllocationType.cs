@@ -1,0 +1,15 @@
+namespace Rallato.Common.Finance
+{
+    /// <summary>
+    /// Values are explicit, with 0 as Undefined.
+    /// </summary>
+    public enum EPaymentAllocationType : int
+    {
+        Undefined = 0,
+        DoNotSplit_AttachToSpecificPatient = 1,
+        DoNotSplit_AttachToFamilyAccount = 2,
+        BySpecificPatient = 3,
+        ByAccount = 4,
+        ByMultiPatient = 5
+    }
+}

@@ -1,0 +1,29 @@
+namespace Rallato.Common.Progress
+{
+	/// <summary>
+	/// Flags for ProcedureCodes that add additional codes
+	/// </summary>
+	public enum EAdditionalCodesFlag : short
+	{
+		/// <summary>
+		/// No additional info
+		/// </summary>
+		NoAdditionInfo,
+		/// <summary>
+		/// Use first additional item for number of surfaces
+		/// </summary>
+		MapForNumberSurfaces,
+		/// <summary>
+		/// Each item is a separate map
+		/// </summary>
+		EachAdditionalMap,
+		/// <summary>
+		/// Mouth where items are teeth numbers
+		/// </summary>
+		MouthRangeTeeth,
+		/// <summary>
+		/// Mouth where each item defines selected teeth
+		/// </summary>
+		MouthRangeSelected
+	}
+}

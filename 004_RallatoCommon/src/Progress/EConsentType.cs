@@ -1,0 +1,15 @@
+namespace Rallato.Common.Progress
+{
+	/// <summary>
+	/// Summary description for EConsentType.
+	/// </summary>
+	public enum EConsentType
+	{
+		/// <summary>
+		/// Explicit numbers; zero means no consent type has been chosen.
+		/// </summary>
+		Undefined					= 0, 
+		TreatmentCaseConsent		= 1,
+		CreditCardConsent			= 2
+	}
+}

@@ -1,0 +1,22 @@
+namespace Rallato.Common.Progress
+{
+    /// <summary>
+    /// Types of procedure log items
+    /// </summary>
+	public enum EProcLogClass : byte
+	{
+		/// <summary>
+		/// Implicit values 0 to 9 by position; keep order, since values are stored as bytes.
+		/// </summary>
+		BalanceForward,
+		Payment,
+		Adjustment,
+		Insurance,
+		FinanceCharge,
+		PayBook,
+		Preauthor,
+        SpecialAdjustment,
+        LateCharge,
+        Procedure
+	}
+}

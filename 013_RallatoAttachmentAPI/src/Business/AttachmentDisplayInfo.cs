@@ -1,0 +1,17 @@
+using System.Drawing;
+
+using Rallato.Common.Claims;
+using Rallato.Common.Claims.Names;
+
+namespace Rallato.AttachmentAPI.Business
+{
+	/// <summary>
+	/// Callback run on one displayed attachment.
+	/// </summary>
+	public delegate void AttachmentOperation( IAttachmentDisplayInfo data );
+
+	/// <summary>
+	/// Produces an image of the attachment sized to maxSize.
+	/// </summary>
+	public delegate Image ThumbnailGetter( IAttachmentData rec, int maxSize );
+}

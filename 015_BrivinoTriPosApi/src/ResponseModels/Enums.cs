@@ -1,0 +1,140 @@
+using System.ComponentModel;
+
+namespace Brivino.TriPos.Api.ResponseModels
+{
+    public enum StatusCode
+    {
+        None,
+        Success,
+        Declined,
+        Approved,
+        Restart,
+        Failed,
+        HostError,
+        Timeout,
+        FailedVerification,
+        CardError,
+        UnknownCard,
+        UnsupportedCard,
+        DeviceError,
+        Cancelled,
+        ChipError,
+        PinPadError,
+        PinPadTimeout,
+        InvalidLane,
+        SwipedCardIsChipCapable,
+        ApprovedByMerchant,
+        ChipReaderError,
+        UseChipReader,
+        UseMagneticStripe,
+        CardRemoved,
+        CardBlocked,
+        CardNotSupported,
+        BadCard,
+        CandidateListEmpty,
+        IssuerAuthenticationFailed,
+        CardDataEncryptionNotEnabled,
+        ApprovedExceptCashback,
+        ApplicationBlocked
+    }
+
+    /// <summary>
+    /// Explicit values are response codes from the processor and must match them exactly. Unknown,
+    /// -1, lies outside that range and stands for an unmapped value.
+    /// </summary>
+    public enum ExpressResponseCode
+    {
+        Unknown = -1,
+        Approved = 0,
+        PartialApproval = 5,
+        DCCRequested = 7,
+        Declined = 20,
+        ExpiredCard = 21,
+        DuplicateAp = 22,
+        Duplicate = 23,
+        PickUpCard = 24,
+        CallIssuer = 25,
+        Undefinded = 90,
+        InvalidData = 101,
+        InvalidAccount = 102,
+        InvalidRequest = 103,
+        AuthFailed = 104,
+        NotAllowed = 105,
+        OutOfBalance = 120,
+        CommError = 1001,
+        HostError = 1002,
+        Error = 1009
+    }
+
+    /// <summary>
+    /// Explicit values correspond to host response codes. Gaps are intentional, and Unknown is -1.
+    /// </summary>
+    public enum HostResponseCode
+    {
+        Unknown = -1,
+        Approved = 0,
+        CallIssuer1 = 1,
+        CallIssuer2 = 2,
+        InvalidAccount = 3,
+        DeclinedPickUpCard = 4,
+        Declined = 5,
+        PartialApproval = 10,
+        InvalidRequest = 12,
+        InvalidAmount = 13,
+        InvalidCardInfo = 14,
+        StolenCard = 43,
+        Declined51 = 51,
+        ExpiredCard = 54,
+        InvalidPin = 55,
+        Duplicate = 94,
+        HostError = 96
+    }
+
+    /// <summary>
+    /// Ordinal values depend on declaration order, so members should not be inserted in the middle.
+    /// Description attributes give display names where present.
+    /// </summary>
+    public enum Drivers
+    {
+        Unknown,
+        [Description("Test Lane")]
+        Null,
+        [Description("Verifone Vx805")]
+        VeriFoneXpi,
+        VeriFoneCXpi,
+        VeriFoneFormAgentXpi,
+        Virtual,
+        [Description("Ingenico iPP320")]
+        IngenicoRba,
+        DebitNull,
+        GiftNull,
+        FinancialCardReadNull,
+        NullPinPadDoesNotSupportSignature,
+        NullPinPadReturnsContactlessMsd,
+        NullPinPadReturnsEncryptedContactlessMsd,
+        ConfigurableNull
+    }
+
+    /// <summary>
+    /// The signature data format tells how the returned signature bytes should be decoded.
+    /// </summary>
+    public enum SignatureFormats {
+        Unknown,
+        Ascii3Byte,
+        PointsBigEndian,
+        PointsLittleEndian
+    }
+
+    public enum SignatureStatusCode {
+        Unknown,
+        SignatureRequired,
+        SignaturePresent,
+        SignatureRequiredCancelledByCardholder,
+        SignatureRequiredNotSupportedByPinPad,
+        SignatureRequiredPinPadError,
+        SignatureNotRequiredByThresholdAmount,
+        SignatureNotRequiredByPaymentType,
+        SignatureNotRequiredByTransactionType,
+        SignatureRequiredButPromptSuppressedByMerchant,
+    }
+}

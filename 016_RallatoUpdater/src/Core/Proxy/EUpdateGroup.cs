@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace Rallato.Updater.Core.Proxy
+{
+    /// <summary>
+    /// Lists that an update can be shown under.
+    /// </summary>
+    public enum EUpdateGroup
+    {
+        [Description("Available")]
+        Available,
+        [Description("Suspended")]
+        Suspended,
+        [Description("Installed")]
+        Installed
+    }
+}

@@ -1,0 +1,13 @@
+namespace Rallato.Updater.Interfaces
+{
+    /// <summary>
+    /// Call Close when logging ends so the file is released.
+    /// </summary>
+    public interface ILogger
+    {
+        void Close();
+        void LogThis(string msg, bool addMoreSpacing);
+        
+        string LogFileName { get; }
+    }
+}

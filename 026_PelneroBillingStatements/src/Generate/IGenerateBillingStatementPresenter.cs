@@ -1,0 +1,10 @@
+namespace Pelnero.BillingStatements.Generate
+{
+    /// <summary>
+    /// Shows the generate dialog for a list of guarantors and a request.
+    /// </summary>
+    public interface IGenerateBillingStatementPresenter
+    {
+        void Present(GenerateBillingStatementsGuarantorListRequest guarantorListRequest, GenerateBillingStatementsRequest request);
+    }
+}

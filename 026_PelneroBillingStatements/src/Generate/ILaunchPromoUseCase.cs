@@ -1,0 +1,10 @@
+namespace Pelnero.BillingStatements.Generate
+{
+    /// <summary>
+    /// Shows a promotional screen.
+    /// </summary>
+    public interface ILaunchPromoUseCase
+    {
+        void Execute();
+    }
+}

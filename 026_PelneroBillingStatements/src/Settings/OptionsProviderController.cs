@@ -1,0 +1,25 @@
+using Rallato.Common.QuickBill;
+using Brivino.Core;
+
+namespace Pelnero.BillingStatements.Settings
+{
+    public class OptionsProviderController
+    {
+        private readonly IQuickBillSettingsService settingsService;
+
+        public static IFactory<OptionsProviderController> Factory { get; set; }
+
+        public OptionsProviderController(IQuickBillSettingsService settingsService)
+        {
+            this.settingsService = settingsService;
+        }
+
+        /// <summary>
+        /// Sets the service's default delivery method; when it gets saved is up to the service.
+        /// </summary>
+        public void SaveDeliveryMethod(DeliveryMethod selectedDeliveryMethod)
+        {
+            settingsService.DefaultDeliveryMethod = selectedDeliveryMethod;
+        }
+    }
+}

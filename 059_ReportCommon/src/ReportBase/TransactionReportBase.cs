@@ -1,0 +1,33 @@
+using Report.Common.Properties;
+using System;
+using Rallato.Common.Finance;
+
+namespace Report.Common.ReportBase
+{
+    public abstract class TransactionReportBase
+    {
+        /// <summary>
+        /// Partly paid prefixes the part resource, giving a "part" form of the description.
+        /// </summary>
+        public static string BuildDescriptionForClaim(bool partiallyPaid, EPaymentType authStatus)
+        {
+            string partlyString = partiallyPaid ? Resources.Part : string.Empty;
+            switch (authStatus)
+            {
+                case EPaymentType.InsuranceCheck:
+                    return partlyString + Resources.InsuranceCheckPayment;
+
+                case EPaymentType.InsuranceElectronic:
+                    return partlyString + Resources.InsuranceElectronicPayment;
+
+                case EPaymentType.InsuranceCreditCard:
+                case EPaymentType.InsuranceCreditCardLocal:
+                    return partlyString + Resources.InsuranceCreditCardPayment;
+
+                // Only insurance payment types are allowed; any other type throws.
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Report.Common.Services
+{
+    public interface IHaveInactiveProperty : IHaveIdProperty
+    {
+        /// <summary>
+        /// Lets lists hide inactive entries.
+        /// </summary>
+        bool IsInactive { get; }
+    }
+}

@@ -1,0 +1,88 @@
+using Rallato.Common.Progress;
+using Rallato.POAssist;
+using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Misc.SelectPatient;
+using Rallato.Shared.Forms;
+using Rallato.Shared.Forms.SelectProvider;
+using System;
+using System.Runtime.InteropServices;
+
+namespace ValtaNix
+{
+	public class CommonForms
+	{
+		private CommonForms()
+		{
+		}
+
+		/// <summary>
+		/// Returns the chosen patient's identifier, or an empty string when nothing new is chosen
+		/// or an error occurs.
+		/// </summary>
+		public static string SelectPatient(string initalPatientGuid, [MarshalAs(UnmanagedType.U1)] bool guarantorMode)
+		{
+			bool flag = true;
+			Patient val = null;
+			bool flag2 = false;
+			int num = 0;
+			string text = "";
+			try
+			{
+				num = HelperStuff.ConvertGuidToPatId(initalPatientGuid);
+				val = new Patient(num);
+				if (guarantorMode == flag)
+				{
+					int guarantorId = num;
+					SelectGuarantor.Launch(ref guarantorId);
+					// Choosing the same guarantor as the start patient returns an empty string,
+					// not that patient.
+					if (num != guarantorId)
+					{
+						val.Select(guarantorId);
+						text = val.PatientIdentifier;
+					}
+				}
+				else if (SelectPatientForm.Launch(ref val, ref flag2, "") == SelectPatientForm.ReturnValueEnum.Selected && flag2 == flag)
+				{
+					text = val.PatientIdentifier;
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error launching select patient dialog : " + ex.Message);
+			}
+			return text;
+		}
+
+		public static void MoreInfo(string initalPatientGuid)
+		{
+			try
+			{
+				SelectPatientRecord selectPatientRecord = new SelectPatientRecord(HelperStuff.ConvertGuidToPatId(initalPatientGuid));
+				// A patient id of 0 means the GUID did not resolve, so no form is shown.
+				if (selectPatientRecord.PatientId != 0)
+				{
+					MoreInformationForm.Launch(selectPatientRecord);
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error launching more info dialog : " + ex.Message);
+			}
+		}
+
+		public static string SelectProvider(string initialProvider)
+		{
+			string result = "";
+			try
+			{
+				result = SelectProviderStaffForm.Launch((EUserFilter)3, false, initialProvider, false);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error launching select provider dialog : " + ex.Message);
+			}
+			return result;
+		}
+	}
+}

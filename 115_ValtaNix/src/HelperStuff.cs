@@ -1,0 +1,454 @@
+using Rallato.Common.Patient;
+using Rallato.Common.Progress;
+using Rallato.Common.Referral;
+using Rallato.Persist.Core;
+using Rallato.PORep.FamilyFile;
+using Rallato.Shared.Nondb;
+using Microsoft.Win32;
+using System;
+using System.Data;
+using System.Runtime.InteropServices;
+
+namespace ValtaNix
+{
+	internal class HelperStuff
+	{
+		private string _PelneroExePath;
+
+		private HelperStuff()
+		{
+		}
+
+		/// <summary>
+		/// Returns 0 for a blank GUID, an unknown patient or any exception, so 0 means not found.
+		/// </summary>
+		internal static int ConvertGuidToPatId(string GUID)
+		{
+			int result = 0;
+			try
+			{
+				if (!string.IsNullOrWhiteSpace(GUID))
+				{
+					SmallPatientRecord val = ConvertGuidToPat(GUID);
+					if (val != null)
+					{
+						result = val.PatientId;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error getting pelnero patient id from GUID : " + ex.Message);
+			}
+			return result;
+		}
+
+		internal static SmallPatientRecord ConvertGuidToPat(string GUID)
+		{
+			return SmallPatientRecord.LoadByGUID(GUID);
+		}
+
+		internal static int GetPatientStatus(string GUID)
+		{
+			int result = 0;
+			try
+			{
+				if (!string.IsNullOrWhiteSpace(GUID))
+				{
+					SmallPatientRecord val = ConvertGuidToPat(GUID);
+					if (val != null)
+					{
+						int status = 0;
+						// Returns 1 only for status D and 0 for any other status or when the
+						// patient is not found.
+						status = ((val.Status != EPatientStatus.D) ? status : 1);
+						result = status;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error getting pelnero patient id from GUID : " + ex.Message);
+			}
+			return result;
+		}
+
+		internal static int GetGuaridFromPatGUID(string GUID)
+		{
+			int result = 0;
+			try
+			{
+				if (!string.IsNullOrWhiteSpace(GUID))
+				{
+					SmallPatientRecord val = SmallPatientRecord.LoadByGUID(GUID);
+					if (val != null)
+					{
+						result = val.GuarantorId;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("Error getting pelnero patient id from GUID : " + ex.Message);
+			}
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal static bool ValidateClientCreditals(string connectionString)
+		{
+			return false;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal static bool ValidateUserRightsToProc(string procname, string username)
+		{
+			bool result = false;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "SELECT COUNT(*) FROM admin.systabauth WHERE exe IN ( 'g','y') AND grantee = ? AND tbl = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				val.Value = (object)username;
+				cmd.Parameters.Add((object)val);
+				val = cmd.CreateParameter();
+				val.Value = (object)procname;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					// True only when exactly one grant row matches the user and procedure; grants
+					// of type g or y count.
+					result = ((int)val2[0] == 1);
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating user({0}) rights to procedure {1} : {2}\n{3}", (object)username, (object)procname, (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal static bool ValidatResource(string rscid, int rsctype)
+		{
+			bool result = false;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "select count(*) from admin.rsc where rsctype = ? and rscid = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				val.Value = (object)rsctype;
+				cmd.Parameters.Add((object)val);
+				val = cmd.CreateParameter();
+				val.Value = (object)rscid;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					// Zero or several matching rows both give false.
+					result = ((int)val2[0] == 1);
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating resource record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal static bool ValidateProviderId(string provid)
+		{
+			return ValidatResource(provid, 1);
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		internal static bool ValidateDefRecord(int type, int id)
+		{
+			bool result = false;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "select count(*) from admin.fulldef where deftype = ? and defid = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				val.Value = (object)type;
+				cmd.Parameters.Add((object)val);
+				val = cmd.CreateParameter();
+				val.Value = (object)id;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					result = ((int)val2[0] == 1);
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Returns 1 when the procedure finds no match or fails, 3 for status 0 or 1 with the flag
+		/// set, 0 for status 0 or 1 without it, and 2 for any other status.
+		/// </summary>
+		internal static int ValidateProvStatus(string rscid)
+		{
+			bool flag = false;
+			int num = 0;
+			IDataReader val = null;
+			int num2 = -1;
+			int num3 = -1;
+			bool flag2 = flag;
+			try
+			{
+				Connection val2 = new Manager().CreateConnection();
+				val2.Open();
+				IDbCommand cmd = val2.CreateCommand();
+				cmd.CommandText = "CALL admin.validate_provider(?)";
+				IDbDataParameter val3 = null;
+				val3 = cmd.CreateParameter();
+				val3.Value = (object)rscid;
+				cmd.Parameters.Add((object)val3);
+				val = cmd.ExecuteReader();
+				// Only the first row whose first column is 1 is used; later rows are ignored.
+				while (val.Read())
+				{
+					num2 = ((val.GetInt16(0) == 1) ? 1 : 0);
+					if (num2 != 0)
+					{
+						num3 = val.GetInt16(1);
+						flag2 = val.GetBoolean(2);
+						break;
+					}
+				}
+				val.Close();
+				val2.Close();
+				num = ((num2 == 1) ? num3 switch
+				{
+					0 => flag2 ? 3 : 0,
+					1 => flag2 ? 3 : 0,
+					_ => 2,
+				} : 1);
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating resource record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				num = 1;
+			}
+			return num;
+		}
+
+		internal static int ValidateEmployerId(string empid)
+		{
+			int result = 0;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "select empid from admin.Employer where empid = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				val.Value = (object)empid;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					// Returns the stored empid parsed as int, or 0 when not found; a non-numeric
+					// empid lands in the catch and also gives 0.
+					result = int.Parse(val2[0].ToString());
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		internal static int ConvertReferralIdFromString(string idBuff, EReferralType refType)
+		{
+			int result = 0;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "select refid from admin.referral where refid = ? and reftype = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				// A non-numeric idBuff throws here and the method returns 0.
+				val.Value = (object)int.Parse(idBuff);
+				cmd.Parameters.Add((object)val);
+				val = cmd.CreateParameter();
+				val.Value = (object)refType;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					result = int.Parse(val2[0].ToString());
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		internal static int ConvertInsCarrierID(string idBuff, int insType)
+		{
+			int result = 0;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				cmd.CommandText = "select insid from admin.inscarrier where insid = ? and insflag = ?";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				// A non-numeric idBuff throws here and the method returns 0.
+				val.Value = (object)int.Parse(idBuff);
+				cmd.Parameters.Add((object)val);
+				val = cmd.CreateParameter();
+				val.Value = (object)insType;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					result = int.Parse(val2[0].ToString());
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		internal static int ConvertRscIdToId(string RSCID)
+		{
+			int result = 0;
+			try
+			{
+				Connection obj = new Manager().CreateConnection();
+				obj.Open();
+				IDbCommand cmd = obj.CreateCommand();
+				// Only resources with type 1 or 2 resolve; any other type gives 0.
+				cmd.CommandText = "select rscid from admin.rsc where rscid = ? and rsctype != 0 and rsctype < 3";
+				IDbDataParameter val = null;
+				val = cmd.CreateParameter();
+				// Sent as AnsiString so the id is bound as a non-Unicode string.
+				val.DbType = System.Data.DbType.AnsiString;
+				val.Value = (object)RSCID;
+				cmd.Parameters.Add((object)val);
+				IDataReader val2 = cmd.ExecuteReader();
+				if (val2.Read())
+				{
+					result = ProviderEnumsExtensionHelper.ConvertProviderIdToInt(val2[0].ToString());
+				}
+				val2.Close();
+				obj.Close();
+			}
+			catch (Exception ex)
+			{
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+			}
+			return result;
+		}
+
+		internal static string GetPelneroExePath()
+		{
+			// Registry value under General\ExePath, with the default install folder as fallback;
+			// the result is used as a directory prefix, so it should end in a backslash.
+			return GetAppSettingsString("General", "ExePath", "C:\\Program Files\\Pelnero\\");
+		}
+
+		internal static object GetRegistryObject(RegistryKey HiveKey, string strSection, string strValue)
+		{
+			string value = "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\";
+			try
+			{
+				using RegistryKey registryKey = HiveKey.OpenSubKey(value + strSection);
+				if (registryKey != null)
+				{
+					object value2 = registryKey.GetValue(strValue);
+					if (value2 != null)
+					{
+						registryKey.Close();
+						return value2;
+					}
+					registryKey.Close();
+				}
+			}
+			catch (Exception ex)
+			{
+				_ = ex.Message;
+				return null;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The current user's setting wins over the machine setting; strDefault is used only when
+		/// neither exists.
+		/// </summary>
+		internal static string GetAppSettingsString(string strSection, string strValue, string strDefault)
+		{
+			object registryObject = GetRegistryObject(Registry.CurrentUser, strSection, strValue);
+			if (registryObject != null)
+			{
+				return registryObject.ToString();
+			}
+			registryObject = GetRegistryObject(Registry.LocalMachine, strSection, strValue);
+			if (registryObject != null)
+			{
+				return registryObject.ToString();
+			}
+			return strDefault;
+		}
+
+		/// <summary>
+		/// Copies an ANSI form of copyForMe into the caller buffer of bufferSize bytes, truncating
+		/// at the buffer end; a null or empty source writes an empty string when the buffer has
+		/// room.
+		/// </summary>
+		internal unsafe static void PopulateLPSTRFromString(sbyte* szPopulateMe, int bufferSize, string copyForMe)
+		{
+			if (!string.IsNullOrEmpty(copyForMe))
+			{
+				IntPtr intPtr = Marshal.StringToHGlobalAnsi(copyForMe);
+				Module1.strncpy_s(szPopulateMe, (uint)bufferSize, (sbyte*)(void*)intPtr, uint.MaxValue);
+				Marshal.FreeHGlobal(intPtr);
+			}
+			else if (bufferSize > 0)
+			{
+				*szPopulateMe = 0;
+			}
+		}
+	}
+}

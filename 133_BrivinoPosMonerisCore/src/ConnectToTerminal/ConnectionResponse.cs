@@ -1,0 +1,16 @@
+using Brivino.Core.Entities;
+
+namespace Brivino.Pos.Moneris.Core.ConnectToTerminal
+{
+    /// <summary>
+    /// A connection attempt's outcome; ErrorMessageDetails is set only on Error.
+    /// </summary>
+    public class ConnectionResponse
+    {
+        public enum ConnectionResult { Success, Error }
+
+        public ConnectionResult Result { get; set; }
+
+        public MessageDetails ErrorMessageDetails { get; set; }
+    }
+}

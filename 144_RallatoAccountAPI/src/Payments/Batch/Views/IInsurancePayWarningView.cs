@@ -1,0 +1,10 @@
+namespace Rallato.AccountAPI.Payments.Batch.Views
+{
+	public interface IInsurancePayWarningView
+	{
+		/// <summary>
+		/// Null when the dialog is closed without a choice.
+		/// </summary>
+		bool? ShowDialog();
+	}
+}

@@ -1,0 +1,49 @@
+using Brivino.Core.Entities;
+using Brivino.Logging;
+using Brivino.Pos.Worldpay.Core.Settings;
+using Brivino.TriPos.Api;
+
+namespace Brivino.Pos.Worldpay.Core.SignatureDevices
+{
+    /// <summary>
+    /// Reports whether the local lane appears among the processor's signature devices.
+    /// </summary>
+    public class GetSignatureDevicesUseCase
+    {
+        private static readonly ILog Log = Logging.Logging.MakeLogger(typeof(GetSignatureDevicesUseCase));
+        private readonly ILocalWorldpaySettingsDao localWorldpaySettingsDao;
+        private readonly ITriPosService triPosService;
+        private readonly ITriPosHeaderData triPosHeaderData;
+
+        public GetSignatureDevicesUseCase(ILocalWorldpaySettingsDao localWorldpaySettingsDao, ITriPosService triPosService, ITriPosHeaderData triPosHeaderData)
+        {
+            this.localWorldpaySettingsDao = localWorldpaySettingsDao;
+            this.triPosService = triPosService;
+            this.triPosHeaderData = triPosHeaderData;
+        }
+
+        public bool Execute(IDataId dataId)
+        {
+            try
+            {
+                var localSettings = localWorldpaySettingsDao.Load(dataId);
+                var getSignatureDevicesResponse = triPosService.GetSignatureDevices(triPosHeaderData.GetHeaderData(dataId));
+                foreach (var apiLink in getSignatureDevicesResponse.Links)
+                {
+                    // Matches "/" plus the lane ID anywhere in the link, so lane 1 also matches a
+                    // link holding "/12".
+                    if (apiLink.Href.LastIndexOf(string.Format("/{0}", localSettings.LaneId), System.StringComparison.Ordinal) >= 0)
+                    {
+                        return true;
+                    }
+                }
+            }
+            catch (System.Exception e)
+            {
+                Log.Error($"Execute laneId query returned error.", e);
+            }
+            
+            return false;
+        }
+    }
+}

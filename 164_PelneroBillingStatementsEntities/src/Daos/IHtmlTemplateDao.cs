@@ -1,0 +1,6 @@
+namespace Pelnero.BillingStatements.Entities.Daos {
+	public interface IHtmlTemplateDao {
+		string LoadElectronicStatementTemplate();
+		string LoadMailedStatementTemplate();
+	}
+}

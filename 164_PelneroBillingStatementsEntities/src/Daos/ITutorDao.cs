@@ -1,0 +1,5 @@
+namespace Pelnero.BillingStatements.Entities.Daos {
+	public interface ITutorDao {
+		bool InTutorMode();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Pelnero.BillingStatements.Entities {
+	public enum SortByType {
+		Unknown,
+		PatientName,
+		Date
+	}
+}

@@ -1,0 +1,10 @@
+namespace Pelnero.Common.DataAccess
+{
+	/// <summary>
+	/// Practice-level switch for provider settings.
+	/// </summary>
+	public interface IPelneroPracticeSettingsDao
+	{
+		bool UseProviderSettings();
+	}
+}

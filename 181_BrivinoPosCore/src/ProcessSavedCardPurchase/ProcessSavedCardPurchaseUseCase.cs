@@ -1,0 +1,109 @@
+using Brivino.Core.Entities;
+using Brivino.Logging;
+using Brivino.Pos.Core.Settings;
+using Brivino.Pos.Entities;
+using System;
+
+namespace Brivino.Pos.Core.ProcessSavedCardPurchase
+{
+    /// <summary>
+    /// Charges a stored card token. The flag below is set on the instance and never reset, so once
+    /// a valid payment type is seen it stays true for later calls.
+    /// </summary>
+    public class ProcessSavedCardPurchaseUseCase
+    {
+        private readonly ILog log = Logging.MakeLogger(typeof(ProcessSavedCardPurchaseUseCase));
+        private readonly ISavedCardPurchaseService savedCardPurchaseService;
+        private readonly IGlobalSettingsService globalSettingsService;
+
+        private bool paymentAgreementPaymentTypeValid = false;
+
+        public ProcessSavedCardPurchaseUseCase(ISavedCardPurchaseService savedCardPurchaseService, IGlobalSettingsService globalSettingsService)
+        {
+            this.savedCardPurchaseService = savedCardPurchaseService;
+            this.globalSettingsService = globalSettingsService;
+        }
+
+        public TransactionReceiptResponse ProcessToken(ProcessTokenRequest request)
+        {
+            try
+            {
+                var savedCardPurchaseRequest = BuildSavedCardPurchaseRequest(request);
+
+                // A payment agreement payment type of -1 blocks the charge and returns a setup
+                // error without contacting the service.
+                if (paymentAgreementPaymentTypeValid)
+                {
+                    var result = savedCardPurchaseService.ExecutePurchaseOnToken(savedCardPurchaseRequest);
+
+                    // Marks and annotates the service result; if the response has no
+                    // ApprovedReceipt, the exception is caught and reported as a generic
+                    // saved-card failure.
+                    SetIsTokenPayment(result);
+                    SetLastFourOnResponse(result, request);
+
+                    return result;
+                }
+                else
+                {
+                    return new TransactionReceiptResponse()
+                    {
+                        ResultType = TransactionResultType.Error,
+                        ErrorMessageDetails = new MessageDetails()
+                        {
+                            Message = $"Payment type has not been selected in {BrivinoProductFactory.ApplicationName} Setup.",
+                            Title = BrivinoProductFactory.ApplicationName,
+                            ActionStep = ""
+                        }
+                    };
+                }
+            }
+            catch (Exception exception)
+            {
+                log.Error(string.Format("Process purchase with token failed [{0}]", exception));
+                return BuildErrorResponse();
+            }
+        }
+
+        private SavedCardPurchaseRequest BuildSavedCardPurchaseRequest(ProcessTokenRequest request)
+        {
+            var globalSettings = globalSettingsService.GetGlobalSettings(request.DataId);
+            if (globalSettings.PaymentAgreementPaymentType != -1)
+            {
+                paymentAgreementPaymentTypeValid = true;
+            }
+
+            return new SavedCardPurchaseRequest
+            {
+                Amount = request.Amount,
+                Token = request.Token,
+                PatientData = request.PatientData,
+                DataId = request.DataId
+            };
+        }
+
+        private static void SetIsTokenPayment(TransactionReceiptResponse response)
+        {
+            response.IsTokenPayment = true;
+        }
+
+        private void SetLastFourOnResponse(TransactionReceiptResponse response, ProcessTokenRequest request)
+        {
+            response.ApprovedReceipt.LastFour = request.LastFour;
+        }
+
+        private static TransactionReceiptResponse BuildErrorResponse()
+        {
+            return new TransactionReceiptResponse
+            {
+                ResultType = TransactionResultType.Error,
+                ErrorMessageDetails = new MessageDetails
+                {
+                    Message = "Unable to process a purchase with the saved credit card.",
+                    Title = BrivinoProductFactory.ApplicationName,
+                    ActionStep = "Please try again."
+                }
+            };
+        }
+    }
+}

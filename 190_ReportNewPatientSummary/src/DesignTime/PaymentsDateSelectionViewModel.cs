@@ -1,0 +1,10 @@
+namespace Report.NewPatientSummary.DesignTime
+{
+    public class PaymentsDateSelectionViewModel : ViewModels.PaymentsDateSelectionViewModel
+    {
+        public PaymentsDateSelectionViewModel()
+            : base(null)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace UpdateManager.Shell.Utils
+{
+    interface ITabView
+    {
+        void InitializeContent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace UpdateManager.Shell.ViewModel.Interfaces
+{
+    public interface ISideBarViewModel
+    {
+        string Title { get; set; }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+
+namespace Rallato.Persist
+{
+    /// <summary>
+    /// A class may declare several named filters, each keyed by Name.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class DefineFilterAttribute : Attribute
+    {
+        public DefineFilterAttribute(string procedure, string filter, string[] parameterNames)
+        {
+            Name = procedure;
+            Filter = filter;
+            ParameterNames = parameterNames;
+        }
+
+        /// <summary>
+        /// Wraps one parameter name in a one-element array, so an empty-string name still makes a
+        /// count of one.
+        /// </summary>
+        public DefineFilterAttribute(string procedure, string filter, string parameterName)
+        {
+            Name = procedure;
+            Filter = filter;
+            ParameterNames = new[] {parameterName};
+        }
+
+
+        public string Name { get; }
+
+        /// <summary>
+        /// Filter and ParameterNames have setters so the text and parameters can be replaced after
+        /// construction; Name cannot.
+        /// </summary>
+        public string Filter { get; set; }
+
+        public string[] ParameterNames { get; set; }
+    }
+}

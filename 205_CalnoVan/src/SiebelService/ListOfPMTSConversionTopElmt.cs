@@ -1,0 +1,45 @@
+namespace CalnoVan.SiebelService {
+    [System.Runtime.Serialization.DataContractAttribute(Name="ListOfPMTSConversionTopElmt", Namespace="http://www.siebel.com/xml/PMTS%20Conversion%20SR%20Attachment")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public partial class ListOfPMTSConversionTopElmt : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        private CalnoVan.SiebelService.ListOfPMTSConversion ListOfPMTSConversionField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute(EmitDefaultValue=false, IsRequired=true)]
+        public CalnoVan.SiebelService.ListOfPMTSConversion ListOfPMTSConversion {
+            get {
+                return this.ListOfPMTSConversionField;
+            }
+            set {
+                if ((object.ReferenceEquals(this.ListOfPMTSConversionField, value) != true)) {
+                    this.ListOfPMTSConversionField = value;
+                    this.RaisePropertyChanged("ListOfPMTSConversion");
+                }
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

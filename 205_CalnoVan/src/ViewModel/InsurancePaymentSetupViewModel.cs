@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Interop;
+using CalnoVan.Model;
+using CalnoVan.ViewModel.BasicModels;
+
+namespace CalnoVan.ViewModel
+{
+    /// <summary>
+    /// Wizard page that hosts the native ledger insurance payment setup window.
+    /// </summary>
+    public class InsurancePaymentSetupViewModel : UndoPageViewModelBase
+    {
+        [DllImport("Ledger.dll", CallingConvention = CallingConvention.Cdecl)]
+        public static extern IntPtr LEDGER_EditLedgerInsurancePaymentSetupWrapper(IntPtr hWnd);
+
+        public override void SetupData(PelneroSetupModel setupModel)
+        {
+        }
+
+        protected override IntPtr CallCreateWindowWrapper(IntPtr hParent)
+        {
+            return LEDGER_EditLedgerInsurancePaymentSetupWrapper(hParent);
+        }
+    }
+}

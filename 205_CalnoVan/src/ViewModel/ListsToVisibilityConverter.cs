@@ -1,0 +1,62 @@
+using CalnoVan.Model;
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace CalnoVan.ViewModel
+{
+    /// <summary>
+    /// Shows the bound element only while no provider or operatory has a pending change, i.e. an
+    /// action other than Default.
+    /// </summary>
+    public class ListsToVisibilityConverter : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var providersList = (ProvidersList<ProviderRecordDecorator>)values[0];
+            var operatoriesList = (ProvidersList<RscOpRecordDecorator>)values[1];
+
+            if (providersList != null)
+            {
+                foreach (var provider in providersList)
+                {
+                    // Inactive providers are skipped, so only active ones count as changed.
+                    bool haveProvidersBeenAddedRenamedOrInactive = false;
+
+                    if (!provider.Inactive)
+                    {
+                        haveProvidersBeenAddedRenamedOrInactive = SpecialChangesEntity.GetExtention(provider).Action != ChangesAction.Default;
+                    }
+
+                    if (haveProvidersBeenAddedRenamedOrInactive)
+                    {
+                        return Visibility.Collapsed;
+                    }
+                }
+            }
+
+            // Any operatory with a non-default action collapses the element, whether active or
+            // not.
+            if (operatoriesList != null)
+            {
+                for (int i = 0; i < operatoriesList.Count; i++)
+                {
+                    var operatory = (SpecialChangesEntity)operatoriesList[i].Extension;
+
+                    if (operatory.Action != ChangesAction.Default)
+                    {
+                        return Visibility.Collapsed;
+                    }
+                }
+            }
+
+            return Visibility.Visible;
+        }
+
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace BRIVINO.eServices.DigitalHighway.Commands.Model
+{
+    public class GetFileStreamStatus
+    {
+        public long TotalSize
+        {
+            get;
+            set;
+        }
+
+        public long CurrentSize
+        {
+            get;
+            set;
+        }
+    }
+}

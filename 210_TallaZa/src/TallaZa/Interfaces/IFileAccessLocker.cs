@@ -1,0 +1,11 @@
+using System;
+
+namespace TallaZa.Interfaces
+{
+    public interface IFileAccessLocker : IDisposable
+    {
+        bool TryLock();
+
+        void Unlock();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Diagnostics;
+
+namespace TallaZa.Interfaces
+{
+    public interface ILogger
+    {
+        void WriteEntry(string message, EventLogEntryType type);
+    }
+}

@@ -1,0 +1,17 @@
+namespace Rallato.SettingsEngine
+{
+    /// <summary>
+    /// Kinds of setting file; LayoutIncludeToolBarChanges is a layout that also carries toolbar
+    /// changes.
+    /// </summary>
+    public enum ESettingFileType
+    {
+        Undefined = 0,
+        Startup = 1,
+        Layout = 2,
+        ReservedLayout = 3,
+        SharedResource = 4,
+        LayoutIncludeToolBarChanges = 5
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace FamilyEdit.Interfaces
+{
+  /// <summary>
+  /// Balance owed to one provider.
+  /// </summary>
+  interface IProviderBalanceDto
+  {
+    string ProviderId { get; set; }
+    decimal Balance { get; set; }
+  }
+}

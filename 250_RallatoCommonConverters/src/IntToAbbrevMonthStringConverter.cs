@@ -1,0 +1,45 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Windows.Data;
+
+namespace Rallato.Common.Converters
+{
+    [ValueConversion(typeof(int), typeof(string))]
+    public class IntToAbbrevMonthStringConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value is int)
+            {
+                var month = (int)value;
+                if (targetType == typeof(string))
+                {
+                    // Month must be 1 to 12, or the DateTime constructor throws
+                    // ArgumentOutOfRangeException. The name follows the current thread culture,
+                    // not the culture argument, so 3 gives "Mar" under en-US.
+                    return new DateTime(1, month, 1).ToString("MMM");
+                }
+            }
+            throw new ArgumentException(
+                    "Cannot convert from " + value.GetType() + " to " + targetType + ".\r\n" +
+                    "This converter is for converting integers to a abbreviated month equivalent of type string.");                                
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var month = value as string;
+            if (month != null && targetType == typeof(int))
+            {
+                // The match is exact and case sensitive against current-culture names. Text that
+                // matches no month returns 0 instead of throwing.
+                return Enumerable.Range(1, 12).FirstOrDefault(x => month == new DateTime(1, x, 1).ToString("MMM"));                                
+            }            
+            // A null value also lands here, and value.GetType() then throws
+            // NullReferenceException.
+            throw new ArgumentException(
+                    "Cannot convert from " + value.GetType() + " to " + targetType + ".\r\n" +
+                    "This converter is for converting short string versions of months into integer equivalents.");
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Rallato.Office.API.InactivateProvider.Actions
+{
+    /// <summary>
+    /// Internal command contract for inactivation actions.
+    /// </summary>
+    interface ICommand
+    {
+        bool CanExecute(object parameter);
+
+        void Execute(object parameter);
+    }
+}

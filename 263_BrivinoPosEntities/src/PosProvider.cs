@@ -1,0 +1,16 @@
+namespace Brivino.Pos.Entities
+{
+    public enum PosProvider : int
+    {
+        /// <summary>
+        /// Unassigned is 0 and is the provider used by the parameterless constructors.
+        /// </summary>
+        Unassigned = 0,
+
+        Moneris,
+
+        Worldpay,
+
+        WorldpayCloud
+    }
+}

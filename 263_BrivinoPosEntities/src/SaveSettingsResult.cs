@@ -1,0 +1,11 @@
+namespace Brivino.Pos.Entities
+{
+    public enum SaveSettingsResult
+    {
+        /// <summary>
+        /// NotSaved is 0, so a default result reports failure.
+        /// </summary>
+        NotSaved = 0,
+        Saved
+    }
+}

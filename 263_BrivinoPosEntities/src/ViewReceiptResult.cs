@@ -1,0 +1,18 @@
+namespace Brivino.Pos.Entities
+{
+    /// <summary>
+    /// View Receipt Result.
+    /// </summary>
+    public enum ViewReceiptResult : int
+    {
+        /// <summary>
+        /// There was an error viewing the receipt.
+        /// </summary>
+        Error = 0,
+
+        /// <summary>
+        /// The receipt was viewed.
+        /// </summary>
+        Success
+    }
+}

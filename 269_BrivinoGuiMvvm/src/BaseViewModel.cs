@@ -1,0 +1,37 @@
+using System.ComponentModel;
+
+namespace Brivino.Gui.Mvvm
+{
+    /// <summary>
+    /// View-model base that raises PropertyChanged through the injected invoker, so views receive
+    /// notifications on whatever thread the invoker chooses.
+    /// </summary>
+    public class BaseViewModel : INotifyPropertyChanged
+    {
+        private IInvoker invoker;
+        public static ICommandFactory CommandFactory { get; set; }
+
+        public BaseViewModel( IInvoker invoker )
+        {
+            SetInvoker( invoker );
+        }
+
+        protected void SetInvoker( IInvoker invoker )
+        {
+            this.invoker = invoker;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void NotifyPropertyChanged( string propertyName )
+        {
+            // Skipped when nobody listens, so the invoker is never called.
+            if ( PropertyChanged == null )
+            {
+                return;
+            }
+
+            invoker.ExecuteOrInvoke( () => PropertyChanged.Invoke( this, new PropertyChangedEventArgs( propertyName ) ) );
+        }
+    }
+}

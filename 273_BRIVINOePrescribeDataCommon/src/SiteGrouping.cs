@@ -1,0 +1,25 @@
+namespace BRIVINO.ePrescribe.Data.Common
+{
+    /// <summary>
+    /// Site grouping enumeration
+    /// </summary>
+    public enum SiteGrouping
+    {
+        /// <summary>
+        /// Site grouping is unknown
+        /// </summary>
+        Unknown = 0,
+        /// <summary>
+        /// Site is standalone (no parent or children)
+        /// </summary>
+        StandAlone = 1,
+        /// <summary>
+        /// Site is a parent in a group
+        /// </summary>
+        GroupParent = 2,
+        /// <summary>
+        /// Site is a child in a group
+        /// </summary>
+        GroupChild = 3
+    }
+}

@@ -1,0 +1,15 @@
+using System.Web.Script.Serialization;
+
+namespace CertValidator
+{
+    internal static class CertJsonHelper
+    {
+        /// <summary>
+        /// A single shared serializer instance is used for every call.
+        /// </summary>
+        private static JavaScriptSerializer serializer = new JavaScriptSerializer();
+
+        internal static T FromString<T>(string jsonText) { return serializer.Deserialize<T>(jsonText); }
+        internal static string ToJson(object o) { return serializer.Serialize(o); }
+    }
+}

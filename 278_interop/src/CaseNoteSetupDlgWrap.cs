@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using Rallato.Common;
+using Rallato.Shared;
+using Rallato.Shared.Canned;
+using Rallato.UnmanagedFormsControlsSupport;
+using Rallato.Controls.TxPresenter.Factories;
+
+public class CaseNoteSetupDlgWrap
+{
+    public void LaunchCaseNoteTemplateSetupDlg()
+    {
+        // The controller comes from a factory, so the case note setup runs with whatever the
+        // factory wires up.
+        var controllerFactory = new CaseNoteTemplateControllerFactory();
+        var controller = controllerFactory.Make();
+        controller.Execute();
+    }
+}

@@ -1,0 +1,9 @@
+using Rallato.Shared.Nondb;
+
+internal class GolbalGenericLogInstance
+{
+    /// <summary>
+    /// This shared log starts out null, so it must be assigned before any use.
+    /// </summary>
+    public static GenericErrorLog GenericLog = null;
+}

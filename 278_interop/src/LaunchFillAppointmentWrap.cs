@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using BlastASAP.Core.Dialogs;
+using Rallato.Shared;
+using Rallato.Shared.MultipleMonitorSupport;
+
+public class LaunchFillAppointmentWrap
+{
+    public void LaunchFillAppointmentDlg()
+    {
+        // Opens the fill-appointment view with no arguments.
+        BlastAsapMainView.LaunchBlastAsapMainView();
+    }
+}

@@ -1,0 +1,12 @@
+using Rallato.Shared;
+using Rallato.ApptBook;
+using Rallato.ApptBook.API.HelperForms;
+
+public class PrintApptBookViewDlgWrap
+{
+    public void LaunchPrintApptBookViewDlg()
+    {
+        // Opens the print dialog with no arguments.
+        PrintApptBookView.Launch();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Pelnero.Common.Entities
+{
+    /// <summary>
+    /// Identifies a device by id, with a readable description.
+    /// </summary>
+    public class DeviceInfo
+    {
+        public string Id { get; set; }
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Pelnero.Common.Entities
+{
+    public interface IInternetConnectionService
+    {
+        bool DoesUserHaveInternetConnection();
+    }
+}

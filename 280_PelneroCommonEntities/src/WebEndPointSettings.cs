@@ -1,0 +1,7 @@
+namespace Pelnero.Common.Entities
+{
+    public class WebEndPointSettings
+    {
+        public string ProductRegistrationBaseUri { get; set; }
+    }
+}

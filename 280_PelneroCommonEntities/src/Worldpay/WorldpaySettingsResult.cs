@@ -1,0 +1,13 @@
+namespace Pelnero.Common.Entities.Worldpay
+{
+    public enum WorldpaySettingsResult
+    {
+        Undefined,
+        Success,        
+        Failed,
+        InvalidData,
+        InvalidAccount,
+        AccountNotEnrolledOrEnabled,
+        Other
+    }
+}
