@@ -12,7 +12,7 @@ namespace Rallato.CommonHelpers.LegacyCode
 
             var offsetHelper = byte.Parse(now[3].ToString());
 
-            for (var i = 0; i < mask.Length; i++)
+            for (var i = 0; i < mask.Length && i < key.Length; i++)
             {
                 var offsetIndex = (offsetHelper + i) % now.Length;
 
