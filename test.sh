@@ -6,4 +6,4 @@ dotnet build Enterprise.sln -nologo -v:q
 if [ -f stubs/native/build.sh ]; then bash stubs/native/build.sh; fi
 cd bin
 export MONO_IOMAP=all
-xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" *.Tests.dll -parallel none
+xvfb-run -a mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" *.Tests.dll -parallel none -noshadow

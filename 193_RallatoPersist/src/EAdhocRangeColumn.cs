@@ -9,6 +9,7 @@ namespace Rallato.Persist
         CompleteName = 1,
         FirstName = 2,
         MiddleName = 3,
-        LastName = 4
+        LastName = 4,
+        NameLFM = 5
     }
 }

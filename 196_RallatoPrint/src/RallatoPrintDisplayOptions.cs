@@ -19,7 +19,7 @@ namespace RallatoPrint
 		/// </summary>
 		public RallatoPrintDisplayOptions()
 		{
-			m_zoomOption = EZoomOptions.PageWidth;
+			m_zoomOption = EZoomOptions.ZoomPageWidth;
 			m_zoomPercent = 100;
 		}
 

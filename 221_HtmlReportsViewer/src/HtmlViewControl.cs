@@ -58,10 +58,10 @@ namespace HtmlReportsViewer
             printDocument.PrinterSettings.DefaultPageSettings.PaperSize.RawKind = (int)PaperKind.A4;
             m_htmlReportProcessor = htmlReportProcessor;
             m_currentZoomPercent = 100;
-            m_documentState = EDocLoadState.StateStart;
+            m_documentState = EDocLoadState.Loading;
             m_currentPage = 1;
             m_numberOfPages = 0;
-            m_currentZoomState = EZoomOptions.FitBest;
+            m_currentZoomState = EZoomOptions.ZoomFullPage;
             m_documentPrinted = false;
             PagesCounter = 0;
             HtmlPagesPreviews = new List<string>();
@@ -162,7 +162,7 @@ namespace HtmlReportsViewer
         {
             if (HtmlPagesPreviews == null)
             {
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
                 return;
             }
 
@@ -175,7 +175,7 @@ namespace HtmlReportsViewer
                     NoDataforPrinting(true);
                 }
 
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
                 return;
             }
 
@@ -340,7 +340,7 @@ namespace HtmlReportsViewer
                 Console.WriteLine("Error sending XML to Html: " + e.Message);
                 Console.WriteLine("XML: " + xmlText);
 
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
             }
         }
 
@@ -532,17 +532,17 @@ namespace HtmlReportsViewer
                     this.AdjustDocumentPageWidth(document, printDialog);
                     document.Print();
                     m_documentPrinted = true;
-                    RaiseOnDocumentStateChanged(EDocLoadState.StateResponse);
+                    RaiseOnDocumentStateChanged(EDocLoadState.PrintingCompleted);
                 }
                 else
                 {
-                    RaiseOnDocumentStateChanged(EDocLoadState.StateComplete);
+                    RaiseOnDocumentStateChanged(EDocLoadState.PrintingCanceled);
                     ReleaseResource(ImageForPreview);
                 }
             }
             catch
             {
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
             }
             finally
             {
@@ -584,7 +584,7 @@ namespace HtmlReportsViewer
         {
             if (ImageForPreview == null)
             {
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
                 return;
             }
 
@@ -592,7 +592,7 @@ namespace HtmlReportsViewer
             // Disposing the image after one draw means a second repaint finds an unusable image
             // until GotoPageN sets a new one.
             ReleaseResource(ImageForPreview);
-            RaiseOnDocumentStateChanged(EDocLoadState.StateReady);
+            RaiseOnDocumentStateChanged(EDocLoadState.Completed);
         }
 
         protected virtual void PrintAllPagesOnPrinter(object sender, PrintPageEventArgs e)
@@ -600,7 +600,7 @@ namespace HtmlReportsViewer
             if (HtmlPagesPreviews == null 
                 || !HtmlPagesPreviews.Any())
             {
-                RaiseOnDocumentStateChanged(EDocLoadState.StateAlert);
+                RaiseOnDocumentStateChanged(EDocLoadState.Error);
                 return;
             }
 
@@ -619,7 +619,7 @@ namespace HtmlReportsViewer
         private void ReleaseResourcesOnEndPrint(object sender, PrintEventArgs e)
         {
             ReleaseResource(sender as IDisposable);
-            RaiseOnDocumentStateChanged(EDocLoadState.StateReady);
+            RaiseOnDocumentStateChanged(EDocLoadState.Completed);
             ReleaseResource(ImageForPreview);
             PagesCounter = 0;
         }
@@ -641,10 +641,10 @@ namespace HtmlReportsViewer
 
             switch (m_currentZoomState)
             {
-                case EZoomOptions.FitBest:
+                case EZoomOptions.ZoomFullPage:
                     printPreviewControl.Zoom = GetFitPageZoom();
                     break;
-                case EZoomOptions.FitWidth:
+                case EZoomOptions.ZoomPageWidth:
                     printPreviewControl.Zoom = GetFitWidthZoom();
                     break;
                 case EZoomOptions.ZoomPercent:

@@ -31,7 +31,7 @@ namespace Rallato.Shared.Legacy
             {
                 string before = BuildPatientChangeString(patientBefore);
                 string after = BuildPatientChangeString(patientAfter);
-                WriteAudit(EAuditType.TreatmentAuditPatientChanged, before, after);
+                WriteAudit(EAuditType.AuditTypePatientChange, before, after);
             }
            
             return;

@@ -1304,8 +1304,8 @@ namespace Rallato.Shared.Legacy
             long bRetVal = 0;
             try
             {
-                // Without the ModifyGuarantorInfo right, no dialog opens and 0 is returned.
-                if (Password.CheckRights(EPermission.ModifyGuarantorInfo))
+                // Without the EditGuarantorNotes right, no dialog opens and 0 is returned.
+                if (Password.CheckRights(EPermission.EditGuarantorNotes))
                 { 
                     // The native int result is widened to long.
                     bRetVal = DTXUTIL_EditGuarNotes(hWnd, hInst, lGuarId);
@@ -1483,13 +1483,13 @@ namespace Rallato.Shared.Legacy
             // Could be anything
             switch (application)
             {
-                case EPelneroModule.eChartModule:
+                case EPelneroModule.Chart:
                     // The chart module is found by its window class "Mledger", with any title.
                     hWnd = FindWindow("Mledger", null);
                     uiMsg = Win32.WM_COMMAND;
                     iwParam = (int)EChartMenu.eWndRefresh;
                     break;
-                case EPelneroModule.eStandardReportingModule:
+                case EPelneroModule.PrintModule:
                     // The standard reporting module is found by its window class "Rpt".
                     hWnd = FindWindow("Rpt", null);
                     uiMsg = Win32.WM_COMMAND;
@@ -1517,7 +1517,7 @@ namespace Rallato.Shared.Legacy
 
             switch (application)
             {
-                case EPelneroModule.ePracticeFrameModule:
+                case EPelneroModule.Office:
                     // Only the practice frame module has a toolbar refresh. Any other module does
                     // nothing.
                     hWnd = FindWindow("PFWindow", null);

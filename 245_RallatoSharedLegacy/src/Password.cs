@@ -91,9 +91,9 @@ namespace Rallato.Shared.Legacy
             bool ret = false;
             try
             {
-                // EPermission.None is granted without calling the DLL, so it always succeeds even
+                // EPermission.NoPasswordRequired is granted without calling the DLL, so it always succeeds even
                 // when the DLL cannot be loaded.
-                if ( eRight == Rallato.Common.Security.EPermission.None )
+                if ( eRight == Rallato.Common.Security.EPermission.NoPasswordRequired )
                 {
                     ret = true;
                 }
@@ -128,7 +128,7 @@ namespace Rallato.Shared.Legacy
             UserId = String.Empty;
             try
             {
-                if (eRight == Rallato.Common.Security.EPermission.None)
+                if (eRight == Rallato.Common.Security.EPermission.NoPasswordRequired)
                 {
                     ret = true;
                 }
@@ -191,7 +191,7 @@ namespace Rallato.Shared.Legacy
             {
                 // None returns true at once, before the user id is looked at, so a null or empty
                 // id still passes for None.
-                if ( eRight == Rallato.Common.Security.EPermission.None )
+                if ( eRight == Rallato.Common.Security.EPermission.NoPasswordRequired )
                 {
                     return true;
                 }

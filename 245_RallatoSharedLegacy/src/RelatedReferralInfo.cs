@@ -19,7 +19,7 @@ namespace Rallato.Shared.Legacy
 	{
 		private EProviderReferralType m_referralType;
 		private int m_referralId;
-		private EReferralIdNumberType m_refIdType = EReferralIdNumberType.Undefined;
+		private EReferralIdNumberType m_refIdType = EReferralIdNumberType.Invalid;
 		private string m_refIdNumber = string.Empty;
 		private string m_refProvText = string.Empty;
 
@@ -27,7 +27,7 @@ namespace Rallato.Shared.Legacy
 		{
 			m_referralType = EProviderReferralType.Undefined;
 			m_referralId = 0; 
-			m_refIdType = EReferralIdNumberType.Undefined;
+			m_refIdType = EReferralIdNumberType.Invalid;
 			m_refIdNumber = string.Empty;
 			m_refProvText = string.Empty;
 		}

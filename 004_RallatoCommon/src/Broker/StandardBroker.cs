@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rallato.Common.ExceptionHandling;
 
 
 namespace Rallato.Common.Broker

@@ -1,5 +1,4 @@
 using System;
-using Rallato.Common.ExceptionHandling;
 
 namespace Rallato.Common.Commands
 {

@@ -24,6 +24,14 @@ namespace Rallato.Common.Progress
 		/// <summary>
 		/// Mouth where each item defines selected teeth
 		/// </summary>
-		MouthRangeSelected
+		MouthRangeSelected,
+		/// <summary>
+		/// Open ended
+		/// </summary>
+		OpenEnded,
+		/// <summary>
+		/// List of teeth in the mouth
+		/// </summary>
+		ListMouthTeeth
 	}
 }

@@ -5,6 +5,7 @@ namespace Rallato.Common.Referral
         /// <summary>
         /// By is the zero value even though it is declared second.
         /// </summary>
+        Undefined = 0xFF,
         To = 0x1 
         , 
         By = 0x0

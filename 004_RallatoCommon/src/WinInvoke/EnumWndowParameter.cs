@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Rallato.Common.WinInvoke
 {
     /// <summary>
@@ -20,5 +23,22 @@ namespace Rallato.Common.WinInvoke
         /// get filled from the callback function
         /// </summary>
         public bool Visible;
+        /// <summary>
+        /// the process whose windows are looked for
+        /// </summary>
+        public uint ProcessId;
+        /// <summary>
+        /// the matching windows the callback collects
+        /// </summary>
+        public List<IntPtr> WindowHandlers;
+
+        public EnumWndowParameter(int processId)
+        {
+            WindowClass = null;
+            WindowText = null;
+            Visible = false;
+            ProcessId = (uint)processId;
+            WindowHandlers = new List<IntPtr>();
+        }
     }
 }

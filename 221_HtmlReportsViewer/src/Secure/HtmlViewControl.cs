@@ -85,7 +85,7 @@ namespace HtmlReportsViewer.Secure
                 {
                     NoDataforPrinting(true);
                 }
-                RaiseOnDocumentStateChanged(EDocLoadState.Finished);
+                RaiseOnDocumentStateChanged(EDocLoadState.Abort);
             }
         }
 
@@ -186,11 +186,11 @@ namespace HtmlReportsViewer.Secure
             if (ImageForPreview != null)
             {
                 e.Graphics.DrawImage(ImageForPreview, e.MarginBounds);
-                RaiseOnDocumentStateChanged(EDocLoadState.Rendered);
+                RaiseOnDocumentStateChanged(EDocLoadState.Completed);
             }
             else
             {
-                RaiseOnDocumentStateChanged(EDocLoadState.Finished);
+                RaiseOnDocumentStateChanged(EDocLoadState.Abort);
             }
         }
 
@@ -213,7 +213,7 @@ namespace HtmlReportsViewer.Secure
                 }
                 else
                 {
-                    RaiseOnDocumentStateChanged(EDocLoadState.Finished);
+                    RaiseOnDocumentStateChanged(EDocLoadState.Abort);
                 }
             }
         }

@@ -1,0 +1,43 @@
+namespace Rallato.Common.Mouth
+{
+	/// <summary>
+	/// Position in the mouth, 1..32 in universal order; Invalid lies above every position.
+	/// </summary>
+	public enum EToothPosition
+	{
+		Position1 = 1,
+		Position2 = 2,
+		Position3 = 3,
+		Position4 = 4,
+		Position5 = 5,
+		Position6 = 6,
+		Position7 = 7,
+		Position8 = 8,
+		Position9 = 9,
+		Position10 = 10,
+		Position11 = 11,
+		Position12 = 12,
+		Position13 = 13,
+		Position14 = 14,
+		Position15 = 15,
+		Position16 = 16,
+		Position17 = 17,
+		Position18 = 18,
+		Position19 = 19,
+		Position20 = 20,
+		Position21 = 21,
+		Position22 = 22,
+		Position23 = 23,
+		Position24 = 24,
+		Position25 = 25,
+		Position26 = 26,
+		Position27 = 27,
+		Position28 = 28,
+		Position29 = 29,
+		Position30 = 30,
+		Position31 = 31,
+		Position32 = 32,
+		Invalid = 33,
+		InvalidToothValue = Invalid
+	}
+}

@@ -1,0 +1,368 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Rallato.Persist.Common;
+
+namespace Rallato.Persist.Core
+{
+    /// <summary>
+    /// A database connection from Manager: builds each command with the manager's generator, binds
+    /// the values, and reads the rows into entities. The first command opens the connection, and it
+    /// stays open until Close or Dispose.
+    /// </summary>
+    public class Connection : IGenerationConnection
+    {
+        readonly Manager _manager;
+        readonly IDbConnection _connection;
+        IDbTransaction _transaction;
+
+        internal Connection(Manager manager)
+        {
+            _manager = manager;
+            _connection = manager.Provider.CreateConnectionObject();
+            _connection.ConnectionString = manager.ConnectionString;
+        }
+
+        #region Connection and transaction
+
+        public void Open()
+        {
+            if (_connection.State != ConnectionState.Open)
+            {
+                Run(() => { _connection.Open(); return 0; });
+            }
+        }
+
+        public void Open(bool startTransaction)
+        {
+            Open();
+            if (startTransaction)
+            {
+                BeginTransaction();
+            }
+        }
+
+        public void Close()
+        {
+            _transaction = null;
+            _connection.Close();
+        }
+
+        public bool IsConnectionOpen()
+        {
+            return _connection.State == ConnectionState.Open;
+        }
+
+        public void BeginTransaction()
+        {
+            Open();
+            _transaction = _connection.BeginTransaction();
+        }
+
+        public void Commit()
+        {
+            _transaction.Commit();
+            _transaction = null;
+        }
+
+        public void Rollback()
+        {
+            _transaction.Rollback();
+            _transaction = null;
+        }
+
+        public bool IsTransactionOpened()
+        {
+            return _transaction != null;
+        }
+
+        /// <summary>
+        /// A command on this connection, in its open transaction.
+        /// </summary>
+        public IDbCommand CreateCommand()
+        {
+            return Prepare(_connection.CreateCommand());
+        }
+
+        public void Dispose()
+        {
+            if (_transaction != null)
+            {
+                _transaction.Rollback();
+                _transaction = null;
+            }
+            _connection.Dispose();
+        }
+
+        #endregion
+
+        #region Entities
+
+        public T GetEntity<T>(object key) where T : IPersistData, new()
+        {
+            return GetEntity<T>(new object[] { key });
+        }
+
+        public T GetEntity<T>(object[] keyValues) where T : IPersistData, new()
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateKeySelect(typeof(T), _manager);
+            EntityFactory.FillParameterValues(keyValues, cmd.Parameters);
+            return Select<T>(cmd).FirstOrDefault();
+        }
+
+        public bool EntityExists<T>(object[] keyValues) where T : IPersistData
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateExistStatement(typeof(T), _manager);
+            EntityFactory.FillParameterValues(keyValues, cmd.Parameters);
+            return Convert.ToInt32(Execute(cmd, c => c.ExecuteScalar())) > 0;
+        }
+
+        public List<T> GetEntities<T>()
+        {
+            return Select<T>(_manager.CommandGenerator.GenerateSelect(typeof(T), _manager));
+        }
+
+        public List<T> GetEntities<T>(string procedureName)
+        {
+            return GetEntities<T>(procedureName, new object[0]);
+        }
+
+        public List<T> GetEntities<T>(string procedureName, object argument)
+        {
+            return GetEntities<T>(procedureName, new object[] { argument });
+        }
+
+        /// <summary>
+        /// Runs the DefineFilter named procedureName; the arguments bind to its parameters in order.
+        /// </summary>
+        public List<T> GetEntities<T>(string procedureName, object[] arguments)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateFilterSelect(typeof(T), procedureName, _manager);
+            EntityFactory.FillParameterValues(arguments, cmd.Parameters);
+            return Select<T>(cmd);
+        }
+
+        /// <summary>
+        /// Runs the base select of T with the filter's where clause and its values in order.
+        /// </summary>
+        public List<T> GetEntitiesAdHoc<T>(AddhocFilterItems filters)
+        {
+            AdHocFilterAttribute adHoc = new AdHocFilterAttribute { Filter = filters.AddHocFilter, ParameterNames = filters.ParameterNames.ToArray() };
+            IDbCommand cmd = _manager.CommandGenerator.GenerateAdHockFilterSelect(typeof(T), adHoc, _manager);
+            EntityFactory.FillParameterValues(filters.ParameterValues.ToArray(), cmd.Parameters);
+            return Select<T>(cmd);
+        }
+
+        public string GenerateBaseSelectStatementStringForAdhocQuery<T>() where T : IPersistData, new()
+        {
+            return _manager.CommandGenerator.GenerateSelect(typeof(T), _manager).CommandText;
+        }
+
+        public void InsertEntity(object entity)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateInsert(entity, _manager);
+            EntityFactory.FillParameterValues(entity, cmd.Parameters);
+            EntityFactory.AddConstantColumnParameters(entity.GetType(), cmd);
+            Execute(cmd, c => c.ExecuteNonQuery());
+            UpdateEntityIdentity(entity);
+        }
+
+        public int UpdateEntity(object entity)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateUpdate(entity, _manager);
+            EntityFactory.FillParameterValues(entity, cmd.Parameters);
+            return Execute(cmd, c => c.ExecuteNonQuery());
+        }
+
+        public void DeleteEntity(object entity)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateDelete(entity.GetType(), _manager);
+            EntityFactory.FillParameterValues(entity, cmd.Parameters);
+            Execute(cmd, c => c.ExecuteNonQuery());
+        }
+
+        /// <summary>
+        /// Reads the generated key of an AutoNumber member back into the entity.
+        /// </summary>
+        public void UpdateEntityIdentity(object entity)
+        {
+            Open();
+            Run(() => _manager.CommandGenerator.UpdateEntityIdentity(entity, _connection));
+        }
+
+        /// <summary>
+        /// Marks the object stale when the row's timestamp no longer matches the one it was read
+        /// with.
+        /// </summary>
+        public void UpdateStalenessFlag(IPersistData dataObject)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateTimeStampKeySelect(dataObject.GetType(), _manager);
+            EntityFactory.FillParameterValues(dataObject, cmd.Parameters);
+            object stamp = Execute(cmd, c => c.ExecuteScalar());
+            if (dataObject.AutoModifiedTimeIsValid && stamp is DateTime && (DateTime)stamp != dataObject.AutoModifiedTime)
+            {
+                ((PersistData)dataObject).DataIsStale = true;
+            }
+        }
+
+        #endregion
+
+        #region Literal SQL and stored procedures
+
+        public object ExecuteSQLScalarQuery(string SQLStatement)
+        {
+            return ExecuteSQLScalarQuery(SQLStatement, null);
+        }
+
+        public object ExecuteSQLScalarQuery(string sqlStatement, SPParamTuple[] paramaters)
+        {
+            return Execute(Literal(CommandType.Text, sqlStatement, paramaters), c => c.ExecuteScalar());
+        }
+
+        public int ExecuteSQLNonQuery(string SQLStatement, SPParamTuple[] paramaters)
+        {
+            return Execute(Literal(CommandType.Text, SQLStatement, paramaters), c => c.ExecuteNonQuery());
+        }
+
+        public int ExecuteStoredProc(string storedProcName, SPParamTuple[] paramaters)
+        {
+            return Execute(Literal(CommandType.StoredProcedure, storedProcName, paramaters), c => c.ExecuteNonQuery());
+        }
+
+        public List<T> ExecuteStoredProcSelect<T>(string storedProcName, SPParamTuple[] paramaters)
+        {
+            return Select<T>(Literal(CommandType.StoredProcedure, storedProcName, paramaters));
+        }
+
+        public List<T> ExecuteSQLQuerySelect<T>(string SQLStatement)
+        {
+            return ExecuteSQLQuerySelect<T>(SQLStatement, null);
+        }
+
+        public List<T> ExecuteSQLQuerySelect<T>(string SQLStatement, SPParamTuple[] paramaters)
+        {
+            return Select<T>(Literal(CommandType.Text, SQLStatement, paramaters));
+        }
+
+        /// <summary>
+        /// One item a row: the value itself for a one-column result, else a List of the row's
+        /// values.
+        /// </summary>
+        public List<object> ExecuteSQLQuerySelect(string sqlStatement, SPParamTuple[] parameters = null)
+        {
+            return Execute(Literal(CommandType.Text, sqlStatement, parameters), c =>
+            {
+                List<object> rows = new List<object>();
+                using (IDataReader reader = c.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        object[] values = new object[reader.FieldCount];
+                        reader.GetValues(values);
+                        rows.Add(values.Length == 1 ? values[0] : values.ToList());
+                    }
+                }
+                return rows;
+            });
+        }
+
+        /// <summary>
+        /// Runs the stored procedure mapped on I with the input's values and reads rows of R.
+        /// </summary>
+        public List<R> ExecuteStoredProcSelect<R, I>(I input)
+        {
+            IDbCommand cmd = _manager.CommandGenerator.GenerateStoredProcedureCommand(typeof(I), _manager);
+            EntityFactory.FillParameterValues(input, cmd.Parameters);
+            return Select<R>(cmd);
+        }
+
+        public R ExecuteStoredProc<R, I>(I input)
+        {
+            return ExecuteStoredProcSelect<R, I>(input).FirstOrDefault();
+        }
+
+        public DateTime GetServerTime()
+        {
+            return Convert.ToDateTime(ExecuteSQLScalarQuery("SELECT CURRENT_TIMESTAMP"));
+        }
+
+        /// <summary>
+        /// Plain audit lines are written by the native core's audit writer, which this library
+        /// does not reach.
+        /// </summary>
+        public bool WriteAuditLog(int auditType, string line1, string line2, bool boldLine2)
+        {
+            throw new NotSupportedException("Audit lines are written by the native core (RALLATO_AuditWrite).");
+        }
+
+        #endregion
+
+        #region Helpers
+
+        IDbCommand Literal(CommandType commandType, string commandText, SPParamTuple[] paramaters)
+        {
+            return _manager.CommandGenerator.CreateLiteralSQLCmd(commandType, commandText, _manager, paramaters);
+        }
+
+        IDbCommand Prepare(IDbCommand cmd)
+        {
+            Open();
+            cmd.Connection = _connection;
+            cmd.Transaction = _transaction;
+            return cmd;
+        }
+
+        R Execute<R>(IDbCommand cmd, Func<IDbCommand, R> call)
+        {
+            using (cmd)
+            {
+                Prepare(cmd);
+                return Run(() => call(cmd));
+            }
+        }
+
+        /// <summary>
+        /// Database errors from the Veltalin client come back in the friendlier form.
+        /// </summary>
+        static R Run<R>(Func<R> call)
+        {
+            try
+            {
+                return call();
+            }
+            catch (Exception e)
+            {
+                Exception converted = ExceptionConverter.ConvertVeltalinException(e);
+                if (converted == e)
+                {
+                    throw;
+                }
+                throw converted;
+            }
+        }
+
+        /// <summary>
+        /// Builds one T a row; loaded records start clean.
+        /// </summary>
+        List<T> Select<T>(IDbCommand cmd)
+        {
+            return Execute(cmd, c =>
+            {
+                using (IDataReader reader = c.ExecuteReader())
+                {
+                    DynamicBuilder<T> builder = DynamicBuilder<T>.CreateBuilder(reader, EntityFactory.GenerateInfoStruct(typeof(T)));
+                    List<T> list = new List<T>(new EntityCollection<T>(builder, reader));
+                    foreach (PersistData loaded in list.OfType<PersistData>())
+                    {
+                        loaded.Dirty = false;
+                        loaded.KeyValueChanged = false;
+                    }
+                    return list;
+                }
+            });
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace Rallato.Shared.Nondb
+{
+    /// <summary>
+    /// Date text for reports and screens.
+    /// </summary>
+    public static class DateUtilities
+    {
+        /// <summary>
+        /// The date in the given .NET format, e.g. "MM/dd/yyyy" or "dddd, MMMM dd, yyyy".
+        /// </summary>
+        public static string DateToString(DateTime date, string format)
+        {
+            return date.ToString(format);
+        }
+    }
+}

@@ -1,0 +1,24 @@
+#!/usr/bin/env bash
+# Practice database stand-in: PostgreSQL on loopback with schema admin (db/schema.sql), reached through
+# unixODBC and odbc-postgresql under the data source name the code uses. Run as root; safe to run again.
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+export DEBIAN_FRONTEND=noninteractive
+apt-get install -y --no-install-recommends postgresql odbc-postgresql unixodbc
+
+ver="$(ls /usr/lib/postgresql | sort -V | tail -1)"
+pg_lsclusters -h | grep -q "^$ver main" || pg_createcluster "$ver" main
+pg_conftool "$ver" main set listen_addresses localhost
+pg_ctlcluster "$ver" main start 2>/dev/null || pg_ctlcluster "$ver" main reload
+
+psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -qAt $*"; }
+until su postgres -c "pg_isready -q"; do sleep 1; done
+[ "$(psql_pg "-c \"SELECT 1 FROM pg_roles WHERE rolname = 'admin'\"")" = 1 ] || psql_pg "-c \"CREATE ROLE admin LOGIN PASSWORD 'ADMIN'\""
+[ "$(psql_pg "-c \"SELECT 1 FROM pg_database WHERE datname = 'PelneroSQL'\"")" = 1 ] || psql_pg "-c 'CREATE DATABASE \"PelneroSQL\" OWNER admin'"
+PGPASSWORD=ADMIN PGOPTIONS=--client-min-messages=warning psql -h 127.0.0.1 -U admin -d PelneroSQL -v ON_ERROR_STOP=1 -q -f "$here/schema.sql"
+
+# Data source on the driver that odbc-postgresql registers (name as the code's ODBC paths use it: "DSN=c-treeACE ODBC Driver").
+odbcinst -u -s -l -n "c-treeACE ODBC Driver" >/dev/null 2>&1 || true
+printf '[c-treeACE ODBC Driver]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=5432\nDatabase=PelneroSQL\nUsername=admin\nPassword=ADMIN\nBoolsAsChar=0\n' > /tmp/pg-odbc.ini
+odbcinst -i -s -l -f /tmp/pg-odbc.ini
+rm -f /tmp/pg-odbc.ini
