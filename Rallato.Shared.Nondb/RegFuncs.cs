@@ -74,11 +74,13 @@ namespace Rallato.Shared.Nondb
 
         /// <summary>
         /// The suite's folder, with a trailing separator: General\ExePath when it is set, else the
-        /// folder this library sits in, beside the suite's programs.
+        /// folder of the running program, where the suite's programs sit side by side.
         /// </summary>
         public static string GetPelneroExePath()
         {
-            string ownFolder = Path.GetDirectoryName(typeof(RegFuncs).Assembly.Location) + Path.DirectorySeparatorChar;
+            string ownFolder = AppDomain.CurrentDomain.BaseDirectory;
+            if (!ownFolder.EndsWith("\\") && !ownFolder.EndsWith("/"))
+                ownFolder += Path.DirectorySeparatorChar;
             return GetAppSettingsString("General", "ExePath", ownFolder);
         }
 

@@ -76,7 +76,8 @@ namespace Launcher
                 domainSetup.PrivateBinPath = GetPelneroDirectory();
                 // The new domain receives the current domain's trust, and its base and probing
                 // path point at the launcher's folder.
-                domainSetup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust;
+                // Mono does not implement reading ApplicationTrust; the domain then keeps its default trust.
+                try { domainSetup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust; } catch (NotImplementedException) { }
 
                 domain = AppDomain.CreateDomain(Path.GetFileNameWithoutExtension(assemblyFileName), null, domainSetup);
             }
