@@ -36,11 +36,11 @@ namespace Rallato.Shared.Nondb
         }
 
         /// <summary>
-        /// Returns 1 on success, 0 on failure.
+        /// Returns 1 on success, 0 on failure; a null value removes the key.
         /// </summary>
-        public static int WriteInfValue(string section, string key, string value)
+        public static int WriteInfValue(string section, string key, object value)
         {
-            return WriteInfString(section, key, value);
+            return WriteInfString(section, key, value?.ToString());
         }
     }
 }

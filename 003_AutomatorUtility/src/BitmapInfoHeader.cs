@@ -87,8 +87,8 @@ namespace Automator.Utility
 			}
             // The palette follows the header by Size bytes and each entry is 4 bytes. With Size 40
             // and 256 colors the pixels start 40 + 1024 = 1064 bytes in.
-            IntPtr pPalette = new IntPtr((dibPtr.ToInt32() + header.Size));
-            IntPtr pBits = new IntPtr((pPalette.ToInt32() + header.ClrUsed * 4));
+            IntPtr pPalette = new IntPtr((dibPtr.ToInt64() + header.Size));
+            IntPtr pBits = new IntPtr((pPalette.ToInt64() + header.ClrUsed * 4));
 			// DIB rows are padded to a multiple of 4 bytes. Width 10 at 24 bpp gives 30 bytes,
 			// rounded up to 32.
 			int lineSize = ((header.Width * header.BitCount + 7) / 8);
@@ -123,7 +123,7 @@ namespace Automator.Utility
 			var pal = bmp.Palette;
 			for (int i = 0; i < pal.Entries.Length; ++i)
 			{
-				var color = (RgbQuad) Marshal.PtrToStructure(new IntPtr(colors.ToInt32() + i * Marshal.SizeOf(typeof (RgbQuad))), typeof (RgbQuad));
+				var color = (RgbQuad) Marshal.PtrToStructure(new IntPtr(colors.ToInt64() + i * Marshal.SizeOf(typeof (RgbQuad))), typeof (RgbQuad));
 				pal.Entries[i] = Color.FromArgb(color.Red, color.Green, color.Blue);
 			}
 			bmp.Palette = pal;

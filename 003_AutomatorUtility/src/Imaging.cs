@@ -360,7 +360,7 @@ namespace Automator.Utility
             var bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
             for (var i = 0; i < bitmap.Height; ++i)
             {
-                Marshal.Copy(new IntPtr(bmpData.Scan0.ToInt32() + (bmpData.Stride*i)), dst, bitmap.Width * i, bitmap.Width);
+                Marshal.Copy(new IntPtr(bmpData.Scan0.ToInt64() + (bmpData.Stride*i)), dst, bitmap.Width * i, bitmap.Width);
             }
             bitmap.UnlockBits(bmpData);
         }
@@ -370,7 +370,7 @@ namespace Automator.Utility
             var bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadWrite, bitmap.PixelFormat);
             for (var i = 0; i < bitmap.Height; ++i)
             {
-                Marshal.Copy(src, bitmap.Width * i, new IntPtr(bmpData.Scan0.ToInt32() + (bmpData.Stride * i)), bitmap.Width);
+                Marshal.Copy(src, bitmap.Width * i, new IntPtr(bmpData.Scan0.ToInt64() + (bmpData.Stride * i)), bitmap.Width);
             }
             bitmap.UnlockBits(bmpData);
         }

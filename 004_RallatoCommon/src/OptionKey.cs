@@ -317,6 +317,10 @@ namespace Rallato.Common
 
 		//Customer information
         [OptionInfo(OptionSection.CustomerInfo, KeyName = "ID")]
-        CustomerId
+        CustomerId,
+
+        // POAssist's user settings folder on this machine (saved report files live under it)
+        [OptionInfo(true, KeyName = "UserSettingsDir")]
+        POAssist_UserSettingsDir
     }
 }

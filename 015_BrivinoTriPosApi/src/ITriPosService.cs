@@ -11,7 +11,7 @@ namespace Brivino.TriPos.Api {
     /// </summary>
     public interface ITriPosService {
         SaleResponse Sale( SaleRequest saleRequest, HeaderData headerData );
-        RefundResponse IndependentRefund( RefundRequest refundRequest, HeaderData headerData );
+        RefundResponse IndependentRefund( RequestModels.RefundRequest refundRequest, HeaderData headerData );
         ReversalResponse Reversal( ExpressVoidRequest reversalRequest, HeaderData headerData );
         ReversalResponse DebitReversal( ExpressVoidRequest reversalRequest, HeaderData headerData );
         VoidResponse Void( ExpressVoidRequest voidRequest, HeaderData headerData );

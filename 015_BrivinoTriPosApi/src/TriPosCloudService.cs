@@ -51,6 +51,12 @@ namespace Brivino.TriPos.Api
         /// </summary>
         protected override string CreateRequestUrl(string port, string requestType)
         {
+            // App setting TriPosCloudHost points the requests elsewhere (e.g. at this machine).
+            var host = System.Configuration.ConfigurationManager.AppSettings["TriPosCloudHost"];
+            if (!string.IsNullOrEmpty(host))
+            {
+                return $"{host.TrimEnd('/')}/{requestType}";
+            }
             return TestMode() ? $"https://triposcert.vantiv.com/{requestType}" : $"https://tripos.vantiv.com/{requestType}";
         }
 

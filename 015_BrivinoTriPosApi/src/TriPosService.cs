@@ -63,7 +63,7 @@ namespace Brivino.TriPos.Api
             return DeserializeObject<SaleResponse>(SendRequest(HttpMethod.Post, "api/v1/sale", jsonObject, JsonContentType, headerData));
         }
 
-        public RefundResponse IndependentRefund(RefundRequest refundRequest, HeaderData headerData)
+        public RefundResponse IndependentRefund(RequestModels.RefundRequest refundRequest, HeaderData headerData)
         {
             var jsonObject = SerializeObject(refundRequest);
             log.Info("Send request = Independent Refund/refund");

@@ -147,12 +147,10 @@ namespace Automator.SampleConnector
         /// </summary>
         public AssetCategory[] AcquisitionCapabilities => new[]
         {
-            AssetCategory.Bitewing,
-            AssetCategory.Periapical,
-            AssetCategory.Pano,
-            AssetCategory.Ceph,
-            AssetCategory.Model,
-            AssetCategory.Volume,
+            AssetCategory.IntraoralXray,
+            AssetCategory.ExtraoralXray,
+            AssetCategory.ThreeDeeModel,
+            AssetCategory.ThreeDeeVolume,
         };
 
         /// <summary>
@@ -470,13 +468,13 @@ namespace Automator.SampleConnector
                         IsAssetViewset = sampleAsset.IsAssetViewset,
                         AssetGuids = sampleAsset.ViewsetAssetIds,
                         IsDiagnosticAvailable = !sampleAsset.IsAssetViewset,
-                        DiagnosticFormat = sampleAsset.IsAssetViewset ? DataFormat.None : DataFormat.Image
+                        DiagnosticFormat = sampleAsset.IsAssetViewset ? DataFormat.None : DataFormat.Bitmap
                     };
 
                     // Only the first category is checked; models can be dropped entirely, and
                     // their diagnostic format depends on two settings: for example, diagnostics on
                     // with data off gives Image, and both on gives ImageAndData.
-                    if (metadata.Categories[0] == AssetCategory.Model)
+                    if (metadata.Categories[0] == AssetCategory.ThreeDeeModel)
                     {
                         if (!ConnectorSettings.IncludeSampleModels)
                         {
@@ -484,12 +482,12 @@ namespace Automator.SampleConnector
                         }
 
                         metadata.IsDiagnosticAvailable = ConnectorSettings.IncludeSampleModelDiagnostics;
-                        metadata.DiagnosticFormat = ConnectorSettings.IncludeSampleModelDiagnostics ? (ConnectorSettings.IncludeSampleModelDiagnosticData ? DataFormat.ImageAndData : DataFormat.Image) : DataFormat.None;
+                        metadata.DiagnosticFormat = ConnectorSettings.IncludeSampleModelDiagnostics ? (ConnectorSettings.IncludeSampleModelDiagnosticData ? DataFormat.Ply : DataFormat.Bitmap) : DataFormat.None;
                     }
 
                     // Volumes never offer diagnostic data, only an image, and only when volume
                     // diagnostics are enabled.
-                    if (metadata.Categories[0] == AssetCategory.Volume)
+                    if (metadata.Categories[0] == AssetCategory.ThreeDeeVolume)
                     {
                         if (!ConnectorSettings.IncludeSampleVolumes)
                         {
@@ -497,7 +495,7 @@ namespace Automator.SampleConnector
                         }
 
                         metadata.IsDiagnosticAvailable = ConnectorSettings.IncludeSampleVolumeDiagnostics;
-                        metadata.DiagnosticFormat = ConnectorSettings.IncludeSampleVolumeDiagnostics ? DataFormat.Image : DataFormat.None;
+                        metadata.DiagnosticFormat = ConnectorSettings.IncludeSampleVolumeDiagnostics ? DataFormat.Bitmap : DataFormat.None;
                     }
 
                     // Skipped models and volumes never reach this line, so the caller receives no

@@ -248,7 +248,8 @@ namespace DBConnectionProtocol.BusinessLogic
                 string publicKeyMD5 = GetKeyModulusMD5Value(KeyType.Public);
 
                 // The strings compared are modulus hex strings that have already been upper-cased.
-                return string.Compare(privateKeyMD5, publicKeyMD5, false, CultureInfo.InvariantCulture) == 0;
+                // No output (OpenSSL not run, e.g. refused by the signature check) is a failure too.
+                return !string.IsNullOrEmpty(privateKeyMD5) && string.Compare(privateKeyMD5, publicKeyMD5, false, CultureInfo.InvariantCulture) == 0;
             }
             catch 
             {

@@ -16,6 +16,7 @@ using Rallato.Common.Forms;
 using Automator.Connector;
 using Automator.Controls;
 using Automator.Pelnero;
+using Patient = Automator.Pelnero.Patient;
 using Automator.Dialogs;
 using Automator.Utility;
 using Automator.Sydatra;

@@ -10,7 +10,7 @@ namespace Brivino.Core.Ui.WinForms
         /// </summary>
         public void DisplayErrorMessage(MessageDetails errorDetails)
         {
-            BrivinoMessageBox.Show(errorDetails, BrivinoMessageBoxButtons.Ok, BrivinoMessageBoxIcon.Error);
+            BrivinoMessageBox.Show(errorDetails, BrivinoMessageBoxButtons.OK, BrivinoMessageBoxIcon.Error);
         }
 
         /// <summary>
@@ -18,7 +18,7 @@ namespace Brivino.Core.Ui.WinForms
         /// </summary>
         public BrivinoDialogResult DisplayWarnMessage(MessageDetails messageDetails)
         {
-            return BrivinoMessageBox.Show(messageDetails, BrivinoMessageBoxButtons.OkCancel, BrivinoMessageBoxIcon.Warning);
+            return BrivinoMessageBox.Show(messageDetails, BrivinoMessageBoxButtons.OKCancel, BrivinoMessageBoxIcon.Warning);
         }
 
         public BrivinoDialogResult WarnUserWithQuestion(MessageDetails messageDetails)

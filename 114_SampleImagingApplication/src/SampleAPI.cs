@@ -683,7 +683,7 @@ namespace Sample_Imaging_Application
             SamplePreview preview = new SamplePreview
                                     {
                                         InternalId = id,
-                                        PreviewImage = image.CreateThumbnail(image.Size.CalculateThumbnailSize(IdealThumbSize), grayscale),
+                                        PreviewImage = BitmapUtility.CreateThumbnail(image, BitmapUtility.CalculateThumbnailSize(image.Size, IdealThumbSize), grayscale),
                                         AssetRects = null,
                                         ViewsetSize = Size.Empty
                                     };
@@ -692,7 +692,7 @@ namespace Sample_Imaging_Application
             SamplePreviews.Add(asset.InternalId, preview);
 
             // create diagnostic
-            SampleDiagnostics.Add(asset.InternalId, grayscale ? image.Create8BppIndexedGrayBitmap() : image.Create24BppRgbBitmap());
+            SampleDiagnostics.Add(asset.InternalId, grayscale ? BitmapUtility.Create8BppIndexedGrayBitmap(image) : BitmapUtility.Create24BppRgbBitmap(image));
             return asset;
         }
 
@@ -713,7 +713,7 @@ namespace Sample_Imaging_Application
             SamplePreview preview = new SamplePreview
                                     {
                                         InternalId = id,
-                                        PreviewImage = image.CreateThumbnail(image.Size.CalculateThumbnailSize(IdealThumbSize), grayscale),
+                                        PreviewImage = BitmapUtility.CreateThumbnail(image, BitmapUtility.CalculateThumbnailSize(image.Size, IdealThumbSize), grayscale),
                                         AssetRects = null,
                                         ViewsetSize = Size.Empty
                                     };

@@ -124,7 +124,8 @@ namespace Rallato.CommunicationServer
                 {
                     ApplicationBase = tmpFileInfo.DirectoryName, //use the dir where the file exists as the base of the new AppDomain
                     PrivateBinPath = AppDomain.CurrentDomain.BaseDirectory, //	Assign access to the current directory for the child dlls
-                    ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust //	Use the same ApplicationTrust as the current domain
+                    // ApplicationTrust keeps its default, which is what a full-trust service's own domain has (null); Mono does not implement that getter
+                    ConfigurationFile = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile // the host's settings (HostAddress) reach Start
                 };
 
                 //create separate domain (no evidence, setting by create a security trust and inherit current windows process security)
@@ -174,7 +175,7 @@ namespace Rallato.CommunicationServer
         //This method will create a host for each service and add it to a list, m_hosts
         public bool Start(ref string evLogMsg)
         {
-            string ipAdd = "0.0.0.0";
+            string ipAdd = System.Configuration.ConfigurationManager.AppSettings["HostAddress"] ?? "0.0.0.0";
             try
             {
                 foreach (AppletInfo appletInfo in m_AppletInfos)

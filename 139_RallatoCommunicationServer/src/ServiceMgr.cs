@@ -28,7 +28,7 @@ namespace Rallato.CommunicationServer
 
         public static void LoadAndStartServices(EventLog evLog)
         {
-            var myFileInfo = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            var myFileInfo = new FileInfo(typeof(ServiceMgr).Assembly.Location); // the service exe, also when a host such as mono-service is the process
 
             LoadAndStartServices(evLog, myFileInfo.DirectoryName);
             DynamicallyInitTaskTimer(myFileInfo.DirectoryName);

@@ -136,13 +136,13 @@ namespace Rallato.ReportEngine
 		#region Public Method
 
 		/// <summary>
-		/// RCE_Fail is the only result that gets an extra message here; cancel and report errors
+		/// Error is the only result that gets an extra message here; cancel and report errors
 		/// return silently.
 		/// </summary>
 		public EPrintStatus RunReport(String reportName, String subFolder, Object exeData)
 		{
 			EPrintStatus nResult = RunReportSteps( reportName, subFolder, exeData );
-            if (nResult == EPrintStatus.RCE_Fail)
+            if (nResult == EPrintStatus.Error)
             {
                System.Windows.Forms.MessageBox.Show(
                   "Unable to Run Report.", "Pelnero Dental Systems");
@@ -153,14 +153,14 @@ namespace Rallato.ReportEngine
 
 		/// <summary>
 		/// Ordered steps: load, check exe data, dialog, gather, format, set up destination, send.
-		/// Any step that misses its expected status returns RCE_Fail, except the dialog, which
-		/// gives RCE_Cancel.
+		/// Any step that misses its expected status returns Error, except the dialog, which
+		/// gives UnPrinted.
 		/// </summary>
 		public EPrintStatus RunReportSteps( String reportName, string subFolder, Object exeData )
 		{
-			// Starts as failure so every early return reports RCE_Fail unless set otherwise.
-			EPrintStatus	nResult = EPrintStatus.RCE_Fail;
-			EReportStatus	nStatus = EReportStatus.RS_Failed;
+			// Starts as failure so every early return reports Error unless set otherwise.
+			EPrintStatus	nResult = EPrintStatus.Error;
+			EReportStatus	nStatus = EReportStatus.Error;
 
 			try
 			{
@@ -187,19 +187,19 @@ namespace Rallato.ReportEngine
 				DialogResult dlgResult = report.RunDialog(report.GetDataForTheDialog());
 				if( dlgResult == DialogResult.Cancel )
 				{
-					nResult = EPrintStatus.RCE_Cancel;
+					nResult = EPrintStatus.UnPrinted;
 					return nResult;
 				}
 				else if( dlgResult != DialogResult.OK )
 				{
 					//some error ocurred
-					nResult = EPrintStatus.RCE_Cancel;
+					nResult = EPrintStatus.UnPrinted;
 					return nResult;
 				}
 
 				//this gathers data from the DB
 				nStatus = report.GatherReportData(report.GetDataForGathering());
-				if( nStatus != EReportStatus.RS_DataGathered)
+				if( nStatus != EReportStatus.DataGathered)
 				{
 					//gathering failed,
 					//cannot print report
@@ -212,7 +212,7 @@ namespace Rallato.ReportEngine
 				//Destination control means that each report will have to have intricate 
 				//knowledge of the Control that it will be rendered to. 
 				nStatus = report.FormatData(report.GetDataForFormatting());
-				if( nStatus != EReportStatus.RS_DataFormatted)
+				if( nStatus != EReportStatus.DataFormated)
 				{
 					// failed rendering,
 					// cannot print report
@@ -223,7 +223,7 @@ namespace Rallato.ReportEngine
 				Object renderable = report.GetFormattedData();
 
 				nStatus = report.SetupDataDestinationObject(renderable);
-				if(nStatus != EReportStatus.RS_Ready)
+				if(nStatus != EReportStatus.DestinationObjectCreated)
 				{
 					//Could not set up destination
 					return nResult;
@@ -235,23 +235,23 @@ namespace Rallato.ReportEngine
 				//Step 5 Sending to destinatation
 				//this sends the report to the surface/preview/printer.
 				nStatus = report.SendReportToDestination(renderable, dataDestination);
-				// A send status other than RS_Finished or RS_Failed leaves nResult at RCE_Fail, so
+				// A send status other than ReportPrinted or Error leaves nResult at Error, so
 				// RunReport still shows its failure message.
-				if( nStatus ==	EReportStatus.RS_Finished )
+				if( nStatus ==	EReportStatus.ReportPrinted )
 				{
 					//Succeeded (printing/sending)
-					nResult = EPrintStatus.RCE_Success;
+					nResult = EPrintStatus.Printed;
 				}
-				else if( nStatus == EReportStatus.RS_Failed )
+				else if( nStatus == EReportStatus.Error )
 				{
 					//Sending failed
-					nResult = EPrintStatus.RCE_ReportError;
+					nResult = EPrintStatus.Undefined;
 				}
 			}			
 			catch (Exception e)
 			{
                 // Any exception from a plug-in step ends here; nResult keeps its value at that
-                // point, which is RCE_Fail for every step before the send.
+                // point, which is Error for every step before the send.
                 string strMessage = "Unable To Run Report";
                 string strCaption = "Error";
                 System.Windows.Forms.MessageBox.Show( strMessage, strCaption, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation );

@@ -52,6 +52,12 @@ namespace Brivino.Pos.Entities
         /// Credit card saved card payment.
         /// </summary>
         SavedCardPayment,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Charge = Payment,
+        Credit = Refund,
+        PreAuth = PreAuthorization,
+        PreAuthorizationCapture,
     }
 
 

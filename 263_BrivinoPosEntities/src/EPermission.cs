@@ -10,6 +10,11 @@ namespace Brivino.Pos.Entities
         DeletePayment,
         AddPayment,
         EditPayment,
-        AddAdjustment
+        AddAdjustment,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        EditSettings = Settings,
+        ModifyCharges,
+        ModifyAdjustmentTypes,
     }
 }

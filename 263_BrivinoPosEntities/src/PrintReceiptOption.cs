@@ -23,5 +23,10 @@ namespace Brivino.Pos.Entities
         /// Cardholder only.
         /// </summary>
         CardholderOnly = 2,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Both = MerchantAndCardholder,
+        MerchantReceiptOnly = MerchantOnly,
+        CustomerReceiptOnly = CardholderOnly,
     }
 }

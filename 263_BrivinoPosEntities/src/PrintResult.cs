@@ -16,5 +16,8 @@ namespace Brivino.Pos.Entities
         /// Failure.
         /// </summary>
         Error = 1,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Failed = Error,
     }
 }

@@ -9,6 +9,9 @@ namespace Brivino.Pos.Entities
         /// Error is 0, so a default value reports failure.
         /// </summary>
         Error = 0,
-        Success
+        Success,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        NotSucceeded = Error,
     }
 }

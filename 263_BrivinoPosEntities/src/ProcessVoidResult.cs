@@ -13,6 +13,10 @@ namespace Brivino.Pos.Entities
         /// <summary>
         /// The void was processed.
         /// </summary>
-        Success
+        Success,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Successful = Success,
+        Cancelled,
     }
 }

@@ -98,6 +98,13 @@ namespace Brivino.Pos.Entities
         /// <summary>
         /// Payment type (contact, contactless, swiped, token)
         /// </summary>
-        PaymentType = 18
+        PaymentType = 18,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        SupplimentalDataFromPanEntry,
+        Signature,
+        SavedCard,
+        ClientReceipt,
+        NoSignatureRequired,
     }
 }

@@ -6,6 +6,12 @@ namespace Brivino.Pos.Entities
         /// NotSaved is 0, so a default result reports failure.
         /// </summary>
         NotSaved = 0,
-        Saved
+        Saved,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Failure = NotSaved,
+        Unknown,
+        ValidationFailure,
+        NotAuthorized,
     }
 }

@@ -22,7 +22,12 @@ namespace Brivino.Pos.Entities
         /// <summary>
         /// Error.
         /// </summary>
-        Error
+        Error,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        Success = Approved,
+        Successful = Approved,
+        FatalError = Error,
     }
 
 

@@ -13,6 +13,11 @@ namespace Brivino.Pos.Entities
         /// <summary>
         /// The receipt was viewed.
         /// </summary>
-        Success
+        Success,
+
+        // Names that the POS core (Brivino.Pos.Core) uses
+        None,
+        Cancel,
+        Adjustment,
     }
 }

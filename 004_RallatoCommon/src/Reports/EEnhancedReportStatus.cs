@@ -22,6 +22,9 @@ namespace Rallato.Common.Reports
         Generated = 3,
         Deleted = 4,
         Archived = 5,
-        GenerationError = 6
+        GenerationError = 6,
+        // The names the report store (Rallato.ReportManager.Core) uses for the same states
+        Batched = Created,
+        Error = GenerationError
     }
 }

@@ -24,7 +24,7 @@ namespace Brivino.TriPos.Api.Express
     public class ExpressService : IExpressService
     {
         #region Fields
-        private readonly ILog log = Logging.MakeLogger(typeof(ExpressService));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof(ExpressService));
         /// <summary>
         /// Not readonly and not injected, so every instance builds request bodies with
         /// CreditCardBuilder.

@@ -63,7 +63,12 @@ namespace Brivino.TriPos.Api.ResponseModels
         OutOfBalance = 120,
         CommError = 1001,
         HostError = 1002,
-        Error = 1009
+        Error = 1009,
+        // Further failure codes that the Express mapping names
+        BatchOutOfBalance,
+        ServerError,
+        ForceBlock,
+        TerminalNotSupported
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ namespace ClearDatabaseCorruptionWarning.BusinessLogic
             flag = string.Empty;
             try
             {
-                success = new DatabaseAccess().ReadRestoreSnapshotFailedFlag(ref flag);
+                success = new DatabaseAccess().ReadRestoreSnapshotFailedFlag(out flag);
             }
             catch
             {

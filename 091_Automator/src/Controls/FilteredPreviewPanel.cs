@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Automator.Connector;
 using Automator.Pelnero;
+using Patient = Automator.Pelnero.Patient;
 using Automator.Dialogs;
 using Automator.Properties;
 using Automator.Sydatra;

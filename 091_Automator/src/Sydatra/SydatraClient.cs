@@ -13,6 +13,7 @@ using System.Text;
 using System.Diagnostics;
 using System.Linq;
 using Automator.Pelnero;
+using Patient = Automator.Pelnero.Patient;
 using System.Threading;
 using System.Drawing;
 

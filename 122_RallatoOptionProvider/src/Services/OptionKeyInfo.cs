@@ -17,7 +17,7 @@ namespace Rallato.OptionProvider.Services
             MigrationInfo = migrationInfo;
             // Keys without a size attribute get the 255 size, so readers can use SizeInfo without
             // a null check.
-            SizeInfo = size ?? new OptionValueSizeAttribute( OptionStringValueSize._255 );
+            SizeInfo = size ?? new OptionValueSizeAttribute( OptionStringValueSize.Default );
         }
 
         public OptionKey Key { get; private set; }

@@ -16,33 +16,33 @@ namespace Rallato.OptionProvider.Services
 
         public bool IsItemizeAllocationOffsettingEnabled
         {
-            get { return optionsProviderService.GetOptionValue( OptionKey.ItemizationAdjustmentOffset, false ); }
-            set { optionsProviderService.SetOptionValue( OptionKey.ItemizationAdjustmentOffset, value ); }
+            get { return optionsProviderService.GetOptionValue( OptionKey.IsItemizeAllocationOffsettingEnabled, false ); }
+            set { optionsProviderService.SetOptionValue( OptionKey.IsItemizeAllocationOffsettingEnabled, value ); }
         }
 
         public int DefaultAllocationCreditAdjustmentTypeId
         {
             // 0 is returned when no adjustment type is set.
-            get { return optionsProviderService.GetOptionValue( OptionKey.DefaultProrateCreditAdjustmentType, 0 ); }
-            set { optionsProviderService.SetOptionValue( OptionKey.DefaultProrateCreditAdjustmentType, value ); }
+            get { return optionsProviderService.GetOptionValue( OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0 ); }
+            set { optionsProviderService.SetOptionValue( OptionKey.DefaultAllocationCreditAdjustmentTypeId, value ); }
         }
 
         public int DefaultAllocationChargeAdjustmentTypeId
         {
-            get { return optionsProviderService.GetOptionValue( OptionKey.DefaultProrateChargeAdjustmentType, 0 ); }
-            set { optionsProviderService.SetOptionValue( OptionKey.DefaultProrateChargeAdjustmentType, value ); }
+            get { return optionsProviderService.GetOptionValue( OptionKey.DefaultAllocationChargeAdjustmentTypeId, 0 ); }
+            set { optionsProviderService.SetOptionValue( OptionKey.DefaultAllocationChargeAdjustmentTypeId, value ); }
         }
 
         public bool IsPrePaymentAllocationEnabled
         {
-            get { return optionsProviderService.GetOptionValue( OptionKey.PrePaymentAllocation, false ); }
-            set { optionsProviderService.SetOptionValue( OptionKey.PrePaymentAllocation, value ); }
+            get { return optionsProviderService.GetOptionValue( OptionKey.IsPrePaymentAllocationEnabled, false ); }
+            set { optionsProviderService.SetOptionValue( OptionKey.IsPrePaymentAllocationEnabled, value ); }
         }
 
         public DeliveryMethod DefaultDeliveryMethod
         {
-            // The default is Unassigned; the value is stored as its int code.
-            get { return (DeliveryMethod)optionsProviderService.GetOptionValue( OptionKey.DefaultDeliveryMethod, (short)DeliveryMethod.Unassigned ); }
+            // The default is PracticeDefault; the value is stored as its int code.
+            get { return (DeliveryMethod)optionsProviderService.GetOptionValue( OptionKey.DefaultDeliveryMethod, (short)DeliveryMethod.PracticeDefault ); }
             set { optionsProviderService.SetOptionValue( OptionKey.DefaultDeliveryMethod, (int)value ); }
         }
     }

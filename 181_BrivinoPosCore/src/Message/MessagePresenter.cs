@@ -34,7 +34,7 @@ namespace Brivino.Pos.Core.Message
                 ErrorMessage = messageDetails.Message,
                 ActionStep = messageDetails.ActionStep,
                 MessageBoxIcon = BrivinoMessageBoxIcon.Error,
-                MessageBoxButtons = BrivinoMessageBoxButtons.Ok,
+                MessageBoxButtons = BrivinoMessageBoxButtons.OK,
                 Title = messageDetails.Title,
             };
         }
@@ -59,7 +59,7 @@ namespace Brivino.Pos.Core.Message
                 ErrorMessage = messageDetails.Message,
                 ActionStep = messageDetails.ActionStep,
                 MessageBoxIcon = BrivinoMessageBoxIcon.Warning,
-                MessageBoxButtons = BrivinoMessageBoxButtons.OkCancel,
+                MessageBoxButtons = BrivinoMessageBoxButtons.OKCancel,
                 Title = messageDetails.Title,
             };
         }
@@ -104,7 +104,7 @@ namespace Brivino.Pos.Core.Message
                 ErrorMessage = messageDetails.Message,
                 ActionStep = messageDetails.ActionStep,
                 MessageBoxIcon = BrivinoMessageBoxIcon.Information,
-                MessageBoxButtons = BrivinoMessageBoxButtons.Ok,
+                MessageBoxButtons = BrivinoMessageBoxButtons.OK,
                 Title = messageDetails.Title,
             };
         }

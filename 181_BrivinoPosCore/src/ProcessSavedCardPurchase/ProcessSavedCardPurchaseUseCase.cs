@@ -12,7 +12,7 @@ namespace Brivino.Pos.Core.ProcessSavedCardPurchase
     /// </summary>
     public class ProcessSavedCardPurchaseUseCase
     {
-        private readonly ILog log = Logging.MakeLogger(typeof(ProcessSavedCardPurchaseUseCase));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof(ProcessSavedCardPurchaseUseCase));
         private readonly ISavedCardPurchaseService savedCardPurchaseService;
         private readonly IGlobalSettingsService globalSettingsService;
 

@@ -24,7 +24,7 @@ namespace Brivino.Pos.Core.ProcessTransaction
         protected abstract void PostDataToPelnero(T transactionRequest, TransactionReceiptResponse transactionReceiptResponse, PatientData patientData);
         protected abstract void DisplayTransactionResult(TransactionReceiptResponse response, NamedReceiptBase namedReceiptEntity);
         protected abstract MessageDetails GetExceptionMessage(Exception e);
-        private readonly ILog log = Logging.MakeLogger(typeof(ProcessTransactionUseCase<T>));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof(ProcessTransactionUseCase<T>));
 
         protected ProcessTransactionUseCase(ILocalDorroRixSettingsService localDorroRixSettingsService, ISignatureService signatureService, ISignatureDao signatureDao, IMessagePresenter messagePresenter)
         {

@@ -45,7 +45,7 @@ namespace Pelnero.SingleInstance
             NoMoreInstancesAllowed
         }
 
-        private static Rallato.Common.EPelneroModule m_PelneroModule = EPelneroModule.Unknown;
+        private static Rallato.Common.EPelneroModule m_PelneroModule = EPelneroModule.InvalidModule;
         private static int m_maxInstanceCount = -1;
 
         private static InstanceEnforcer m_onlyEnforcer;
@@ -141,7 +141,7 @@ namespace Pelnero.SingleInstance
             {
                 // The module can be set only once; later assignments are ignored, which also fixes
                 // the instance limit.
-                if (m_PelneroModule == EPelneroModule.Unknown)
+                if (m_PelneroModule == EPelneroModule.InvalidModule)
                 {
                     m_PelneroModule = value;
                     m_maxInstanceCount = RallatoInstanceEnforcementFunctions.GetMaxAllowedInstanceCount(m_PelneroModule);
@@ -186,7 +186,7 @@ namespace Pelnero.SingleInstance
             {
                 // Only single-instance modules forward arguments, since only slot 1 runs an IPC
                 // server; Presentations never forwards.
-                if ((m_maxInstanceCount == 1) && (m_PelneroModule != EPelneroModule.Presentations))
+                if ((m_maxInstanceCount == 1) && (m_PelneroModule != EPelneroModule.PresenterShowMode))
                       ActivateFirstProcess(args);
 
                 return HandlePreviousInstanceReturnValue.NoMoreInstancesAllowed;

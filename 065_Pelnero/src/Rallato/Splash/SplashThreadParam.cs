@@ -10,7 +10,7 @@ namespace Rallato.Splash
         /// <summary>
         /// Unknown until a module is given to the constructor.
         /// </summary>
-        private EPelneroModule m_module = EPelneroModule.Unknown;
+        private EPelneroModule m_module = EPelneroModule.InvalidModule;
 
         /// <summary>
         /// Constructor for the Splash Form param object

@@ -118,7 +118,7 @@ namespace Rallato.Splash
                 {
                     MessageBox.Show("To run another instance of Treatment Planner, you must first close out of the other Treatment Planners, or increase the number of instances allowed in Office Manager | Maintenance | Practice Setup | Preferences | General Options | Instances of Treatment Planner.", "Pelnero Dental Systems", MessageBoxButtons.OK);
                 }
-                if (eFormType == EPelneroModule.Presentations)
+                if (eFormType == EPelneroModule.PresenterShowMode)
                 {
                     MessageBox.Show("Another show is already running. \nOnly one show can be presented at a time.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
@@ -127,7 +127,7 @@ namespace Rallato.Splash
 
             Form radxIntegrationForm = createdForm as Form;
             // Presentations forms are not forced to the foreground.
-            if (radxIntegrationForm != null && eFormType != EPelneroModule.Presentations)
+            if (radxIntegrationForm != null && eFormType != EPelneroModule.PresenterShowMode)
             {
                 radxIntegrationForm.BringToFront();
                 radxIntegrationForm.Activate();

@@ -5,7 +5,7 @@ using Rallato.AdminCore.Interface;
 namespace Rallato.AdminCore
 {
     /// <summary>
-    /// Controls the Windows service by name; every failure is turned into a false or NotInstalled
+    /// Controls the Windows service by name; every failure is turned into a false or Unknown
     /// result instead of an exception.
     /// </summary>
     public class ACEServerControl : IACEServerControl
@@ -62,13 +62,13 @@ namespace Rallato.AdminCore
                 ServiceController myService = new ServiceController(ACEserviceName);
                 // Every state other than Running, including pending states, is reported as
                 // Stopped.
-                return (myService.Status == ServiceControllerStatus.Running) ? ACEServerStatus.Started : ACEServerStatus.Stopped;
+                return (myService.Status == ServiceControllerStatus.Running) ? ACEServerStatus.Running : ACEServerStatus.Stopped;
             }
             catch
             {
                 // Any error reading the status, not only a missing service, is reported as
-                // NotInstalled.
-                return ACEServerStatus.NotInstalled;
+                // Unknown.
+                return ACEServerStatus.Unknown;
             }
         }
     }

@@ -124,7 +124,7 @@ namespace Rallato.AdminCore
                 case DayOfWeek.Saturday:
                     return DaysOfTheWeekMask.Saturday;
                 default:
-                    return DaysOfTheWeekMask.None;
+                    return default(DaysOfTheWeekMask);
             }
         }
 
@@ -141,7 +141,7 @@ namespace Rallato.AdminCore
             {
                 // see if this is an appropriate day of the week...
                 DaysOfTheWeekMask dowToday = ConvertDayOfWeekToBitmask(DateTime.Today.DayOfWeek);
-                if ((GetBackupDaysOfTheWeek() & dowToday) != DaysOfTheWeekMask.None)
+                if ((GetBackupDaysOfTheWeek() & dowToday) != default(DaysOfTheWeekMask))
                 {
                     // This is the same check as in the task runner: with a start of 120, 01:59
                     // shifts back into yesterday and does not run.
@@ -205,12 +205,12 @@ namespace Rallato.AdminCore
         /// <returns></returns>
         public static DaysOfTheWeekMask GetBackupDaysOfTheWeek()
         {
-            DaysOfTheWeekMask weekMask = DaysOfTheWeekMask.None;
+            DaysOfTheWeekMask weekMask = default(DaysOfTheWeekMask);
             try
             {
                 // get the backup days...
                 int iTaskStart;
-                // A missing or unparsable value gives 0, which is None and means no backup day.
+                // A missing or unparsable value gives 0, which is no day bit and means no backup day.
                 int.TryParse(RallatoRegistry.GetAppSettingsString("General", "BackupDays", 0.ToString()), out iTaskStart);
                 // The value is narrowed to short, so bits above 16 are dropped.
                 weekMask = (DaysOfTheWeekMask)(short)iTaskStart;

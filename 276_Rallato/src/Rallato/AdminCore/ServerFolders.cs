@@ -50,7 +50,7 @@ namespace Rallato.AdminCore
                 long size = dirSize.GetSize();
                 // The final total is sent with Finished set, after the intermediate updates raised
                 // during the walk.
-                UpdateFolderSizeProgress(size, PelneroFolderType.Database, true);
+                UpdateFolderSizeProgress(size, PelneroFolderType.DatabasePath, true);
             }
             catch (Exception ex)
             {
@@ -64,7 +64,7 @@ namespace Rallato.AdminCore
         /// </summary>
         private void DbSize_ProgressUpdate(object sender, long CurrentDirSize)
         {
-            UpdateFolderSizeProgress(CurrentDirSize, PelneroFolderType.Database, false);
+            UpdateFolderSizeProgress(CurrentDirSize, PelneroFolderType.DatabasePath, false);
         }
 
         //////////////////////////////////////////////
@@ -96,7 +96,7 @@ namespace Rallato.AdminCore
                 DirectorySize dirSize = new DirectorySize(RallatoRegistry.CommonPath);
                 dirSize.ProgressUpdate += new DirectorySize.DirSizeProgressEventHandler(CommonSize_ProgressUpdate);
                 long size = dirSize.GetSize();
-                UpdateFolderSizeProgress(size, PelneroFolderType.Common, true);
+                UpdateFolderSizeProgress(size, PelneroFolderType.CommonPath, true);
             }
             catch (Exception ex)
             {
@@ -106,7 +106,7 @@ namespace Rallato.AdminCore
 
         private void CommonSize_ProgressUpdate(object sender, long CurrentDirSize)
         {
-            UpdateFolderSizeProgress(CurrentDirSize, PelneroFolderType.Common, false);
+            UpdateFolderSizeProgress(CurrentDirSize, PelneroFolderType.CommonPath, false);
         }
 
         //////////////////////////////////////////////

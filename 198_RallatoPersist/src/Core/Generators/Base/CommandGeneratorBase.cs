@@ -791,6 +791,7 @@ namespace Rallato.Persist.Core.Generators.Base
                     break;
 
                 case "System.Byte[]":
+                case "System.SByte[]":
                     dbt = DbType.Binary;
                     break;
 

@@ -1,0 +1,8 @@
+namespace DBConnectionProtocol.Interfaces
+{
+    public interface IRegistrySettingsProvider
+    {
+        string GetPelneroInstallType();
+        string GetAceEnginePath();
+    }
+}

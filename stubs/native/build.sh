@@ -1,0 +1,57 @@
+#!/usr/bin/env bash
+# Builds the native stand-in library into bin/ and maps the product's native DLL names to it (Mono dllmap):
+# every assembly in bin/ that imports one of those DLLs gets the mapping in its <file>.config.
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+bin="$(cd "$here/../.." && pwd)/bin"
+mkdir -p "$bin"
+gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so" "$here"/*.c
+
+lib="$bin/librallato_native.so"
+# Whole DLLs stood in for, and the single user32 functions that Mono lacks.
+dlls="Rallato32.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll"
+user32="GetActiveWindow GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup
+ DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
+
+tag="<!-- stubs/native -->"
+map=""
+for d in $dlls; do map="$map
+  <dllmap dll=\"i:$d\" target=\"$lib\" os=\"!windows\"/> $tag"; done
+map="$map
+  <dllmap dll=\"i:user32.dll\" os=\"!windows\"> $tag"
+for f in $user32; do map="$map
+    <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
+map="$map
+  </dllmap> $tag"
+# kernel32: the INI functions, beside the memory functions that Mono's own config serves.
+k32=""
+for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection; do k32="$k32
+    <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
+for f in CopyMemory FillMemory MoveMemory ZeroMemory; do k32="$k32
+    <dllentry dll=\"__Internal\" name=\"$f\" target=\"mono_win32_compat_$f\"/> $tag"; done
+k32="$k32
+    <dllentry dll=\"__Internal\" name=\"RtlMoveMemory\" target=\"mono_win32_compat_MoveMemory\"/> $tag"
+
+cd "$bin"
+for asm in *.dll *.exe; do
+  [ -f "$asm" ] || continue
+  grep -aqiE "(${dlls// /|}|user32\.dll|PrivateProfile)" "$asm" || continue
+  cfg="$asm.config"
+  [ -f "$cfg" ] || printf '<?xml version="1.0" encoding="utf-8"?>\n<configuration>\n</configuration>\n' > "$cfg"
+  MAP="$map" K32="$k32" TAG="$tag" python3 - "$cfg" <<'PY'
+import os, re, sys
+p, tag = sys.argv[1], os.environ["TAG"]
+s = open(p, encoding="utf-8-sig").read()
+s = "".join(l for l in s.splitlines(True) if tag not in l)  # drop an earlier mapping
+m = re.search(r'<dllmap dll="i:kernel32\.dll"[^>]*>\n?', s)
+if m:  # one kernel32 element only: Mono reads no second one
+    s = s[:m.end()] + os.environ["K32"].lstrip("\n") + "\n" + s[m.end():]
+    k = ""
+else:
+    k = '\n  <dllmap dll="i:kernel32.dll" os="!windows"> ' + tag + os.environ["K32"] + "\n  </dllmap> " + tag
+i = s.rfind("</configuration>")
+if i < 0: sys.exit(0)
+s = s[:i] + os.environ["MAP"].lstrip("\n") + k + "\n" + s[i:]
+open(p, "w", encoding="utf-8").write(s)
+PY
+done
