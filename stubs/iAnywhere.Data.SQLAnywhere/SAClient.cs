@@ -1,0 +1,131 @@
+// Stand-in for SQL Anywhere's client iAnywhere.Data.SQLAnywhere: connection, command, parameter, reader and exception hand on to System.Data.Odbc.
+using System;
+using System.Data;
+using System.Data.Odbc;
+using System.Linq;
+
+namespace iAnywhere.Data.SQLAnywhere
+{
+    public enum SADbType { Bit, DateTime, Integer, LongVarchar, Numeric, SmallInt, VarChar }
+
+    public sealed class SAConnection : IDisposable
+    {
+        internal readonly OdbcConnection Inner = new OdbcConnection();
+
+        /// <summary>The client's keys (UID, PWD, ...) go to the local ODBC data source that stands in for the server.</summary>
+        public SAConnection(string connectionString) { Inner.ConnectionString = "DSN=c-treeACE ODBC Driver;" + connectionString; }
+
+        public ConnectionState State { get { return Inner.State; } }
+        public void Open() { SAException.Run(() => { Inner.Open(); return 0; }); }
+        public void Close() { Inner.Close(); }
+        public SACommand CreateCommand() { return new SACommand(this); }
+        public void Dispose() { Inner.Dispose(); }
+    }
+
+    public sealed class SACommand : IDisposable
+    {
+        readonly OdbcCommand _inner;
+
+        internal SACommand(SAConnection connection) { _inner = connection.Inner.CreateCommand(); Parameters = new SAParameterCollection(_inner.Parameters); }
+
+        public string CommandText { get; set; }
+        public CommandType CommandType { get; set; } = CommandType.Text;
+        public SAParameterCollection Parameters { get; private set; }
+
+        public SAParameter CreateParameter() { return new SAParameter(); }
+
+        /// <summary>A procedure is called through ODBC's call escape with one marker per parameter.</summary>
+        void Prepare()
+        {
+            _inner.CommandText = CommandType != CommandType.StoredProcedure ? CommandText
+                : "{call " + CommandText + "(" + string.Join(",", new string[_inner.Parameters.Count].Select(_ => "?")) + ")}";
+        }
+
+        public int ExecuteNonQuery() { Prepare(); return SAException.Run(() => _inner.ExecuteNonQuery()); }
+        public object ExecuteScalar() { Prepare(); return SAException.Run(() => _inner.ExecuteScalar()); }
+        public SADataReader ExecuteReader() { Prepare(); return new SADataReader(SAException.Run(() => _inner.ExecuteReader())); }
+        public void Dispose() { _inner.Dispose(); }
+    }
+
+    public sealed class SAParameterCollection
+    {
+        readonly OdbcParameterCollection _inner;
+        internal SAParameterCollection(OdbcParameterCollection inner) { _inner = inner; }
+
+        public SAParameter Add(SAParameter parameter) { _inner.Add(parameter.Inner); return parameter; }
+        public void AddRange(SAParameter[] parameters) { foreach (SAParameter p in parameters) Add(p); }
+    }
+
+    public sealed class SAParameter
+    {
+        internal readonly OdbcParameter Inner = new OdbcParameter();
+        SADbType _type;
+
+        public SAParameter() { }
+        /// <summary>The type follows the value, as the client infers it.</summary>
+        public SAParameter(string parameterName, object value) { Inner.ParameterName = parameterName; Inner.Value = value; }
+
+        public SADbType SADbType
+        {
+            get { return _type; }
+            set
+            {
+                _type = value;
+                switch (value)
+                {
+                    case SADbType.Bit: Inner.OdbcType = OdbcType.Bit; break;
+                    case SADbType.DateTime: Inner.OdbcType = OdbcType.DateTime; break;
+                    case SADbType.Integer: Inner.OdbcType = OdbcType.Int; break;
+                    case SADbType.SmallInt: Inner.OdbcType = OdbcType.SmallInt; break;
+                    case SADbType.Numeric: Inner.OdbcType = OdbcType.Numeric; break;
+                    default: Inner.OdbcType = OdbcType.VarChar; break;
+                }
+            }
+        }
+        public ParameterDirection Direction { get { return Inner.Direction; } set { Inner.Direction = value; } }
+        public object Value { get { return Inner.Value; } set { Inner.Value = value ?? DBNull.Value; } }
+        public int Size { get { return Inner.Size; } set { Inner.Size = value; } }
+        public byte Precision { get { return Inner.Precision; } set { Inner.Precision = value; } }
+        public byte Scale { get { return Inner.Scale; } set { Inner.Scale = value; } }
+    }
+
+    public sealed class SADataReader : IDisposable
+    {
+        readonly OdbcDataReader _inner;
+        internal SADataReader(OdbcDataReader inner) { _inner = inner; }
+
+        public int FieldCount { get { return _inner.FieldCount; } }
+        public bool Read() { return _inner.Read(); }
+        public bool IsDBNull(int i) { return _inner.IsDBNull(i); }
+        public string GetString(int i) { return Convert.ToString(_inner.GetValue(i)); }
+        public int GetInt32(int i) { return Convert.ToInt32(_inner.GetValue(i)); }
+        public short GetInt16(int i) { return Convert.ToInt16(_inner.GetValue(i)); }
+        public bool GetBoolean(int i) { return Convert.ToBoolean(_inner.GetValue(i)); }
+        public DateTime GetDateTime(int i) { return Convert.ToDateTime(_inner.GetValue(i)); }
+        public void Close() { _inner.Close(); }
+        public void Dispose() { _inner.Dispose(); }
+    }
+
+    public sealed class SAError
+    {
+        internal SAError(string message) { Message = message; }
+        public string Message { get; private set; }
+    }
+
+    public sealed class SAException : Exception
+    {
+        SAException(OdbcException inner) : base(inner.Message, inner)
+        {
+            Errors = new SAError[inner.Errors.Count];
+            for (int i = 0; i < Errors.Length; i++) Errors[i] = new SAError(inner.Errors[i].Message);
+        }
+
+        public SAError[] Errors { get; private set; }
+
+        internal static T Run<T>(Func<T> call)
+        {
+            try { return call(); }
+            catch (OdbcException ex) { throw new SAException(ex); }
+        }
+    }
+}
