@@ -1,4 +1,5 @@
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 using BRIVINO.ePrescribe.Common;
 using System;
 using System.Collections.Generic;

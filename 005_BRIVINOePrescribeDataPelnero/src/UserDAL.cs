@@ -1,4 +1,5 @@
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,6 +3,7 @@ using System.Data;
 using System;
 using iAnywhere.Data.SQLAnywhere;
 using BRIVINO.ePrescribe.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.Specialty
 {

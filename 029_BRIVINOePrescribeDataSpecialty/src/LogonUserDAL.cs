@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using iAnywhere.Data.SQLAnywhere;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 
 namespace BRIVINO.ePrescribe.Data.Specialty

@@ -1,10 +1,12 @@
 namespace BRIVINO.ePrescribe.Data.Specialty
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
     using iAnywhere.Data.SQLAnywhere;
     using BRIVINO.ePrescribe.Data.Common;
     using BRIVINO.ePrescribe.Common;
+    using CommandType = System.Data.CommandType;
 
     /// <summary>
     /// Saves one e-prescribing medication into either the written Rx tables or the medication
@@ -91,6 +93,18 @@ namespace BRIVINO.ePrescribe.Data.Specialty
         public bool NeedToSave()
         {
             return true;
+        }
+
+        // Not suitable for PM integration
+        public Medication Get(string primaryKey)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Not suitable for PM integration
+        public List<Medication> GetPending(string localPatientId1, string localPatientId2)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ namespace BRIVINO.ePrescribe.Data.Specialty
     using iAnywhere.Data.SQLAnywhere;
     using BRIVINO.ePrescribe.Data.Common;
     using BRIVINO.ePrescribe.Common;
+    using CommandType = System.Data.CommandType;
 
     /// <summary>
     /// Reads and writes the patient link data that ties a local patient and site to the

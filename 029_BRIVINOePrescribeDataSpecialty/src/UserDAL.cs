@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using iAnywhere.Data.SQLAnywhere;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.Specialty
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Odbc;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.EasyDental
 {

@@ -1009,7 +1009,7 @@ namespace Automator
                     _valdetiaCaseModels = ConnectorManager.ConnectorMetadata.Where((m) =>
                     {
                         // Only STL and PLY diagnostics can go into a VALDETIA case.
-                        if (m.IsDiagnosticAvailable && (m.DiagnosticFormat == DataFormat.STL || m.DiagnosticFormat == DataFormat.PLY))
+                        if (m.IsDiagnosticAvailable && (m.DiagnosticFormat == DataFormat.Stl || m.DiagnosticFormat == DataFormat.Ply))
                         {
                             //Do not include models from any pre VALDETIA case as they will be closed
                             return !_preValdetiaCaseModels.Any((p) => p.ConnectorGuid == m.ConnectorGuid && p.Guid == m.Guid);
@@ -1390,10 +1390,10 @@ namespace Automator
 
             // Any volume or shell model puts the XRay glyph on every tooth. Otherwise a tooth gets
             // it only when a 2D X-ray lists its permanent or primary FDI number.
-            bool anyVolumes = models.Any((m) => m.Categories.Contains(AssetCategory.Xray3D));
-            bool anyShellModels = models.Any((m) => m.Categories.Contains(AssetCategory.ShellModel));
-            bool anyStlModels = models.Any((m) => m.Categories.Contains(AssetCategory.StlModel));
-            bool anyFrontModels = models.Any((m) => m.Categories.Contains(AssetCategory.FrontModel));
+            bool anyVolumes = models.Any((m) => m.Categories.Contains(AssetCategory.ThreeDeeVolume));
+            bool anyShellModels = models.Any((m) => m.Categories.Contains(AssetCategory.ThreeDeeVolume));
+            bool anyStlModels = models.Any((m) => m.Categories.Contains(AssetCategory.ThreeDeeModel));
+            bool anyFrontModels = models.Any((m) => m.Categories.Contains(AssetCategory.ThreeDeeModel));
 
             for (int i = 1; i <= 32; i++)
             {
@@ -1401,7 +1401,7 @@ namespace Automator
                 int permanentFdi = ToothUtility.FdiPermanents[i - 1];
                 int primaryFdi = ToothUtility.FdiPrimaries[i - 1];
 
-                if (anyVolumes || anyShellModels || models.Any((m) => m.Categories.Contains(AssetCategory.Xray2D) &&
+                if (anyVolumes || anyShellModels || models.Any((m) => m.Categories.Contains(AssetCategory.IntraoralXray) &&
                 (m.ToothNumbers.Contains(permanentFdi) || m.ToothNumbers.Contains(primaryFdi))))
                 {
                     // ToothPosition is the universal position i, not an FDI number.
@@ -1410,7 +1410,7 @@ namespace Automator
                     PelneroHelper.CheckBrokerRequestResult(result, "ChartingControl", "AddGlyphs");
                 }
 
-                if (anyStlModels || anyFrontModels || models.Any((m) => m.Categories.Contains(AssetCategory.Photograph) &&
+                if (anyStlModels || anyFrontModels || models.Any((m) => m.Categories.Contains(AssetCategory.IntraoralColor) &&
                 (m.ToothNumbers.Contains(permanentFdi) || m.ToothNumbers.Contains(primaryFdi))))
                 {
                     IBrokerRequestResult result = _broker.MakeRequest(this, "ChartingControl", "AddGlyphs",
@@ -1458,7 +1458,7 @@ namespace Automator
 
             // Viewsets and 2D images open in the built-in viewer. Every other asset is loaded in
             // its connector's application.
-            if (metadata.IsAssetViewset || (metadata.IsDiagnosticAvailable && metadata.DiagnosticFormat == DataFormat.Image2D))
+            if (metadata.IsAssetViewset || (metadata.IsDiagnosticAvailable && metadata.DiagnosticFormat == DataFormat.Bitmap))
             {
                 CreateDiagnosticDialog(metadata);
             }
@@ -2305,7 +2305,7 @@ namespace Automator
                 {
                     _creatingValdetiaCase = true;
                     _preValdetiaCaseModels = ConnectorManager.ConnectorMetadata.Where((m) => m.IsDiagnosticAvailable &&
-                        (m.DiagnosticFormat == DataFormat.STL || m.DiagnosticFormat == DataFormat.PLY)).ToArray();
+                        (m.DiagnosticFormat == DataFormat.Stl || m.DiagnosticFormat == DataFormat.Ply)).ToArray();
                     _valdetiaCaseModels = null;
                 }
 
@@ -2429,10 +2429,10 @@ namespace Automator
                     string path = Path.Combine(tempFiles, string.Format("Model_{0}", index));
                     switch (model.DiagnosticFormat)
                     {
-                        case DataFormat.STL:
+                        case DataFormat.Stl:
                             path = Path.ChangeExtension(path, "stl");
                             break;
-                        case DataFormat.PLY:
+                        case DataFormat.Ply:
                             path = Path.ChangeExtension(path, "ply");
                             break;
                         default:
@@ -2626,29 +2626,29 @@ namespace Automator
                 case PeekFilter.All:
                     filterCategories = new[]
                     {
-                        AssetCategory.Xray2D,
-                        AssetCategory.Photograph,
-                        AssetCategory.Xray3D,
-                        AssetCategory.StlModel,
-                        AssetCategory.FrontModel,
-                        AssetCategory.ShellModel,
-                        AssetCategory.PlyModel
+                        AssetCategory.IntraoralXray,
+                        AssetCategory.IntraoralColor,
+                        AssetCategory.ThreeDeeVolume,
+                        AssetCategory.ThreeDeeModel,
+                        AssetCategory.ThreeDeeModel,
+                        AssetCategory.ThreeDeeVolume,
+                        AssetCategory.ThreeDeeModel
                     };
                     break;
                 case PeekFilter.XraysVolumes:
                     filterCategories = new[]
                     {
-                        AssetCategory.Xray2D,
-                        AssetCategory.Xray3D,
-                        AssetCategory.ShellModel
+                        AssetCategory.IntraoralXray,
+                        AssetCategory.ThreeDeeVolume,
+                        AssetCategory.ThreeDeeVolume
                     };
                     break;
                 case PeekFilter.PhotographsModels:
                     filterCategories = new[]
                     {
-                        AssetCategory.Photograph,
-                        AssetCategory.StlModel,
-                        AssetCategory.FrontModel
+                        AssetCategory.IntraoralColor,
+                        AssetCategory.ThreeDeeModel,
+                        AssetCategory.ThreeDeeModel
                     };
                     break;
             }
@@ -2656,7 +2656,7 @@ namespace Automator
             int[] duplicatedTeeth = toothNumbers.DuplicateFdiTeeth();
             // Assets that list no teeth match every selection.
             ConnectorMetadata[] metadata = ConnectorManager.ConnectorMetadata.Where((m) => !m.IsAssetViewset && m.IsDiagnosticAvailable &&
-                m.DiagnosticFormat == DataFormat.Image2D && m.Categories.Intersect(filterCategories).Any() &&
+                m.DiagnosticFormat == DataFormat.Bitmap && m.Categories.Intersect(filterCategories).Any() &&
                 (m.ToothNumbers.Length == 0 || m.ToothNumbers.Intersect(duplicatedTeeth).Any())
             ).OrderByDescending((m) => m.AcquisitionDate).ToArray();
 

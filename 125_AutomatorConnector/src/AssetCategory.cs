@@ -12,6 +12,8 @@ namespace Automator.Connector
         ExtraoralColor = 3,
         ThreeDeeModel = 4,
         ThreeDeeVolume = 5,
-        Other = 6
+        Other = 6,
+        Radiograph = 7,
+        Photograph = 8
     }
 }

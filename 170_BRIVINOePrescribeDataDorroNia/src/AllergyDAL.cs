@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {

@@ -7,6 +7,7 @@ using System.IO;
 using Microsoft.Win32;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {

@@ -4,6 +4,7 @@ using System;
 
 using BRIVINO.ePrescribe.Data.Common;
 using BRIVINO.ePrescribe.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {
@@ -68,6 +69,18 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
             }
 
             return retVal;
+        }
+
+        // Not suitable for PM integration
+        public Medication Get(string primaryKey)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Not suitable for PM integration
+        public List<Medication> GetPending(string localPatientId1, string localPatientId2)
+        {
+            throw new NotSupportedException();
         }
 
         private bool SaveErxMedication(Medication medication, bool localRx)

@@ -7,6 +7,7 @@ using System.Linq;
 
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using CommandType = System.Data.CommandType;
 
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
@@ -40,6 +41,18 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
             }
 
             return retVal;
+        }
+
+        // Not suitable for PM integration
+        public Problem Get(string primaryKey)
+        {
+            throw new NotSupportedException();
+        }
+
+        // Not suitable for PM integration
+        public List<Problem> GetPending(string patientId)
+        {
+            throw new NotSupportedException();
         }
         private bool CleanTemporaryTable(Problem problem)
         {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {

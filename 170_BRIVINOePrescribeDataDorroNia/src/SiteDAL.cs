@@ -6,6 +6,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Text;
+using CommandType = System.Data.CommandType;
 
 namespace BRIVINO.ePrescribe.Data.DorroNia
 {

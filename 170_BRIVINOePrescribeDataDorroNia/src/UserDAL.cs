@@ -7,6 +7,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
 
 	using BRIVINO.ePrescribe.Common;
 	using BRIVINO.ePrescribe.Data.Common;
+	using CommandType = System.Data.CommandType;
 
 
 	public class UserDAL : TableDAL, IUserDAL

@@ -27,9 +27,9 @@ namespace Automator.Connector
                     return Resources.IntraoralColor;
                 case AssetCategory.ExtraoralColor:
                     return Resources.ExtraoralColor;
-                case AssetCategory.Model:
+                case AssetCategory.ThreeDeeModel:
                     return Resources.Model;
-                case AssetCategory.Volume:
+                case AssetCategory.ThreeDeeVolume:
                     return Resources.Volume;
                 case AssetCategory.Other:
                     return Resources.Other;
@@ -56,9 +56,9 @@ namespace Automator.Connector
                     return Resources.StringIntraoralPhotographs;
                 case AssetCategory.ExtraoralColor:
                     return Resources.StringExtraoralPhotographs;
-                case AssetCategory.Model:
+                case AssetCategory.ThreeDeeModel:
                     return Resources.StringCadCam;
-                case AssetCategory.Volume:
+                case AssetCategory.ThreeDeeVolume:
                     return Resources.StringThreeDee;
                 case AssetCategory.Other:
                     return Resources.StringOther;

@@ -307,27 +307,27 @@ namespace Automator.Controls
             previewPanel.FilterCategories =
                 // Show All types of images
                 radioButtonAll.Checked
-                    ? new[] { AssetCategory.Xray, AssetCategory.Color, AssetCategory.XrayExtraoral, AssetCategory.Color3D, AssetCategory.Model, AssetCategory.Volume, AssetCategory.Video }
+                    ? new[] { AssetCategory.IntraoralXray, AssetCategory.IntraoralColor, AssetCategory.ExtraoralXray, AssetCategory.ExtraoralColor, AssetCategory.ThreeDeeModel, AssetCategory.ThreeDeeVolume, AssetCategory.Other }
                     // Show only Intraoral x-rays
                     : radioButtonIntraoralXray.Checked
-                        ? new[] { AssetCategory.Xray }
+                        ? new[] { AssetCategory.IntraoralXray }
                         // Show only Intraoral photographs
                         : radioButtonIntraoralColor.Checked
-                            ? new[] { AssetCategory.Color }
+                            ? new[] { AssetCategory.IntraoralColor }
                             // Show only Extraoral x-rays
                             : radioButtonExtraoralXray.Checked
-                                ? new[] { AssetCategory.XrayExtraoral }
+                                ? new[] { AssetCategory.ExtraoralXray }
                                 // Show only Extraoral photographs
                                 : radioButtonExtraoralColor.Checked
-                                    ? new[] { AssetCategory.Color3D }
+                                    ? new[] { AssetCategory.ExtraoralColor }
                                     // Show only Models
                                     : radioButtonModel.Checked
-                                        ? new[] { AssetCategory.Model }
+                                        ? new[] { AssetCategory.ThreeDeeModel }
                                         // Show only Volumes
                                         : radioButtonVolume.Checked
-                                            ? new[] { AssetCategory.Volume }
+                                            ? new[] { AssetCategory.ThreeDeeVolume }
                                             // Show All types of images
-                                            : new[] { AssetCategory.Xray, AssetCategory.Color, AssetCategory.XrayExtraoral, AssetCategory.Color3D, AssetCategory.Model, AssetCategory.Volume, AssetCategory.Video };
+                                            : new[] { AssetCategory.IntraoralXray, AssetCategory.IntraoralColor, AssetCategory.ExtraoralXray, AssetCategory.ExtraoralColor, AssetCategory.ThreeDeeModel, AssetCategory.ThreeDeeVolume, AssetCategory.Other };
             
             switch (comboBoxDate.SelectedIndex)
             {

@@ -45,12 +45,12 @@ namespace Automator.Dialogs
 
         public void ReadAcquisitionPresets()
         {
-            AddPresetCategory(AssetCategory.Radiograph);
-            AddPresetCategory(AssetCategory.Photograph);
-            AddPresetCategory(AssetCategory.IntraoralPhotograph);
-            AddPresetCategory(AssetCategory.ExtraoralPhotograph);
-            AddPresetCategory(AssetCategory.ThreeDimensional);
-            AddPresetCategory(AssetCategory.ElectronicDocument);
+            AddPresetCategory(AssetCategory.IntraoralXray);
+            AddPresetCategory(AssetCategory.ExtraoralXray);
+            AddPresetCategory(AssetCategory.IntraoralColor);
+            AddPresetCategory(AssetCategory.ExtraoralColor);
+            AddPresetCategory(AssetCategory.ThreeDeeModel);
+            AddPresetCategory(AssetCategory.ThreeDeeVolume);
 
             var favoritesNode = treeViewPresets.Nodes.Insert(0, Resources.StringFavorites);
 

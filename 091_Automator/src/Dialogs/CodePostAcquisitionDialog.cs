@@ -85,22 +85,22 @@ namespace Automator.Dialogs
 
                 switch (preset.AssetCategory)
                 {
-                    case AssetCategory.IntraoralRadiograph:
+                    case AssetCategory.IntraoralXray:
                         defaultConnector = AutomatorSettings.IntraoralXrayDefaultConnector;
                         break;
-                    case AssetCategory.ExtraoralRadiograph:
+                    case AssetCategory.ExtraoralXray:
                         defaultConnector = AutomatorSettings.ExtraoralXrayDefaultConnector;
                         break;
-                    case AssetCategory.IntraoralPhoto:
+                    case AssetCategory.IntraoralColor:
                         defaultConnector = AutomatorSettings.IntraoralColorDefaultConnector;
                         break;
-                    case AssetCategory.ExtraoralPhoto:
+                    case AssetCategory.ExtraoralColor:
                         defaultConnector = AutomatorSettings.ExtraoralColorDefaultConnector;
                         break;
-                    case AssetCategory.ThreeDimensionalModel:
+                    case AssetCategory.ThreeDeeModel:
                         defaultConnector = AutomatorSettings.ThreeDeeModelDefaultConnector;
                         break;
-                    case AssetCategory.ThreeDimensionalVolume:
+                    case AssetCategory.ThreeDeeVolume:
                         defaultConnector = AutomatorSettings.ThreeDeeVolumeDefaultConnector;
                         break;
                     default:

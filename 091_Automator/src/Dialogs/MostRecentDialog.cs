@@ -62,45 +62,45 @@ namespace Automator.Dialogs
 			_categoryControls.Add(new MostRecentCategoryControl
 			{
 				MostRecentDialog = this,
-				Category = AssetCategory.Images,
-				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Images).ToArray()
+				Category = AssetCategory.IntraoralXray,
+				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.IntraoralXray).ToArray()
 			});
 			_categoryControls.Add(new MostRecentCategoryControl
 			{
 				MostRecentDialog = this,
-				Category = AssetCategory.Videos,
-				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Videos).ToArray()
+				Category = AssetCategory.ExtraoralXray,
+				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ExtraoralXray).ToArray()
 			});
 			_categoryControls.Add(new MostRecentCategoryControl
 			{
 				MostRecentDialog = this,
-				Category = AssetCategory.Audio,
-				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Audio).ToArray()
+				Category = AssetCategory.IntraoralColor,
+				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.IntraoralColor).ToArray()
 			});
 			_categoryControls.Add(new MostRecentCategoryControl
 			{
 				MostRecentDialog = this,
-				Category = AssetCategory.Widgets,
-				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Widgets).ToArray()
+				Category = AssetCategory.ExtraoralColor,
+				Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ExtraoralColor).ToArray()
 			});
 			// Multizones is added before SpreadsheetTables on purpose. With six panels the
 			// layout's First() on either category then picks Multizones for the top row.
-			if (Metadata.Any((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Multizones))
+			if (Metadata.Any((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ThreeDeeModel))
 			{
 				_categoryControls.Add(new MostRecentCategoryControl
 				{
 					MostRecentDialog = this,
-					Category = AssetCategory.Multizones,
-					Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.Multizones).ToArray()
+					Category = AssetCategory.ThreeDeeModel,
+					Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ThreeDeeModel).ToArray()
 				});
 			}
-			if (Metadata.Any((ConnectorMetadata m) => m.Categories[0] == AssetCategory.SpreadsheetTables))
+			if (Metadata.Any((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ThreeDeeVolume))
 			{
 				_categoryControls.Add(new MostRecentCategoryControl
 				{
 					MostRecentDialog = this,
-					Category = AssetCategory.SpreadsheetTables,
-					Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.SpreadsheetTables).ToArray()
+					Category = AssetCategory.ThreeDeeVolume,
+					Metadata = Metadata.Where((ConnectorMetadata m) => m.Categories[0] == AssetCategory.ThreeDeeVolume).ToArray()
 				});
 			}
 			foreach (MostRecentCategoryControl c in _categoryControls)
@@ -133,7 +133,7 @@ namespace Automator.Dialogs
 					continue;
 				}
 				ConnectorMetadata connectorMetadata = categoryControl.Metadata[categoryControl.MetadataIndex];
-				if ((connectorMetadata.IsAssetViewset || !connectorMetadata.IsDiagnosticAvailable || connectorMetadata.DiagnosticFormat != DataFormat.Xml) && categoryControl.Preview == null)
+				if ((connectorMetadata.IsAssetViewset || !connectorMetadata.IsDiagnosticAvailable || connectorMetadata.DiagnosticFormat != DataFormat.Bitmap) && categoryControl.Preview == null)
 				{
 					list.Add(connectorMetadata);
 				}
@@ -172,7 +172,7 @@ namespace Automator.Dialogs
 				if (categoryControl.Metadata != null && categoryControl.Metadata.Length != 0)
 				{
 					ConnectorMetadata connectorMetadata = categoryControl.Metadata[categoryControl.MetadataIndex];
-					if (!connectorMetadata.IsAssetViewset && connectorMetadata.IsDiagnosticAvailable && connectorMetadata.DiagnosticFormat == DataFormat.Xml && categoryControl.Diagnostic == null)
+					if (!connectorMetadata.IsAssetViewset && connectorMetadata.IsDiagnosticAvailable && connectorMetadata.DiagnosticFormat == DataFormat.Bitmap && categoryControl.Diagnostic == null)
 					{
 						list.Add(connectorMetadata);
 					}
@@ -246,18 +246,18 @@ namespace Automator.Dialogs
 			{
 				Point location = new Point(ClientRectangle.X, ClientRectangle.Y + panelMenu.Height);
 				size = new Size((base.ClientSize.Width - _controlBorderSize) / 2, (base.ClientSize.Height - _controlBorderSize - panelMenu.Height) / 2);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Images).SetBounds(location.X, location.Y, size.Width, size.Height);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Videos).SetBounds(location.X + size.Width + _controlBorderSize, location.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.IntraoralXray).SetBounds(location.X, location.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ExtraoralXray).SetBounds(location.X + size.Width + _controlBorderSize, location.Y, size.Width, size.Height);
 			}
 			else if (_categoryControls.Count == 5 || _categoryControls.Count == 6)
 			{
 				Point location2 = new Point(ClientRectangle.X, ClientRectangle.Y + panelMenu.Height);
 				size = new Size((base.ClientSize.Width - _controlBorderSize * 2) / 3, (base.ClientSize.Height - _controlBorderSize - panelMenu.Height) / 2);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Images).SetBounds(location2.X, location2.Y, size.Width, size.Height);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Videos).SetBounds(location2.X + size.Width + _controlBorderSize, location2.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.IntraoralXray).SetBounds(location2.X, location2.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ExtraoralXray).SetBounds(location2.X + size.Width + _controlBorderSize, location2.Y, size.Width, size.Height);
 				// When both optional panels exist, this picks the first one in the list, which is
 				// Multizones. SpreadsheetTables then goes to the bottom row.
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.SpreadsheetTables || c.Category == AssetCategory.Multizones).SetBounds(location2.X + size.Width * 2 + _controlBorderSize * 2, location2.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ThreeDeeVolume || c.Category == AssetCategory.ThreeDeeModel).SetBounds(location2.X + size.Width * 2 + _controlBorderSize * 2, location2.Y, size.Width, size.Height);
 			}
 			if (_categoryControls.Count == 4 || _categoryControls.Count == 5)
 			{
@@ -265,16 +265,16 @@ namespace Automator.Dialogs
 				// still gives the correct offset for the bottom row.
 				Point location3 = new Point(ClientRectangle.X, ClientRectangle.Y + panelMenu.Height + size.Height + _controlBorderSize);
 				size = new Size((base.ClientSize.Width - _controlBorderSize) / 2, (base.ClientSize.Height - _controlBorderSize - panelMenu.Height) / 2);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Audio).SetBounds(location3.X, location3.Y, size.Width, size.Height);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Widgets).SetBounds(location3.X + size.Width + _controlBorderSize, location3.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.IntraoralColor).SetBounds(location3.X, location3.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ExtraoralColor).SetBounds(location3.X + size.Width + _controlBorderSize, location3.Y, size.Width, size.Height);
 			}
 			else if (_categoryControls.Count == 6)
 			{
 				Point location4 = new Point(ClientRectangle.X, ClientRectangle.Y + panelMenu.Height + size.Height + _controlBorderSize);
 				size = new Size((base.ClientSize.Width - _controlBorderSize * 2) / 3, (base.ClientSize.Height - _controlBorderSize - panelMenu.Height) / 2);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Audio).SetBounds(location4.X, location4.Y, size.Width, size.Height);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.Widgets).SetBounds(location4.X + size.Width + _controlBorderSize, location4.Y, size.Width, size.Height);
-				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.SpreadsheetTables).SetBounds(location4.X + size.Width * 2 + _controlBorderSize * 2, location4.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.IntraoralColor).SetBounds(location4.X, location4.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ExtraoralColor).SetBounds(location4.X + size.Width + _controlBorderSize, location4.Y, size.Width, size.Height);
+				_categoryControls.First((MostRecentCategoryControl c) => c.Category == AssetCategory.ThreeDeeVolume).SetBounds(location4.X + size.Width * 2 + _controlBorderSize * 2, location4.Y, size.Width, size.Height);
 			}
 		}
 

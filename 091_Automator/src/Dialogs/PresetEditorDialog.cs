@@ -24,12 +24,12 @@ namespace Automator.Dialogs
 
             Logger = logger;
 
-            comboBoxAssetCategory.Items.Add(AssetCategory.Acquisition.ToUserString());
-            comboBoxAssetCategory.Items.Add(AssetCategory.PreOperative.ToUserString());
-            comboBoxAssetCategory.Items.Add(AssetCategory.PostOperative.ToUserString());
-            comboBoxAssetCategory.Items.Add(AssetCategory.Internal.ToUserString());
-            comboBoxAssetCategory.Items.Add(AssetCategory.Generic.ToUserString());
-            comboBoxAssetCategory.Items.Add(AssetCategory.NonDICOM.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.IntraoralXray.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.ExtraoralXray.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.IntraoralColor.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.ExtraoralColor.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.ThreeDeeModel.ToUserString());
+            comboBoxAssetCategory.Items.Add(AssetCategory.ThreeDeeVolume.ToUserString());
 
             ReadAcquisitionPresets(Properties.Resources.StringFavorites);
         }
@@ -37,12 +37,12 @@ namespace Automator.Dialogs
         private void ReadAcquisitionPresets(string name)
         {
             treeViewPresets.Nodes.Clear();
-            AddPresetCategory(AssetCategory.Acquisition);
-            AddPresetCategory(AssetCategory.PreOperative);
-            AddPresetCategory(AssetCategory.PostOperative);
-            AddPresetCategory(AssetCategory.Internal);
-            AddPresetCategory(AssetCategory.Generic);
-            AddPresetCategory(AssetCategory.NonDICOM);
+            AddPresetCategory(AssetCategory.IntraoralXray);
+            AddPresetCategory(AssetCategory.ExtraoralXray);
+            AddPresetCategory(AssetCategory.IntraoralColor);
+            AddPresetCategory(AssetCategory.ExtraoralColor);
+            AddPresetCategory(AssetCategory.ThreeDeeModel);
+            AddPresetCategory(AssetCategory.ThreeDeeVolume);
 
             // Favourites goes at index 0, above the categories, and lists presets in load order;
             // category lists are sorted by name.

@@ -229,7 +229,7 @@ namespace Automator.Sydatra
             // Only single, non-viewset radiographs with an image diagnostic qualify. Anything else
             // gets no models.
             if (metadata.IsDiagnosticAvailable &&
-                metadata.DiagnosticFormat == DataFormat.Image &&
+                metadata.DiagnosticFormat == DataFormat.Bitmap &&
                 !metadata.IsAssetViewset &&
                 metadata.Categories.Contains(AssetCategory.Radiograph))
             {

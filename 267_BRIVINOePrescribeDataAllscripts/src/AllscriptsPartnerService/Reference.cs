@@ -19,6 +19,9 @@ namespace BRIVINO.ePrescribe.Data.Allscripts.AllscriptsPartnerService {
         
         /// <remarks/>
         PATIENT_MERGED,
+        
+        /// <remarks/>
+        NONE,
     }
     
     /// <remarks/>
