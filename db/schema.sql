@@ -20,3 +20,39 @@ CREATE OR REPLACE PROCEDURE admin.p_sp_isfeatureenabled(featurename varchar, INO
 CREATE OR REPLACE FUNCTION admin.p_sp_featureflipperdbset(featurename varchar, setenabled smallint) RETURNS void LANGUAGE sql AS $$
   INSERT INTO admin.featureflipper (featurename, overrideenabled) VALUES ($1, NULLIF($2, 2))
   ON CONFLICT (featurename) DO UPDATE SET overrideenabled = EXCLUDED.overrideenabled $$;
+
+-- ---- issue 6: 029_BRIVINOePrescribeDataSpecialty (SpecialtyDAL through the SQL Anywhere stand-in): schema dba, the ePrescribe ----
+-- property table the given SQL names and the procedures that the licence, property and site jobs call, as PostgreSQL functions.
+CREATE SCHEMA IF NOT EXISTS dba AUTHORIZATION admin;
+CREATE TABLE IF NOT EXISTS dba.erx_property (property_name varchar(128) PRIMARY KEY, property_value text);
+CREATE TABLE IF NOT EXISTS dba.locations (location_id integer PRIMARY KEY, short_name varchar(32), name varchar(128), city varchar(64), state varchar(2));
+CREATE TABLE IF NOT EXISTS dba.erx_site (location_id integer PRIMARY KEY REFERENCES dba.locations, license_id varchar(40), last_upload timestamp, enabled boolean, member_of_site_id varchar(20), site_grouping smallint, time_zone varchar(64));
+CREATE OR REPLACE FUNCTION dba.sp_erx_get_property(name text) RETURNS text LANGUAGE sql AS $$
+  SELECT property_value FROM dba.erx_property WHERE property_name = $1 $$;
+-- Returns the number of rows written (1), which TableDAL.SetPropertyValue checks.
+CREATE OR REPLACE FUNCTION dba.sp_erx_set_property(name text, value text) RETURNS integer LANGUAGE sql AS $$
+  INSERT INTO dba.erx_property (property_name, property_value) VALUES ($1, $2)
+  ON CONFLICT (property_name) DO UPDATE SET property_value = EXCLUDED.property_value RETURNING 1 $$;
+-- The licence as "yyyy-mm-dd providers", kept under the property erx_license (none is shipped).
+CREATE OR REPLACE FUNCTION dba.sp_erx_get_license() RETURNS text LANGUAGE sql AS $$
+  SELECT property_value FROM dba.erx_property WHERE property_name = 'erx_license' $$;
+CREATE TABLE IF NOT EXISTS dba.erx_user (user_id integer PRIMARY KEY, erx_user_guid varchar(40), enabled boolean);
+CREATE OR REPLACE FUNCTION dba.sp_erx_get_licensed_user_count() RETURNS integer LANGUAGE sql AS $$
+  SELECT count(*)::integer FROM dba.erx_user WHERE enabled $$;
+CREATE OR REPLACE FUNCTION dba.sp_erx_get_site_list() RETURNS TABLE (location_id text, short_name varchar, name varchar, member_of varchar, city varchar, state varchar, enabled boolean, site_grouping smallint) LANGUAGE sql AS $$
+  SELECT l.location_id::text, l.short_name, l.name, m.name, l.city, l.state, COALESCE(s.enabled, false), s.site_grouping
+  FROM dba.locations l LEFT JOIN dba.erx_site s ON s.location_id = l.location_id
+  LEFT JOIN dba.locations m ON m.location_id::text = s.member_of_site_id ORDER BY l.location_id $$;
+CREATE OR REPLACE FUNCTION dba.sp_erx_get_member_count(site_id integer) RETURNS integer LANGUAGE sql AS $$
+  SELECT count(*)::integer FROM dba.erx_site WHERE member_of_site_id = $1::text $$;
+
+-- ---- issue 6: 005_BRIVINOePrescribeDataPelnero (PelneroDAL): the ePrescribe tables and the practice columns its given SQL names ----
+CREATE TABLE IF NOT EXISTS admin.erxscripts (allscriptsid integer, allowedusers smallint, expirationdate timestamp, islicenseactive smallint, issiteenabled integer, licenseguid varchar(64), lastupload timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxallscriptsbasetable (erxallscriptsid integer, expirationdate varchar(32), allowedusers smallint, currentusers integer);
+CREATE TABLE IF NOT EXISTS admin.erxuser (urscid varchar(10), userguid varchar(64), username varchar(64), adminrights smallint, typeid integer, enabled smallint, password varchar(64), primaryflag smallint, confirmed smallint, lastupload timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxpatient (patid integer, patguid varchar(64), lastupload timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxprovinfo (providerid varchar(10), suffix varchar(10), email varchar(64), fullnpi varchar(10), fax varchar(20), deaexpiration timestamp, statelicensestate varchar(2), statelicenseexpiration timestamp, deaschedule2 smallint, deaschedule3 smallint, deaschedule4 smallint, deaschedule5 smallint, automodifiedtimestamp timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxmedicine (medid serial, medguid char(36), lastupload timestamp, patid varchar(10), provid1 varchar(10), prescripdate timestamp, enddate timestamp, expiredate timestamp, status integer, medname varchar(50), ndccode varchar(10), medispanparid varchar(6), txmethod integer, icd9code varchar(10), strength varchar(10), strengthuom varchar(10), medform varchar(20), route varchar(20), sigtext varchar(100), refills varchar(100), quantity integer, daysofsupply integer, pharmcomments varchar(512), daw smallint, pharmname varchar(100));
+CREATE TABLE IF NOT EXISTS admin.patient (patid integer, lastname varchar(32), firstname varchar(32), mi varchar(1), birthdate timestamp, ssn varchar(11), addrid integer, gender smallint, pager varchar(20), otherphone varchar(20), automodifiedtimestamp timestamp);
+CREATE TABLE IF NOT EXISTS admin.address (addrid integer, street1 varchar(32), street2 varchar(32), city varchar(32), state varchar(2), zipcode varchar(10), phone varchar(20), automodifiedtimestamp timestamp);
+CREATE TABLE IF NOT EXISTS admin.rsc (rscid varchar(10), rsctype smallint, inactive smallint, title varchar(10), lastname varchar(32), firstname varchar(32), mi varchar(1), drugid varchar(20), stateid varchar(20), id1 varchar(20), practicename varchar(64), street1 varchar(32), street2 varchar(32), city varchar(32), state varchar(2), zipcode varchar(10), phone varchar(20), automodifiedtimestamp timestamp);

@@ -16,6 +16,16 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// <summary>
         /// Operating in live mode
         /// </summary>
-        Live = 2
+        Live = 2,
+        /// <summary>
+        /// Names the Pelnero and Easy Dental back-ends use for the unknown mode
+        /// </summary>
+        Undefined = Unknown,
+        None = Unknown,
+        /// <summary>
+        /// Modes the Easy Dental back-end stores by name
+        /// </summary>
+        NewCrop = 3,
+        Standard = 4
     }
 }

@@ -20,6 +20,11 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// <summary>
         /// Site is a child in a group
         /// </summary>
-        GroupChild = 3
+        GroupChild = 3,
+        /// <summary>
+        /// Names the Pelnero and Easy Dental back-ends use for a standalone site
+        /// </summary>
+        SingleLocation = StandAlone,
+        Site = StandAlone
     }
 }

@@ -10,6 +10,8 @@ namespace BRIVINO.ePrescribe.Data.Common
         Sent = 2,
         Recorded = 3,
         Dispensed = 4,
-        Unfulfilled = 5
+        Unfulfilled = 5,
+        LocalPrint = 6,
+        TransmissionScript = 7
     }
 }

@@ -26,7 +26,7 @@ namespace FeatureFlipper.Tests
         }
 
         [Fact]
-        public void DatabaseFeatureIsReadThroughTheStoredProcedure()
+        public void DatabaseFeatureIsSetAndReadThroughTheStoredProcedures()
         {
             SetDefault("TestFlagOn", 1);
             SetDefault("TestFlagTwo", 2);
@@ -35,6 +35,10 @@ namespace FeatureFlipper.Tests
                 Assert.True(FeatureFlipperHelper.IsFeatureEnabled("TestFlagOn"));
                 Assert.False(FeatureFlipperHelper.IsFeatureEnabled("TestFlagTwo"));
                 Assert.False(FeatureFlipperHelper.IsFeatureEnabled("TestFlagUnknown"));
+                new FeatureFlipperDao().SetDbFeature("TestFlagTwo", 1);
+                Assert.True(FeatureFlipperHelper.IsFeatureEnabled("TestFlagTwo"));
+                new FeatureFlipperDao().SetDbFeature("TestFlagTwo", 2);
+                Assert.False(FeatureFlipperHelper.IsFeatureEnabled("TestFlagTwo"));
             }
             finally
             {

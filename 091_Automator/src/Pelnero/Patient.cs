@@ -38,7 +38,7 @@ namespace Automator.Pelnero
                 MiddleInitial = MiddleInitial,
                 PreferredName = PreferredName,
                 DateOfBirth = DateOfBirth,
-                Gender = Gender,
+                Gender = (Automator.Connector.Patient.Genders) Gender,
                 Dentition = Dentition
             };
 

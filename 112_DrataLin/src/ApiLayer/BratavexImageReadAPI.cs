@@ -14,7 +14,6 @@ using Microsoft.Win32;
 using DrataLin.Business_Logic.Images;
 using DrataLin.Business_Logic.Patient_Info_Validators;
 using DrataLin.DataAccess;
-using DrataLin.DataAccess.DAL_Queries;
 using DrataLin.Imaging;
 using DrataLin.InformationObjects;
 using DrataLin.Properties;

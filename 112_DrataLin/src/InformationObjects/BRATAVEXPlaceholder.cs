@@ -25,6 +25,20 @@ namespace DrataLin.InformationObjects
             Type = type;
         }
 
+        /// <summary>
+        /// The layout type names that GetPlaceholderType maps to the stored Type code.
+        /// </summary>
+        public enum PlaceholderType
+        {
+            XRAYSIZE0, XRAYSIZE1, XRAYSIZE1_5, XRAYSIZE2, PANORAMIC, CEPHALOMETRIC,
+            INTRAORALCAMERA, IMPORTEDFILE, XRAYTWAIN, IMPORTTWAIN, PHOTOGRAPH
+        }
+
+        /// <summary>
+        /// Quarter turns clockwise as the layout's cable direction gives them (CableUp 1, CableDown 3).
+        /// </summary>
+        public enum Rotate { UP = 1, DOWN = 3 }
+
         public int ExamId { get; set; }
         public bool Mirrored { get; set; }
         public float PositionX { get; set; }

@@ -307,6 +307,12 @@ namespace Rallato.Persist.Core
 
         IDbCommand Prepare(IDbCommand cmd)
         {
+            // .NET's OdbcCommand sends a stored procedure as the ODBC call escape; Mono's sends the bare name.
+            if (cmd is System.Data.Odbc.OdbcCommand && cmd.CommandType == CommandType.StoredProcedure)
+            {
+                cmd.CommandText = "{call " + cmd.CommandText + "(" + string.Join(",", Enumerable.Repeat("?", cmd.Parameters.Count)) + ")}";
+                cmd.CommandType = CommandType.Text;
+            }
             Open();
             cmd.Connection = _connection;
             cmd.Transaction = _transaction;

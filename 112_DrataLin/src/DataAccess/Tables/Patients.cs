@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
-using DrataLin.Utilities;
 
 
 namespace DrataLin.DataAccess.Tables

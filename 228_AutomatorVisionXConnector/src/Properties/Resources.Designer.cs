@@ -1,0 +1,15 @@
+namespace Automator.VisionXConnector.Properties
+{
+    /// <summary>
+    /// The connector's embedded resources (Properties/Resources.resx).
+    /// </summary>
+    internal static class Resources
+    {
+        private static global::System.Resources.ResourceManager _resourceManager;
+
+        internal static global::System.Resources.ResourceManager ResourceManager =>
+            _resourceManager ?? (_resourceManager = new global::System.Resources.ResourceManager("Automator.VisionXConnector.Properties.Resources", typeof(Resources).Assembly));
+
+        internal static System.Drawing.Bitmap Logo => (System.Drawing.Bitmap)ResourceManager.GetObject("Logo");
+    }
+}
