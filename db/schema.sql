@@ -47,12 +47,21 @@ CREATE OR REPLACE FUNCTION dba.sp_erx_get_member_count(site_id integer) RETURNS 
   SELECT count(*)::integer FROM dba.erx_site WHERE member_of_site_id = $1::text $$;
 
 -- ---- issue 6: 005_BRIVINOePrescribeDataPelnero (PelneroDAL): the ePrescribe tables and the practice columns its given SQL names ----
-CREATE TABLE IF NOT EXISTS admin.erxscripts (allscriptsid integer, allowedusers smallint, expirationdate timestamp, islicenseactive smallint, issiteenabled integer, licenseguid varchar(64), lastupload timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxscripts (allscriptsid integer, allowedusers smallint, expirationdate timestamp, islicenseactive boolean, issiteenabled integer, licenseguid varchar(64), lastupload timestamp);
 CREATE TABLE IF NOT EXISTS admin.erxallscriptsbasetable (erxallscriptsid integer, expirationdate varchar(32), allowedusers smallint, currentusers integer);
-CREATE TABLE IF NOT EXISTS admin.erxuser (urscid varchar(10), userguid varchar(64), username varchar(64), adminrights smallint, typeid integer, enabled smallint, password varchar(64), primaryflag smallint, confirmed smallint, lastupload timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxuser (urscid varchar(10), userguid varchar(64), username varchar(64), adminrights boolean, typeid integer, enabled boolean, password varchar(64), primaryflag boolean, confirmed boolean, lastupload timestamp);
 CREATE TABLE IF NOT EXISTS admin.erxpatient (patid integer, patguid varchar(64), lastupload timestamp);
-CREATE TABLE IF NOT EXISTS admin.erxprovinfo (providerid varchar(10), suffix varchar(10), email varchar(64), fullnpi varchar(10), fax varchar(20), deaexpiration timestamp, statelicensestate varchar(2), statelicenseexpiration timestamp, deaschedule2 smallint, deaschedule3 smallint, deaschedule4 smallint, deaschedule5 smallint, automodifiedtimestamp timestamp);
+CREATE TABLE IF NOT EXISTS admin.erxprovinfo (providerid varchar(10), suffix varchar(10), email varchar(64), fullnpi varchar(10), fax varchar(20), deaexpiration timestamp, statelicensestate varchar(2), statelicenseexpiration timestamp, deaschedule2 boolean, deaschedule3 boolean, deaschedule4 boolean, deaschedule5 boolean, automodifiedtimestamp timestamp);
 CREATE TABLE IF NOT EXISTS admin.erxmedicine (medid serial, medguid char(36), lastupload timestamp, patid varchar(10), provid1 varchar(10), prescripdate timestamp, enddate timestamp, expiredate timestamp, status integer, medname varchar(50), ndccode varchar(10), medispanparid varchar(6), txmethod integer, icd9code varchar(10), strength varchar(10), strengthuom varchar(10), medform varchar(20), route varchar(20), sigtext varchar(100), refills varchar(100), quantity integer, daysofsupply integer, pharmcomments varchar(512), daw smallint, pharmname varchar(100));
 CREATE TABLE IF NOT EXISTS admin.patient (patid integer, lastname varchar(32), firstname varchar(32), mi varchar(1), birthdate timestamp, ssn varchar(11), addrid integer, gender smallint, pager varchar(20), otherphone varchar(20), automodifiedtimestamp timestamp);
 CREATE TABLE IF NOT EXISTS admin.address (addrid integer, street1 varchar(32), street2 varchar(32), city varchar(32), state varchar(2), zipcode varchar(10), phone varchar(20), automodifiedtimestamp timestamp);
 CREATE TABLE IF NOT EXISTS admin.rsc (rscid varchar(10), rsctype smallint, inactive smallint, title varchar(10), lastname varchar(32), firstname varchar(32), mi varchar(1), drugid varchar(20), stateid varchar(20), id1 varchar(20), practicename varchar(64), street1 varchar(32), street2 varchar(32), city varchar(32), state varchar(2), zipcode varchar(10), phone varchar(20), automodifiedtimestamp timestamp);
+-- c-tree's IsNull(value, default) and its BIT columns compared with 0/1, as the given SQL uses them.
+CREATE OR REPLACE FUNCTION admin.isnull(anycompatible, anycompatible) RETURNS anycompatible LANGUAGE sql AS 'SELECT COALESCE($1, $2)';
+CREATE OR REPLACE FUNCTION admin.isnull(boolean, integer) RETURNS boolean LANGUAGE sql AS 'SELECT COALESCE($1, $2 <> 0)';
+CREATE OR REPLACE FUNCTION admin.bit_eq(boolean, integer) RETURNS boolean LANGUAGE sql AS 'SELECT $1 = ($2 <> 0)';
+DO $$ BEGIN CREATE OPERATOR admin.= (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = admin.bit_eq); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+
+-- ---- issue 7: 091_Automator (provider list and patient ids that PelneroHelper reads) ----
+CREATE TABLE IF NOT EXISTS admin.v_provider (provider_id varchar(10), last_name varchar(32), first_name varchar(32), mi varchar(1));
+CREATE TABLE IF NOT EXISTS admin.v_patient (patient_guid varchar(64), patient_id integer, chart_num varchar(20));

@@ -19,6 +19,6 @@ PGPASSWORD=ADMIN PGOPTIONS=--client-min-messages=warning psql -h 127.0.0.1 -U ad
 
 # Data source on the driver that odbc-postgresql registers (name as the code's ODBC paths use it: "DSN=c-treeACE ODBC Driver").
 odbcinst -u -s -l -n "c-treeACE ODBC Driver" >/dev/null 2>&1 || true
-printf '[c-treeACE ODBC Driver]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=5432\nDatabase=PelneroSQL\nUsername=admin\nPassword=ADMIN\nBoolsAsChar=0\n' > /tmp/pg-odbc.ini
+printf '[c-treeACE ODBC Driver]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=5432\nDatabase=PelneroSQL\nUsername=admin\nPassword=ADMIN\nBoolsAsChar=0\nBI=4\n' > /tmp/pg-odbc.ini
 odbcinst -i -s -l -f /tmp/pg-odbc.ini
 rm -f /tmp/pg-odbc.ini

@@ -7,6 +7,7 @@ namespace Rallato.Common
 	public enum EPelneroModule : int
 	{
 		InvalidModule = 0,
+		None = InvalidModule,
 		Ledger = 1,
 		Office = 2,
 		FamilyFile = 3,

@@ -11,6 +11,7 @@ using System.Threading;
 using System.Globalization;
 using System.Reflection;
 using System.IO;
+using Patient = Automator.Connector.Patient;
 
 namespace Automator.SIDEXISConnector
 {
@@ -184,6 +185,11 @@ namespace Automator.SIDEXISConnector
         /// The icon used for this connector in the Automator toolbar area.
         /// </summary>
         public Bitmap ToolbarIcon => Properties.Resources.SIDEXIS;
+
+        /// <summary>
+        /// Categories that SlidaHelper.WriteX turns into an acquisition order.
+        /// </summary>
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.IntraoralColor, AssetCategory.Other, AssetCategory.ExtraoralColor, AssetCategory.ThreeDeeVolume };
 
         /// <summary>
         /// Method that can be used to pass in additional licensing information.

@@ -105,7 +105,7 @@ namespace Automator.SIDEXISConnector
             string exposure;
             switch (request.Category)
             {
-                case AssetCategory.IntraoralXRay:
+                case AssetCategory.IntraoralXray:
                     // With no tooth the descriptor starts with two spaces, so it keeps four
                     // characters either way; tooth 5 gives "05XI".
                     if (request.ToothNumbers.Length == 0)
@@ -113,7 +113,7 @@ namespace Automator.SIDEXISConnector
                     else
                         teethDescriptor = String.Format("{0}{1}", request.ToothNumbers[0].ToString("00", CultureInfo.InvariantCulture), "XI");
                     break;
-                case AssetCategory.ExtraoralXRay:
+                case AssetCategory.ExtraoralXray:
                     // Extraoral type is picked by substring of the preset name; a preset naming
                     // neither gets "  X?".
                     if (request.AcquisitionPreset.Contains("Cephalometric"))
@@ -123,22 +123,22 @@ namespace Automator.SIDEXISConnector
                     else
                         teethDescriptor = "  X?";
                     break;
-                case AssetCategory.IntraoralVideo:
+                case AssetCategory.IntraoralColor:
                     if (request.ToothNumbers.Length == 0)
                         teethDescriptor = "  VI";
                     else
                         teethDescriptor = String.Format("{0}{1}", request.ToothNumbers[0].ToString("00", CultureInfo.InvariantCulture), "VI");
                     break;
-                case AssetCategory.Fluorescence:
+                case AssetCategory.Other:
                     teethDescriptor = "  VF";
                     break;
-                case AssetCategory.ExtraoralImage:
+                case AssetCategory.ExtraoralColor:
                     if (request.ToothNumbers.Length == 0)
                         teethDescriptor = "  VC";
                     else
                         teethDescriptor = String.Format("{0}{1}", request.ToothNumbers[0].ToString("00", CultureInfo.InvariantCulture), "VC");
                     break;
-                case AssetCategory.CBCTImage:
+                case AssetCategory.ThreeDeeVolume:
                     teethDescriptor = "  XV";
                     break;
                 // Any category not listed here, including new enum members, makes the command

@@ -2,6 +2,7 @@ using Automator.Connector;
 using Automator.Utility;
 using BitFactory.Logging;
 using VALDETIA.Pelnero.SmartImageConnector;
+using Patient = Automator.Connector.Patient;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

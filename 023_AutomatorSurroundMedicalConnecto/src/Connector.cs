@@ -75,6 +75,11 @@ namespace Automator.SurroundMedicalConnector
 
 		public Bitmap ToolbarIcon => Properties.Resources.Surround_Medical;
 
+		/// <summary>
+		/// Any of these starts PORTRAY for the patient; the capture happens in PORTRAY itself.
+		/// </summary>
+		public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray };
+
 		public void SetLicensingInformation(string additionalInfo)
 		{
 		}
@@ -346,6 +351,14 @@ namespace Automator.SurroundMedicalConnector
 		public event EventHandler<Exception> DiagnosticError;
 		public event EventHandler DiagnosticsComplete;
 		public event EventHandler DiagnosticsCancelled;
+
+		/// <summary>
+		/// PORTRAY reports no assets through this connector, so there is nothing to load.
+		/// </summary>
+		public void RequestAssetLoad(string guid)
+		{
+			Logger.LogInfo("RequestAssetLoad. Guid: " + guid);
+		}
 
 		public void RequestAcquisition(Automator.Connector.AcquisitionRequest request, Automator.Connector.Patient patient)
 		{

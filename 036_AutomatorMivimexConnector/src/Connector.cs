@@ -110,6 +110,8 @@ namespace Automator.MivimexConnector
 
 		public Bitmap ToolbarIcon => Properties.Resources.Logo;
 
+		public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.IntraoralColor, AssetCategory.ExtraoralColor, AssetCategory.ThreeDeeModel, AssetCategory.ThreeDeeVolume, AssetCategory.Other };
+
 		public void SetLicensingInformation(string additionalInfo)
 		{
 			// no op
@@ -341,7 +343,7 @@ namespace Automator.MivimexConnector
 							: DateTime.ParseExact(mivimexMetadata.AcquisitionDate, "yyyy-MM-dd", CultureInfo.InvariantCulture).ToUniversalTime(),
 						ToothNumbers = Automator.Utility.ToothUtility.GetTeethFromString(MivimexHelper.TranslateToothNumbers(mivimexMetadata.Anatomy)),
 						IsDiagnosticAvailable = true,
-						DiagnosticFormat = DataFormat.Image,
+						DiagnosticFormat = DataFormat.Bitmap,
 						IsAssetViewset = false,
 						AssetGuids = null
 					};

@@ -116,6 +116,7 @@ namespace Automator.DBSWINConnector
         public string Guid => "c2295307-ac46-43a1-9b45-b84a9d5bb127";
         public string ShortName => "DBSWIN";
         public string LongName => "Air Techniques DBSWIN";
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.Radiograph, AssetCategory.CameraPhoto };
 
         public System.Drawing.Bitmap ToolbarIcon => Properties.Resources.Logo;
 

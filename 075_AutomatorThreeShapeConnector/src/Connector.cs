@@ -98,7 +98,7 @@ namespace Automator.ThreeShapeConnector
         public string LongName => "3Shape Unite";
         public Bitmap ToolbarIcon => Resources.Icon;
 
-        public AssetCategory[] AcquisitionCapabilities => new[] {AssetCategory.Xray, AssetCategory.Model};
+        public AssetCategory[] AcquisitionCapabilities => new[] {AssetCategory.Radiograph, AssetCategory.ThreeDeeModel};
 
         public void SetLicensingInformation(string additionalInfo)
         {
@@ -161,10 +161,10 @@ namespace Automator.ThreeShapeConnector
                             {
                                 Guid = caseInfo.CaseId,
                                 AcquisitionDate = caseInfo.CaseCreationDate,
-                                Categories = new[] {AssetCategory.Model},
+                                Categories = new[] {AssetCategory.ThreeDeeModel},
                                 ToothNumbers = new int[] { },
                                 IsDiagnosticAvailable = false,
-                                DiagnosticFormat = DataFormat.UNDEFINED,
+                                DiagnosticFormat = DataFormat.None,
                                 IsAssetViewset = false,
                                 AssetGuids = null
                             });
@@ -191,10 +191,10 @@ namespace Automator.ThreeShapeConnector
                                         {
                                             Guid = image.Id,
                                             AcquisitionDate = caseInfo.CaseCreationDate,
-                                            Categories = new[] {AssetCategory.Xray},
+                                            Categories = new[] {AssetCategory.Radiograph},
                                             ToothNumbers = new int[] { },
                                             IsDiagnosticAvailable = true,
-                                            DiagnosticFormat = DataFormat.IMAGE_BITMAP,
+                                            DiagnosticFormat = DataFormat.Bitmap,
                                             IsAssetViewset = false,
                                             AssetGuids = null
                                         });

@@ -103,7 +103,7 @@ namespace Automator
 
             Task.Run(() =>
             {
-                LicenseManager.ValidateLicense(startup: true);
+                LicenseManager.ValidateLicense(forceNotification: true);
             });
 
             // Analysis reading starts only after the AI license check shows AI as available.
@@ -792,7 +792,7 @@ namespace Automator
                 // Tooth is the universal position 1 to 32, so Dentition is indexed at Tooth - 1. A
                 // primary tooth there switches the conversion to primary FDI numbering. With no
                 // patient selected this throws, and it is reported as a decode error below.
-                int[] teethNumbers = { odontogramClick.Tooth.UniversalToFdi(Patient.Dentition[odontogramClick.Tooth - 1] == DentitionState.Primary) };
+                int[] teethNumbers = { ToothUtility.UniversalToFdi(odontogramClick.Tooth, Patient.Dentition[odontogramClick.Tooth - 1] != DentitionState.Primary) };
                 PeekFilter filter = PeekFilter.All;
                 // Glyph keys other than these two keep the All filter.
                 switch (odontogramClick.GlyphKey)
@@ -1556,7 +1556,7 @@ namespace Automator
                     foreach (string tooth in selection.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
                         int teethNumber = int.Parse(tooth);
-                        fdiTeeth.Add(teethNumber.UniversalToFdi(Patient.Dentition[teethNumber - 1] == DentitionState.Primary));
+                        fdiTeeth.Add(ToothUtility.UniversalToFdi(teethNumber, Patient.Dentition[teethNumber - 1] != DentitionState.Primary));
                     }
                     return fdiTeeth.ToArray();
                 }
@@ -2653,7 +2653,7 @@ namespace Automator
                     break;
             }
 
-            int[] duplicatedTeeth = toothNumbers.DuplicateFdiTeeth();
+            int[] duplicatedTeeth = ToothUtility.DuplicateFdiTeeth(toothNumbers);
             // Assets that list no teeth match every selection.
             ConnectorMetadata[] metadata = ConnectorManager.ConnectorMetadata.Where((m) => !m.IsAssetViewset && m.IsDiagnosticAvailable &&
                 m.DiagnosticFormat == DataFormat.Bitmap && m.Categories.Intersect(filterCategories).Any() &&

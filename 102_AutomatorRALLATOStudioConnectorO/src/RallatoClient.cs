@@ -256,15 +256,15 @@ namespace Automator.RALLATOStudioConnector.OPPWebAPI
 			{
 				case "CEPHALOGRAM":
 				case "PANORAMIC":
-					return AssetCategory.Panorex;
+					return AssetCategory.ExtraoralXray;
 				case "INTRAORAL":
-					return AssetCategory.Xray;
+					return AssetCategory.IntraoralXray;
 				case "PICTURE":
-					return teeth ? AssetCategory.Photo : AssetCategory.Nonspecific;
+					return teeth ? AssetCategory.IntraoralColor : AssetCategory.Other;
 				case "CT_DATA":
-					return AssetCategory.Radiograph3D;
+					return AssetCategory.ThreeDeeVolume;
 				case "DENTAL_SCAN":
-					return AssetCategory.IntraorelSurfaces;
+					return AssetCategory.ThreeDeeModel;
 				default:
 					throw new ArgumentOutOfRangeException("Unknown RALLATOStudio modality: " + modality);
 			}

@@ -86,10 +86,20 @@ namespace BRIVINO.ePrescribe.Common
                 // information and verbose messages are dropped silently.
                 if (traceLevel == TraceLevel.Error)
                 {
-                    MessageBox.Show(string.Format("An errror has occurred which cannot be logged \n{0}", message.ToString()), "ePrescribe");
-                    MessageBox.Show(ex.ToString());
+                    ShowLogFailure(message, ex);
                 }
             }
+        }
+
+        /// <summary>
+        /// Kept apart from LogAny so that logging itself needs no WPF assembly (Mono has none);
+        /// only a failed error log loads it.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ShowLogFailure(object message, Exception ex)
+        {
+            MessageBox.Show(string.Format("An errror has occurred which cannot be logged \n{0}", message.ToString()), "ePrescribe");
+            MessageBox.Show(ex.ToString());
         }
 
         private static string GetVersion()

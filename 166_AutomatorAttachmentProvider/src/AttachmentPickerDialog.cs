@@ -6,9 +6,10 @@ using System.Windows.Forms;
 using Automator.Connector;
 using Automator.Controls;
 using Automator.Pelnero;
+using Patient = Automator.Pelnero.Patient;
 using Automator.Dialogs;
 using BitFactory.Logging;
-using Rallato.Licensing.LicenseAuthority.Automator;
+using Automator.PresenterPanel;
 
 namespace Automator.AttachmentProvider
 {

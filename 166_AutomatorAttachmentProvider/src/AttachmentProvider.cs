@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using BitFactory.Logging;
 using Automator.Utility;
 using Automator.Pelnero;
+using Patient = Automator.Pelnero.Patient;
 
 namespace Automator.AttachmentProvider
 {

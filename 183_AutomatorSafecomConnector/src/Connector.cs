@@ -89,7 +89,7 @@ namespace Automator.SafecomConnector {
     }
 
     public AssetCategory[] AcquisitionCapabilities {
-      get { return new AssetCategory[] { AssetCategory.IntraOral, AssetCategory.IntraOralCamera, AssetCategory.Panoramic, AssetCategory.ExtraOralCamera }; }
+      get { return new AssetCategory[] { AssetCategory.Intraoral, AssetCategory.IntraOralCamera, AssetCategory.Panoramic, AssetCategory.ExtraoralColor }; }
     }
 
     public void SetLicensingInformation(string additionalInfo) {
@@ -182,7 +182,7 @@ namespace Automator.SafecomConnector {
               // A camera image with no teeth recorded is reported as extra-oral, e.g. a face
               // photo.
               if (categories[0] == AssetCategory.IntraOralCamera && toothNumbers.Length == 0) {
-                categories[0] = AssetCategory.ExtraOralCamera;
+                categories[0] = AssetCategory.ExtraoralColor;
               }
 
               isDiagnosticAvailable = SafecomHelper.SafecomHelper.IsDiagnosticAvailable(guid);
@@ -196,7 +196,7 @@ namespace Automator.SafecomConnector {
               IsAssetViewset = isAssetViewset,
               AssetGuids = assetGuids,
               IsDiagnosticAvailable = isDiagnosticAvailable,
-              DiagnosticFormat = isDiagnosticAvailable ? DataFormat.JPEG : DataFormat.NONE,
+              DiagnosticFormat = isDiagnosticAvailable ? DataFormat.Jpg : DataFormat.None,
             };
 
             metadataReadyProgress.Report(assetMetadata);
@@ -405,7 +405,7 @@ namespace Automator.SafecomConnector {
 
       string captureType;
       switch (request.Category) {
-        case AssetCategory.IntraOral:
+        case AssetCategory.Intraoral:
           captureType = "IOX";
           break;
         case AssetCategory.IntraOralCamera:
@@ -416,7 +416,7 @@ namespace Automator.SafecomConnector {
           // capture.
           captureType = request.AcquisitionPreset.Equals("Panoramic") ? "PAN" : "Ceph";
           break;
-        case AssetCategory.ExtraOralCamera:
+        case AssetCategory.ExtraoralColor:
           captureType = "DCAM";
           break;
         // Categories outside AcquisitionCapabilities are rejected before anything is launched.

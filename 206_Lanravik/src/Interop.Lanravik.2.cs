@@ -167,6 +167,8 @@ namespace Lanravik
 		public virtual extern void OleMacroRecord([In] int MacroNr);
 		[MethodImpl(MethodImplOptions.InternalCall), DispId(219)]
 		public virtual extern int OleMacroGetButtonInfo([In, MarshalAs(UnmanagedType.Struct)] object MacroName, [MarshalAs(UnmanagedType.Struct)] out object ShowButton, [MarshalAs(UnmanagedType.Struct)] out object ButtonImageName, [MarshalAs(UnmanagedType.Struct)] out object ButtonText, [MarshalAs(UnmanagedType.Struct)] out object ButtonFontColor, [MarshalAs(UnmanagedType.Struct)] out object ButtonFontSize);
+		public virtual extern event IApplicationEvents_OleMacroRecordedEventEventHandler OleMacroRecordedEvent;
+		public virtual extern event IApplicationEvents_OleMacroDeletedEventEventHandler OleMacroDeletedEvent;
 	}
 
 	/// <summary>

@@ -205,12 +205,12 @@ namespace Lanravik
         }
         
         /// <summary>
-        /// Calls Finalize directly and then suppresses the finalizer, so that cleanup runs once,
-        /// through Dispose only.
+        /// Runs the finalizer's cleanup and then suppresses the finalizer, so that cleanup runs
+        /// once, through Dispose only.
         /// </summary>
         public void Dispose()
         {
-            this.Finalize();
+            this.Unadvise();
             System.GC.SuppressFinalize(this);
         }
     }

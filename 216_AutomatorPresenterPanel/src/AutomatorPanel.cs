@@ -14,6 +14,7 @@ using Automator.Sydatra;
 using BitFactory.Logging;
 using MessageBox = Automator.Utility.MessageBox;
 using Properties = Automator.PresenterPanel.Properties;
+using Patient = Automator.Pelnero.Patient;
 
 namespace Automator.PresenterPanel {
 
@@ -114,7 +115,7 @@ namespace Automator.PresenterPanel {
                 MiddleInitial = patient.MiddleInitial,
                 PreferredName = patient.PreferredName,
                 DateOfBirth = patient.DateOfBirth,
-                Gender = patient.Gender
+                Gender = (Patient.Genders) patient.Gender
             };
             // Fills in more patient details on the new copy before the connectors see it.
             this.PelneroHelper.GetRallatoPatientAdditionalInfo(this.Patient);
@@ -220,7 +221,7 @@ namespace Automator.PresenterPanel {
                 }).ContinueWith((task) => {
                     this.LicenseManager.Report();
                     if (this.ConnectorManager.AreConnectorsLoaded) {
-                        _ = this.previewPanel.LoadConnectors();
+                        this.previewPanel.LoadConnectors();
                         // The connectors were reloaded, so the current patient is selected again
                         // on them.
                         if (this.Patient != null) {
@@ -361,7 +362,7 @@ namespace Automator.PresenterPanel {
             for (int i = 0; i < pairs.Length; i++) {
                 // Only a PNG diagnostic counts as full image; any other format falls back to the
                 // preview.
-                bool isDiagnostic = metadatas[i].IsDiagnosticAvailable && metadatas[i].DiagnosticFormat == DataFormat.PNG;
+                bool isDiagnostic = metadatas[i].IsDiagnosticAvailable && metadatas[i].DiagnosticFormat == DataFormat.Png;
                 if (metadatas[i].IsAssetViewset) {
                     Logger.LogError("Viewset selected in presenter.");
                 } else if (isDiagnostic && !this.ConnectorManager.HasCachedDiagnostic(pairs[i])) {
@@ -398,7 +399,7 @@ namespace Automator.PresenterPanel {
                 AutomatorImage automatorImage = new AutomatorImage {
                     AcquisitionDate = metadata.AcquisitionDate
                 };
-                bool isDiagnostic = metadata.IsDiagnosticAvailable && metadata.DiagnosticFormat == DataFormat.PNG;
+                bool isDiagnostic = metadata.IsDiagnosticAvailable && metadata.DiagnosticFormat == DataFormat.Png;
                 if (isDiagnostic) {
                     if (!this.ConnectorManager.HasCachedDiagnostic(pair)) {
                         Logger.LogError("Unable to retrieve diagnostic for presenter.");

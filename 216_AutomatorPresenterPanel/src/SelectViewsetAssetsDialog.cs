@@ -235,6 +235,31 @@ namespace Automator.PresenterPanel
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// Lists the image set's shots, checking those in selectedGuids. With asset rectangles the
+        /// image set layout replaces the list and all its previews are requested at once.
+        /// </summary>
+        public void SetSelectableAssets(ConnectorMetadata viewsetMetadata, ConnectorPreview viewsetPreview, ConnectorMetadata[] selectableAssets, string[] selectedGuids)
+        {
+            ViewsetMetadata = viewsetMetadata;
+            ViewsetPreview = viewsetPreview;
+            SelectableAssets = selectableAssets;
+            AssetPreviews = new ConnectorPreview[SelectableAssets.Length];
+            bool showViewset = ViewsetPreview?.AssetRects != null;
+            panelViewset.Visible = showViewset;
+            checkedListBoxAssets.Visible = !showViewset;
+            foreach (ConnectorMetadata asset in selectableAssets)
+            {
+                string text = asset.AcquisitionDate.ToLocalTime().ToShortDateString();
+                if (asset.ToothNumbers.Length > 0)
+                    text += " #" + ToothUtility.GetStringForTeeth(asset.ToothNumbers, false);
+                checkedListBoxAssets.Items.Add(text, selectedGuids.Contains(asset.Guid));
+            }
+            if (showViewset)
+                PreviewRequested?.Invoke(this, EventArgs.Empty);
+        }
+
         #endregion
 
         private ConnectorMetadata GetSelectedAsset()
@@ -266,6 +291,38 @@ namespace Automator.PresenterPanel
             panelPreview.Invalidate();
 
             PreviewRequested?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Draws each shot in its asset rectangle, checked shots framed in gold; shots whose
+        /// preview has not arrived get no frame and cannot be clicked.
+        /// </summary>
+        private void panelViewset_Paint(object sender, PaintEventArgs e)
+        {
+            if (ViewsetPreview?.AssetRects == null)
+                return;
+            PaintUtility.SetHighQualityPaint(e.Graphics);
+            _thumbRectCache.Clear();
+            Rectangle canvasRect = panelViewset.ClientRectangle;
+            canvasRect.Inflate(-2, -2);
+            float scaleFactor = PaintUtility.CalculateZoomToFitRatio(ViewsetPreview.ViewsetSize, canvasRect.Size);
+            PointF viewsetPoint = new PointF(canvasRect.X + (canvasRect.Width - (ViewsetPreview.ViewsetSize.Width * scaleFactor)) / 2,
+                canvasRect.Y + (canvasRect.Height - (ViewsetPreview.ViewsetSize.Height * scaleFactor)) / 2);
+            for (int i = 0; i < ViewsetPreview.AssetRects.Length; i++)
+            {
+                Rectangle rect = ViewsetPreview.AssetRects[i];
+                RectangleF assetRect = new RectangleF(viewsetPoint.X + (rect.X * scaleFactor), viewsetPoint.Y + (rect.Y * scaleFactor), rect.Width * scaleFactor, rect.Height * scaleFactor);
+                int index = Array.FindIndex(AssetPreviews, p => p != null && p.Guid == ViewsetMetadata.AssetGuids[i]);
+                if (index == -1)
+                    continue;
+                _thumbRectCache[AssetPreviews[index].Guid] = Rectangle.Round(assetRect);
+                if (AssetPreviews[index].PreviewImage != null)
+                    PaintUtility.DrawBitmapInsideRectangle(e.Graphics, AssetPreviews[index].PreviewImage, assetRect, false);
+                using (Pen pen = new Pen(checkedListBoxAssets.GetItemChecked(index) ? Color.Gold : Color.FromArgb(68, 152, 216)))
+                    e.Graphics.DrawRectangle(pen, assetRect.X, assetRect.Y, assetRect.Width, assetRect.Height);
+            }
+            if (AssetPreviews.All(p => p == null))
+                PaintUtility.DrawTextInsideControl(e.Graphics, panelViewset, Resources.StringLoading);
         }
 
         private void panelViewset_MouseClick(object sender, MouseEventArgs e)

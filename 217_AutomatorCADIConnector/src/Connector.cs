@@ -113,6 +113,8 @@ namespace Automator.CADIConnector
             get { return Automator.CADIConnector.Properties.Resources.CADI; }
         }
 
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.IntraoralColor, AssetCategory.ExtraoralColor };
+
         public void SetLicensingInformation(string additionalInfo)
         {
             // Not applicable
@@ -147,12 +149,12 @@ namespace Automator.CADIConnector
             _requestMetadataCts = new CancellationTokenSource();
             // Progress captures the caller's synchronization context, so MetadataReady and
             // MetadataError are raised on the calling (UI) thread rather than the worker.
-            var metadataReadyProgress = new Progress<AssetMetadata>(asset =>
+            IProgress<AssetMetadata> metadataReadyProgress = new Progress<AssetMetadata>(asset =>
             {
                 Logger.LogInfo("MetadataReady.");
                 MetadataReady?.Invoke(this, asset);
             });
-            var metadataErrorProgress = new Progress<Exception>(ex =>
+            IProgress<Exception> metadataErrorProgress = new Progress<Exception>(ex =>
             {
                 Logger.LogError("MetadataError.");
                 Logger.LogError(ex);
@@ -190,7 +192,7 @@ namespace Automator.CADIConnector
                             _stampDictionary.Add(guid, (string)stamp);
                         }
 
-                        ReturnCode = lanravikApp.OleFindNextImage(ref root, ref stamp, ref imageNo);
+                        ReturnCode = lanravikApp.OleFindNextImage(out root, out stamp, out imageNo);
                     }
 
                     lanravikApp.OleFindClose();
@@ -214,7 +216,7 @@ namespace Automator.CADIConnector
                             var lanravikApp = LanravikApp;
                             // 256, 2 and 32768 select which info block is returned. Each reply is
                             // text of KEY=value lines, and the value after the key is extracted.
-                            var returnCode = lanravikApp.OleGetImageInfo(imagePath, 256, ref returnedValue);
+                            var returnCode = lanravikApp.OleGetImageInfo(imagePath, 256, out returnedValue);
                             CheckOleReturn(returnCode, nameof(lanravikApp.OleGetImageInfo));
                             imageTypeCode = (string)returnedValue;
                             // If the key is absent, IndexOf returns -1 and the substring starts at
@@ -222,14 +224,14 @@ namespace Automator.CADIConnector
                             // and the loop goes on.
                             imageTypeCode = imageTypeCode.Substring(imageTypeCode.IndexOf("IMAGETYPE") + "IMAGETYPE".Length + 1).TrimEnd('\r', '\n');
 
-                            returnCode = lanravikApp.OleGetImageInfo(imagePath, 2, ref returnedValue);
+                            returnCode = lanravikApp.OleGetImageInfo(imagePath, 2, out returnedValue);
                             CheckOleReturn(returnCode, nameof(lanravikApp.OleGetImageInfo));
                             acquisitionDate = (string)returnedValue;
                             // Yields text such as "20230115 14:30:00", which the ParseExact below
                             // must match exactly.
                             acquisitionDate = acquisitionDate.Substring(acquisitionDate.IndexOf("DATE_TXT") + "DATE_TXT=".Length).TrimEnd('\r', '\n');
 
-                            returnCode = lanravikApp.OleGetImageInfo(imagePath, 32768, ref returnedValue);
+                            returnCode = lanravikApp.OleGetImageInfo(imagePath, 32768, out returnedValue);
                             CheckOleReturn(returnCode, nameof(lanravikApp.OleGetImageInfo));
                             teethList = (string)returnedValue;
                             teethList = teethList.Substring(teethList.IndexOf("TOOTHENUM") + "TOOTHENUM".Length + 1).TrimEnd('\r', '\n');
@@ -272,7 +274,7 @@ namespace Automator.CADIConnector
                             IsAssetViewset = false,
                             AssetGuids = null,
                             IsDiagnosticAvailable = true,
-                            DiagnosticFormat = DataFormat.Image,
+                            DiagnosticFormat = DataFormat.Bitmap,
                         });
                     }
                     catch (Exception ex)
@@ -608,7 +610,7 @@ namespace Automator.CADIConnector
             // example, 1900-01-01 gives 2.
             lanravikApp.OleSetPatientDateOfBirth((patient.DateOfBirth - new DateTime(1899, 12, 30)).TotalDays);
             // Any gender other than MALE is sent as "F".
-            lanravikApp.OleSetPatientSex(patient.Gender == Automator.Connector.Patient.Genders.MALE ? "M" : "F");
+            lanravikApp.OleSetPatientSex(patient.Gender == Automator.Connector.Patient.Genders.Male ? "M" : "F");
             lanravikApp.OleSetPatientBiologicalAge(patient.GetAge());
             lanravikApp.OleLoadPicLib(patientFolder);
             lanravikApp.OleSendToBackApp();
@@ -632,22 +634,22 @@ namespace Automator.CADIConnector
             // PAN marker is classed as Xray.
             if (imageType.Contains("IO;XRAY"))
             {
-                return new[] { AssetCategory.Xray };
+                return new[] { AssetCategory.IntraoralXray };
             }
 
             if (imageType.Contains("PAN") || imageType.Contains("CEPH") || imageType.Contains("TWN"))
             {
-                return new[] { AssetCategory.SetOfRadiographs };
+                return new[] { AssetCategory.ExtraoralXray };
             }
 
             if (imageType.Contains("IO;StillCam") || imageType.Contains("IO;StreamCam"))
             {
-                return new[] { AssetCategory.Photograph };
+                return new[] { AssetCategory.IntraoralColor };
             }
 
             if (imageType.Contains("EO;Photo") || imageType.Contains("EO;StreamCam"))
             {
-                return new[] { AssetCategory.FacialPhotograph };
+                return new[] { AssetCategory.ExtraoralColor };
             }
 
             return new[] { AssetCategory.Other };

@@ -87,6 +87,8 @@ namespace Automator.VisionXConnector
 		public string LongName => "Air Techniques VisionX";
 
 		public Bitmap ToolbarIcon => Properties.Resources.Logo;
+
+		public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraOralStill, AssetCategory.ExtraOralStill };
         
         public void SetLicensingInformation(string additionalInfo)
         {

@@ -159,6 +159,8 @@ namespace Automator.BRATAVEXConnector
             get { return Properties.Resources.BRATAVEX; }
         }
 
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.Radiograph, AssetCategory.IntraoralPhotograph, AssetCategory.ExtraoralPhotograph };
+
         public void SetLicensingInformation(string additionalInfo)
         {
         }
@@ -534,7 +536,7 @@ namespace Automator.BRATAVEXConnector
                                 Categories = new AssetCategory[] {ImageTypeToCategory(placeHolders[imagesInfo.ImagePlaceHolderIndex].Type)},
                                 IsAssetViewset = false,
                                 IsDiagnosticAvailable = true,
-                                DiagnosticFormat = DataFormat.Rgb,
+                                DiagnosticFormat = DataFormat.Bitmap,
                                 AssetGuids = null,
                                 ToothNumbers = imagesInfo.ImageTeethNumbers == null ? new int[] {} : imagesInfo.ImageTeethNumbers.ToArray(),
                                 AcquisitionDate = imagesInfo.TimeAcquired
@@ -858,15 +860,15 @@ namespace Automator.BRATAVEXConnector
                 case 9:
                     return AssetCategory.Radiograph;
                 case 4:
-                    return AssetCategory.OcclusalIntraoral;
+                    return AssetCategory.IntraoralPhotograph;
                 case 2:
                 case 3:
-                    return AssetCategory.ExtraOralFace;
+                    return AssetCategory.ExtraoralPhotograph;
                 case 10:
-                    return AssetCategory.ExtraOralProfile;
+                    return AssetCategory.ExtraoralPhotograph;
                 case 5:
                 case 7:
-                    return AssetCategory.IntraOralFace;
+                    return AssetCategory.IntraoralPhotograph;
             }
 
             // This constructor overload takes the parameter name, so the message ends up in

@@ -14,6 +14,18 @@ namespace BRIVINO.ePrescribe.Data.Common
         EnteredInError = 5,
         ScriptPad = 6,
         Complete = 7,
-        RejectedFromPending = 8
+        RejectedFromPending = 8,
+        /// <summary>
+        /// Names the Allscripts, Specialty and DorroNia data parts use
+        /// </summary>
+        NewRescription = 9,
+        Changed = 10,
+        DiscontinueRx = 11,
+        CanceledRx = 12,
+        DelayedStart = 13,
+        Refused = 14,
+        CoPay = 15,
+        Denied = 16,
+        ReplacementRx = 17
     }
 }

@@ -26,6 +26,11 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// Modes the Easy Dental back-end stores by name
         /// </summary>
         NewCrop = 3,
-        Standard = 4
+        Standard = 4,
+        /// <summary>
+        /// Names the Allscripts, Specialty and DorroNia data parts use
+        /// </summary>
+        ePrescribe = 5,
+        Production = 6
     }
 }

@@ -24,6 +24,17 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// <summary>
         /// EasyDental
         /// </summary>
-        EasyDental = 4
+        EasyDental = 4,
+        /// <summary>
+        /// Names the Allscripts, Specialty and DorroNia data parts use
+        /// </summary>
+        HealthBokCc = 5,
+        Ampere = 6,
+        Enterprise = 7,
+        Instant = 8,
+        CompleteEmr = 9,
+        Ddi = 10,
+        Ehr = 11,
+        Rcopia = 12
     }
 }

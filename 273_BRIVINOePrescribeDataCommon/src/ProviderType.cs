@@ -13,6 +13,15 @@ namespace BRIVINO.ePrescribe.Data.Common
         PrescribeOnBehalfNoReview = 4,
         PrescribeOnBehalfSomeReview = 5,
         PrescribeOnBehalfAllReview = 6,
-        Staff = 7
+        Staff = 7,
+        /// <summary>
+        /// Names the Allscripts, Specialty and DorroNia data parts use
+        /// </summary>
+        Other = 8,
+        MedicalAssistant = 9,
+        RegistedNurse = 10,
+        Pharmacist = 11,
+        NursePractitioner = 12,
+        PhysicianAssistant = 13
     }
 }

@@ -25,6 +25,12 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// Names the Pelnero and Easy Dental back-ends use for a standalone site
         /// </summary>
         SingleLocation = StandAlone,
-        Site = StandAlone
+        Site = StandAlone,
+        /// <summary>
+        /// Names the Allscripts, Specialty and DorroNia data parts use
+        /// </summary>
+        None = Unknown,
+        Group = GroupParent,
+        ePre_Location = 4
     }
 }

@@ -12,6 +12,8 @@ namespace BRIVINO.ePrescribe.Data.Common
         Dispensed = 4,
         Unfulfilled = 5,
         LocalPrint = 6,
-        TransmissionScript = 7
+        TransmissionScript = 7,
+        ERxTransmitted = 8,
+        ERxInProcess = 9
     }
 }

@@ -83,6 +83,8 @@ namespace Automator.XDRConnector
 
         public Bitmap ToolbarIcon => Properties.Resources.Icon;
 
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.Intraoral, AssetCategory.Extraoral };
+
         public void SetLicensingInformation(string additionalInfo)
         {
             // Ignore.

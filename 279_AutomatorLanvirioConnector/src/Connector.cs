@@ -98,6 +98,8 @@ namespace Automator.LanvirioConnector
             get { return Properties.Resources.Logo; }
         }
 
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralColor, AssetCategory.ExtraoralColor, AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.ThreeDeeModel, AssetCategory.ThreeD };
+
         public void SetLicensingInformation(string additionalInfo) { }
         #endregion
 
@@ -229,7 +231,7 @@ namespace Automator.LanvirioConnector
                 // Failures are logged only and never passed to the caller.
                 StartAndSendPatient(_patient);
                 var result = TWOpenFile(assetPath);
-                if (result != E_TI_ERROR.TI_NO_ERR)
+                if (result != E_TI_ERROR.TI_SUCCESS)
                 {
                     throw new Exception($"TWOpenFile returned: {result}");
                 }
@@ -249,7 +251,7 @@ namespace Automator.LanvirioConnector
                 // A result other than TI_NO_ERR is turned into an exception so that it is logged
                 // through the same catch.
                 var result = TWAcquire(RequestToAcqType(request));
-                if (result != E_TI_ERROR.TI_NO_ERR)
+                if (result != E_TI_ERROR.TI_SUCCESS)
                 {
                     throw new Exception($"TWAcquire returned: {result}");
                 }
@@ -337,7 +339,7 @@ namespace Automator.LanvirioConnector
                         ToothNumbers = TeethNumberToArray(info.wcTeethNumber),
                         IsAssetViewset = false,
                         IsDiagnosticAvailable = true,
-                        DiagnosticFormat = DataFormat.JPEG,
+                        DiagnosticFormat = DataFormat.Jpg,
                         AssetGuids = null,
                     };
                     // Results are passed through ReportProgress so that the events are raised on

@@ -60,6 +60,8 @@ void *GetForegroundWindow(void) { return NULL; }
 int SetForegroundWindow(void *hwnd) { return 1; }
 int IsIconic(void *hwnd) { return 0; }
 int ShowWindow(void *hwnd, int cmd) { return 0; }
+int ReleaseCapture(void) { return 0; }
+intptr_t SendMessage(void *hwnd, unsigned msg, intptr_t wparam, intptr_t lparam) { return 0; }
 void *GetLastActivePopup(void *hwnd) { return hwnd; }
 
 /* DDE: string handles index a small table; data handles hold a copy of the data. */
@@ -108,4 +110,14 @@ int RALLATO_GetPrivateProfileString(const char *section, const char *key, const 
     if (n) memcpy(out, def, n);
     out[n] = 0;
     return n;
+}
+
+/* ValtaNix.dll (005 PelneroDAL): the practice database's data source, whose user and password the
+   DSN holds; no connection encryption, so NetWrapper.dll is never called. */
+int VALTANIX_EncryptionRequired(void) { return 0; }
+int VALTANIX_RegisterUser(const char *keyFilePath) { (void)keyFilePath; return 0; }
+void VALTANIX_GetConnectionString(const char *user, const char *pwd, char *out, int size)
+{
+    (void)user; (void)pwd;
+    if (size > 0) { strncpy(out, "DSN=c-treeACE ODBC Driver", size - 1); out[size - 1] = 0; }
 }

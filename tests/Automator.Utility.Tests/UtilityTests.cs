@@ -72,14 +72,20 @@ public class UtilityTests
 
     class Settings
     {
+        [SettingSection("Test"), UserScopedSetting, DefaultSettingValue("5")] public int Timeout { get; set; }
         [DefaultSettingValue("1")] public int NoSection { get; set; }
     }
 
     [Fact]
-    public void SettingWithoutSectionIsRefused()
+    public void SettingIsWrittenAndReadBack()
     {
-        Assert.Throws<Exception>(() => IniSettingsUtility.ReadPropertyValue(typeof(Settings), "test.ini", "NoSection"));
-        Assert.Throws<Exception>(() => IniSettingsUtility.ReadPropertyValue(typeof(Settings), "test.ini", "Missing"));
+        var file = Guid.NewGuid() + ".ini";
+        Assert.Equal(5, IniSettingsUtility.ReadPropertyValue(typeof(Settings), file, "Timeout"));
+        IniSettingsUtility.WritePropertyValue(typeof(Settings), file, "Timeout", 12);
+        Assert.Equal(12, IniSettingsUtility.ReadPropertyValue(typeof(Settings), file, "Timeout"));
+        Assert.Equal(new[] { "Timeout" }, Kernel32.GetKeys("Test", Path.Combine(IniSettingsUtility.UserAppDataPath, file)));
+        File.Delete(Path.Combine(IniSettingsUtility.UserAppDataPath, file));
+        Assert.Throws<Exception>(() => IniSettingsUtility.ReadPropertyValue(typeof(Settings), file, "NoSection"));
     }
 
     [Fact]

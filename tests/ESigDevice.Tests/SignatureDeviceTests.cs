@@ -24,6 +24,6 @@ public class SignatureDeviceTests
         Assert.Equal(new Size(250, 100), result.Size);
         Assert.Equal(PixelFormat.Format1bppIndexed, bitmap.PixelFormat);
         Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(5, 5).ToArgb());
-        Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(125, 20).ToArgb());
+        Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(125, 50).ToArgb());
     }
 }

@@ -23,7 +23,7 @@ namespace Automator.EzDentConnector.EzBridge
         private readonly string _inPath = Path.Combine(Path.GetTempPath(), string.Format("{0}_EzBridgeIn.xml", DateTime.Now.Ticks));
         private readonly string _outPath = Path.Combine(Path.GetTempPath(), string.Format("{0}_EzBridgeOut.xml", DateTime.Now.Ticks));
 
-        public void CreatePatient(Connector.Patient patient)
+        public void CreatePatient(Automator.Connector.Patient patient)
         {
             Connector.Logger.LogInfo("Executing CreatePatient command.");
             using (XmlWriter writer = XmlWriter.Create(_inPath, _xmlWriterSettings))
@@ -40,7 +40,7 @@ namespace Automator.EzDentConnector.EzBridge
                 writer.WriteAttributeString("FirstName", patient.FirstName);
                 writer.WriteAttributeString("LastName", patient.LastName);
                 // Any gender other than Male is sent as "F".
-                writer.WriteAttributeString("Gender", (patient.Gender == Connector.Patient.Genders.Male) ? "M" : "F");
+                writer.WriteAttributeString("Gender", (patient.Gender == Automator.Connector.Patient.Genders.Male) ? "M" : "F");
                 // Month first with dashes, e.g. 7 March 1984 becomes "03-07-1984".
                 writer.WriteAttributeString("Birthdate", patient.DateOfBirth.ToString("MM-dd-yyyy"));
 
@@ -55,7 +55,7 @@ namespace Automator.EzDentConnector.EzBridge
             RunEzBridge();
         }
 
-        public void SearchPatient(Connector.Patient patient)
+        public void SearchPatient(Automator.Connector.Patient patient)
         {
             Connector.Logger.LogInfo("Executing SearchPatient command.");
             using (XmlWriter writer = XmlWriter.Create(_inPath, _xmlWriterSettings))
@@ -77,7 +77,7 @@ namespace Automator.EzDentConnector.EzBridge
             RunEzBridge();
         }
 
-        public void SearchImage(Connector.Patient patient)
+        public void SearchImage(Automator.Connector.Patient patient)
         {
             Connector.Logger.LogInfo("Executing SearchImage command.");
             using (XmlWriter writer = XmlWriter.Create(_inPath, _xmlWriterSettings))

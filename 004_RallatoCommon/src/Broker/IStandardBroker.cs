@@ -20,7 +20,7 @@ namespace Rallato.Common.Broker
 		/// Returns the handler's result, whose Result field can be RequestDenied or
 		/// RequestHandlerNotFound.
 		/// </summary>
-		IBrokerRequestResult MakeRequest(object sender, string key, string operation, object[] items);
+		IBrokerRequestResult MakeRequest(object sender, string key, string operation, params object[] items);
 
 		bool RegisterNewSubscription(string key, string operation, SubscriptionRequestHandler requestHandler);
 

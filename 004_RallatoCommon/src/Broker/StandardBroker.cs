@@ -94,7 +94,7 @@ namespace Rallato.Common.Broker
         /// Returns RequestHandlerNotFound when the key or the operation has no handler, and
         /// RequestDenied when the key's gatekeeper rejects the call.
         /// </summary>
-        public IBrokerRequestResult MakeRequest(object sender, string key, string operation, object[] items)
+        public IBrokerRequestResult MakeRequest(object sender, string key, string operation, params object[] items)
         {
             Subscription currentSubscription;
             IBrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.RequestHandlerNotFound);

@@ -20,6 +20,8 @@ namespace Rallato.Common.Progress
 		TreatmentPlanC = (byte) 'k',
 		RejectedTxCaseStatus = (byte) 'p',
 		PerioCharting = (byte) 'l',
-		Condition = (byte) 'm'
+		Condition = (byte) 'm',
+		// Posted diagnostic codes (images taken) are completed work.
+		Diagnostic = Completed
 	}
 }

@@ -71,21 +71,21 @@ namespace Automator.SIDEXISConnector.SidexisLink
                 // diagnostic in IsDiagnosticAvailable.
                 case "XRay2D.Intraoral":
                 case "Viewset.XRay2D.Intraoral":
-                    return AssetCategory.IntraoralXRay;
+                    return AssetCategory.IntraoralXray;
                 case "XRay2D.Extraoral":
                 case "XRay2D.Extraoral.Panorama":
                 case "XRay2D.Extraoral.Ceph":
                 case "XRay2D.Extraoral.Transversal":
-                    return AssetCategory.ExtraoralXRay;
+                    return AssetCategory.ExtraoralXray;
                 case "XRay3D.Volume": // aka CBCT
                 case "XRay3D.Projection":
-                    return AssetCategory.CBCTImage;
-                // Colour photos map to the intraoral video category.
+                    return AssetCategory.ThreeDeeVolume;
+                // Colour photos map to the intraoral colour category.
                 case "Image2D":
                 case "Image2D.ColorPhoto":
-                    return AssetCategory.IntraoralVideo;
+                    return AssetCategory.IntraoralColor;
                 case "FS.Projection":
-                    return AssetCategory.Fluorescence;
+                    return AssetCategory.Other;
                 default:
                     throw new Exception("Unknown LogicalName.");
             }
@@ -166,7 +166,7 @@ namespace Automator.SIDEXISConnector.SidexisLink
     #endregion
     #region Responses
 
-    public class SidexisLinkResponse
+    public partial class SidexisLinkResponse
     {
     }
 

@@ -5,7 +5,7 @@ namespace Automator.SIDEXISConnector.SidexisLink
     /// <summary>
     /// Deserialized from the link tool's JSON output.
     /// </summary>
-    public class SidexisLinkResponse
+    public partial class SidexisLinkResponse
     {
         public Status Status { get; set; }
     }

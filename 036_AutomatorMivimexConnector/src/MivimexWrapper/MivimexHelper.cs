@@ -82,11 +82,11 @@ namespace Automator.MivimexConnector.MivimexWrapper
             // because All is true on empty.
             if (patient.Dentition != null)
             {
-                if (patient.Dentition.All(dent => dent == DentitionState.Definitive))
+                if (patient.Dentition.All(dent => dent == DentitionState.Permanent))
                 {
                     dentitionString = "definitive";
                 }
-                else if (patient.Dentition.All(dent => dent == DentitionState.Deciduous))
+                else if (patient.Dentition.All(dent => dent == DentitionState.Primary))
                 {
                     dentitionString = "deciduous";
                 }
@@ -690,25 +690,25 @@ namespace Automator.MivimexConnector.MivimexWrapper
                     return AssetCategory.ExtraoralColor;
 
                 case "extraoral x-ray":
-                    return AssetCategory.ExtraoralXRay;
+                    return AssetCategory.ExtraoralXray;
 
                 case "intraoral color":
                     return AssetCategory.IntraoralColor;
 
                 case "intraoral x-ray":
-                    return AssetCategory.IntraoralXRay;
+                    return AssetCategory.IntraoralXray;
 
                 case "3D model":
-                    return AssetCategory.Model3D;
+                    return AssetCategory.ThreeDeeModel;
 
                 // "3D other" and "3D volume" both map to Volume3D. The reverse mapping sends only
                 // "3D volume", so "3D other" does not survive a round trip.
                 case "3D other":
                 case "3D volume":
-                    return AssetCategory.Volume3D;
+                    return AssetCategory.ThreeDeeVolume;
 
                 case "2D other":
-                    return AssetCategory.Document2D;
+                    return AssetCategory.Other;
 
                 default:
                     // Any category string not listed here throws, and the match is case sensitive.
@@ -721,10 +721,10 @@ namespace Automator.MivimexConnector.MivimexWrapper
 
             switch (category)
             {
-                case AssetCategory.IntraoralXRay:
+                case AssetCategory.IntraoralXray:
                     return "intraoral x-ray";
 
-                case AssetCategory.ExtraoralXRay:
+                case AssetCategory.ExtraoralXray:
                     return "extraoral x-ray";
 
                 case AssetCategory.IntraoralColor:
@@ -733,13 +733,13 @@ namespace Automator.MivimexConnector.MivimexWrapper
                 case AssetCategory.ExtraoralColor:
                     return "extraoral color";
 
-                case AssetCategory.Model3D:
+                case AssetCategory.ThreeDeeModel:
                     return "3D model";
 
-                case AssetCategory.Volume3D:
+                case AssetCategory.ThreeDeeVolume:
                     return "3D volume";
 
-                case AssetCategory.Document2D:
+                case AssetCategory.Other:
                     return "2D other";
 
                 default:

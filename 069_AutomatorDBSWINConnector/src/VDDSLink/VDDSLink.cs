@@ -275,7 +275,7 @@ namespace Automator.DBSWINConnector.VDDSLink
                 imageDescriptions[i] = new DBSWINImage();
                 imageDescriptions[i].Guid = ReadINI($"MMO{mmoIndex}", "MMOID", 200, "0", VddsFile);
                 imageDescriptions[i].Type = ReadINI($"MMO{mmoIndex}", "TYPE", 15, "0", VddsFile);
-                imageDescriptions[i].TypeNR = int.Parse(ReadINI($"MMO{mmoIndex}", "TYPENR", 2, "0", VddsFile));
+                imageDescriptions[i].TypeNR = int.Parse(ReadINI($"MMO{mmoIndex}", "TYPENR", 3, "0", VddsFile));
                 imageDescriptions[i].ToothNumbers = ReadINI($"MMO{mmoIndex}", "TEETH", 96, "0", VddsFile);
 
                 var dateTime = ReadINI($"MMO{mmoIndex}", "DATE", 10, "0", VddsFile) + ":" + ReadINI($"MMO{mmoIndex}", "TIME", 8, "0", VddsFile);

@@ -301,7 +301,7 @@ namespace Automator.Connector
         /// Informs all Automator.Connector.Connectors of the currently selected Automator.Pelnero.Patient.
         /// </summary>
         /// <param name="patient">Currently selected Automator.Pelnero.Patient.</param>
-        public void SelectPatient(Patient patient)
+        public void SelectPatient(Pelnero.Patient patient)
         {
             foreach (var helper in this._connectorHelpers)
             {
@@ -411,7 +411,7 @@ namespace Automator.Connector
         /// </summary>
         /// <param name="connectorGuid">GUID of the Automator.Connector.Connector to initiate an acquisition.</param>
         /// <param name="acquisitionRequest">AcquisitionRequest containing parameters for the desired acquisition.</param>
-        public void RequestAcquisition(string connectorGuid, AcquisitionRequest acquisitionRequest, Patient patient)
+        public void RequestAcquisition(string connectorGuid, AcquisitionRequest acquisitionRequest, Pelnero.Patient patient)
         {
             this._connectorHelpers.First(helper => helper.Connector.Guid == connectorGuid).RequestAcquisition(acquisitionRequest, patient.ToConnectorPatient(connectorGuid, this.Logger));
         }
@@ -420,7 +420,7 @@ namespace Automator.Connector
         /// Requests that the specified Automator.Connector.Connector initiate an integration event.
         /// </summary>
         /// <param name="connectorGuid">GUID of the Automator.Connector.Connector to initiate an integration.</param>
-        public void RequestIntegration(string connectorGuid, Patient patient)
+        public void RequestIntegration(string connectorGuid, Pelnero.Patient patient)
         {
             this._connectorHelpers.First(helper => helper.Connector.Guid == connectorGuid).RequestIntegration(patient.ToConnectorPatient(connectorGuid, this.Logger));
         }

@@ -88,7 +88,7 @@ namespace Automator.Dialogs
                 Logger.LogError("Unable to download the installer from url:" + BaseUrl
                     + " to location: " + InstallerPath);
                 Logger.LogError(ex);
-                MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
+                System.Windows.Forms.MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
                 _buttonDownload.Enabled = true;
             }
         }
@@ -117,7 +117,7 @@ namespace Automator.Dialogs
                 Logger.LogError("Unable to download the installer from url:" + BaseUrl +
                                 " to location: " + InstallerPath);
                 Logger.LogError(e.Error);
-                MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
+                System.Windows.Forms.MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
                 _buttonDownload.Enabled = true;
 
                 return;
@@ -135,7 +135,7 @@ namespace Automator.Dialogs
             {
                 Logger.LogError("Unable to run the update from location:" + InstallerPath);
                 Logger.LogError(ex);
-                MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
+                System.Windows.Forms.MessageBox.Show(Resources.StringUpdateDownloadError, Resources.StringError);
                 _buttonDownload.Enabled = true;
             }
         }

@@ -143,7 +143,7 @@ namespace Automator.Dialogs
                 {
                     // Clearing the selection re-enters this handler only if the tree raises
                     // AfterSelect for a null node; the Acquire button stays disabled either way.
-                    MessageBox.Show(Resources.StringAcquisitionNotSupportedError, Resources.StringError, this);
+                    Automator.Utility.MessageBox.Show(Resources.StringAcquisitionNotSupportedError, Resources.StringError, this);
 
                     treeViewPresets.SelectedNode = null;
                 }

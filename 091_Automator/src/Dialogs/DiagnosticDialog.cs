@@ -162,7 +162,7 @@ namespace Automator.Dialogs
             labelCategory.Image = Metadata.Categories[0].ToUserBitmap();
             labelDate.Text = Metadata.AcquisitionDate.ToLocalTime().ToShortDateString();
             if(Metadata.ToothNumbers.Length != 0)
-                labelDate.Text += " #" + ToothUtility.GetStringForTeeth(Metadata.ToothNumbers);
+                labelDate.Text += " #" + ToothUtility.GetStringForTeeth(Metadata.ToothNumbers, false);
         }
 
         /// <summary>
@@ -434,7 +434,7 @@ namespace Automator.Dialogs
 
         void panelDiagnostic_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.SetHighQualityPaint();
+            PaintUtility.SetHighQualityPaint(e.Graphics);
             // The caches and the link rectangle are cleared before the early returns, so a blank
             // or loading panel leaves nothing clickable or hoverable.
             _findingsRectTooltipCache.Clear();
@@ -443,12 +443,12 @@ namespace Automator.Dialogs
             _sydatraLinkRect = RectangleF.Empty;
             if(Diagnostic == null)
             {
-                e.Graphics.DrawTextInsideControl(panelDiagnostic, ConnectorManager.AreConnectorsIdle ? Resources.StringCouldNotLoadError : Resources.StringLoading);
+                PaintUtility.DrawTextInsideControl(e.Graphics, panelDiagnostic, ConnectorManager.AreConnectorsIdle ? Resources.StringCouldNotLoadError : Resources.StringLoading);
                 return;
             }
             if(Diagnostic.DiagnosticImage == null)
             {
-                e.Graphics.DrawTextInsideControl(panelDiagnostic, Resources.StringCouldNotLoadError);
+                PaintUtility.DrawTextInsideControl(e.Graphics, panelDiagnostic, Resources.StringCouldNotLoadError);
                 return;
             }
             // The gamma and contrast pass is expensive, so its result is cached until
@@ -460,7 +460,7 @@ namespace Automator.Dialogs
                 // The image is cloned so the adjustment never alters Diagnostic.DiagnosticImage.
                 // Gamma and contrast are always applied to the unmodified source.
                 ProcessedDiagnostic = (Bitmap)Diagnostic.DiagnosticImage.Clone();
-                ProcessedDiagnostic.GammaContrast(hScrollBarGamma.Value / 100.0, hScrollBarContrast.Value);
+                Imaging.GammaContrast(ProcessedDiagnostic, hScrollBarGamma.Value / 100.0, hScrollBarContrast.Value);
             }
             RectangleF src = new RectangleF(0, 0, ProcessedDiagnostic.Width, ProcessedDiagnostic.Height);
             RectangleF dst = new RectangleF(0, 0, ProcessedDiagnostic.Width, ProcessedDiagnostic.Height);
@@ -979,7 +979,7 @@ namespace Automator.Dialogs
                 msg.Subject = "Smart Image E-mail";
                 msg.FileCount = 1;
                 msg.Files = files;
-                Mapi32.MAPISendMail(IntPtr.Zero, IntPtr.Zero, msg, Mapi32.MAPI_DIALOG | Mapi32.MAPI_LOGON_UI, 0);
+                Mapi32.MAPISendMail(IntPtr.Zero, IntPtr.Zero, msg, Mapi32.MapiDialog | Mapi32.MapiLogonUi, 0);
             }
             catch(Exception)
             {

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Automator.Connector;
+using Automator.Utility;
 
 namespace Automator.Dialogs
 {
@@ -47,7 +48,7 @@ namespace Automator.Dialogs
         void UpdateTitle()
         {
             int count = Metadata?.Length ?? 0;
-            Text = "Peek - " + string.Join(", ", _toothNumbers) +
+            Text = Properties.Resources.StringPeekFor + " " + ToothUtility.GetStringForTeeth(_toothNumbers, false) +
                 (count == 0 ? string.Empty : $" ({MetadataIndex + 1}/{count})");
         }
 

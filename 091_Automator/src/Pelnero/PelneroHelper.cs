@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Automator.Connector;
+using Automator.Utility;
 using BitFactory.Logging;
 using Rallato.Common;
 using Rallato.Common.Broker;
@@ -85,7 +86,7 @@ namespace Automator.Pelnero
             try
             {
                 using (var connection = new OdbcConnection(GetRallatoConnectionString()))
-                using (var command = new OdbcCommand("select provider_id, last_name, first_name from admin.v_provider order by provider_id", connection))
+                using (var command = new OdbcCommand("select provider_id, last_name, first_name, mi from admin.v_provider order by provider_id", connection))
                 {
                     connection.Open();
                     using (var reader = command.ExecuteReader())
@@ -96,7 +97,8 @@ namespace Automator.Pelnero
                             {
                                 ProviderId = Convert.ToString(reader[0]).Trim(),
                                 LastName = Convert.ToString(reader[1]).Trim(),
-                                FirstName = Convert.ToString(reader[2]).Trim()
+                                FirstName = Convert.ToString(reader[2]).Trim(),
+                                MiddleInitial = Convert.ToString(reader[3]).Trim()
                             });
                         }
                     }
@@ -199,6 +201,32 @@ namespace Automator.Pelnero
                     : DentitionState.Permanent;
             }
             return states;
+        }
+
+        /// <summary>
+        /// Reads a tooth range as the chart writes it ("3", "3-5", "3,5,A-C": USA numbers and
+        /// letters, spans in universal order) into FDI numbers; an empty range gives no teeth.
+        /// </summary>
+        public int[] RangeToFdi(string range)
+        {
+            var teeth = new List<int>();
+            KeyValuePair<int, string>[] usa = ToothUtility.UsaToothStrings.ToArray();
+            foreach (string token in (range ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] ends = token.Split('-');
+                int first = Array.FindIndex(usa, t => t.Value == ends[0].Trim().ToUpperInvariant());
+                int last = Array.FindIndex(usa, t => t.Value == ends[ends.Length - 1].Trim().ToUpperInvariant());
+                if (first == -1 || last == -1)
+                {
+                    Logger.LogWarning("Unknown tooth range: " + token);
+                    continue;
+                }
+                for (int i = Math.Min(first, last); i <= Math.Max(first, last); i++)
+                {
+                    teeth.Add(usa[i].Key);
+                }
+            }
+            return teeth.ToArray();
         }
     }
 }

@@ -8,5 +8,6 @@ namespace Automator.Pelnero
         public string ProviderId;
         public string LastName;
         public string FirstName;
+        public string MiddleInitial;
     }
 }

@@ -21,6 +21,7 @@ namespace Automator.Sydatra
         /// </summary>
         public Int64 acquiredTimestamp { get; set; }
         public string examId { get; set; }
+        public PatientMetaData patientMetaData { get; set; }
     }
 
     public class PatientMetaData

@@ -27,7 +27,7 @@ namespace DrataLin.WindowsInterop
         /// Copies size bytes between unmanaged addresses with no bounds checking.
         /// </summary>
         [DllImport( "Kernel32.dll", EntryPoint = "RtlMoveMemory" )]
-        public static extern void MoveMemory( IntPtr dest, IntPtr src, int size );
+        public static extern void MoveMemory( IntPtr destination, IntPtr source, int length );
 
         [DllImport( "kernel32.dll", ExactSpelling = true )]
         public static extern IntPtr GlobalAlloc( GlobalAllocFlags flags, int size );

@@ -295,24 +295,24 @@ namespace Automator.SafecomConnector.SafecomHelper
 				case "VD":
 				case "DC":
 				case "I":
-					return AssetCategory.EXTRAORAL;
+					return AssetCategory.IntraOralCamera;
 
 				case "IX":
-					return AssetCategory.INTRAORAL;
+					return AssetCategory.Intraoral;
 
 				case "PN":
 				case "CP":
-					return AssetCategory.PERIODONTAL;
+					return AssetCategory.Panoramic;
 
 				case "DI":
 				case "3D":
-					return AssetCategory.THREED;
+					return AssetCategory.ThreeD;
 
 				case "ST":
-					return AssetCategory.TEMPLATE;
+					return AssetCategory.Other;
 
 				default:
-					return AssetCategory.UNKNOWN;
+					return AssetCategory.Other;
 			}
 		}
 

@@ -266,11 +266,11 @@ namespace Automator.LanvirioConnector.Lanvirio {
 
         public static string GenderToSex(Patient.Genders gender) {
             switch (gender) {
-                case Patient.Genders.M:
+                case Patient.Genders.Male:
                     return "M";
-                case Patient.Genders.F:
+                case Patient.Genders.Female:
                     return "F";
-                case Patient.Genders.O:
+                case Patient.Genders.Unknown:
                     return "O";
             }
             // Any gender value outside M, F and O ends up here.
@@ -281,12 +281,12 @@ namespace Automator.LanvirioConnector.Lanvirio {
             switch(request.Category) {
                 // Both colour categories map to the same capture type; whether the result is
                 // panoramic or intraoral is decided later from the image's own type.
-                case AssetCategory.XrayCrIntraoral:
-                case AssetCategory.XrayCrPanoramic:
+                case AssetCategory.IntraoralColor:
+                case AssetCategory.ExtraoralColor:
                     return E_TI_IMG.TI_STV;
-                case AssetCategory.XrayIntraoral:
+                case AssetCategory.IntraoralXray:
                     return E_TI_IMG.TI_RVG;
-                case AssetCategory.XrayPanoramic:
+                case AssetCategory.ExtraoralXray:
                     // Only the exact preset string "Panoramic" selects panoramic capture; every
                     // other preset, including a missing or misspelled one, falls through to
                     // cephalometric.
@@ -297,9 +297,9 @@ namespace Automator.LanvirioConnector.Lanvirio {
                         default:
                             return E_TI_IMG.TI_CEPH;
                     }
-                case AssetCategory.ModelScan:
+                case AssetCategory.ThreeDeeModel:
                     return E_TI_IMG.TI_MODEL;
-                case AssetCategory.IntraoralScan3d:
+                case AssetCategory.ThreeD:
                     return E_TI_IMG.TI_3DIO;
             }
             throw new ArgumentException(String.Format("Unrecognized category: {0}", request.Category));
@@ -318,7 +318,7 @@ namespace Automator.LanvirioConnector.Lanvirio {
                 case E_IMAGE_TYPE.IMAGE_MODEL:
                 case E_IMAGE_TYPE.IMAGE_RESTORATION:
                 case E_IMAGE_TYPE.IMAGE_JPEG:
-                    return AssetCategory.Unknown;
+                    return AssetCategory.Other;
                 case E_IMAGE_TYPE.IMAGE_RVG:
                 case E_IMAGE_TYPE.IMAGE_STV:
                 case E_IMAGE_TYPE.IMAGE_IO:
@@ -327,7 +327,7 @@ namespace Automator.LanvirioConnector.Lanvirio {
                 case E_IMAGE_TYPE.IMAGE_CTW:
                 case E_IMAGE_TYPE.IMAGE_CR:
                 case E_IMAGE_TYPE.IMAGE_CRIO:
-                    return bColor ? AssetCategory.XrayCrIntraoral : AssetCategory.XrayIntraoral;
+                    return bColor ? AssetCategory.IntraoralColor : AssetCategory.IntraoralXray;
                 case E_IMAGE_TYPE.IMAGE_PANO:
                 case E_IMAGE_TYPE.IMAGE_SCANBW:
                 case E_IMAGE_TYPE.IMAGE_CEPH:
@@ -335,11 +335,11 @@ namespace Automator.LanvirioConnector.Lanvirio {
                 case E_IMAGE_TYPE.IMAGE_CRPANO:
                 case E_IMAGE_TYPE.IMAGE_CRCEPH:
                 case E_IMAGE_TYPE.IMAGE_3D:
-                    return bColor ? AssetCategory.XrayCrPanoramic : AssetCategory.XrayPanoramic;
+                    return bColor ? AssetCategory.ExtraoralColor : AssetCategory.ExtraoralXray;
                 case E_IMAGE_TYPE.IMAGE_SC:
-                    return bColor ? AssetCategory.IntraoralScan3d : AssetCategory.Unknown;
+                    return bColor ? AssetCategory.ThreeD : AssetCategory.Other;
                 case E_IMAGE_TYPE.IMAGE_3DIO:
-                    return AssetCategory.ModelScan;
+                    return AssetCategory.ThreeDeeModel;
                 // Values beyond the enum, such as a newer image type number from the native side,
                 // throw here instead of being mapped silently.
                 default:

@@ -1,0 +1,49 @@
+using System;
+
+namespace SidexisClient.Client
+{
+    /// <summary>
+    /// Settings of one API client: the server's base URL.
+    /// </summary>
+    public class Configuration
+    {
+        public Configuration(string basePath)
+        {
+            BasePath = basePath;
+        }
+
+        public string BasePath { get; set; }
+    }
+
+    /// <summary>
+    /// A server answer: its status code, headers and deserialized body.
+    /// </summary>
+    public class ApiResponse<T>
+    {
+        public ApiResponse(int statusCode, System.Collections.Generic.IDictionary<string, string> headers, T data)
+        {
+            StatusCode = statusCode;
+            Headers = headers;
+            Data = data;
+        }
+
+        public int StatusCode { get; private set; }
+        public System.Collections.Generic.IDictionary<string, string> Headers { get; private set; }
+        public T Data { get; private set; }
+    }
+
+    /// <summary>
+    /// A failed call: the HTTP status (0 when no answer came) and the server's body or the transport error.
+    /// </summary>
+    public class ApiException : Exception
+    {
+        public ApiException(int errorCode, string message, object errorContent = null) : base(message)
+        {
+            ErrorCode = errorCode;
+            ErrorContent = errorContent;
+        }
+
+        public int ErrorCode { get; set; }
+        public object ErrorContent { get; private set; }
+    }
+}

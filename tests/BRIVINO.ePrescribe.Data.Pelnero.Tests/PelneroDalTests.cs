@@ -1,0 +1,57 @@
+using System.Data.Odbc;
+using BRIVINO.ePrescribe.Data.Common;
+using BRIVINO.ePrescribe.Data.Pelnero;
+using Xunit;
+
+namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
+{
+    // Runs on the PostgreSQL stand-in (db/setup.sh); the connection string comes from the ValtaNix.dll stand-in.
+    public class PelneroDalTests
+    {
+        static LocalData Connected()
+        {
+            using (var db = new OdbcConnection("DSN=c-treeACE ODBC Driver"))
+            {
+                db.Open();
+                foreach (var sql in new[] {
+                    "DELETE FROM admin.erxscripts", "DELETE FROM admin.erxallscriptsbasetable", "DELETE FROM admin.patient WHERE patid = 4242",
+                    "DELETE FROM admin.rsc WHERE rscid = 'TDR'", "DELETE FROM admin.erxuser",
+                    "INSERT INTO admin.erxscripts (allscriptsid, allowedusers, islicenseactive) VALUES (77, 5, true)",
+                    "INSERT INTO admin.erxallscriptsbasetable (erxallscriptsid, allowedusers) VALUES (77, 5)",
+                    "INSERT INTO admin.patient (patid, lastname, firstname, birthdate, gender) VALUES (4242, 'Doe', 'John', '1980-02-03', 1)",
+                    "INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname) VALUES ('TDR', 1, 0, 'Smith', 'Anna')",
+                    "INSERT INTO admin.erxuser (urscid, userguid, username, adminrights, typeid, enabled, primaryflag, confirmed) VALUES ('TDR', 'aaaaaaaa-bbbb-cccc-dddd-eeeeeeeeeeee', 'asmith', true, 1, true, true, true)" })
+                    new OdbcCommand(sql, db).ExecuteNonQuery();
+            }
+            LocalData dal = new PelneroDAL();
+            Assert.True(dal.Connect(new CommandLineParameters(new[] { "-DX", "-PR" })));
+            return dal;
+        }
+
+        [Fact]
+        public void Licence_IsReadAndWrittenBack()
+        {
+            var dal = Connected();
+            var licence = dal.LicenseData.Get();
+            Assert.Equal(5, licence.AllowedProviders);
+            Assert.Equal("77", licence.AgreementUserId1);
+            Assert.Equal(1, licence.InUseProviders);
+            licence.AllowedProviders = 9;
+            Assert.True(dal.LicenseData.Save(licence));
+            licence.AgreementUserId1 = "0";
+            Assert.False(dal.LicenseData.Save(licence));
+            dal.Disconnect();
+        }
+
+        [Fact]
+        public void PatientProviderAndUser_AreReadFromThePracticeTables()
+        {
+            var dal = Connected();
+            Assert.Equal("John", dal.PatientData.Get("4242", null, null, null).FirstName);
+            Assert.Null(dal.PatientData.Get("4243", null, null, null));
+            Assert.Contains(dal.ProviderData.GetList(), p => p.LastName == "Smith");
+            Assert.Equal("asmith", dal.UserData.Get("TDR", null).eRxUserName);
+            dal.Disconnect();
+        }
+    }
+}
