@@ -14,7 +14,7 @@ namespace Automator
     /// Smart Image settings. Practice-wide values sit in the INI file in the Automator folder of the
     /// common path; user-scoped ones in the user's own copy of that file.
     /// </summary>
-    public static class AutomatorSettings
+    public static partial class AutomatorSettings
     {
         public static string IniFilename => "Automator.ini";
 

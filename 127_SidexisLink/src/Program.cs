@@ -188,21 +188,22 @@ namespace SidexisLink
             _proxyToServerMutex.ReleaseMutex();
 
             // No process running: start one and open pipe for communication
-            return StartSidexisLink(Process.GetCurrentProcess().MainModule.FileName, "/proxycall");
+            return StartSidexisLink(System.Reflection.Assembly.GetEntryAssembly().Location, "/proxycall");
         }
 
         private static bool StartSidexisLink(string path, string arguments)
         {
             try
             {
-                // UseShellExecute must stay true here; combined with a hidden window the server is
-                // detached from this console, so the proxy can exit while the server keeps
-                // running.
+                // The server's output goes to its own pipe, not to this console's, so the caller
+                // reading the proxy's output is not held open by the server, and the proxy can
+                // exit while the server keeps running.
                 Process.Start(new ProcessStartInfo(path)
                 {
                     Arguments = arguments,
                     CreateNoWindow = true,
-                    UseShellExecute = true,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
                     WindowStyle = ProcessWindowStyle.Hidden
                 });;
 

@@ -685,12 +685,12 @@ namespace Automator.AttachmentProvider
                             // look for intraoral photos
                             if (teeth.Length > 0)
                             {
-                                photos = candidates.Where(m => !m.IsAssetViewset && m.Categories.Contains(AssetCategory.IOCam) && m.ToothNumbers.Intersect(teeth).Any()).ToArray();
+                                photos = candidates.Where(m => !m.IsAssetViewset && m.Categories.Contains(AssetCategory.IntraOralCamera) && m.ToothNumbers.Intersect(teeth).Any()).ToArray();
                             }
                             else
                             {
                                 photos = candidates.Where(
-                                    m => !m.IsAssetViewset && m.Categories.Contains(AssetCategory.IOCam)).ToArray();
+                                    m => !m.IsAssetViewset && m.Categories.Contains(AssetCategory.IntraOralCamera)).ToArray();
                             }
                             if (photos.Length > 1)
                             {
@@ -834,7 +834,7 @@ namespace Automator.AttachmentProvider
                 prefs.ShowDialog();
             }
 
-            var result = new BrokerRequestResult(EBrokerRequestResult.NoDataReturned);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Success);
             return result;
         }
 
@@ -1130,7 +1130,7 @@ namespace Automator.AttachmentProvider
             // preview stays null and the caller falls back to individual images.
             if (AutomatorSettings.ComposeAttachedExams && viewsetPreview == null)
             {
-                ConnectorManager.RequestPreviews(viewsetPair);
+                ConnectorManager.RequestPreviews(new[] { viewsetPair });
                 var maxTime = DateTime.Now;
                 while (!ConnectorManager.AreConnectorsIdle && DateTime.Now - maxTime < TimeSpan.FromSeconds(15))
                 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 
 using System.Diagnostics;
 
-using BRIVINO.ePrescribe.UI.Patient;
 using BRIVINO.ePrescribe.UI.Default;
 
 using BRIVINO.ePrescribe.Data;

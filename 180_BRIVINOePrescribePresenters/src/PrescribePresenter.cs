@@ -7,6 +7,7 @@ using BRIVINO.ePrescribe.Data;
 using BRIVINO.ePrescribe.Data.Allscripts;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
+using License = BRIVINO.ePrescribe.Data.Common.License;
 using BRIVINO.ePrescribe.UI.Common;
 using BRIVINO.ePrescribe.UI.Default;
 using BRIVINO.ePrescribe.Web;

@@ -1,6 +1,5 @@
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data;
-using ePRescribeSvc = BRIVINO.ePrescribe.Data.Allscripts.PartnerWebService;
 using BRIVINO.ePrescribe.Data.Allscripts;
 using BRIVINO.ePrescribe.Data.Common;
 using BRIVINO.ePrescribe.UI.Common;
@@ -167,7 +166,7 @@ namespace BRIVINO.ePrescribe.Presenters
 
         private void view_MemberOfClicked(object sender, EventArgs e)
         {
-            ISelectSiteView                                         selectSiteView = new SelectSiteView();
+            ISelectLocationView                                       selectSiteView = new SelectSiteView();
             selectSiteView.SetDataGridSource(model.LocalData.SiteData.GetList());
 
             bool? result                                            = selectSiteView.ShowDialog(view.ParentWindow);

@@ -2,7 +2,6 @@ using System.Text;
 using System.Windows;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data;
-using BRIVINO.ePrescribe.Data.Allscripts.PartnerWebService;
 using BRIVINO.ePrescribe.Data.Allscripts;
 using BRIVINO.ePrescribe.Data.Common;
 

@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data;
 using BRIVINO.ePrescribe.Data.Common;
-using BRIVINO.ePrescribe.Data.Registration;
 using BRIVINO.ePrescribe.UI.Common;
 using BRIVINO.ePrescribe.UI.Default;
-using BRIVINO.ePrescribe.UI.Registration;
 
 namespace BRIVINO.ePrescribe.Presenters
 {

@@ -36,6 +36,12 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// <summary>
         /// Update database
         /// </summary>
-        UpdateDatabase = 7
+        UpdateDatabase = 7,
+        /// <summary>
+        /// Names the presenters (180) use
+        /// </summary>
+        AdministerSites = AdministerAll,
+        AdministerSiteUser = AdministerUser,
+        LaunchSso = PrescribeLockdown
     }
 }

@@ -3,7 +3,7 @@ namespace BRIVINO.ePrescribe.Data.Common
     /// <summary>
     /// Product identifiers and wording that vary by the host product type.
     /// </summary>
-    public class ProductInformation
+    public static class ProductInformation
     {
         public const string SpecialtyProductGuid = "C9196859-FA97-4494-AE59-45D986AE5C5D";
         public const string DorroNiaProductGuid = "944cf5d8-ba55-46d9-99f8-01f8dcc37ffe";
@@ -14,7 +14,7 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// Returns the word each product uses for a site. Any product type not listed gives an
         /// empty string, and with plural set that becomes just "s".
         /// </summary>
-        public static string GetLocationDescriptor(ProductType tempProdType, bool plural)
+        public static string GetLocationDescriptor(this ProductType tempProdType, bool plural)
         {
             string desc = "";
 

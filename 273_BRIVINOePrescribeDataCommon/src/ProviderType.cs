@@ -22,6 +22,10 @@ namespace BRIVINO.ePrescribe.Data.Common
         RegistedNurse = 10,
         Pharmacist = 11,
         NursePractitioner = 12,
-        PhysicianAssistant = 13
+        PhysicianAssistant = 13,
+        /// <summary>
+        /// Name the presenters (180) use
+        /// </summary>
+        PrescribeOnBehalf_NoReview = PrescribeOnBehalfNoReview
     }
 }

@@ -7,6 +7,11 @@ namespace BRIVINO.ePrescribe.Data.Common
     {
         None = 0,
         PatientLockdown = 1,
-        Tasks = 2
+        Tasks = 2,
+        /// <summary>
+        /// Names the presenters (180) use: patient sign-on, and site administration on the website
+        /// </summary>
+        Patient = PatientLockdown,
+        Admin = 3
     }
 }

@@ -31,6 +31,14 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// </summary>
         None = Unknown,
         Group = GroupParent,
-        ePre_Location = 4
+        ePre_Location = 4,
+        /// <summary>
+        /// Names the presenters (180) and views (017) use: a new group is a parent, a member
+        /// (clinical) site is a child
+        /// </summary>
+        Individual = GroupParent,
+        Child = GroupChild,
+        MemberOf = GroupChild,
+        Clinical = GroupChild
     }
 }

@@ -12,6 +12,10 @@ namespace BRIVINO.ePrescribe.Data.Common
         /// <summary>
         /// Identifier for verify patient function call - originating from Allscripts
         /// </summary>
-        Allscripts = 1
+        Allscripts = 1,
+        /// <summary>
+        /// Name the presenters (180) give records downloaded from the service
+        /// </summary>
+        Desktop = Allscripts
     }
 }

@@ -7,9 +7,10 @@ using Xunit;
 
 namespace Brivino.TriPos.Api.Tests
 {
+    [Collection("TriPos")]
     public class TriPosTests
     {
-        class Settings : ITriPosSettingsService
+        internal class Settings : ITriPosSettingsService
         {
             public TriPosSettings GetSettings() => new TriPosSettings { DeveloperKey = "k", DeveloperSecret = "s", Port = "8080" };
         }

@@ -2,10 +2,22 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
-// SidexisLink.exe relays a command file over the pipe to its server instance (started here with
-// /proxycall, as Mono can't restart the exe by its own module name).
+// SidexisLink.exe starts its own server instance (itself with /proxycall) and relays a command file to
+// it over the pipe. Mono's named mutex is per process, so later calls may start more servers: all end here.
 public class ProxyTests
 {
+    internal static void EndServers()
+    {
+        foreach (var proc in Directory.GetDirectories("/proc"))
+        {
+            int id;
+            string commandLine = "";
+            try { commandLine = File.ReadAllText(Path.Combine(proc, "cmdline")); } catch (IOException) { } catch (System.UnauthorizedAccessException) { }
+            if (commandLine.Contains("SidexisLink.exe\0/proxycall") && int.TryParse(Path.GetFileName(proc), out id))
+                try { Process.GetProcessById(id).Kill(); } catch (System.ArgumentException) { }
+        }
+    }
+
     private static readonly string Exe = Path.Combine(Path.GetDirectoryName(typeof(ProxyTests).Assembly.Location), "SidexisLink", "SidexisLink.exe");
 
     private static Process Start(string argument) =>
@@ -28,18 +40,16 @@ public class ProxyTests
         File.WriteAllText(command, "{\"CmdClass\":\"GetVersion\",\"AuthToken\":\"a|b|c\"}");
         var created = new[] { Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "Sirona"), Path.Combine(Path.GetTempPath(), "SidexisLink") };
         var existed = System.Array.ConvertAll(created, Directory.Exists);
-        var server = Start("/proxycall");
         try
         {
             Assert.Contains("\"Code\":400,\"Message\":\"JSON command file missing.\"", Call("\"" + command + ".missing\""));
             // The server has no Sidexis options manager under Mono: it answers 412 and ends itself.
             Assert.Contains("\"Code\":412", Call("\"" + command + "\""));
-            Assert.True(server.WaitForExit(20000));
             Assert.Contains("\"Code\":400", Call(""));
         }
         finally
         {
-            if (!server.HasExited) server.Kill();
+            EndServers();
             File.Delete(command);
             for (int i = 0; i < created.Length; i++)
                 if (!existed[i] && Directory.Exists(created[i])) Directory.Delete(created[i], true);

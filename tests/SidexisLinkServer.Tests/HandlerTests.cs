@@ -85,6 +85,8 @@ public class HandlerTests : IDisposable
         Assert.False(validator.IsValidCommand(JObject.Parse("{\"CmdClass\":\"Get2DImage\",\"AuthToken\":\"t\",\"PatientId\":\"p\"}"), out string missing));
         Assert.Contains("MediaId", missing);
         Assert.False(validator.IsValidCommand(JObject.Parse("{\"CmdClass\":\"Nope\",\"AuthToken\":\"t\"}"), out _));
+        // The Sidexis connector's media list command, as 008 sends it.
+        Assert.True(validator.IsValidCommand(JObject.Parse("{\"CmdClass\":\"GetMediaInfoList\",\"AuthToken\":\"t\",\"PatientCardId\":\"C1\",\"PageSize\":0,\"PageIndex\":0,\"IncludePreviews\":false,\"PreviewMode\":\"IncludeAll\"}"), out _));
     }
 
     [Fact]

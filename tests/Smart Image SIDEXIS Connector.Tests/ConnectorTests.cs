@@ -77,4 +77,23 @@ public class ConnectorTests : IDisposable
 		Assert.Equal("REQ-1", occurred.AcquisitionGuid);
 		Assert.Equal(new[] { "11", "12" }, occurred.AssetGuids);
 	}
+
+	[Fact]
+	public void ImageListGoesThroughSidexisLinkToItsServer()
+	{
+		// bin/SidexisLink/SidexisLink.exe starts its server, which takes the command and stops at its
+		// Sidexis options-manager check (no COM under Mono): 412, after which the server ends itself.
+		Exception error = null;
+		var done = new ManualResetEventSlim();
+		_connector.MetadataError += (s, e) => error = e;
+		_connector.MetadataComplete += (s, e) => done.Set();
+		_connector.SelectPatient(_patient);
+		_connector.RequestMetadata();
+		Assert.True(done.Wait(30000));
+		Assert.Contains("Code: 412", error.Message);
+		Assert.True(SpinWait.SpinUntil(() => !Directory.GetDirectories("/proc").Any(d =>
+		{
+			try { return File.ReadAllText(Path.Combine(d, "cmdline")).Contains("/proxycall"); } catch (Exception) { return false; }
+		}), 20000));
+	}
 }

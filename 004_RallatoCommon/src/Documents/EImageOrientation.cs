@@ -42,5 +42,10 @@ namespace Rallato.Common.Documents
         /// outer
         /// </summary>
         [Description("Outer")] Outer,
+
+        /// <summary>
+        /// Normal (as acquired)
+        /// </summary>
+        [Description("Normal")] Normal,
     }
 }

@@ -5,10 +5,9 @@ using BRIVINO.ePrescribe.Data.Common;
 namespace BRIVINO.ePrescribe.UI.Common
 {
     /// <summary>
-    /// Declared without an access modifier, so this interface is internal and usable only inside
-    /// this assembly.
+    /// The site picker that the site presenter opens.
     /// </summary>
-    interface ISelectLocationView
+    public interface ISelectLocationView
     {
         SiteListItem SelectedSiteListItem
         {

@@ -23,7 +23,7 @@ namespace BRIVINO.ePrescribe.UI.Default
                 SiteGrouping grouping = default(SiteGrouping);
                 if (standAloneRadio.IsChecked == true) { grouping = SiteGrouping.StandAlone; }
                 if (newGroupRadio.IsChecked == true) { grouping = SiteGrouping.Individual; }
-                if (joinGroupRadio.IsChecked == true) { grouping = SiteGrouping.Group; }
+                if (joinGroupRadio.IsChecked == true) { grouping = SiteGrouping.Child; }
                 return grouping;
             }
             // Values outside the three cases change nothing, leaving the previous radio checked.
@@ -37,7 +37,7 @@ namespace BRIVINO.ePrescribe.UI.Default
                     case SiteGrouping.Individual:
                         newGroupRadio.IsChecked = true;
                         break;
-                    case SiteGrouping.Group:
+                    case SiteGrouping.Child:
                         joinGroupRadio.IsChecked = true;
                         break;
                     default:

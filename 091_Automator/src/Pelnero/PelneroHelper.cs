@@ -18,7 +18,7 @@ namespace Automator.Pelnero
     /// <summary>
     /// Reads the chart broker's XML messages and the practice database for the Smart Image panel.
     /// </summary>
-    public class PelneroHelper
+    public partial class PelneroHelper
     {
         public const string ConnectionString = "DSN=c-treeACE ODBC Driver";
 
@@ -161,7 +161,10 @@ namespace Automator.Pelnero
                 AdaCode = Value(root, "ADACode"),
                 ProviderId = Value(root, "ProvId"),
                 DoNotBillInsurance = doNotBill,
-                Amount = Value(root, "Amount")
+                Amount = Value(root, "Amount"),
+                ProcedureType = Value(root, "ProcedureType"),
+                Tooth = Value(root, "Tooth"),
+                ToothRange = Value(root, "ToothRange")
             };
         }
 

@@ -11,5 +11,8 @@ namespace Automator.Pelnero
         public string ProviderId;
         public bool DoNotBillInsurance;
         public string Amount;
+        public string ProcedureType;
+        public string Tooth;
+        public string ToothRange;
     }
 }

@@ -79,6 +79,12 @@ namespace SidexisLinkServer.API_Types {
         [Newtonsoft.Json.JsonProperty(NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
         public string CreationDate { get; set; }
 
+        [Newtonsoft.Json.JsonProperty(NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
+        public bool? IncludePreviews { get; set; }
+
+        [Newtonsoft.Json.JsonProperty(NullValueHandling=Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string PreviewMode { get; set; }
+
         /// <summary>
         /// Required on a non-nullable int only demands that the property be present; zero still
         /// passes.
