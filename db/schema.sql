@@ -65,3 +65,18 @@ DO $$ BEGIN CREATE OPERATOR admin.= (LEFTARG = boolean, RIGHTARG = integer, FUNC
 -- ---- issue 7: 091_Automator (provider list and patient ids that PelneroHelper reads) ----
 CREATE TABLE IF NOT EXISTS admin.v_provider (provider_id varchar(10), last_name varchar(32), first_name varchar(32), mi varchar(1));
 CREATE TABLE IF NOT EXISTS admin.v_patient (patient_guid varchar(64), patient_id integer, chart_num varchar(20));
+
+-- ---- issue 9: 035_VALDETIAPelneroUtil (given SQL and the VALDETIA.Common stand-in's patient lookup) ----
+ALTER TABLE admin.v_patient ADD COLUMN IF NOT EXISTS provider_id varchar(10), ADD COLUMN IF NOT EXISTS email varchar(64);
+ALTER TABLE admin.rsc ADD COLUMN IF NOT EXISTS specialty smallint;
+CREATE TABLE IF NOT EXISTS admin.v_appointment (appointment_id integer, appointment_date date, start_hour smallint, start_minute smallint, provider_id varchar(10), patient_guid varchar(64));
+CREATE TABLE IF NOT EXISTS admin.appt (apptid integer PRIMARY KEY, codeid1 integer, codeid2 integer, codeid3 integer, codeid4 integer, codeid5 integer, codeid6 integer, codeid7 integer, codeid8 integer, codeid9 integer, codeid10 integer, codeid11 integer, codeid12 integer, codeid13 integer, codeid14 integer, codeid15 integer, codeid16 integer, codeid17 integer, codeid18 integer, codeid19 integer, codeid20 integer);
+CREATE TABLE IF NOT EXISTS admin.proccode (proccodeid integer PRIMARY KEY, adacode varchar(10));
+CREATE TABLE IF NOT EXISTS admin.fullproclog (procid integer PRIMARY KEY, proccodeid integer, toothrangestart smallint, toothrangeend smallint);
+CREATE TABLE IF NOT EXISTS admin.lc_ddxlabcase (ddxlabcaseid integer, ddxlabid integer, appointmentid integer, patientid integer, statusid integer);
+CREATE OR REPLACE PROCEDURE admin.sp_addlc_ddxlabcase(caseid integer, labid integer, apptid integer, patid integer, status integer) LANGUAGE sql AS $$
+  INSERT INTO admin.lc_ddxlabcase (ddxlabcaseid, ddxlabid, appointmentid, patientid, statusid) VALUES (caseid, labid, apptid, patid, status) $$;
+CREATE OR REPLACE PROCEDURE admin.sp_deletelc_ddxlabcase(caseid integer, labid integer) LANGUAGE sql AS $$
+  DELETE FROM admin.lc_ddxlabcase WHERE ddxlabcaseid = caseid AND ddxlabid = labid $$;
+CREATE OR REPLACE PROCEDURE admin.sp_editlc_ddxlabcase(caseid integer, labid integer, status integer) LANGUAGE sql AS $$
+  UPDATE admin.lc_ddxlabcase SET statusid = status WHERE ddxlabcaseid = caseid AND ddxlabid = labid $$;

@@ -122,12 +122,12 @@ namespace Automator.RomexisConnector
             {
                 return new[]
                 {
-                    AssetCategory.PhotoUnclassified,
+                    AssetCategory.Photo,
                     AssetCategory.Panorex,
                     AssetCategory.Radiograph,
-                    AssetCategory.RadiographScan,
-                    AssetCategory.ThreeDImage,
-                    AssetCategory.Other3DModel,
+                    AssetCategory.IntraoralXray,
+                    AssetCategory.ThreeDeeVolume,
+                    AssetCategory.ThreeDeeModel,
                 };
             }
         }
@@ -315,22 +315,22 @@ namespace Automator.RomexisConnector
                     break;
                 }
                 case AssetCategory.Radiograph:
-                case AssetCategory.RadiographScan:
+                case AssetCategory.IntraoralXray:
                 {
                     nImageType = 3;
                     break;
                 }
-                case AssetCategory.PhotoUnclassified:
+                case AssetCategory.Photo:
                 {
                     nImageType = 2;
                     break;
                 }
-                case AssetCategory.ThreeDImage:
+                case AssetCategory.ThreeDeeVolume:
                 {
                     nImageType = 11;
                     break;
                 }
-                case AssetCategory.Other3DModel:
+                case AssetCategory.ThreeDeeModel:
                 {
                     nImageType = 7;
                     break;
@@ -461,14 +461,14 @@ namespace Automator.RomexisConnector
                     };
                     // 3D models of the scan kind have no diagnostic data, so their format is set
                     // to None.
-                    imageMetadata.IsDiagnosticAvailable = imageMetadata.Categories[0] != AssetCategory.Other3DModel;
+                    imageMetadata.IsDiagnosticAvailable = imageMetadata.Categories[0] != AssetCategory.ThreeDeeModel;
 
                     switch (imageMetadata.Categories[0])
                     {
-                        case AssetCategory.ThreeDImage:
-                            imageMetadata.DiagnosticFormat = desiredObjs[1] == (int)DX_IMAGE_TYPE.INOVIEW_RESTORATION ? DataFormat.STL : DataFormat.Bitmap;
+                        case AssetCategory.ThreeDeeVolume:
+                            imageMetadata.DiagnosticFormat = desiredObjs[1] == (int)DX_IMAGE_TYPE.INOVIEW_RESTORATION ? DataFormat.Stl : DataFormat.Bitmap;
                             break;
-                        case AssetCategory.Other3DModel:
+                        case AssetCategory.ThreeDeeModel:
                             imageMetadata.DiagnosticFormat = DataFormat.None;
                             break;
                         default:
@@ -923,16 +923,16 @@ namespace Automator.RomexisConnector
                 case (int) DX_IMAGE_TYPE.NON_SPECIFIC_IMAGE:
                     return AssetCategory.Panorex;
                 case (int) DX_IMAGE_TYPE.IMAGE:
-                    return AssetCategory.PhotoUnclassified;
+                    return AssetCategory.Photo;
                 case (int) DX_IMAGE_TYPE.XR_IMAGE:
                     return AssetCategory.Radiograph;
                 case (int) DX_IMAGE_TYPE.INOVIEW_X3DCEPHALOGRAM:
                 case (int) DX_IMAGE_TYPE.INOVIEW_X3DPANORAMIC:
                 case (int) DX_IMAGE_TYPE.INOVIEW_X3DSCAN:
-                    return AssetCategory.Other3DModel;
+                    return AssetCategory.ThreeDeeModel;
                 case (int) DX_IMAGE_TYPE.INOVIEW_RESTORATION:
                 case (int)DX_IMAGE_TYPE.SCANNED_3D_MODEL:
-                    return AssetCategory.ThreeDImage;
+                    return AssetCategory.ThreeDeeVolume;
                 default:
                     throw new ArgumentOutOfRangeException($"Unknown DxImageType: {dxImageType}");
             }

@@ -78,7 +78,7 @@ namespace Automator.AttachmentProvider
             if (!AutomatorSettings.DoesAutomatorPathExist(Logger))
             {
                 Logger.LogError("The Pelnero common path could not be verified.");
-                Utility.MessageBox.Show(Properties.Resources.StringCommonPathError, Properties.Resources.StringError);
+                Utility.MessageBox.Show(Properties.Resources.StringCommonPathError, Properties.Resources.StringError, null);
                 return;
             }
 

@@ -12,6 +12,7 @@ namespace BitFactory.Logging
 
 		public void LogInfo(string message) => Write("INFO", message);
 		public void LogWarning(string message) => Write("WARNING", message);
+		public void LogWarning(Exception e) => Write("WARNING", e?.ToString());
 		public void LogError(string message) => Write("ERROR", message);
 		public void LogError(Exception e) => Write("ERROR", e?.ToString());
 		public void LogInfo(Exception e) => Write("INFO", e?.ToString());

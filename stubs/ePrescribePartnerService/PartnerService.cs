@@ -48,8 +48,15 @@ namespace ePrescribePartnerService
                 lock (this)
                 {
                     string action = (context.Request.Headers["SOAPAction"] ?? "").Trim('"');
-                    XElement request = XDocument.Load(context.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
-                    reply = Envelope(Answer(action.Substring(action.LastIndexOf('/') + 1), request));
+                    try
+                    {
+                        XElement request = XDocument.Load(context.Request.InputStream).Root.Element(Soap + "Body").Elements().First();
+                        reply = Envelope(Answer(action.Substring(action.LastIndexOf('/') + 1), request));
+                    }
+                    catch (Exception ex)
+                    {
+                        reply = Envelope(new XElement(Soap + "Fault", new XElement("faultcode", "s:Client"), new XElement("faultstring", ex.Message)));
+                    }
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(reply);
                 context.Response.ContentType = "text/xml; charset=utf-8";
@@ -180,6 +187,7 @@ namespace ePrescribePartnerService
                 new XElement(c + "Version", "V1.0"),
                 new XElement(c + "DateTime", new XElement(c + "ExactDateTime", DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"))),
                 new XElement(c + "Patient", new XElement(c + "ActorID", (string)patient.Element(Ps + "PatientGUID"))),
+                new XElement(c + "Body"),
                 new XElement(c + "Actors", new XElement(c + "Actor",
                     new XElement(c + "ActorObjectID", (string)patient.Element(Ps + "PatientGUID")),
                     new XElement(c + "Person", new XElement(c + "Name", new XElement(c + "CurrentName",

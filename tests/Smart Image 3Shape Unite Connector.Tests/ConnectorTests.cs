@@ -35,7 +35,8 @@ public class ConnectorTests : IDisposable
 		ConnectorSettings.Username = IniSettingsUtility.ProtectString("dr", DataProtectionScope.LocalMachine);
 		ConnectorSettings.Password = IniSettingsUtility.ProtectString("pw", DataProtectionScope.LocalMachine);
 		_connector = new Connector();
-		Thread.Sleep(1500);
+		// The stand-in makes its certificate on its first start: wait until it listens.
+		SpinWait.SpinUntil(() => { try { using (new System.Net.Sockets.TcpClient("127.0.0.1", 5484)) return true; } catch { Thread.Sleep(200); return false; } }, 30000);
 	}
 
 	public void Dispose()
@@ -49,17 +50,17 @@ public class ConnectorTests : IDisposable
 	public void CasesAndTheirImagesComeBackAsMetadataPreviewsAndDiagnostics()
 	{
 		_connector.SelectPatient(new Patient { Guid = "42" });
-		var metadata = new List<AssetMetadata>(); var images = new List<Bitmap>();
-		_connector.MetadataReady += (s, m) => metadata.Add(m);
-		_connector.PreviewReady += (s, p) => images.Add(p.PreviewImage);
-		_connector.DiagnosticReady += (s, d) => images.Add(d.DiagnosticImage);
+		var metadata = new System.Collections.Concurrent.ConcurrentQueue<AssetMetadata>(); var images = new System.Collections.Concurrent.ConcurrentQueue<Bitmap>();
+		_connector.MetadataReady += (s, m) => metadata.Enqueue(m);
+		_connector.PreviewReady += (s, p) => images.Enqueue(p.PreviewImage);
+		_connector.DiagnosticReady += (s, d) => images.Enqueue(d.DiagnosticImage);
 		_connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => metadata.Count == 2, 30000));
 		Assert.Equal(AssetCategory.ThreeDeeModel, metadata.Single(m => m.Guid == "case-1").Categories.Single());
 		Assert.True(metadata.Single(m => m.Guid == "bw.png").IsDiagnosticAvailable);
 		_connector.RequestDiagnostics(new[] { "bw.png" }, false);
 		Assert.True(SpinWait.SpinUntil(() => images.Count == 1, 30000));
-		Assert.Equal(new Size(8, 6), images[0].Size);
+		Assert.Equal(new Size(8, 6), images.First().Size);
 	}
 
 	[Fact]

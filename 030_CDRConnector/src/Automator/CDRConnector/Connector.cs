@@ -308,7 +308,7 @@ namespace Automator.CDRConnector
                                 Categories = new[] {GetCategoryFromMode(cdrImage.ImageSource)},
                                 IsAssetViewset = false,
                                 IsDiagnosticAvailable = true,
-                                DiagnosticFormat = DataFormat.BitmapFile,
+                                DiagnosticFormat = DataFormat.Bitmap,
                                 ToothNumbers = GetTeethFromAnatomicStructure(cdrImage.AnatomicStructure)
                             };
 
@@ -996,13 +996,13 @@ namespace Automator.CDRConnector
                 case 0:
                     return AssetCategory.Radiograph;
                 case 10:
-                    return AssetCategory.IntraoralCamera;
+                    return AssetCategory.IntraOralCamera;
                 case 30:
                 case 50:
                     return AssetCategory.Panorex;
                 case -1:
                 case 40:
-                    return AssetCategory.Undefined;
+                    return AssetCategory.Other;
                 default:
                     throw new Exception($"Unknown mode: {mode}");
             }
