@@ -9,7 +9,7 @@ gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so" "$here"/*.c
 
 lib="$bin/librallato_native.so"
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll"
+dlls="Rallato32.dll Rallato32 RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll"
 user32="GetActiveWindow GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage
  DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
 
