@@ -16,7 +16,10 @@ for i in $(seq 50); do [ -e "/tmp/.X11-unix/X$n" ] && break; sleep 0.2; done
 export DISPLAY=":$n"
 passed=0; failed=0
 for t in *.Tests.dll; do
-  out="$(mono "$runner" "$t" -parallel none -noshadow 2>&1)"
+  # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
+  # opening: it runs with its backslash names as they are (see the README).
+  if [ "$t" = iCATClient.Tests.dll ]; then iomap=; else iomap=all; fi
+  out="$(MONO_IOMAP=$iomap mono "$runner" "$t" -parallel none -noshadow 2>&1)"
   echo "$out"
   line="$(echo "$out" | grep -E "^ +${t%.dll} +Total:" | tail -1)"
   if [ -z "$line" ]; then echo "$t: the runner ended without a summary"; failed=$((failed + 1)); continue; fi
