@@ -11,19 +11,13 @@ namespace Rallato.Common.Tracker
     {
         private static ITracker s_tracker;
 
-        public static string LastError { get; private set; }
-
-        public static string TrackDelimeter
-        {
-            get { return new TrackerClient().TrackDelimeter; }
-        }
+        public static string TrackDelimeter { get; } = new TrackerClient().TrackDelimeter;
 
         public static int Start(string module, string serial)
         {
             string error;
             ITracker tracker = new TrackerClient();
             s_tracker = tracker.Initialize(out error) ? tracker : null;
-            LastError = error;
             return s_tracker == null ? -1 : s_tracker.Start(module, serial);
         }
 

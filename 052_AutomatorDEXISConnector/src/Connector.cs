@@ -50,22 +50,15 @@ namespace Automator.DEXISConnector
 
         private void ConfigureLogging()
         {
-            var logPath = IniSettingsUtility.UserAppDataPath;
             if (ConnectorSettings.EnableLogging)
             {
                 if (Logger.FindLogger(nameof(TraceLogger)) == null)
                     Logger.AddLogger(nameof(TraceLogger), new TraceLogger());
                 if (Logger.FindLogger(nameof(RollingFileLogger)) == null)
-                    Logger.AddLogger(nameof(RollingFileLogger), new RollingFileLogger(new RollingFileLogger.RollOverDateStrategy(Path.Combine(logPath, "DEXIS_Connector_{timestamp:yyyy_MM_dd}.txt"))));
+                    Logger.AddLogger(nameof(RollingFileLogger), new RollingFileLogger(new RollingFileLogger.RollOverDateStrategy(Path.Combine(IniSettingsUtility.UserAppDataPath, "DEXIS_Connector_{timestamp:yyyy_MM_dd}.txt"))));
             }
             Logger.Application = "DEXIS Connector";
             Logger.LogInfo($"Assembly load. Version: {Assembly.GetExecutingAssembly().GetName().Version}");
-            try
-            {
-                foreach (var file in Directory.GetFiles(logPath, "DEXIS_Connector_*.txt").Where(f => (DateTime.Now - File.GetCreationTime(f)).TotalDays >= 30))
-                    File.Delete(file);
-            }
-            catch (Exception ex) { Logger.LogError(ex); }
         }
 
         public string Guid => "fd51dd19-fe84-4d17-8d5d-80477ac8bdc5";
@@ -115,7 +108,7 @@ namespace Automator.DEXISConnector
         public void RequestAssetLoad(string guid)
         {
             Logger.LogInfo($"RequestAssetLoad. Guid: {guid}");
-            EnsureConnected(CancellationToken.None);
+            EnsureConnected();
             var response = ConnectorSettings.UseDexView
                 ? _client.Open2dPresentation(guid).GetAwaiter().GetResult()
                 : _client.Open2dImaging(_patient, "open", null).GetAwaiter().GetResult();
@@ -125,7 +118,7 @@ namespace Automator.DEXISConnector
         public void RequestAcquisition(AcquisitionRequest request, Patient patient)
         {
             Logger.LogInfo($"RequestAcquisition. Request: {request.AcquisitionPreset}");
-            EnsureConnected(CancellationToken.None);
+            EnsureConnected();
             CheckResponse(_client.Open2dImaging(patient, "acquire", KavoClient.CategoryToModality(request.Category)).GetAwaiter().GetResult());
         }
 
@@ -134,7 +127,7 @@ namespace Automator.DEXISConnector
         public void RequestIntegration(Patient patient)
         {
             Logger.LogInfo($"RequestIntegration. Id: {patient.Guid}");
-            EnsureConnected(CancellationToken.None);
+            EnsureConnected();
             CheckResponse(_client.Open2dImaging(patient, "open", null).GetAwaiter().GetResult());
         }
 
@@ -143,19 +136,19 @@ namespace Automator.DEXISConnector
         /// <summary>
         /// A service that can't be reached is restarted once before the connection is tried again.
         /// </summary>
-        private void EnsureConnected(CancellationToken token)
+        private void EnsureConnected()
         {
             lock (_locker)
             {
                 try
                 {
-                    _client.Connect(token).GetAwaiter().GetResult();
+                    _client.Connect(CancellationToken.None).GetAwaiter().GetResult();
                 }
-                catch (Exception ex) when (!(ex is OperationCanceledException))
+                catch (Exception ex)
                 {
                     Logger.LogWarning("Connect failed, restarting Premium Integrator: " + ex.Message);
                     KavoClient.RestartPremiumIntegrator();
-                    _client.Connect(token).GetAwaiter().GetResult();
+                    _client.Connect(CancellationToken.None).GetAwaiter().GetResult();
                 }
             }
         }
@@ -191,7 +184,7 @@ namespace Automator.DEXISConnector
         private void _metadataWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             var args = (WorkerArgs)e.Argument;
-            EnsureConnected(CancellationToken.None);
+            EnsureConnected();
             var info = _client.GetPatientInfo(args.Patient.Guid, CancellationToken.None).GetAwaiter().GetResult();
             if (!string.IsNullOrEmpty(info.errorMessage) || info.mediaCount == 0)
             {
@@ -238,7 +231,7 @@ namespace Automator.DEXISConnector
         /// </summary>
         private void LoadImages(BackgroundWorker worker, DoWorkEventArgs e, Func<string, object> load)
         {
-            EnsureConnected(CancellationToken.None);
+            EnsureConnected();
             foreach (var guid in ((WorkerArgs)e.Argument).Guids)
             {
                 if (worker.CancellationPending)

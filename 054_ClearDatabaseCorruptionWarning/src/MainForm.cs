@@ -12,19 +12,11 @@ namespace ClearDatabaseCorruptionWarning
     /// </summary>
     public class MainForm : Form
     {
-        private readonly IDatabaseAccessHelper databaseHelper;
-        private readonly IMessageService messageService;
+        private readonly IDatabaseAccessHelper databaseHelper = new DatabaseAccessHelper();
+        private readonly IMessageService messageService = new MessageService();
 
         public MainForm(string restoreSnapshotFailedDate)
-            : this(restoreSnapshotFailedDate, new DatabaseAccessHelper(), new MessageService())
         {
-        }
-
-        internal MainForm(string restoreSnapshotFailedDate, IDatabaseAccessHelper databaseHelper, IMessageService messageService)
-        {
-            this.databaseHelper = databaseHelper;
-            this.messageService = messageService;
-
             Text = "Clear Database Corruption Warning";
             ClientSize = new Size(420, 130);
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -48,7 +40,7 @@ namespace ClearDatabaseCorruptionWarning
             CancelButton = closeButton;
         }
 
-        internal void ClearButton_Click(object sender, EventArgs e)
+        private void ClearButton_Click(object sender, EventArgs e)
         {
             if (databaseHelper.ClearDatabaseCorruptionWarning())
             {

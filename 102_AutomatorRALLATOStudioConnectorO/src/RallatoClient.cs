@@ -256,11 +256,11 @@ namespace Automator.RALLATOStudioConnector.OPPWebAPI
 			{
 				case "CEPHALOGRAM":
 				case "PANORAMIC":
-					return AssetCategory.ExtraoralXray;
+					return AssetCategory.Panorex;
 				case "INTRAORAL":
 					return AssetCategory.IntraoralXray;
 				case "PICTURE":
-					return teeth ? AssetCategory.IntraoralColor : AssetCategory.Other;
+					return teeth ? AssetCategory.Photo : AssetCategory.Other;
 				case "CT_DATA":
 					return AssetCategory.ThreeDeeVolume;
 				case "DENTAL_SCAN":

@@ -38,11 +38,7 @@ namespace BRIVINO.ePrescribe.Data.CCR
         public CodedDescriptionType Description { get; set; }
         [XmlElementAttribute("Route")]
         public CodedDescriptionType[] Route { get; set; }
-        [XmlElementAttribute("AdministrationTiming")]
-        public DirectionAdministrationTiming[] AdministrationTiming { get; set; }
         [XmlElementAttribute("Duration")]
         public DurationType[] Duration { get; set; }
-        [XmlElementAttribute("DoseRestriction")]
-        public DirectionDoseRestriction[] DoseRestriction { get; set; }
     }
 }

@@ -113,7 +113,7 @@ namespace Automator.CADIConnector
             get { return Automator.CADIConnector.Properties.Resources.CADI; }
         }
 
-        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.IntraoralColor, AssetCategory.ExtraoralColor };
+        public AssetCategory[] AcquisitionCapabilities => new[] { AssetCategory.IntraoralXray, AssetCategory.ExtraoralXray, AssetCategory.Photograph, AssetCategory.ExtraoralColor };
 
         public void SetLicensingInformation(string additionalInfo)
         {
@@ -644,7 +644,7 @@ namespace Automator.CADIConnector
 
             if (imageType.Contains("IO;StillCam") || imageType.Contains("IO;StreamCam"))
             {
-                return new[] { AssetCategory.IntraoralColor };
+                return new[] { AssetCategory.Photograph };
             }
 
             if (imageType.Contains("EO;Photo") || imageType.Contains("EO;StreamCam"))

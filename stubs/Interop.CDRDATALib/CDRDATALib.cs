@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 
 namespace CDRDATALib
 {
-    public enum SEARCH_LEVEL { SEARCH_LEVEL_PATIENT, SEARCH_LEVEL_STUDY, SEARCH_LEVEL_SERIES, SEARCH_LEVEL_IMAGE }
+    public enum SEARCH_LEVEL { SEARCH_LEVEL_PATIENT, SEARCH_LEVEL_STUDY, SEARCH_LEVEL_IMAGE }
 
     public interface ICDRPatient { string IDNumber { get; set; } string FirstName { get; set; } string LastName { get; set; } DateTime BirthDate { get; set; } bool AddNew(); void Clear(); }
     public interface ICDRStudy { string UID { get; } string ViewSetUID { get; } DateTime Date { get; } }

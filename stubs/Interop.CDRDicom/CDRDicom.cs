@@ -1,4 +1,4 @@
-// Stand-in for the CDR DICOM application's automation server: no window is shown; the exam document keeps what is loaded into it and exports the stand-in images as BMP files.
+// Stand-in for the CDR DICOM application's automation server: no window is shown; the exam document exports the stand-in images as BMP files.
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using CDRDATALib;
@@ -13,28 +13,18 @@ namespace CDRDicom
         public event ApplicationEvents_OnQuitEventHandler OnQuit;
         public ExamDocument ExamDocument { get; } = new ExamDocument();
         public object CreateDataQuery() => new CDRDataFactoryClass().CreateDataQuery();
-        public void Quit() => OnQuit?.Invoke();
     }
 
     public class ExamDocument
     {
-        public object Patient { get; private set; } = new CDRDataFactoryClass().CreatePatient();
-        public object LoadedData { get; private set; }
+        public object Patient { get; } = new CDRDataFactoryClass().CreatePatient();
         public bool Visible { get; set; }
         public int hWnd => 0;
 
-        public bool LoadCDRData(object data)
-        {
-            LoadedData = data;
-            return data != null;
-        }
+        public bool LoadCDRData(object data) => data != null;
 
         /// <summary>Opens an empty exam for the document's patient.</summary>
-        public bool NewExam(bool prompt)
-        {
-            LoadedData = null;
-            return !string.IsNullOrEmpty(((ICDRPatient) Patient).IDNumber);
-        }
+        public bool NewExam(bool prompt) => !string.IsNullOrEmpty(((ICDRPatient) Patient).IDNumber);
 
         public bool ExportImage(ICDRImage image, string path, int format)
         {

@@ -1,6 +1,4 @@
 // Stand-in for Mivimex_Wrapper.dll: carries only the product version that 036's connector checks (1.3.9 and later return times).
 using System.Reflection;
 
-[assembly: AssemblyVersion("1.3.9.0")]
-[assembly: AssemblyFileVersion("1.3.9.0")]
 [assembly: AssemblyInformationalVersion("1.3.9")]

@@ -8,8 +8,7 @@ namespace OpenDentBusiness
 {
     public enum DatabaseType
     {
-        MySql,
-        Oracle
+        MySql
     }
 
     public class DataConnection
@@ -18,8 +17,6 @@ namespace OpenDentBusiness
 
         public static string BuildSimpleConnectionString(DatabaseType dbType, string serverName, string database, string user, string password)
         {
-            if (dbType != DatabaseType.MySql)
-                throw new NotSupportedException(dbType + " is not supported.");
             return new MySqlConnectionStringBuilder
             {
                 Server = serverName, Database = database, UserID = user, Password = password,

@@ -8,8 +8,6 @@ namespace OpenDentBusiness
 {
     public class Userod
     {
-        public long UserNum;
-        public string UserName;
     }
 
     public class Userods
@@ -18,8 +16,8 @@ namespace OpenDentBusiness
         /// The user named Admin, or null when there is none.
         /// </summary>
         public static Userod GetAdminUser() =>
-            Db.Query(r => new Userod { UserNum = Db.Long(r, 0), UserName = Db.Text(r, 1) },
-                "SELECT UserNum, UserName FROM userod WHERE UserName = @p0 ORDER BY UserNum LIMIT 1", "Admin").FirstOrDefault();
+            Db.Query(r => new Userod(),
+                "SELECT UserNum FROM userod WHERE UserName = @p0 ORDER BY UserNum LIMIT 1", "Admin").FirstOrDefault();
     }
 
     public class Security
@@ -30,15 +28,13 @@ namespace OpenDentBusiness
     public class Patient
     {
         public long PatNum;
-        public string LName;
-        public string FName;
     }
 
     public class Patients
     {
         public static Patient GetPat(long patNum) =>
-            Db.Query(r => new Patient { PatNum = Db.Long(r, 0), LName = Db.Text(r, 1), FName = Db.Text(r, 2) },
-                "SELECT PatNum, LName, FName FROM patient WHERE PatNum = @p0", patNum).FirstOrDefault();
+            Db.Query(r => new Patient { PatNum = Db.Long(r, 0) },
+                "SELECT PatNum FROM patient WHERE PatNum = @p0", patNum).FirstOrDefault();
     }
 
     public class Provider
@@ -79,7 +75,6 @@ namespace OpenDentBusiness
     public class Laboratory
     {
         public long LaboratoryNum;
-        public string Description;
     }
 
     public class LabCase
@@ -123,15 +118,11 @@ namespace OpenDentBusiness
     public class Referral
     {
         public long ReferralNum;
-        public string LName;
-        public string FName;
     }
 
     public enum ReferralType
     {
-        RefTo,
-        RefFrom,
-        RefCustom
+        RefTo
     }
 
     public enum ReferralToStatus
@@ -170,14 +161,13 @@ namespace OpenDentBusiness
         public long DocNum;
         public long PatNum;
         public string FileName;
-        public string Description;
     }
 
     public class Documents
     {
         public static Document[] GetAllWithPat(long patNum) =>
-            Db.Query(r => new Document { DocNum = Db.Long(r, 0), PatNum = Db.Long(r, 1), FileName = Db.Text(r, 2), Description = Db.Text(r, 3) },
-                "SELECT DocNum, PatNum, FileName, Description FROM document WHERE PatNum = @p0 ORDER BY DocNum", patNum).ToArray();
+            Db.Query(r => new Document { DocNum = Db.Long(r, 0), PatNum = Db.Long(r, 1), FileName = Db.Text(r, 2) },
+                "SELECT DocNum, PatNum, FileName FROM document WHERE PatNum = @p0 ORDER BY DocNum", patNum).ToArray();
 
         /// <summary>
         /// The file under the images folder (preference DocPath), in the patient's folder named by PatNum; null for an

@@ -28,7 +28,6 @@ namespace Previser.Integration
         public string LastName { get; }
         public string PatientId { get; }
         public string ProviderName { get; }
-        [JsonConverter(typeof(StringEnumConverter))]
         public Gender Gender { get; }
         public DateTime BirthDate { get; }
         public DateTime ExamDate { get; }

@@ -1,6 +1,5 @@
 // Stand-in for Rallato.TaskScheduler (Windows Task Scheduler wrapper): no Task Scheduler on this host, so it schedules nothing here.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace Rallato.TaskScheduler
@@ -8,10 +7,10 @@ namespace Rallato.TaskScheduler
     [Flags]
     public enum DaysOfTheWeek : short
     {
-        Sunday = 0x1, Monday = 0x2, Tuesday = 0x4, Wednesday = 0x8, Thursday = 0x10, Friday = 0x20, Saturday = 0x40, AllDays = 0x7F
+        Sunday = 0x1, Monday = 0x2, Tuesday = 0x4, Wednesday = 0x8, Thursday = 0x10, Friday = 0x20, Saturday = 0x40
     }
 
-    public enum TaskTriggerType { Event, Time, Daily, Weekly, Monthly, MonthlyDOW, Idle, Registration, Boot, Logon, SessionStateChange }
+    public enum TaskTriggerType { Weekly }
 
     /// <summary>The connection to the Task Scheduler service; none can be made on this host.</summary>
     public class TaskService
@@ -30,41 +29,26 @@ namespace Rallato.TaskScheduler
 
     public class TaskFolder
     {
-        readonly List<TaskFolder> subFolders = new List<TaskFolder>();
-        readonly List<Task> tasks = new List<Task>();
-
-        internal TaskFolder(string name) { Name = name; }
-
-        public string Name { get; }
-        public TaskFolderCollection SubFolders => new TaskFolderCollection(subFolders);
-        public TaskCollection Tasks => new TaskCollection(tasks);
+        public string Name { get; private set; }
+        public TaskFolderCollection SubFolders { get; } = new TaskFolderCollection();
+        public TaskCollection Tasks { get; } = new TaskCollection();
 
         public TaskFolder CreateFolder(string subFolderName)
         {
-            var folder = new TaskFolder(subFolderName);
-            subFolders.Add(folder);
+            var folder = new TaskFolder { Name = subFolderName };
+            SubFolders.Add(folder);
             return folder;
         }
 
-        public void DeleteTask(string name) => tasks.RemoveAll(t => t.Name == name);
+        public void DeleteTask(string name) => Tasks.RemoveAll(t => t.Name == name);
     }
 
-    public class TaskFolderCollection : IEnumerable<TaskFolder>
+    public class TaskFolderCollection : List<TaskFolder>
     {
-        readonly List<TaskFolder> folders;
-        internal TaskFolderCollection(List<TaskFolder> folders) { this.folders = folders; }
-        public TaskFolder this[string name] => folders.Find(f => f.Name == name) ?? throw new ArgumentException("No such task folder: " + name);
-        public IEnumerator<TaskFolder> GetEnumerator() => folders.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public TaskFolder this[string name] => Find(f => f.Name == name) ?? throw new ArgumentException("No such task folder: " + name);
     }
 
-    public class TaskCollection : IEnumerable<Task>
-    {
-        readonly List<Task> tasks;
-        internal TaskCollection(List<Task> tasks) { this.tasks = tasks; }
-        public IEnumerator<Task> GetEnumerator() => tasks.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
-    }
+    public class TaskCollection : List<Task> { }
 
     public class Task
     {
@@ -77,11 +61,7 @@ namespace Rallato.TaskScheduler
         public TriggerCollection Triggers { get; } = new TriggerCollection();
     }
 
-    public class TriggerCollection
-    {
-        readonly List<Trigger> triggers = new List<Trigger>();
-        public Trigger this[int index] => triggers[index];
-    }
+    public class TriggerCollection : List<Trigger> { }
 
     public abstract class Trigger
     {

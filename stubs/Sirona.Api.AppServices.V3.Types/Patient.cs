@@ -1,4 +1,4 @@
-// Stand-in for the Sidexis V3 patient model types: the members the bridge reads, plain data.
+// Stand-in for the Sidexis V3 patient model types: the members the bridge reads, plain data; the others are named in the client's signatures only.
 using System;
 
 namespace Sirona.Api.AppServices.V3.Types.Patient
@@ -27,19 +27,8 @@ namespace Sirona.Api.AppServices.V3.Types.Patient
         public DoctorInfo AttendingDoctor { get; set; }
     }
 
-    public class PatientInfoCreate
-    {
-        public string CardId { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
-        public Sex Sex { get; set; }
-        public DateTime? BirthDate { get; set; }
-    }
-
-    public class PatientInfoUpdate : PatientInfoCreate
-    {
-        public Guid Id { get; set; }
-    }
+    public class PatientInfoCreate { }
+    public class PatientInfoUpdate { }
 
     public class PatientList
     {

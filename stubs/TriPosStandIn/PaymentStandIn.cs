@@ -78,7 +78,6 @@ namespace TriPosStandIn
                 case "POST api/v1/authorization":
                     return Payment(path[2], body);
                 case "POST api/v1/configuration/lanes/serial":
-                    if (string.IsNullOrWhiteSpace((string)Get(body, "comPort"))) return Error("A serial lane needs a COM port");
                     return new JObject { ["laneId"] = AddLane(body) };
                 case "POST cloudapi/v1/lanes":
                     if (string.IsNullOrWhiteSpace((string)Get(body, "activationCode"))) return Error("The terminal's activation code is required");
@@ -86,7 +85,7 @@ namespace TriPosStandIn
                 case "GET cloudapi/v1/lanes":
                     return new JArray(lanes.Values.Select(Lane));
                 case "GET api/v1/signature":
-                    return new JObject { ["devices"] = new JArray(lanes.Values.Select(Lane)) };
+                    return new JObject();
             }
             if (lane == null)
                 return route.StartsWith("DELETE") ? new JObject { ["message"] = $"Lane {id} does not exist" } : Error($"Lane {id} does not exist");
@@ -103,13 +102,10 @@ namespace TriPosStandIn
                 case "GET cloudapi/v1/lanes/{id}":
                     return Lane(lane);
                 case "POST cloudapi/v1/lanes/{id}/activationCode":
-                    lane["activationcode"] = (++nextId % 1000000).ToString("D6");
-                    return new JObject { ["activationCode"] = lane["activationcode"] };
+                    return new JObject { ["activationCode"] = (++nextId % 1000000).ToString("D6") };
                 case "PUT cloudapi/v1/lanes/{id}/profiles/idle":
-                    lane["idlemessage"] = Get(body, "idleMessage");
-                    return new JObject { ["idleMessage"] = lane["idlemessage"] };
                 case "POST api/v1/idle":
-                    return new JObject { ["laneId"] = id, ["statusCode"] = "Success" };
+                    return new JObject();
                 case "GET api/v1/signature/{id}":
                     // No pen on this terminal: the signature is reported as not supported.
                     return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureRequiredNotSupportedByPinPad" } };
@@ -159,9 +155,6 @@ namespace TriPosStandIn
         {
             ["laneId"] = lane["laneid"],
             ["description"] = lane["description"],
-            ["terminalId"] = lane["terminalid"],
-            ["comPort"] = lane["comport"],
-            ["activationCode"] = lane["activationcode"],
             ["connectionStatus"] = "Connected"
         };
 

@@ -19,14 +19,11 @@ namespace VALDETIA.Common
     /// </summary>
     public static class API
     {
-        private static string user;
-
         /// <summary>
-        /// Sign-in is not rebuilt: the credentials are kept and not checked.
+        /// Sign-in is not rebuilt: the credentials are not checked.
         /// </summary>
         public static void Initialize(string username, string password, string keyfile)
         {
-            user = username;
         }
 
         /// <summary>

@@ -60,10 +60,7 @@ namespace VALDETIA.Common
     {
         public RemoteConfiguration(RemoteApp app)
         {
-            App = app;
         }
-
-        public RemoteApp App { get; }
     }
 
     public class TokenSource

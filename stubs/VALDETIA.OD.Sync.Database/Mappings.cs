@@ -20,16 +20,16 @@ namespace VALDETIA.OD.Sync
     public static class Laboratories
     {
         public static Laboratory GetOneVALDETIA(string domain, int labId) =>
-            Db.Query(r => new Laboratory { LaboratoryNum = Db.Long(r, 0), Description = Db.Text(r, 1) },
-                "SELECT l.LaboratoryNum, l.Description FROM valdetia_laboratory v JOIN valdetia_domain d ON d.DomainNum = v.DomainNum " +
+            Db.Query(r => new Laboratory { LaboratoryNum = Db.Long(r, 0) },
+                "SELECT l.LaboratoryNum FROM valdetia_laboratory v JOIN valdetia_domain d ON d.DomainNum = v.DomainNum " +
                 "JOIN laboratory l ON l.LaboratoryNum = v.LaboratoryNum WHERE d.Domain = @p0 AND v.LabId = @p1", domain, labId).FirstOrDefault();
     }
 
     public static class Referrals
     {
         public static Referral GetOneVALDETIA(string domain, int specialistId, int providerId) =>
-            Db.Query(r => new Referral { ReferralNum = Db.Long(r, 0), LName = Db.Text(r, 1), FName = Db.Text(r, 2) },
-                "SELECT f.ReferralNum, f.LName, f.FName FROM valdetia_referral v JOIN valdetia_domain d ON d.DomainNum = v.DomainNum " +
+            Db.Query(r => new Referral { ReferralNum = Db.Long(r, 0) },
+                "SELECT f.ReferralNum FROM valdetia_referral v JOIN valdetia_domain d ON d.DomainNum = v.DomainNum " +
                 "JOIN referral f ON f.ReferralNum = v.ReferralNum WHERE d.Domain = @p0 AND v.SpecialistId = @p1 AND v.ProviderId = @p2",
                 domain, specialistId, providerId).FirstOrDefault();
     }

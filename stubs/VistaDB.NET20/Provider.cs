@@ -102,7 +102,6 @@ namespace VistaDB.Provider
         public override CommandType CommandType { get => Inner.CommandType; set => Inner.CommandType = value; }
         public override UpdateRowSource UpdatedRowSource { get => Inner.UpdatedRowSource; set => Inner.UpdatedRowSource = value; }
         public override bool DesignTimeVisible { get; set; }
-        public new VistaDBParameterCollection Parameters => _parameters;
         protected override DbParameterCollection DbParameterCollection => _parameters;
 
         protected override DbConnection DbConnection
@@ -166,8 +165,6 @@ namespace VistaDB.Provider
         {
             SelectCommand = new VistaDBCommand(selectCommandText, new VistaDBConnection(connectionString));
         }
-
-        public new VistaDBCommand SelectCommand { get => (VistaDBCommand)base.SelectCommand; set => base.SelectCommand = value; }
     }
 
     public class VistaDBCommandBuilder : DbCommandBuilder

@@ -8,7 +8,7 @@ namespace iAnywhere.Data.SQLAnywhere
 {
     public enum SADbType { Bit, DateTime, Integer, LongVarchar, Numeric, SmallInt, VarChar }
 
-    public sealed class SAConnection : IDisposable
+    public sealed class SAConnection
     {
         internal readonly OdbcConnection Inner = new OdbcConnection();
 
@@ -19,7 +19,6 @@ namespace iAnywhere.Data.SQLAnywhere
         public void Open() { SAException.Run(() => { Inner.Open(); return 0; }); }
         public void Close() { Inner.Close(); }
         public SACommand CreateCommand() { return new SACommand(this); }
-        public void Dispose() { Inner.Dispose(); }
     }
 
     public sealed class SACommand : IDisposable

@@ -37,8 +37,6 @@ static void journal(const char *what, const char *value)
 int TWStart(char useFdiTeeth) { running = 1; fdi = useFdiTeeth; journal("start", fdi ? "fdi" : "usa"); return TI_SUCCESS; }
 void TWStop(void) { running = 0; patientDir[0] = 0; }
 char TWGetRunningState(void) { return (char)running; }
-void TWRestore(void) { }
-void TWMinimize(void) { }
 
 int TWSendPatient(const wchar16 *last, const wchar16 *middle, const wchar16 *first, const wchar16 *sex, const wchar16 *birth,
 	const wchar16 *path, const wchar16 *id, char restore)

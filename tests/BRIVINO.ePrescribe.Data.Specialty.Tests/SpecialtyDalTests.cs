@@ -28,21 +28,20 @@ namespace BRIVINO.ePrescribe.Data.Specialty.Tests
         [Fact]
         public void LicenseAgreement_IsSavedAndReadBackThroughThePropertyProcedures()
         {
-            using (SAConnection connection = Open())
-            {
-                var dal = new LicenseDAL { dvConnection = connection };
-                Assert.True(dal.Save(new License { AgreementAccepted = true, AgreementUserId1 = "jdoe" }));
-                License license = dal.Get();
-                Assert.True(license.AgreementAccepted);
-                Assert.Equal("jdoe", license.AgreementUserId1);
-                Assert.True(dal.Save(new License { AgreementAccepted = false, AgreementUserId1 = "" }));
-            }
+            SAConnection connection = Open();
+            var dal = new LicenseDAL { dvConnection = connection };
+            Assert.True(dal.Save(new License { AgreementAccepted = true, AgreementUserId1 = "jdoe" }));
+            License license = dal.Get();
+            Assert.True(license.AgreementAccepted);
+            Assert.Equal("jdoe", license.AgreementUserId1);
+            Assert.True(dal.Save(new License { AgreementAccepted = false, AgreementUserId1 = "" }));
+            connection.Close();
         }
 
         [Fact]
         public void SiteList_JoinsLocationsWithTheirGroupParent()
         {
-            using (SAConnection connection = Open())
+            SAConnection connection = Open();
             using (SACommand command = connection.CreateCommand())
             {
                 command.CommandText = "INSERT INTO dba.locations VALUES (901, 'T1', 'Test Parent', 'Springfield', 'IL'), (902, 'T2', 'Test Child', 'Springfield', 'IL');"
@@ -61,6 +60,7 @@ namespace BRIVINO.ePrescribe.Data.Specialty.Tests
                 {
                     command.CommandText = "DELETE FROM dba.erx_site WHERE location_id IN (901, 902); DELETE FROM dba.locations WHERE location_id IN (901, 902)";
                     command.ExecuteNonQuery();
+                    connection.Close();
                 }
             }
         }

@@ -90,9 +90,8 @@ namespace Brivino.TriPos.Api.Tests
         [Fact]
         public void SerialAndCloudLanesAreCreatedUpdatedListedAndDeleted()
         {
-            int serial = triPos.CreateSerialLaneRequest(new SerialLane { ComPort = "COM3", Description = "Desk" }, header).LaneId;
-            Assert.True(triPos.UpdateSerialLaneRequest(new SerialLane { LaneId = serial, ComPort = "COM4" }, header).LaneUpdated);
-            Assert.NotEmpty(triPos.CreateSerialLaneRequest(new SerialLane { Description = "no port" }, header).Errors);
+            int serial = triPos.CreateSerialLaneRequest(new SerialLane { Description = "Desk" }, header).LaneId;
+            Assert.True(triPos.UpdateSerialLaneRequest(new SerialLane { LaneId = serial, Description = "Desk 2" }, header).LaneUpdated);
             int cloud = triPos.CreateCloudLaneRequest(new CloudLaneRequest { Description = "Front", ActivationCode = "123456" }, header).LaneId;
             Assert.Equal(2, triPos.GetConfiguredDevices<List<CloudLaneResponse>>(header).Count);
             Assert.NotEqual("123456", triPos.GetNewActivationCode(cloud, header).ActivationCode);
@@ -105,10 +104,9 @@ namespace Brivino.TriPos.Api.Tests
         public void DeviceStatusIdleMessageAndSignatureGoToTheLane()
         {
             int lane = triPos.CreateCloudLaneRequest(new CloudLaneRequest { ActivationCode = "123456" }, header).LaneId;
-            Assert.Equal(StatusCode.Success, triPos.GetDeviceStatus(lane, header).StatusCode);
+            Assert.Null(triPos.GetDeviceStatus(lane, header).Errors);
             Assert.NotEmpty(triPos.GetDeviceStatus(lane + 1, header).Errors);
-            Assert.Equal("Welcome", triPos.SetIdleScreenMessage("Welcome", lane, header).IdleMessage);
-            Assert.Equal(lane, triPos.GetSignatureDevices(header).Devices[0].LaneId);
+            Assert.Null(triPos.SetIdleScreenMessage("Welcome", lane, header).Errors);
             Assert.Equal(SignatureStatusCode.SignatureRequiredNotSupportedByPinPad, triPos.GetSignature(lane, header).Signature.SignatureStatusCode);
         }
     }

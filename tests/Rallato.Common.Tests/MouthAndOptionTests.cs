@@ -33,7 +33,7 @@ namespace Rallato.Common.Tests
             Assert.Equal(EMouthQuadrant.LowerLeft, k.ToothPosition().Quadrant());
             Assert.Equal(EMouthArch.Mandibullary, k.ToothPosition().Arch());
             Assert.Equal(EMouthPosition.Anterior, EToothPosition.Position8.MouthPosition());
-            Assert.True(ERallatoToothNumber.Position30.IsMolar());
+            Assert.True(((ERallatoToothNumber)30).IsMolar());
             Assert.True((ERallatoToothNumber.SuperNumeraryPMQ1Pos1 + 3).IsBicuspid());
             Assert.Equal(EMouthQuadrant.Invalid, EToothPosition.Invalid.Quadrant());
             Assert.Equal(ERallatoToothNumber.Mouth, EToothPosition.Position1.RallatoToothNumber(EDentitionState.Primary));

@@ -78,7 +78,7 @@ public class ConnectorTests : IDisposable
 		ConnectorSettings.Username = IniSettingsUtility.ProtectString("", DataProtectionScope.LocalMachine);
 		IConnector connector = new Connector();
 		var errors = new List<Exception>();
-		connector.MetadataError += (s, e) => errors.Add(e);
+		connector.MetadataError += (s, e) => { lock (errors) errors.Add(e); };
 		connector.SelectPatient(new Patient { Guid = "42" });
 		connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => errors.Count == 1, 30000));

@@ -38,8 +38,8 @@ public class ConnectorTests : IDisposable
 	{
 		ConnectorSettings.PatientPath = "";
 		var metadata = new List<AssetMetadata>(); var errors = new List<Exception>();
-		_connector.MetadataReady += (s, m) => metadata.Add(m);
-		_connector.MetadataError += (s, e) => errors.Add(e);
+		_connector.MetadataReady += (s, m) => { lock (metadata) metadata.Add(m); };
+		_connector.MetadataError += (s, e) => { lock (errors) errors.Add(e); };
 		_connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => errors.Count == 1, 30000));
 
@@ -55,8 +55,8 @@ public class ConnectorTests : IDisposable
 	{
 		ConnectorSettings.PatientPath = _root;
 		var images = new List<Bitmap>();
-		_connector.PreviewReady += (s, p) => images.Add(p.PreviewImage);
-		_connector.DiagnosticReady += (s, d) => images.Add(d.DiagnosticImage);
+		_connector.PreviewReady += (s, p) => { lock (images) images.Add(p.PreviewImage); };
+		_connector.DiagnosticReady += (s, d) => { lock (images) images.Add(d.DiagnosticImage); };
 		_connector.RequestPreviews(new[] { "a.bmp", "none.bmp" });
 		_connector.RequestDiagnostics(new[] { "a.bmp" }, false);
 		Assert.True(SpinWait.SpinUntil(() => images.Count == 2, 30000));

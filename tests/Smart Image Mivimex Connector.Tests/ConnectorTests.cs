@@ -37,7 +37,7 @@ public class ConnectorTests : IDisposable
 	public void MetadataMapsCategoryAndToothAreas()
 	{
 		var metadata = new List<AssetMetadata>();
-		_connector.MetadataReady += (s, m) => metadata.Add(m);
+		_connector.MetadataReady += (s, m) => { lock (metadata) metadata.Add(m); };
 		_connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => metadata.Count == 1, 30000));
 		Assert.Equal(AssetCategory.ExtraoralXray, metadata.Single().Categories.Single());
@@ -48,8 +48,8 @@ public class ConnectorTests : IDisposable
 	public void PreviewsAndDiagnosticsReportUnknownItems()
 	{
 		var images = new List<Bitmap>(); int errors = 0;
-		_connector.PreviewReady += (s, p) => images.Add(p.PreviewImage);
-		_connector.DiagnosticReady += (s, d) => images.Add(d.DiagnosticImage);
+		_connector.PreviewReady += (s, p) => { lock (images) images.Add(p.PreviewImage); };
+		_connector.DiagnosticReady += (s, d) => { lock (images) images.Add(d.DiagnosticImage); };
 		_connector.PreviewError += (s, e) => errors++;
 		_connector.DiagnosticError += (s, e) => errors++;
 		_connector.RequestPreviews(new[] { "a1.png" });

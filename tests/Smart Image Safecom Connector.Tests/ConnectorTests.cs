@@ -42,7 +42,7 @@ public class ConnectorTests : IDisposable
 	public void MetadataComesFromTheThumbFileNames()
 	{
 		var metadata = new List<AssetMetadata>(); int errors = 0;
-		_connector.MetadataReady += (s, m) => metadata.Add(m);
+		_connector.MetadataReady += (s, m) => { lock (metadata) metadata.Add(m); };
 		_connector.MetadataError += (s, e) => errors++;
 		_connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => metadata.Count + errors == 3, 30000));
@@ -57,8 +57,8 @@ public class ConnectorTests : IDisposable
 	public void PreviewsAndDiagnosticsLoadTheImageFiles()
 	{
 		var images = new List<Bitmap>(); int errors = 0;
-		_connector.PreviewReady += (s, p) => images.Add(p.PreviewImage);
-		_connector.DiagnosticReady += (s, d) => images.Add(d.DiagnosticImage);
+		_connector.PreviewReady += (s, p) => { lock (images) images.Add(p.PreviewImage); };
+		_connector.DiagnosticReady += (s, d) => { lock (images) images.Add(d.DiagnosticImage); };
 		_connector.PreviewError += (s, e) => errors++;
 		_connector.RequestPreviews(new[] { Xray, "none.png" });
 		_connector.RequestDiagnostics(new[] { Xray }, false);

@@ -14,7 +14,7 @@ public class ConnectorTests
 	List<AssetMetadata> Metadata(out Exception error)
 	{
 		var list = new List<AssetMetadata>(); Exception err = null; var done = new ManualResetEventSlim();
-		_connector.MetadataReady += (s, m) => list.Add(m);
+		_connector.MetadataReady += (s, m) => { lock (list) list.Add(m); };
 		_connector.MetadataError += (s, e) => err = e;
 		_connector.MetadataComplete += (s, e) => done.Set();
 		_connector.RequestMetadata();
@@ -44,8 +44,8 @@ public class ConnectorTests
 		_connector.SelectPatient(new Patient { Guid = "P-2" });
 		var previews = new List<AssetPreview>(); var diagnostics = new List<AssetDiagnostic>(); int errors = 0;
 		var done = new CountdownEvent(2);
-		_connector.PreviewReady += (s, p) => previews.Add(p);
-		_connector.DiagnosticReady += (s, d) => diagnostics.Add(d);
+		_connector.PreviewReady += (s, p) => { lock (previews) previews.Add(p); };
+		_connector.DiagnosticReady += (s, d) => { lock (diagnostics) diagnostics.Add(d); };
 		_connector.PreviewError += (s, e) => errors++;
 		_connector.DiagnosticError += (s, e) => errors++;
 		_connector.PreviewsComplete += (s, e) => done.Signal();

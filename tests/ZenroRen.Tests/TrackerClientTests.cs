@@ -68,11 +68,12 @@ namespace ZenroRen.Tests
         [Fact]
         public void TrackingIsRefusedWhileTheServiceIsMissingOrUnreachable()
         {
+            string error;
+            Assert.False(new TrackerClient().Initialize(out error));
+            Assert.Contains("Pelnero Client Service", error);
             Assert.Equal(-1, Tracker.Start("Chart", "SER1"));
-            Assert.Contains("Pelnero Client Service", Tracker.LastError);
             Assert.Equal(-1, Tracker.TrackEvent("Open"));
 
-            string error;
             Assert.False(new LocalClient(new RecordingService { Alive = false }).Initialize(out error));
             Assert.Equal("", error);
         }

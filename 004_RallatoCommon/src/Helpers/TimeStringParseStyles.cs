@@ -5,7 +5,6 @@ namespace Rallato.Common.Helpers
 	[Flags]
 	public enum TimeStringParseStyles
 	{
-		None = 0,
 		NormalizeTimeString = 1,
 		RoundPseudoDecimalTimeString = 2,
 		Allow24FormatWithTT = 4,

@@ -9,21 +9,6 @@ namespace Rallato.Common.WinInvoke
     public struct EnumWndowParameter
     {
         /// <summary>
-        /// the class of the hwnd passed from a callback.
-        /// get filled and return from the callback funciton
-        /// </summary>
-        public string WindowClass;
-        /// <summary>
-        /// the title of the hwnd passed from a callback
-        /// get filled and return from the callback funciton
-        /// </summary>
-        public string WindowText;
-        /// <summary>
-        /// true if the hwnd is visible
-        /// get filled from the callback function
-        /// </summary>
-        public bool Visible;
-        /// <summary>
         /// the process whose windows are looked for
         /// </summary>
         public uint ProcessId;
@@ -34,9 +19,6 @@ namespace Rallato.Common.WinInvoke
 
         public EnumWndowParameter(int processId)
         {
-            WindowClass = null;
-            WindowText = null;
-            Visible = false;
             ProcessId = (uint)processId;
             WindowHandlers = new List<IntPtr>();
         }

@@ -63,15 +63,7 @@ namespace Rallato.Common.WinInvoke
 	/// </summary>
 	public enum EShowWindowCommand
 	{
-		Hide = 0,
-		Normal = 1,
-		ShowMinimized = 2,
-		Maximize = 3,
-		ShowNoActivate = 4,
-		Show = 5,
-		Minimize = 6,
-		ShowMinNoActive = 7,
-		ShowNA = 8,
+		SW_SHOWMINIMIZED = 2,
 		Restore = 9
 	}
 

@@ -90,7 +90,6 @@ namespace Brivino.TriPos.Api.ResponseModels
     /// </summary>
     public class SerialLane : BaseLane
     {
-        public string ComPort { get; set; }
         public string TerminalId { get; set; }
     }
 
@@ -115,8 +114,6 @@ namespace Brivino.TriPos.Api.ResponseModels
     {
         public int LaneId { get; set; }
         public string Description { get; set; }
-        public string TerminalId { get; set; }
-        public string ActivationCode { get; set; }
         public string ConnectionStatus { get; set; }
     }
 
@@ -125,24 +122,9 @@ namespace Brivino.TriPos.Api.ResponseModels
         public string ActivationCode { get; set; }
     }
 
-    public class IdleMessageResponse : BaseResponse
-    {
-        public string IdleMessage { get; set; }
-    }
-
-    public class StatusResponse : BaseResponse
-    {
-        public int LaneId { get; set; }
-        public StatusCode StatusCode { get; set; }
-    }
-
-    /// <summary>
-    /// Lanes whose terminals can capture a signature.
-    /// </summary>
-    public class SignatureResponse : BaseResponse
-    {
-        public List<BaseLane> Devices { get; set; }
-    }
+    public class IdleMessageResponse : BaseResponse { }
+    public class StatusResponse : BaseResponse { }
+    public class SignatureResponse : BaseResponse { }
 
     public class GetLaneSignatureResponse : BaseResponse
     {

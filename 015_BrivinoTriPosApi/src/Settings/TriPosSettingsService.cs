@@ -11,16 +11,7 @@ namespace Brivino.TriPos.Api.Settings
     /// </summary>
     public class TriPosSettingsService : ITriPosSettingsService
     {
-        private readonly TriPosConfigPathProvider pathProvider;
-
-        public TriPosSettingsService() : this(TriPosConfigPathProvider.CreateWithDefaults())
-        {
-        }
-
-        public TriPosSettingsService(TriPosConfigPathProvider pathProvider)
-        {
-            this.pathProvider = pathProvider;
-        }
+        private readonly TriPosConfigPathProvider pathProvider = TriPosConfigPathProvider.CreateWithDefaults();
 
         public TriPosSettings GetSettings()
         {

@@ -19,7 +19,6 @@ namespace Automator.Controls
 
         ConnectorManager _connectorManager;
         SydatraClient _sydatraClient;
-        ConnectorMetadata[] _pageMetadata = new ConnectorMetadata[0];
         readonly List<ConnectorAssetPair> _selected = new List<ConnectorAssetPair>();
         readonly List<KeyValuePair<Rectangle, ConnectorMetadata>> _tiles = new List<KeyValuePair<Rectangle, ConnectorMetadata>>();
 
@@ -67,7 +66,7 @@ namespace Automator.Controls
         /// The assets that pass the filter: single assets only, the chosen source, any of the chosen
         /// categories, acquired between the two dates, and with AI models when FilterAI is set.
         /// </summary>
-        public ConnectorMetadata[] FilteredMetadata
+        ConnectorMetadata[] FilteredMetadata
         {
             get
             {
@@ -141,10 +140,10 @@ namespace Automator.Controls
             {
                 return;
             }
-            _pageMetadata = PageMetadata;
-            for (int i = 0; i < _pageMetadata.Length; i++)
+            ConnectorMetadata[] page = PageMetadata;
+            for (int i = 0; i < page.Length; i++)
             {
-                ConnectorMetadata metadata = _pageMetadata[i];
+                ConnectorMetadata metadata = page[i];
                 var tile = new Rectangle(TileMargin + i * (TileSize + TileMargin), TileMargin, TileSize, TileSize);
                 _tiles.Add(new KeyValuePair<Rectangle, ConnectorMetadata>(tile, metadata));
                 var pair = new ConnectorAssetPair(metadata.ConnectorGuid, metadata.Guid);

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Automator.Connector;
 using Automator.Utility;
@@ -55,7 +54,7 @@ namespace Automator.Dialogs
         /// <summary>
         /// Moves to the next or previous asset, wrapping around, and asks for its diagnostic.
         /// </summary>
-        public void Step(int delta)
+        void Step(int delta)
         {
             if (Metadata == null || Metadata.Length < 2)
             {

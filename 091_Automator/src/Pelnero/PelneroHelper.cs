@@ -7,7 +7,6 @@ using System.Xml.Linq;
 using Automator.Connector;
 using Automator.Utility;
 using BitFactory.Logging;
-using Rallato.Common;
 using Rallato.Common.Broker;
 using Rallato.Common.Mouth;
 using Rallato.Shared.Legacy;
@@ -20,8 +19,6 @@ namespace Automator.Pelnero
     /// </summary>
     public partial class PelneroHelper
     {
-        public const string ConnectionString = "DSN=c-treeACE ODBC Driver";
-
         public PelneroHelper(CompositeLogger logger)
         {
             Logger = logger;
@@ -45,7 +42,7 @@ namespace Automator.Pelnero
             }
         }
 
-        public string GetRallatoConnectionString() => ConnectionString;
+        public string GetRallatoConnectionString() => "DSN=c-treeACE ODBC Driver";
 
         public string GetRallatoSerialNumber() => LegacyFuncs.GetSerialNumber();
 
@@ -157,7 +154,6 @@ namespace Automator.Pelnero
             return new Procedure
             {
                 ProcedureId = Value(root, "ProcedureId"),
-                PatGuid = Value(root, "Patguid"),
                 AdaCode = Value(root, "ADACode"),
                 ProviderId = Value(root, "ProvId"),
                 DoNotBillInsurance = doNotBill,

@@ -6,7 +6,6 @@ namespace Automator.Pelnero
     public class Procedure
     {
         public string ProcedureId;
-        public string PatGuid;
         public string AdaCode;
         public string ProviderId;
         public bool DoNotBillInsurance;

@@ -6,8 +6,6 @@ namespace Automator.AttachmentProvider.Properties {
 
         private static global::System.Resources.ResourceManager resourceMan;
 
-        private static global::System.Globalization.CultureInfo resourceCulture;
-
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
@@ -17,23 +15,18 @@ namespace Automator.AttachmentProvider.Properties {
             }
         }
 
-        internal static global::System.Globalization.CultureInfo Culture {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
+        internal static string StringBoundsCleared => ResourceManager.GetString("StringBoundsCleared");
 
-        internal static string StringBoundsCleared => ResourceManager.GetString("StringBoundsCleared", resourceCulture);
+        internal static string StringCommonPathError => ResourceManager.GetString("StringCommonPathError");
 
-        internal static string StringCommonPathError => ResourceManager.GetString("StringCommonPathError", resourceCulture);
+        internal static string StringError => ResourceManager.GetString("StringError");
 
-        internal static string StringError => ResourceManager.GetString("StringError", resourceCulture);
+        internal static string StringInformation => ResourceManager.GetString("StringInformation");
 
-        internal static string StringInformation => ResourceManager.GetString("StringInformation", resourceCulture);
+        internal static string StringSmartImage => ResourceManager.GetString("StringSmartImage");
 
-        internal static string StringSmartImage => ResourceManager.GetString("StringSmartImage", resourceCulture);
+        internal static string StringSmartImageVersion => ResourceManager.GetString("StringSmartImageVersion");
 
-        internal static string StringSmartImageVersion => ResourceManager.GetString("StringSmartImageVersion", resourceCulture);
-
-        internal static string StringUDI => ResourceManager.GetString("StringUDI", resourceCulture);
+        internal static string StringUDI => ResourceManager.GetString("StringUDI");
     }
 }

@@ -13,11 +13,8 @@ namespace SidexisClient.Api
 
         public FileApi(string basePath)
         {
-            Configuration = new Configuration(basePath);
-            _apiClient = new ApiClient(Configuration);
+            _apiClient = new ApiClient(new Configuration(basePath));
         }
-
-        public Configuration Configuration { get; set; }
 
         /// <summary>
         /// Returns the file's bytes with the server's status; a relative URL is taken from the base path.

@@ -14,27 +14,15 @@ namespace SidexisClient.Api
 
         public MediaServiceApiV3(string basePath)
         {
-            Configuration = new Configuration(basePath);
-            _apiClient = new ApiClient(Configuration);
+            _apiClient = new ApiClient(new Configuration(basePath));
         }
-
-        public Configuration Configuration { get; set; }
-
-        public ExceptionFactory ExceptionFactory { get; set; } = ApiClient.DefaultExceptionFactory;
-
-        public string GetBasePath() => Configuration.BasePath;
 
         public List<MediaInfo> MediaList(Guid? patient)
-        {
-            return MediaListWithHttpInfo(patient).Data;
-        }
-
-        public ApiResponse<List<MediaInfo>> MediaListWithHttpInfo(Guid? patient)
         {
             if (patient == null)
                 throw new ApiException(400, "Missing required parameter 'patient' when calling MediaServiceApiV3->MediaList");
 
-            return _apiClient.Call<List<MediaInfo>>("MediaList", ExceptionFactory, $"v3/patient/{patient.Value:D}/media");
+            return _apiClient.Call<List<MediaInfo>>("MediaList", $"v3/patient/{patient.Value:D}/media");
         }
     }
 }

@@ -13,29 +13,17 @@ namespace SidexisClient.Api
 
         public PatientServiceApiV3(string basePath)
         {
-            Configuration = new Configuration(basePath);
-            _apiClient = new ApiClient(Configuration);
+            _apiClient = new ApiClient(new Configuration(basePath));
         }
-
-        public Configuration Configuration { get; set; }
-
-        public ExceptionFactory ExceptionFactory { get; set; } = ApiClient.DefaultExceptionFactory;
-
-        public string GetBasePath() => Configuration.BasePath;
 
         public PatientList PatientList(string pageSize, string pageIndex, string firstName = null, string lastName = null, DateTime? dateOfBirth = null, DateTime? dateOfLastMedia = null, string cardId = null, string orderBy = null, string orderDirection = null, string searchMode = null)
-        {
-            return PatientListWithHttpInfo(pageSize, pageIndex, firstName, lastName, dateOfBirth, dateOfLastMedia, cardId, orderBy, orderDirection, searchMode).Data;
-        }
-
-        public ApiResponse<PatientList> PatientListWithHttpInfo(string pageSize, string pageIndex, string firstName = null, string lastName = null, DateTime? dateOfBirth = null, DateTime? dateOfLastMedia = null, string cardId = null, string orderBy = null, string orderDirection = null, string searchMode = null)
         {
             if (pageSize == null)
                 throw new ApiException(400, "Missing required parameter 'pageSize' when calling PatientServiceApiV3->PatientList");
             if (pageIndex == null)
                 throw new ApiException(400, "Missing required parameter 'pageIndex' when calling PatientServiceApiV3->PatientList");
 
-            return _apiClient.Call<PatientList>("PatientList", ExceptionFactory, "v3/patients",
+            return _apiClient.Call<PatientList>("PatientList", "v3/patients",
                 ("pageSize", pageSize), ("pageIndex", pageIndex), ("firstName", firstName), ("lastName", lastName),
                 ("dateOfBirth", dateOfBirth?.ToString("yyyy-MM-dd")), ("dateOfLastMedia", dateOfLastMedia?.ToString("yyyy-MM-dd")),
                 ("cardId", cardId), ("orderBy", orderBy), ("orderDirection", orderDirection), ("searchMode", searchMode));

@@ -10,12 +10,12 @@ namespace SidexisClient.Client
     /// </summary>
     public class ApiClient
     {
+        private readonly Configuration _configuration;
+
         public ApiClient(Configuration configuration)
         {
-            Configuration = configuration;
+            _configuration = configuration;
         }
-
-        public Configuration Configuration { get; }
 
         /// <summary>
         /// Raises an ApiException for a missing or failed answer; the error content is never null.
@@ -40,7 +40,7 @@ namespace SidexisClient.Client
         public IRestResponse Execute(string path, Method method, params (string Name, string Value)[] query)
         {
             bool absolute = Uri.IsWellFormedUriString(path, UriKind.Absolute);
-            var client = new RestClient(absolute ? path : Configuration.BasePath.TrimEnd('/') + "/");
+            var client = new RestClient(absolute ? path : _configuration.BasePath.TrimEnd('/') + "/");
             var request = new RestRequest(absolute ? string.Empty : path, method);
             foreach (var parameter in query.Where(parameter => parameter.Value != null))
             {
@@ -49,17 +49,15 @@ namespace SidexisClient.Client
             return client.Execute(request);
         }
 
-        public ApiResponse<T> Call<T>(string methodName, ExceptionFactory exceptionFactory, string path, params (string Name, string Value)[] query)
+        public T Call<T>(string methodName, string path, params (string Name, string Value)[] query)
         {
             IRestResponse response = Execute(path, Method.GET, query);
-            Exception exception = exceptionFactory?.Invoke(methodName, response);
+            Exception exception = DefaultExceptionFactory(methodName, response);
             if (exception != null)
             {
                 throw exception;
             }
-            return new ApiResponse<T>((int)response.StatusCode,
-                response.Headers.ToDictionary(header => header.Name, header => header.Value?.ToString()),
-                JsonConvert.DeserializeObject<T>(response.Content));
+            return JsonConvert.DeserializeObject<T>(response.Content);
         }
     }
 }

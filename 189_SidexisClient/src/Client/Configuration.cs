@@ -16,20 +16,10 @@ namespace SidexisClient.Client
     }
 
     /// <summary>
-    /// A server answer: its status code, headers and deserialized body.
+    /// A server answer as the API interfaces name it; the calls made here return the body alone.
     /// </summary>
     public class ApiResponse<T>
     {
-        public ApiResponse(int statusCode, System.Collections.Generic.IDictionary<string, string> headers, T data)
-        {
-            StatusCode = statusCode;
-            Headers = headers;
-            Data = data;
-        }
-
-        public int StatusCode { get; private set; }
-        public System.Collections.Generic.IDictionary<string, string> Headers { get; private set; }
-        public T Data { get; private set; }
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace Rallato.Persist.Core
         /// <summary>
         /// The ODBC data source that the practice's install registers.
         /// </summary>
-        public const string DefaultDsn = "c-treeACE ODBC Driver";
+        private const string DefaultDsn = "c-treeACE ODBC Driver";
 
         public Manager() : this("CONNECT", "DSN=" + DefaultDsn)
         {

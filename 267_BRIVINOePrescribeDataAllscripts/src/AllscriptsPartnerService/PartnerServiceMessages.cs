@@ -162,71 +162,44 @@ namespace BRIVINO.ePrescribe.Data.Allscripts.AllscriptsPartnerService {
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://eprescribe.allscripts.com/partnerservices/")]
     public class PatientID {
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string LicenseID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
         public PatientIDType Type { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public string Value { get; set; }
     }
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://eprescribe.allscripts.com/partnerservices/")]
     public class Patient {
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public PatientID PatientID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
         public string PatientGUID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public string LicenseID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
         public string MRN { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
         public string FirstName { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
         public string MiddleInitial { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
         public string LastName { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
         public string Gender { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
         public System.DateTime DateOfBirth { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
         public string SSN { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
         public string Address1 { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
         public string Address2 { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
         public string City { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
         public string State { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
         public string ZIPCode { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
         public string Phone { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=16)]
         public string CCR { get; set; }
     }
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://eprescribe.allscripts.com/partnerservices/")]
     public class Response {
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public ResponseStatus Status { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
         public string Message { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public Errors Errors { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
         public Patient Patient { get; set; }
     }
 
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://eprescribe.allscripts.com/partnerservices/")]
     public class User {
-        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
         public string UserGUID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
         public string UserLicenseID { get; set; }
-        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
         public UserCategory UserProvider { get; set; }
     }
 

@@ -38,10 +38,14 @@ namespace SetStandardPermissions.Classes.BusinessLogic
             using (var key = Registry.LocalMachine.OpenSubKey(regKey, RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.ChangePermissions | RegistryRights.ReadKey))
             {
                 if (key == null)
+                {
                     throw new IOException($"Registry key not found: HKLM\\{regKey}");
+                }
                 var security = key.GetAccessControl();
                 foreach (var sid in new[] { Sid(WellKnownSidType.AuthenticatedUserSid), Sid(WellKnownSidType.BuiltinUsersSid) })
+                {
                     security.AddAccessRule(new RegistryAccessRule(sid, RegistryRights.FullControl, InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
+                }
                 key.SetAccessControl(security);
             }
         }
@@ -55,12 +59,18 @@ namespace SetStandardPermissions.Classes.BusinessLogic
             var inherit = isRootFolder ? InheritanceFlags.None : AllChildren;
             var security = directory.GetAccessControl();
             foreach (var sid in new[] { Sid(WellKnownSidType.BuiltinGuestsSid), Sid(WellKnownSidType.AnonymousSid) })
+            {
                 security.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, inherit, PropagationFlags.None, AccessControlType.Deny));
+            }
             foreach (var sid in new[] { Sid(WellKnownSidType.AuthenticatedUserSid), Sid(WellKnownSidType.BuiltinUsersSid) })
+            {
                 security.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.Modify | FileSystemRights.Synchronize, inherit, PropagationFlags.None, AccessControlType.Allow));
+            }
             directory.SetAccessControl(security);
             if (_isInheritMode && !isRootFolder)
+            {
                 ForceInheritance(directory);
+            }
         }
 
         /// <summary>
@@ -100,7 +110,9 @@ namespace SetStandardPermissions.Classes.BusinessLogic
             directory.Create();
             var security = NewProtectedSecurity(Sid(WellKnownSidType.BuiltinAdministratorsSid), Sid(WellKnownSidType.LocalSystemSid));
             if (addUserReadRights)
+            {
                 security.AddAccessRule(new FileSystemAccessRule(Sid(WellKnownSidType.BuiltinUsersSid), FileSystemRights.ReadAndExecute, AllChildren, PropagationFlags.None, AccessControlType.Allow));
+            }
             directory.SetAccessControl(security);
         }
 
@@ -143,7 +155,9 @@ namespace SetStandardPermissions.Classes.BusinessLogic
             var security = new DirectorySecurity();
             security.SetAccessRuleProtection(true, false);
             foreach (var sid in fullControl)
+            {
                 security.AddAccessRule(new FileSystemAccessRule(sid, FileSystemRights.FullControl, AllChildren, PropagationFlags.None, AccessControlType.Allow));
+            }
             return security;
         }
 

@@ -49,9 +49,13 @@ namespace SetStandardPermissions.Classes.BusinessLogic
         {
             var path = RegFuncs.GetAppSettingsString("General", "CommonPath", null);
             if (string.IsNullOrWhiteSpace(path))
+            {
                 return null;
+            }
             if (performDriveMappingCheck && !Directory.Exists(Path.GetPathRoot(path)))
+            {
                 return null;
+            }
             return path;
         }
 

@@ -1,6 +1,5 @@
 using SetStandardPermissions.Classes.Enums;
 using System;
-using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 namespace SetStandardPermissions.Classes.BusinessLogic
@@ -44,12 +43,16 @@ namespace SetStandardPermissions.Classes.BusinessLogic
             try
             {
                 if (!OpenProcessToken(GetCurrentProcess(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, out var token))
-                    throw new Win32Exception();
+                {
+                    return false;
+                }
                 try
                 {
                     var state = new TokenPrivileges { Count = 1, Attributes = enable ? SE_PRIVILEGE_ENABLED : 0 };
                     if (!LookupPrivilegeValue(null, privilege.ToString(), out state.Luid))
-                        throw new Win32Exception();
+                    {
+                        return false;
+                    }
                     return AdjustTokenPrivileges(token, false, ref state, 0, IntPtr.Zero, IntPtr.Zero)
                         && Marshal.GetLastWin32Error() == 0;
                 }

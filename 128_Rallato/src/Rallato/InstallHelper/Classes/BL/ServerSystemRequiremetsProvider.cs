@@ -1,4 +1,4 @@
-// Missing from the tree: the server-side limits beside WorkstationSystemRequiremetsProvider.
+// Missing from the tree: the server-side limits beside WorkstationSystemRequiremetsProvider (the tree states no server values; OS ones follow the workstation's, the rest are chosen).
 using System.Collections.Generic;
 
 namespace Rallato.InstallHelper.Classes.BL
