@@ -16,6 +16,7 @@ namespace BitFactory.Logging
 		public void LogError(string message) => Write("ERROR", message);
 		public void LogError(Exception e) => Write("ERROR", e?.ToString());
 		public void LogInfo(Exception e) => Write("INFO", e?.ToString());
+		public void LogInfo(object category, object message) => Write("INFO", category + ": " + message);
 		public void LogError(object category, object message) => Write("ERROR", category + ": " + message);
 
 		protected virtual void Write(string severity, string message)
