@@ -19,7 +19,8 @@ for t in *.Tests.dll; do
   # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
   # opening: it runs with its backslash names as they are (see the README).
   if [ "$t" = iCATClient.Tests.dll ]; then iomap=; else iomap=all; fi
-  out="$(MONO_IOMAP=$iomap mono "$runner" "$t" -parallel none -noshadow 2>&1)"
+  # A runner that hangs is stopped after 15 minutes and counts as failed (no summary).
+  out="$(MONO_IOMAP=$iomap timeout 900 mono "$runner" "$t" -parallel none -noshadow 2>&1)"
   echo "$out"
   line="$(echo "$out" | grep -E "^ +${t%.dll} +Total:" | tail -1)"
   if [ -z "$line" ]; then echo "$t: the runner ended without a summary"; failed=$((failed + 1)); continue; fi

@@ -14,5 +14,13 @@ namespace Rallato.Shared.Nondb
         {
             return date.ToString(format);
         }
+
+        /// <summary>
+        /// The date with a two-digit year, month first: "MM/dd/yy" (the perio printouts' dates).
+        /// </summary>
+        public static string ConvertTo2DigitDate(DateTime date)
+        {
+            return date.ToString("MM/dd/yy", System.Globalization.CultureInfo.InvariantCulture);
+        }
     }
 }

@@ -29,5 +29,32 @@ namespace Rallato.Shared.Nondb
                 return false;
             }
         }
+
+        /// <summary>
+        /// Starts appName from the suite's folder and waits until it ends; false when it could not
+        /// be started.
+        /// </summary>
+        public static bool LaunchPelneroAppAndWait(string appName, string args)
+        {
+            string exePath = RegFuncs.GetPelneroExePath();
+            try
+            {
+                ProcessStartInfo startInfo = new ProcessStartInfo(exePath + appName, args ?? string.Empty);
+                startInfo.WorkingDirectory = exePath;
+                startInfo.UseShellExecute = false;
+                using (Process process = Process.Start(startInfo))
+                {
+                    if (process == null)
+                        return false;
+                    process.WaitForExit();
+                    return true;
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Error launching " + appName + " : " + ex.Message);
+                return false;
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 -- OpenDental database stand-in (MariaDB): the tables and columns that stubs/OpenDentBusiness reads and writes, in their plainest form.
 CREATE TABLE IF NOT EXISTS userod (UserNum bigint AUTO_INCREMENT PRIMARY KEY, UserName varchar(255) NOT NULL);
+-- A new OpenDental database holds its Admin user (the sync runs as Admin).
+INSERT INTO userod (UserName) SELECT 'Admin' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM userod WHERE UserName = 'Admin');
 CREATE TABLE IF NOT EXISTS patient (PatNum bigint AUTO_INCREMENT PRIMARY KEY);
 CREATE TABLE IF NOT EXISTS provider (ProvNum bigint AUTO_INCREMENT PRIMARY KEY, Abbr varchar(255));
 CREATE TABLE IF NOT EXISTS appointment (AptNum bigint AUTO_INCREMENT PRIMARY KEY, PatNum bigint, AptDateTime datetime);

@@ -17,7 +17,8 @@ mariadb -e "CREATE DATABASE IF NOT EXISTS opendental;
   GRANT ALL ON opendental.* TO 'opendental'@'localhost'; GRANT ALL ON opendental.* TO 'opendental'@'127.0.0.1';"
 mariadb opendental < "$here/opendental-schema.sql"
 # The stand-in OpenDental install is bin/OpenDental/ (stubs/OpenDentBusiness, stubs/OpenDental and FreeDentalConfig.xml):
-# its folder goes where OpenDental's installer records it, in Mono's machine registry.
+# its folder goes where OpenDental's installer records it, in Mono's machine registry, relative to the working folder
+# (the suite's bin/, where the programs are started), so that each checkout's sync uses its own bin/OpenDental/.
 key=/etc/mono/registry/LocalMachine/software/makemsi/persistingproperties/opendental
 mkdir -p "$key"
-printf '<values>\n<value name="INSTALLDIR"\ntype="string">%s/</value>\n</values>\n' "$(cd "$here/.." && pwd)/bin/OpenDental" > "$key/values.xml"
+printf '<values>\n<value name="INSTALLDIR"\ntype="string">OpenDental/</value>\n</values>\n' > "$key/values.xml"

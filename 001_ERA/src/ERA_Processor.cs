@@ -88,7 +88,7 @@ namespace ERA
 		{
 			// Any nonzero option value turns copying on; when the option is absent the default of
 			// 1 turns it on.
-			int value = OptionsProvider.Default.GetOptionValue(OptionKey.DocCtrCopyEraInit, 1);// default to yes for DocCtrCopyEraInit option in tblOption
+			int value = OptionsProvider.Default.GetOptionValue(OptionKey.CopyeEobToDocCenter, 1);// default to yes for CopyeEobToDocCenter option in tblOption
 			return value != 0;
 		}
 

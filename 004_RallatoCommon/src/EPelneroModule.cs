@@ -47,6 +47,15 @@ namespace Rallato.Common
 		ClaimsManager = 44,
 		ResourceCenter = 45,
 		UpdateManager = 46,
-		Installer = 47
-	}
+		Installer = 47,
+		// The tracking events' module when none is given (061's TrackingEventServiceFactory).
+		LEGACY = 48,
+		// The module of the toolbar click events (233's ToolStripPendoHelper).
+		FrontEnd = 49,
+		// The module of the Server Administration Utility's tracking events (086).
+		SSMANAGER = 50,
+
+        // The names that ClaimsApi (266) uses.
+        Office2 = Office
+    }
 }

@@ -8,7 +8,11 @@ namespace Rallato.Common
 	{
 		Undefined = 0,
 		InkStrokes = 1,
-		Bitmap = 2
+		Bitmap = 2,
+		// Kinds of the payment signatures (240): SVG, or kept by external storage.
+		Svg = 3,
+		Storage = 4,
+		Unknown = Undefined
 	}
 	#endregion
 }

@@ -321,6 +321,14 @@ namespace Rallato.Common
 
         // POAssist's user settings folder on this machine (saved report files live under it)
         [OptionInfo(true, KeyName = "UserSettingsDir")]
-        POAssist_UserSettingsDir
+        POAssist_UserSettingsDir,
+
+        // Insurance card pay switch, "1"/"0" (167's InsurancePayFeatureDao)
+        [OptionInfo(OptionSection.InsurancePay)]
+        AllowCreditCardForEstimatingInsurance,
+
+        // A Canadian practice, 1/0 (120's OptionsDao)
+        [OptionInfo(OptionSection.Settings)]
+        IsCanada
     }
 }

@@ -280,7 +280,7 @@ namespace CareCredit
 
         public static bool IsCareCreditFeatureAvailable()
         {
-            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.US)
+            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.USA)
             {
                 return false;
             }
@@ -293,7 +293,7 @@ namespace CareCredit
 
             // Logging needs both the US region and the Features/IsCareCreditLoggingOn registry
             // value set to exactly 1; a missing value defaults to 0, so logging stays off.
-            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.US || RegFuncs.ReadInfInt("Features", "IsCareCreditLoggingOn", 0) != 1)
+            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.USA || RegFuncs.ReadInfInt("Features", "IsCareCreditLoggingOn", 0) != 1)
                 return false;
 
 

@@ -6,6 +6,8 @@ namespace Brivino.TriPos.Api
     public enum MarketCode
     {
         DirectMarketing = 2,
-        Retail = 7
+        Retail = 7,
+        // The market that the Worldpay core (Brivino.Pos.Worldpay.Core) registers cloud lanes in
+        Healthcare
     }
 }

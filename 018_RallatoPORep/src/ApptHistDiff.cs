@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Rallato.BPR;
-using Rallato.ODClientLib;
-using Rallato.DBIntegrationLib;
 namespace Rallato.PORep
 {
     public class ApptHistDiff : IComparer<ApptHistDiff>

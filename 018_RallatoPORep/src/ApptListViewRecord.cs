@@ -298,7 +298,7 @@ namespace Rallato.PORep
 				string x = string.Empty;
 				switch (this.AppointmentType)
 				{
-					case EAppointmentType.Blank:
+					case EAppointmentType.NoType:
 						x = string.Empty;
 						break;
 					case EAppointmentType.ASAP:
@@ -313,7 +313,7 @@ namespace Rallato.PORep
 					case EAppointmentType.Open:
 						x = "Open";
 						break;
-					case EAppointmentType.Pboard:
+					case EAppointmentType.Pinboard:
 						x = "Pboard";
 						break;
 					case EAppointmentType.WillCall:
@@ -336,7 +336,7 @@ namespace Rallato.PORep
 				// neither 100 nor 101 falls through to the schedule checks. Any schedule value
 				// other than Open or ASAP counts as Fixed.
 				if(this.OnPinboard == true)
-					result = EAppointmentType.Pboard;
+					result = EAppointmentType.Pinboard;
 				else if( this.IsBroken == true && this.StatusId == 100)
 					result = EAppointmentType.Broken;
 				else if( this.IsBroken == true && this.StatusId == 101)
@@ -1020,7 +1020,7 @@ namespace Rallato.PORep
 			{
 				//NOTE: Casting this enum to int has been more trouble than it's worth so making it 
 				//		original enum type.
-				bool includePinBoard = apptTypeList.Contains(Rallato.Common.Appointment.EAppointmentType.Pboard.StringValue());
+				bool includePinBoard = apptTypeList.Contains(Rallato.Common.Appointment.EAppointmentType.Pinboard.StringValue());
 				bool includeBroken = apptTypeList.Contains(Rallato.Common.Appointment.EAppointmentType.Broken.StringValue());
 				bool includeWillCall = apptTypeList.Contains(Rallato.Common.Appointment.EAppointmentType.WillCall.StringValue());
 				bool includeOpen = apptTypeList.Contains(Rallato.Common.Appointment.EAppointmentType.Open.StringValue());

@@ -124,6 +124,21 @@ namespace Rallato.PORep
             _eCTAlign = eHAlign;
         }
 
+        /// <summary>
+        /// Banded layout: the column's order and band row, and how many column groups it spans.
+        /// </summary>
+        public DUGMetaDataElement(string dataColumnName, string columnAlias, EDefaultColumnState columnHidden, int intColumnOrder, int intWidth, int intColumnGroup, int intBandRow, short columnGroupSpan = 1, EColumnHAlign HorizontalAlignement = default)
+        {
+            _dataColumnName = dataColumnName;
+            _columnAlias = columnAlias;
+            _eState = columnHidden;
+            _columnWidth = intWidth;
+            _OrgX = intColumnOrder;
+            _OrgY = intBandRow;
+            SpanX = columnGroupSpan;
+            _eCTAlign = HorizontalAlignement;
+        }
+
         public DUGMetaDataElement() { }
 
         /// <summary>

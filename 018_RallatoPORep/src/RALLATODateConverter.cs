@@ -14,7 +14,7 @@ namespace Rallato.PORep
         const int YRADJ = 100;
         const int MNADJ = 10;
 
-        public static int ToRallatoDate(DateTime dtDate)
+        public static int ToRallatoDate(this DateTime dtDate)
         {
             int mns = dtDate.Month;
             int dys;

@@ -409,10 +409,10 @@ namespace Rallato._3DMemMap.MemMap
 
 			for (int i = 0; i < pfilenames.Length; i++)
 			{
-				// The key runs from just after the last backslash up to the first underscore. For
+				// The key runs from just after the last folder separator up to the first underscore. For
 				// example, a path ending in "\12_x.x" gives the key "12". A name with no
 				// underscore makes Substring throw.
-				findlastslash = pfilenames[i].LastIndexOf(@"\") + 1;
+				findlastslash = pfilenames[i].LastIndexOfAny(new char[] { '\\', '/' }) + 1;
 				lastdot = pfilenames[i].IndexOf('_');
 				sortedList.Add(pfilenames[i].Substring(findlastslash, lastdot - findlastslash), pfilenames[i]);
 			}

@@ -46,7 +46,7 @@ namespace Pelnero.BillingStatements
             // Falls back when the chosen type has no stored text. Otherwise a plan or last-payment
             // rule with no text would leave the statement with no reminder, even though an aging
             // message could apply.
-            if (result == DunningType.NoMessage || !dunningMessageDao.DunningMessageExists(result))
+            if (result == DunningType.Unknown || !dunningMessageDao.DunningMessageExists(result))
             {
                 result = GetInsuranceOrStandardDunningMessage(billingStatement);
             }
@@ -61,26 +61,26 @@ namespace Pelnero.BillingStatements
 
         private DunningType GetInsuranceOrStandardDunningMessage(BillingStatement billingStatement)
         {
-            DunningType type = DunningType.NoMessage;
+            DunningType type = DunningType.Unknown;
 
             // Buckets are tested oldest first, so the most overdue balance wins. For example, 10
             // in 0-30 and 5 over 90 gives an over-90 message. If every bucket is zero or negative,
-            // the result is NoMessage.
+            // the result is Unknown.
             if (billingStatement.BalanceOver90Days > 0)
             {
-                type = HasInsurance(billingStatement) ? DunningType.InsuranceOver90 : DunningType.Over90;
+                type = HasInsurance(billingStatement) ? DunningType.Insurance_Over90 : DunningType.Standard_Over90;
             }
             else if (billingStatement.Balance61to90Days > 0)
             {
-                type = HasInsurance(billingStatement) ? DunningType.Insurance61to90 : DunningType.D61to90;
+                type = HasInsurance(billingStatement) ? DunningType.Insurance_60_90 : DunningType.Standard_60_90;
             }
             else if (billingStatement.Balance31to60Days > 0)
             {
-                type = HasInsurance(billingStatement) ? DunningType.Insurance31to60 : DunningType.D31to60;
+                type = HasInsurance(billingStatement) ? DunningType.Insurance_30_60 : DunningType.Standard_30_60;
             }
             else if (billingStatement.Balance0to30Days > 0)
             {
-                type = HasInsurance(billingStatement) ? DunningType.Insurance0to30 : DunningType.D0to30;
+                type = HasInsurance(billingStatement) ? DunningType.Insurance_0_30 : DunningType.Standard_0_30;
             }
             return type;
         }
@@ -93,7 +93,7 @@ namespace Pelnero.BillingStatements
 
         private DunningType GetPaymentAgreementDunningMessageType(IPaymentAgreementWithData foundPaymentAgreement)
         {
-            // Interval is cast to the enum. A value matching none of the cases returns NoMessage,
+            // Interval is cast to the enum. A value matching none of the cases returns Unknown,
             // and the caller then falls back to the aging message.
             switch ((EPaymentAgreementInterval)foundPaymentAgreement.Interval)
             {
@@ -103,16 +103,13 @@ namespace Pelnero.BillingStatements
                 case EPaymentAgreementInterval.Semimonthly:
                     return PaymentAgreementMissedOver2SemiMonthlyPayments(foundPaymentAgreement);
 
-                case EPaymentAgreementInterval.Biweekly:
+                case EPaymentAgreementInterval.BiWeekly:
                     return PaymentAgreementMissedOver2BiWeeklyPayments(foundPaymentAgreement);
 
-                // Weekly, daily and other intervals share the weekly message set.
                 case EPaymentAgreementInterval.Weekly:
-                case EPaymentAgreementInterval.Daily:
-                case EPaymentAgreementInterval.Other:
                     return PaymentAgreementMissedOver2WeeklyPayments(foundPaymentAgreement);
             }
-            return DunningType.NoMessage;
+            return DunningType.Unknown;
         }
 
         private static DunningType PaymentAgreementMissedOver2WeeklyPayments(IPaymentAgreementWithData foundPaymentAgreement)
@@ -122,16 +119,16 @@ namespace Pelnero.BillingStatements
             switch (foundPaymentAgreement.NumberofPaymentsMissed)
             {
                 case 0:
-                    return DunningType.PaymentDueW0;
+                    return DunningType.PaymentAgreementMissed0WeeklyPayments;
 
                 case 1:
-                    return DunningType.PaymentDueW1;
+                    return DunningType.PaymentAgreementMissed1WeeklyPayments;
 
                 case 2:
-                    return DunningType.PaymentDueW2;
+                    return DunningType.PaymentAgreementMissed2WeeklyPayments;
 
                 default:
-                    return DunningType.PaymentDueW3;
+                    return DunningType.PaymentAgreementMissedOver2WeeklyPayments;
             }
         }
 
@@ -140,16 +137,16 @@ namespace Pelnero.BillingStatements
             switch (foundPaymentAgreement.NumberofPaymentsMissed)
             {
                 case 0:
-                    return DunningType.PaymentDueB0;
+                    return DunningType.PaymentAgreementMissed0BiWeeklyPayments;
 
                 case 1:
-                    return DunningType.PaymentDueB1;
+                    return DunningType.PaymentAgreementMissed1BiWeeklyPayments;
 
                 case 2:
-                    return DunningType.PaymentDueB2;
+                    return DunningType.PaymentAgreementMissed2BiWeeklyPayments;
 
                 default:
-                    return DunningType.PaymentDueB3;
+                    return DunningType.PaymentAgreementMissedOver2BiWeeklyPayments;
             }
         }
 
@@ -158,16 +155,16 @@ namespace Pelnero.BillingStatements
             switch (foundPaymentAgreement.NumberofPaymentsMissed)
             {
                 case 0:
-                    return DunningType.PaymentDueSM0;
+                    return DunningType.PaymentAgreementMissed0SemiMonthlyPayments;
 
                 case 1:
-                    return DunningType.PaymentDueSM1;
+                    return DunningType.PaymentAgreementMissed1SemiMonthlyPayments;
 
                 case 2:
-                    return DunningType.PaymentDueSM2;
+                    return DunningType.PaymentAgreementMissed2SemiMonthlyPayments;
 
                 default:
-                    return DunningType.PaymentDueSM3;
+                    return DunningType.PaymentAgreementMissedOver2SemiMonthlyPayments;
             }
         }
 
@@ -176,16 +173,16 @@ namespace Pelnero.BillingStatements
             switch (foundPaymentAgreement.NumberofPaymentsMissed)
             {
                 case 0:
-                    return DunningType.PaymentDueM0;
+                    return DunningType.PaymentAgreementMissed0MonthlyPayments;
 
                 case 1:
-                    return DunningType.PaymentDueM1;
+                    return DunningType.PaymentAgreementMissed1MonthlyPayments;
 
                 case 2:
-                    return DunningType.PaymentDueM2;
+                    return DunningType.PaymentAgreementMissed2MonthlyPayments;
 
                 default:
-                    return DunningType.PaymentDueM3;
+                    return DunningType.PaymentAgreementMissedOver2MonthlyPayments;
             }
         }
 
@@ -195,13 +192,13 @@ namespace Pelnero.BillingStatements
             // entirely.
             if (billingStatement.LastPayDate <= DateTime.MinValue)
             {
-                return DunningType.NoMessage;
+                return DunningType.Unknown;
             }
 
             // Ranges are checked in increasing age and the first match wins. A pay date exactly 30
             // days back matches 0-30, not 31-60. Because the bounds are whole days from a date
             // with a time part, a date between day 30 and day 31 matches no range and gives
-            // NoMessage.
+            // Unknown.
             if (IsLastPayDateBetween(0, 30, billingStatement))
             {
                 return GetDunningType0To30(billingStatement);
@@ -222,7 +219,7 @@ namespace Pelnero.BillingStatements
                 return GetDunningTypeOver90(billingStatement);
             }
 
-            return DunningType.NoMessage;
+            return DunningType.Unknown;
         }
 
         private static bool IsLastPayDateOver90(BillingStatement billingStatement)
@@ -236,10 +233,10 @@ namespace Pelnero.BillingStatements
         {
             if (!IsLastPayment0_30(billingStatement))
             {
-                return DunningType.NoMessage;
+                return DunningType.Unknown;
             }
 
-            return DunningType.DL0to30;
+            return DunningType.LastPayment_0_30;
         }
 
         /// <summary>
@@ -251,60 +248,60 @@ namespace Pelnero.BillingStatements
         {
             if (IsLastPayment30_60(billingStatement))
             {
-                return DunningType.DL31to60;
+                return DunningType.LastPayment_30_60;
             }
 
             if (IsLastPayment0_30(billingStatement))
             {
-                return DunningType.DL0to30;
+                return DunningType.LastPayment_0_30;
             }
 
-            return DunningType.NoMessage;
+            return DunningType.Unknown;
         }
 
         private DunningType GetDunningType61To90(BillingStatement billingStatement)
         {
             if (IsLastPayment60_90(billingStatement))
             {
-                return DunningType.DL61to90;
+                return DunningType.LastPayment_60_90;
             }
 
             if (IsLastPayment30_60(billingStatement))
             {
-                return DunningType.DL31to60;
+                return DunningType.LastPayment_30_60;
             }
 
             if (IsLastPayment0_30(billingStatement))
             {
-                return DunningType.DL0to30;
+                return DunningType.LastPayment_0_30;
             }
 
-            return DunningType.NoMessage;
+            return DunningType.Unknown;
         }
 
         private DunningType GetDunningTypeOver90(BillingStatement billingStatement)
         {
             if (IsLastPaymentOver90(billingStatement))
             {
-                return DunningType.DLOver90;
+                return DunningType.LastPayment_Over90;
             }
 
             if (IsLastPayment60_90(billingStatement))
             {
-                return DunningType.DL61to90;
+                return DunningType.LastPayment_60_90;
             }
 
             if (IsLastPayment30_60(billingStatement))
             {
-                return DunningType.DL31to60;
+                return DunningType.LastPayment_30_60;
             }
 
             if (IsLastPayment0_30(billingStatement))
             {
-                return DunningType.DL0to30;
+                return DunningType.LastPayment_0_30;
             }
 
-            return DunningType.NoMessage;
+            return DunningType.Unknown;
         }
 
         /// <summary>
@@ -319,7 +316,7 @@ namespace Pelnero.BillingStatements
 
         private bool IsLastPaymentOver90(BillingStatement statement)
         {
-            return dunningMessageDao.DunningMessageExists(DunningType.DLOver90)
+            return dunningMessageDao.DunningMessageExists(DunningType.LastPayment_Over90)
                    && statement.BalanceOver90Days > 0;
         }
 
@@ -327,13 +324,13 @@ namespace Pelnero.BillingStatements
         {
             // A message for a given age also applies when only an older bucket holds balance. Each
             // check therefore includes every older bucket.
-            return dunningMessageDao.DunningMessageExists(DunningType.DL61to90)
+            return dunningMessageDao.DunningMessageExists(DunningType.LastPayment_60_90)
                    && (statement.Balance61to90Days > 0 || statement.BalanceOver90Days > 0);
         }
 
         private bool IsLastPayment30_60(BillingStatement statement)
         {
-            return dunningMessageDao.DunningMessageExists(DunningType.DL31to60)
+            return dunningMessageDao.DunningMessageExists(DunningType.LastPayment_30_60)
                    && (statement.Balance31to60Days > 0 || statement.Balance61to90Days > 0 ||
                        statement.BalanceOver90Days > 0);
         }
@@ -341,7 +338,7 @@ namespace Pelnero.BillingStatements
         private bool IsLastPayment0_30(BillingStatement statement)
         {
             // Needs any positive balance at all, not only a 0-30 balance.
-            return dunningMessageDao.DunningMessageExists(DunningType.DL0to30)
+            return dunningMessageDao.DunningMessageExists(DunningType.LastPayment_0_30)
                    && (statement.Balance0to30Days > 0 || statement.Balance31to60Days > 0 ||
                        statement.Balance61to90Days > 0 || statement.BalanceOver90Days > 0);
         }

@@ -133,12 +133,12 @@ namespace Pelnero.BillingStatements
                 // it later.
                 billingStatement.UpdateResponse = updateResponse;
 
-                if (updateResponse.Type == StatementUpdateResponse.Ready)
+                if (updateResponse.Type == StatementUpdateResponse.Success)
                 {
-                    // Only statements that report Ready are collected for submission.
+                    // Only statements that report Success are collected for submission.
                     billingStatementsAll.Add(billingStatement);
                 }
-                else if (updateResponse.Type == StatementUpdateResponse.Failed)
+                else if (updateResponse.Type == StatementUpdateResponse.Error)
                 {
                     allUpdated = false;
                 }
@@ -190,7 +190,7 @@ namespace Pelnero.BillingStatements
 
             // Failed statements become messages with an empty title. Every statement must already
             // hold an UpdateResponse, which BuildStatement sets, or this throws.
-            return billingStatements.Where(m => m.UpdateResponse.Type == StatementUpdateResponse.Failed).ToList().ConvertAll(x => new MessageDetails { Title = "", Message = x.UpdateResponse.ErrorMessage });
+            return billingStatements.Where(m => m.UpdateResponse.Type == StatementUpdateResponse.Error).ToList().ConvertAll(x => new MessageDetails { Title = "", Message = x.UpdateResponse.ErrorMessage });
         }
 
         protected void ShowStatementsNotFoundMessage()

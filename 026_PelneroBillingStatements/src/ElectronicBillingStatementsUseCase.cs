@@ -166,7 +166,7 @@ namespace Pelnero.BillingStatements
                 }
                 else
                 {
-                    reportStatusDao.Set(ReportStatus.LoadStatementsNoResults, billingStatementsRequest.ReportId, connection);
+                    reportStatusDao.Set(ReportStatus.NotSent, billingStatementsRequest.ReportId, connection);
                     ShowStatementsNotFoundMessage();
                 }
             }
@@ -179,7 +179,7 @@ namespace Pelnero.BillingStatements
         {
             foreach (var billingStatementsRequest in billingStatementsRequests)
             {
-                reportStatusDao.Set(ReportStatus.LoadStatementsNoResults, billingStatementsRequest.ReportId, connection);
+                reportStatusDao.Set(ReportStatus.NotSent, billingStatementsRequest.ReportId, connection);
             }
         }
 
@@ -193,51 +193,51 @@ namespace Pelnero.BillingStatements
 
                 switch (submitResponse.SubmissionResponseType)
                 {
-                    case SubmissionResponse.SubmissionSuccessful:
-                        reportStatusDao.Set(ReportStatus.SubmissionSuccessful, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.Success:
+                        reportStatusDao.Set(ReportStatus.Sent, billingStatementsRequest.ReportId, connection);
                         DisplaySuccessfullySentDialog(billingStatementsRequest.ReportDate);
                         break;
                     // This case shows the first message that came back, so the response must carry
                     // at least one.
-                    case SubmissionResponse.SubmissionSuccessfulNeo:
-                        reportStatusDao.Set(ReportStatus.SubmissionSuccessful, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.Warning:
+                        reportStatusDao.Set(ReportStatus.Sent, billingStatementsRequest.ReportId, connection);
                         messagePresenter.DisplayInfoMessage(submitResponse.MessageDetails[0]);
                         break;
                     // The service found nothing to send, so the report is recorded as having no
                     // results and no message is shown.
-                    case SubmissionResponse.NoStatementsOnBatch:
-                        reportStatusDao.Set(ReportStatus.LoadStatementsNoResults, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.Cancel:
+                        reportStatusDao.Set(ReportStatus.NotSent, billingStatementsRequest.ReportId, connection);
                         break;
-                    case SubmissionResponse.AccessTokenNotAvailable:
-                    case SubmissionResponse.AuthorizationFailedOrUnAuthorized:
-                        reportStatusDao.Set(ReportStatus.SubmissionError, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.AccountError:
+                    case SubmissionResponse.AuthenticationError:
+                        reportStatusDao.Set(ReportStatus.Failed, billingStatementsRequest.ReportId, connection);
                         DisplayAccountError();
                         break;
-                    case SubmissionResponse.BillingNetworkNotReachable:
-                        reportStatusDao.Set(ReportStatus.SubmissionError, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.ConnectionError:
+                        reportStatusDao.Set(ReportStatus.Failed, billingStatementsRequest.ReportId, connection);
                         DisplayConnectionError();
                         break;
-                    case SubmissionResponse.BadRequest:
-                        reportStatusDao.Set(ReportStatus.SubmissionError, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.InternalServerError:
+                        reportStatusDao.Set(ReportStatus.Failed, billingStatementsRequest.ReportId, connection);
                         DisplayInternalError();
                         break;
                     // A partial success still records the report as sent, then lists the
                     // statements the service rejected.
-                    case SubmissionResponse.SubmissionPartiallySuccessful:
-                        reportStatusDao.Set(ReportStatus.SubmissionSuccessful, billingStatementsRequest.ReportId, connection);
+                    case SubmissionResponse.StatementServiceError:
+                        reportStatusDao.Set(ReportStatus.Sent, billingStatementsRequest.ReportId, connection);
                         DisplayStatementServiceError(submitResponse);
                         break;
                     // Any response type not listed above is treated as an error and shows the
                     // messages that came back with it.
                     default:
-                        reportStatusDao.Set(ReportStatus.SubmissionError, billingStatementsRequest.ReportId, connection);
+                        reportStatusDao.Set(ReportStatus.Failed, billingStatementsRequest.ReportId, connection);
                         ShowErrors(submitResponse.MessageDetails);
                         break;
                 }
             }
             catch (QuickBillSettingsNotValidException)
             {
-                reportStatusDao.Set(ReportStatus.LoadStatementsNoResults, billingStatementsRequest.ReportId, connection);
+                reportStatusDao.Set(ReportStatus.NotSent, billingStatementsRequest.ReportId, connection);
                 paymentSettingsUseCase.ShowSettingsTab(QuickBillAccountSettingsTab);
             }
         }
@@ -295,7 +295,7 @@ namespace Pelnero.BillingStatements
 
                 // statements is still null here if loading threw before it was assigned, so
                 // BuildErrorList gets null in that case.
-                reportStatusDao.Set(ReportStatus.SubmissionError, billingStatementsRequest.ReportId, connection);
+                reportStatusDao.Set(ReportStatus.Failed, billingStatementsRequest.ReportId, connection);
                 ShowErrors(BuildErrorList(statements));
             }
             catch (AggregateException aggregateException)

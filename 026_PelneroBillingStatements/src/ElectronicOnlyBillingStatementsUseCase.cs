@@ -144,25 +144,25 @@ namespace Pelnero.BillingStatements
                     case SubmissionResponse.Success:
                         DisplaySuccessfullySentDialog(billingStatementsRequest.ReportDate);
                         break;
-                    case SubmissionResponse.BlankSubmission:
+                    case SubmissionResponse.Cancel:
                         // Assumes a blank submission carries at least one message detail.
                         messagePresenter.DisplayInfoMessage(submissionServiceResponse.MessageDetails[0]);
                         break;
-                    case SubmissionResponse.UserIdOrPasswordInvalid:
+                    case SubmissionResponse.AuthenticationError:
                     case SubmissionResponse.AccountError:
                         DisplayAccountError();
                         break;
                     case SubmissionResponse.ConnectionError:
                         DisplayConnectionError();
                         break;
-                    case SubmissionResponse.InternalError:
+                    case SubmissionResponse.InternalServerError:
                         DisplayInternalError();
                         break;
                     case SubmissionResponse.StatementServiceError:
                         DisplayStatementServiceError(submissionServiceResponse);
                         break;
-                    case SubmissionResponse.FilePathNotFound:
-                        // FilePathNotFound deliberately shows nothing here.
+                    case SubmissionResponse.Unknown:
+                        // Unknown deliberately shows nothing here.
                         break;
                         default:
                             ShowErrors(submissionServiceResponse.MessageDetails);

@@ -90,7 +90,7 @@ namespace Pelnero.BillingStatements
         {
             string colorScheme = getStatementColorController.Execute(request.UserId);
 
-            var statementType = StatementType.EStatementDelivery;
+            var statementType = StatementType.EStatement;
             if (billingStatement.SendByMail)
             {
                 statementType = request.StatementType;

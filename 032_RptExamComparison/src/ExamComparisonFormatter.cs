@@ -150,13 +150,13 @@ namespace RptExamComparison
             // Business regions not listed below keep the "USA" default.
             switch (RallatoSysCache.Practice.BusinessRegion)
             {
-                case EBusinessRuleRegion.BUSINESS_RULE_REGION_INTERNATIONAL:
+                case EBusinessRuleRegion.Australia:
                     sRegionalSettings = "Australia";
                     break;
-                case EBusinessRuleRegion.BUSINESS_RULE_REGION_CANADA:
+                case EBusinessRuleRegion.Canada:
                     sRegionalSettings = "Canada";
                     break;
-                case EBusinessRuleRegion.BUSINESS_RULE_REGION_US:
+                case EBusinessRuleRegion.USA:
                     sRegionalSettings = "USA";
                     break;
                 default:

@@ -4,6 +4,9 @@ namespace Rallato.AdminCore.Interface {
   /// </summary>
   public enum PelneroFolderType {
     DatabasePath = 0,
-    CommonPath = 1
+    CommonPath = 1,
+    // The names the Server Administration Utility (086) reads them under.
+    Data = DatabasePath,
+    Common = CommonPath
   }
 }

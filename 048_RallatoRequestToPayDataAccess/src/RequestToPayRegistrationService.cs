@@ -33,7 +33,7 @@ namespace Rallato.RequestToPay.DataAccess
                 return WorldpaySettingsResult.Failed;
             }
             
-            return WorldpaySettingsResult.Ok;
+            return WorldpaySettingsResult.Success;
         }
         /// <summary>
         /// The dataId argument is not used; unregistering writes the same single record that
@@ -49,7 +49,7 @@ namespace Rallato.RequestToPay.DataAccess
                 return WorldpaySettingsResult.Failed;
             }
 
-            return WorldpaySettingsResult.Ok;
+            return WorldpaySettingsResult.Success;
         }
     }
 }

@@ -130,14 +130,14 @@ namespace Rallato.RequestToPay.DataAccess
                 string providerId = GetProviderId(patientId);
                 _journalDao.SaveRequestToPay(patientId, providerId, paymentAmount, phoneNumber, connection);
 
-                return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Sucess, null);
+                return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Success, null);
             }
 
             LogErrorMessage(result);
 
             // A non-200 reply points the user at the firewall, listing both service addresses that
             // must be reachable.
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, 
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, 
                         CreateCheckConnectionsErrorMessage(new[] 
                         { 
                             _dataServicesDao.DsoPayAddress, 
@@ -155,7 +155,7 @@ namespace Rallato.RequestToPay.DataAccess
                 Message = "Request timed out or was canceled by the user",
                 ActionStep = "Please check your network and/or internet connection and try again."
             };
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private SendRequestToPayResponseWithErrorMessage ReturnInvalidOperationError(InvalidOperationException ex)
@@ -170,7 +170,7 @@ namespace Rallato.RequestToPay.DataAccess
                 Message = "Request was already sent.",
                 ActionStep = "" // It's explaining that it did happen so there is no need for this
             };
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private SendRequestToPayResponseWithErrorMessage ReturnArgumentNullError(ArgumentNullException ex)
@@ -184,7 +184,7 @@ namespace Rallato.RequestToPay.DataAccess
                 ActionStep = "Please try again. If you continue to receive this message after taking the above steps, " +
                              "contact Pelnero Support at 1-800-555-0100"
             };
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private SendRequestToPayResponseWithErrorMessage ReturnDefaultError(string logEntry)
@@ -192,7 +192,7 @@ namespace Rallato.RequestToPay.DataAccess
             _log.Error(logEntry);
 
             var message = CreateDefaultErrorMessage();
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private MessageDetails CreateDefaultErrorMessage()
@@ -228,7 +228,7 @@ namespace Rallato.RequestToPay.DataAccess
                 Message = "No phone number provided.",
                 ActionStep = "Please select or enter a phone number and then proceed with sending payment request."
             };
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private SendRequestToPayResponseWithErrorMessage ReturnInvalidAccountError()
@@ -242,7 +242,7 @@ namespace Rallato.RequestToPay.DataAccess
                              "Electronic Billing Setup. If you continue to receive this message after taking the above steps, contact " +
                              "Pelnero Support at 1-800-555-0100."
             };
-            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Error, message);
+            return new SendRequestToPayResponseWithErrorMessage(SendRequestToPayResponse.Failed, message);
         }
 
         private RequestToPayRequest CreateRequest(int patientId,

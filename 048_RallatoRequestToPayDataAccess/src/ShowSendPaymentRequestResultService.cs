@@ -30,7 +30,7 @@ namespace Rallato.RequestToPay.DataAccess
         {
             // Only the success value opens the confirmation; errorDetails is ignored in that case
             // and is expected to be set in every other case.
-            if (response == SendRequestToPayResponse.Sucess)
+            if (response == SendRequestToPayResponse.Success)
             {
                 _paymentRequestSentConfirmationWindow.View(vm);
             }

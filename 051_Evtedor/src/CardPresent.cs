@@ -20,6 +20,9 @@ namespace Evtedor {
     /// <summary>
     /// This short form always marks the request as a pospad one by setting is_pospad to "true".
     /// </summary>
+    public CardPresent(string spdh) : this(spdh, null) {
+    }
+
     public CardPresent(string spdh, string card_type) : base(xmlTags) {
       transactionParams.Add("spdh", spdh);
       transactionParams.Add("card_type", card_type);

@@ -98,7 +98,11 @@ namespace Evtedor {
             throw new Exception("Bad host parameter");
           }
 
-          string url = Protocols[host] + "://" + host + ":" + Ports[host] + "/" + Webapps[host] + "/servlet/MpgRequest";
+          // The setting MonerisGatewayAddress (app setting, or the environment) points the known
+          // gateway hosts at another address, e.g. a stand-in on this machine.
+          string gateway = System.Configuration.ConfigurationManager.AppSettings["MonerisGatewayAddress"]
+            ?? Environment.GetEnvironmentVariable("MonerisGatewayAddress");
+          string url = (gateway ?? Protocols[host] + "://" + host + ":" + Ports[host]) + "/" + Webapps[host] + "/servlet/MpgRequest";
 	
           HttpWebRequest http_request = null;
 

@@ -671,8 +671,9 @@ namespace WebSyncReminder
                 AppDomainSetup setup = new AppDomainSetup();
                 setup.ApplicationBase = GetPelneroDirectory();
                 setup.PrivateBinPath = GetPelneroDirectory();
-                // The new domain inherits the current domain's trust.
-                setup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust;
+                // The new domain inherits the current domain's trust. Mono has no ApplicationTrust (it
+                // throws NotImplementedException), so there the new domain keeps the default trust.
+                try { setup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust; } catch (NotImplementedException) { }
 
                 domain = AppDomain.CreateDomain(System.IO.Path.GetFileNameWithoutExtension(assemblyFileName), null, setup);
 

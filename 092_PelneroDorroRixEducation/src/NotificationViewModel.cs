@@ -31,7 +31,7 @@ namespace Pelnero.DorroRix.Education
 			{
 				if (currentPageIndex == value) return;
 				currentPageIndex = value;
-				NotifyPropertyChanged();
+				NotifyPropertyChanged(nameof(CurrentPageIndex));
 				NotifyPropertyChanged(nameof(CurrentPageIndicatorImage));
 				NotifyPropertyChanged(nameof(CurrentPageImage));
 				NotifyPropertyChanged(nameof(NextButtonText));

@@ -8,5 +8,6 @@ namespace Rallato.crPrint
 			Chart=0,
 			Office=1,
 			DocumentCenter=2,
+			CurrentConfigured=3,
 		}
 }

@@ -151,7 +151,7 @@ namespace DocumentCenter
 
             // Outside the US region, medical-insurance filing and claim-attachment settings are
             // hidden, and the dental carrier view is captioned plainly as insurance.
-            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.US)
+            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.USA)
             {
                 // Tools are looked up by key string, so these keys must match the toolbar keys
                 // exactly.

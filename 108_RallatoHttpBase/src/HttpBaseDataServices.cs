@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using System.Web;
 using Rallato.PORep.Misc;
 using Newtonsoft.Json;
+// The esUserInfo login types are kept in EServicesUserType (018).
+using EsUserInfoTypeEnum = Rallato.PORep.Misc.EServicesUserType;
 
 namespace Rallato.HttpBase;
 
@@ -70,6 +72,13 @@ public abstract class HttpBaseDataServices : HttpBase
         return response.Content.ReadAsStringAsync().Result;
     }
 
+    /// <summary>
+    /// App setting DataServicesHost points the token requests elsewhere (e.g. at this machine). Read once,
+    /// before any encoding: under Mono, the first URL-encoding of a non-ASCII character switches a process
+    /// without an entry assembly (a test host) to System.Web's configuration, which lacks the setting.
+    /// </summary>
+    private static readonly string DataServicesHost = System.Configuration.ConfigurationManager.AppSettings["DataServicesHost"];
+
     private string BuildTokenUrl(string command, DataServicesSettings dataServicesSettings)
     {
         // When an API key is stored, it is appended to the password after a fixed character. An
@@ -80,6 +89,9 @@ public abstract class HttpBaseDataServices : HttpBase
         // query string.
         var paramString = "grant_type=password&username=" + HttpUtility.UrlEncode(dataServicesSettings.UserName)
                                                           + "&password=" + HttpUtility.UrlEncode(dataServicesSettings.Password + apiKey);
+
+        if (!string.IsNullOrEmpty(DataServicesHost))
+            return DataServicesHost.TrimEnd('/') + command + "?" + paramString;
 
         // The stored test flag alone chooses between the test and live token hosts.
         if (IsTestMode())

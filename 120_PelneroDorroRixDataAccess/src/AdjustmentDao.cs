@@ -9,6 +9,7 @@ using Brivino.Pos.Core.ReceiptDetail;
 using Brivino.Pos.Entities;
 
 using System.Collections.Generic;
+using IAdjustmentType = Brivino.Pos.Entities.IAdjustmentType;
 
 namespace Pelnero.DorroRix.DataAccess
 {
@@ -27,7 +28,7 @@ namespace Pelnero.DorroRix.DataAccess
                 ProviderId = adjustment.ProviderId,
                 IsDorroRix = adjustment.IsDorroRix,
                 Date = adjustment.Date == System.DateTime.MinValue ? System.DateTime.Now : adjustment.Date,
-                AdjustmentClass = EAdjustmentClass.PatientPaymentAdjustment,
+                AdjustmentClass = EAdjustmentClass.StandardAdj,
                 NoteText = adjustment.NoteText,
             };
             if (!record.Insert(connection))

@@ -139,8 +139,8 @@ namespace Pelnero.DorroRix.DataAccess
                 return 0;
             }
             // Reads PaymentRecordId, not ReceiptId, from the data id.
-            return (int) CreateConnection().ExecuteSQLScalarQuery(GET_RECEIPT_LINK_COUNT_SQL,
-                                                                    new[] {new SPParamTuple("id", rallatoDataId.PaymentRecordId)});
+            return Convert.ToInt32(CreateConnection().ExecuteSQLScalarQuery(GET_RECEIPT_LINK_COUNT_SQL,
+                                                                    new[] {new SPParamTuple("id", rallatoDataId.PaymentRecordId)}));
         }
 
         protected virtual Connection CreateConnection()

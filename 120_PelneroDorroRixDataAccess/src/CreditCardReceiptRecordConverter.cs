@@ -22,9 +22,9 @@ namespace Pelnero.DorroRix.DataAccess
             {
                 TransactionDateTime = record.CreatedDateTime,
                 Amount = record.Amount,
-                TransactionType = record.TransactionType,
-                CardType = record.CreditCardType,
-                TransactionStatus = record.Status,
+                TransactionType = (CreditCardTransactionType)record.TransactionType,
+                CardType = (CreditCardType)record.CreditCardType,
+                TransactionStatus = (CreditCardReceiptTransactionStatus)record.Status,
                 OrderId = record.OrderId,
                 TransactionNumber = record.TransactionNumber,
                 DataId = new DorroRixDataId
@@ -34,7 +34,7 @@ namespace Pelnero.DorroRix.DataAccess
                 },
                 LastFour = record.LastFour,
                 SignatureDataId = GetDataId(record),
-                PosProvider = ConvertPosProvider(record.PosProvider),
+                PosProvider = ConvertPosProvider((PosProvider)record.PosProvider),
                 Source = GetSourceFieldTypeFromCreditCardReceiptRecord(record)
             };
 
@@ -50,9 +50,9 @@ namespace Pelnero.DorroRix.DataAccess
 
         private static SourceFieldType GetSourceFieldTypeFromCreditCardReceiptRecord(CreditCardReceiptRecord record)
         {
-            SourceFieldType sourceFieldType = SourceFieldType.Unknown;
+            SourceFieldType sourceFieldType = SourceFieldType.Undefined;
 
-            // Source values that are not defined in SourceFieldType become Unknown instead of an
+            // Source values that are not defined in SourceFieldType become Undefined instead of an
             // undefined enum value.
             if (Enum.IsDefined(typeof(SourceFieldType), record.Source))
             {
@@ -78,9 +78,9 @@ namespace Pelnero.DorroRix.DataAccess
 
         private static PosProvider ConvertPosProvider(PosProvider recordPosProvider)
         {
-            if (recordPosProvider == PosProvider.unknown)
+            if (recordPosProvider == PosProvider.Unassigned)
             {
-                return PosProvider.moneris;
+                return PosProvider.Moneris;
             }
 
             return recordPosProvider;
@@ -155,16 +155,16 @@ namespace Pelnero.DorroRix.DataAccess
             {
                 CreatedDateTime = receipt.TransactionDateTime,
                 Amount = receipt.Amount,
-                TransactionType = receipt.TransactionType,
-                CreditCardType = receipt.CardType,
-                Status = receipt.TransactionStatus,
+                TransactionType = (Rallato.Common.CreditCard.CreditCardTransactionType)receipt.TransactionType,
+                CreditCardType = (Rallato.Common.CreditCard.CreditCardType)receipt.CardType,
+                Status = (Rallato.Common.CreditCard.CreditCardReceiptTransactionStatus)receipt.TransactionStatus,
                 OrderId = receipt.OrderId,
                 TransactionNumber = receipt.TransactionNumber,
-                DataId = receipt.GetValue(ReceiptTypes.TransactionSessionId).ToString(),
+                DataId = receipt.GetValue(ReceiptTypes.TransactionId).ToString(),
                 LastFour = receipt.LastFour,
                 ReceiptJson = receiptJson,
                 SignaureId = GetSignatureId(receipt),
-                PosProvider = receipt.PosProvider,
+                PosProvider = (Rallato.Common.CreditCard.PosProvider)receipt.PosProvider,
                 Source = (short)receipt.Source
             };
         }

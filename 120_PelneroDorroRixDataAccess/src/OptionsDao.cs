@@ -23,12 +23,12 @@ namespace Pelnero.DorroRix.DataAccess
         {
             get
             {
-                int value = optionsProviderService.GetOptionValue(OptionKey.DorroRixActivated, 0);
+                int value = optionsProviderService.GetOptionValue(OptionKey.IsActivated, 0);
                 return value == 1;
             }
             set
             {
-                optionsProviderService.SetOptionValue(OptionKey.DorroRixActivated, value ? 1 : 0);
+                optionsProviderService.SetOptionValue(OptionKey.IsActivated, value ? 1 : 0);
             }
         }
 
@@ -46,7 +46,7 @@ namespace Pelnero.DorroRix.DataAccess
 
         public string DatabaseGuid
         {
-            get { return optionsProviderService.GetOptionValue(OptionKey.DatabaseGuid, string.Empty); }
+            get { return optionsProviderService.GetOptionValue(OptionKey.DatabaseGUID, string.Empty); }
         }
         /// <summary>
         /// Same 1/0 encoding as IsDorroRixActivated.
@@ -55,12 +55,12 @@ namespace Pelnero.DorroRix.DataAccess
         {
             get
             {
-                int value = optionsProviderService.GetOptionValue(OptionKey.DorroRixActivatedInSiebel, 0);
+                int value = optionsProviderService.GetOptionValue(OptionKey.IsDorroRixActivatedInSiebel, 0);
                 return value == 1;
             }
             set
             {
-                optionsProviderService.SetOptionValue(OptionKey.DorroRixActivatedInSiebel, value ? 1 : 0);
+                optionsProviderService.SetOptionValue(OptionKey.IsDorroRixActivatedInSiebel, value ? 1 : 0);
             }
         }
     }

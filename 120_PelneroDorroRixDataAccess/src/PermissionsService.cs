@@ -17,25 +17,20 @@ namespace Pelnero.DorroRix.DataAccess
         {
             switch (permission)
             {
-                case EPermission.AllPermissions:
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.AllPermissions);
+                case EPermission.Settings:
+                    return Password.CheckRights(Rallato.Common.Security.EPermission.PracticePaySetup);
 
-                case EPermission.CanAccess:
-                    // CanAccess is checked against the Digital Highway access right, not against a
-                    // right of its own.
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.CanAccessDigitalHighway);
+                case EPermission.DeletePayment:
+                    return Password.CheckRights(Rallato.Common.Security.EPermission.GuarPmtsDelete);
 
-                case EPermission.AccessesDigitalHighway:
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.AccessesDigitalHighway);
+                case EPermission.AddPayment:
+                    return Password.CheckRights(Rallato.Common.Security.EPermission.GuarPmtsAdd);
 
-                case EPermission.Creator:
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.DigitalHighwayCreator);
+                case EPermission.EditPayment:
+                    return Password.CheckRights(Rallato.Common.Security.EPermission.GuarPmtsEdit);
 
-                case EPermission.SecuredActions:
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.PosSecuredActions);
-
-                case EPermission.CanSetupPOS:
-                    return Password.CheckRights(Rallato.Common.Security.EPermission.CanSetupPOS);
+                case EPermission.AddAdjustment:
+                    return Password.CheckRights(Rallato.Common.Security.EPermission.AdjustmentsAdd);
 
                 default:
                     return false;

@@ -3,6 +3,7 @@ using Brivino.Logging;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Entities;
 using BRIVINO.eServices.DigitalHighway.Settings;
+using BRIVINO.eServices.DigitalHighway;
 using BRIVINO.eServices.DigitalHighway.Utilities;
 
 namespace Pelnero.DorroRix.DataAccess
@@ -59,7 +60,7 @@ namespace Pelnero.DorroRix.DataAccess
             string fileLocation = powerpayLeSettingsLocator.GetPowerPayLeSettingsLocation();
             if (File.Exists(fileLocation))
             {
-                PowerPayLiteSettings powerPayLiteSettings = new PowerPayLiteSettings(fileLocation, StorageType.File);
+                PowerPayLiteSettings powerPayLiteSettings = new PowerPayLiteSettings(fileLocation, StorageType.Standard);
                 return powerPayLiteSettings.Load();
             }
 

@@ -10,7 +10,7 @@ namespace Pelnero.DorroRix.DataAccess
     public class SaveRefundCreditCardReceiptService : CreditCardReceiptService, ISaveRefundCreditCardReceiptService
     {
         public SaveRefundCreditCardReceiptService(CreditCardReceiptDao creditCardReceiptDao, AdjustmentDao adjustmentDao, IPaymentAgreementPaymentDao paymentAgreementPaymentDao)
-            : base(creditCardReceiptDao, adjustmentDao, CreditCardReceiptTransactionStatus.Returned, paymentAgreementPaymentDao)
+            : base(creditCardReceiptDao, adjustmentDao, CreditCardReceiptTransactionStatus.Refunded, paymentAgreementPaymentDao)
         {
         }
     }

@@ -155,8 +155,8 @@ namespace Pelnero.DorroRix.DataAccess
         private static ESignatureDataType GetSignatureDataType(ESignReturnObjectType returnType) =>
             returnType switch
             {
-                ESignReturnObjectType.HSILinkStream => ESignatureDataType.HsiLinkStream,
-                ESignReturnObjectType.SignatureImage => ESignatureDataType.SignatureImage,
+                ESignReturnObjectType.HSILinkStream => ESignatureDataType.InkStrokes,
+                ESignReturnObjectType.SignatureImage => ESignatureDataType.Bitmap,
                 _ => ESignatureDataType.Unknown
             };
 

@@ -195,15 +195,17 @@ namespace SidexisLink
         {
             try
             {
-                // The server's output goes to its own pipe, not to this console's, so the caller
-                // reading the proxy's output is not held open by the server, and the proxy can
-                // exit while the server keeps running.
+                // The server's standard streams are pipes of its own, not this console's, so a
+                // caller reading the proxy's output or error is not held open by the server, and
+                // the proxy can exit while the server keeps running.
                 Process.Start(new ProcessStartInfo(path)
                 {
                     Arguments = arguments,
                     CreateNoWindow = true,
                     UseShellExecute = false,
+                    RedirectStandardInput = true,
                     RedirectStandardOutput = true,
+                    RedirectStandardError = true,
                     WindowStyle = ProcessWindowStyle.Hidden
                 });;
 

@@ -39,9 +39,9 @@ namespace Rallato.ThemeEngine
         {
             byte stationId = LegacyFuncs.GetStationID(EStationIDType.oneUseStationID);
             lastUsedTheme.StationId = stationId;
-            // A Modified type is kept; any other type is stored as LastUsed, so each key and
-            // station has at most one such record.
-            if (lastUsedTheme.ThemeType != EThemeType.Modified)
+            // A modified type (Modified, or the theme manager's ModifiedCurrent) is kept; any other
+            // type is stored as LastUsed, so each key and station has at most one such record.
+            if (lastUsedTheme.ThemeType != EThemeType.Modified && lastUsedTheme.ThemeType != EThemeType.ModifiedCurrent)
             {
                 lastUsedTheme.ThemeType = EThemeType.LastUsed;
             }

@@ -60,7 +60,7 @@ namespace setup
             }
 
             KeyValidationStatus validationStatus = commandBroker.ConnectToDigitalHighway(commandBrokerConfiguration, DigitalHighwayConstants.DIGITAL_HIGHWAY_DEVELOPER_LICENSE_KEY);
-            if (validationStatus == KeyValidationStatus.Successful)
+            if (validationStatus == KeyValidationStatus.Valid)
             {
                 PracticeTypeModificationParameters practiceTypeModificationParameters = GetPracticeTypeModificationParameters();
                 if (practiceTypeModificationParameters != null)

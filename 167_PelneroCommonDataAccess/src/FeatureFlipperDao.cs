@@ -18,14 +18,14 @@ namespace Pelnero.Common.DataAccess
 		public PosProvider GetPosProvider()
 		{
 			// The provider is fixed; no setting is consulted.
-			return PosProvider.GlobalPayments;
+			return PosProvider.Worldpay;
 		}
 
 		public bool IsDorroRixFeatureAvailable()
 		{
 			// Only the US business-rule region gets the pay feature; every other region reports
 			// false.
-			return BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US;
+			return BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA;
 		}
 
 		public bool IsDorroRixVoidFeatureAvailable()

@@ -1,6 +1,5 @@
 using Pelnero.Common.Entities;
 using Brivino.Logging;
-using INIFileParser;
 using System;
 
 namespace Pelnero.Common.DataAccess

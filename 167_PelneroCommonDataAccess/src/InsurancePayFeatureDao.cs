@@ -10,14 +10,14 @@ namespace Pelnero.Common.DataAccess
 	/// </summary>
 	public class InsurancePayFeatureDao : IPayFeatureDao
 	{
-		public string PayFeatureName => OptionSection.PayIns.ToString();
+		public string PayFeatureName => OptionSection.InsurancePay.ToString();
 		readonly ILog log = Logging.MakeLogger( typeof( InsurancePayFeatureDao ) );
 
 		public bool IsPayFeatureAvailable()
 		{
 			try
 			{
-				string value = new DBOptionsProviderService().GetOptionValue(OptionSection.PayIns, OptionKey.AllowCreditCardForEstimatingInsurance, "0");
+				string value = new DBOptionsProviderService().GetOptionValue(OptionSection.InsurancePay, OptionKey.AllowCreditCardForEstimatingInsurance, "0");
 				// Only the exact string "1" counts as enabled.
 				return string.Compare("1", value) == 0;
 			}
@@ -35,7 +35,7 @@ namespace Pelnero.Common.DataAccess
 			{
 				var service = new DBOptionsProviderService();
 				string value = setEnabled ? "1" : "0";
-				service.SetOptionValue(OptionSection.PayIns, OptionKey.AllowCreditCardForEstimatingInsurance, value);
+				service.SetOptionValue(OptionSection.InsurancePay, OptionKey.AllowCreditCardForEstimatingInsurance, value);
 			}
 			catch ( Exception ex )
 			{

@@ -464,5 +464,10 @@ namespace CareCreditAPI
         /// Directly opens the new account screen.
         /// </summary>
         Apply = 4,
+        // The names the CareCredit library (007) uses for the same pages.
+        CareCreditSite = Home,
+        Transaction = Purchase,
+        Return = Refund,
+        Enrollment = Apply,
     }
 }

@@ -8,10 +8,10 @@ namespace Rallato.Persist
         /// <summary>
         /// Defaults to a column of the mapped table itself rather than one from a foreign join.
         /// </summary>
-        public ConstantColumnParameterAttribute(string constantColumnName, object constantColumnValue)
+        public ConstantColumnParameterAttribute(string parameterName, object value)
         {
-            ConstantColumnName = constantColumnName;
-            ConstantColumnValue = constantColumnValue;
+            ConstantColumnName = parameterName;
+            ConstantColumnValue = value;
             ConstantFromForiegnJoin = false;
         }
 

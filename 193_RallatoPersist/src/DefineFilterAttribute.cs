@@ -8,22 +8,22 @@ namespace Rallato.Persist
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class DefineFilterAttribute : Attribute
     {
-        public DefineFilterAttribute(string procedure, string filter, string[] parameterNames)
+        public DefineFilterAttribute(string procedure, string whereClause, params string[] parameterList)
         {
             Name = procedure;
-            Filter = filter;
-            ParameterNames = parameterNames;
+            Filter = whereClause;
+            ParameterNames = parameterList;
         }
 
         /// <summary>
         /// Wraps one parameter name in a one-element array, so an empty-string name still makes a
         /// count of one.
         /// </summary>
-        public DefineFilterAttribute(string procedure, string filter, string parameterName)
+        public DefineFilterAttribute(string procedure, string whereClause, string parameterList)
         {
             Name = procedure;
-            Filter = filter;
-            ParameterNames = new[] {parameterName};
+            Filter = whereClause;
+            ParameterNames = new[] {parameterList};
         }
 
 

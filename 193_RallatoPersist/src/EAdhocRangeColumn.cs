@@ -10,6 +10,13 @@ namespace Rallato.Persist
         FirstName = 2,
         MiddleName = 3,
         LastName = 4,
-        NameLFM = 5
+        NameLFM = 5,
+        // The names the record classes use for the same ranges.
+        FIRST = FirstName,
+        SECOND = MiddleName,
+        THIRD = NameLFM,
+        MiddleInitial = MiddleName,
+        Begin = CompleteName,
+        RangeStart = CompleteName
     }
 }

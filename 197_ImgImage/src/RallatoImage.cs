@@ -68,6 +68,12 @@ namespace Img.Image
 			keRallato2Image_RequestActivePatientUpdate		= 0x07,
 		}
 		//---------------------------------------------------------------
+		// Dialogs that IMAGE_LaunchAttachmentSelectDlg opens.
+		public enum IMG_DlgType
+		{
+			IMAGE_MULTISEL_DLG
+		}
+		//---------------------------------------------------------------
 
 		//Our data.
 		private bool m_Initialized;
@@ -408,7 +414,16 @@ namespace Img.Image
 			REFERENCE	= 8,
 			XRAYIMAGE   = 9,
 			TEMPLATE_SUBLIST = 10,
-			UNASSIGNED  = 11
+			UNASSIGNED  = 11,
+			// The names that the image pane (232) uses.
+			ImageRegularAll = ALL,
+			ImageRegularIntraoral = ACUCAMPC,
+			ImageRegularCosmetic = COSMETIC,
+			ImageRegularRadiograph = XRAY,
+			ImageRegularMovie = MOVIES,
+			ImageRegularPhotoID = PHOTO_ID,
+			ImageRegularDocument = OTHER,
+			ImageUniversalNone = UNASSIGNED
 		}
 		//---------------------------------------------------------------
 		[StructLayout(LayoutKind.Sequential, Pack = 4)]
@@ -467,7 +482,16 @@ namespace Img.Image
 			VIDCONF = 5,
 			MOVIES = 6,
 			SLIDE = 7,							
-			NO_CHANGE = 8
+			NO_CHANGE = 8,
+			// The names that the image pane (232) uses, on its toolbar and by voice.
+			ModuleAdvancedIntraoral = ADVANCED, AdvancedIntraoral = ADVANCED,
+			ModuleEasyIntraoral = EZIO, EasyIntraoral = EZIO,
+			ModuleCosmeticImaging = COSMETIC, CosmeticImaging = COSMETIC,
+			ModuleDigitalXray = XRAY, DigitalXray = XRAY,
+			ModulePatientEducation = PED, HealthyPerio = PED,
+			ModuleVideoConferencing = VIDCONF, VideoConferencing = VIDCONF,
+			ModuleMoviesTV = MOVIES, MoviesTV = MOVIES,
+			ModuleSlideShow = SLIDE, ImageCatalog = SLIDE
 		}
 		//---------------------------------------------------------------
 
@@ -487,7 +511,11 @@ namespace Img.Image
 		{
 			SmallThumbnail = 1,
 			MediumThumbnail = 2,
-			LargeThumbnail = 3
+			LargeThumbnail = 3,
+			// The names that the image pane (232) uses, on its toolbar and by voice.
+			ImageThumbSmall = SmallThumbnail, Small = SmallThumbnail,
+			ImageThumbMed = MediumThumbnail, Medium = MediumThumbnail,
+			ImageThumbLarge = LargeThumbnail, Large = LargeThumbnail
 		}
 
 		public enum ImageToothStatusType

@@ -206,7 +206,7 @@ namespace Rallato.Persist
     /// <param name="filterName">The MEX filter name</param>
     /// <param name="filterParams">One or more filter parameters set in an object array</param>
     /// <returns>A collection of objects populated with all the records in the filter. If none fulfill the filter return an empty list.</returns>
-    public static EntityCollection<T> LoadByFilter(string filterName, object[] filterParams)
+    public static EntityCollection<T> LoadByFilter(string filterName, params object[] filterParams)
     {
       Manager staticManager = new Manager();
       Connection workingConnection = staticManager.CreateConnection();
@@ -215,7 +215,7 @@ namespace Rallato.Persist
       return reValue;
     }
 
-    public static EntityCollection<T> LoadByFilter(IConnection con, string filterName, object[] filterParams)
+    public static EntityCollection<T> LoadByFilter(IConnection con, string filterName, params object[] filterParams)
     {
       IConnection workingConnection = con != null ? con : Manager.GetNewConnection();
       EntityCollection<T> reValue = new EntityCollection<T>(workingConnection.GetEntities<T>(filterName, filterParams));

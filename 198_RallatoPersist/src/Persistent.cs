@@ -30,7 +30,7 @@ namespace Rallato.Persist
       return this.Load<T>(new object[] { key }, con);
     }
 
-    public virtual bool Load<T>(System.Object[] keyValues) where T : PersistData, new()
+    public virtual bool Load<T>(params System.Object[] keyValues) where T : PersistData, new()
     {
       return this.Load<T>(keyValues, null);
     }
@@ -59,6 +59,20 @@ namespace Rallato.Persist
         Console.WriteLine(String.Format("[E]Error loading record {0}  key[0] = {1}  : {2}", GetType(), keyValues[0], loadEx.Message));
       }
       return success;
+    }
+
+    /// <summary>
+    /// Loads this record by its own type: the form that records without a type argument call.
+    /// </summary>
+    public bool Load(System.Object key, IConnection con = null)
+    {
+      return Load(new object[] { key }, con);
+    }
+
+    public bool Load(System.Object[] keyValues, IConnection con = null)
+    {
+      var load = Array.Find(typeof(Persistent).GetMethods(), m => m.Name == nameof(Load) && m.IsGenericMethodDefinition && m.GetParameters().Length == 2 && m.GetParameters()[0].ParameterType == typeof(System.Object[]));
+      return (bool)load.MakeGenericMethod(GetType()).Invoke(this, new object[] { keyValues, con });
     }
     #endregion
 
@@ -155,6 +169,11 @@ namespace Rallato.Persist
         // "this as T" is null when this object is not a T.
         return internalDao.Delete<T>(this as T);
       }
+    }
+
+    public bool Delete()
+    {
+      return Delete(null);
     }
 
     public virtual bool Delete(IConnection con)

@@ -17,7 +17,7 @@ using Rallato.Common.Shared;
 using Rallato.Shared.Legacy;
 
 using Img.Image;
-using Img.Image.RallatoImage;
+using static Img.Image.RallatoImage;
 
 using Pelnero.Common.Helpers;
 

@@ -46,8 +46,8 @@ namespace Pelnero.Common.Helpers
             // A new service is created on every click.
             var pendoTrackingEventService = trackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.FrontEnd);
             TrackingEvent trackingEvent = pendoTrackingEventService.GetEventBuilder()
-              .SetEventName(PendoTrackingEventEnum.UserInteractedWithUI.GetDescription())
-              .AddProperty(PendoTrackingEventPropertyEnum.ToolStripDescription.GetDescription(), tooltip)
+              .SetEventName(PendoTrackingEventEnum.ToolBarItem_ItemClicked_Executed.GetDescription())
+              .AddProperty(PendoTrackingEventPropertyEnum.ToolBarItem_ToolTip.GetDescription(), tooltip)
               .Build();
 
             pendoTrackingEventService.Publish(trackingEvent);

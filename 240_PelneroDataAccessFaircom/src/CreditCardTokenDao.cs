@@ -20,7 +20,7 @@ namespace Pelnero.DataAccess.Faircom
                 GuarId = response.GuarId,
                 LastFour = response.LastFour,
                 ExpirationDate = response.ExpirationDate,
-                CreditCardType = response.CardType,
+                CreditCardType = (Rallato.Common.CreditCard.CreditCardType)response.CardType,
                 ConsentId = response.ConsentId
             };
 
@@ -89,7 +89,7 @@ namespace Pelnero.DataAccess.Faircom
             return creditCardTokenRecords.Select(creditCardTokenRecord => new CreditCardTokenData
             {
                 CreateDate = creditCardTokenRecord.CreateDate,
-                CardType = creditCardTokenRecord.CreditCardType,
+                CardType = (CreditCardType)creditCardTokenRecord.CreditCardType,
                 LastFour = creditCardTokenRecord.LastFour,
                 ExpirationDate = creditCardTokenRecord.ExpirationDate,
                 CreditCardTokenId = creditCardTokenRecord.CreditCardTokenId,

@@ -11,7 +11,9 @@ namespace Rallato.SettingsEngine
         Layout = 2,
         ReservedLayout = 3,
         SharedResource = 4,
-        LayoutIncludeToolBarChanges = 5
+        LayoutIncludeToolBarChanges = 5,
+        // A user's own settings file: kept per user, as the startup files are.
+        User = Startup
 
     }
 }

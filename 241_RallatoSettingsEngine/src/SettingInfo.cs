@@ -9,7 +9,9 @@ namespace Rallato.SettingsEngine
 {
     public class SettingInfo
     {
-        private const string CUST_DIRECTORY_EXT = @"CUST\";
+        // Spelled as the themes (034) spell the same folder, which on a case-sensitive file system
+        // would otherwise be two folders.
+        private const string CUST_DIRECTORY_EXT = @"Cust\";
         internal const string RESERVED_EXTENSION = "Reserved";
         private const string STARTUP_EXTENSION = "Startup";
         internal const string LAYOUT_EXTENSION = "Layout";

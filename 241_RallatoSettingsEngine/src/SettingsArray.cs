@@ -362,7 +362,7 @@ namespace Rallato.SettingsEngine
             if (window == null || (!saveSizeAndLocation && !saveFormState))
                 return;
 
-            WpfFormSettingsNode info = new WpfFormSettingsNode(window, saveSizeAndLocation, saveFormState);
+            WpfFormSettingsNode info = WpfFormSettingsNode.FromWindow(window, saveSizeAndLocation, saveFormState);
             AddItem(info);
         }
 

@@ -21,7 +21,7 @@ namespace Rallato.SettingsEngine
 	{
 		private static readonly ILog log = Logging.MakeLogger("ThirdPartyControlIntegrator");
 		public static I3rdPartyPluggable PlugMe { get; set; } = null;
-		public static EPelneroModule Module { get; set; } = EPelneroModule.Undefined;
+		public static EPelneroModule Module { get; set; } = EPelneroModule.InvalidModule;
 		private static List<I3rdPartyPluginInfo> pluginList = null;
 
 		public static void ApplyComponents(I3rdPartyPluggable guy, EPelneroModule dtxmodule)

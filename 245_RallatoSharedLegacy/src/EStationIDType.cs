@@ -10,6 +10,10 @@ namespace Rallato.Shared.Legacy
 		/// </summary>
 		StationIDForProgram = 0,
 		StationIDForAppointmentBook = 1,
-		StationIDForAppointmentList = 2
-	}
+		StationIDForAppointmentList = 2,
+		oneUseStationID = 3,
+
+        // The names that ClaimsApi (266) uses.
+        StationID = StationIDForProgram
+    }
 }

@@ -85,7 +85,7 @@ namespace BRIVINO.Common
                 // Reads single bytes as characters, so text beyond single-byte characters does not
                 // come back correctly; the last null is dropped.
                 for (int i = 0; i < (bytesReturned - 1); ++i)
-                    sb.Append((char)Marshal.ReadByte(new IntPtr((uint)pReturnedString + (uint)i)));
+                    sb.Append((char)Marshal.ReadByte(pReturnedString, i));
             }
             finally
             {

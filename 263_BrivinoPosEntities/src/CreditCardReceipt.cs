@@ -58,6 +58,22 @@ namespace Brivino.Pos.Entities
         Credit = Refund,
         PreAuth = PreAuthorization,
         PreAuthorizationCapture,
+
+        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use; an independent refund is a
+        // refund not tied to an earlier purchase, voided through the gateway.
+        IndependentRefund,
+        PurchaseCompletion = Payment,
+        PreAuthComplete = PreAuthorizationCapture,
+        VoidSale = Void,
+        Correction = Void,
+        VaultPurchase = SavedCardPayment,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        Sales = Payment,
+        SavedCard = SavedCardPayment,
+        Return = Refund,
+        Reversal = Void,
+        VoidPayment = Void,
     }
 
 
@@ -138,6 +154,12 @@ namespace Brivino.Pos.Entities
         /// Interac.
         /// </summary>
         Interac,
+
+        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use
+        Cirrus,
+        Mastercard = MasterCard,
+        Amex = AmericanExpress,
+        Debt = PinDebit,
     }
 
 

@@ -11,6 +11,10 @@ namespace Brivino.Pos.Entities
 
         Worldpay,
 
-        WorldpayCloud
+        WorldpayCloud,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        WorldPay = Worldpay,
+        TriPos = Worldpay,
     }
 }

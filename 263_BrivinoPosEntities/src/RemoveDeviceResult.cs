@@ -13,6 +13,11 @@ namespace Brivino.Pos.Entities
         /// <summary>
         /// Devices successfully removed from configuration.
         /// </summary>
-        Removed
+        Removed,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        Remove = Removed,
+        Success = Removed,
+        Skip = NotRemoved,
     }
 }

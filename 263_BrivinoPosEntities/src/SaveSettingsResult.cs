@@ -10,8 +10,16 @@ namespace Brivino.Pos.Entities
 
         // Names that the POS core (Brivino.Pos.Core) uses
         Failure = NotSaved,
-        Unknown,
+        Unknown = Saved + 1,
         ValidationFailure,
         NotAuthorized,
+
+        // Name that the Moneris core (Brivino.Pos.Moneris.Core) uses
+        ValidationFailed = ValidationFailure,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        Success = Saved,
+        Fail = NotSaved,
+        Canceled = NotAuthorized + 1,
     }
 }

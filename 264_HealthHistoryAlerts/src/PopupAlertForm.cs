@@ -39,8 +39,8 @@ namespace HealthHistoryAlerts
             HhAlertViewModel patientData = new HhAlertViewModel(_patientId);
             this.Text = patientData.DialogTitle;
 
-            int userId = Password.GetLoggedUserId();
-            bool userHasAccess = Password.DoesUserHaveRight(userId, EPermission.ChartingHealthHistoryAlert);
+            string userId = Password.GetLoggedUserId();
+            bool userHasAccess = Password.DoesUserHaveRight(userId, EPermission.HealthHistoryOpen);
 
             // Without the right the alert query never runs, so the list stays empty behind the
             // notice text box.

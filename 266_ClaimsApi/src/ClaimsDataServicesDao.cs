@@ -17,6 +17,7 @@ using ClaimsApi.Business;
 using ClaimsApi.Dao;
 using System.Globalization;
 using ClaimsApi.Dao_Interfaces;
+using ClaimsApi.Dto_Interfaces;
 using Pelnero.Common.Services.Url;
 
 namespace ClaimsApi
@@ -261,7 +262,7 @@ namespace ClaimsApi
                 // Service dates arrive as yyyyMMdd; if parsing fails the raw string is shown as
                 // is.
                 var utcTime = DateTime.ParseExact(date, "yyyyMMdd", new DateTimeFormatInfo());
-                return utcTime.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat());
+                return utcTime.ToString(RegionSpecificStringGetter.GetSmallDateFormat());
             }
             catch (Exception exception)
             {

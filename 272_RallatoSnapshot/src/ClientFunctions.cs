@@ -6,6 +6,7 @@ namespace Rallato.Snapshot
 {
     public delegate void SnapshotFileDoneEventHandler(object sender, string fileName);
     public delegate void SnapshotPercentUpdateEventHandler(object sender, int percent);
+    public delegate void SnapshotErrorEventHandler(object sender, string error);
 
     public class ClientFunctions
     {

@@ -21,7 +21,12 @@ namespace Pelnero.Common.Entities
         PaymentMade = 12,
         NotSent = 101,
         Sent = 102,
-        PaymentPosted = 103
+        PaymentPosted = 103,
+        // Progress steps of a submission that 167's StatementStatusDao never stores
+        PostIdMappingCreated = 104,
+        SubmissionFileCreated = 105,
+        RebuildingZipFile = 106,
+        RetryWithoutPelnero = 107
     }
 
     /// <summary>

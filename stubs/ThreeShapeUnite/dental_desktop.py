@@ -2,7 +2,7 @@
 # Stand-in for 3Shape Unite's Dental Desktop web service (075): https on this machine, port 5484, /DentalDesktop/WebService/.
 # Patients and cases are folders under $THREESHAPE_DATA (default <temp>/THREESHAPE_DATA): <patient id>/<case id>/<images>.
 # Requests need Basic credentials; each command's status is kept by its RequestId.
-import base64, datetime, html, os, socket, ssl, subprocess, sys, tempfile, uuid
+import base64, datetime, html, os, socket, ssl, sys, tempfile, uuid
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
 from urllib.parse import urlparse, parse_qs
 
@@ -81,10 +81,10 @@ class Handler(BaseHTTPRequestHandler):
         self.wfile.write(data)
 
 if __name__ == "__main__":
-    cert = os.path.join(tempfile.gettempdir(), "threeshape-standin.pem")
+    # The key and certificate that trust-certificate.sh (beside this script) made and had this machine trust.
+    cert = os.environ.get("THREESHAPE_CERT", "/etc/ssl/threeshape-standin/standin.pem")
     if not os.path.exists(cert):
-        subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "3650", "-subj", "/CN=localhost",
-                        "-keyout", cert, "-out", cert], check=True, capture_output=True)
+        sys.exit("no certificate at %s: run trust-certificate.sh first" % cert)
     server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1]) if len(sys.argv) > 1 else 5484), Handler)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(cert)

@@ -17,6 +17,9 @@ namespace TriPosStandIn
         private readonly HttpListener listener = new HttpListener();
         private readonly Dictionary<int, JObject> lanes = new Dictionary<int, JObject>();
         private readonly Dictionary<string, XElement> accounts = new Dictionary<string, XElement>();
+        private readonly Dictionary<int, byte[]> signatures = new Dictionary<int, byte[]>();
+        private readonly Dictionary<int, string[]> cards = new Dictionary<int, string[]>();
+        private readonly Dictionary<string, string[]> cardOfTransaction = new Dictionary<string, string[]>();
         private int nextId = 1000;
 
         /// <summary>Payments (sales, refunds, returns, voids, reversals) are declined unless this is set.</summary>
@@ -31,6 +34,18 @@ namespace TriPosStandIn
         }
 
         public void Dispose() => listener.Close();
+
+        /// <summary>Gives a lane a signature pad holding these strokes (Point format: X,Y little-endian words, -1,-1 lifts the pen).</summary>
+        public void SetSignature(int laneId, byte[] points)
+        {
+            lock (lanes) signatures[laneId] = points;
+        }
+
+        /// <summary>Puts a card on a lane: its later payments are read from it (number, expiry month and two-digit year).</summary>
+        public void PresentCard(int laneId, string cardNumber, int expirationMonth, int expirationYear)
+        {
+            lock (lanes) cards[laneId] = new[] { cardNumber, expirationMonth.ToString(), expirationYear.ToString("D2") };
+        }
 
         private void Serve()
         {
@@ -78,14 +93,19 @@ namespace TriPosStandIn
                 case "POST api/v1/authorization":
                     return Payment(path[2], body);
                 case "POST api/v1/configuration/lanes/serial":
-                    return new JObject { ["laneId"] = AddLane(body) };
+                    if (string.IsNullOrWhiteSpace((string)Get(body, "driver")))
+                        return Error("The driver field is required");
+                    var created = lanes[AddLane(body)];
+                    return new JObject(created.Properties()) { ["laneCreated"] = true };
+                case "GET api/v1/configuration/lanes":
+                    return new JObject { ["serialLanes"] = new JArray(lanes.Values.Where(v => v["serial"] != null)) };
                 case "POST cloudapi/v1/lanes":
                     if (string.IsNullOrWhiteSpace((string)Get(body, "activationCode"))) return Error("The terminal's activation code is required");
                     return Lane(lanes[AddLane(body)]);
                 case "GET cloudapi/v1/lanes":
                     return new JArray(lanes.Values.Select(Lane));
                 case "GET api/v1/signature":
-                    return new JObject();
+                    return new JObject { ["links"] = new JArray(signatures.Keys.Where(lanes.ContainsKey).Select(k => new JObject { ["href"] = $"/api/v1/signature/{k}", ["method"] = "GET", ["rel"] = "signature" })) };
             }
             if (lane == null)
                 return route.StartsWith("DELETE") ? new JObject { ["message"] = $"Lane {id} does not exist" } : Error($"Lane {id} does not exist");
@@ -94,21 +114,25 @@ namespace TriPosStandIn
                 case "PUT api/v1/configuration/lanes/serial/{id}":
                     foreach (var p in body.Properties()) lane[p.Name.ToLowerInvariant()] = p.Value;
                     lane["laneid"] = id;
-                    return new JObject { ["laneId"] = id, ["laneUpdated"] = true };
+                    return new JObject(lane.Properties()) { ["laneUpdated"] = true };
                 case "DELETE api/v1/configuration/lanes/serial/{id}":
                 case "DELETE cloudapi/v1/lanes/{id}":
                     lanes.Remove(id);
-                    return new JObject();
+                    return new JObject { ["laneDeleted"] = true };
                 case "GET cloudapi/v1/lanes/{id}":
                     return Lane(lane);
                 case "POST cloudapi/v1/lanes/{id}/activationCode":
                     return new JObject { ["activationCode"] = (++nextId % 1000000).ToString("D6") };
                 case "PUT cloudapi/v1/lanes/{id}/profiles/idle":
+                    lane["idlemessage"] = Get(body, "idleMessage");
+                    return new JObject();
                 case "POST api/v1/idle":
                     return new JObject();
                 case "GET api/v1/signature/{id}":
-                    // No pen on this terminal: the signature is reported as not supported.
-                    return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureRequiredNotSupportedByPinPad" } };
+                    // Without a pad (SetSignature) the signature is reported as not supported.
+                    if (!signatures.TryGetValue(id, out var points))
+                        return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureRequiredNotSupportedByPinPad" } };
+                    return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureCaptured", ["signatureFormat"] = "Point", ["signatureData"] = points } };
             }
             return Error("No such triPOS call: " + route);
         }
@@ -120,11 +144,14 @@ namespace TriPosStandIn
             decimal.TryParse((string)Get(body, "TransactionAmount"), NumberStyles.Number, CultureInfo.InvariantCulture, out var amount);
             if (amount <= 0) return Error("TransactionAmount must be greater than zero");
             string id = (++nextId).ToString();
+            cards.TryGetValue(laneId, out var card);
+            if (card != null) cardOfTransaction[id] = card;
             return new JObject
             {
+                ["accountNumber"] = card == null ? null : new string('*', card[0].Length - 4) + card[0].Substring(card[0].Length - 4),
                 ["transactionId"] = id,
                 ["isApproved"] = Approve,
-                ["statusCode"] = Approve ? "Approved" : "Declined",
+                ["statusCode"] = Approve ? "Success" : "Failed",
                 ["approvalNumber"] = Approve ? "A" + id : null,
                 ["totalAmount"] = amount,
                 ["approvedAmount"] = Approve ? amount : 0m,
@@ -155,13 +182,15 @@ namespace TriPosStandIn
         {
             ["laneId"] = lane["laneid"],
             ["description"] = lane["description"],
-            ["connectionStatus"] = "Connected"
+            ["modelNumber"] = lane["modelnumber"] ?? "Cloud terminal",
+            ["connectionStatus"] = new JObject { ["status"] = "Connected" },
+            ["profile"] = new JObject { ["idleMessage"] = lane["idlemessage"] }
         };
 
         private static JToken Get(JObject body, string name) => body.GetValue(name, StringComparison.OrdinalIgnoreCase);
 
         private static JObject Error(string message) =>
-            new JObject { ["errors"] = new JArray(new JObject { ["userMessage"] = message, ["developerMessage"] = message }) };
+            new JObject { ["message"] = message, ["errors"] = new JArray(new JObject { ["userMessage"] = message, ["developerMessage"] = message }) };
 
         // ---- Element Express XML ----
 
@@ -211,6 +240,9 @@ namespace TriPosStandIn
                         new XElement(ns + "PaymentAccountReferenceNumber", V("PaymentAccountReferenceNumber")),
                         new XElement(ns + "BillingName", V("BillingName")),
                         new XElement(ns + "BillingZipcode", V("BillingZipcode")));
+                    if (cardOfTransaction.TryGetValue(V("TransactionID"), out var card))
+                        accounts[paymentAccountId].Add(new XElement(ns + "TruncatedCardNumber", card[0].Substring(card[0].Length - 4)),
+                            new XElement(ns + "ExpirationMonth", card[1]), new XElement(ns + "ExpirationYear", card[2]));
                     message = "PaymentAccount created";
                     extra.Add(new XElement(ns + "PaymentAccount", accounts[paymentAccountId].Elements().Take(2)));
                     break;

@@ -1,4 +1,5 @@
-// Stand-in for the VistaDB client: ADO.NET classes that hand each call on to a SQLite file (Mono.Data.Sqlite).
+// Stand-in for the VistaDB client: ADO.NET classes that hand each call on to a SQLite file (Mono.Data.Sqlite), the T-SQL
+// forms that its callers send turned into SQLite's (string + as ||, CONVERT to a dd/mm/yyyy date).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +23,7 @@ namespace VistaDB.Provider
     public class VistaDBConnection : DbConnection
     {
         private string _connectionString;
+        private string _file = "";
         internal readonly SqliteConnection Inner = new SqliteConnection();
 
         public VistaDBConnection() { }
@@ -37,7 +39,8 @@ namespace VistaDB.Provider
             {
                 _connectionString = value;
                 var match = Regex.Match(value ?? "", @"Data Source\s*=\s*'?([^';]*)'?", RegexOptions.IgnoreCase);
-                Inner.ConnectionString = match.Success ? "Data Source=" + match.Groups[1].Value : "";
+                _file = match.Success ? match.Groups[1].Value : "";
+                Inner.ConnectionString = match.Success ? "Data Source=" + _file : "";
             }
         }
 
@@ -50,8 +53,8 @@ namespace VistaDB.Provider
 
         public override void Open()
         {
-            if (!System.IO.File.Exists(Inner.DataSource))
-                throw new VistaDBException("Database file not found: " + Inner.DataSource, null);
+            if (!System.IO.File.Exists(_file))
+                throw new VistaDBException("Database file not found: " + _file, null);
             Wrap(Inner.Open);
         }
 
@@ -97,7 +100,7 @@ namespace VistaDB.Provider
             Connection = connection;
         }
 
-        public override string CommandText { get => Inner.CommandText; set => Inner.CommandText = value; }
+        public override string CommandText { get => Inner.CommandText; set => Inner.CommandText = value == null ? null : Dialect(value); }
         public override int CommandTimeout { get => Inner.CommandTimeout; set => Inner.CommandTimeout = value; }
         public override CommandType CommandType { get => Inner.CommandType; set => Inner.CommandType = value; }
         public override UpdateRowSource UpdatedRowSource { get => Inner.UpdatedRowSource; set => Inner.UpdatedRowSource = value; }
@@ -117,6 +120,21 @@ namespace VistaDB.Provider
         public override int ExecuteNonQuery() => Run(Inner.ExecuteNonQuery);
         public override object ExecuteScalar() => Run(Inner.ExecuteScalar);
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Run(() => Inner.ExecuteReader(behavior));
+
+        /// <summary>
+        /// Outside the quoted literals: a + next to a literal joins strings (@name + '%'), and CONVERT(varchar(n), x, 103) is x as dd/mm/yyyy.
+        /// </summary>
+        private static string Dialect(string sql)
+        {
+            string[] parts = Regex.Split(sql, "('(?:[^']|'')*')");
+            for (int i = 0; i < parts.Length; i += 2)
+            {
+                if (i > 0) parts[i] = Regex.Replace(parts[i], @"^\s*\+", " ||");
+                if (i + 1 < parts.Length) parts[i] = Regex.Replace(parts[i], @"\+\s*$", "|| ");
+                parts[i] = Regex.Replace(parts[i], @"CONVERT\s*\(\s*n?varchar\s*\(\s*\d+\s*\)\s*,\s*([^,()]+?)\s*,\s*103\s*\)", "strftime('%d/%m/%Y', $1)", RegexOptions.IgnoreCase);
+            }
+            return string.Concat(parts);
+        }
 
         private T Run<T>(Func<T> call)
         {

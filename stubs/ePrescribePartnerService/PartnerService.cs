@@ -1,4 +1,5 @@
 // Stand-in for the ePrescribe partner (SavePatient, GetPatient, GetPatientFromDateTime) and registration (AddSite, UpdSite, AddUser, UpdUser, UserNameExists) SOAP services: answers from what it is sent and keeps sites, users and patients in memory.
+// The prescriptions, allergies and problems written on the web side come from a records file that the run names (records.xml beside this file shows its form).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,17 +21,22 @@ namespace ePrescribePartnerService
         readonly Dictionary<string, XElement> sites = new Dictionary<string, XElement>();
         readonly Dictionary<string, XElement> users = new Dictionary<string, XElement>();
         readonly List<XElement> patients = new List<XElement>();
+        readonly XElement records;
 
         public static void Main(string[] args)
         {
-            var service = new PartnerService(args.Length > 0 ? args[0] : "http://127.0.0.1:8731/");
+            var service = new PartnerService(args.Length > 0 ? args[0] : "http://127.0.0.1:8731/", args.Length > 1 ? args[1] : null);
             Console.WriteLine("ePrescribe partner service stand-in listening; Enter stops it.");
             Console.ReadLine();
             service.Stop();
         }
 
-        public PartnerService(string prefix)
+        public PartnerService(string prefix, string recordsFile = null)
         {
+            records = recordsFile == null ? new XElement("records") : XElement.Load(recordsFile);
+            // Each record keeps one CCR object id, so that a later download updates the same local row.
+            foreach (XElement record in records.Elements("patient").Elements().Where(e => e.Attribute("id") == null))
+                record.SetAttributeValue("id", Guid.NewGuid());
             listener.Prefixes.Add(prefix);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
@@ -75,8 +81,8 @@ namespace ePrescribePartnerService
             switch (operation)
             {
                 case "SavePatient": return PartnerReply(operation, SavePatient(request.Element(Ps + "patient")));
-                case "GetPatient":
-                case "GetPatientFromDateTime": return PartnerReply(operation, GetPatient(request.Element(Ps + "patientID")));
+                case "GetPatient": return PartnerReply(operation, GetPatient(request.Element(Ps + "patientID"), null));
+                case "GetPatientFromDateTime": return PartnerReply(operation, GetPatient(request.Element(Ps + "patientID"), ((DateTime)request.Element(Ps + "fromDateTimeUTC")).ToUniversalTime()));
                 case "UserNameExists":
                     string name = (string)request.Element(Rs + "userName");
                     return Reply(Rs, operation, users.Values.Any(u => (string)u.Element("user-name") == name) ? "true" : "false");
@@ -168,31 +174,106 @@ namespace ePrescribePartnerService
             return Status("SUCCESS", known == null ? "Patient added" : "Patient updated", saved);
         }
 
-        XElement[] GetPatient(XElement id)
+        XElement[] GetPatient(XElement id, DateTime? since)
         {
             XElement known = Find((string)id.Element(Ps + "LicenseID"), (string)id.Element(Ps + "Type"), (string)id.Element(Ps + "Value"));
             if (known == null)
                 return Status("CRITICAL_ERROR", "No patient with this id and license.");
             var patient = new XElement(known);
-            patient.Add(new XElement(Ps + "CCR", Ccr(known).ToString()));
+            patient.Add(new XElement(Ps + "CCR", Ccr(known, since).ToString()));
             return Status("SUCCESS", "Patient found", patient);
         }
 
-        // The patient's record as a Continuity of Care Record: its demographics; no prescription has been written here.
-        static XElement Ccr(XElement patient)
+        static readonly XNamespace C = "urn:astm-org:CCR";
+
+        static XElement Coded(string name, string text, params string[] codes)
         {
-            XNamespace c = "urn:astm-org:CCR";
-            return new XElement(c + "ContinuityOfCareRecord",
-                new XElement(c + "CCRDocumentObjectID", Guid.NewGuid()),
-                new XElement(c + "Version", "V1.0"),
-                new XElement(c + "DateTime", new XElement(c + "ExactDateTime", DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"))),
-                new XElement(c + "Patient", new XElement(c + "ActorID", (string)patient.Element(Ps + "PatientGUID"))),
-                new XElement(c + "Body"),
-                new XElement(c + "Actors", new XElement(c + "Actor",
-                    new XElement(c + "ActorObjectID", (string)patient.Element(Ps + "PatientGUID")),
-                    new XElement(c + "Person", new XElement(c + "Name", new XElement(c + "CurrentName",
-                        new XElement(c + "Given", (string)patient.Element(Ps + "FirstName")),
-                        new XElement(c + "Family", (string)patient.Element(Ps + "LastName"))))))));
+            var element = new XElement(C + name, new XElement(C + "Text", text));
+            for (int i = 0; i + 1 < codes.Length; i += 2)
+                if (codes[i] != null)
+                    element.Add(new XElement(C + "Code", new XElement(C + "Value", codes[i]), new XElement(C + "CodingSystem", codes[i + 1])));
+            return element;
+        }
+
+        static XElement Date(string type, string value)
+        {
+            return new XElement(C + "DateTime", Coded("Type", type), new XElement(C + "ExactDateTime", value));
+        }
+
+        static XElement Source(string actorId, string role)
+        {
+            return new XElement(C + "Source", new XElement(C + "Actor", new XElement(C + "ActorID", actorId), Coded("ActorRole", role)));
+        }
+
+        // The ePrescribe user that a record names by user name, as a CCR person actor id ("Person.<user guid>").
+        string Person(XElement record, string attribute)
+        {
+            XElement user = users.Values.FirstOrDefault(u => (string)u.Element("user-name") == (string)record.Attribute(attribute));
+            return "Person." + (user == null ? Guid.Empty.ToString() : (string)user.Element("user-guid"));
+        }
+
+        // The patient's record as a Continuity of Care Record: its demographics, and the medications, allergies and
+        // problems that the records file holds under the patient's MRN, those dated from the asked time on only.
+        XElement Ccr(XElement patient, DateTime? since)
+        {
+            string patientId = (string)patient.Element(Ps + "PatientGUID");
+            XElement record = records.Elements("patient").FirstOrDefault(p => (string)p.Attribute("mrn") == (string)patient.Element(Ps + "MRN"));
+            Func<string, string, IEnumerable<XElement>> items = (name, date) => record == null ? Enumerable.Empty<XElement>()
+                : record.Elements(name).Where(e => since == null || DateTime.Parse((string)e.Attribute(date), null, System.Globalization.DateTimeStyles.AdjustToUniversal) >= since.Value);
+            var actors = new XElement(C + "Actors", new XElement(C + "Actor",
+                new XElement(C + "ActorObjectID", patientId),
+                new XElement(C + "Person", new XElement(C + "Name", new XElement(C + "CurrentName",
+                    new XElement(C + "Given", (string)patient.Element(Ps + "FirstName")),
+                    new XElement(C + "Family", (string)patient.Element(Ps + "LastName")))))));
+            var medications = new XElement(C + "Medications");
+            foreach (XElement m in items("medication", "prescribed"))
+            {
+                string prescriber = Person(m, "prescriber");
+                medications.Add(new XElement(C + "Medication",
+                    new XElement(C + "CCRDataObjectID", (string)m.Attribute("id")),
+                    Date("Prescription Date", (string)m.Attribute("prescribed")),
+                    Coded("Status", (string)m.Attribute("status")),
+                    Source(prescriber, "Prescribed User"),
+                    new XElement(C + "Product",
+                        Coded("ProductName", (string)m.Attribute("name"), (string)m.Attribute("ndc"), "NDC", (string)m.Attribute("transmission"), "Transmission Method"),
+                        new XElement(C + "Strength", new XElement(C + "Value", (string)m.Attribute("strength")), new XElement(C + "Units", new XElement(C + "Unit", (string)m.Attribute("strengthUnit")))),
+                        Coded("Form", (string)m.Attribute("form"))),
+                    new XElement(C + "Quantity", new XElement(C + "Value", (string)m.Attribute("quantity")), new XElement(C + "Units", new XElement(C + "Unit", (string)m.Attribute("quantityUnit")))),
+                    new XElement(C + "Directions", new XElement(C + "Direction", Coded("Description", (string)m.Attribute("sig")), Coded("Route", (string)m.Attribute("route")),
+                        new XElement(C + "Duration", new XElement(C + "Value", (string)m.Attribute("days"))))),
+                    new XElement(C + "Refills", new XElement(C + "Refill", new XElement(C + "Number", (string)m.Attribute("refills"))))));
+                if (!actors.Elements().Any(a => (string)a.Element(C + "ActorObjectID") == prescriber))
+                    actors.Add(new XElement(C + "Actor", new XElement(C + "ActorObjectID", prescriber), new XElement(C + "Person"),
+                        new XElement(C + "IDs", Coded("Type", "User ID"), new XElement(C + "ID", prescriber.Substring("Person.".Length)))));
+                if (m.Attribute("pharmacy") != null)
+                    actors.Add(new XElement(C + "Actor", new XElement(C + "ActorObjectID", "Pharmacy." + (string)m.Attribute("id")),
+                        new XElement(C + "InformationSystem", new XElement(C + "Name", (string)m.Attribute("pharmacy")), new XElement(C + "Type", "Pharmacy"))));
+            }
+            var alerts = new XElement(C + "Alerts", items("allergy", "start").Select(a => new XElement(C + "Alert",
+                new XElement(C + "CCRDataObjectID", (string)a.Attribute("id")),
+                Date("Start Date", (string)a.Attribute("start")),
+                Coded("Type", (string)a.Attribute("type")),
+                Coded("Description", (string)a.Attribute("name")),
+                Coded("Status", (string)a.Attribute("status")),
+                Source(patientId, "Patient"), Source(Person(a, "user"), "Created User"), Source(Person(a, "user"), "Updated User"),
+                new XElement(C + "Agent", new XElement(C + "Products", new XElement(C + "Product",
+                    Coded("Type", (string)a.Attribute("class")),
+                    Coded("Description", (string)a.Attribute("class"), (string)a.Attribute("classId"), "Medispan PAR Class ID"),
+                    new XElement(C + "Product", Coded("ProductName", (string)a.Attribute("name"), (string)a.Attribute("rxnorm"), "RXNORM"))))),
+                new XElement(C + "Reaction", Coded("Description", (string)a.Attribute("reaction"))))));
+            var problems = new XElement(C + "Problems", items("problem", "onset").Select(p => new XElement(C + "Problem",
+                new XElement(C + "CCRDataObjectID", (string)p.Attribute("id")),
+                Date("Onset", (string)p.Attribute("onset")),
+                Coded("Type", "Diagnosis"),
+                Coded("Description", (string)p.Attribute("description"), (string)p.Attribute("icd10"), "ICD10-CM"),
+                Coded("Status", (string)p.Attribute("status")))));
+            return new XElement(C + "ContinuityOfCareRecord",
+                new XElement(C + "CCRDocumentObjectID", Guid.NewGuid()),
+                new XElement(C + "Version", "V1.0"),
+                new XElement(C + "DateTime", new XElement(C + "ExactDateTime", DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ssZ"))),
+                new XElement(C + "Patient", new XElement(C + "ActorID", patientId)),
+                new XElement(C + "Body", problems, alerts, medications),
+                actors);
         }
     }
 }

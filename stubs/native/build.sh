@@ -7,10 +7,11 @@ bin="$(cd "$here/../.." && pwd)/bin"
 mkdir -p "$bin"
 gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so" "$here"/*.c
 
-lib="$bin/librallato_native.so"
+# Named without a folder: Mono looks for a dllmap target beside the assembly first, so bin/ may be copied elsewhere.
+lib=librallato_native.so
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll Rallato32 RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll"
-user32="GetActiveWindow GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage
+dlls="Rallato32.dll Rallato32 RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll"
+user32="GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
  DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
 
 tag="<!-- stubs/native -->"

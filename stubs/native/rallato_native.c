@@ -1,9 +1,13 @@
 /* Stand-in for the product's native core DLLs (Rallato32, RallatoDb32, RallatoUtils_Dll, PatAlert,
-   Referral) and for the few user32 calls Mono lacks: plain neutral answers so the managed code runs on.
+   Referral) and for the few user32 calls Mono lacks: plain neutral answers so the managed code runs on;
+   the settings read answers from the suite's settings.
    Edition and serial checks are deliberately not provided. Mapped to the DLL names by dllmap (build.sh). */
+#include <ctype.h>
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
 
 /* Rights: passwords are not set up, so every right is granted, except the right numbers listed
    (comma separated) in the environment variable RALLATO_DENIED_RIGHTS. */
@@ -99,13 +103,58 @@ void *DdeCreateDataHandle(uint32_t inst, const uint8_t *src, uint32_t cb, uint32
     return data;
 }
 
-/* RALLATO_GetPrivateProfileString (Rallato32): the product's own settings groups are not kept here,
-   so the default comes back, as the native call answers for a value that is not set. */
+/* RALLATO_GetPrivateProfileString (Rallato32): the value of the suite's settings group (PELNERO:
+   Software\Pelnero Dental Systems, Inc.\Pelnero\<section>), where Rallato.Shared.Nondb's RegFuncs
+   keeps it: the user's hive, then the machine's. Under Mono these are its file registry, one
+   values.xml a key. A value that is not set gives the default. */
+static int registry_value(const char *root, const char *group, const char *section, const char *key, char *out, int size)
+{
+    char path[1024], name[256], *xml, *p, *q;
+    long len;
+    FILE *f;
+    int n = 0, found = 0;
+    snprintf(path, sizeof path, "%s/software/pelnero dental systems, inc./%s/%s/values.xml", root, group, section);
+    for (p = path + strlen(root); *p; p++) *p = (char)tolower((unsigned char)*p); /* Mono keeps key names in lower case */
+    if (!(f = fopen(path, "rb"))) return -1;
+    fseek(f, 0, SEEK_END); len = ftell(f); rewind(f);
+    xml = calloc(len + 1, 1);
+    if (xml && fread(xml, 1, len, f) != (size_t)len) len = 0;
+    fclose(f);
+    if (!xml) return -1;
+    xml[len] = 0;
+    for (p = xml; !found && (p = strstr(p, "<value ")); p++) {
+        char *a = strstr(p, "name=\""), *e = strchr(p, '>');
+        if (!a || !e || a > e || !(q = strchr(a + 6, '"')) || q - a - 6 >= (long)sizeof name) continue;
+        memcpy(name, a + 6, q - a - 6); name[q - a - 6] = 0;
+        if (strcasecmp(name, key)) continue;
+        found = 1;
+        if (e[-1] == '/') break;                                               /* <value .../> holds an empty value */
+        for (q = e + 1; *q && strncmp(q, "</value>", 8) && n < size - 1; q++) { /* unescape the XML text */
+            static const char *ent[][2] = {{"&lt;", "<"}, {"&gt;", ">"}, {"&amp;", "&"}, {"&quot;", "\""}, {"&apos;", "'"}};
+            char c = *q;
+            for (size_t i = 0; i < sizeof ent / sizeof ent[0]; i++)
+                if (!strncmp(q, ent[i][0], strlen(ent[i][0]))) { c = ent[i][1][0]; q += strlen(ent[i][0]) - 1; break; }
+            out[n++] = c;
+        }
+    }
+    free(xml);
+    if (found) out[n] = 0;
+    return found ? n : -1;
+}
+
 int RALLATO_GetPrivateProfileString(const char *section, const char *key, const char *def, char *out, int size, const char *group)
 {
+    char user[512], machine[512];
+    const char *home = getenv("HOME"), *store = getenv("MONO_REGISTRY_PATH");
     int n = def ? (int)strlen(def) : 0;
-    (void)section; (void)key; (void)group;
     if (size <= 0) return 0;
+    snprintf(user, sizeof user, "%s/.mono/registry/CurrentUser", home ? home : "");
+    snprintf(machine, sizeof machine, "%s/LocalMachine", store ? store : "/etc/mono/registry");
+    if (section && key && group) {
+        int got = registry_value(user, group, section, key, out, size);
+        if (got < 0) got = registry_value(machine, group, section, key, out, size);
+        if (got >= 0) return got;
+    }
     if (n > size - 1) n = size - 1;
     if (n) memcpy(out, def, n);
     out[n] = 0;

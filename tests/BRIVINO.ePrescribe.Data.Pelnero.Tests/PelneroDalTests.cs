@@ -1,3 +1,4 @@
+using System;
 using System.Data.Odbc;
 using BRIVINO.ePrescribe.Data.Common;
 using BRIVINO.ePrescribe.Data.Pelnero;
@@ -14,10 +15,10 @@ namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
             {
                 db.Open();
                 foreach (var sql in new[] {
-                    "DELETE FROM admin.erxscripts", "DELETE FROM admin.erxallscriptsbasetable", "DELETE FROM admin.patient WHERE patid = 4242",
+                    "DELETE FROM admin.erxallscriptsbasetable", "DELETE FROM admin.patient WHERE patid = 4242", "DELETE FROM admin.erxpatient WHERE patid = 4242",
+                    "DELETE FROM admin.erxmedicine WHERE patid = '4242'",
                     "DELETE FROM admin.rsc WHERE rscid = 'TDR'", "DELETE FROM admin.erxuser",
-                    "INSERT INTO admin.erxscripts (allscriptsid, allowedusers, islicenseactive) VALUES (77, 5, true)",
-                    "INSERT INTO admin.erxallscriptsbasetable (erxallscriptsid, allowedusers) VALUES (77, 5)",
+                    "INSERT INTO admin.erxallscriptsbasetable (erxallscriptsid, allowedusers, islicenseactive) VALUES (77, 5, true)",
                     "INSERT INTO admin.patient (patid, lastname, firstname, birthdate, gender) VALUES (4242, 'Doe', 'John', '1980-02-03', 1)",
                     "INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname) VALUES ('TDR', 1, 0, 'Smith', 'Anna')",
                     "INSERT INTO admin.erxuser (urscid, userguid, username, adminrights, typeid, enabled, primaryflag, confirmed) VALUES ('TDR', 'aaaaaaaa-bbbb-cccc-dddd-eeeeeeeeeeee', 'asmith', true, 1, true, true, true)" })
@@ -38,8 +39,39 @@ namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
             Assert.Equal(1, licence.InUseProviders);
             licence.AllowedProviders = 9;
             Assert.True(dal.LicenseData.Save(licence));
+            Assert.Equal(9, dal.LicenseData.Get().AllowedProviders);
             licence.AgreementUserId1 = "0";
             Assert.False(dal.LicenseData.Save(licence));
+            dal.Disconnect();
+        }
+
+        [Fact]
+        public void PatientMedicationAndUser_AreSavedWithTheirUploadTime()
+        {
+            var dal = Connected();
+            var patient = new Patient { LocalPatientId1 = "4242", PatientGuid = Guid.NewGuid() };
+            Assert.True(dal.PatientData.Save(patient));
+            patient.PatientGuid = Guid.NewGuid();
+            Assert.True(dal.PatientData.Save(patient));
+            Patient saved = dal.PatientData.Get("4242", null, null, null);
+            Assert.Equal(patient.PatientGuid, saved.PatientGuid);
+            Assert.True((DateTime.Now - saved.LastUpload).TotalMinutes < 1);
+
+            var medication = new Medication { ePrescribeId = Guid.NewGuid(), LocalPatientId1 = "4242", LocalProviderId1 = "TDR", MedicationName = "Amoxicillin",
+                PrescriptionDate = DateTime.Today, ExpirationDate = DateTime.Today.AddYears(1), Quantity = "20", DaysOfSupply = 10 };
+            Assert.True(dal.MedicationData.Save(medication));
+            medication.Quantity = "30";
+            Assert.True(dal.MedicationData.Save(medication));
+            using (var db = new OdbcConnection("DSN=c-treeACE ODBC Driver"))
+            {
+                db.Open();
+                Assert.Equal("30 true", new OdbcCommand("SELECT quantity || ' ' || (lastupload IS NOT NULL) FROM admin.erxmedicine WHERE patid = '4242'", db).ExecuteScalar());
+            }
+
+            User user = dal.UserData.Get("TDR", null);
+            user.AdminRights = false;
+            Assert.True(dal.UserData.Save(user));
+            Assert.False(dal.UserData.Get("TDR", null).AdminRights);
             dal.Disconnect();
         }
 

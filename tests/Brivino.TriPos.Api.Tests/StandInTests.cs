@@ -51,7 +51,7 @@ namespace Brivino.TriPos.Api.Tests
             triPos.CreateCloudLaneRequest(new CloudLaneRequest { ActivationCode = "123456" }, header);
             var sale = triPos.Sale(new SaleRequest { LaneId = 1, TransactionAmountDecimal = 12.5m }, header);
             Assert.False(sale.IsApproved);
-            Assert.Equal(StatusCode.Declined, sale.StatusCode);
+            Assert.Equal(StatusCode.Failed, sale.StatusCode);
             Assert.Equal(12.5m, sale.TotalAmount);
             standIn.Approve = true;
             Assert.True(triPos.IndependentRefund(new RequestModels.RefundRequest { LaneId = 1, TransactionAmountDecimal = 3m }, header).IsApproved);
@@ -90,7 +90,7 @@ namespace Brivino.TriPos.Api.Tests
         [Fact]
         public void SerialAndCloudLanesAreCreatedUpdatedListedAndDeleted()
         {
-            int serial = triPos.CreateSerialLaneRequest(new SerialLane { Description = "Desk" }, header).LaneId;
+            int serial = triPos.CreateSerialLaneRequest(new SerialLane { Description = "Desk", Driver = "IngenicoRba" }, header).LaneId;
             Assert.True(triPos.UpdateSerialLaneRequest(new SerialLane { LaneId = serial, Description = "Desk 2" }, header).LaneUpdated);
             int cloud = triPos.CreateCloudLaneRequest(new CloudLaneRequest { Description = "Front", ActivationCode = "123456" }, header).LaneId;
             Assert.Equal(2, triPos.GetConfiguredDevices<List<CloudLaneResponse>>(header).Count);

@@ -36,8 +36,42 @@ namespace Rallato.Persist.Tests
         }
     }
 
+    /// <summary>A record of the practice's provider view: read only.</summary>
+    [ViewMapping("v_provider")]
+    public class ProviderViewRecord : Persistent
+    {
+        string _id;
+
+        [KeyColumn, ColumnMapping("provider_id")]
+        public string Id { get { return _id; } set { SetValue(ref _id, value, true); } }
+    }
+
+    /// <summary>A patient row by its id.</summary>
+    [TableMapping("patient")]
+    public class PatientIdRecord : Persistent
+    {
+        int _id;
+
+        [KeyColumn, ColumnMapping("patid")]
+        public int Id { get { return _id; } set { SetValue(ref _id, value, true); } }
+    }
+
     public class PersistTests
     {
+        [Fact]
+        public void ViewRecordsAreNotWrittenAndPatientIdsAreUnique()
+        {
+            using (Connection con = Manager.GetNewConnection())
+            {
+                Assert.Throws<InvalidOperationException>(() => con.InsertEntity(new ProviderViewRecord { Id = "TVW" }));
+                Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.v_provider WHERE provider_id = 'TVW'")));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = 912001", null);
+            }
+            Assert.True(new PatientIdRecord { Id = 912001 }.Insert());
+            Assert.False(new PatientIdRecord { Id = 912001 }.Insert());
+            Assert.True(new PatientIdRecord { Id = 912001 }.Delete(null));
+        }
+
         [Fact]
         public void RecordIsInsertedLoadedUpdatedAndDeleted()
         {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Security.Cryptography;
 using System.Threading;
 using Automator.Connector;
@@ -12,8 +11,8 @@ using Automator.ThreeShapeConnector;
 using Automator.Utility;
 using Xunit;
 
-// Talks to the Dental Desktop stand-in (stubs/ThreeShapeUnite/dental_desktop.py) on this machine. Mono ignores
-// WebRequestHandler.ServerCertificateValidationCallback, so the process-wide callback accepts its self-signed certificate.
+// Talks to the Dental Desktop stand-in (stubs/ThreeShapeUnite/dental_desktop.py) on this machine, whose certificate the
+// machine trusts (stubs/ThreeShapeUnite/trust-certificate.sh, run by the setup).
 public class ConnectorTests : IDisposable
 {
 	static readonly string Ini = Path.Combine(IniSettingsUtility.UserAppDataPath, "3Shape Connector.ini");
@@ -30,12 +29,11 @@ public class ConnectorTests : IDisposable
 		var start = new ProcessStartInfo("python3", $"\"{script}\"") { UseShellExecute = false };
 		start.EnvironmentVariables["THREESHAPE_DATA"] = _data;
 		_server = Process.Start(start);
-		ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
 		ConnectorSettings.ServerHostname = "localhost";
 		ConnectorSettings.Username = IniSettingsUtility.ProtectString("dr", DataProtectionScope.LocalMachine);
 		ConnectorSettings.Password = IniSettingsUtility.ProtectString("pw", DataProtectionScope.LocalMachine);
 		_connector = new Connector();
-		// The stand-in makes its certificate on its first start: wait until it listens.
+		// Wait until the stand-in listens.
 		SpinWait.SpinUntil(() => { try { using (new System.Net.Sockets.TcpClient("127.0.0.1", 5484)) return true; } catch { Thread.Sleep(200); return false; } }, 30000);
 	}
 

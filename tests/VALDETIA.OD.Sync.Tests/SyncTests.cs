@@ -40,7 +40,7 @@ public class SyncTests
     {
         Sql("DELETE FROM labcase WHERE PatNum = 9011; DELETE FROM valdetia_labcase WHERE LabId = 9040; DELETE FROM valdetia_laboratory WHERE LabId = 9040;" +
             "INSERT IGNORE INTO patient (PatNum) VALUES (9011); INSERT IGNORE INTO laboratory (LaboratoryNum) VALUES (9005);" +
-            "INSERT IGNORE INTO valdetia_domain (Domain) VALUES ('127.0.0.1'); INSERT IGNORE INTO userod (UserName) VALUES ('Admin');" +
+            "INSERT IGNORE INTO valdetia_domain (Domain) VALUES ('127.0.0.1');" +
             "INSERT INTO valdetia_laboratory SELECT 9005, DomainNum, 9040 FROM valdetia_domain WHERE Domain = '127.0.0.1'");
         string data = Path.GetTempFileName();
         File.WriteAllText(data, "{\"providers\": {\"1\": {\"external_id\": \"NONE\"}}}");

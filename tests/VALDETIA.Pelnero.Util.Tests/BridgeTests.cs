@@ -49,6 +49,29 @@ public class BridgeTests
     }
 
     [Fact]
+    public void ChartNumberAppointmentAndCaseStatusGoThroughTopQueries()
+    {
+        const string clean = "DELETE FROM admin.v_patient WHERE patient_guid = 't12-guid'; DELETE FROM admin.v_appointment WHERE appointment_id = 99601; DELETE FROM admin.lc_ddxlabcase WHERE ddxlabcaseid = 996";
+        Sql(clean);
+        Sql("INSERT INTO admin.v_patient (patient_guid, patient_id, chart_num) VALUES ('t12-guid', 9961, 'T12'); INSERT INTO admin.v_appointment VALUES (99601, '2024-05-06', 10, 15, 'P9', 't12-guid')");
+        try
+        {
+            Assert.Equal("===START\nt12-guid", Run("--chartnum-to-guid", "T12").Out.Trim());
+            Assert.Contains("\"date\":\"2024-05-06 10:15:00\",\"provider_id\":\"P9\"", Run("--get-appointment-by-id", "99601").Out);
+            Assert.Equal(0, Run("--update-case-status", "996", "4", "t12-guid", "2024-05-06", "3").Code);
+            using (var c = new OdbcConnection("DSN=c-treeACE ODBC Driver"))
+            {
+                c.Open();
+                Assert.Equal(99601, new OdbcCommand("SELECT appointmentid FROM admin.lc_ddxlabcase WHERE ddxlabcaseid = 996 AND patientid = 9961 AND statusid = 3", c).ExecuteScalar());
+            }
+        }
+        finally
+        {
+            Sql(clean);
+        }
+    }
+
+    [Fact]
     public void BadDateAndUnknownCommandExitWithTheirCodes()
     {
         Assert.Equal((2, ""), Run("--get-patient-appts", "t9-guid", "01/02/2024"));

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using iCATClient;
 using Xunit;
 
-// Needs the Rallato32 stand-in (stubs/native), whose profile answer is the default: PATH is
-// empty, so the RallatoInfo files are read from the working folder.
+// Needs the Rallato32 stand-in (stubs/native), which answers the profile read from the settings: PATH is
+// not set, so the RallatoInfo files are read from the working folder.
 public class ExchangeTests
 {
     [Fact]

@@ -37,7 +37,7 @@ namespace ERA.DAL
                 Transcode = GetHandlingTypeFromString(data.FinancialInfo.TransactionHandleCode),
                 BankNum = GetX12String(data.FinancialInfo.PayerBankRoutingNumber, 12),
                 ProdDate = GetProductionDate(data.FinancialInfo.PaymentEffectiveDate, data.ProductionDate),
-                Status = EEOBStatusType.Success,
+                Status = EEOBStatusType.EOBStatusUnprocessed,
                 DCAttachID = 0,
                 CheckNumber = GetX12String(data.FinancialInfo.TraceNumber, 20),
                 FullAmount = (decimal)data.FinancialInfo.PaymentAmount
@@ -116,27 +116,27 @@ namespace ERA.DAL
         /// <returns></returns>
         private static EEOBPaymentMethodType GetMethodFromString(string paymentMethod)
         {
-            var method = EEOBPaymentMethodType.Other;
+            var method = EEOBPaymentMethodType.EOBPaymentMethodTypeNON;
 
             if (string.Compare(paymentMethod, "ACH", true) == 0)
             {
-                method = EEOBPaymentMethodType.Ach;
+                method = EEOBPaymentMethodType.EOBPaymentMethodTypeACH;
             }
             else if (string.Compare(paymentMethod, "BOP", true) == 0)
             {
-                method = EEOBPaymentMethodType.Bop;
+                method = EEOBPaymentMethodType.EOBPaymentMethodTypeBOP;
             }
             else if (string.Compare(paymentMethod, "Chk", true) == 0)
             {
-                method = EEOBPaymentMethodType.Check;
+                method = EEOBPaymentMethodType.EOBPaymentMethodTypeCHK;
             }
             else if (string.Compare(paymentMethod, "Credit", true) == 0)
             {
-                method = EEOBPaymentMethodType.Credit;
+                method = EEOBPaymentMethodType.EOBPaymentMethodTypeCREDIT;
             }
             else if (string.Compare(paymentMethod, "FWT", true) == 0)
             {
-                method = EEOBPaymentMethodType.Fwt;
+                method = EEOBPaymentMethodType.EOBPaymentMethodTypeFWT;
             }
 
             return method;
@@ -149,35 +149,35 @@ namespace ERA.DAL
         /// <returns></returns>
         private static EEOBTransactionHandlingType GetHandlingTypeFromString(string transactionHandleCode)
         {
-            var type = EEOBTransactionHandlingType.CurrentNotReassociated;
+            var type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeH;
 
             if (string.Compare(transactionHandleCode, "C", true) == 0)
             {
-                type = EEOBTransactionHandlingType.Copy;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeC;
             }
             else if (string.Compare(transactionHandleCode, "D", true) == 0)
             {
-                type = EEOBTransactionHandlingType.CopyReassociationRequest;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeD;
             }
             else if (string.Compare(transactionHandleCode, "H", true) == 0)
             {
-                type = EEOBTransactionHandlingType.CurrentNotReassociated;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeH;
             }
             else if (string.Compare(transactionHandleCode, "I", true) == 0)
             {
-                type = EEOBTransactionHandlingType.CurrentReassociated;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeI;
             }
             else if (string.Compare(transactionHandleCode, "P", true) == 0)
             {
-                type = EEOBTransactionHandlingType.Prepaid;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeP;
             }
             else if (string.Compare(transactionHandleCode, "U", true) == 0)
             {
-                type = EEOBTransactionHandlingType.CopyReassociated;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeU;
             }
             else if (string.Compare(transactionHandleCode, "X", true) == 0)
             {
-                type = EEOBTransactionHandlingType.ReassociationTransaction;
+                type = EEOBTransactionHandlingType.EOBTransactionHandlingTypeX;
             }
 
             return type;

@@ -36,8 +36,8 @@ namespace ERA.DAL
                 SubScMIName = GetX12String(claim.Patient.InsuredMiddleName, 25),
                 SubscriberID = GetX12String(claim.Patient.InsuredId, 80),
                 DCAttachID = 0,
-                EStatus = EEOBeStatusType.OK,
-                ClaimType = EEOBClaimType.Unknown,
+                EStatus = EEOBeStatusType.EOBeStatusUnprocessed,
+                ClaimType = EEOBClaimType.EOBClaimUnknown,
                 PayerClaimControlNumber = claim.PayerClaimControlNumber,
                 ClaimControlNumber = GetX12String(claim.eTransClaimControlNo, 35),
                 EOBClaimAmount = (decimal)claim.BilledAmount,
@@ -165,75 +165,75 @@ namespace ERA.DAL
         /// </summary>
         private static EEOBProcessStatusType GetClaimStatusCode(string claimStatusCode)
         {
-            var claimStatus = EEOBProcessStatusType.Unspecified;
+            var claimStatus = EEOBProcessStatusType.EOBProcessStatusUnknown;
 
             if (string.Compare(claimStatusCode, "1", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.NoAutoPostData;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusPrimary;
             }
             else if (string.Compare(claimStatusCode, "2", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Reversal;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusSecondary;
             }
             else if (string.Compare(claimStatusCode, "3", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.ReversalAndReplacement;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusTertiary;
             }
             else if (string.Compare(claimStatusCode, "4", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Denied;
+                claimStatus = EEOBProcessStatusType.EOBDenied;
             }
             else if (string.Compare(claimStatusCode, "5", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.RejectedForResubmission;
+                claimStatus = EEOBProcessStatusType.EOBPended;
             }
             else if (string.Compare(claimStatusCode, "10", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.PreviouslyProcessed;
+                claimStatus = EEOBProcessStatusType.EOBReceivedNotInProcess;
             }
             else if (string.Compare(claimStatusCode, "13", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.RequestForAdditionalInformation;
+                claimStatus = EEOBProcessStatusType.EOBSuspended;
             }
             else if (string.Compare(claimStatusCode, "15", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.NoFindings;
+                claimStatus = EEOBProcessStatusType.EOBSuspendedInvestigationWithField;
             }
             else if (string.Compare(claimStatusCode, "16", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.AdditionalInformationProvided;
+                claimStatus = EEOBProcessStatusType.EOBSuspendedReturnWithMaterials;
             }
             else if (string.Compare(claimStatusCode, "17", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.RequiredInformationNotSent;
+                claimStatus = EEOBProcessStatusType.EOBSuspendedReviewPending;
             }
             else if (string.Compare(claimStatusCode, "19", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Created;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusPrimaryForwarded;
             }
             else if (string.Compare(claimStatusCode, "20", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Rejected;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusSecondaryForwarded;
             }
             else if (string.Compare(claimStatusCode, "21", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.DoesNotQualifyInOriginalSubmittedFormat;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusTertiaryForwarded;
             }
             else if (string.Compare(claimStatusCode, "22", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Reversed;
+                claimStatus = EEOBProcessStatusType.EOBProcessStatusReversalOfPrevPayment;
             }
             else if (string.Compare(claimStatusCode, "23", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.Stopped;
+                claimStatus = EEOBProcessStatusType.EOBNotOurClaim;
             }
             else if (string.Compare(claimStatusCode, "25", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.FinalizedOrCollectionStatus;
+                claimStatus = EEOBProcessStatusType.EOBPreDeterminationPricingNoPayment;
             }
             else if (string.Compare(claimStatusCode, "27", true) == 0)
             {
-                claimStatus = EEOBProcessStatusType.IncompleteDonotControlClaimAdjustment;
+                claimStatus = EEOBProcessStatusType.EOBReviewed;
             }
 
             return claimStatus;

@@ -58,16 +58,16 @@ namespace ERA.DAL
             switch (groupCode)
             {
                 case "CO":
-                    adjGrpCode = EEOBClaimAdjGroupType.Contractual;
+                    adjGrpCode = EEOBClaimAdjGroupType.EOBTransactionHandlingTypeCO;
                     break;
                 case "CR":
-                    adjGrpCode = EEOBClaimAdjGroupType.Correction;
+                    adjGrpCode = EEOBClaimAdjGroupType.EOBTransactionHandlingTypeCR;
                     break;
                 case "OA":
-                    adjGrpCode = EEOBClaimAdjGroupType.OtherAdjustment;
+                    adjGrpCode = EEOBClaimAdjGroupType.EOBTransactionHandlingTypeOA;
                     break;
                 case "PI":
-                    adjGrpCode = EEOBClaimAdjGroupType.PayerInitiative;
+                    adjGrpCode = EEOBClaimAdjGroupType.EOBTransactionHandlingTypePI;
                     break;
                 // this is here as a catch...this shouldn't happen, but validation will 
                 // capture the issue off the call stack IF this ends up being the case

@@ -69,7 +69,7 @@ namespace ERA.DAL
 
                     foreach (var claimAdj in claim.ClaimAdjustments)
                     {
-                        ClaimProcAdjustmentDAL.Save(connection, claimAdj, eobClaimRec.EOBClaimID, 0, EEOBClaimLevelType.EOBClaim);
+                        ClaimProcAdjustmentDAL.Save(connection, claimAdj, eobClaimRec.EOBClaimID, 0, EEOBClaimLevelType.EOBClaimLevelAdjustment);
                     }
 
                     foreach (var proc in claim.ServiceInfo)
@@ -83,7 +83,7 @@ namespace ERA.DAL
 
                             foreach (var procAdj in proc.ClaimAdjustments)
                             {
-                                ClaimProcAdjustmentDAL.Save(connection, procAdj, eobClaimRec.EOBClaimID, eobProcId, EEOBClaimLevelType.EOBClaimProc);
+                                ClaimProcAdjustmentDAL.Save(connection, procAdj, eobClaimRec.EOBClaimID, eobProcId, EEOBClaimLevelType.EOBServiceLevelAdjustment);
                             }
                         }
                     }

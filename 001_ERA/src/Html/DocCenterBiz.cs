@@ -40,7 +40,7 @@ namespace ERA.Html
 
                 if (patId == 0)
                 {
-                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = FORIEGNKEY, Type = EAttachmentEntityType.UnFiledDocument };
+                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = FORIEGNKEY, Type = EAttachmentEntityType.Unfiled };
                 }
                 else
                 {
@@ -77,11 +77,11 @@ namespace ERA.Html
 
                 if (carrierId == 0)
                 {
-                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = FORIEGNKEY, Type = EAttachmentEntityType.UnFiledDocument };
+                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = FORIEGNKEY, Type = EAttachmentEntityType.Unfiled };
                 }
                 else
                 {
-                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = carrierId, Type = EAttachmentEntityType.InsurancePolicy };
+                    theAttachmentKey = new DocumentAttachmentKey { ForiegnKey = carrierId, Type = EAttachmentEntityType.DentalCarrier };
                 }
 
                 var documentCenterMan = new DocumentCenterMan();

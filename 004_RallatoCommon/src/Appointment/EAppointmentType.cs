@@ -12,6 +12,8 @@ namespace Rallato.Common.Appointment
         Open = 3,
         Broken = 4,
         WillCall = 5,
-        Pinboard = 6
+        Pinboard = 6,
+        // The name that the pick lists (194) use for NoType.
+        NONE = NoType
     }
 }

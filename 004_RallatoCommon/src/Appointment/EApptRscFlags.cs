@@ -52,6 +52,20 @@ namespace Rallato.Common.Appointment
         [Description(" ∙ The Continuing Care {0} is not due until {1}.")]
 		ContinuingCareScheduledTooSoon = 15,
 		[Description(" ∙ A missing tooth clause may apply to this patient.")]
-		MissingToothClause = 16
+		MissingToothClause = 16,
+
+		// The names that Rallato.PORep's record classes use.
+		ParticipationInvalid = 17,
+		IncorrectProvType = 18,
+		OutFromWrkSchd = 19,
+		OutFromOpSchd = 20,
+		OutFromProvSchd = 21,
+		OutFromResource = 22,
+		MiscNotAvail = 23,
+		OpLocked = 24,
+		OpInMaintainance = 25,
+		OpDayClosed = 26,
+		PersonalAppt = 27,
+		OutSchedule = 28
 	}
 }

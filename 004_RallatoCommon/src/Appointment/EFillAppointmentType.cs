@@ -10,6 +10,8 @@ namespace Rallato.Common.Appointment
         Broken = 2,
         WillCall = 3,
         Pinboard = 4,
-        CC = 5
+        CC = 5,
+        // The name that the pick lists (194) use for NoType.
+        NONE = NoType
     }
 }

@@ -8,6 +8,16 @@ namespace Rallato.Common.Claims
         Unknown = 0,
         ClaimOnly,
         AttachmentOnly,
-        ClaimAndAttachment
+        ClaimAndAttachment,
+
+        // The names that ClaimsApi (266) uses.
+        eclaim = ClaimOnly,
+        edentalClaim = ClaimAndAttachment,
+        eAttachment = AttachmentOnly,
+        PrimaryNoAttachments = ClaimOnly,
+        PrimaryWSecondaryWAttachments = ClaimAndAttachment,
+        SecondaryWAttachments = AttachmentOnly,
+        // and SubmitClaimsForComparison (208),
+        Claim = ClaimOnly
     }
 }

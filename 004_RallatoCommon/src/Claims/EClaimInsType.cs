@@ -17,7 +17,25 @@ namespace Rallato.Common.Claims
         [Description("Primary/Medical")]
         PrimaryMedicalClaim = 2,
         [Description("Secondary/Medical")]
-        SecondaryMedicalClaim = 3
+        SecondaryMedicalClaim = 3,
+
+        // The names that Rallato.PORep's record classes use.
+        Primary = PrimaryDentalClaim,
+        Secondary = SecondaryDentalClaim,
+        Tertiary = 4,
+        Quaternary = 5,
+
+        // The names that ClaimsApi (266) uses.
+        Dental = PrimaryDentalClaim,
+        DentalXMedical = SecondaryDentalClaim,
+        Medical = PrimaryMedicalClaim,
+        MedicalXDental = SecondaryMedicalClaim,
+        PrimDent = PrimaryDentalClaim,
+        SecDent = SecondaryDentalClaim,
+        PrimMedicalX12 = PrimaryMedicalClaim,
+        SecMedicalX12 = SecondaryMedicalClaim,
+        // a report row's medical claim of the other coverage
+        Both = SecondaryMedicalClaim
     }
 
 }

@@ -45,5 +45,27 @@ namespace Rallato.Common.Claims
         [Description("Re-Sent")]ReSent = 106,
         [Description("Other")]Other = 107,
         [Description("On Hold")]OnHold = 108,
+
+        // The names that ClaimsApi (266) uses.
+        Unknown = -1,
+        EClaimStatus_Verified = eSent,
+        EClaimStatus_Validated = eValidated,
+        EClaimStatus_Warning = eWarning,
+        EClaimStatus_Rejected = eRejected,
+        EClaimStatus_NotValidated = eUnprocessed,
+        EClaimStatus_Failed = Failed,
+        EClaimStatus_Unsent = NotSent,
+        [Description("Attachment Sent")]EClaimStatus_AttachmentSent = 22,
+        [Description("Attachment Failed")]EClaimStatus_AttachmentFailed = 23,
+        SentDateChange = ClaimSentDateUpdated,
+        PayStatusChange = PartiallyPaid,
+        Manual = Sent,
+        // and those that the claims manager (085) and the claim status views (087) use,
+        ReceivedByClearinghouse = eSent,
+        RejectedPreTransmission = eRejected,
+        Rejected = eDenied,
+        ReconsiderationSent = Contested,
+        ResentHoldingUnitValidation = eWarning,
+        RecordedCheck = Paid
     }
 }

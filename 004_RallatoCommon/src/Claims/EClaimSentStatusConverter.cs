@@ -35,6 +35,8 @@ namespace Rallato.Common.Claims
                                                                         {EClaimSentStatus.Failed, "Failed"},
                                                                         {EClaimSentStatus.ClaimSentDateUpdated, "Sent Date Updated"},
                                                                         {EClaimSentStatus.PaymentDeleted, "Payment Deleted"},
+                                                                        {EClaimSentStatus.EClaimStatus_AttachmentSent, "Attachment Sent"},
+                                                                        {EClaimSentStatus.EClaimStatus_AttachmentFailed, "Attachment Failed"},
                                                                         {EClaimSentStatus.LegacyNotes, "Legacy Notes"},
                                                                         {EClaimSentStatus.Sent, "Sent"},
                                                                         {EClaimSentStatus.NotSent, "Not Sent"},

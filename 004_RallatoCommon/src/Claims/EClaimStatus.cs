@@ -10,6 +10,14 @@ namespace Rallato.Common.Claims
         Paid=2,
         ReceivedDoNotUse = 3,
 
+        // The names that Rallato.PORep's record classes use.
+        Deposited = 4,
+        Closed = 5,
+        Suspended = 6,
+        Deleted = 7,
+
+        // The names that ClaimsApi (266) uses.
+        None = -1
     }
 
 }

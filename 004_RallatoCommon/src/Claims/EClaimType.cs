@@ -6,6 +6,12 @@ namespace Rallato.Common.Claims
     public enum EClaimType:short
     {
         Preauthorize=1,
-        Claim = 2
+        Claim = 2,
+
+        // The names that Rallato.PORep's record classes use.
+        Preauth = Preauthorize,
+
+        // The names that ClaimsApi (266) uses.
+        Predetermination = Preauthorize
     }
 }

@@ -9,6 +9,9 @@ namespace Rallato.Common.Claims
         EOBTransactionHandlingTypeCR,
         EOBTransactionHandlingTypeOA,
         EOBTransactionHandlingTypePI,
-        EOBTransactionHandlingTypePR
+        EOBTransactionHandlingTypePR,
+
+        // A group code that none of the above names (001 ERA stores it so)
+        Unknown
     }
 }

@@ -7,6 +7,13 @@ namespace Rallato.Common.Claims
     {
         EOBStatusUnprocessed=0,
         EOBStatusStarted,
-        EOBStatusProcessed
+        EOBStatusProcessed,
+
+        // The names that Rallato.PORep's record classes use.
+        AutoProcessed = 3,
+        Hold = 4,
+        PostMatchProc = 5,
+        PostNoMatch = 6,
+        Skipped = 7
     }
 }

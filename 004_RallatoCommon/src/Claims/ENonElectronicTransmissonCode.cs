@@ -9,6 +9,12 @@ namespace Rallato.Common.Claims
         AvailOnRequest,
         BySnailMail,
         ByEMail,
-        ByFax
+        ByFax,
+
+        // The names that ClaimsApi (266) uses.
+        Mail = AvailOnRequest,
+        Paper = BySnailMail,
+        Email = ByEMail,
+        Fax = ByFax
     }
 }

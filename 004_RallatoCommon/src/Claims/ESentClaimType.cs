@@ -10,6 +10,16 @@ namespace Rallato.Common.Claims
         AttachmentStatus,
         PayerReferenceNumber,
         DataServicesId,
-        NeaReferenceNumber
+        NeaReferenceNumber,
+
+        // The names that ClaimsApi (266) uses.
+        // the claim's own status notes (listed as type 1)
+        SentClaim = ClaimStatus,
+        EDI = ClaimStatus,
+        primary = ClaimStatus,
+        Medical = ClaimStatus,
+        Attachment = AttachmentStatus,
+        PayerReference = PayerReferenceNumber,
+        EtransClaimId = DataServicesId
     }
 }

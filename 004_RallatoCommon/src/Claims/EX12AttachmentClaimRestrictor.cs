@@ -9,6 +9,12 @@ namespace Rallato.Common.Claims
         Undefined,
         Dental,
         Medical,
-        DentalOrMedical
+        DentalOrMedical,
+
+        // The names that Rallato.PORep's record classes use.
+        None = Undefined,
+        OnlyDental = Dental,
+        OnlyMedical = Medical,
+        MedicalAndDental = DentalOrMedical
     }
 }

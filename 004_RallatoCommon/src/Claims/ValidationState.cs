@@ -8,6 +8,13 @@ namespace Rallato.Common.Claims
         Unkown,
         Valid,
         Warning,
-        Rejected
+        Rejected,
+
+        // The names that ClaimsApi (266) uses.
+        Accepted = Valid,
+        Validated = Valid,
+        ValidWithWarning = Warning,
+        InValid = Rejected,
+        NotValidated = Rejected
     }
 }

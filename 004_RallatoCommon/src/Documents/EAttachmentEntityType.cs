@@ -15,5 +15,10 @@ namespace Rallato.Common.Documents
         ToReferral,
         Unfiled,
         EBillReport,
+        Current,
+
+        // The names that Rallato.PORep's record classes use.
+        Referral = ToReferral,
+        ReferralSource = ByReferral
     }
 }

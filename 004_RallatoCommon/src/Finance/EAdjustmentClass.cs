@@ -6,6 +6,8 @@ namespace Rallato.Common.Finance
     public enum EAdjustmentClass : byte
     {
         StandardAdj = 2,
-        SpecialAdj = 7
+        SpecialAdj = 7,
+        // Proposed plan adjustments are standard adjustments of the adjustment view.
+        ProposedPlan = StandardAdj
     }
 }

@@ -11,6 +11,9 @@ namespace Rallato.Common.Finance
         Monthly = 0, //DefaultInterval
         SemiMonthly,
         BiWeekly,
-        Weekly
+        Weekly,
+
+        // The names that Rallato.PORep's record classes use.
+        Semimonthly = SemiMonthly
     }
 }

@@ -10,6 +10,13 @@ namespace Rallato.Common.Finance
         None = 0,
         Add,
         Update,
-        Delete
+        Delete,
+
+        // The names that Rallato.PORep's record classes use.
+        Adding = Add,
+        Updating = Update,
+        Edit = Update,
+        Removing = Delete,
+        Void = 4
     }
 }

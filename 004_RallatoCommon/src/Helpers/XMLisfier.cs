@@ -16,7 +16,7 @@ namespace Rallato.Common.Helpers
 		/// <typeparam name="T">type of the source object</typeparam>
 		/// <param name="o">any objects (usually a dto</param>
 		/// <returns></returns>
-		public static string ToXML<T>(T o)
+		public static string ToXML<T>(this T o)
 		{
 			// Mapping the empty prefix to an empty namespace keeps the xmlns:xsi and xmlns:xsd
 			// declarations off the root element.
@@ -39,7 +39,7 @@ namespace Rallato.Common.Helpers
 		/// <typeparam name="T">Type of the of the Resultant Object</typeparam>
 		/// <param name="xml">The XML string representaton</param>
 		/// <returns></returns>
-		public static T FromXML<T>(string xml)
+		public static T FromXML<T>(this string xml)
 		{
 			// This uses typeof(T), so the root element must be the one T serializes to.
 			var x = new XmlSerializer(typeof(T));

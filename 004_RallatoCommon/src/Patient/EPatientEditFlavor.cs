@@ -13,6 +13,10 @@ namespace Rallato.Common.Patient
 		DeletePatient,
 		DeleteFamily,
         CheckForOrphanedInsPlans,
-        CheckForOffsettingAdjustments
+        CheckForOffsettingAdjustments,
+
+        // The names that Rallato.PORep's record classes use.
+        ChattyCathy,
+        PaymentManager
 	}
 }

@@ -22,6 +22,10 @@ namespace Rallato.Common.Patient
         [XmlEnum("3")]
         Child,
         [XmlEnum("4")]
-        Other
+        Other,
+
+        // The names that ClaimsApi (266) uses.
+        Unknown = NoRelation,
+        Employee = Other
     }
 }

@@ -20,6 +20,9 @@ namespace Rallato.Common.Patient
 		/// <summary>
 		/// Mask All but last four digits
 		/// </summary>
-		MaskAllButLastFour
+		MaskAllButLastFour,
+
+		// The names that Rallato.PORep's record classes use.
+		None = ShowCompletely
 	}
 }

@@ -10,6 +10,9 @@ namespace Rallato.Common.Progress
 		/// </summary>
 		Undefined					= 0, 
 		TreatmentCaseConsent		= 1,
-		CreditCardConsent			= 2
+		CreditCardConsent			= 2,
+
+		// The names that Rallato.PORep's record classes use.
+		ConsentForm = 3
 	}
 }

@@ -14,6 +14,10 @@ namespace Rallato.Common.Progress
 		Accepted,
 		Rejected,
 		Needed,
-		Required = 8
+		Required = 8,
+
+		// The names that Rallato.PORep's record classes use.
+		MISSING = 16,
+		OVERRIDE = 32
 	}
 }

@@ -17,6 +17,18 @@ namespace Rallato.Common.Progress
 		Preauthor,
         SpecialAdjustment,
         LateCharge,
-        Procedure
+        Procedure,
+        Admin = Adjustment,
+
+        // The names that Rallato.PORep's record classes use.
+        ADJUSTMENT = Adjustment,
+        PaymentOrAdj = Payment,
+        PaymentInsurance = PayBook,
+        InsPayment = Insurance,
+        FinCharge = FinanceCharge,
+        LateChg = LateCharge,
+        SpecialAdj = SpecialAdjustment,
+        Primary = 10,
+        postClaim = 11
 	}
 }

@@ -14,6 +14,22 @@ namespace Rallato.Common.Progress
 		PrimaryProvider,
 		SecondaryProvider,
 		Staff,
-		ExternalStaff
+		ExternalStaff,
+		MHExternal = ExternalStaff,
+		Non_Staff,
+		FormerPrimaryProvider,
+
+		// The names that Rallato.PORep's record classes use.
+		Unknown = Undefined,
+		Dentist = 10,
+		Specialist = 11,
+		Hygenist = 12,
+		Therepist = 13,
+
+		// The staff types of Active Directory users (240): in-house and external providers and staff.
+		ExternalDentist = 14,
+		DentalAssistant = 15,
+		ExternalDentalAssistant = 16,
+		NotSet = Undefined
 	}
 }

@@ -13,6 +13,10 @@ namespace Rallato.Common.Progress
 		Staff,
 		Operatory,
         ProvTimeBlock,
-        OperatoryTimeBlock
+        OperatoryTimeBlock,
+
+        // The names that Rallato.PORep's record classes use.
+        Dentist = Provider,
+        Hygenist = Staff
 	}
 }

@@ -23,6 +23,12 @@ namespace Rallato.Common.Progress
 		IncludeOnly10Phone = 32,
         ExternalStaff = 64,
         PrimarySecondaryStaffExternal = 71,
-        All = 15
+        All = 15,
+        Active = PrimarySecondaryStaff,
+        // The staff lists' filters (194): dentists are the primary providers, hygienists the
+        // secondary ones; time clock employees are every active user.
+        Dentist = Primary,
+        Hygienest = Secondary,
+        TimeClockEmployee = PrimarySecondaryStaff
 	}
 }

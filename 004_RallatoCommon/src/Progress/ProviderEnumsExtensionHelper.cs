@@ -9,12 +9,12 @@ namespace Rallato.Common.Progress
     /// </summary>
     public static class ProviderEnumsExtensionHelper
     {
-        public static string ConvertToProviderId(int providerId)
+        public static string ConvertToProviderId(this int providerId)
         {
             return Encoding.ASCII.GetString(BitConverter.GetBytes(providerId)).TrimEnd('\0', ' ');
         }
 
-        public static int ConvertProviderIdToInt(string providerId)
+        public static int ConvertProviderIdToInt(this string providerId)
         {
             byte[] bytes = new byte[4];
             Encoding.ASCII.GetBytes((providerId ?? string.Empty).Trim(), 0, Math.Min(4, (providerId ?? string.Empty).Trim().Length), bytes, 0);

@@ -17,6 +17,13 @@ namespace Rallato.Common.Questionaire
 		ALLOWS_PAT_SIGNATURE = 0x02,
 		ALLOWS_PROV_SIGNATURE = 0x04,
 		ALLOWS_WITNESS_SIGNATURE = 0x08,
-		FOR_UPLOADED = 0x10	// QForm - ALWAYS limit to section - PatientInfo | QForm | UpdatePatDemoFromForm
+		FOR_UPLOADED = 0x10, // QForm - ALWAYS limit to section - PatientInfo | QForm | UpdatePatDemoFromForm
+
+		// The names that Rallato.PORep's record classes use.
+		IncludePracticeInfo = INCLUDES_PRACTICE_INFO,
+		AllowPatientSignature = ALLOWS_PAT_SIGNATURE,
+		AllowProviderSignature = ALLOWS_PROV_SIGNATURE,
+		AllowWitnessSignature = ALLOWS_WITNESS_SIGNATURE,
+		IsSigned = 0x20
 	}
 }

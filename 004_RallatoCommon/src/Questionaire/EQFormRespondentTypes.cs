@@ -9,6 +9,9 @@ namespace Rallato.Common.Questionaire
 		/// Numbering starts at 1, so a zero byte matches no respondent type.
 		/// </summary>
 		Patient = 1, 
-		Provider_Staff	//Provider or staff - this is intentionally one value only
+		Provider_Staff, //Provider or staff - this is intentionally one value only
+
+		// The names that Rallato.PORep's record classes use.
+		Provider = Provider_Staff
 	}
 }

@@ -12,6 +12,11 @@ namespace Rallato.Common.Questionaire
         /// </summary>
         last = 32000, // unique for QNew/QRespond split
         first = last + 1,
-        mi
+        mi,
+
+        // The names that Rallato.PORep's record classes use.
+        LAST_NAME = last,
+        FIRST_NAME = first,
+        MIDDLE_INIT = mi
     }
 }

@@ -10,6 +10,7 @@ namespace Rallato.Common.RecurringTasks
         /// </summary>
         Undefined = 0, 
         Previous, 
-        Next
+        Next,
+        Prev = Previous
     }
 }

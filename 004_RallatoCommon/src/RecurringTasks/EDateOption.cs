@@ -9,6 +9,12 @@ namespace Rallato.Common.RecurringTasks
         Previous, 
         Next, 
         Today, 
-        All
+        All,
+        // Rallato.Controls.Core's date option combo: nothing chosen, and its On/Ago/After choices.
+        __None__,
+        On,
+        Ago,
+        After,
+        DaysFromStartDateOf
     }
 }

@@ -10,6 +10,10 @@ namespace Rallato.Common.RecurringTasks
         First = 0,
         Second,
         Third,
-        Fourth
+        Fourth,
+        __None__ = Undefined,
+
+        // The names that Rallato.PORep's record classes use.
+        None = Undefined
     }
 }

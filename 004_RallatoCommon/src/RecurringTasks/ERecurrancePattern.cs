@@ -16,6 +16,13 @@ namespace Rallato.Common.RecurringTasks
         MonthlySpecificDay, 
         MonthlyRelativeDate, 
         YearlySpecificDate, 
-        YearlyRelativeDate
+        YearlyRelativeDate,
+        // The names that Rallato.PORep's record classes and Rallato.Controls.Core use.
+        Daily = DailyNDays,
+        Monthly = MonthlyRelativeDate,
+        Weekdays = DailyWeekdays,
+        MonthySpecificDay = MonthlySpecificDay,
+        Yearly = YearlyRelativeDate,
+        Specific_Year = YearlySpecificDate
     }
 }

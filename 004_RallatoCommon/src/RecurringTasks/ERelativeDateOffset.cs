@@ -13,6 +13,11 @@ namespace Rallato.Common.RecurringTasks
         Days, 
         Weeks, 
         Months, 
-        Years
+        Years,
+        // Rallato.Controls.Core's date controls: today, and the direction words their combos offer.
+        Today,
+        Previous,
+        Next,
+        Before
     }
 }

@@ -373,6 +373,9 @@ namespace Rallato.Common.RecurringTasks
 				case EDateOption.Next:		return ("Next");
 				case EDateOption.Today:		return ("Today");
 				case EDateOption.All:		return ("All Dates");
+				case EDateOption.On:		return ("On");
+				case EDateOption.Ago:		return ("Ago");
+				case EDateOption.After:		return ("After");
 			}
 
 			return ("");

@@ -20,6 +20,12 @@ namespace Rallato.Common.Referral
         , 
         SSN = 0x20
         ,           
-        Invalid2 = 0xFF
+        Invalid2 = 0xFF,
+
+        // The names that ClaimsApi (266) uses.
+        NationalProviderID = NPI,
+        Medicaid = License,
+        TaxID = FedTaxId,
+        UPIN = Upin
     }
 }

@@ -20,6 +20,19 @@ namespace Rallato.Common.Reports
         keSelectedMed = 8, 
         keAllElecMed = 9, 
         keAllMed = 10, 
-        keSelectedALL = 11          // --SELECTED + ALL CLAIMS (any status) 
+        keSelectedALL = 11,  // --SELECTED + ALL CLAIMS (any status)
+
+        // The names that ClaimsApi (266) uses.
+        Electronic = keAllElecDental,
+        Paper = keAllDental,
+        Med_Electronic = keAllElecMed,
+        Med_Paper = keAllMed,
+        All_Paper = keAllClaims,
+        Unsent_Paper = 12,
+        Unsent_Med_Paper = 13,
+        Unsent_Electronic = 14,
+        SCHEDULED_PRIMARY_INSURANCE_CLAIMS = 15,
+        SCHEDULED_SECONDARY_INSURANCE_CLAIMS = 16,
+        SCHEDULED_AND_SENT_PRIMARY_INSURANCE_CLAIMS = 17
     }
 }

@@ -11,6 +11,11 @@ namespace Rallato.Common.Reports
 		/// </summary>
 		DoNothing,						// Just process as KeepYReport does - works with regular reports
 		Claim,							// Shows Paper Claim Options - works with claim addin only
-		Attachment						// Shows attachment options - works with claim addin only
-	}
+		Attachment,						// Shows attachment options - works with claim addin only
+
+        // The names that ClaimsApi (266) uses.
+        Invalid = -1,
+        Primary = Claim,
+        Secondary = Attachment
+    }
 }

@@ -30,6 +30,10 @@ namespace Rallato.Common.Reports
         Unused17,           // PA Report Right appropriate to EReceiptType - completely not longer used, reassigned
         Unused18,           // Balance Forward Letter type - appropriate to EReceiptType - completely not longer used, reassigned
         Unused19,           // Payment Receipt Letter type - appropriate to EReceiptType - completely not longer used, reassigned
-        QuickLetters        //  Quick Letter
+        QuickLetters,  //  Quick Letter
+
+        // The names that ClaimsApi (266) uses.
+        ReportClaim,
+        Pof
     }
 }

@@ -14,6 +14,8 @@ namespace Rallato.Common.Security
         /// means neither.
         /// </summary>
         AccountLocked = 0x1,
-        Expired = 0x2
+        Expired = 0x2,
+        // An expired password is one the user must change at the next logon (240 reads bit 0x2 as that).
+        MustChangePasswordAtLogon = Expired
     }
 }

@@ -247,6 +247,24 @@ namespace Rallato.Common.Security
         /// <summary>
         /// New permissions go after this member so existing values stay the same.
         /// </summary>
-        SendRequestToPay
+        SendRequestToPay,
+
+        // The administrator rights that a staff user needs both of (Pelnero.Common.Entities.User).
+        Administrator,
+        Administrator3,
+
+        // The right to change the database server's settings in the Server Administration Utility (086).
+        ManageServer,
+
+        // The right to edit the Worldpay merchant credentials of a payment product (184).
+        EditUserSecurityLevel,
+
+        // The names that ClaimsApi (266) uses.
+        EditClaimProvider = ProviderIdSetup,
+        EditClaimInsDataHosp = InsClaimsEdit,
+        EditClaimInsIDHosp = InsClaimsEdit,
+
+        // The name that the image pane (232) uses for the chart's right.
+        PERMISSION_CHART = ChartModule
     }
 }

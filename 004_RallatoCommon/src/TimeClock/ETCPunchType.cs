@@ -12,6 +12,11 @@ namespace Rallato.Common.TimeClock
         ManualPunch = 1,
         AutoPunch,
         ModifiedPunch,
-        DeletedPunch
+        DeletedPunch,
+
+        // The names that Rallato.PORep's record classes use.
+        None = NotPunched,
+        UserAddedTime = ManualPunch,
+        UserModifiedTime = ModifiedPunch
     }
 }

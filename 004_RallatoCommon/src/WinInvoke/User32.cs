@@ -6,7 +6,7 @@ namespace Rallato.Common.WinInvoke
 	/// <summary>
 	/// user32.dll window calls used by the helpers.
 	/// </summary>
-	public static class User32
+	public static partial class User32
 	{
 		private delegate bool EnumWindowsProc(IntPtr hwnd, IntPtr lParam);
 
@@ -70,7 +70,7 @@ namespace Rallato.Common.WinInvoke
 	/// <summary>
 	/// Plain show-state calls with integer commands.
 	/// </summary>
-	public static class Win32
+	public static partial class Win32
 	{
 		[DllImport("user32.dll")]
 		public static extern bool IsIconic(IntPtr hWnd);

@@ -35,7 +35,19 @@ namespace Brivino.TriPos.Api.ResponseModels
         IssuerAuthenticationFailed,
         CardDataEncryptionNotEnabled,
         ApprovedExceptCashback,
-        ApplicationBlocked
+        ApplicationBlocked,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        UnkownCardType = UnknownCard,
+        GeneralPinPadError = PinPadError,
+        GenericChipReaderError = ChipReaderError,
+        ChipCardRemoved = CardRemoved,
+        CandidateLIstEmpty = CandidateListEmpty,
+        ApprovedExceptCashBack = ApprovedExceptCashback,
+        DeviceBusy = ApplicationBlocked + 1,
+        HostTimeout,
+        SAFTimeout,
+        UnkownCardTypeManual
     }
 
     /// <summary>
@@ -68,7 +80,48 @@ namespace Brivino.TriPos.Api.ResponseModels
         BatchOutOfBalance,
         ServerError,
         ForceBlock,
-        TerminalNotSupported
+        TerminalNotSupported,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        Success = Approved,
+        TimeOut = TerminalNotSupported + 1,
+        TrasactionCanceled,
+        DuplicateTransactionId,
+        DuplicateTransaction,
+        InvalidMerchantId,
+        InvalidMerchantData,
+        CardNotAccepted,
+        CardFlaggedForFraud,
+        CardProblem,
+        InvalidTransaction,
+        General,
+        SystemProcessingError,
+        SystemStateError,
+        BadMerchantNumber,
+        TranTypeNotSupported,
+        DuplicateOrderId,
+        InvalidTran,
+        LogonFailures,
+        TransactionFailure,
+        QueryFailed,
+        MissingParameter,
+        InvalidParameter,
+        ControllerAppEmpty,
+        VAUError,
+        ValidationError,
+        LaneRegistrationFailed,
+        LaneRegistrationPending,
+        AccountError,
+        FatalError,
+        InvalidSecurityKey,
+        TransactionNotFound,
+        BatchNotFound,
+        NumericOverload,
+        InvalidCredentials,
+        DataConversionError,
+        DataBaseDown,
+        ResourceAcquistionFailed,
+        InvalidRequestResource
     }
 
     /// <summary>
@@ -92,7 +145,21 @@ namespace Brivino.TriPos.Api.ResponseModels
         ExpiredCard = 54,
         InvalidPin = 55,
         Duplicate = 94,
-        HostError = 96
+        HostError = 96,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        InvalidTransactionAmount = InvalidAmount,
+        DuplicateTransaction = Duplicate,
+        A5 = HostError + 1,
+        CallAmericanExpress,
+        InvalidMerchantNumber,
+        CallAuthorizationCenter,
+        UseNational,
+        InsufficientFunds,
+        InvalidTransaction,
+        InvalidSoftwareConfiguration,
+        InvalidCardNumber,
+        ReEnterTransaction
     }
 
     /// <summary>
@@ -127,7 +194,12 @@ namespace Brivino.TriPos.Api.ResponseModels
         Unknown,
         Ascii3Byte,
         PointsBigEndian,
-        PointsLittleEndian
+        PointsLittleEndian,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        None = Unknown,
+        Point = PointsLittleEndian,
+        SignatureWords = PointsBigEndian
     }
 
     public enum SignatureStatusCode {
@@ -141,5 +213,17 @@ namespace Brivino.TriPos.Api.ResponseModels
         SignatureNotRequiredByPaymentType,
         SignatureNotRequiredByTransactionType,
         SignatureRequiredButPromptSuppressedByMerchant,
+
+        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
+        RequestNotEnabled,
+        SignatureRequested,
+        SignatureIncluded,
+        SignatureNotIncluded,
+        SignatureCompressed,
+        SignatureExpired,
+        SignatureCanceled,
+        SignatureNotAvailable,
+        SignatureCaptured,
+        SignatureCancelled
     }
 }

@@ -12,12 +12,14 @@ namespace Brivino.TriPos.Api.ResponseModels
         public List<ApiError> Warnings { get; set; }
         public string ExceptionMessage { get; set; }
         public string ExceptionType { get; set; }
+        public string Message { get; set; }
     }
 
     public class ApiError
     {
         public string UserMessage { get; set; }
         public string DeveloperMessage { get; set; }
+        public string ExceptionMessage { get; set; }
     }
 
     /// <summary>
@@ -41,8 +43,21 @@ namespace Brivino.TriPos.Api.ResponseModels
     /// <summary>
     /// Result of a card transaction, from triPOS (JSON) or built from an Express reply.
     /// </summary>
-    public class TransactionResponse : BaseResponse
+    public class BaseTransactionResponse : BaseResponse
     {
+        public BaseTransactionResponse() { }
+
+        /// <summary>
+        /// Copies every field of another transaction's reply, e.g. a reversal reported as a void.
+        /// </summary>
+        public BaseTransactionResponse(BaseTransactionResponse other)
+        {
+            foreach (var property in typeof(BaseTransactionResponse).GetProperties())
+            {
+                property.SetValue(this, property.GetValue(other));
+            }
+        }
+
         public Processor ProcessorResponse { get; set; }
         public string TransactionId { get; set; }
         public string CardLogo { get; set; }
@@ -59,23 +74,39 @@ namespace Brivino.TriPos.Api.ResponseModels
         public string EntryMode { get; set; }
         public bool PinVerified { get; set; }
         public Signature Signature { get; set; }
+        public Emv Emv { get; set; }
     }
 
-    public class SaleResponse : TransactionResponse
+    /// <summary>
+    /// Chip (EMV) data of a card transaction; null when the card was not read by its chip.
+    /// </summary>
+    public class Emv
+    {
+        public string ApplicationIdentifier { get; set; }
+        public string ApplicationLabel { get; set; }
+        public string ApplicationPreferredName { get; set; }
+        public string Cryptogram { get; set; }
+    }
+
+    public class SaleResponse : BaseTransactionResponse
     {
         public decimal ApprovedAmount { get; set; }
     }
 
-    public class RefundResponse : TransactionResponse { }
-    public class ReturnResponse : TransactionResponse { }
-    public class ReversalResponse : TransactionResponse { }
-    public class VoidResponse : TransactionResponse { }
+    public class RefundResponse : BaseTransactionResponse { }
+    public class ReturnResponse : BaseTransactionResponse { }
+    public class ReversalResponse : BaseTransactionResponse { }
+    public class VoidResponse : BaseTransactionResponse
+    {
+        public VoidResponse() { }
+        public VoidResponse(ReversalResponse reversal) : base(reversal) { }
+    }
     public class AuthorizationResponse : SaleResponse { }
 
     /// <summary>
     /// A configured lane (terminal) of triPOS.
     /// </summary>
-    public class BaseLane
+    public class BaseLane : BaseResponse
     {
         public int LaneId { get; set; }
         public string Description { get; set; }
@@ -91,22 +122,58 @@ namespace Brivino.TriPos.Api.ResponseModels
     public class SerialLane : BaseLane
     {
         public string TerminalId { get; set; }
+        public string TerminalType { get; set; }
+        public string IdleScreenMessage { get; set; }
+        public string IdleScreenImage { get; set; }
+        public bool IsContactlessEmvEntryAllowed { get; set; }
+        public bool IsContactlessMsdEntryAllowed { get; set; }
+        public bool IsManualEntryAllowed { get; set; }
+        public bool IsUnattended { get; set; }
+        public Serial Serial { get; set; }
+        public Store Store { get; set; }
     }
 
-    public class CreateLaneResponse : BaseResponse
+    /// <summary>
+    /// The COM port line settings of a serial lane.
+    /// </summary>
+    public class Serial
     {
-        public int LaneId { get; set; }
+        public string ComPort { get; set; }
+        public string BaudRate { get; set; }
+        public string DataBits { get; set; }
+        public string Handshake { get; set; }
+        public string Parity { get; set; }
+        public string StopBits { get; set; }
     }
 
-    public class UpdateLaneResponse : BaseResponse
+    public class Store
     {
-        public int LaneId { get; set; }
+        public decimal TransactionAmountLimit { get; set; }
+    }
+
+    /// <summary>
+    /// The lanes that the local triPOS service has configured.
+    /// </summary>
+    public class LanesConfigurationResponse : BaseResponse
+    {
+        public List<SerialLane> SerialLanes { get; set; }
+    }
+
+    /// <summary>
+    /// The serial lane as triPOS stored it, or its errors.
+    /// </summary>
+    public class CreateLaneResponse : SerialLane
+    {
+        public bool LaneCreated { get; set; }
+    }
+
+    public class UpdateLaneResponse : SerialLane
+    {
         public bool LaneUpdated { get; set; }
     }
 
     public class DeleteLaneResponse : BaseResponse
     {
-        public string Message { get; set; }
         public bool LaneDeleted { get; set; }
     }
 
@@ -114,7 +181,22 @@ namespace Brivino.TriPos.Api.ResponseModels
     {
         public int LaneId { get; set; }
         public string Description { get; set; }
-        public string ConnectionStatus { get; set; }
+        public ConnectionStatus ConnectionStatus { get; set; }
+        public LaneProfile Profile { get; set; }
+        public string ModelNumber { get; set; }
+    }
+
+    public class ConnectionStatus
+    {
+        public string Status { get; set; }
+    }
+
+    /// <summary>
+    /// What a cloud lane shows while idle.
+    /// </summary>
+    public class LaneProfile
+    {
+        public string IdleMessage { get; set; }
     }
 
     public class ActivationCodeResponse : BaseResponse
@@ -124,7 +206,20 @@ namespace Brivino.TriPos.Api.ResponseModels
 
     public class IdleMessageResponse : BaseResponse { }
     public class StatusResponse : BaseResponse { }
-    public class SignatureResponse : BaseResponse { }
+    /// <summary>
+    /// The lanes that can capture a signature, one link each.
+    /// </summary>
+    public class SignatureResponse : BaseResponse
+    {
+        public List<ApiLink> Links { get; set; }
+    }
+
+    public class ApiLink
+    {
+        public string Href { get; set; }
+        public string Method { get; set; }
+        public string Rel { get; set; }
+    }
 
     public class GetLaneSignatureResponse : BaseResponse
     {

@@ -7,7 +7,6 @@ namespace Rallato.PORep.Claims
    using Rallato.Persist;
    using Rallato.Persist.Common;
    using Rallato.Persist.Core;
-   using Rallato.Persist.Serialize;
 
    using Persist.Common;
 

@@ -3,17 +3,13 @@ namespace Rallato.PORep.Claims
    using System;
    using System.Xml.Serialization;
    using System.Data.SqlClient;
-   using Rallato.Shared.Common.Claims;
 
    using Rallato.Common.Claims;
    using Rallato.Common.Documents;
    using Rallato.Persist;
    using Rallato.Persist.Core;
    using Rallato.Persist.Common;
-   using Rallato.Persist.Serialize;
-   using Rallato.Shared.Common.Attributes;
 
-   using Demographics;
 
    /// <summary>
    /// Maps to the EAttach table; each DefineFilter binds its positional "?" placeholders in order

@@ -73,7 +73,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.None,
                                          X12Identifier = "00",
                                          Description = "<Not for Claim>",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -81,7 +81,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "77",
                                          Description = "Support Data for Verification",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -89,7 +89,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "AS",
                                          Description = "Admission Summary",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -97,7 +97,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "B2",
                                          Description = "Prescription",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -105,7 +105,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "B3",
                                          Description = "Physician Order",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -113,7 +113,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "B4",
                                          Description = "Referral Form",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -121,7 +121,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "CT",
                                          Description = "Certification",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -129,7 +129,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "DA",
                                          Description = "Dental Models",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -137,7 +137,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "DG",
                                          Description = "Diagnostic Report",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -145,7 +145,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "DS",
                                          Description = "Discharge Summary",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -153,7 +153,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "EB",
                                          Description = "Explanation of Benefits",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -161,7 +161,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "MT",
                                          Description = "Models",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -169,7 +169,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "OB",
                                          Description = "Operative Note",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
 
                                  new ElectronicAttachmentTypeRecord
@@ -178,7 +178,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "OZ",
                                          Description = "Support Data for Claim",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -186,7 +186,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyDental,
                                          X12Identifier = "P6",
                                          Description = "Periodontal Charts",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -194,7 +194,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "PO",
                                          Description = "Prosthetics or Orthotic Certification",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -202,7 +202,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "RB",
                                          Description = "Radiology Films",
-                                         CountType = EAttachmentCountType.Images
+                                         CountType = EAttachmentCountType.OralImage
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -210,7 +210,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
                                          X12Identifier = "RR",
                                          Description = "Radiology Reports",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                                  new ElectronicAttachmentTypeRecord
                                      {
@@ -218,7 +218,7 @@ namespace Rallato.PORep.Claims
                                          X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
                                          X12Identifier = "RT",
                                          Description = "Report of Tests and Analysis Report",
-                                         CountType = EAttachmentCountType.None
+                                         CountType = EAttachmentCountType.OtherAttach
                                      },
                              };
             }

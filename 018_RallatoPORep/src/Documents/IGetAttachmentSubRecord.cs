@@ -1,5 +1,3 @@
-using Rallato.Common.Records;
-using Rallato.Common.Enumerations;
 
 namespace Rallato.PORep.Documents
 {

@@ -5,8 +5,6 @@ using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
 using Rallato.Common;
-using Rallato.Common.Utilities;
-using Rallato.Common.Report;
 using Rallato.Common.Patient;
 
 namespace Rallato.PORep.FamilyFile

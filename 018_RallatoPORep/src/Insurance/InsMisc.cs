@@ -10,6 +10,9 @@ using Rallato.Persist.Core;
 
 namespace Rallato.PORep.Insurance
 {
+    // The carrier record of the estimates, which holds the maximums and deductibles read here.
+    using InsCarrierRecord = Rallato.PORep.Misc.Guestimate.InsCarrierRecord;
+
     [TableMapping("v_maximums")]
     [DefineFilter("PatId", " patid = ?", "@patid")]
     [DefineFilter("CarrierId", " planid = ?", "@carrierid")]
@@ -112,7 +115,7 @@ namespace Rallato.PORep.Insurance
         /// <param name="oonFlag"></param>
         /// <param name="yearFlag"></param>
         public InsuranceMaximum(InsCarrierRecord carrier, InsuredRecord insured = null, PatRecord patient = null,
-            EInsurancePosition position = EInsurancePosition.First, EInsOutOfNetworkFlag oonFlag = EInsOutOfNetworkFlag.False, 
+            EInsurancePosition position = EInsurancePosition.Primary, EInsOutOfNetworkFlag oonFlag = EInsOutOfNetworkFlag.False, 
             EInsYearFlag yearFlag = EInsYearFlag.Current, List<InsPlanCustomDedMaxAmountsRecord> amountRecs = null)
         {
             Patid = patient?.PatId ?? 0;
@@ -154,14 +157,14 @@ namespace Rallato.PORep.Insurance
 
             // Only First and Second positions with a Current or Past year set Indivannualmet; any
             // other combination leaves it at 0.
-            if (position == EInsurancePosition.First)
+            if (position == EInsurancePosition.Primary)
             {
                 if (yearFlag == EInsYearFlag.Current)
                     Indivannualmet = patient?.PrBenefits ?? 0;
                 else if (yearFlag == EInsYearFlag.Past)
                     Indivannualmet = patient?.PrBenefitsLastYr ?? 0;
             }
-            else if (position == EInsurancePosition.Second)
+            else if (position == EInsurancePosition.Secondary)
             {
                 if (yearFlag == EInsYearFlag.Current)
                     Indivannualmet = patient?.ScBenefits ?? 0;

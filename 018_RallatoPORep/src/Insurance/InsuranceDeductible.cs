@@ -9,6 +9,9 @@ using System.Linq;
 
 namespace Rallato.PORep.Insurance
 {
+    // The carrier record of the estimates, which holds the maximums and deductibles read here.
+    using InsCarrierRecord = Rallato.PORep.Misc.Guestimate.InsCarrierRecord;
+
     /// <summary>
     /// Read from the v_deductibles view. The three filter names below must match the DefineFilter
     /// names used here.

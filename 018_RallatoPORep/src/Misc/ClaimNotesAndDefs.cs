@@ -4,7 +4,6 @@ using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Common;
 using Rallato.Persist.Common;
-using Rallato.Common.ExtensionMethods;
 
 namespace Rallato.PORep.Misc
 {

@@ -19,6 +19,16 @@ namespace Rallato.PORep.Misc
         /// <summary>
         /// Undefined must never be written, so a stored 0 means the login type was never set.
         /// </summary>
-        QuickBill = 2
+        QuickBill = 2,
+
+        /// <summary>
+        /// The data-services web API's account (108's token requests).
+        /// </summary>
+        DataServices = 3,
+
+        /// <summary>
+        /// The data-services notification socket's account (010's socket service).
+        /// </summary>
+        DataSocket = 4
     }
 }

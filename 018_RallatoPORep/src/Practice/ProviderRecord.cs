@@ -832,8 +832,8 @@ namespace Rallato.PORep.Practice
             {
                 // Each permission number is a bit: byte number/8, bit number%8. For example, 19
                 // checks bit 3 of byte 2.
-                int idx = right.Permission / 8;
-                int shf = right.Permission % 8;
+                int idx = (int)right.Permission / 8;
+                int shf = (int)right.Permission % 8;
                 
                 // This reads the field and not the Permissions property, so a record without
                 // stored permissions throws here. A permission number of 1024 or more runs past

@@ -2,6 +2,7 @@ using System;
 
 using Rallato.Persist;
 using Rallato.Persist.Core;
+using Rallato.Common.Finance;
 
 namespace Rallato.PORep.Production
 {

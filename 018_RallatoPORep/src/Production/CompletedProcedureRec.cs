@@ -4,6 +4,7 @@ using Rallato.Common.TxPresenter;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
+using Rallato.Common.Progress;
 
 namespace Rallato.PORep.Production
 {

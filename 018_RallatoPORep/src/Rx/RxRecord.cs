@@ -3,8 +3,6 @@ using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 
-using Rallato.Shared.Document;
-using Rallato.Shared.ePrescribe;
 
 namespace Rallato.PORep.Rx
 {

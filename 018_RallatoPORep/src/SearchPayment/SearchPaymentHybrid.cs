@@ -4,6 +4,7 @@ using Rallato.Persist;
 using Rallato.Persist.Core;
 using System;
 using System.Runtime.Serialization;
+using Legacy = Rallato.PORep;
 
 namespace Rallato.PORep.SearchPayment
 {

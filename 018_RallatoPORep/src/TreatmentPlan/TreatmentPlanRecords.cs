@@ -6,8 +6,6 @@ using Rallato.Persist.Common;
 
 using Rallato.Common.TxPresenter;
 using Rallato.Common.Referral;
-using Rallato.Common.Account;
-using Rallato.Common.TreatmentPlan;
 
 using Rallato.PORep.TreatmentPlan;
 using Rallato.PORep.Misc;

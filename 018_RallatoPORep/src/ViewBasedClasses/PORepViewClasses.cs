@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Rallato.Common;
 using Rallato.Persist;
-using Rallato.Persist.Bound;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
 

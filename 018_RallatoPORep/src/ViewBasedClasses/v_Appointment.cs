@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
-using Rallato.PORep.Interfaces;
-using Rallato.Shared.Common;
 using System.Xml.Serialization;
 using System.Xml;
 using System.Reflection;
 using System.Text;
 using Rallato.Common.Appointment;
 using Rallato.Common.Referral;
-using Rallato.PORep.OPClasses;
-using Rallato.PORep.ExtendedAppointmentController;
 
 namespace Rallato.PORep.ViewBasedClasses
 {

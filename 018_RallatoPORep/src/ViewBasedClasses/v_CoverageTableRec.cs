@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using Rallato.Persist;
 
 using Rallato.Common.Claims;
-using Rallato.Common.HRAP;
 using Rallato.Persist.Common;
-using Rallato.PORep.PersistentClasses;
 
 namespace Rallato.PORep.ViewBasedClasses
 {

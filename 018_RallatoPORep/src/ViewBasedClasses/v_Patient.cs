@@ -929,14 +929,14 @@ namespace Rallato.PORep.ViewBasedClasses
 		
 		public static EntityCollection<v_Patient> GetPatListByEmployer(int empid, Connection con)
 		{
-			return EntityCollection<v_Patient>.LoadByFilter(con, GET_PATIENT_BY_EMP_ID, new object[]{empid, EPatientStatus.ACTIVE} );
+			return EntityCollection<v_Patient>.LoadByFilter(con, GET_PATIENT_BY_EMP_ID, new object[]{empid, EPatientStatus.Patient} );
 		}
 
 		public static EntityCollection<v_Patient> GetPatListByProvider(string provID, Connection con)
 		{
 			// The provider id is passed twice because the filter checks both the primary and the
 			// secondary provider column.
-			return EntityCollection<v_Patient>.LoadByFilter(con, GET_PATIENT_BY_PROV_ID, new object[]{provID, provID, EPatientStatus.ACTIVE} );
+			return EntityCollection<v_Patient>.LoadByFilter(con, GET_PATIENT_BY_PROV_ID, new object[]{provID, provID, EPatientStatus.Patient} );
 		}
 
 		// This overload passes no connection, so the collection's own default connection is used.

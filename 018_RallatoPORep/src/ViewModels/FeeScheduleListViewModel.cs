@@ -12,21 +12,6 @@ using Rallato.PORep.Misc;
 namespace Rallato.PORep.ViewModels
 {
     /// <summary>
-    /// Contract for the fee schedule picker: load the name records, then narrow them by a name
-    /// filter into FilteredSchdTable.
-    /// </summary>
-    public interface IFeeScheduleListViewModel : INotifyPropertyChanged
-    {
-        void LoadData();
-        void LoadData(bool includeBlank);
-        void ApplyFilter(string filterText);
-
-        DataTable FilteredSchdTable { get; set; }
-
-        int FeeScheduleId { get; set; }
-    }
-
-    /// <summary>
     /// Holds the schedule list and also builds the per-schedule fee report. The report lists
     /// (FeeData, FeeSchedules and the ProcID maps) are shared instance state, so report calls must
     /// not overlap on one instance.

@@ -3,7 +3,6 @@ using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
 using Rallato.Common.eDexEntities;
-using Rallato.Common.Logging.Logger;
 
 namespace Rallato.PORep.eDex
 {

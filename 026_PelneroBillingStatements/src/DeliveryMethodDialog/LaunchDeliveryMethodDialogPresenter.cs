@@ -51,8 +51,8 @@ namespace Pelnero.BillingStatements.DeliveryMethodDialog
             return new LaunchDeliveryMethodDialogViewModel(deliveryMethodView, commandFactory)
             {
                 DeliveryMethod = launchDeliveryMethodDialogModel.DeliveryMethod,
-                SkipLoadingPracticeDefaultOnFirstTimeIn = launchDeliveryMethodDialogModel.DeliveryMethod != DeliveryMethod.PraticeDefault,
-                CustomIsChecked = launchDeliveryMethodDialogModel.DeliveryMethod != DeliveryMethod.PraticeDefault,
+                SkipLoadingPracticeDefaultOnFirstTimeIn = launchDeliveryMethodDialogModel.DeliveryMethod != DeliveryMethod.PracticeDefault,
+                CustomIsChecked = launchDeliveryMethodDialogModel.DeliveryMethod != DeliveryMethod.PracticeDefault,
                 OriginalHasGuarantorConsent = launchDeliveryMethodDialogModel.HasGuarantorConsent,
                 HasGuarantorConsent = launchDeliveryMethodDialogModel.HasGuarantorConsent,
                 GuarantorId = launchDeliveryMethodDialogModel.GuarantorId,

@@ -1,5 +1,4 @@
 using Pelnero.BillingStatements.Entities.Daos;
-using Rallato.Common.Services.SecureSettings;
 
 namespace Pelnero.BillingStatements.Generate
 {

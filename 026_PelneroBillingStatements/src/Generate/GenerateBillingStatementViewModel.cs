@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using Pelnero.PromoUI;
 using Brivino.Gui.Mvvm;
 
 namespace Pelnero.BillingStatements.Generate
@@ -131,19 +130,19 @@ namespace Pelnero.BillingStatements.Generate
 
         private bool SetFocusForSendToBatch(Rallato.PORep.Ledger.EDirectPrintOption option)
         {
-            return option == Rallato.PORep.Ledger.EDirectPrintOption.AddStatementsToBatch ? true : false;
+            return option == Rallato.PORep.Ledger.EDirectPrintOption.Batch ? true : false;
         }
 
         private bool SetFocusForSendToPrint(Rallato.PORep.Ledger.EDirectPrintOption option)
         {
-            return option == Rallato.PORep.Ledger.EDirectPrintOption.DirectPrint ? true : false;
+            return option == Rallato.PORep.Ledger.EDirectPrintOption.Print ? true : false;
         }
 
         private bool SetFocusForSendElectronically(Rallato.PORep.Ledger.EDirectPrintOption option)
         {
             // Both electronic-print options focus the electronic button; any option not matched by
             // the three checks gives no button a true flag.
-            return option == Rallato.PORep.Ledger.EDirectPrintOption.DirectEprintOfBillingStatementOnly || option == Rallato.PORep.Ledger.EDirectPrintOption.DirectEprintOfBillingStatementOrReceipt ? true : false;
+            return option == Rallato.PORep.Ledger.EDirectPrintOption.SendElectronically || option == Rallato.PORep.Ledger.EDirectPrintOption.SendRealTimeElectronically ? true : false;
         }
 
         private void LaunchPromo()

@@ -4,7 +4,6 @@ using Brivino.Core.Entities;
 using Brivino.Logging;
 using System;
 using Brivino.Pos.Entities;
-using Pelnero.PosAndPatientRep.Patient;
 
 namespace Pelnero.BillingStatements.Generate
 {

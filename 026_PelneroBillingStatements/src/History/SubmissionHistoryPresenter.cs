@@ -29,7 +29,7 @@ namespace Pelnero.BillingStatements.History
         public void Present(System.Collections.Generic.List<AccountSubmission> submissions, 
                             SubmissionHistoryFilterType filterType)
         {
-            var showGuarantorNotes = permissionsUseCase.CheckPermissions(EPermission.HP_FAMILY_ACCT_NOTE);
+            var showGuarantorNotes = permissionsUseCase.CheckPermissions(EPermission.EditGuarantorNotes);
             var viewModel = new SubmissionHistoryViewModel(submissionHistoryView, 
                                                             eBillDocCenterDao,
                                                             new ExportSubmissionHistoryDao())

@@ -2,7 +2,6 @@ using Brivino.Core;
 using Brivino.Core.Entities;
 using Brivino.Logging;
 using Brivino.Pos.Entities;
-using Brivino.PosRep.Patient.Entities;
 using Rallato.Common.Security;
 using Pelnero.BillingStatements.Education;
 using System;
@@ -46,7 +45,7 @@ namespace Pelnero.BillingStatements.History
         {
             // Without ViewBilling no connection is opened and nothing is shown, not even a
             // message.
-            if (permissionsUseCase.CheckPermissions(EPermission.ViewBilling))
+            if (permissionsUseCase.CheckPermissions(Rallato.Common.Security.EPermission.BillingStatements))
             {
                 var connection = connectionDao.Get();
                 // The connection is opened before the load and passed to the presenter, so it
@@ -98,7 +97,7 @@ namespace Pelnero.BillingStatements.History
         /// </summary>
         public void ExecuteForGuarantor(int guarId, bool hideNotSentStatements)
         {
-            if (permissionsUseCase.CheckPermissions(EPermission.ViewBilling))
+            if (permissionsUseCase.CheckPermissions(Rallato.Common.Security.EPermission.BillingStatements))
             {
                 var connection = connectionDao.Get();
                 connection.Open();
@@ -141,7 +140,7 @@ namespace Pelnero.BillingStatements.History
 
         public void ExecuteForDate(DateTime submissionDate, bool hideNotSentStatements)
         {
-            if (permissionsUseCase.CheckPermissions(EPermission.ViewBilling))
+            if (permissionsUseCase.CheckPermissions(Rallato.Common.Security.EPermission.BillingStatements))
             {
                 var connection = connectionDao.Get();
                 connection.Open();

@@ -375,7 +375,7 @@ namespace Pelnero.BillingStatements.History
                 var control = FormatStatementController.Factory.Make();
                 // The e-mail preview is always built as Detailed. Only the mail preview uses the
                 // format the submission was recorded with.
-                StatementType statementType = StatementType.Detailed;
+                StatementType statementType = StatementType.EStatement;
                 if (MailPreviewSelected)
                 {
                     // FormatId is cast straight to StatementType, so the stored number must match
@@ -478,7 +478,7 @@ namespace Pelnero.BillingStatements.History
 
             switch (statusCode)
             {
-                case AccountSubmissionStatusCode.Submitted:
+                case AccountSubmissionStatusCode.Sent:
                     description = "Submitted";
                     break;
                 case AccountSubmissionStatusCode.NotSent:
@@ -493,16 +493,16 @@ namespace Pelnero.BillingStatements.History
                 case AccountSubmissionStatusCode.EmailOpened:
                     description = "Email Opened";
                     break;
-                case AccountSubmissionStatusCode.LinkClicked:
+                case AccountSubmissionStatusCode.StatementLinkClicked:
                     description = "Statement Link Clicked";
                     break;
-                case AccountSubmissionStatusCode.PatientLoggedIn:
+                case AccountSubmissionStatusCode.IdentityVerified:
                     description = "Patient Logged In";
                     break;
-                case AccountSubmissionStatusCode.Viewed:
+                case AccountSubmissionStatusCode.EStatementViewed:
                     description = "Viewed";
                     break;
-                case AccountSubmissionStatusCode.Paid:
+                case AccountSubmissionStatusCode.PaymentMade:
                     description = "Paid";
                     break;
                 // Codes without a label fall back to the enum member name, or to the number when
@@ -532,17 +532,17 @@ namespace Pelnero.BillingStatements.History
         private string GetTotals()
         {
             string totalSentMail = _accountSubmissions.Count(x => (x.MostRecentMailStatus.StatusCode != AccountSubmissionStatusCode.NotSent &&
-                                                                                      x.MostRecentMailStatus.StatusCode != AccountSubmissionStatusCode.NotSpecified &&
-                                                                                      x.MostRecentMailStatus.StatusCode != AccountSubmissionStatusCode.Voided &&
+                                                                                      x.MostRecentMailStatus.StatusCode != AccountSubmissionStatusCode.Unknown &&
+                                                                                      x.MostRecentMailStatus.StatusCode != AccountSubmissionStatusCode.Failed &&
                                                                                       x.MostRecentMailStatus.StatusCode != 0)).ToString();
             string totalSentEmail = _accountSubmissions.Count(x => (x.MostRecentEmailStatus.StatusCode != AccountSubmissionStatusCode.NotSent &&
-                                                                                      x.MostRecentEmailStatus.StatusCode != AccountSubmissionStatusCode.NotSpecified &&
-                                                                                      x.MostRecentEmailStatus.StatusCode != AccountSubmissionStatusCode.Voided &&
+                                                                                      x.MostRecentEmailStatus.StatusCode != AccountSubmissionStatusCode.Unknown &&
+                                                                                      x.MostRecentEmailStatus.StatusCode != AccountSubmissionStatusCode.Failed &&
                                                                                       x.MostRecentEmailStatus.StatusCode != 0)).ToString();
 
             string totalSentText = _accountSubmissions.Count(x => (x.MostRecentTextStatus.StatusCode != AccountSubmissionStatusCode.NotSent &&
-                                                                                      x.MostRecentTextStatus.StatusCode != AccountSubmissionStatusCode.NotSpecified &&
-                                                                                      x.MostRecentTextStatus.StatusCode != AccountSubmissionStatusCode.Voided &&
+                                                                                      x.MostRecentTextStatus.StatusCode != AccountSubmissionStatusCode.Unknown &&
+                                                                                      x.MostRecentTextStatus.StatusCode != AccountSubmissionStatusCode.Failed &&
                                                                                       x.MostRecentTextStatus.StatusCode != 0)).ToString();
             // The amount uses "#,0.00", so 1234.5 shows as "$1,234.50" and 0 shows as "$0.00".
             return "Total Statements Sent - Mail: " + totalSentMail + "    Email: " + totalSentEmail + "    Text: " + totalSentText + "    " + String.Format("Total Amount Billed: ${0:#,0.00}", SubmissionTotals);

@@ -23,7 +23,7 @@ namespace Pelnero.BillingStatements.PracticeOptimizer
         /// </summary>
         public void Execute(string startPage)
         {
-            if (this.permissionsUseCase.CheckPermissions(EPermission.QbHub))
+            if (this.permissionsUseCase.CheckPermissions(EPermission.SendEBilling))
             {
                 this.launchPracticeOptimizerUseCase.Execute(startPage);
             }

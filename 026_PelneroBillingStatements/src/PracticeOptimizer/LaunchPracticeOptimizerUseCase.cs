@@ -82,7 +82,7 @@ namespace Pelnero.BillingStatements.PracticeOptimizer
             // from the file.
             if (!launchPracticeOptimizerService.IsInTestMode() || string.IsNullOrWhiteSpace(launchPracticeOptimizerService.TestCustomerId))
             {
-                return optionsProviderService.GetOptionValue(OptionKey.SignInTokenId).ToString();
+                return optionsProviderService.GetOptionValue(OptionKey.DatabaseGUID, string.Empty);
             }
             return launchPracticeOptimizerService.TestCustomerId;
         }

@@ -1,3 +1,4 @@
+using Pelnero.BillingStatements.Settings;
 using System.Linq;
 using Pelnero.BillingStatements.Entities;
 using Brivino.Core.UI;
@@ -37,9 +38,9 @@ namespace Pelnero.BillingStatements.QuickBillUser
         {
             var quickBillUsersViewModel = new QuickBillUsersViewModel(quickBillUsersView, commandFactory)
             {
-                // AccountState starts as MissingEtransAccount when etrans has an error, otherwise as Updated.
+                // AccountState starts as MissingEtransAccount when etrans has an error, otherwise as Valid.
                 AccountState = quickBillUserModel.IsMissingEtransAccount ?
-                                                        AccountCredentialsState.MissingEtransAccount : AccountCredentialsState.Updated,
+                                                        AccountCredentialsState.MissingEtransAccount : AccountCredentialsState.Valid,
                 Title = "QuickBill",
                 SelectedUserId = GetDefaultAccountId(quickBillUserModel)
             };

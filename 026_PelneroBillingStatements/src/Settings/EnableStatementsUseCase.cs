@@ -44,7 +44,7 @@ namespace Pelnero.BillingStatements.Settings
             {
                 log.Error("An internal server error occurred, please try again later.", e);
             }
-            return EnableStatementsResult.ServerError;
+            return EnableStatementsResult.InternalServerError;
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace Pelnero.BillingStatements.Settings
             {
                 log.Error("An internal server error occurred, please try again later.", e);
             }
-            return EnableStatementsResult.ServerError;
+            return EnableStatementsResult.InternalServerError;
         }
 
         public EnableStatementsResult IsTextStatementsAccountEnabled(string accountId, string password)
@@ -90,7 +90,7 @@ namespace Pelnero.BillingStatements.Settings
             {
                 log.Error("An internal server error occurred, please try again later.", e);
             }
-            return EnableStatementsResult.ServerError;
+            return EnableStatementsResult.InternalServerError;
         }
 
        
@@ -102,7 +102,7 @@ namespace Pelnero.BillingStatements.Settings
         {
             if (enabled)
             {
-                return EnableStatementsResult.Enabled;
+                return EnableStatementsResult.Success;
             }
             log.Warn($"{messageType} Statements are not enabled for this account.");
             return EnableStatementsResult.NotEnabled;
@@ -118,16 +118,16 @@ namespace Pelnero.BillingStatements.Settings
             {
                 case "401":
                     log.Error($"Account credentials are incorrect: {statusCode}");
-                    return EnableStatementsResult.AccountIdAndPasswordIncorrect;
+                    return EnableStatementsResult.InvalidCredentials;
                 case "403":
                     log.Error($"Access to the requested account is forbidden: {statusCode}");
-                    return EnableStatementsResult.AccountForbidden;
+                    return EnableStatementsResult.AccountIsForbidden;
                 case "404":
                     log.Error($"Requested account does not exist: {statusCode}");
-                    return EnableStatementsResult.AccountNotFound;
+                    return EnableStatementsResult.AccountDoesNotExist;
                 default:
                     log.Error($"An internal server error occurred, please try again later.: {statusCode}");
-                    return EnableStatementsResult.ServerError;
+                    return EnableStatementsResult.InternalServerError;
             }
         }
     }

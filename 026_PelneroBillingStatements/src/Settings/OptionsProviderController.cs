@@ -5,11 +5,11 @@ namespace Pelnero.BillingStatements.Settings
 {
     public class OptionsProviderController
     {
-        private readonly IQuickBillSettingsService settingsService;
+        private readonly Rallato.Common.QuickBill.IQuickBillSettingsService settingsService;
 
         public static IFactory<OptionsProviderController> Factory { get; set; }
 
-        public OptionsProviderController(IQuickBillSettingsService settingsService)
+        public OptionsProviderController(Rallato.Common.QuickBill.IQuickBillSettingsService settingsService)
         {
             this.settingsService = settingsService;
         }

@@ -23,7 +23,7 @@ namespace Pelnero.BillingStatements.Settings
         public void LoadSettings()
         {
             // Without the permission, LoadSettings silently does nothing.
-            if (permissionsUseCase.CheckPermissions(EPermission.QuickBillSettings))
+            if (permissionsUseCase.CheckPermissions(EPermission.ElectronicBillingSettings))
             {
                 quickBillSettingsUseCase.Execute();
             }

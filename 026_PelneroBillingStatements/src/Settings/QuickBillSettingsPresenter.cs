@@ -11,7 +11,7 @@ using Pelnero.BillingStatements.Entities.Responses.QuickBillService;
 using Rallato.Common.Security;
 using Rallato.WorldpaySettings;
 using System.Linq.Expressions;
-using static Pelnero.BillingStatements.QuickBillSettingsController;
+using static Pelnero.BillingStatements.Settings.QuickBillSettingsController;
 
 namespace Pelnero.BillingStatements.Settings
 {
@@ -47,7 +47,7 @@ namespace Pelnero.BillingStatements.Settings
 			{
 				Accounts = quickBillSettingsModel.QuickBillSettings.QuickBillAccounts,
 				CurrentAccount = currentAccount,
-				Status = string.IsNullOrEmpty(quickBillSettingsModel.CurrentAccount?.AccountId) ? SaveSettingsStatus.NotSaved : SaveSettingsStatus.Verified,
+				Status = string.IsNullOrEmpty(quickBillSettingsModel.CurrentAccount?.AccountId) ? SaveSettingsStatus.Undefined : SaveSettingsStatus.QbVerified,
 				IsNewAccount = IsNewAccount(currentAccount),
 				StatementColors = BuildColorsList(quickBillSettingsModel.StatementColors),
 				DefaultAccountEnabled = !currentAccount.Default,
@@ -56,7 +56,7 @@ namespace Pelnero.BillingStatements.Settings
 				WorldpaySettingsViewModel = worldpaySettingsViewModel,
 				EmailSelected = GetTextSelected(quickBillSettingsModel.DeliveryMethod, DeliveryMethod.Email, currentAccount.EstatementsEnabled),
 				MailSelected = GetTextSelected(quickBillSettingsModel.DeliveryMethod, DeliveryMethod.Mail, currentAccount.MailedStatementsEnabled),
-				TextSelected = GetTextSelected(quickBillSettingsModel.DeliveryMethod, DeliveryMethod.Text, currentAccount.TextStatementsEnabled)
+				TextSelected = GetTextSelected(quickBillSettingsModel.DeliveryMethod, DeliveryMethod.PhoneText, currentAccount.TextStatementsEnabled)
 			};
 			// The starting delivery method is kept so later changes can be detected.
 			viewModel.OriginalDeliveryMethod = viewModel.SelectedDeliveryMethod;

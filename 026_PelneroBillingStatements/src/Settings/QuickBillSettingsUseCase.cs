@@ -11,7 +11,7 @@ using Rallato.Common;
 using System.Windows;
 using Brivino.Core;
 using Brivino.Core.Entities;
-using static Pelnero.BillingStatements.QuickBillSettingsController;
+using static Pelnero.BillingStatements.Settings.QuickBillSettingsController;
 
 namespace Pelnero.BillingStatements.Settings
 {

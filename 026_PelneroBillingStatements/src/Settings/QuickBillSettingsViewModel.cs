@@ -433,7 +433,7 @@ namespace Pelnero.BillingStatements.Settings
 		{
 			RemoveQuickBillAccountResult result = RemoveQuickBillAccountController.Factory.Make().Execute(CurrentAccount.AccountId);
 
-			if (result == RemoveQuickBillAccountResult.Removed)
+			if (result == RemoveQuickBillAccountResult.Success)
 			{
 				bool wasDefault = RemoveAccount();
 
@@ -533,7 +533,7 @@ namespace Pelnero.BillingStatements.Settings
 
 			// The local flag follows the server result. Any result other than FeatureEnabled
 			// leaves or turns the channel off.
-			EstatementsEnabled = result == EnableStatementsResult.FeatureEnabled;
+			EstatementsEnabled = result == EnableStatementsResult.Success;
 		}
 
 		/// <summary>
@@ -544,7 +544,7 @@ namespace Pelnero.BillingStatements.Settings
 		{
 			switch (result)
 			{
-				case EnableStatementsResult.FeatureEnabled:
+				case EnableStatementsResult.Success:
 					ShowFeatureNotEnabledErrorLabel = false;
 					break;
 				default:
@@ -569,7 +569,7 @@ namespace Pelnero.BillingStatements.Settings
 			
 			SetErrorLabel(result);
 			
-			MailedStatementsEnabled = result == EnableStatementsResult.FeatureEnabled;
+			MailedStatementsEnabled = result == EnableStatementsResult.Success;
 		}
 
 
@@ -589,7 +589,7 @@ namespace Pelnero.BillingStatements.Settings
 
 			SetErrorLabel(result);
 
-			TextStatementsEnabled = result == EnableStatementsResult.FeatureEnabled;
+			TextStatementsEnabled = result == EnableStatementsResult.Success;
 		}
 
 		public ICommand DisableTextStatementsCommand
@@ -606,7 +606,7 @@ namespace Pelnero.BillingStatements.Settings
 
 			// The local text flag and the consent are cleared whatever the server answers. A
 			// failed server call only adds the call-to-disable message.
-			if (result != EnableStatementsResult.FeatureEnabled)
+			if (result != EnableStatementsResult.Success)
 			{
 				FeatureNotEnabledErrorText = "Could not unregister QuickBill Text for this account. Please call to disable QuickBill Text for your account.";
 				ShowFeatureNotEnabledErrorLabel = true;
@@ -625,7 +625,7 @@ namespace Pelnero.BillingStatements.Settings
 			// UnknownError is treated as a connection problem. Every other non-enabled result gets
 			// the "call to activate" text. This text is also set on success, but the label is
 			// hidden then.
-			if (result is EnableStatementsResult && (EnableStatementsResult)result == EnableStatementsResult.UnknownError)
+			if (result is EnableStatementsResult && (EnableStatementsResult)result == EnableStatementsResult.Undefined)
 			{
 				FeatureNotEnabledErrorText = checkYourInternetConnection;
 			}
@@ -638,7 +638,7 @@ namespace Pelnero.BillingStatements.Settings
 
 		private void UpdateMailedErrorMessage(object result)
 		{
-			if (result is EnableStatementsResult && (EnableStatementsResult)result == EnableStatementsResult.UnknownError)
+			if (result is EnableStatementsResult && (EnableStatementsResult)result == EnableStatementsResult.Undefined)
 			{
 				FeatureNotEnabledErrorText = checkYourInternetConnection;
 			}
@@ -651,7 +651,7 @@ namespace Pelnero.BillingStatements.Settings
 
 		private void UpdateEStatementErrorMessage(EnableStatementsResult result)
 		{
-			if (result == EnableStatementsResult.UnknownError)
+			if (result == EnableStatementsResult.Undefined)
 			{
 				FeatureNotEnabledErrorText = checkYourInternetConnection;
 			}
@@ -762,7 +762,7 @@ namespace Pelnero.BillingStatements.Settings
 		{
 			get
 			{
-				if (!Saving && IsAccountIdValid && (EstatementsEnabled || MailedStatementsEnabled || TextStatementsEnabled) && ((IsNewAccount && IsPasswordValid) || !IsNewAccount) && SelectedDeliveryMethod > DeliveryMethod.None)
+				if (!Saving && IsAccountIdValid && (EstatementsEnabled || MailedStatementsEnabled || TextStatementsEnabled) && ((IsNewAccount && IsPasswordValid) || !IsNewAccount) && SelectedDeliveryMethod > DeliveryMethod.PracticeDefault)
 				{
 					return true;
 				}
@@ -848,7 +848,7 @@ namespace Pelnero.BillingStatements.Settings
 					CurrentAccount.EnableEStatementsPayments = WorldpaySettingsViewModel.RegisterWorldpayCredentials;
 					var result = SaveQuickBillSettingsController.Factory.Make().Execute(CurrentAccount, isNewAccount, this);
 				
-					if (result.Result == SaveQuickBillSettingsResult.Saved)
+					if (result.Result == SaveQuickBillSettingsResult.Success)
 					{
 						// The account stops being new only after the server confirms the save. A
 						// failed save leaves it new so the password stays required.
@@ -902,7 +902,7 @@ namespace Pelnero.BillingStatements.Settings
 				SelectedDeliveryMethod = DeliveryMethodHelper.SetTextSelected(SelectedDeliveryMethod, false);
 			}
 
-			if (SelectedDeliveryMethod == DeliveryMethod.None)
+			if (SelectedDeliveryMethod == DeliveryMethod.PracticeDefault)
 			{
 				ShowErrors(new QuickBillAccountResponse { AccountError = true,
 					AccountIdWithError = CurrentAccount.AccountId,
@@ -917,7 +917,7 @@ namespace Pelnero.BillingStatements.Settings
 		bool SavingWorldpayCredentialsFails()
 		{
 			return CurrentAccount.EnableEStatementsPayments &&
-				WorldpaySettingsViewModel.RegistrationStatus != RegistrationStatus.Successful;
+				WorldpaySettingsViewModel.RegistrationStatus != RegistrationStatus.Success;
 		}
 
 		public bool Saving

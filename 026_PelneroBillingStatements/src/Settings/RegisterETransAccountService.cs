@@ -95,7 +95,7 @@ namespace Pelnero.BillingStatements.Settings
 
 					// A "409" from account creation ends here. No stored credentials were found,
 					// so there is nothing to link with.
-					case RegisterETransResult.AccountAlreadyExists:
+					case RegisterETransResult.IdAlreadyExists:
 						log.Warn("Account already exists but was not linked.");
 						break;
 
@@ -201,7 +201,7 @@ namespace Pelnero.BillingStatements.Settings
 						BuildDataServicesLinkErrors(response.errors));
 					return new RegisterETransResponse()
 					{
-						Result = RegisterETransResult.AccountAlreadyExists
+						Result = RegisterETransResult.IdAlreadyExists
 					};
 				default:
 					log.Error("Data services account creation failed. [" + response.statusCode + "] " + BuildDataServicesLinkErrors(response.errors));
@@ -229,7 +229,7 @@ namespace Pelnero.BillingStatements.Settings
 		{
 			// The application's unique id is sent as the customer number, and it defaults to
 			// empty, which GetETransCredentials rejects.
-			return optionsProviderService.GetOptionValue(OptionKey.Application_UniqueId, string.Empty);
+			return optionsProviderService.GetOptionValue(OptionKey.DatabaseGUID, string.Empty);
 		}
 
 		private string GetStateCode()
@@ -264,7 +264,7 @@ namespace Pelnero.BillingStatements.Settings
 			}
 
 			// Unknown means registration was not attempted, not that it failed remotely.
-			return WorldpaySettingsResult.Unknown;
+			return WorldpaySettingsResult.Undefined;
 		}
 	}
 }

@@ -40,21 +40,21 @@ namespace Pelnero.BillingStatements.Settings
                         // account to count as usable.
                         if (result.data.ElectronicStatementsEnabled || result.data.MailStatementsEnabled || result.data.TextStatementsEnabled)
                         {
-                            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.Valid };
+                            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.Success };
                         }
 
                         log.Error("Electronic Statements are not enabled for this account.");
-                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.NotConfiguredForEStatementsAsRemote };
+                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.NotEnabled };
                     case "401":
                         log.Error("Account credentials are incorrect: " + result.statusCode);
-                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.IncorrectCredentials };
+                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.AuthenticationError };
                     // 401, 403 and 404 are all reported to the user as incorrect credentials.
                     case "403":
                         log.Error("Access to the requested account is forbidden: " + result.statusCode);
-                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.IncorrectCredentials };
+                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.AuthenticationError };
                     case "404":
                         log.Error("Requested account does not exist: " + result.statusCode);
-                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.IncorrectCredentials };
+                        return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.AuthenticationError };
                     // Falls through to the ConnectionError return after the switch.
                     default:
                         log.Error("An internal server error occurred, please try again later.: " + result.statusCode);

@@ -44,7 +44,7 @@ namespace Pelnero.BillingStatements.Settings
 
             if (!(dataId is QuickBillDataId qbDataId) || result != BrivinoDialogResult.Yes)
             {
-                return RemoveQuickBillAccountResult.Cancel;
+                return RemoveQuickBillAccountResult.Cancelled;
             }
 
             try
@@ -68,12 +68,12 @@ namespace Pelnero.BillingStatements.Settings
             catch (WriteQuickBillSettingsException)
             {
                 log.Error("Could not write quickBill settings to file.");
-                return RemoveQuickBillAccountResult.Error;
+                return RemoveQuickBillAccountResult.Failed;
             }
             catch (Exception e)
             {
                 log.Error("Unhandled error writing quickbill settings to file", e);
-                return RemoveQuickBillAccountResult.UnknownError;
+                return RemoveQuickBillAccountResult.Undefined;
             }
             return RemoveQuickBillAccountResult.Success;
         }

@@ -42,7 +42,7 @@ namespace Pelnero.BillingStatements.Settings
             {
                 settingsStatus.SetStatus(SaveSettingsStatus.QbError);
                 log.Error("Invalid QuickBill account information");
-                return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.InvalidCredentialsSet, Message = "Invalid account information", AccountError = true };
+                return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.Failed, Message = "Invalid account information", AccountError = true };
             }
 
             // Existing accounts skip the duplicate check and remote validation and are written
@@ -57,7 +57,7 @@ namespace Pelnero.BillingStatements.Settings
 
                 var response = registerQuickBillAccountService.Execute(account.AccountId, account.Password);
 
-                if (response.Result != SaveQuickBillSettingsResult.Valid)                
+                if (response.Result != SaveQuickBillSettingsResult.Success)                
                 {
                     settingsStatus.SetStatus(SaveSettingsStatus.QbError);
                     return BuildErrorMessage(response);
@@ -71,7 +71,7 @@ namespace Pelnero.BillingStatements.Settings
         {
             settingsStatus.SetStatus(SaveSettingsStatus.QbError);
             log.Error("Unable to save account. Account Id already exists.");
-            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.AlreadyExists, Message = "Unable to save account. Account Id already exists.", AccountError = true };
+            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.DuplicateAccountError, Message = "Unable to save account. Account Id already exists.", AccountError = true };
         }
 
         private bool IsDuplicateAccount(QuickBillAccount account)
@@ -94,10 +94,10 @@ namespace Pelnero.BillingStatements.Settings
                 case SaveQuickBillSettingsResult.ConnectionError:
                     result.Message = "Unable to connect to server, wait a few minutes and try again.";
                     break;
-                case SaveQuickBillSettingsResult.IncorrectCredentials:
+                case SaveQuickBillSettingsResult.AuthenticationError:
                     result.Message = "Account authentication failed.";
                     break;
-                case SaveQuickBillSettingsResult.NotConfiguredForEStatementsAsRemote:
+                case SaveQuickBillSettingsResult.NotEnabled:
                     result.Message = "Account is not enabled";
                     break;
                 default:
@@ -169,7 +169,7 @@ namespace Pelnero.BillingStatements.Settings
         {
             settingsStatus.SetStatus(SaveSettingsStatus.QbVerified);
             log.Info("Saved QuickBill account successfully.");
-            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.Valid, QuickBillAccounts = quickBillSettings.QuickBillAccounts };            
+            return new QuickBillAccountResponse { Result = SaveQuickBillSettingsResult.Success, QuickBillAccounts = quickBillSettings.QuickBillAccounts };            
         }
 
         private QuickBillAccountResponse ReturnWriteErrorResponse(ISettingsStatus settingsStatus, Exception ex)

@@ -30,7 +30,7 @@ namespace Pelnero.BillingStatements.Settings
         /// </summary>
         public EnableStatementsResult DisableTextStatements(string accountId, string password)
         {
-            return EnableStatementsResult.Enabled;
+            return EnableStatementsResult.Success;
         }
 
     }

@@ -111,7 +111,7 @@ namespace Pelnero.BillingStatements.Submission
                         Message = "Pelnero is currently connected to the Sample Database. Statements cannot be sent while in the Sample Database.",
                         ActionStep = "To reconnect to your live database close all Pelnero modules and restart Pelnero."
                     }},
-                SubmissionResponseType = SubmissionResponse.InvalidBillingStatement
+                SubmissionResponseType = SubmissionResponse.Error
             };
         }
 
@@ -173,7 +173,7 @@ namespace Pelnero.BillingStatements.Submission
             log.Error("Unable to deserialize response from QuickBill Endpoint.", ex);
             return new SubmissionServiceResponse
             {
-                SubmissionResponseType = SubmissionResponse.InvalidBillingStatement,
+                SubmissionResponseType = SubmissionResponse.Error,
                 MessageDetails = new List<MessageDetails>
                 {
                     new MessageDetails
@@ -226,7 +226,7 @@ namespace Pelnero.BillingStatements.Submission
             LogErrors(response);
             return new SubmissionServiceResponse
             {
-                SubmissionResponseType = SubmissionResponse.InvalidBillingStatement,
+                SubmissionResponseType = SubmissionResponse.Error,
                 MessageDetails = BuildErrors(response)
             };
         }

@@ -53,7 +53,7 @@ namespace Pelnero.BillingStatements.Submission
             // is sent.
             if (verifyStatementsResponse.Result == Brivino.Core.UI.BrivinoDialogResult.No)
             {
-                return new SubmissionServiceResponse { SubmissionResponseType = Entities.Responses.SubmissionResponse.NoGuarantorsSelected };
+                return new SubmissionServiceResponse { SubmissionResponseType = Entities.Responses.SubmissionResponse.Cancel };
             }
 
             // Find returns null when no stored account matches, which makes the flag clearing
@@ -97,7 +97,7 @@ namespace Pelnero.BillingStatements.Submission
                     // gets its own reason line.
                     return new SubmissionServiceResponse
                     {
-                        SubmissionResponseType = Entities.Responses.SubmissionResponse.AllRemovedFromSubmission,
+                        SubmissionResponseType = Entities.Responses.SubmissionResponse.Error,
                         MessageDetails = removedStatements.ConvertAll(x => new MessageDetails
                         {
                             Message = $"{BillingStatement.GetSubmissionFailReason(x)} for {x.LastName}, {x.FirstName}"
@@ -111,7 +111,7 @@ namespace Pelnero.BillingStatements.Submission
                     log.Error("Unknown send statement error", e);
                     return new SubmissionServiceResponse
                     {
-                        SubmissionResponseType = Entities.Responses.SubmissionResponse.AllRemovedFromSubmission,
+                        SubmissionResponseType = Entities.Responses.SubmissionResponse.Error,
                         MessageDetails = new List<MessageDetails>
                         {
                             new MessageDetails
@@ -248,7 +248,7 @@ namespace Pelnero.BillingStatements.Submission
 
             if (!success)
             {
-                return new SubmissionServiceResponse { SubmissionResponseType = Entities.Responses.SubmissionResponse.SuccessSubmitFailSaveStatements, MessageDetails = listOfMessageDetails };
+                return new SubmissionServiceResponse { SubmissionResponseType = Entities.Responses.SubmissionResponse.Warning, MessageDetails = listOfMessageDetails };
             }
 
             return new SubmissionServiceResponse { SubmissionResponseType = Entities.Responses.SubmissionResponse.Success };

@@ -151,7 +151,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
             {
                 return string.Empty;
             }
-            return date.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat());
+            return date.ToString(RegionSpecificStringGetter.GetSmallDateFormat());
         }
 
         public string ChartNumber => OriginalStatement.ChartNumber;

@@ -56,7 +56,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
 
             var verifyStatementsViewModel = new VerifyStatementsViewModel(verifyStatementsView,textConsentViewModel)
             {
-                AccountState = verifyStatementsModel.IsMissingEtransAccount ? Pelnero.BillingStatements.Settings.AccountCredentialsState.MissingEtransAccount : Pelnero.BillingStatements.Settings.AccountCredentialsState.Success,
+                AccountState = verifyStatementsModel.IsMissingEtransAccount ? Pelnero.BillingStatements.Settings.AccountCredentialsState.MissingEtransAccount : Pelnero.BillingStatements.Settings.AccountCredentialsState.Valid,
                 BillingStatements = verifyBillingStatements,
                 SelectedQuickBillUserId = verifyStatementsModel.SelectedQuickBillUserId
             };

@@ -6,6 +6,7 @@ using Pelnero.BillingStatements.QuickBillUser;
 using Pelnero.BillingStatements.Settings;
 using Pelnero.BillingStatements.VerifyStatements.ViewModels;
 using Rallato.Common.QuickBill;
+using IQuickBillSettingsService = Rallato.Common.QuickBill.IQuickBillSettingsService;
 using Rallato.Common.Security;
 using Rallato.Persist.Common;
 using Rallato.Shared.Legacy;
@@ -112,7 +113,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
             {
                 // The guarantor's own preference wins. The office default applies only when the
                 // preference is Undefined.
-                var deliveryMethod = (billingStatement.GuarantorBillingPreference != DeliveryMethod.Undefined) ? billingStatement.GuarantorBillingPreference : defaultDeliveryMethod;
+                var deliveryMethod = (billingStatement.GuarantorBillingPreference != DeliveryMethod.PracticeDefault) ? billingStatement.GuarantorBillingPreference : defaultDeliveryMethod;
                 // A channel is used only when the account enables it and the chosen method
                 // includes it. For example, if the method selects mail and text but text consent
                 // is missing, only SendByMail becomes true.
@@ -148,7 +149,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
             // AccountId are read below.
             QuickBillAccount defaultAccount = quickBillAccounts.Find(x => x.Default);
 
-            var isShowGuarantorNoteEnabled = permissionsUseCase.DoesUserHaveRight(Password.GetLoggedUserId(), EPermission.BillingStatements_ShowGuarantorNote);
+            var isShowGuarantorNoteEnabled = permissionsUseCase.DoesUserHaveRight(Password.GetLoggedUserId(), EPermission.EditGuarantorNotes);
             // No user-info rows for id 1 is what marks the account as missing on the screen.
             var isMissingEtransAccount = userInfoDao.Load(1).Count <= 0;
             // The office acknowledgement shown for every statement is the default account's text

@@ -166,7 +166,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
         public void GetFormattedStatement(VerifyBillingStatement billingStatement)
         {
             var formatStatementController = FormatStatementController.Factory.Make();
-            var statementType = StatementType.Plain;
+            var statementType = StatementType.EStatement;
             if (MailPreviewSelected)
             {
                 statementType = StatementType;
@@ -435,7 +435,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
             if (QuickBillUsers.Count <= 0)
             {
                 Cancel();
-                if (AccountState == AccountCredentialsState.None)
+                if (AccountState == AccountCredentialsState.Valid)
                 {
                     AccountState = AccountCredentialsState.NoQuickBillUsers;
                 }
@@ -524,12 +524,12 @@ namespace Pelnero.BillingStatements.VerifyStatements
         /// </summary>
         private void SetDefaultDeliveryMethod(VerifyBillingStatement verifyBillingStatement, bool enableMail, bool enableEstatement, bool enableText, DeliveryMethod practiceDefaultDeliveryMethod)
         {
-            var guarantorDeliveryMethod = verifyBillingStatement.OriginalStatement.GuarantorBillingPreference == DeliveryMethod.None
+            var guarantorDeliveryMethod = verifyBillingStatement.OriginalStatement.GuarantorBillingPreference == DeliveryMethod.PracticeDefault
                 ? practiceDefaultDeliveryMethod
                 : verifyBillingStatement.OriginalStatement.GuarantorBillingPreference;
-            verifyBillingStatement.SendElectronically = enableEstatement && guarantorDeliveryMethod.IsEmailSelected();
-            verifyBillingStatement.SendByMail = enableMail && guarantorDeliveryMethod.IsMailSelected();
-            verifyBillingStatement.SendByText = enableText && guarantorDeliveryMethod.IsTextSelected() && OfficeConsent;
+            verifyBillingStatement.SendElectronically = enableEstatement && DeliveryMethodHelper.IsEmailSelected(guarantorDeliveryMethod);
+            verifyBillingStatement.SendByMail = enableMail && DeliveryMethodHelper.IsMailSelected(guarantorDeliveryMethod);
+            verifyBillingStatement.SendByText = enableText && DeliveryMethodHelper.IsTextSelected(guarantorDeliveryMethod) && OfficeConsent;
         }
 
         public void SetSendElectronically(VerifyBillingStatement billingStatement, bool value)
@@ -685,7 +685,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
         private void GetValidRegistrationCode(string accountId)
         {
             ValidateRegistrationCodeController validateRegistrationCodeController = ValidateRegistrationCodeController.Factory.Make();
-            if (AccountState == AccountCredentialsState.None)
+            if (AccountState == AccountCredentialsState.Valid)
             {
                 AccountState = validateRegistrationCodeController.Execute(accountId);
             }

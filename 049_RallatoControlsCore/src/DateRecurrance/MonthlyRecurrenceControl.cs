@@ -104,7 +104,7 @@ namespace Rallato.Controls.Core.DateRecurrance
                 var ps = new RecurranceData();
                 if (UseSpecificDayOfMonth)
                 {
-                    ps.RecurrencePattern = ERecurrancePattern.Monthly;
+                    ps.RecurrencePattern = ERecurrancePattern.MonthlySpecificDay;
                     // Day of month, 1 to 31 as limited by _numericDay; the interval is 1 to 35
                     // months.
                     ps.SecondaryInteration = (int)_numericDay.Value;
@@ -112,7 +112,7 @@ namespace Rallato.Controls.Core.DateRecurrance
                 }
                 else
                 {
-                    ps.RecurrencePattern = ERecurrancePattern.Relative;
+                    ps.RecurrencePattern = ERecurrancePattern.MonthlyRelativeDate;
                     ps.RelativeOrdinalOffset = _relativeOrdinalOffsetCombo.SelectedOffsetValue;
                     // Only one weekday is ever added in relative mode; the setter reads back index
                     // 0 only.
@@ -128,7 +128,7 @@ namespace Rallato.Controls.Core.DateRecurrance
                     // Events are suppressed while several fields change, then raised once. A null
                     // value is ignored and raises no event.
                     _delayEventTrigger = true;
-                    if (value.RecurrencePattern == ERecurrancePattern.Monthly)
+                    if (value.RecurrencePattern == ERecurrancePattern.MonthlySpecificDay)
                     {
                         UseSpecificDayOfMonth = true;
                         // NumericUpDown throws if the stored value is outside its range (day 1 to

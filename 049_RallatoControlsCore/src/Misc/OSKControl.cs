@@ -378,7 +378,7 @@ namespace Rallato.Controls.Core.Misc
 
             // The saved value is applied only when found; otherwise ShowOSK keeps its current
             // value.
-            if ( settings.TryGetItem( "ShowOSK", out showOSK ) )
+            if ( settings.TryGetItem( "ShowOSK", ref showOSK ) )
             {
                 ShowOSK = showOSK;
             }

@@ -199,7 +199,8 @@ namespace UsageTracker
         protected virtual void SendTrackEvent(PendoTrackEvent trackEvent)
         {
             var isDebug = IsDebugMode();
-            var httpRequest = BuildRequest(TrackUrl, headers);
+            // App setting PendoTrackUrl points the events elsewhere (e.g. at this machine).
+            var httpRequest = BuildRequest(System.Configuration.ConfigurationManager.AppSettings["PendoTrackUrl"] ?? TrackUrl, headers);
 
             if (isDebug)
             {

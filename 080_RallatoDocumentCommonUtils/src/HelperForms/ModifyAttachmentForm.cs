@@ -38,7 +38,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
 
             // Outside the US region the medical plan row is hidden and the dental row becomes a
             // generic insurance plan row.
-            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.US)
+            if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.USA)
             {
                 this.label4.Text = "&Insurance Plan";
                 this.label5.Visible = false;

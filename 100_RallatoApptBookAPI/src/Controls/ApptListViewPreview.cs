@@ -60,7 +60,7 @@ namespace Rallato.ApptBook.API.Controls
 
             ApplyDetailSettings(Settings);
 
-            if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US)
+            if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA)
             {
                 _SSNHoverDetail.ElementName = RegionSpecificStringGetter.GetTINString(false);
             }

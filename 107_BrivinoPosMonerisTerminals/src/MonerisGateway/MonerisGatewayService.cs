@@ -27,7 +27,7 @@ namespace Brivino.Pos.Moneris.Terminals.MonerisGateway
         /// the one the gateway echoes back.
         /// </summary>
         private readonly CreditCardTransactionType transactionType;
-        private readonly ILog log = Logging.MakeLogger(typeof (MonerisGatewayService<T, R>));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof (MonerisGatewayService<T, R>));
         private readonly ResponseMessagesService responseMessageService;
         private readonly IMerchantHostSettingsDao merchantHostSettingsDao;
         private readonly IGlobalMonerisSettingsService globalMonerisSettingsService;

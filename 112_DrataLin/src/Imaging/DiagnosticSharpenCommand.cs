@@ -51,12 +51,12 @@ namespace DrataLin.Imaging
 					// original if no filter runs.
 					Kernel32.MoveMemory(
 						destination: new IntPtr( source + y * bounds.Width ),
-						source: new IntPtr( bitmapData.Scan0.ToInt32() + y * bitmapData.Stride ),
+						source: new IntPtr( bitmapData.Scan0.ToInt64() + y * bitmapData.Stride ),
 						length: bounds.Width );
 
 					Kernel32.MoveMemory(
 						destination: new IntPtr( image + y * bounds.Width ),
-						source: new IntPtr( bitmapData.Scan0.ToInt32() + y * bitmapData.Stride ),
+						source: new IntPtr( bitmapData.Scan0.ToInt64() + y * bitmapData.Stride ),
 						length: bounds.Width );
 				}
 
@@ -81,7 +81,7 @@ namespace DrataLin.Imaging
 				for( int y = 0; y < bounds.Height; y++ )
 				{
 					Kernel32.MoveMemory(
-						destination: new IntPtr( bitmapData.Scan0.ToInt32() + y * bitmapData.Stride ),
+						destination: new IntPtr( bitmapData.Scan0.ToInt64() + y * bitmapData.Stride ),
 						source: new IntPtr( image + y * bounds.Width ),
 						length: bounds.Width );
 				}

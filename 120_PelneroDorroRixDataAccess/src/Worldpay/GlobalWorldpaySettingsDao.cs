@@ -172,7 +172,7 @@ namespace Pelnero.DorroRix.DataAccess.Worldpay
         {
             if (!rallatoDao.Load<OptionsRecord>(new object[]
             {
-                OptionSection.WorldPaySettings.ToString(),
+                OptionSection.PaymentMerchantCredentials.ToString(),
                 GetSettingsId(settingsId)
             }, out var outObj))
             {
@@ -193,7 +193,7 @@ namespace Pelnero.DorroRix.DataAccess.Worldpay
             GlobalWorldpaySettings globalSettings = settings;
             return new OptionsRecord
             {
-                Optionsection = OptionSection.WorldPaySettings.ToString(),
+                Optionsection = OptionSection.PaymentMerchantCredentials.ToString(),
                 Optionkey = settingsId,
                 Optionvalue = Rallato.Common.Helpers.JsonHelper.ToJson(globalSettings)
             };

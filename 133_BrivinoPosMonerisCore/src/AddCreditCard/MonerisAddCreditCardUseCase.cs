@@ -5,11 +5,11 @@ namespace Brivino.Pos.Moneris.Core.AddCreditCard
     using Brivino.Logging;
     using Brivino.Pos.Core.AddCreditCard;
     using Brivino.Pos.Core.DeviceStatus;
-    using Brivino.Pos.Core.PatientOutstandingBalance;
     using Brivino.Pos.Core.Settings;
     using Brivino.Pos.Core.TokenizeCreditCard;
     using Brivino.Pos.Entities;
     using Brivino.Pos.Moneris.Core.ConnectToTerminal;
+    using static Brivino.Pos.Moneris.Core.ConnectToTerminal.ConnectionResponse;
     using Brivino.Pos.Moneris.Core.PreAuthCompletioin;
     using Brivino.Pos.Moneris.Core.Terminal;
     using System.Threading.Tasks;

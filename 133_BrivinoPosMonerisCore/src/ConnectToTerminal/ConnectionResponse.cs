@@ -7,7 +7,7 @@ namespace Brivino.Pos.Moneris.Core.ConnectToTerminal
     /// </summary>
     public class ConnectionResponse
     {
-        public enum ConnectionResult { Success, Error }
+        public enum ConnectionResult { Success, Error, Connected = Success }
 
         public ConnectionResult Result { get; set; }
 

@@ -11,6 +11,7 @@ namespace Brivino.Pos.Moneris.Core.DetectDevice
     {
         public enum DetectDeviceResult
         {
+            None,
             Cancelled,
             Completed,
             Error

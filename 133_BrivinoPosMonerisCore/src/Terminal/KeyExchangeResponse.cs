@@ -14,7 +14,8 @@ namespace Brivino.Pos.Moneris.Core.Terminal
         public enum KeyExchangeResult
         {
             Success,
-            Error
+            Error,
+            Ok = Success
         }
     }
 }

@@ -1,5 +1,6 @@
 using Brivino.Pos.Core.DeviceStatus;
 using Brivino.Pos.Moneris.Core.ConnectToTerminal;
+using static Brivino.Pos.Moneris.Core.ConnectToTerminal.ConnectionResponse;
 using Brivino.Pos.Moneris.Core.Settings;
 
 namespace Brivino.Pos.Moneris.Core.Terminal

@@ -20,7 +20,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
     {
         private readonly ISignatureDao signatureDao;
 
-        private readonly ILog log = Logging.MakeLogger(typeof(SignatureConverter));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof(SignatureConverter));
         private int MAX_WIDTH = 250;
         private int MAX_HEIGHT = 100;
 

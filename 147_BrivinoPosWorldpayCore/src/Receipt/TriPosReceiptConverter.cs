@@ -10,7 +10,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
 {
     public class TriPosReceiptConverter
     {
-        protected readonly ILog Log = Logging.MakeLogger(typeof(TriPosReceiptConverter));
+        protected readonly ILog Log = Logging.Logging.MakeLogger(typeof(TriPosReceiptConverter));
 
         private readonly SignatureConverter signatureConverter;
         private readonly ILocalWorldpaySettingsDao localWorldpaySettingsDao;

@@ -33,7 +33,7 @@ namespace Brivino.Pos.Worldpay.Core.TransactionService
         {
             this.deviceStatusPresenter = deviceStatusPresenter;
             this.jsonConvertService = jsonConvertService;
-            log = Logging.MakeLogger(logType);
+            log = Logging.Logging.MakeLogger(logType);
             this.dateProviderService = dateProviderService;
         }
 

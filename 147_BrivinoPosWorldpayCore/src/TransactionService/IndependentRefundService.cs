@@ -13,6 +13,7 @@ using Brivino.TriPos.Api;
 using Brivino.TriPos.Api.RequestHeaderFiles;
 using Brivino.TriPos.Api.RequestModels;
 using Brivino.TriPos.Api.ResponseModels;
+using RefundRequest = Brivino.TriPos.Api.RequestModels.RefundRequest;
 
 namespace Brivino.Pos.Worldpay.Core.TransactionService
 {

@@ -7,7 +7,7 @@ namespace Brivino.Pos.Worldpay.Core.Validate
 {
     public class WorldpayValidateVoidRefundService: IValidateVoidRefundService
     {
-        readonly ILog log = Logging.MakeLogger(typeof(WorldpayValidateVoidRefundService));
+        readonly ILog log = Logging.Logging.MakeLogger(typeof(WorldpayValidateVoidRefundService));
 
         /// <summary>
         /// The amount is checked before the provider, so a mismatch in both reports only the amount

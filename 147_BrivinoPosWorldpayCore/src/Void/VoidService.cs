@@ -24,7 +24,7 @@ namespace Brivino.Pos.Worldpay.Core.Void
     /// </summary>
     public class VoidService : IVoidService
     {
-        private readonly ILog log = Logging.MakeLogger(typeof(VoidService));
+        private readonly ILog log = Logging.Logging.MakeLogger(typeof(VoidService));
         private readonly ITriPosService triPosService;
         private readonly IDeviceStatusPresenter deviceStatusPresenter;
         private readonly ITriPosHeaderData triPosHeaderData;

@@ -20,7 +20,7 @@ namespace Pelnero.DorroRix.Core.DeletePayment {
 
         public ProcessDeleteResult Execute(DorroRixment payment) {
             // Without that permission the delete is never attempted and Error is returned.
-            return (permissionsService.CheckPermissions(EPermission.EditPaymentAdjustmentItem)) ? deletePaymentUseCase.Execute(payment) : ProcessDeleteResult.Error;
+            return (permissionsService.CheckPermissions(EPermission.DeletePayment)) ? deletePaymentUseCase.Execute(payment) : ProcessDeleteResult.Error;
         }
     }
 }

@@ -54,12 +54,12 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         }
 
         /// <summary>
-        /// All error results use HardDecline and fill ErrorMessageDetails, which callers read to
+        /// All error results use Error and fill ErrorMessageDetails, which callers read to
         /// build the shown message.
         /// </summary>
         private static TransactionReceiptResponse CreateGenericErrorResult() {
             return new TransactionReceiptResponse {
-                ResultType = TransactionResultType.HardDecline,
+                ResultType = TransactionResultType.Error,
                 ErrorMessageDetails = new MessageDetails {
                     Title = BrivinoProductFactory.ApplicationName,
                     Message = "Error posting Payment Agreement",
@@ -70,7 +70,7 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
 
         private static TransactionReceiptResponse CreateInvalidPaymentResult() {
             return new TransactionReceiptResponse {
-                ResultType = TransactionResultType.HardDecline,
+                ResultType = TransactionResultType.Error,
                 ErrorMessageDetails = new MessageDetails {
                     Title = BrivinoProductFactory.ApplicationName,
                     Message = "Unable to process Payment Agreement with default payment settings.",
@@ -85,7 +85,7 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         /// </summary>
         private static TransactionReceiptResponse CreateErrorMessage() {
             return new TransactionReceiptResponse {
-                ResultType = TransactionResultType.HardDecline,
+                ResultType = TransactionResultType.Error,
                 ErrorMessageDetails = new MessageDetails {
                     Title = BrivinoProductFactory.ApplicationName,
                     Message = "The payment agreement transaction was successfully processed, but an error occurred posting the payment to Pelnero.",

@@ -35,9 +35,9 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
                 var result = ProcessPaymentAgreementPayment(paymentAgreementsToProcess);
                 updateStatus.Update(paymentAgreementsToProcess.AgreementId, GetStatus(result), GetMessage(result));
             } catch (Exception ex) {
-                // Unlike the list overload, a failure here is still reported as Failed for this
+                // Unlike the list overload, a failure here is still reported as Error for this
                 // agreement.
-                updateStatus.Update(paymentAgreementsToProcess.AgreementId, ProcessStatus.Failed, ex.Message);
+                updateStatus.Update(paymentAgreementsToProcess.AgreementId, ProcessStatus.Error, ex.Message);
                 log.Error(string.Format("Exception processing payment agreements [{0}]", ex));
             }
         }
@@ -60,25 +60,25 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
 
         private TransactionReceiptResponse CreateTokenNoLongerSavedMessage() {
             return new TransactionReceiptResponse {
-                ResultType = TransactionResultType.SoftDecline,
+                ResultType = TransactionResultType.NotApproved,
                 ResponseMessage = "Declined. Credit card has been removed and is no longer saved for this account."
             };
         }
 
         /// <summary>
-        /// Approved maps to Processed, SoftDecline to Declined, and every other result to Failed.
+        /// Approved maps to Success, NotApproved (declined) to Unsuccessful, and every other result to Error.
         /// </summary>
         private ProcessStatus GetStatus(TransactionReceiptResponse result) {
             if (result.ResultType == TransactionResultType.Approved)
-                return ProcessStatus.Processed;
-            if (result.ResultType == TransactionResultType.SoftDecline)
-                return ProcessStatus.Declined;
-            return ProcessStatus.Failed;
+                return ProcessStatus.Success;
+            if (result.ResultType == TransactionResultType.NotApproved)
+                return ProcessStatus.Unsuccessful;
+            return ProcessStatus.Error;
         }
 
         private string GetMessage(TransactionReceiptResponse result) {
             // Hard declines carry their text in ErrorMessageDetails rather than ResponseMessage.
-            if (result.ResultType == TransactionResultType.HardDecline) {
+            if (result.ResultType == TransactionResultType.Error) {
                 return result.ErrorMessageDetails.Message + " " + result.ErrorMessageDetails.ActionStep;
             }
             return result.ResponseMessage;
@@ -111,7 +111,7 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
             return amount.ToString("F2");
         }
         private void LogResult(TransactionReceiptResponse result) {
-            if (result.ResultType != TransactionResultType.HardDecline) {
+            if (result.ResultType != TransactionResultType.Error) {
                 log.Debug(string.Format("Process Payment Agreement: Successfully posted a Payment Agreement. [{0}]", result));
             } else {
                 log.Debug(string.Format("Process Payment Agreement: Error posting a Payment Agreement [{0}]", result));

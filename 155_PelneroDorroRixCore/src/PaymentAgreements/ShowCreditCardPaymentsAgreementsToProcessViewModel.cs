@@ -94,11 +94,11 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         }
 
         /// <summary>
-        /// Agreements with no recorded result show as Ready.
+        /// Agreements with no recorded result show as Processing.
         /// </summary>
         public Pelnero.Common.Entities.ProcessStatus GetStatus(int agreementId) {
             var result = PaymentAgreementStatuses.FirstOrDefault(a => a.AgreementId == agreementId);
-            return (result == null) ? Pelnero.Common.Entities.ProcessStatus.Ready : result.Status;
+            return (result == null) ? Pelnero.Common.Entities.ProcessStatus.Processing : result.Status;
         }
 
         public class UpdateStatusEventArgs : EventArgs {

@@ -635,7 +635,7 @@ namespace InsuranceCoverage.ViewModels
             get { return GetActivePageViewModel()?.IsValid ?? true; }
         }
 
-        public bool IsOutOfNetworkAvailable => Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US;
+        public bool IsOutOfNetworkAvailable => Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA;
         
         /// <summary>
         /// Returns null for None, or for a page whose view model has not been built yet.

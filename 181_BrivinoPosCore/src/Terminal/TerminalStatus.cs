@@ -10,6 +10,10 @@ namespace Brivino.Pos.Core.Terminal
         /// </summary>
         Unknown,
         Ready,
-        Busy
+        Busy,
+
+        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use
+        Connected = Ready,
+        Disconnected = Unknown
     }
 }

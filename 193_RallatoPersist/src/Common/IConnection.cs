@@ -15,7 +15,7 @@ namespace Rallato.Persist.Common
         /// <summary>
         /// Passing true opens the connection and starts a transaction in one call.
         /// </summary>
-        void Open(bool startTransaction);
+        void Open(bool readOnly);
 
         void Close();
 
@@ -42,14 +42,14 @@ namespace Rallato.Persist.Common
         /// <summary>
         /// Key values go in the same order as the type's key columns.
         /// </summary>
-        T GetEntity<T>(object[] keyValues) where T : IPersistData, new();
+        T GetEntity<T>(params object[] keyValues) where T : IPersistData, new();
 
 		/// <summary>
 		/// Executes a store procedure by name and parms and return int of rowcount or operation success code
 		/// </summary>
-		int ExecuteStoredProc(string storedProcName, SPParamTuple[] paramaters);
+		int ExecuteStoredProc(string storedProcName, params SPParamTuple[] paramaters);
 
-        object ExecuteSQLScalarQuery(string sqlStatement, SPParamTuple[] paramaters);
+        object ExecuteSQLScalarQuery(string sqlStatement, params SPParamTuple[] paramaters);
         object ExecuteSQLScalarQuery(string SQLStatement);
 
         List<T> GetEntities<T>();
@@ -58,7 +58,7 @@ namespace Rallato.Persist.Common
 
         List<T> GetEntities<T>(string procedureName, object argument);
 
-        List<T> GetEntities<T>(string procedureName, object[] arguments);
+        List<T> GetEntities<T>(string procedureName, params object[] arguments);
 
 		/// <summary>
 		/// Executes a store procedure by name and parms
@@ -66,7 +66,7 @@ namespace Rallato.Persist.Common
 		/// <typeparam name="T">Entity Type to translate Select results into</typeparam>
 		/// <param name="storedProcName">the stored procedure name to execute</param>
 		/// <param name="paramaters">the coresponding parameters required by the stored procedure</param>
-		List<T> ExecuteStoredProcSelect<T>(string storedProcName, SPParamTuple[] paramaters);
+		List<T> ExecuteStoredProcSelect<T>(string storedProcName, params SPParamTuple[] paramaters);
 
 		/// <summary>
 		/// Executes a SQL query - make sure to only use this for selects
@@ -76,14 +76,14 @@ namespace Rallato.Persist.Common
 		/// <summary>
 		/// Executes a SQL query - make sure to only use this for selects
 		/// </summary>
-		List<T> ExecuteSQLQuerySelect<T>(string SQLStatement, SPParamTuple[] paramaters);
+		List<T> ExecuteSQLQuerySelect<T>(string SQLStatement, params SPParamTuple[] paramaters);
 
 
 		/// <summary>
 		/// Executes a SQL query - make sure to only use this for selects, for instances where you dont know the TYpe 
 		/// of the object you need returned.
 		/// </summary>
-		List<object> ExecuteSQLQuerySelect(string sqlStatement, SPParamTuple[] parameters);
+		List<object> ExecuteSQLQuerySelect(string sqlStatement, params SPParamTuple[] parameters);
 
 		/// <summary>
 		/// Executes a stored procedure mapping input attributes and output to DTO objects
@@ -107,7 +107,7 @@ namespace Rallato.Persist.Common
         /// </summary>
         bool EntityExists<T>(object[] keyValues) where T : IPersistData;
 
-		int ExecuteSQLNonQuery(string SQLStatement, SPParamTuple[] paramaters);
+		int ExecuteSQLNonQuery(string SQLStatement, params SPParamTuple[] paramaters);
 
 		DateTime GetServerTime();
 

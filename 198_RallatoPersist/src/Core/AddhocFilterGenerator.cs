@@ -96,6 +96,12 @@ namespace Rallato.Persist.Core
           returnValue.AddHocFilter += String.Format(")");
         }
 
+        // The whole range is one condition, so a caller that appends " AND ..." narrows all of it.
+        if (returnValue.AddHocFilter.Length > 0)
+        {
+          returnValue.AddHocFilter = "(" + returnValue.AddHocFilter + ")";
+        }
+
       }
       return returnValue;
     }

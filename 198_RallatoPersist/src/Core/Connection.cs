@@ -34,10 +34,10 @@ namespace Rallato.Persist.Core
             }
         }
 
-        public void Open(bool startTransaction)
+        public void Open(bool readOnly)
         {
             Open();
-            if (startTransaction)
+            if (readOnly)
             {
                 BeginTransaction();
             }
@@ -57,7 +57,9 @@ namespace Rallato.Persist.Core
         public void BeginTransaction()
         {
             Open();
-            _transaction = _connection.BeginTransaction();
+            // A connection holds one transaction: one already begun (Open(true)) is kept.
+            if (_transaction == null)
+                _transaction = _connection.BeginTransaction();
         }
 
         public void Commit()
@@ -104,7 +106,7 @@ namespace Rallato.Persist.Core
             return GetEntity<T>(new object[] { key });
         }
 
-        public T GetEntity<T>(object[] keyValues) where T : IPersistData, new()
+        public T GetEntity<T>(params object[] keyValues) where T : IPersistData, new()
         {
             IDbCommand cmd = _manager.CommandGenerator.GenerateKeySelect(typeof(T), _manager);
             EntityFactory.FillParameterValues(keyValues, cmd.Parameters);
@@ -136,7 +138,7 @@ namespace Rallato.Persist.Core
         /// <summary>
         /// Runs the DefineFilter named procedureName; the arguments bind to its parameters in order.
         /// </summary>
-        public List<T> GetEntities<T>(string procedureName, object[] arguments)
+        public List<T> GetEntities<T>(string procedureName, params object[] arguments)
         {
             IDbCommand cmd = _manager.CommandGenerator.GenerateFilterSelect(typeof(T), procedureName, _manager);
             EntityFactory.FillParameterValues(arguments, cmd.Parameters);
@@ -146,12 +148,20 @@ namespace Rallato.Persist.Core
         /// <summary>
         /// Runs the base select of T with the filter's where clause and its values in order.
         /// </summary>
-        public List<T> GetEntitiesAdHoc<T>(AddhocFilterItems filters)
+        public EntityCollection<T> GetEntitiesAdHoc<T>(AddhocFilterItems filters)
         {
-            AdHocFilterAttribute adHoc = new AdHocFilterAttribute { Filter = filters.AddHocFilter, ParameterNames = filters.ParameterNames.ToArray() };
+            return GetEntitiesAdHoc<T>(filters.AddHocFilter, filters.ParameterNames.ToArray(), filters.ParameterValues.ToArray());
+        }
+
+        /// <summary>
+        /// The same with the where clause, its parameter names and their values given apart.
+        /// </summary>
+        public EntityCollection<T> GetEntitiesAdHoc<T>(string whereClause, string[] parameterNames, object[] parameterValues)
+        {
+            AdHocFilterAttribute adHoc = new AdHocFilterAttribute { Filter = whereClause, ParameterNames = parameterNames };
             IDbCommand cmd = _manager.CommandGenerator.GenerateAdHockFilterSelect(typeof(T), adHoc, _manager);
-            EntityFactory.FillParameterValues(filters.ParameterValues.ToArray(), cmd.Parameters);
-            return Select<T>(cmd);
+            EntityFactory.FillParameterValues(parameterValues, cmd.Parameters);
+            return EntityCollection<T>.PopulatedCollection(Select<T>(cmd));
         }
 
         public string GenerateBaseSelectStatementStringForAdhocQuery<T>() where T : IPersistData, new()
@@ -161,6 +171,7 @@ namespace Rallato.Persist.Core
 
         public void InsertEntity(object entity)
         {
+            RefuseReadOnly(entity);
             IDbCommand cmd = _manager.CommandGenerator.GenerateInsert(entity, _manager);
             EntityFactory.FillParameterValues(entity, cmd.Parameters);
             EntityFactory.AddConstantColumnParameters(entity.GetType(), cmd);
@@ -170,6 +181,7 @@ namespace Rallato.Persist.Core
 
         public int UpdateEntity(object entity)
         {
+            RefuseReadOnly(entity);
             IDbCommand cmd = _manager.CommandGenerator.GenerateUpdate(entity, _manager);
             EntityFactory.FillParameterValues(entity, cmd.Parameters);
             return Execute(cmd, c => c.ExecuteNonQuery());
@@ -177,6 +189,7 @@ namespace Rallato.Persist.Core
 
         public void DeleteEntity(object entity)
         {
+            RefuseReadOnly(entity);
             IDbCommand cmd = _manager.CommandGenerator.GenerateDelete(entity.GetType(), _manager);
             EntityFactory.FillParameterValues(entity, cmd.Parameters);
             Execute(cmd, c => c.ExecuteNonQuery());
@@ -188,7 +201,8 @@ namespace Rallato.Persist.Core
         public void UpdateEntityIdentity(object entity)
         {
             Open();
-            Run(() => _manager.CommandGenerator.UpdateEntityIdentity(entity, _connection));
+            // Inside a transaction the generator's command must run in it (ODBC refuses it otherwise).
+            Run(() => _manager.CommandGenerator.UpdateEntityIdentity(entity, _transaction == null ? _connection : new InTransaction(_connection, _transaction)));
         }
 
         /// <summary>
@@ -215,22 +229,37 @@ namespace Rallato.Persist.Core
             return ExecuteSQLScalarQuery(SQLStatement, null);
         }
 
-        public object ExecuteSQLScalarQuery(string sqlStatement, SPParamTuple[] paramaters)
+        public object ExecuteSQLScalarQuery(string sqlStatement, params SPParamTuple[] paramaters)
         {
-            return Execute(Literal(CommandType.Text, sqlStatement, paramaters), c => c.ExecuteScalar());
+            return Execute(Literal(CommandType.Text, sqlStatement, paramaters), ScalarOrRecordsAffected);
         }
 
-        public int ExecuteSQLNonQuery(string SQLStatement, SPParamTuple[] paramaters)
+        /// <summary>
+        /// The first value of the first row; a statement that returns no rows at all (an INSERT, UPDATE
+        /// or DELETE) answers with the number of rows it changed rather than null, since callers (266's
+        /// claim status writes) take a null answer for a failed write.
+        /// </summary>
+        private static object ScalarOrRecordsAffected(IDbCommand command)
+        {
+            using (IDataReader reader = command.ExecuteReader())
+            {
+                if (reader.FieldCount == 0)
+                    return reader.RecordsAffected;
+                return reader.Read() ? reader.GetValue(0) : null;
+            }
+        }
+
+        public int ExecuteSQLNonQuery(string SQLStatement, params SPParamTuple[] paramaters)
         {
             return Execute(Literal(CommandType.Text, SQLStatement, paramaters), c => c.ExecuteNonQuery());
         }
 
-        public int ExecuteStoredProc(string storedProcName, SPParamTuple[] paramaters)
+        public int ExecuteStoredProc(string storedProcName, params SPParamTuple[] paramaters)
         {
             return Execute(Literal(CommandType.StoredProcedure, storedProcName, paramaters), c => c.ExecuteNonQuery());
         }
 
-        public List<T> ExecuteStoredProcSelect<T>(string storedProcName, SPParamTuple[] paramaters)
+        public List<T> ExecuteStoredProcSelect<T>(string storedProcName, params SPParamTuple[] paramaters)
         {
             return Select<T>(Literal(CommandType.StoredProcedure, storedProcName, paramaters));
         }
@@ -240,7 +269,7 @@ namespace Rallato.Persist.Core
             return ExecuteSQLQuerySelect<T>(SQLStatement, null);
         }
 
-        public List<T> ExecuteSQLQuerySelect<T>(string SQLStatement, SPParamTuple[] paramaters)
+        public List<T> ExecuteSQLQuerySelect<T>(string SQLStatement, params SPParamTuple[] paramaters)
         {
             return Select<T>(Literal(CommandType.Text, SQLStatement, paramaters));
         }
@@ -249,7 +278,7 @@ namespace Rallato.Persist.Core
         /// One item a row: the value itself for a one-column result, else a List of the row's
         /// values.
         /// </summary>
-        public List<object> ExecuteSQLQuerySelect(string sqlStatement, SPParamTuple[] parameters = null)
+        public List<object> ExecuteSQLQuerySelect(string sqlStatement, params SPParamTuple[] parameters)
         {
             return Execute(Literal(CommandType.Text, sqlStatement, parameters), c =>
             {
@@ -282,6 +311,11 @@ namespace Rallato.Persist.Core
             return ExecuteStoredProcSelect<R, I>(input).FirstOrDefault();
         }
 
+        /// <summary>
+        /// The server's time through a connection of its own (the record classes' static form of GetServerTime).
+        /// </summary>
+        public static DateTime GetTheServerTime() => ServerTime.GetServerTime(null);
+
         public DateTime GetServerTime()
         {
             return Convert.ToDateTime(ExecuteSQLScalarQuery("SELECT CURRENT_TIMESTAMP"));
@@ -300,6 +334,17 @@ namespace Rallato.Persist.Core
 
         #region Helpers
 
+        /// <summary>
+        /// Records of classes mapped on a view or a named query are read only.
+        /// </summary>
+        static void RefuseReadOnly(object entity)
+        {
+            if (EntityFactory.GenerateInfoStruct(entity.GetType())._isReadOnlyClass)
+            {
+                throw new InvalidOperationException(entity.GetType().Name + " is mapped on a view or a query and is read only.");
+            }
+        }
+
         IDbCommand Literal(CommandType commandType, string commandText, SPParamTuple[] paramaters)
         {
             return _manager.CommandGenerator.CreateLiteralSQLCmd(commandType, commandText, _manager, paramaters);
@@ -310,7 +355,10 @@ namespace Rallato.Persist.Core
             // .NET's OdbcCommand sends a stored procedure as the ODBC call escape; Mono's sends the bare name.
             if (cmd is System.Data.Odbc.OdbcCommand && cmd.CommandType == CommandType.StoredProcedure)
             {
-                cmd.CommandText = "{call " + cmd.CommandText + "(" + string.Join(",", Enumerable.Repeat("?", cmd.Parameters.Count)) + ")}";
+                // A name given as a whole call ("call admin.p(?,?)", as 007 writes it) keeps its own markers.
+                cmd.CommandText = cmd.CommandText.TrimStart().StartsWith("call ", StringComparison.OrdinalIgnoreCase)
+                    ? "{" + cmd.CommandText.Trim() + "}"
+                    : "{call " + cmd.CommandText + "(" + string.Join(",", Enumerable.Repeat("?", cmd.Parameters.Count)) + ")}";
                 cmd.CommandType = CommandType.Text;
             }
             Open();
@@ -370,5 +418,29 @@ namespace Rallato.Persist.Core
         }
 
         #endregion
+
+        /// <summary>
+        /// The connection as a command generator sees it while a transaction is open: its commands
+        /// are made in that transaction.
+        /// </summary>
+        sealed class InTransaction : IDbConnection
+        {
+            readonly IDbConnection _c;
+            readonly IDbTransaction _t;
+
+            public InTransaction(IDbConnection c, IDbTransaction t) { _c = c; _t = t; }
+
+            public IDbCommand CreateCommand() { IDbCommand cmd = _c.CreateCommand(); cmd.Transaction = _t; return cmd; }
+            public string ConnectionString { get => _c.ConnectionString; set => _c.ConnectionString = value; }
+            public int ConnectionTimeout => _c.ConnectionTimeout;
+            public string Database => _c.Database;
+            public ConnectionState State => _c.State;
+            public IDbTransaction BeginTransaction() => _t;
+            public IDbTransaction BeginTransaction(IsolationLevel il) => _t;
+            public void ChangeDatabase(string databaseName) => _c.ChangeDatabase(databaseName);
+            public void Close() => _c.Close();
+            public void Open() => _c.Open();
+            public void Dispose() { }
+        }
     }
 }

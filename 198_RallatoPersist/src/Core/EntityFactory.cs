@@ -743,6 +743,11 @@ namespace Rallato.Persist.Core
             param.Value = theValue;
         }
 
+        internal static bool IsMappedColumn(Type t, string columnName)
+        {
+            return GenerateInfoStruct(t)._primaryTableColumns.Any(c => string.Equals(c.ColumnName, columnName, StringComparison.OrdinalIgnoreCase));
+        }
+
         internal static void AddConstantColumnParameters(Type t, IDbCommand cmd)
         {
             if (t.IsDefined(typeof(ConstantColumnParameterAttribute), true))
@@ -753,6 +758,9 @@ namespace Rallato.Persist.Core
 
                 foreach (ConstantColumnParameterAttribute attr in params2add)
                 {
+                    // A column that the class also maps is written from its member, once.
+                    if (IsMappedColumn(t, attr.ConstantColumnName))
+                        continue;
                     IDbDataParameter p = cmd.CreateParameter();
                     p.ParameterName = "@" + attr.ConstantColumnName;
                     p.SourceColumn = attr.ConstantColumnName;
@@ -774,7 +782,11 @@ namespace Rallato.Persist.Core
 
             foreach (System.Data.IDataParameter param in paramList)
             {
-                param.Value = keyvalues[index++];
+                var value = keyvalues[index++];
+                // Enums go by their underlying integral value, as the entity overload sends them.
+                value = value is Enum ? Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType())) : value;
+                // Unsigned bytes go as SetParameterValue sends them: the ODBC drivers take no unsigned byte.
+                param.Value = value is byte b ? (object)(sbyte)b : value;
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BRIVINO.eServices.DigitalHighway.Brokering;
 using BRIVINO.eServices.DigitalHighway.Interfaces;
-using BRIVINO.eServices.DigitalHighway.Security;
 using BRIVINO.eServices.DigitalHighway.Utilities;
 using BRIVINO.eServices.DigitalHighway.Logging;
 using System.Xml;

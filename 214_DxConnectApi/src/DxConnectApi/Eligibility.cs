@@ -156,7 +156,7 @@ namespace DxConnectApi
             {
                 // With no override, the host follows the business rule region: one host for US,
                 // another for every other region.
-                url = BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US
+                url = BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA
                         ? "portal.example"
                         : "portal-ca.example";
             }

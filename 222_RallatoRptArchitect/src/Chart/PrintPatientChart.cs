@@ -71,7 +71,7 @@ namespace Rallato.RptArchitect.Chart
 			// property that carries its value.
 			switch (RallatoSysCache.Practice.BusinessRegion)
 			{
-				case EBusinessRuleRegion.US:
+				case EBusinessRuleRegion.USA:
 					break;
 				case EBusinessRuleRegion.Canada:
 					CheckBoxHidePatSSN.Text = "Hide Patient SIN";

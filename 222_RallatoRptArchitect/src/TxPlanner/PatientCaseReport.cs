@@ -549,7 +549,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				// US keeps the designer text "Hide Patient SSN", and so does any region not listed
 				// here.
-				case EBusinessRuleRegion.US:
+				case EBusinessRuleRegion.USA:
 					break;
 				case EBusinessRuleRegion.CA:
 					CheckBoxPatientSSN.Text = "Hide Patient SIN";

@@ -87,7 +87,7 @@ namespace Rallato.RptArchitect.TxPlanner
       //  SIN or Vet ID for other Countries--
       switch (RallatoSysCache.Practice.BusinessRegion)
       {
-        case EBusinessRuleRegion.US:  //  no change from default.
+        case EBusinessRuleRegion.USA:  //  no change from default.
           break;
 
         case EBusinessRuleRegion.CA:

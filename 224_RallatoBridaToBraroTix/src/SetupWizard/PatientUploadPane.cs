@@ -164,7 +164,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
     /// </summary>
     private void SetPayAgreementCheck(bool value)
     {
-      if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US)
+      if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA)
       {
         _cbPayAgreeInfo.Checked = value;
       }

@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using Brivino.Logging;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinDock;
-using Pelnero.Common.Helpers;
 
 namespace Rallato.SettingsEngine.Helpers
 {

@@ -42,6 +42,9 @@ namespace Rallato.SettingsEngine.Helpers
             FloatingLocation = source.FloatingLocation;
             FloatingSize = source.FloatingSize;
             Key = source.Key;
+            // A node without a value is not stored, so the layout form keeps the toolbar's key as
+            // its value as the full node does.
+            Value = source.Value;
         }
 
         public virtual void Apply(SettingInfo si, UltraToolbar toolbar)

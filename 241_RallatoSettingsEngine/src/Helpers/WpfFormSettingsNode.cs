@@ -26,13 +26,16 @@ namespace Rallato.SettingsEngine.Helpers
 
 		/// <summary>
 		/// Position and maximized state are stored as separate items, so either can be saved alone.
-		/// These settings are excluded from layouts.
+		/// These settings are excluded from layouts. A factory rather than a constructor: the XML
+		/// serializer looks at every constructor of the node types, and a Window parameter there
+		/// needs WPF loaded to write any settings file (Mono has no WPF).
 		/// </summary>
-		internal WpfFormSettingsNode(Window window, bool savePosition, bool saveFormState)
+		internal static WpfFormSettingsNode FromWindow(Window window, bool savePosition, bool saveFormState)
 		{
+			var node = new WpfFormSettingsNode();
 			var items = new SettingsArray();
-			this.Key = FORM_NODE_KEY;
-			this.Value = items;
+			node.Key = FORM_NODE_KEY;
+			node.Value = items;
 
 			if (savePosition)
 			{
@@ -43,7 +46,8 @@ namespace Rallato.SettingsEngine.Helpers
 				items.AddItem(GetFormState(window));
 			}
 			
-			this.UseInLayout = false;
+			node.UseInLayout = false;
+			return node;
 		}
 
 		internal WpfFormSettingsNode(SettingsNode node)

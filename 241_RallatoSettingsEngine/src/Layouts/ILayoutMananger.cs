@@ -1,5 +1,3 @@
-using Rallato.SettingsEngine.LayoutCoordinator;
-
 namespace Rallato.SettingsEngine.Layouts
 {
     /// <summary>

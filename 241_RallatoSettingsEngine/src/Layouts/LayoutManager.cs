@@ -61,7 +61,7 @@ namespace Rallato.SettingsEngine.Layouts
         internal List<string> GetReservedLayouts()
         {
             List<string> reservedLayouts = new List<string>();
-            string[] customizations = SettingInfo.GetLayoutNames(_layoutKeyName, false, true);
+            List<string> customizations = SettingInfo.GetLayoutNames(_layoutKeyName, false, true);
 
             foreach (string item in customizations)
             {
@@ -83,7 +83,7 @@ namespace Rallato.SettingsEngine.Layouts
 
             try
             {
-                string[] customLayoutsArr = SettingInfo.GetLayoutNames(_layoutKeyName, true, false);
+                List<string> customLayoutsArr = SettingInfo.GetLayoutNames(_layoutKeyName, true, false);
 
                 foreach (string item in customLayoutsArr)
                 {
@@ -252,7 +252,7 @@ namespace Rallato.SettingsEngine.Layouts
                 return false;
             }
 
-            var eType = saveToolBarChanges ? ESettingFileType.LayoutWithToolBar : ESettingFileType.Layout;
+            var eType = saveToolBarChanges ? ESettingFileType.LayoutIncludeToolBarChanges : ESettingFileType.Layout;
 
 
             bool result = SettingsEngine.GenerateSettingFile(_applyGuy, _layoutKeyName,
@@ -277,10 +277,11 @@ namespace Rallato.SettingsEngine.Layouts
             try
             {
                 var startup = new SettingInfo(ESettingFileType.Startup);
-                string startupFullPath = startup.GetCustomizeFileName(_layoutKeyName, string.Empty, true);
+                // The current file convention, where GenerateSettingFile writes the startup file.
+                string startupFullPath = startup.GetCustomizeFileName(_layoutKeyName, string.Empty, false);
                 // Backup key is the layout key plus ".backup"; ApplyStartupLayout falls back to
                 // it.
-                string backupFullPath = startup.GetCustomizeFileName(this._layoutKeyName + ".backup", string.Empty, true);
+                string backupFullPath = startup.GetCustomizeFileName(this._layoutKeyName + ".backup", string.Empty, false);
 
                 // The previous startup layout is copied before it is overwritten. A failed backup
                 // is logged and the save still goes ahead.

@@ -1,4 +1,3 @@
-using ClaimsApi.BusinessAndDataAccess.Shared.DataPersist;
 using ClaimsApi.Dao_Interfaces.ClaimStatus;
 using ClaimsApi.Dto.ClaimStatus;
 using Pelnero.Common.DataAccess;

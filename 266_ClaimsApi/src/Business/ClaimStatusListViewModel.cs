@@ -356,7 +356,7 @@ namespace ClaimsApi.Business
                     .Execute(new ClaimStatusNoteEditDto
                     {
                          Note = SelectedStatus.Note,
-                         NoteStatus = SelectedStatus.NoteStatus,
+                         NoteStatus = (ManualClaimStatus)SelectedStatus.NoteStatus,
                          NoteId = SelectedStatus.NoteId,
                          LinkId = SelectedStatus.LinkId
                     });

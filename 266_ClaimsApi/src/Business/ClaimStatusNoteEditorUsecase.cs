@@ -4,7 +4,6 @@ using ClaimsApi.Dto.ClaimStatus;
 using Rallato.Common.Claims;
 using Rallato.Persist.Common;
 using Rallato.Shared.Nondb;
-using Rallato.Shared.Utility;
 using Brivino.Logging;
 using System;
 

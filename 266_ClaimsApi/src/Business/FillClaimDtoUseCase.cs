@@ -20,7 +20,7 @@ using Brivino.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Rallato.Common.WinInvoke;
+using Rallato.Common.WinInvoke;
 using ClaimsApi.Business;
 using System.Drawing;
 using Rallato.PORep.Referral;
@@ -1107,7 +1107,7 @@ namespace ClaimsApi.Business;
                     otherSubscriber.OtherSubscriberPayer.ClaimOfficeNbr = GetClaimOfficeNumber(otherSubscriber.OtherSubscriberPayer.PayerId);
                 }
 
-                otherSubscriber.OtherSubscriberPayer.PayerPaidAmt = (double?)otherClaimDataDao?.TotalReceived;
+                otherSubscriber.PayerPaidAmt = (double?)otherClaimDataDao?.TotalReceived;
 
                 otherSubscriber.Adjustments = BuildClaimAdjustments(claim.PrimClaimID);
                 // Amounts within a tenth of a cent of zero are treated as zero and sent as null.

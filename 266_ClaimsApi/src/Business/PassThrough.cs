@@ -65,6 +65,8 @@ namespace ClaimsApi.Business
     /// </summary>
     public enum ManualClaimStatus
     {
+        // no status picked yet (087's cancelled new note)
+        Unpicked = 0,
         [System.ComponentModel.Description("Sent")]
         Sent = 101,
         [System.ComponentModel.Description("Not Sent")]

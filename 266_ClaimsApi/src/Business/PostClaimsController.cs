@@ -1,7 +1,6 @@
 using ClaimsApi.Interface;
 using ClaimsApi.Dto;
 using Brivino.Core;
-using MedicalBilling.ClaimsDataCollector;
 using System.Collections.Generic;
 
 namespace ClaimsApi.Business

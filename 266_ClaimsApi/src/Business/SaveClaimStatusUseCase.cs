@@ -247,7 +247,7 @@ namespace ClaimsApi.Business
             // Anything else gives an empty string.
             if (compactDate.Length == 8 && DateTime.TryParseExact(compactDate, "yyyyMMdd", CultureInfo.InvariantCulture,
                                   DateTimeStyles.None, out calimStatusDateTime))
-                return calimStatusDateTime.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat());
+                return calimStatusDateTime.ToString(RegionSpecificStringGetter.GetSmallDateFormat());
 
             return string.Empty;
         }

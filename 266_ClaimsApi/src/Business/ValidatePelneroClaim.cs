@@ -1,12 +1,8 @@
 using ClaimsApi.Interfaces;
 using Rallato.Common;
-using Rallato.Common.BillingList;
 using Rallato.Common.Claims;
-using Rallato.Common.DataTransferObjects;
-using Rallato.Common.DataTransferObjects.ClaimPreScrubber;
 using Rallato.Common.Mvvm;
 using Rallato.Common.Patient;
-using RallatoSharedLegacy.Providers;
 using System;
 using System.ComponentModel;
 using System.Linq;

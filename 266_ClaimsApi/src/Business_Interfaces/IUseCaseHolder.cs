@@ -1,5 +1,4 @@
 using ClaimsApi.Interfaces;
-using ClaimsApi.Validation;
 using Rallato.Persist.Common;
 
 namespace ClaimsApi.Business_Interfaces

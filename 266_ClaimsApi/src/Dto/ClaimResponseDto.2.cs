@@ -1,4 +1,3 @@
-using Rallato.AttachmentAPI;
 using Rallato.Common.Claims;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -80,6 +79,8 @@ namespace ClaimsApi.Dto
         MissingInformation = 4000,
         DataErrors = 4001,
         SetupError = 4010,
-        InvalidCredentials = 4011
+        InvalidCredentials = 4011,
+        // the name that SubmitClaimsForComparison (208) uses
+        success = Success
     }
 }

@@ -1,5 +1,4 @@
 using ClaimsApi.Dto;
-using Rallato.AttachmentAPI;
 using Rallato.AttachmentAPI.Business;
 using Newtonsoft.Json;
 using System.Collections.Generic;

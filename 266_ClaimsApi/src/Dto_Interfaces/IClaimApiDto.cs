@@ -1,5 +1,4 @@
 using ClaimsApi.Interfaces;
-using ClaimsApi.Validation;
 using Rallato.AttachmentAPI.Business;
 using System.Collections.Generic;
 

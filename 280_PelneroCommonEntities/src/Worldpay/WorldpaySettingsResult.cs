@@ -8,6 +8,14 @@ namespace Pelnero.Common.Entities.Worldpay
         InvalidData,
         InvalidAccount,
         AccountNotEnrolledOrEnabled,
-        Other
+        Other,
+
+        // The results the Worldpay settings (184) report and show.
+        Failure = Failed,
+        Error,
+        CredentialsException,
+        InvalidBillingAccountNumberException,
+        NotEnrolledBillingAccountException,
+        NetworkError
     }
 }

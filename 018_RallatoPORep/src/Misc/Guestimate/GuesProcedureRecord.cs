@@ -297,7 +297,7 @@ namespace Rallato.PORep.Misc.Guestimate
           EInsurancePosition pos)
         {
             // Any position other than primary or secondary returns 0.
-            return pos == EInsurancePosition.PRIMARY ? PrPreAuthAmt : (pos == EInsurancePosition.SECONDARY ? ScPreAuthAmt : new Decimal(0));
+            return pos == EInsurancePosition.Primary ? PrPreAuthAmt : (pos == EInsurancePosition.Secondary ? ScPreAuthAmt : new Decimal(0));
         }
 
         /// <summary>
@@ -305,9 +305,9 @@ namespace Rallato.PORep.Misc.Guestimate
         /// </summary>
         public void SetAmtPreAuth(EInsurancePosition pos, decimal amt)
         {
-            if (pos == EInsurancePosition.PRIMARY)
+            if (pos == EInsurancePosition.Primary)
                 PrPreAuthAmt = amt;
-            else if (pos == EInsurancePosition.SECONDARY)
+            else if (pos == EInsurancePosition.Secondary)
                 ScPreAuthAmt = amt;
         }
 
@@ -416,14 +416,14 @@ namespace Rallato.PORep.Misc.Guestimate
           EInsurancePosition pos)
         {
             // Any position other than primary or secondary returns MISSING.
-            return pos == EInsurancePosition.PRIMARY ? AuthStatus : (pos == EInsurancePosition.SECONDARY ? AuthStatus2 : EPreAuthStatus.MISSING);
+            return pos == EInsurancePosition.Primary ? AuthStatus : (pos == EInsurancePosition.Secondary ? AuthStatus2 : EPreAuthStatus.MISSING);
         }
 
         public void SetAuthStatus(EInsurancePosition pos, EPreAuthStatus status)
         {
-            if (pos == EInsurancePosition.PRIMARY)
+            if (pos == EInsurancePosition.Primary)
                 AuthStatus = status;
-            else if (pos == EInsurancePosition.SECONDARY)
+            else if (pos == EInsurancePosition.Secondary)
                 AuthStatus2 = status;
         }
 

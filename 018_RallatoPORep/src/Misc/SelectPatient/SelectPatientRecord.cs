@@ -7,7 +7,6 @@ using Rallato.Persist.Core;
 using System.Collections;
 using System.Collections.Generic;
 using Rallato.Common;
-using Rallato.Common.FileIo;
 using Rallato.Common.Patient;
 using Rallato.PORep.Practice;
 using Rallato.XMLEngine;

@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using Pelnero.BillingStatements.VerifyStatements.Views;
 using Brivino.Core;
 using Brivino.Gui.Mvvm;
 

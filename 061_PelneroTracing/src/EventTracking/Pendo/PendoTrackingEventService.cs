@@ -71,7 +71,9 @@ namespace Pelnero.Tracing.EventTracking.Pendo
         
         private HttpRequestMessage GetHttpRequestMessage(string pendoTrackingEvent)
         {
-            return new HttpRequestMessage(HttpMethod.Post, "https://app.pendo.io/data/track")
+            // App setting PendoTrackUrl points the events elsewhere (e.g. at this machine).
+            var trackUrl = System.Configuration.ConfigurationManager.AppSettings["PendoTrackUrl"] ?? "https://app.pendo.io/data/track";
+            return new HttpRequestMessage(HttpMethod.Post, trackUrl)
             {
                 Content = new StringContent(pendoTrackingEvent, Encoding.UTF8, "application/json"),
                 Method = HttpMethod.Post,

@@ -29,8 +29,9 @@ namespace Pelnero.SingleInstance
             //create the IPC server channel
             IDictionary channelProperties = new Hashtable();
             channelProperties["portName"] = RemotingStringGenerator.GenerateServerName(m_Module);
-            // Only the current Windows account may connect to the channel.
-            channelProperties["authorizedGroup"] = GetCurrentUserAccountName();
+            // Only the current Windows account may connect to the channel. Mono has no Windows account
+            // (User is not implemented), so there the channel, a Unix socket, is opened without one.
+            try { channelProperties["authorizedGroup"] = GetCurrentUserAccountName(); } catch (NotImplementedException) { }
             // Exclusive use stops another process from opening the same port name.
             channelProperties["exclusiveAddressUse"] = true;
 

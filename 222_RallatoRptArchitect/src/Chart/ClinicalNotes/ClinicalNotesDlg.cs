@@ -69,7 +69,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
             // designer text.
             switch (RallatoSysCache.Practice.BusinessRegion)
             {
-                case EBusinessRuleRegion.US:
+                case EBusinessRuleRegion.USA:
                     CheckBoxPatientSSN.Text = "Hide Patient Vet";
                     break;
                 case EBusinessRuleRegion.Canadian:

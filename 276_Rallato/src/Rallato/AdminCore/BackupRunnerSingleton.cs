@@ -40,7 +40,7 @@ namespace Rallato.AdminCore
                     _lastDateTimeRun = GetLastRunTime();
 
                     // find the assembly physical path
-                    FileInfo info = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+                    FileInfo info = new FileInfo(typeof(BackupRunnerSingleton).Assembly.Location);
                     _assemblyPath = info.DirectoryName;
 
                     MinuteTimer = new System.Timers.Timer { AutoReset = true, Interval = TICKS_PER_MIN };

@@ -30,7 +30,7 @@ namespace Rallato.AdminCore
         /// </summary>
         public Scheduler()
         {
-            FileInfo info = new FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+            FileInfo info = new FileInfo(typeof(Scheduler).Assembly.Location);
             assemblyPath = info.DirectoryName;
             BackupRunnerSingleton.InitRunner();
         }

@@ -19,7 +19,7 @@ namespace Rallato.AdminCore
         {
             try
             {
-                FileInfo fi = new System.IO.FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+                FileInfo fi = new System.IO.FileInfo(typeof(ServerInfo).Assembly.Location);
                 DriveInfo di = new DriveInfo(fi.Directory.Root.ToString());
                 // Any failure is logged and reported as 0 bytes, so callers cannot tell an error
                 // from an empty drive.
@@ -36,7 +36,7 @@ namespace Rallato.AdminCore
         {
             try
             {
-                FileInfo fi = new System.IO.FileInfo(Process.GetCurrentProcess().MainModule.FileName);
+                FileInfo fi = new System.IO.FileInfo(typeof(ServerInfo).Assembly.Location);
                 DriveInfo di = new DriveInfo(fi.Directory.Root.ToString());
                 return (Int64)di.AvailableFreeSpace;
             }

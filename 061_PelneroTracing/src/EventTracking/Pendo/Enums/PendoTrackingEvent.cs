@@ -115,7 +115,21 @@ namespace Pelnero.Tracing.EventTracking.Pendo.Enums
         ClearAllBleedingClickedYes,
 
         [Description("ClearAllBleedingClicked.No")]
-        ClearAllBleedingClickedNo
+        ClearAllBleedingClickedNo,
+
+        //Weekly configuration status (061's scheduled jobs)
+        [Description("Pelnero_AutoUpdate_Is_On")]
+        Pelnero_AutoUpdate_Is_On,
+        [Description("Pelnero_AutoUpdate_Is_Off")]
+        Pelnero_AutoUpdate_Is_Off,
+        [Description("Pelnero_SimpleSelectPatient_Enabled")]
+        Pelnero_SimpleSelectPatient_Enabled,
+        [Description("Pelnero_OldClassicSelectPatient_Enabled")]
+        Pelnero_OldClassicSelectPatient_Enabled,
+
+        // The Server Administration Utility (086) was started.
+        [Description("Server_Admin_Launched")]
+        ServerAdminLaunched
 
     #pragma warning restore 1591
     }

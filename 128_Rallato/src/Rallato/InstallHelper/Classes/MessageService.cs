@@ -39,7 +39,9 @@ namespace Rallato.InstallHelper.Classes
                 return;
             }
 
-            MessageBox.Show(StaticFuncs.GetInstallWindowHandle(), message, caption, MessageBoxButtons.OK, icon);
+            // A zero handle means no installer window: the box then has no owner (Mono's MessageBox takes only a real one).
+            IWin32Window owner = StaticFuncs.GetInstallWindowHandle();
+            MessageBox.Show(owner.Handle == IntPtr.Zero ? null : owner, message, caption, MessageBoxButtons.OK, icon);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Brivino.Logging;
-using Brivino.Pos.Core.ManageDeviceConnection.SaveDeviceConnectionSettings;
 
 namespace Brivino.Pos.Moneris.Core.ManageConnectedDevice.SaveDeviceSettings.HandleDeviceSettingsValidationResponse
 {

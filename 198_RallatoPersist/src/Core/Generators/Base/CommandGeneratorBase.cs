@@ -425,7 +425,7 @@ namespace Rallato.Persist.Core.Generators.Base
                 foreach (ConstantColumnParameterAttribute ccpa in constantColAttributes)
                 {
                     // dont insert constant parameters defined from foriegn joins 
-                    if (ccpa.ConstantFromForiegnJoin)
+                    if (ccpa.ConstantFromForiegnJoin || EntityFactory.IsMappedColumn(t, ccpa.ConstantColumnName))
                         continue;
 
                     if (values != "")
@@ -766,7 +766,8 @@ namespace Rallato.Persist.Core.Generators.Base
                     break;
 
                 case "System.SByte":
-                    dbt = DbType.SByte;
+                    // Mono's ODBC client has no signed byte type; the value goes as a short.
+                    dbt = DbType.Int16;
                     break;
 
                 case "System.Char":

@@ -1,0 +1,12 @@
+namespace Rallato.PORep.HealthHistory
+{
+    /// <summary>
+    /// Kinds of health history items (HHType column).
+    /// </summary>
+    public enum HHTYPE : byte
+    {
+        Condition = 1,
+        Allergy = 2,
+        Medication = 3
+    }
+}

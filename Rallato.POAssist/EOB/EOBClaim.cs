@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using Rallato.Persist.Common;
+using Rallato.PORep.EOB;
+
+namespace Rallato.POAssist.EOB
+{
+    /// <summary>
+    /// A claim of a received remittance (EOBClaim) with its procedures in their EOB order.
+    /// </summary>
+    public class EOBClaim
+    {
+        readonly EOBClaimRecord record;
+
+        public EOBClaim(IConnection connection, int eobClaimId)
+        {
+            record = connection.GetEntity<EOBClaimRecord>(eobClaimId) ?? new EOBClaimRecord();
+            Procedures = record.EOBClaimID == 0 ? new List<EOBClaimProc>()
+                : connection.GetEntities<EOBClaimProcRecord>("ByEOBClaimID", eobClaimId).Select(p => new EOBClaimProc(p)).ToList();
+        }
+
+        public List<EOBClaimProc> Procedures { get; }
+
+        public bool IsValid()
+        {
+            return record.EOBClaimID != 0;
+        }
+    }
+
+    /// <summary>A procedure of a remittance's claim, matched to the practice's procedure by RallatoProcID.</summary>
+    public class EOBClaimProc
+    {
+        readonly EOBClaimProcRecord record;
+
+        public EOBClaimProc(EOBClaimProcRecord record)
+        {
+            this.record = record;
+        }
+
+        public int RallatoProcID { get => record.RallatoProcID; set => record.RallatoProcID = value; }
+
+        public string EOBProcCode => record.EOBProcCode;
+
+        public string EOBProcCode2 => record.EOBProcCode2;
+
+        public decimal ProcCharge => record.ProcCharge;
+
+        public DBOpResult DbUpdate(IConnection connection)
+        {
+            return new DBOpResult(record.Update(connection) ? EDBResult.Success : EDBResult.Failed);
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using Rallato.Common.Mouth;
+using Rallato.POAssist.Progress.Items;
+
+namespace Rallato.POAssist.Progress
+{
+    /// <summary>A patient's chart progress: its procedure items and its dentition.</summary>
+    public class PatientProgress
+    {
+        private readonly List<ProcedureContainer> _items = new List<ProcedureContainer>();
+        private readonly Dentition _dentition = new Dentition();
+
+        public List<ProcedureContainer> Items
+        {
+            get { return _items; }
+        }
+
+        public Dentition Dentition
+        {
+            get { return _dentition; }
+        }
+    }
+
+    /// <summary>
+    /// Which dentition (permanent or primary) each tooth position holds. No dentition changes are
+    /// kept in this library, so every position holds its permanent tooth.
+    /// </summary>
+    public class Dentition
+    {
+        public EDentitionState GetDentitionState(EToothPosition position, DateTime asOf)
+        {
+            return EDentitionState.Permanent;
+        }
+    }
+
+    /// <summary>The range of progress items that a view shows: those up to ToDate.</summary>
+    public class ProgressFilter
+    {
+        public ProgressFilter(IEnumerable<ProcedureContainer> items)
+        {
+            ToDate = DateTime.Now;
+        }
+
+        public DateTime ToDate { get; set; }
+    }
+}

@@ -1,0 +1,97 @@
+// Stand-in for Crystal Reports' report definition: sections and the text, field and subreport
+// objects in them, each with its font and size.
+using System.Collections.Generic;
+using System.Drawing;
+using CrystalDecisions.Shared;
+
+namespace CrystalDecisions.CrystalReports.Engine
+{
+	public class ReportDefinition
+	{
+		public Sections Sections { get; } = new Sections();
+	}
+
+	public class Sections : List<Section>
+	{
+	}
+
+	public class Section
+	{
+		public ReportObjects ReportObjects { get; } = new ReportObjects();
+	}
+
+	public class ReportObjects : List<ReportObject>
+	{
+	}
+
+	public abstract class ReportObject
+	{
+		protected ReportObject(string name)
+		{
+			Name = name;
+		}
+
+		public string Name { get; private set; }
+		public abstract ReportObjectKind Kind { get; }
+		public int Height { get; set; }
+		public int Width { get; set; }
+	}
+
+	/// <summary>
+	/// A report object that shows text in its font.
+	/// </summary>
+	public abstract class FontObject : ReportObject
+	{
+		protected FontObject(string name, Font font) : base(name)
+		{
+			Font = font;
+			Height = (int)(font.SizeInPoints * 20);
+			Width = 1440;
+		}
+
+		public Font Font { get; private set; }
+
+		public void ApplyFont(Font font)
+		{
+			Font = font;
+		}
+	}
+
+	public class TextObject : FontObject
+	{
+		public TextObject(string name, string text, Font font) : base(name, font)
+		{
+			Text = text;
+		}
+
+		public string Text { get; set; }
+		public override ReportObjectKind Kind { get { return ReportObjectKind.TextObject; } }
+	}
+
+	public class FieldObject : FontObject
+	{
+		public FieldObject(string name, Font font) : base(name, font)
+		{
+		}
+
+		public override ReportObjectKind Kind { get { return ReportObjectKind.FieldObject; } }
+	}
+
+	public class SubreportObject : ReportObject
+	{
+		private readonly ReportDocument subreport;
+
+		public SubreportObject(string name, ReportDocument subreport) : base(name)
+		{
+			this.subreport = subreport;
+		}
+
+		public string SubreportName { get { return Name; } }
+		public override ReportObjectKind Kind { get { return ReportObjectKind.SubreportObject; } }
+
+		public ReportDocument OpenSubreport(string subreportName)
+		{
+			return subreport;
+		}
+	}
+}

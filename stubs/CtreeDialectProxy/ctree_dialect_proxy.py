@@ -1,0 +1,127 @@
+#!/usr/bin/env python3
+"""Stand-in for the c-tree SQL server's dialect: a loopback proxy between the ODBC driver and PostgreSQL.
+
+The code sends c-tree SQL as it is. PostgreSQL takes nearly all of it, but not SYSTIMESTAMP and
+SELECT TOP n [SKIP m]. This proxy passes PostgreSQL's wire protocol through unchanged, except that it
+rewrites those two forms in the query text of simple-query ('Q') and Parse ('P') messages:
+SYSTIMESTAMP becomes LOCALTIMESTAMP, and SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
+at the end of that select (before the parenthesis that closes a subquery). Nothing in quotes or
+comments is touched. It refuses TLS so that it can read the messages.
+
+    python3 ctree_dialect_proxy.py [listen port=6597] [PostgreSQL port=5432]
+"""
+import asyncio
+import re
+import struct
+import sys
+
+TOKEN = re.compile(r"""
+    (?P<skip>'(?:[^']|'')*'?|"(?:[^"]|"")*"?|--[^\n]*|/\*.*?(?:\*/|$)|\$(?P<tag>[A-Za-z_]\w*)?\$.*?(?:\$(?P=tag)\$|$))
+  | (?P<word>[A-Za-z_][\w$]*)
+  | (?P<num>\$?\d+|\?)
+  | (?P<punct>\S)
+""", re.S | re.X)
+
+
+def rewrite(sql):
+    if not re.search(r"(?i)systimestamp|\btop\b", sql):
+        return sql
+    toks = [(m.lastgroup if m.lastgroup != "tag" else "skip", m.group(), m.start(), m.end()) for m in TOKEN.finditer(sql)]
+    code = [t for t in toks if t[0] != "skip"]
+    edits = []  # (start, end, text)
+
+    def up(i):
+        return code[i][1].upper() if i < len(code) and code[i][0] == "word" else None
+
+    for i, (kind, text, start, end) in enumerate(code):
+        if kind == "word" and text.upper() == "SYSTIMESTAMP":
+            edits.append((start, end, "LOCALTIMESTAMP"))
+        if up(i) != "SELECT":
+            continue
+        j = i + 1 + (up(i + 1) in ("DISTINCT", "ALL"))
+        if up(j) != "TOP" or j + 1 >= len(code) or code[j + 1][0] != "num":
+            continue
+        limit, k = " LIMIT " + code[j + 1][1], j + 2
+        if up(k) == "SKIP" and k + 1 < len(code) and code[k + 1][0] == "num":
+            limit, k = limit + " OFFSET " + code[k + 1][1], k + 2
+        edits.append((code[j][2], code[k - 1][3], ""))
+        depth, last = 0, code[k - 1][3]
+        for kind2, text2, start2, end2 in code[k:]:
+            if text2 == "(":
+                depth += 1
+            elif text2 == ")":
+                depth -= 1
+                if depth < 0:
+                    break
+            elif text2 == ";" and depth == 0:
+                break
+            last = end2
+        edits.append((last, last, limit))
+    for start, end, text in sorted(edits, key=lambda e: e[0], reverse=True):
+        sql = sql[:start] + text + sql[end:]
+    return sql
+
+
+def rewrite_message(kind, body):
+    if kind == b"Q":
+        text = body[:-1].decode("utf-8", "surrogateescape")
+        return rewrite(text).encode("utf-8", "surrogateescape") + b"\0"
+    if kind == b"P":
+        name_end = body.index(b"\0") + 1
+        query_end = body.index(b"\0", name_end)
+        text = body[name_end:query_end].decode("utf-8", "surrogateescape")
+        return body[:name_end] + rewrite(text).encode("utf-8", "surrogateescape") + body[query_end:]
+    return body
+
+
+async def pipe(reader, writer):
+    try:
+        while data := await reader.read(65536):
+            writer.write(data)
+            await writer.drain()
+    finally:
+        writer.close()
+
+
+async def client_to_server(reader, client, server):
+    try:
+        while True:  # startup phase: untyped messages; TLS and GSS encryption are refused
+            head = await reader.readexactly(8)
+            length, code = struct.unpack("!ii", head)
+            rest = await reader.readexactly(length - 8)
+            if code in (80877103, 80877104):
+                client.write(b"N")
+                await client.drain()
+                continue
+            server.write(head + rest)
+            if code == 80877102:  # cancel request: nothing follows
+                return
+            break
+        while True:
+            kind = await reader.readexactly(1)
+            (length,) = struct.unpack("!i", await reader.readexactly(4))
+            body = rewrite_message(kind, await reader.readexactly(length - 4))
+            server.write(kind + struct.pack("!i", len(body) + 4) + body)
+            await server.drain()
+    except (asyncio.IncompleteReadError, ConnectionError):
+        pass
+    finally:
+        server.close()
+
+
+async def main(listen_port, pg_port):
+    async def accept(reader, client):
+        try:
+            server_reader, server = await asyncio.open_connection("127.0.0.1", pg_port)
+        except OSError:
+            client.close()
+            return
+        await asyncio.gather(client_to_server(reader, client, server), pipe(server_reader, client), return_exceptions=True)
+
+    server = await asyncio.start_server(accept, "127.0.0.1", listen_port)
+    async with server:
+        await server.serve_forever()
+
+
+if __name__ == "__main__":
+    asyncio.run(main(int(sys.argv[1]) if len(sys.argv) > 1 else 6597, int(sys.argv[2]) if len(sys.argv) > 2 else 5432))

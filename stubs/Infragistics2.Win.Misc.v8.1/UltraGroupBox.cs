@@ -1,0 +1,16 @@
+// Stand-in for Infragistics' UltraGroupBox: a plain WinForms GroupBox.
+using System.ComponentModel;
+
+namespace Infragistics.Win.Misc
+{
+	public class UltraGroupBox : System.Windows.Forms.GroupBox, ISupportInitialize
+	{
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+	}
+}

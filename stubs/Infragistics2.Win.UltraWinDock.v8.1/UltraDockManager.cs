@@ -1,0 +1,302 @@
+// Stand-in for Infragistics' UltraDockManager: a component that keeps dock areas of panes and
+// lays them out in its host control with the framework's own controls: each area a panel on its
+// side with a splitter (or a tool window when floating), split groups as nested panels, tab
+// groups as a TabControl, and unpinned panes as buttons that fly the pane out.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinDock
+{
+	public class UltraDockManager : Component, ISupportInitialize
+	{
+		private Control host;
+		private readonly List<DockablePaneBase> knownPanes = new List<DockablePaneBase>();
+		private readonly List<Control> builtControls = new List<Control>();
+		private readonly Dictionary<DockAreaPane, Form> floatingForms = new Dictionary<DockAreaPane, Form>();
+		private int initializing;
+		private bool refreshing;
+
+		public UltraDockManager()
+		{
+			DockAreas = new DockAreasCollection(this);
+		}
+
+		public UltraDockManager(IContainer components) : this()
+		{
+			components?.Add(this);
+		}
+
+		public DockAreasCollection DockAreas { get; }
+
+		/// <summary>The control (usually the form) the areas dock in.</summary>
+		public Control HostControl
+		{
+			get { return host; }
+			set
+			{
+				ClearBuilt();
+				host = value;
+				RefreshLayout();
+			}
+		}
+
+		/// <summary>Every control pane the manager holds, whether or not it is in an area now.</summary>
+		public IEnumerable<DockableControlPane> ControlPanes
+		{
+			get { return knownPanes.OfType<DockableControlPane>(); }
+		}
+
+		/// <summary>The pane with this key that the manager knows, or null.</summary>
+		public DockablePaneBase PaneFromKey(string key)
+		{
+			return knownPanes.Find(p => p.Key == key && !string.IsNullOrEmpty(key));
+		}
+
+		public void BeginInit()
+		{
+			initializing++;
+		}
+
+		public void EndInit()
+		{
+			if (initializing > 0)
+				initializing--;
+			RefreshLayout();
+		}
+
+		internal void Register(DockablePaneBase pane)
+		{
+			if (!knownPanes.Contains(pane))
+				knownPanes.Add(pane);
+			if (pane is DockableGroupPane group)
+				foreach (DockablePaneBase child in group.Panes)
+					Register(child);
+		}
+
+		/// <summary>Builds the host's dock controls again from the areas.</summary>
+		internal void RefreshLayout()
+		{
+			if (host == null || host.IsDisposed || initializing > 0 || refreshing)
+				return;
+			refreshing = true;
+			host.SuspendLayout();
+			try
+			{
+				ClearBuilt();
+				foreach (DockAreaPane area in DockAreas)
+				{
+					if (!area.IsVisible || !area.Panes.Any(p => p.IsVisible))
+					{
+						if (floatingForms.TryGetValue(area, out Form hidden))
+							hidden.Hide();
+						continue;
+					}
+					Control content = BuildGroup(area);
+					if (area.DockedLocation == DockedLocation.Floating)
+						ShowFloating(area, content);
+					else
+						DockInHost(area, content);
+				}
+			}
+			finally
+			{
+				foreach (DockableControlPane pane in ControlPanes)
+					if (pane.Control != null && pane.Control.Parent == null)
+						Park(pane.Control);
+				host.ResumeLayout();
+				refreshing = false;
+			}
+		}
+
+		private void DockInHost(DockAreaPane area, Control content)
+		{
+			if (floatingForms.TryGetValue(area, out Form form))
+				form.Hide();
+			DockStyle dock;
+			switch (area.DockedLocation)
+			{
+				case DockedLocation.DockedBottom: dock = DockStyle.Bottom; break;
+				case DockedLocation.DockedLeft: dock = DockStyle.Left; break;
+				case DockedLocation.DockedRight: dock = DockStyle.Right; break;
+				default: dock = DockStyle.Top; break;
+			}
+			content.Dock = dock;
+			content.Size = area.Size;
+			content.SizeChanged += (s, e) => area.SizeFromLayout(content.Size);
+			Splitter splitter = new Splitter { Dock = dock };
+			// Added splitter first, then the area, so the area lies nearer the edge.
+			AddBuilt(host, splitter);
+			AddBuilt(host, content);
+			// Toolbars (a toolbars manager's panels) keep the outer edges.
+			foreach (ToolStripPanel toolbars in host.Controls.OfType<ToolStripPanel>().ToList())
+				toolbars.SendToBack();
+		}
+
+		private void ShowFloating(DockAreaPane area, Control content)
+		{
+			if (!floatingForms.TryGetValue(area, out Form form) || form.IsDisposed)
+			{
+				form = new Form { FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
+				form.FormClosing += (s, e) =>
+				{
+					if (e.CloseReason == CloseReason.UserClosing)
+					{
+						e.Cancel = true;
+						area.Close();
+					}
+				};
+				floatingForms[area] = form;
+			}
+			form.Text = area.Panes.FirstOrDefault(p => p.IsVisible)?.Text ?? string.Empty;
+			form.Location = area.FloatingLocation;
+			form.ClientSize = area.Size;
+			content.Dock = DockStyle.Fill;
+			AddBuilt(form, content);
+			if (host.Visible && !form.Visible)
+				form.Show(host.FindForm());
+		}
+
+		private Control BuildGroup(DockableGroupPane group)
+		{
+			List<DockablePaneBase> shown = group.Panes.Where(p => p.IsVisible).ToList();
+			Panel panel = new Panel { Size = group.Size };
+			if (group.ChildPaneStyle == ChildPaneStyle.TabGroup && shown.Count > 1)
+			{
+				TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+				foreach (DockablePaneBase pane in shown)
+				{
+					TabPage page = new TabPage(pane.TextTab);
+					Control child = BuildPane(pane);
+					child.Dock = DockStyle.Fill;
+					page.Controls.Add(child);
+					tabs.TabPages.Add(page);
+				}
+				int selected = group.Panes.Count > group.SelectedTabIndex ? shown.IndexOf(group.Panes[group.SelectedTabIndex]) : -1;
+				if (selected >= 0)
+					tabs.SelectedIndex = selected;
+				panel.Controls.Add(tabs);
+				return panel;
+			}
+
+			// Split groups: the last pane fills, the others keep their size; unpinned panes become buttons on the edge.
+			DockStyle dock = group.ChildPaneStyle == ChildPaneStyle.VerticalSplit ? DockStyle.Left : DockStyle.Top;
+			List<DockablePaneBase> pinned = shown.Where(p => p.Pinned || p.DockedState == DockedState.Floating).ToList();
+			for (int i = pinned.Count - 1; i >= 0; i--)
+			{
+				Control child = BuildPane(pinned[i]);
+				child.Dock = i == pinned.Count - 1 ? DockStyle.Fill : dock;
+				child.Size = pinned[i].Size;
+				panel.Controls.Add(child);
+				if (i < pinned.Count - 1)
+					panel.Controls.Add(new Splitter { Dock = dock });
+			}
+			foreach (DockablePaneBase pane in shown.Except(pinned))
+				panel.Controls.Add(BuildFlyoutButton(pane));
+			return panel;
+		}
+
+		private Control BuildPane(DockablePaneBase pane)
+		{
+			if (pane is DockableGroupPane group)
+				return BuildGroup(group);
+			DockableControlPane controlPane = (DockableControlPane)pane;
+			Panel frame = new Panel();
+			if (controlPane.Control != null)
+			{
+				controlPane.Control.Parent?.Controls.Remove(controlPane.Control);
+				controlPane.Control.Dock = DockStyle.Fill;
+				controlPane.Control.Visible = true;
+				frame.Controls.Add(controlPane.Control);
+			}
+			frame.Controls.Add(BuildCaption(controlPane));
+			return frame;
+		}
+
+		/// <summary>The pane's caption bar with its pin and close buttons.</summary>
+		private Control BuildCaption(DockableControlPane pane)
+		{
+			Panel caption = new Panel { Dock = DockStyle.Top, Height = 20, BackColor = SystemColors.ActiveCaption };
+			Label text = new Label { Text = pane.Text, Dock = DockStyle.Fill, ForeColor = SystemColors.ActiveCaptionText, TextAlign = ContentAlignment.MiddleLeft };
+			Button pin = new Button { Text = pane.Pinned ? "-" : "+", Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText };
+			pin.Click += (s, e) => { if (pane.Pinned) pane.Unpin(); else pane.Pin(); };
+			Button close = new Button { Text = "x", Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText };
+			close.Click += (s, e) => pane.Close();
+			caption.Controls.Add(text);
+			caption.Controls.Add(pin);
+			caption.Controls.Add(close);
+			return caption;
+		}
+
+		private Control BuildFlyoutButton(DockablePaneBase pane)
+		{
+			Button button = new Button { Text = pane.TextTab, Dock = DockStyle.Top, Height = 22 };
+			button.Click += (s, e) =>
+			{
+				Control content = BuildPane(pane);
+				content.Size = (pane as DockableControlPane)?.FlyoutSize ?? pane.Size;
+				ToolStripDropDown flyout = new ToolStripDropDown { AutoClose = true };
+				flyout.Items.Add(new ToolStripControlHost(content) { AutoSize = false, Size = content.Size });
+				flyout.Show(button, new Point(button.Width, 0));
+			};
+			return button;
+		}
+
+		/// <summary>
+		/// A control whose pane is not shown (closed, or not in an area) stays in the host, hidden,
+		/// as a closed pane's control does: its ParentForm is still the host's form.
+		/// </summary>
+		private void Park(Control control)
+		{
+			if (control == null || host == null || host.IsDisposed)
+			{
+				control?.Parent?.Controls.Remove(control);
+				return;
+			}
+			if (parking == null || parking.IsDisposed)
+				parking = new Panel { Visible = false, Size = Size.Empty };
+			if (parking.Parent != host)
+				host.Controls.Add(parking);
+			if (control.Parent != parking)
+			{
+				control.Parent?.Controls.Remove(control);
+				parking.Controls.Add(control);
+			}
+		}
+
+		private Panel parking;
+
+		private void AddBuilt(Control parent, Control child)
+		{
+			parent.Controls.Add(child);
+			builtControls.Add(child);
+		}
+
+		private void ClearBuilt()
+		{
+			// The panes' controls outlive the layout: they wait, hidden, in the host before the frames go.
+			foreach (DockableControlPane pane in ControlPanes)
+				Park(pane.Control);
+			foreach (Control control in builtControls)
+			{
+				control.Parent?.Controls.Remove(control);
+				control.Dispose();
+			}
+			builtControls.Clear();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				ClearBuilt();
+				foreach (Form form in floatingForms.Values)
+					form.Dispose();
+				floatingForms.Clear();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for Infragistics' UltraCalendarCombo: a date picker with a drop-down calendar, the
+// framework's DateTimePicker.
+namespace Infragistics.Win.UltraWinSchedule
+{
+	public class UltraCalendarCombo : System.Windows.Forms.DateTimePicker
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for the appearances and display style that every instance of a tool shares.
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public partial class SharedProps
+	{
+		public AppearanceHolder AppearancesSmall { get; } = new AppearanceHolder();
+
+		public AppearanceHolder AppearancesLarge { get; } = new AppearanceHolder();
+
+		public ToolDisplayStyle DisplayStyle { get; set; } = ToolDisplayStyle.Default;
+	}
+}

@@ -1,0 +1,48 @@
+// Stand-in for Infragistics' StateButtonTool: a button that stays pressed. Every instance shares
+// the state of the manager's tool of the same key; a click toggles it, then raises ToolClick.
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	public class StateButtonTool : ButtonTool
+	{
+		private bool isChecked;
+
+		public StateButtonTool(string key, string optionSetKey) : base(key)
+		{
+			OptionSetKey = optionSetKey;
+		}
+
+		public string OptionSetKey { get; private set; }
+
+		private StateButtonTool Root
+		{
+			get { return ToolbarsManager?.Tools.GetItem(Key) as StateButtonTool ?? this; }
+		}
+
+		public bool Checked
+		{
+			get { return Root.isChecked; }
+			set
+			{
+				StateButtonTool root = Root;
+				if (root.isChecked == value)
+					return;
+				root.isChecked = value;
+				Changed();
+			}
+		}
+
+		internal override ToolStripItem CreateItem(bool inMenu)
+		{
+			ToolStripItem item = inMenu ? (ToolStripItem)new ToolStripMenuItem { Checked = Checked } : new ToolStripButton { Checked = Checked };
+			ApplyLook(item, inMenu);
+			item.Click += (s, e) =>
+			{
+				Checked = !Checked;
+				ToolbarsManager?.OnToolClick(this);
+			};
+			return item;
+		}
+	}
+}

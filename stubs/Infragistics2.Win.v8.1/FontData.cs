@@ -1,0 +1,8 @@
+// Stand-in for Infragistics' FontData: the font changes an Appearance asks for.
+namespace Infragistics.Win
+{
+	public class FontData
+	{
+		public DefaultableBoolean Bold { get; set; } = DefaultableBoolean.Default;
+	}
+}

@@ -1,0 +1,412 @@
+// Stand-in for Welvavel's ObjectListView: a WinForms ListView that lists model objects, one row each,
+// through its OLVColumns, sorted by the primary sort column and filtered by the search bar's text.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Rallato.Controls.Welvavel
+{
+	public partial class ObjectListView : ListView, ISupportInitialize
+	{
+		public enum CellEditActivateMode
+		{
+			None = 0,
+			SingleClick = 1,
+			DoubleClick = 2,
+			F2Only = 3
+		}
+
+		private readonly List<object> _objects = new List<object>();
+		private string _filterText = string.Empty;
+		private int _selectionUpdates;
+		private bool _selectionChangePending;
+
+		public ObjectListView()
+		{
+			View = View.Details;
+			FullRowSelect = true;
+			HideSelection = false;
+		}
+
+		public event EventHandler SelectionChanged;
+		public event EventHandler<ItemsChangedEventArgs> ItemsChanged;
+		public event CellEditEventHandler CellEditStarting;
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public List<OLVColumn> AllColumns { get; } = new List<OLVColumn>();
+		public CellEditActivateMode CellEditActivation { get; set; }
+		public bool CellEditEnterChangesRows { get; set; }
+		public CellEditKeyEngine CellEditKeyEngine { get; set; }
+		public string GrandTotalTextDefault { get; set; }
+		public string SubTotalTextDefault { get; set; }
+		public Point LowLevelScroll { get; set; }
+		public bool ShowCommandMenuOnRightClick { get; set; }
+		public bool LastColumnFillsFreeSpace { get; set; }
+		public int RowHeight { get; set; } = -1;
+		public bool CanUseApplicationIdle { get; set; } = true;
+		public OLVColumn PrimarySortColumn { get; set; }
+		public SortOrder PrimarySortOrder { get; set; } = SortOrder.Ascending;
+		public SortDelegate CustomSorter { get; set; }
+
+		/// <summary>
+		/// An empty size (the designers' default) keeps the list's own tile size.
+		/// </summary>
+		public new Size TileSize
+		{
+			get { return base.TileSize; }
+			set
+			{
+				if (value.Width > 0 && value.Height > 0)
+				{
+					base.TileSize = value;
+				}
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public new ListViewItem FocusedItem
+		{
+			get { return base.FocusedItem; }
+			set
+			{
+				if (value != null)
+				{
+					base.FocusedItem = value;
+				}
+			}
+		}
+
+		public bool MultiRowSelect
+		{
+			get { return MultiSelect; }
+			set { MultiSelect = value; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IEnumerable Objects
+		{
+			get { return _objects; }
+			set { SetObjects(value); }
+		}
+
+		/// <summary>
+		/// The objects that the search text leaves in the list, in the list's order.
+		/// </summary>
+		public IEnumerable FilteredObjects
+		{
+			get { return Items.Cast<ListViewItem>().Select(i => i.Tag).ToList(); }
+		}
+
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
+		}
+
+		public void SetObjects(IEnumerable collection)
+		{
+			int oldCount = _objects.Count;
+			_objects.Clear();
+			if (collection != null)
+			{
+				_objects.AddRange(collection.Cast<object>());
+			}
+			BuildList(false);
+			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+		}
+
+		public void AddObjects(ICollection modelObjects)
+		{
+			int oldCount = _objects.Count;
+			_objects.AddRange(modelObjects.Cast<object>());
+			BuildList(true);
+			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+		}
+
+		public void RemoveObjects(ICollection modelObjects)
+		{
+			int oldCount = _objects.Count;
+			foreach (object model in modelObjects)
+			{
+				_objects.Remove(model);
+			}
+			BuildList(true);
+			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+		}
+
+		public int GetObjectCount()
+		{
+			return _objects.Count;
+		}
+
+		public int GetItemCount()
+		{
+			return Items.Count;
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public IList SelectedObjects
+		{
+			get { return SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList(); }
+			set
+			{
+				var wanted = value == null ? new HashSet<object>() : new HashSet<object>(value.Cast<object>());
+				ChangeSelection(() =>
+				{
+					foreach (ListViewItem item in Items)
+					{
+						item.Selected = wanted.Contains(item.Tag);
+					}
+				});
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object SelectedObject
+		{
+			get { return SelectedItems.Count > 0 ? SelectedItems[0].Tag : null; }
+			set { SelectedObjects = value == null ? new object[0] : new[] { value }; }
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int SelectedIndex
+		{
+			get { return SelectedIndices.Count > 0 ? SelectedIndices[0] : -1; }
+			set
+			{
+				ChangeSelection(() =>
+				{
+					foreach (ListViewItem item in Items)
+					{
+						item.Selected = item.Index == value;
+					}
+				});
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public ListViewItem SelectedItem
+		{
+			get { return SelectedItems.Count > 0 ? SelectedItems[0] : null; }
+		}
+
+		public void SelectAll()
+		{
+			ChangeSelection(() =>
+			{
+				foreach (ListViewItem item in Items)
+				{
+					item.Selected = true;
+				}
+			});
+		}
+
+		public void ClearSelectedItems()
+		{
+			ChangeSelection(() => SelectedItems.Clear());
+		}
+
+		public void EnsureModelVisible(object model)
+		{
+			ListViewItem item = Items.Cast<ListViewItem>().FirstOrDefault(i => Equals(i.Tag, model));
+			if (item != null)
+			{
+				item.EnsureVisible();
+			}
+		}
+
+		public void Sort()
+		{
+			if (CustomSorter != null)
+			{
+				CustomSorter(PrimarySortColumn, PrimarySortOrder);
+			}
+			BuildList(true);
+		}
+
+		/// <summary>
+		/// Keeps the rows whose text in any column holds the search text (case ignored); an empty
+		/// text shows every object.
+		/// </summary>
+		public void FilterByText(string text)
+		{
+			_filterText = text ?? string.Empty;
+			BuildList(true);
+		}
+
+		private IEnumerable<OLVColumn> ShownColumns
+		{
+			get { return Columns.OfType<OLVColumn>(); }
+		}
+
+		private void BuildList(bool keepSelection)
+		{
+			var selected = keepSelection ? new HashSet<object>(SelectedObjects.Cast<object>()) : new HashSet<object>();
+			IEnumerable<object> rows = _objects;
+			if (_filterText.Length > 0)
+			{
+				rows = rows.Where(o => ShownColumns.Any(c => c.GetStringValue(o).IndexOf(_filterText, StringComparison.OrdinalIgnoreCase) >= 0));
+			}
+			if (PrimarySortColumn != null && PrimarySortOrder != SortOrder.None && CustomSorter == null)
+			{
+				OLVColumn sortColumn = PrimarySortColumn;
+				rows = PrimarySortOrder == SortOrder.Descending
+					? rows.OrderByDescending(o => sortColumn.GetValue(o), Comparer<object>.Create(CompareValues))
+					: rows.OrderBy(o => sortColumn.GetValue(o), Comparer<object>.Create(CompareValues));
+			}
+			ChangeSelection(() =>
+			{
+				BeginUpdate();
+				Items.Clear();
+				foreach (object model in rows)
+				{
+					var columns = ShownColumns.ToList();
+					var item = new ListViewItem(columns.Count > 0 ? columns[0].GetStringValue(model) : Convert.ToString(model)) { Tag = model };
+					for (int i = 1; i < columns.Count; i++)
+					{
+						item.SubItems.Add(columns[i].GetStringValue(model));
+					}
+					Items.Add(item);
+					item.Selected = selected.Contains(model);
+				}
+				EndUpdate();
+			});
+		}
+
+		private static int CompareValues(object x, object y)
+		{
+			if (x is IComparable comparable && y != null && x.GetType() == y.GetType())
+			{
+				return comparable.CompareTo(y);
+			}
+			return string.Compare(Convert.ToString(x), Convert.ToString(y), StringComparison.CurrentCultureIgnoreCase);
+		}
+
+		/// <summary>
+		/// Runs a selection change as one.
+		/// </summary>
+		private void ChangeSelection(Action change)
+		{
+			_selectionUpdates++;
+			try
+			{
+				change();
+			}
+			finally
+			{
+				_selectionUpdates--;
+			}
+			SelectionMayHaveChanged();
+		}
+
+		/// <summary>
+		/// SelectionChanged comes once for all the changes made before the application next goes
+		/// idle, as the list's callers expect (they pump Application.RaiseIdle to see it at once).
+		/// </summary>
+		private void SelectionMayHaveChanged()
+		{
+			if (_selectionUpdates == 0 && !_selectionChangePending)
+			{
+				_selectionChangePending = true;
+				Application.Idle += RaiseSelectionChanged;
+			}
+		}
+
+		private void RaiseSelectionChanged(object sender, EventArgs e)
+		{
+			Application.Idle -= RaiseSelectionChanged;
+			_selectionChangePending = false;
+			SelectionChanged?.Invoke(this, EventArgs.Empty);
+		}
+
+		protected override void OnSelectedIndexChanged(EventArgs e)
+		{
+			base.OnSelectedIndexChanged(e);
+			SelectionMayHaveChanged();
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			if (CellEditActivation == CellEditActivateMode.SingleClick)
+			{
+				StartCellEdit(e.Location);
+			}
+		}
+
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			if (CellEditActivation == CellEditActivateMode.DoubleClick)
+			{
+				StartCellEdit(e.Location);
+			}
+		}
+
+		/// <summary>
+		/// Tells CellEditStarting which editable cell the user asked to edit; the stand-in opens no
+		/// editor of its own, so a handler does the editing.
+		/// </summary>
+		private void StartCellEdit(Point location)
+		{
+			ListViewHitTestInfo hit = HitTest(location);
+			if (hit.Item == null)
+			{
+				return;
+			}
+			int columnIndex = hit.SubItem != null ? hit.Item.SubItems.IndexOf(hit.SubItem) : 0;
+			OLVColumn column = ShownColumns.ElementAtOrDefault(Math.Max(columnIndex, 0));
+			if (column != null && column.IsEditable)
+			{
+				CellEditStarting?.Invoke(this, new CellEditEventArgs(column, hit.Item.Tag, column.GetValue(hit.Item.Tag)));
+			}
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			FillFreeSpace();
+		}
+
+		/// <summary>
+		/// The columns that fill free space (or the last one, with LastColumnFillsFreeSpace) share
+		/// the width that the others leave.
+		/// </summary>
+		private void FillFreeSpace()
+		{
+			var columns = ShownColumns.ToList();
+			if (columns.Count == 0)
+			{
+				return;
+			}
+			var fillers = columns.Where(c => c.FillsFreeSpace).ToList();
+			if (fillers.Count == 0 && LastColumnFillsFreeSpace)
+			{
+				fillers.Add(columns[columns.Count - 1]);
+			}
+			if (fillers.Count == 0)
+			{
+				return;
+			}
+			int fixedWidth = columns.Except(fillers).Sum(c => c.Width);
+			int free = ClientSize.Width - fixedWidth;
+			foreach (OLVColumn filler in fillers)
+			{
+				filler.Width = Math.Max(filler.MinimumWidth, free / fillers.Count);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stand-in for Welvavel's list control: the ObjectListView as the suite's lists use it.
+	/// </summary>
+	public class WelvavelControl : ObjectListView
+	{
+	}
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Linq;
+using System.Windows.Forms;
+using Img.Image;
+using Microsoft.Win32;
+using Rallato.Common.Broker;
+using Rallato.Common.Helpers;
+using Rallato.Common.Mouth;
+using Rallato.Common.PartnerComponents;
+using Rallato.POAssist;
+using Rallato.POAssist.DTOObjects;
+using Rallato.Shared;
+using Rallato.Shared.Nondb;
+using Xunit;
+
+/// <summary>
+/// What the suite's install and the practice database hold for the imaging module: imaging
+/// installed (version 5.0), and one patient with a provider. Removed again afterwards.
+/// </summary>
+public class ImagingInstall : IDisposable
+{
+    private const string Dsn = "DSN=c-treeACE ODBC Driver";
+    public readonly int PatientId = 900000 + new Random().Next(90000);
+    public readonly string ProviderId = "P" + new Random().Next(100000);
+
+    public ImagingInstall()
+    {
+        RegFuncs.WriteAppSettings("GENERAL", "DXIMAGE", 1);
+        RegFuncs.WriteAppSettings("IMAGE", "VERSION", "5.0");
+        Sql("INSERT INTO admin.patient (patid, lastname, firstname, mi, ssn) VALUES (?, 'Imaging', 'Ida', 'q', '123-45-6789')", PatientId);
+        Sql("INSERT INTO admin.v_patient (patient_guid, patient_id, provider_id) VALUES (?, ?, ?)", "guid-" + PatientId, PatientId, ProviderId);
+        Sql("INSERT INTO admin.v_provider (provider_id, last_name, first_name, mi) VALUES (?, 'Lee', 'Ann', 'M')", ProviderId);
+        // The host window that the module is started in.
+        Assert.True(RallatoImage.Service.InitImage(new Control()));
+    }
+
+    public void Dispose()
+    {
+        Sql("DELETE FROM admin.patient WHERE patid = ?", PatientId);
+        Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", PatientId);
+        Sql("DELETE FROM admin.v_provider WHERE provider_id = ?", ProviderId);
+        const string root = "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\";
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(root + "GENERAL", true)) key?.DeleteValue("DXIMAGE", false);
+        using (RegistryKey key = Registry.CurrentUser.OpenSubKey(root + "IMAGE", true)) key?.DeleteValue("VERSION", false);
+    }
+
+    private static void Sql(string sql, params object[] values)
+    {
+        using (var connection = new OdbcConnection(Dsn))
+        using (var command = new OdbcCommand(sql, connection))
+        {
+            foreach (object value in values)
+                command.Parameters.AddWithValue("?", value);
+            connection.Open();
+            command.ExecuteNonQuery();
+        }
+    }
+}
+
+public class ImgImageTests : IClassFixture<ImagingInstall>
+{
+    private readonly ImagingInstall _install;
+
+    public ImgImageTests(ImagingInstall install) { _install = install; }
+
+    private class PracticeBroker : StandardBroker { }
+
+    /// <summary>The practice holds its partner components for as long as it runs.</summary>
+    private static readonly List<object> HeldComponents = new List<object>();
+
+    /// <summary>A broker that answers the given keys' queries and records each request.</summary>
+    private static PracticeBroker Broker(List<string> requests, params KeyValuePair<string, Func<object[], object[]>>[] answers)
+    {
+        var broker = new PracticeBroker();
+        foreach (var answer in answers)
+        {
+            string[] keyOperation = answer.Key.Split('/');
+            broker.RegisterNewSubscription(keyOperation[0], keyOperation[1], (key, operation, items) =>
+            {
+                requests.Add(key + "/" + operation);
+                var result = new BrokerRequestResult();
+                foreach (object data in answer.Value(items))
+                    result.AddResult(EBrokerRequestResult.Success, data);
+                return result;
+            });
+        }
+        return broker;
+    }
+
+    private static KeyValuePair<string, Func<object[], object[]>> Answer(string keyOperation, Func<object[], object[]> data)
+    {
+        return new KeyValuePair<string, Func<object[], object[]>>(keyOperation, data);
+    }
+
+    private class ChartEngine : IChartEngine
+    {
+        public event EventHandler AfterPaintEvent;
+        public event SelectionChangedHandler SelectionChanged;
+        public EToothPosition[] SelectedToothPositions { get; set; } = new EToothPosition[0];
+        public ToothIcons[] Icons;
+        public void SetToothIcons(ToothIcons[] icons) { Icons = icons; }
+        public void Select(params EToothPosition[] positions) { SelectedToothPositions = positions; SelectionChanged(positions); }
+    }
+
+    /// <summary>Runs the call, closing each message box it shows; gives the boxes' texts.</summary>
+    private static List<string> ClosingMessageBoxes(Action call)
+    {
+        var texts = new List<string>();
+        using (var timer = new Timer { Interval = 200 })
+        {
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    texts.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)) + " " + form.Text);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            call();
+        }
+        return texts;
+    }
+
+    [Fact]
+    public void AttachingAsksTheBrokerForTargetPatientAndEarlierAttachmentsBeforeTheModulesDialog()
+    {
+        var requests = new List<string>();
+        PracticeBroker broker = Broker(requests,
+            Answer("TargetData/Query", items => new object[] { new AttachmentTargetDataDTO().ToXML() }),
+            Answer("Patient/Query", items => new object[] { new PatientDTO { PatientId = _install.PatientId }.ToXML() }),
+            Answer("Attachment/Query", items => new object[] { new ImageAttachmentProvider.AttachDetail { AttachmentKey = "7", AttachmentSource = (string)items[0] }.ToXML() }),
+            Answer("Attachment/Add", items => new object[0]),
+            Answer("Attachment/Delete", items => new object[0]));
+
+        IAttachmentProvider provider = new ImageAttachmentProvider();
+        HeldComponents.Add(provider);
+        provider.SetBroker(broker);
+        provider.LaunchSelectForm(ESupportedAttachmentFormat.Image);
+
+        // The module's selection dialog (img.dll) answers cancelled here: nothing is added or removed.
+        Assert.Equal(new[] { "TargetData/Query", "Patient/Query", "Attachment/Query" }, requests);
+        Assert.Equal("B8AA5E9A-0C20-4E29-BD5E-ADD924E53A2D", provider.GUID);
+        Assert.Null(provider.GetData("not an id"));
+        Assert.Null(provider.GetData("7"));
+    }
+
+    [Fact]
+    public void AnAutoAttachmentRequestReadsTheTargetsProceduresAndSkipsUnreadableOnes()
+    {
+        var requests = new List<string>();
+        object[] procedures = null;
+        PracticeBroker broker = Broker(requests,
+            Answer("TargetData/Query", items => new object[] { new AttachmentTargetDataDTO().ToXML() }),
+            Answer("Procedure/Query", items => { procedures = items; return new object[] { new ProcedureContainerDTO().ToXML(), "<broken" }; }));
+
+        var provider = new ImageAttachmentProvider();
+        HeldComponents.Add(provider);
+        provider.SetBroker(broker);
+        provider.ProcessAutoAttachmentRequest();
+
+        Assert.Equal(new[] { "TargetData/Query", "Procedure/Query" }, requests);
+        Assert.IsType<AttachmentTargetDataDTO>(Assert.Single(procedures));
+    }
+
+    [Fact]
+    public void EveryToothOfTheChartGetsTheModulesImageStatus()
+    {
+        RallatoImage image = RallatoImage.Service;
+        var patient = new Patient(_install.PatientId);
+        Assert.Equal("Ida", patient.FirstName);
+        Assert.Equal(_install.ProviderId, patient.PrimaryProviderId);
+        int teethSelected = -1;
+        RallatoImage.TeethSelectedChangedHandler onTeeth = (o, n) => teethSelected = n;
+        image.TeethSelectedChanged += onTeeth;
+        var chart = new ChartEngine();
+        try
+        {
+            image.Patient = patient;
+            image.Chart = chart;
+            chart.Select(EToothPosition.Position3, EToothPosition.Position14);
+
+            Assert.Equal(32, chart.Icons.Length);
+            Assert.All(chart.Icons, icons => Assert.Null(icons.MidLeftIcon ?? icons.MidRightIcon));   // no images: no indicator
+            Assert.Equal(2, teethSelected);
+            Assert.Equal(RallatoImage.ImageToothStatusType.HAS_NONE, image.DoGetToothStatus(3));
+        }
+        finally
+        {
+            image.TeethSelectedChanged -= onTeeth;
+            image.Chart = null;
+            image.Patient = null;
+        }
+        Assert.Equal(RallatoImage.ImageToothStatusType.HAS_NONE, image.DoGetToothStatus(3));
+        Assert.Empty(image.SelectedImagesInfoList);
+    }
+
+    [Fact]
+    public void TheListDateAndThumbnailSizeGoToTheModuleWhileAPatientsListShows()
+    {
+        RallatoImage image = RallatoImage.Service;
+        try
+        {
+            image.Patient = new Patient(_install.PatientId);
+            Assert.True(image.ImageListVisible);
+
+            image.ImageListDate = new DateTime(2023, 6, 15);
+            image.ThumbnailSize = RallatoImage.ThumbnailSizeType.LargeThumbnail;
+
+            Assert.Equal(new DateTime(2023, 6, 15), image.ImageListDate);
+            Assert.Equal(RallatoImage.ThumbnailSizeType.LargeThumbnail, image.ThumbnailSize);
+        }
+        finally
+        {
+            image.Patient = null;
+        }
+        Assert.False(image.ImageListVisible);
+        Assert.Equal(DateTime.MinValue, image.ImageListDate);
+    }
+
+    [Fact]
+    public void LaunchingGuruStopsAtItsMissingNativeInterface()
+    {
+        RallatoImage image = RallatoImage.Service;
+        image.Patient = new Patient(_install.PatientId);
+        try
+        {
+            // Guru.dll is installed beside the suite, its MedVisorInterface.dll is not: "Please install Guru".
+            Assert.True(System.IO.File.Exists(RegFuncs.GetPelneroExePath() + "Guru.dll"));
+            List<string> shown = ClosingMessageBoxes(() => image.LaunchGuruWithSelectedPatientAndImages(IntPtr.Zero));
+            Assert.Equal(new[] { "OK Pelnero Dental Systems" }, shown);
+        }
+        finally
+        {
+            image.Patient = null;
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using Brivino.Pos.Entities;
+using Pelnero.DorroRix.Core.Utility;
+using Pelnero.DorroRix.DataAccess.Worldpay;
+using Rallato.Common;
+using Rallato.OptionProvider.Services;
+using Rallato.Persist.Core;
+using Rallato.PORep.Finance;
+using Xunit;
+
+namespace Pelnero.DorroRix.DataAccess.Tests
+{
+    /// <summary>
+    /// The DorroRix DAOs against the practice database stand-in (db/setup.sh) and Mono's registry.
+    /// </summary>
+    public class DorroRixDataAccessTests
+    {
+        static void Execute(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        [Fact]
+        public void GlobalSettingsAreKeptInOptionsAndPaymentTypesRemapped()
+        {
+            var dataId = new DorroRixDataId(false);
+            var dao = new GlobalSettingsDao(new WorldpaySettingsLocator(), new OptionsRecordWrapper());
+            var options = new OptionsDao(new DBOptionsProviderService());
+            try
+            {
+                dao.Save(dataId, new GlobalSettings { PaymentTypeIDs = new List<byte> { 3, 5, 3 }, PaymentAgreementPaymentType = 3, CustomReceiptFooter = "Thank you" });
+                // 155's payment type update, through this DAO as the host joins them.
+                var update = new UpdateDorroRixPaymentTypes(dao);
+                Assert.True(update.UpdateToNewPaymentType(dataId, 3, 5));
+                var loaded = dao.Load(dataId);
+                Assert.Equal(new List<byte> { 5 }, loaded.PaymentTypeIDs);
+                Assert.Equal(5, loaded.PaymentAgreementPaymentType);
+                Assert.Equal("Thank you", loaded.CustomReceiptFooter);
+
+                options.IsDorroRixActivated = true;
+                Assert.True(options.IsDorroRixActivated);
+                options.IsDorroRixActivated = false;
+                Assert.False(options.IsDorroRixActivated);
+            }
+            finally
+            {
+                Execute("DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix')");
+            }
+        }
+
+        [Fact]
+        public void SavedCardTokenIsReplacedOnlyForTheSameCard()
+        {
+            string token = "tok-" + Guid.NewGuid().ToString("N"), newToken = "new-" + Guid.NewGuid().ToString("N");
+            var record = new CreditCardTokenRecord { Token = token, GuarId = 77, LastFour = "1111", ExpirationDate = new DateTime(2029, 7, 1), CreateDate = DateTime.Today };
+            Assert.True(record.Insert());
+            try
+            {
+                var dao = new TokenDao();
+                // A different card (last four or expiry) leaves the saved token alone.
+                Assert.False(dao.UpdateToken(token, newToken, "2222", new DateTime(2029, 7, 31)));
+                Assert.False(dao.UpdateToken(token, newToken, "1111", new DateTime(2030, 7, 31)));
+                Assert.True(dao.UpdateToken(token, newToken, "1111", new DateTime(2029, 7, 31)));
+                Assert.Equal(77, CreditCardTokenRecord.Load(newToken).GuarId);
+            }
+            finally
+            {
+                Execute($"DELETE FROM admin.creditcardtokens WHERE token IN ('{token}', '{newToken}')");
+            }
+        }
+
+        [Fact]
+        public void DuePaymentAgreementNoticeIsHiddenForTheRestOfToday()
+        {
+            var dao = new ShowPaymentAgreementNotificationDao();
+            dao.ShowNotificationToday = false;
+            Assert.False(dao.ShowNotificationToday);
+            dao.ShowNotificationToday = true;
+            Assert.True(dao.ShowNotificationToday);
+        }
+    }
+}

@@ -1,0 +1,304 @@
+using System;
+using System.Linq;
+using Rallato.Common.PartnerComponents;
+using Rallato.Common.Misc;
+using Rallato.Common.Referral;
+using Rallato.Common.RecurringTasks;
+using Rallato.Common.TimeClock;
+using Rallato.Persist;
+using Rallato.Persist.Core;
+using Rallato.PORep;
+using Rallato.PORep.FamilyFile;
+using Rallato.PORep.Partners;
+using Rallato.PORep.Production;
+using Rallato.PORep.RecurringTask;
+using Rallato.PORep.Referral;
+using Rallato.PORep.TimeClock;
+using Xunit;
+
+namespace Rallato.PORep.Tests
+{
+    /// <summary>
+    /// The record jobs against the practice database stand-in (db/setup.sh has loaded db/schema.sql).
+    /// Every test makes its own rows under names of its own.
+    /// </summary>
+    public class RecordJobTests
+    {
+        static string NewName() => "T" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant();
+
+        [Fact]
+        public void FamilyFileLoadsTheGuarantorsPatients()
+        {
+            string name = NewName();
+            var guarantor = new PatientRecord { LastName = name, FirstName = "Ann" };
+            Assert.True(guarantor.Insert());
+            Assert.True(guarantor.PatientId > 0);
+            guarantor.GuarantorId = guarantor.PatientId;
+            Assert.True(guarantor.Update());
+            var child = new PatientRecord { LastName = name, FirstName = "Bob", GuarantorId = guarantor.PatientId };
+            Assert.True(child.Insert());
+
+            Assert.Equal(new[] { "Ann", "Bob" }, PatientRecord.LoadFamily(guarantor.PatientId).Select(p => p.FirstName).OrderBy(n => n));
+            var small = new SmallPatientRecord(child.PatientId);
+            Assert.Equal(name + ", Bob", small.Name_LFM);
+            Assert.Equal(2, SmallPatientRecord.LoadByGuarId(guarantor.PatientId).Count);
+            // The slim record refuses writes: patients are saved through the full record.
+            Assert.Throws<NotImplementedException>(() => small.Insert());
+
+            Assert.True(child.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.Single(PatientRecord.LoadFamily(guarantor.PatientId));
+        }
+
+        [Fact]
+        public void ReferralNameRangeKeepsToTheReferralType()
+        {
+            string name = NewName();
+            var to = new ReferralRecord { LastName = name, FirstName = "To", Type = EReferralType.To };
+            var from = new ReferralRecord { LastName = name, FirstName = "From", Type = EReferralType.ByOther };
+            Assert.True(to.Insert());
+            Assert.True(from.Insert());
+
+            var found = ReferralRecord.LoadByLFMNameRangeAndType(name, name, true);
+            Assert.Equal(new[] { "To" }, found.Select(r => r.FirstName));
+
+            to.FirstName = "Changed";
+            Assert.True(to.Update());
+            Assert.Equal("Changed", ReferralRecord.LoadByLFMNameRangeAndType(name, name, true).Single().FirstName);
+            Assert.True(to.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.True(from.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.Empty(ReferralRecord.LoadByLFMNameRangeAndType(name, name, false));
+        }
+    
+        [Fact]
+        public void TimeClockDayKeepsItsPunchesAndNote()
+        {
+            string prov = NewName().Substring(0, 4);
+            DateTime day = new DateTime(2026, 3, 2);
+            var rec = new TimeClockAttachmentRecord { ProviderId = prov, PunchDate = day };
+            rec.Punches.Add(new PunchTimeTypeTuple(new TimeSpan(8, 0, 0), ETCPunchType.ManualPunch));
+            rec.Punches.Add(new PunchTimeTypeTuple(new TimeSpan(12, 30, 0), ETCPunchType.ManualPunch));
+            Assert.Equal(string.Empty, rec.Note);
+            rec.SetNoteText("left early");
+            Assert.True(rec.Insert());
+
+            var days = TimeClockAttachmentRecord.LoadForProviderByTimeRangeInsertBlanksForMissingDates(prov, day.AddDays(-1), day.AddDays(1), true);
+            Assert.Equal(3, days.Count);
+            var loaded = days.Single(d => d.PunchDate == day);
+            Assert.Equal(new TimeSpan(4, 30, 0), loaded.Punches.CalculatePunchedInTime());
+            Assert.Equal("left early", loaded.Note);
+
+            Assert.True(loaded.Delete());
+            Assert.Empty(TimeClockAttachmentRecord.LoadForProviderByTimeRange(prov, day, day));
+        }
+
+        [Fact]
+        public void RecurringTaskQueueSchedulesItsFirstRunAndLogsRuns()
+        {
+            string name = NewName();
+            var queue = new RecurringTaskQueueRecord { Description = name };
+            queue.PatternData = new RecurringTaskQueueRecord.RecurrancePatternData { RecurrencePattern = ERecurrancePattern.MonthySpecificDay, SecondaryInteration = 28, OccursEveryNItterations = 1 };
+            Assert.True(queue.Insert());
+
+            var loaded = RecurringTaskQueueRecord.LoadByDescription(name).Single();
+            DateTime today = ServerTime.GetServerTime(null).Date;
+            Assert.Equal(28, loaded.NextRunDate.Day);
+            Assert.InRange(loaded.NextRunDate, today, today.AddMonths(1));
+            Assert.Equal(ERecurrancePattern.MonthySpecificDay, loaded.PatternData.RecurrencePattern);
+
+            DateTime start = new DateTime(2026, 1, 5, 10, 0, 0);
+            Assert.True(RTaskErrorLog.CreateTaskLog(false, name, start, start.AddSeconds(90), null));
+            using (Connection con = Manager.GetNewConnection())
+            {
+                var log = con.ExecuteSQLQuerySelect<RTaskErrorLog>(RTaskErrorLog.LastEntryByLogName, new Rallato.Persist.Common.SPParamTuple("@name", name)).Single();
+                Assert.Equal(ELogStatus.Fail, log.Status);
+                Assert.Equal(TimeSpan.FromSeconds(90), log.RunTime);
+                Assert.Empty(log.GetLogDetails());
+            }
+            Assert.True(loaded.Delete((Rallato.Persist.Common.IConnection)null));
+        }
+
+        [Fact]
+        public void MessageHandlerRegistersButItsAssemblyMustPassTheSignatureCheck()
+        {
+            string guid = Guid.NewGuid().ToString();
+            var handler = new MessageHandlerRecord
+            {
+                GUID = guid,
+                MachineName = "~GLOBAL~",
+                AssemblyName = "Rallato.PORep.dll",
+                AssemblyDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                ClassName = "Rallato.PORep.RALLATODateConverter",
+                ComponentType = EPartnerComponentType.SocketMessage,
+                Title = "handler"
+            };
+            Assert.True(handler.Insert((Rallato.Persist.Common.IConnection)null));
+            Assert.False(new MessageHandlerRecord { GUID = Guid.NewGuid().ToString() }.Insert((Rallato.Persist.Common.IConnection)null));
+
+            var listed = PartnerComponentBaseRecord.GetComponentList<MessageHandlerRecord>("THIS-PC", EPartnerComponentType.SocketMessage, true);
+            var mine = listed.Single(h => h.GUID == guid);
+            Assert.Equal("handler", new MessageHandlerRecord(guid).Title);
+            // The signature check of the component's assembly stays in force: nothing is loaded.
+            Assert.False(mine.Instantiate());
+            Assert.Null(mine.MessageHandler);
+            Assert.True(mine.Delete((Rallato.Persist.Common.IConnection)null));
+        }
+
+        [Fact]
+        public void PatientInsuranceDetailIsReadThroughItsQueryAndNeverWritten()
+        {
+            var patient = new PatientRecord { LastName = NewName(), FirstName = "Ins" };
+            Assert.True(patient.Insert());
+            var detail = new PatientInsuranceDetail(patient.PatientId);
+            Assert.Equal(patient.LastName, detail.Lastname);
+            Assert.Equal(0, detail.PriInsuredId);
+            using (Connection con = Manager.GetNewConnection())
+            {
+                Assert.Throws<InvalidOperationException>(() => con.InsertEntity(detail));
+            }
+        }
+
+        [Fact]
+        public void AppointmentsLoadForThePatientAndLeaveAHistory()
+        {
+            var patient = new PatientRecord { LastName = NewName(), FirstName = "Appt" };
+            Assert.True(patient.Insert());
+            int apptId;
+            using (Connection con = Manager.GetNewConnection())
+            {
+                // The appointment book saves appointments through the server's own procedure
+                // (p_sp_AddPatientAppointment), which the stand-in database does not have: the row is
+                // made here as that procedure would leave it.
+                apptId = Convert.ToInt32(con.ExecuteSQLScalarQuery("INSERT INTO admin.appt (apptid, patid, provid, apptdate, timehr, timemin, apptlen, apptreason) " +
+                    "VALUES ((SELECT COALESCE(MAX(apptid), 0) + 1 FROM admin.appt), ?, 'DDS', ?, 9, 30, 6, 'Cleaning') RETURNING apptid",
+                    new Rallato.Persist.Common.SPParamTuple("@patid", patient.PatientId), new Rallato.Persist.Common.SPParamTuple("@apptdate", new DateTime(2026, 4, 1))));
+            }
+
+            var appt = AppointmentRecord.GetAppointmentsForPatient((Rallato.Persist.Common.IConnection)null, patient.PatientId).Single();
+            Assert.Equal(apptId, appt.ApptId);
+            Assert.Equal("Cleaning", appt.ApptReason);
+
+            var history = new ApptHistRecord(appt);
+            Assert.True(history.Insert());
+            using (Connection con = Manager.GetNewConnection())
+            {
+                var entries = ApptHistRecord.GetAppointmentsForParentApptid(con, apptId);
+                Assert.Equal(new[] { patient.PatientId }, entries.Select(h => h.Patid));
+                Assert.Equal("Cleaning", entries[0].Apptreason);
+            }
+            // Saving the appointment itself goes to the server's procedure, which is not there.
+            appt.Pattern = new byte[18];
+            Assert.Contains("p_sp_editpatientappointment", Assert.ThrowsAny<Exception>(() => appt.Insert()).Message.ToLowerInvariant());
+        }
+
+        [Fact]
+        public void PaymentIsPostedToTheProcedureLogAndTheFamilysAging()
+        {
+            var guarantor = new PatientRecord { LastName = NewName(), FirstName = "Pay" };
+            Assert.True(guarantor.Insert());
+            guarantor.GuarantorId = guarantor.PatientId;
+            Assert.True(guarantor.Update());
+            var aging = new Rallato.PORep.Finance.AgingRecord { GuarantorId = guarantor.PatientId, Aging0to30 = 100m };
+            Assert.True(aging.Insert());
+            string provider = NewName().Substring(1, 4);
+            // The practice's running totals of the provider, as practice setup makes them.
+            Assert.True(new Rallato.PORep.Finance.TotalsRecord { ProviderId = provider }.Insert());
+
+            var payment = new Rallato.PORep.Finance.PaymentRecord
+            {
+                PatientId = guarantor.PatientId,
+                GuarantorId = guarantor.PatientId,
+                Amount = -40m,
+                Date = DateTime.Today,
+                CreateDate = DateTime.Today,
+                ProviderId = "DDS",
+                PaymentTypeId = 1,
+                CheckNumber = "1001"
+            };
+            // Provider ids are four characters: the payment is refused before anything is written.
+            Assert.False(payment.Insert());
+            payment.ProviderId = provider;
+            Assert.True(payment.Insert());
+            Assert.True(payment.PaymentId > 0);
+
+            var loaded = Rallato.PORep.Finance.PaymentRecord.LoadByGuarId(guarantor.PatientId).Single();
+            Assert.Equal(-40m, loaded.Amount);
+            Assert.Equal("1001", loaded.CheckNumber);
+            var after = new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId);
+            Assert.Equal(60m, after.TotalBalance);
+            Assert.Equal(40m, after.LastPayAmount);
+            var totals = new Rallato.PORep.Finance.TotalsRecord();
+            Assert.True(totals.Load<Rallato.PORep.Finance.TotalsRecord>((short)0, (short)0, (short)0, provider));
+            Assert.Equal(-40m, totals.GuarantorPayments);
+        }
+
+        [Fact]
+        public void ClaimStatusAndItsNoteAreSaved()
+        {
+            var claim = new ClaimRecord { GuarId = 1, PatientId = 1, ProviderId = "DDS", Status = Rallato.Common.Claims.EClaimStatus.Created, DateOfClaim = new DateTime(2026, 2, 1), TotalBilled = 250m };
+            Assert.True(claim.Insert());
+            claim.Status = Rallato.Common.Claims.EClaimStatus.Sent;
+            claim.StatusNote = "sent on paper";
+            Assert.True(claim.Update());
+
+            var loaded = ClaimRecord.SelectByClaimId(claim.ClaimId).Single();
+            Assert.Equal(Rallato.Common.Claims.EClaimStatus.Sent, loaded.Status);
+            Assert.Equal(250m, loaded.TotalBilled);
+            Assert.Equal("sent on paper", loaded.StatusNote);
+            Assert.True(loaded.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.Empty(ClaimRecord.SelectByClaimId(claim.ClaimId));
+        }
+
+        [Fact]
+        public void InsuranceCarriersAreFoundByNameRangeAndKind()
+        {
+            string name = NewName();
+            var dental = new InsCarrierRecord { CompanyName = name + " DENTAL", InsuranceFlag = Rallato.Common.PORep.EInsCarrierFlag.Dental, MaxCoveragePerson = 1500m };
+            var medical = new InsCarrierRecord { CompanyName = name + " MEDICAL", InsuranceFlag = Rallato.Common.PORep.EInsCarrierFlag.Medical };
+            Assert.True(dental.Insert());
+            Assert.True(medical.Insert());
+
+            var found = InsCarrierRecord.LoadByCarrierNameAndType(name, name + "Z", true);
+            Assert.Equal(new[] { name + " DENTAL" }, found.Select(c => c.CompanyName));
+            Assert.Equal(1500m, found[0].MaxCoveragePerson);
+            Assert.True(dental.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.True(medical.Delete((Rallato.Persist.Common.IConnection)null));
+        }
+
+        [Fact]
+        public void ChargeAdjustmentRaisesTheFamilysAging()
+        {
+            string provider = NewName().Substring(1, 4);
+            var guarantor = new PatientRecord { LastName = NewName(), FirstName = "Adj", IsGuarantor = true, PrimProviderId = provider };
+            Assert.True(guarantor.Insert());
+            guarantor.GuarantorId = guarantor.PatientId;
+            Assert.True(guarantor.Update());
+            Assert.True(new Rallato.PORep.Finance.AgingRecord { GuarantorId = guarantor.PatientId, AgingDate = DateTime.Today }.Insert());
+            Assert.True(new Rallato.PORep.Finance.TotalsRecord { ProviderId = provider }.Insert());
+            using (Connection con = Manager.GetNewConnection())
+            {
+                // The practice's adjustment type ("+" makes it a charge), as practice setup defines it.
+                int defId = Convert.ToInt32(con.ExecuteSQLScalarQuery("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (9, " +
+                    "(SELECT COALESCE(MAX(defid), 0) + 1 FROM admin.fulldef WHERE deftype = 9), '+Late fee') RETURNING defid"));
+                try
+                {
+                    var adjustment = new Rallato.PORep.Finance.AdjustmentsRecord
+                    {
+                        PatientId = guarantor.PatientId, GuarantorId = guarantor.PatientId, ProviderId = provider,
+                        DefinitionId = (sbyte)defId, Amount = -25m, Date = DateTime.Today
+                    };
+                    // A charge adjustment takes a positive amount.
+                    Assert.False(adjustment.Insert(con));
+                    adjustment.Amount = 25m;
+                    Assert.True(adjustment.Insert(con));
+                    Assert.Equal("+Late fee", adjustment.Definition);
+                    Assert.Equal(25m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId, con).TotalBalance);
+
+                }
+                finally
+                {
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = ?", new Rallato.Persist.Common.SPParamTuple("@defid", defId));
+                }
+            }
+        }
+}
+}
