@@ -14,5 +14,8 @@ namespace Rallato.POAssist
         public string State { get; set; } = string.Empty;
 
         public string Zip { get; set; } = string.Empty;
+
+        /// <summary>The address's phone (the household's home phone).</summary>
+        public string Phone { get; set; } = string.Empty;
     }
 }

@@ -26,7 +26,7 @@ namespace Rallato.POAssist
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.CommandText = "SELECT p.lastname, p.firstname, p.mi, p.ssn, v.patient_guid, v.provider_id, "
-                        + "v.address_line1, v.address_line2, v.city, v.state, v.zipcode, v.birth_date, v.email, v.home_phone, v.mobile_phone "
+                        + "v.address_line1, v.address_line2, v.city, v.state, v.zipcode, v.birth_date, v.email, v.home_phone, v.mobile_phone, v.work_phone, v.other_phone "
                         + "FROM admin.patient p LEFT JOIN admin.v_patient v ON v.patient_id = p.patid WHERE p.patid = ?";
                     IDbDataParameter id = command.CreateParameter();
                     id.ParameterName = "@patid";
@@ -43,11 +43,13 @@ namespace Rallato.POAssist
                             ActualSSN = Text(reader, 3);
                             PatientIdentifier = Text(reader, 4);
                             PrimaryProviderId = Text(reader, 5);
-                            Address = new Address { Street = Text(reader, 6), Street2 = Text(reader, 7), City = Text(reader, 8), State = Text(reader, 9), Zip = Text(reader, 10) };
+                            Address = new Address { Street = Text(reader, 6), Street2 = Text(reader, 7), City = Text(reader, 8), State = Text(reader, 9), Zip = Text(reader, 10), Phone = Text(reader, 13) };
                             BirthDate = reader.IsDBNull(11) ? DateTime.MinValue : Convert.ToDateTime(reader.GetValue(11));
                             Email_Address = Text(reader, 12);
                             HomePhone = Text(reader, 13);
                             MobilePhone = Text(reader, 14);
+                            WorkPhone = Text(reader, 15);
+                            OtherPhone = Text(reader, 16);
                         }
                     }
                 }
@@ -88,6 +90,10 @@ namespace Rallato.POAssist
         public string HomePhone { get; set; } = string.Empty;
 
         public string MobilePhone { get; set; } = string.Empty;
+
+        public string WorkPhone { get; set; } = string.Empty;
+
+        public string OtherPhone { get; set; } = string.Empty;
 
         /// <summary>A patient is valid once it stands for a patient row (a non-zero id).</summary>
         public bool IsValid

@@ -704,6 +704,6 @@ CREATE TABLE IF NOT EXISTS admin.taxdiscountdefinition (defid integer PRIMARY KE
 -- report status that ClaimStatusDao writes to admin.reports is the batch row's status; a workstation's rows are those it batched.
 ALTER TABLE admin.reports ADD COLUMN IF NOT EXISTS stationid integer;
 CREATE OR REPLACE VIEW admin.reportclaim AS SELECT r.rptid, r.rptstatus, r.rpttype, r.rptdate, r.rptname, r.descript, r.rptdata,
-  CAST(CASE WHEN r.rptid = c.attachrptrecid AND r.rptid <> c.rptrecordid THEN 1 ELSE 0 END AS smallint) AS attachrpt, c.claimid, c.instype, r.stationid
+  CAST(CASE WHEN r.rptid = c.attachrptrecid AND r.rptid <> c.rptrecordid THEN 1 ELSE 0 END AS smallint) AS attachrpt, c.claimid, c.instype, r.stationid, r.automodifiedtimestamp
   FROM admin.reports r JOIN admin.claim c ON r.rptid IN (c.rptrecordid, c.attachrptrecid);
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS priminsrel smallint, ADD COLUMN IF NOT EXISTS secinsrel smallint, ADD COLUMN IF NOT EXISTS primmedinsrel smallint, ADD COLUMN IF NOT EXISTS secmedinsrel smallint;

@@ -19,6 +19,8 @@ PGPASSWORD=ADMIN PGOPTIONS=--client-min-messages=warning psql -h 127.0.0.1 -U ad
 # c-tree's BIT columns take the numbers 0 and 1: an assignment cast (only the superuser may create one).
 su postgres -c "psql -v ON_ERROR_STOP=1 -q -d PelneroSQL" <<'SQL'
 DO $$ BEGIN CREATE CAST (smallint AS boolean) WITH FUNCTION admin.bit_of(smallint) AS ASSIGNMENT; EXCEPTION WHEN duplicate_object THEN NULL; END $$;
+-- and from the integers that 266's claim status writes bind (PostgreSQL's own integer-to-boolean cast, made an assignment cast).
+UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 SQL
 
 # The c-tree dialect that the code sends (SYSTIMESTAMP, SELECT TOP n SKIP m): a loopback proxy in front of PostgreSQL,

@@ -53,9 +53,6 @@ namespace Rallato.Common
 		// The module of the toolbar click events (233's ToolStripPendoHelper).
 		FrontEnd = 49,
 		// The module of the Server Administration Utility's tracking events (086).
-		SSMANAGER = 50,
-
-        // The names that ClaimsApi (266) uses.
-        Office2 = Office
+		SSMANAGER = 50
     }
 }

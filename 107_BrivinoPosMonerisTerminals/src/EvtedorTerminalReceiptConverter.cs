@@ -144,7 +144,7 @@ namespace Brivino.Pos.Moneris.Terminals
         {
             // ContainsValue is checked, not the stored flag itself, so this depends on how the
             // receipt treats a false value.
-            if (receipt.TransactionType == CreditCardTransactionType.PurchaseCompletion && receipt.ContainsValue(ReceiptTypes.MerchantSignatureNeeded))
+            if (receipt.TransactionType == CreditCardTransactionType.Payment && receipt.ContainsValue(ReceiptTypes.MerchantSignatureNeeded))
             {
                 return true;
             }
@@ -270,8 +270,8 @@ namespace Brivino.Pos.Moneris.Terminals
             if (IsTransactionValidForSignature(receipt))
             {
                 var creditCardTransactionType = ParseTransactionType(receipt.TransType);
-                if (creditCardTransactionType == CreditCardTransactionType.PreAuthComplete ||
-                    creditCardTransactionType == CreditCardTransactionType.VoidSale)
+                if (creditCardTransactionType == CreditCardTransactionType.PreAuthorizationCapture ||
+                    creditCardTransactionType == CreditCardTransactionType.Void)
                 {
                     return TryToConvertCardType(receipt.CardType) == CreditCardType.Discover;
                 }
@@ -291,17 +291,17 @@ namespace Brivino.Pos.Moneris.Terminals
             if (IsTransactionValidForSignature(receipt))
             {
                 var creditCardTransactionType = ParseTransactionType(receipt.TransType);
-                if (creditCardTransactionType == CreditCardTransactionType.PurchaseCompletion)
+                if (creditCardTransactionType == CreditCardTransactionType.Payment)
                 {
                     return CheckCvmIndicatorForSignatureNeeded(receipt);
                 }
-                if (creditCardTransactionType == CreditCardTransactionType.PreAuthComplete ||
-                    creditCardTransactionType == CreditCardTransactionType.VoidSale)
+                if (creditCardTransactionType == CreditCardTransactionType.PreAuthorizationCapture ||
+                    creditCardTransactionType == CreditCardTransactionType.Void)
                 {
                     // ConvertCardType throws on a null card type and catches it itself, returning
                     // Unknown, so a null card type gives false here.
                     var cardType = ConvertCardType(receipt.CardType);
-                    return cardType == CreditCardType.Visa || cardType == CreditCardType.Amex || cardType == CreditCardType.Cirrus;
+                    return cardType == CreditCardType.Visa || cardType == CreditCardType.AmericanExpress || cardType == CreditCardType.Cirrus;
                 }
             }
             return false;

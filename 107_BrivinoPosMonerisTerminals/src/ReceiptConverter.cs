@@ -77,7 +77,7 @@ namespace Brivino.Pos.Moneris.Terminals
             // single-digit codes give Unknown.
             if ("00".Equals(transType))
             {
-                return CreditCardTransactionType.PurchaseCompletion;
+                return CreditCardTransactionType.Payment;
             }
 
             if ("01".Equals(transType))
@@ -87,12 +87,12 @@ namespace Brivino.Pos.Moneris.Terminals
 
             if ("04".Equals(transType))
             {
-                return CreditCardTransactionType.PreAuthComplete;
+                return CreditCardTransactionType.PreAuthorizationCapture;
             }
 
             if ("11".Equals(transType))
             {
-                return CreditCardTransactionType.VoidSale;
+                return CreditCardTransactionType.Void;
             }
 
             return CreditCardTransactionType.Unknown;
@@ -111,11 +111,11 @@ namespace Brivino.Pos.Moneris.Terminals
                 switch (cardType.Trim())
                 {
                     case "M":
-                        return CreditCardType.Mastercard;
+                        return CreditCardType.MasterCard;
                     case "V":
                         return CreditCardType.Visa;
                     case "AX":
-                        return CreditCardType.Amex;
+                        return CreditCardType.AmericanExpress;
                     case "DC":
                         return CreditCardType.Diners;
                     case "DS":
@@ -124,7 +124,7 @@ namespace Brivino.Pos.Moneris.Terminals
                         return CreditCardType.Cirrus;
                     case "P":
                         // "P" is the same code IsADebitCard uses for debit.
-                        return CreditCardType.Debt;
+                        return CreditCardType.PinDebit;
                     default:
                         return CreditCardType.Unknown;
                 }

@@ -179,7 +179,7 @@ namespace Pelnero.DorroRix.Gui.WinForms
 
             // Both card errors and general failures show the declined image. Any other status,
             // including one not yet processed, shows the processing image.
-            if (status == ProcessStatus.CcError || status == ProcessStatus.Failure)
+            if (status == ProcessStatus.Error || status == ProcessStatus.Unsuccessful)
                 return Resources.declined;
 
             return Resources.processing;

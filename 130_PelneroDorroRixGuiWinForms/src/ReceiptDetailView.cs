@@ -33,7 +33,7 @@ namespace Pelnero.DorroRix.Gui.WinForms
         {
             // Window size and position are saved on Process only; Cancel closes through
             // DialogResult and does not save.
-            SettingsEngine.GenerateSettingFile(this, "ReceiptDetail", ESettingFileType.Default, "");
+            SettingsEngine.GenerateSettingFile(this, "ReceiptDetail", ESettingFileType.User, "");
 
             ViewModel.ProcessCommand.Execute(this);
         }
@@ -156,7 +156,7 @@ namespace Pelnero.DorroRix.Gui.WinForms
         {
             // Restores what GenerateSettingFile saved under the same "ReceiptDetail" key; both
             // calls must keep that key in step.
-            SettingsEngine.ApplySettingFile(this, "ReceiptDetail", ESettingFileType.Default, "");
+            SettingsEngine.ApplySettingFile(this, "ReceiptDetail", ESettingFileType.User, "");
         }
     }
 }

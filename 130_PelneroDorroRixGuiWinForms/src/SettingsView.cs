@@ -10,6 +10,7 @@ using Brivino.Core.Entities;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Entities;
 using Brivino.Pos.Gui.WinForms;
+using Brivino.Pos.Gui.WinForms.Controls;
 using IBrivinoPaymentType = Brivino.Pos.Entities.IPaymentType;
 
 namespace Pelnero.DorroRix.Gui.WinForms
@@ -167,7 +168,7 @@ namespace Pelnero.DorroRix.Gui.WinForms
 
             foreach (IBrivinoPaymentType paymentType in paymentTypes)
             {
-                ComboBoxItem comboBoxItem = new ComboBoxItem(paymentType.Id, paymentType.Description);
+                ComboBoxCustom.CustomComboBoxItem comboBoxItem = new ComboBoxCustom.CustomComboBoxItem(paymentType.Id, paymentType.Description);
 
                 paymentAgreeementPaymentTypeComboBox.Items.Add(comboBoxItem);
 
@@ -363,7 +364,7 @@ namespace Pelnero.DorroRix.Gui.WinForms
                 // Key is the payment type Id stored in BindPaymentAgreementPaymentTypeComboBox and
                 // must fit in an Int16.
                 short selectedValue = Convert.ToInt16(
-                    ((ComboBoxItem)paymentAgreeementPaymentTypeComboBox.SelectedItem).Key);
+                    ((ComboBoxCustom.CustomComboBoxItem)paymentAgreeementPaymentTypeComboBox.SelectedItem).Key);
                 ViewModel.PaymentAgreementPaymentType = selectedValue;
             }
         }

@@ -33,7 +33,7 @@ namespace Brivino.Pos.Gui.WinForms
             BindingHelper.CreateBinding(bindings, propertyName, dataSource, dataMember);
         }
 
-        protected void CreateBinding(ControlBindingsCollection bindings, string propertyName, object dataSource, string dataMember, bool formattingEnabled, DataSourceUpdateMode dataSourceUpdateMode) {
+        protected void CreateBinding(ControlBindingsCollection bindings, string propertyName, object dataSource, string dataMember, bool formattingEnabled, DataSourceUpdateMode dataSourceUpdateMode = DataSourceUpdateMode.OnValidation) {
             BindingHelper.CreateBinding(bindings, propertyName, dataSource, dataMember, formattingEnabled, dataSourceUpdateMode);
         }
     }

@@ -38,20 +38,20 @@ namespace OnlinePaymentImportPlugin
                 // Runs on every message, before the controller factory is used.
                 IocContainerOnlinePayments.Initialize();
                 ServiceData payment = JsonConvert.DeserializeObject<ServiceData>(message);
-                // Only a plain OnlinePayment source is refined. A null delivery type, or any value
+                // Only a plain QuickBill source is refined. A null delivery type, or any value
                 // other than email, text or mail (case-insensitive), leaves the source unchanged.
-                if (payment.Data.SourceField == SourceFieldType.OnlinePayment && payment.Data.DeliveryType != null)
+                if (payment.Data.SourceField == SourceFieldType.QuickBill && payment.Data.DeliveryType != null)
                 {
                     switch (payment.Data.DeliveryType.ToLower())
                     {
                         case "email":
-                            payment.Data.SourceField = SourceFieldType.OnlinePaymentEmail;
+                            payment.Data.SourceField = SourceFieldType.QuickBillEmail;
                             break;
                         case "text":
-                            payment.Data.SourceField = SourceFieldType.OnlinePaymentText;
+                            payment.Data.SourceField = SourceFieldType.QuickBillText;
                             break;
                         case "mail":
-                            payment.Data.SourceField = SourceFieldType.OnlinePaymentMail;
+                            payment.Data.SourceField = SourceFieldType.QuickBillMail;
                             break;
                     }
                 }

@@ -413,7 +413,7 @@ namespace Pelnero.Finance.Presentation
         {
             // A refund always runs as a Return transaction, whatever the original transaction type
             // was.
-            if (ReceiptDetailController.Factory.Make().Execute(CreditCardTransactionType.Return, this.model.ExistingDorroRixReceiptId) == ViewReceiptResult.Success)
+            if (ReceiptDetailController.Factory.Make().Execute(CreditCardTransactionType.Refund, this.model.ExistingDorroRixReceiptId) == ViewReceiptResult.Success)
             {
                 parent.Close(Brivino.Core.UI.BrivinoDialogResult.OK);
             }

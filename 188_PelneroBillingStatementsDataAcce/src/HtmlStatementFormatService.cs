@@ -88,7 +88,7 @@ namespace Pelnero.BillingStatements.DataAccess
                 context.PushGlobal(lineItemsGlobal);
 
                 // Any type other than Electronic renders the mailed template.
-                result = statementType == StatementType.Electronic
+                result = statementType == StatementType.EStatement
                     ? ElectronicStatementTemplate.Render(context)
                     : MailedStatementTemplate.Render(context);
             }

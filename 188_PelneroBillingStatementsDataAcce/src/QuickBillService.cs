@@ -153,13 +153,13 @@ namespace Pelnero.BillingStatements.DataAccess
                         return WorldpaySettingsResult.InvalidData;
                     case "401":
                         log.Error("Merchant Credential Response Missing QB Account Credentials: " + BuildErrorMessage(serviceResponse));
-                        return WorldpaySettingsResult.Unauthorized;
+                        return WorldpaySettingsResult.CredentialsException;
                     case "403":
                         log.Error("Merchant Credential Response Not Enrolled: " + BuildErrorMessage(serviceResponse));
-                        return WorldpaySettingsResult.NotEnrolled;
+                        return WorldpaySettingsResult.AccountNotEnrolledOrEnabled;
                     default:
                         log.Error("Merchant Credential Response returned status code: " + BuildErrorMessage(serviceResponse));
-                        return WorldpaySettingsResult.UnknownFailure;
+                        return WorldpaySettingsResult.Failed;
                 }
             }
             catch (QuickBillServiceException qbe)
@@ -170,7 +170,7 @@ namespace Pelnero.BillingStatements.DataAccess
             {
                 log.Error("Unknown Error ", e);
             }
-            return WorldpaySettingsResult.UnknownFailure;
+            return WorldpaySettingsResult.Failed;
         }
 
         private string BuildErrorMessage(ServiceResponse response)
@@ -244,7 +244,7 @@ namespace Pelnero.BillingStatements.DataAccess
             {
                 log.Error("Unknown Error ", e);
             }
-            return WorldpaySettingsResult.UnknownFailure;
+            return WorldpaySettingsResult.Failed;
         }
 
         private ServiceResponse SendUnregisterWorldpayCredentials(IDataId dataId)

@@ -158,17 +158,17 @@ namespace Pelnero.BillingStatements.DataAccess
                 billingStatement.SendByText == false)
             {
                 var accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Email, AccountSubmissionStatusCode.NotSent, "Not Sent");
+                    AccountSubmissionStatusType.Emailed, AccountSubmissionStatusCode.NotSent, "Not Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
 
                 accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Mail, AccountSubmissionStatusCode.NotSent, "Not Sent");
+                    AccountSubmissionStatusType.Mailed, AccountSubmissionStatusCode.NotSent, "Not Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
 
                 accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Text, AccountSubmissionStatusCode.NotSent, "Not Sent");
+                    AccountSubmissionStatusType.Texted, AccountSubmissionStatusCode.NotSent, "Not Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
             }
@@ -180,7 +180,7 @@ namespace Pelnero.BillingStatements.DataAccess
             if (billingStatement.SendByText)
             {
                 var accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Text, AccountSubmissionStatusCode.InProgress, "Sent");
+                    AccountSubmissionStatusType.Texted, AccountSubmissionStatusCode.Processing, "Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
             }
@@ -192,7 +192,7 @@ namespace Pelnero.BillingStatements.DataAccess
             if (billingStatement.SendByMail)
             {
                 var accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Mail, AccountSubmissionStatusCode.InProgress, "Sent");
+                    AccountSubmissionStatusType.Mailed, AccountSubmissionStatusCode.Processing, "Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
             }
@@ -204,7 +204,7 @@ namespace Pelnero.BillingStatements.DataAccess
             if (billingStatement.SendElectronically)
             {
                 var accountSubmissionStatusRecord = BuildAccountSubmissionStatusRecord(billingStatement.ReferenceNumber, request.SubmissionId,
-                    AccountSubmissionStatusType.Email, AccountSubmissionStatusCode.InProgress, "Sent");
+                    AccountSubmissionStatusType.Emailed, AccountSubmissionStatusCode.Processing, "Sent");
 
                 connection.InsertEntity(accountSubmissionStatusRecord);
             }

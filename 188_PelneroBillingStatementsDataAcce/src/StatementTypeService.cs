@@ -25,29 +25,29 @@ namespace Pelnero.BillingStatements.DataAccess
                     {
                         if (billingStatementsRequest.AllowCreditCardPayment == false)
                         {
-                            return StatementType.PatientEstimateSquared;
+                            return StatementType.DLSTM1;
                         }
-                        return StatementType.PatientEstimateSquaredNeutral;
+                        return StatementType.DLSTM2;
                     }
                     if (billingStatementsRequest.AllowCreditCardPayment == false)
                     {
-                        return StatementType.PatientEstimateSquaredMatrix;
+                        return StatementType.DLSTM3;
                     }
-                    return StatementType.PatientEstimateSquaredNeutralMatrix;
+                    return StatementType.DLSTM4;
                 }
                 if (billingStatementsRequest.PrintAging == false)
                 {
                     if (billingStatementsRequest.AllowCreditCardPayment == false)
                     {
-                        return StatementType.PatientEstimateMatrix;
+                        return StatementType.DLSTM5;
                     }
-                    return StatementType.PatientEstimateMatrixNeutral;
+                    return StatementType.DLSTM6;
                 }
                 if (billingStatementsRequest.AllowCreditCardPayment == false)
                 {
-                    return StatementType.PatientEstimateNeutralMatrix;
+                    return StatementType.DLSTM7;
                 }
-                return StatementType.PatientEstimateNeutralMatrixNeutral;
+                return StatementType.DLSTM8;
             }
             // With agreed-payment or minimum amount, the Minimum family is used. The branches
             // below follow the same nesting as those above.
@@ -57,29 +57,29 @@ namespace Pelnero.BillingStatements.DataAccess
                 {
                     if (billingStatementsRequest.AllowCreditCardPayment == false)
                     {
-                        return StatementType.MinimumMatrix;
+                        return StatementType.DLSTM9;
                     }
-                    return StatementType.MinimumMatrixNeutral;
+                    return StatementType.DLSTM10;
                 }
                 if (billingStatementsRequest.AllowCreditCardPayment == false)
                 {
-                    return StatementType.MinimumNeutralMatrix;
+                    return StatementType.DLSTM11;
                 }
-                return StatementType.MinimumNeutralMatrixNeutral;
+                return StatementType.DLSTM12;
             }
             if (billingStatementsRequest.PrintAging == false)
             {
                 if (billingStatementsRequest.AllowCreditCardPayment == false)
                 {
-                    return StatementType.MinimumSquared;
+                    return StatementType.DLSTM13;
                 }
-                return StatementType.MinimumSquaredMatrixNeutral;
+                return StatementType.DLSTM14;
             }
             if (billingStatementsRequest.AllowCreditCardPayment == false)
             {
-                return StatementType.MinimumSquaredNeutralMatrix;
+                return StatementType.DLSTM15;
             }
-            return StatementType.MinimumSquaredNeutralMatrixNeutral;
+            return StatementType.DLSTM16;
         }
     }
 }

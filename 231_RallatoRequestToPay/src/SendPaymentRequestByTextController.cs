@@ -23,7 +23,7 @@ namespace Rallato.RequestToPay
         public void Execute(int guarId)
         {
            // A failed permission check ends here silently, with no dialog shown.
-           if (permissionsUseCase.CheckPermissions(EPermission.CanAccessRequestToPay))
+           if (permissionsUseCase.CheckPermissions(EPermission.SendRequestToPay))
                 sendPaymentRequestByTextUseCase.Execute(guarId);
         }
     }

@@ -1,4 +1,5 @@
 using Pelnero.Common.Entities;
+using Rallato.Common;
 using Rallato.Common.Helpers;
 using Rallato.RequestToPay.DataAccess;
 using Rallato.RequestToPay.Entities;

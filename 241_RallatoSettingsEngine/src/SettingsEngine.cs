@@ -20,7 +20,7 @@ namespace Rallato.SettingsEngine
         /// </summary>
         internal static int _assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version.Major * 10 + Assembly.GetExecutingAssembly().GetName().Version.Minor % 10;
 
-        public static bool GenerateSettingFile(ISettingEngineAware rootObject, string fileBaseName, ESettingFileType eType, string layoutName = "")
+        public static bool GenerateSettingFile(ISettingEngineAware rootObject, string fileBaseName, ESettingFileType eType = ESettingFileType.User, string layoutName = "")
         {
             bool generated = false;
             if (rootObject != null)
@@ -59,7 +59,7 @@ namespace Rallato.SettingsEngine
         }
 
 
-        public static bool ApplySettingFile(ISettingEngineAware rootObject, string fileBaseName, ESettingFileType eType, string layoutName = "")
+        public static bool ApplySettingFile(ISettingEngineAware rootObject, string fileBaseName, ESettingFileType eType = ESettingFileType.User, string layoutName = "")
         {
             bool loaded = false;
             if (rootObject != null)

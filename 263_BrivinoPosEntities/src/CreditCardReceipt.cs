@@ -53,27 +53,10 @@ namespace Brivino.Pos.Entities
         /// </summary>
         SavedCardPayment,
 
-        // Names that the POS core (Brivino.Pos.Core) uses
-        Charge = Payment,
-        Credit = Refund,
-        PreAuth = PreAuthorization,
-        PreAuthorizationCapture,
-
-        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use; an independent refund is a
-        // refund not tied to an earlier purchase, voided through the gateway.
-        IndependentRefund,
-        PurchaseCompletion = Payment,
-        PreAuthComplete = PreAuthorizationCapture,
-        VoidSale = Void,
-        Correction = Void,
-        VaultPurchase = SavedCardPayment,
-
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        Sales = Payment,
-        SavedCard = SavedCardPayment,
-        Return = Refund,
-        Reversal = Void,
-        VoidPayment = Void,
+        // A pre-authorization's capture, and a refund not tied to an earlier purchase (voided through
+        // the Moneris gateway): used by the POS core and the Moneris parts.
+        PreAuthorizationCapture = 6,
+        IndependentRefund = 7,
     }
 
 
@@ -155,11 +138,10 @@ namespace Brivino.Pos.Entities
         /// </summary>
         Interac,
 
-        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use
+        // A card type that the Moneris parts name, and a referred (voice-authorised) EMV sale, which
+        // the payment form (173) can refund but not void.
         Cirrus,
-        Mastercard = MasterCard,
-        Amex = AmericanExpress,
-        Debt = PinDebit,
+        ReferredOemv,
     }
 
 

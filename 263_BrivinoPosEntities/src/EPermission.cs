@@ -10,11 +10,6 @@ namespace Brivino.Pos.Entities
         DeletePayment,
         AddPayment,
         EditPayment,
-        AddAdjustment,
-
-        // Names that the POS core (Brivino.Pos.Core) uses
-        EditSettings = Settings,
-        ModifyCharges,
-        ModifyAdjustmentTypes,
+        AddAdjustment
     }
 }

@@ -102,6 +102,9 @@ namespace HealthHistoryAlerts
                     {
                         var popupAlertForm = new PopupAlertForm();
                         popupAlertForm.ShowDialog();
+                        // Under Mono a named mutex still held when its handle is closed outlives it,
+                        // so the module's next pop-up would never show.
+                        onlyPopupAlertFormMutex.ReleaseMutex();
                     }
                 }
             }

@@ -29,6 +29,8 @@ namespace MonerisStandIn
 
         private readonly int master;
         private readonly int slaveHold;
+        private readonly Thread server;
+        private volatile bool disposed;
         private readonly RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024);
         private readonly List<string> log = new List<string>();
         private int seq;
@@ -46,7 +48,7 @@ namespace MonerisStandIn
         public PinPadStandIn(string ecrId)
         {
             EcrId = ecrId;
-            master = posix_openpt(2 | 0x100);   // O_RDWR | O_NOCTTY
+            master = posix_openpt(2 | 0x100 | 0x800);   // O_RDWR | O_NOCTTY | O_NONBLOCK
             if (master < 0 || grantpt(master) != 0 || unlockpt(master) != 0) throw new InvalidOperationException("no pseudo-terminal");
             ComPort = Marshal.PtrToStringAnsi(ptsname(master));
             // Raw line discipline on the slave, held open so the pair stays up between the
@@ -56,11 +58,16 @@ namespace MonerisStandIn
             tcgetattr(slaveHold, termios);
             cfmakeraw(termios);
             tcsetattr(slaveHold, 0, termios);
-            new Thread(Serve) { IsBackground = true, Name = "PinPadStandIn" }.Start();
+            server = new Thread(Serve) { IsBackground = true, Name = "PinPadStandIn" };
+            server.Start();
         }
 
+        // The server thread stops before the descriptors close: a read on a closed number would
+        // take the bytes of the next pad that is given the same number.
         public void Dispose()
         {
+            disposed = true;
+            server.Join();
             close(slaveHold);
             close(master);
         }
@@ -68,13 +75,14 @@ namespace MonerisStandIn
         private int ReadByte()
         {
             var b = new byte[1];
-            while (true)
+            while (!disposed)
             {
                 long n = (long)read(master, b, (IntPtr)1);
                 if (n == 1) return b[0];
                 if (n < 0 && Marshal.GetLastWin32Error() != 4 && Marshal.GetLastWin32Error() != 11) return -1;
                 if (n <= 0) Thread.Sleep(10);
             }
+            return -1;
         }
 
         private void Send(string s)

@@ -61,7 +61,12 @@ namespace Rallato.Controls.Welvavel
 
 		public string GetStringValue(object rowObject)
 		{
-			return Convert.ToString(GetValue(rowObject)) ?? string.Empty;
+			object value = GetValue(rowObject);
+			if (!string.IsNullOrEmpty(AspectToStringFormat) && value != null)
+			{
+				return string.Format(AspectToStringFormat, value);
+			}
+			return Convert.ToString(value) ?? string.Empty;
 		}
 	}
 }

@@ -272,6 +272,7 @@ namespace Rallato.Controls.Welvavel
 					{
 						item.SubItems.Add(columns[i].GetStringValue(model));
 					}
+					FormatRow(item, model, columns);
 					Items.Add(item);
 					item.Selected = selected.Contains(model);
 				}
@@ -364,7 +365,9 @@ namespace Rallato.Controls.Welvavel
 			OLVColumn column = ShownColumns.ElementAtOrDefault(Math.Max(columnIndex, 0));
 			if (column != null && column.IsEditable)
 			{
-				CellEditStarting?.Invoke(this, new CellEditEventArgs(column, hit.Item.Tag, column.GetValue(hit.Item.Tag)));
+				var args = new CellEditEventArgs(column, hit.Item.Tag, column.GetValue(hit.Item.Tag));
+				CellEditStarting?.Invoke(this, args);
+				OpenCellEditor(args, hit.Item, Math.Max(columnIndex, 0));
 			}
 		}
 

@@ -44,12 +44,14 @@ import os, re, sys
 p, tag = sys.argv[1], os.environ["TAG"]
 s = open(p, encoding="utf-8-sig").read()
 s = "".join(l for l in s.splitlines(True) if tag not in l)  # drop an earlier mapping
-m = re.search(r'<dllmap dll="i:kernel32\.dll"[^>]*>\n?', s)
-if m:  # one kernel32 element only: Mono reads no second one
-    s = s[:m.end()] + os.environ["K32"].lstrip("\n") + "\n" + s[m.end():]
-    k = ""
-else:
-    k = '\n  <dllmap dll="i:kernel32.dll" os="!windows"> ' + tag + os.environ["K32"] + "\n  </dllmap> " + tag
+k = ""
+# Imports name kernel32 with or without ".dll"; Mono matches the name as written, one element per name.
+for name in ("kernel32\\.dll", "kernel32"):
+    m = re.search(r'<dllmap dll="i:' + name + r'"[^>]*>[^\n]*\n?', s)
+    if m:  # one element per name only: Mono reads no second one
+        s = s[:m.end()] + os.environ["K32"].lstrip("\n") + "\n" + s[m.end():]
+    else:
+        k += '\n  <dllmap dll="i:' + name.replace("\\", "") + '" os="!windows"> ' + tag + os.environ["K32"] + "\n  </dllmap> " + tag
 i = s.rfind("</configuration>")
 if i < 0: sys.exit(0)
 s = s[:i] + os.environ["MAP"].lstrip("\n") + k + "\n" + s[i:]

@@ -55,24 +55,18 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
             Assert.Equal(DigitalHighwayConnectedState.Disconnected, broker.ServerCommunicator.ConnectedState);
 
             // behind the licence check: connect as ConnectToDigitalHighway does before it validates
+            // (left connected: closing a duplex client takes Mono a minute; Dispose ends the parent)
             typeof(CommandBroker).GetMethod("ConnectToDigitalHighway", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(broker, new object[] { configuration });
-            try
-            {
-                Assert.Equal("ROOT.PRACTICE1." + configuration.Id, broker.Address);
-                var lookup = new PracticeTypeModificationLookupParameters { BrokerID = "PRACTICE1", PracticeTypeName = "Pelnero 6.2" };
-                var response = Serialization.XmlDeserialize<CommandResponse>(Run(broker,
-                    "BRIVINO.eServices.DigitalHighway.RootNode.GetPracticeTypeModificationParameters, BRIVINO.eServices.DigitalHighway.RootNode", Serialization.XmlSerialize(lookup)));
-                Assert.Equal(CommandResponseStatus.Success, response.Status);
-                Assert.Equal(1, Serialization.XmlDeserialize<PracticeTypeModificationParameters>(response.Result).PracticeTypeID);
+            Assert.Equal("ROOT.PRACTICE1." + configuration.Id, broker.Address);
+            var lookup = new PracticeTypeModificationLookupParameters { BrokerID = "PRACTICE1", PracticeTypeName = "Pelnero 6.2" };
+            var response = Serialization.XmlDeserialize<CommandResponse>(Run(broker,
+                "BRIVINO.eServices.DigitalHighway.RootNode.GetPracticeTypeModificationParameters, BRIVINO.eServices.DigitalHighway.RootNode", Serialization.XmlSerialize(lookup)));
+            Assert.Equal(CommandResponseStatus.Success, response.Status);
+            Assert.Equal(1, Serialization.XmlDeserialize<PracticeTypeModificationParameters>(response.Result).PracticeTypeID);
 
-                // a command that no broker up the line knows comes back as the parent's error
-                response = Serialization.XmlDeserialize<CommandResponse>(Run(broker, "No.Such.Command, Nowhere", ""));
-                Assert.Equal(CommandResponseStatus.GeneralError, response.Status);
-            }
-            finally
-            {
-                broker.DisconnectFromDigitalHighway();
-            }
+            // a command that no broker up the line knows comes back as the parent's error
+            response = Serialization.XmlDeserialize<CommandResponse>(Run(broker, "No.Such.Command, Nowhere", ""));
+            Assert.Equal(CommandResponseStatus.GeneralError, response.Status);
         }
 
         [Fact]
@@ -109,6 +103,17 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
             var response = Serialization.XmlDeserialize<CommandResponse>(new GetNotificationSettings().Execute("", null, "t"));
             var read = Serialization.XmlDeserialize<System.Collections.Generic.List<NotificationSetting>>(response.Result);
             Assert.True(read.Exists(s => s.NotificationKey == "EOB" && s.NotificationValue));
+        }
+
+        [Fact]
+        public void LoggingLevelIsSetAndUnknownLevelsRefused()
+        {
+            var hierarchy = (log4net.Repository.Hierarchy.Hierarchy)log4net.LogManager.GetRepository();
+            new SetLoggingLevel().Execute("warn", null, "t");
+            Assert.Equal(log4net.Core.Level.Warn, hierarchy.Root.Level);
+            var response = Serialization.XmlDeserialize<CommandResponse>(new SetLoggingLevel().Execute("LOUD", null, "t"));
+            Assert.Contains("not a valid logging level", response.Result);
+            Assert.Equal(log4net.Core.Level.Warn, hierarchy.Root.Level);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                 var voided = new MonerisVoidService(new MonerisGatewayVoidService(rig, rig.GlobalService, rig.Messages), null)
                     .Execute(new VoidRequest { Receipt = refund });
                 Assert.Equal(TransactionResultType.Approved, voided.ResultType);
-                Assert.Equal(CreditCardTransactionType.Correction, voided.ApprovedReceipt.TransactionType);
+                Assert.Equal(CreditCardTransactionType.Void, voided.ApprovedReceipt.TransactionType);
                 Assert.Equal(requestsBefore, rig.Pad.Requests.Count);
             }
         }

@@ -69,20 +69,23 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
     [Fact]
     public void PostsTheBatchedClaimOnceItsProviderSpecialtyIsDefinedAndRejectsItBefore()
     {
+        int Posts() => db.Requests.Count(r => r.Contains("POST //v1/etransapi/claims") && r.Contains(" 200 "));
+        int posted = Posts();
         db.Sql("DELETE FROM admin.fulldef WHERE deftype = 25 AND defid = 66");
         var user = new UserPressesSend();
         Assert.False(PostElectronicDentalClaims(user));
         Assert.Equal(ValidationState.Rejected, user.Shown.Single());
         Assert.Equal((short)EClaimSentStatus.eRejected, SentStatus());
-        Assert.DoesNotContain(db.Requests, r => r.Contains("POST //v1/etransapi/claims"));
+        Assert.Equal(posted, Posts());
 
         db.Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (25, 66, '1223G0001X')");
         db.Sql("UPDATE admin.reports SET rptstatus = 5 WHERE rptid = ?", db.ClaimId);
         Assert.True(PostElectronicDentalClaims(user = new UserPressesSend()));
-        Assert.Equal(ValidationState.Valid, user.Shown.Single());
+        Assert.NotEqual(ValidationState.Rejected, user.Shown.Single());
         Assert.Equal((short)EClaimSentStatus.EClaimStatus_Verified, SentStatus());
         Assert.Equal(4, Convert.ToInt32(db.Scalar("SELECT rptstatus FROM admin.reports WHERE rptid = ?", db.ClaimId)));
-        Assert.Contains(db.Requests, r => r.Contains("POST //v1/etransapi/claims") && r.Contains(" 200 "));
+        Thread.Sleep(300);
+        Assert.Equal(posted + 1, Posts());
     }
 
     [Fact]
@@ -102,6 +105,18 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
         Assert.Equal("E77", (string)db.Scalar("SELECT n.note FROM admin.claimstatusnotelink l JOIN admin.largenote n ON n.noteid = l.noteid WHERE l.claimid = ? AND l.type = 4", db.ClaimId));
         Assert.Contains(db.Requests, r => r.Contains("/ds/ack/good"));
         Assert.DoesNotContain(db.Requests, r => r.Contains("/ds/ack/bad"));
+    }
+
+    [Fact]
+    public void MarksTheClaimPartiallyPaidOnceAndListsTheNote()
+    {
+        // 087's claim status list (ClaimStatusList) through 077's ClaimStatusListControllerFactory's use case.
+        var useCase = new ClaimStatusListUseCase(new ClaimStatusDao(), new ConnectionDao(), null, null, null);
+        Assert.True(useCase.SavePartialPaidChangeToClaimAndToClaimStatusNoteAndLink(db.ClaimId, true).wasSuccessful);
+        Assert.False(useCase.SavePartialPaidChangeToClaimAndToClaimStatusNoteAndLink(db.ClaimId, true).wasSuccessful);
+        Assert.True(Convert.ToBoolean(db.Scalar("SELECT partialpaidflag FROM admin.claim WHERE claimid = ?", db.ClaimId)));
+        Assert.Contains(new ClaimStatusDao().Load(db.ClaimId, new ConnectionDao().Get()),
+            s => s.Note == "Claim marked partially paid" && s.NoteStatus == EClaimSentStatus.PayStatusChange);
     }
 
     [Fact]

@@ -26,7 +26,7 @@ public class EraProcessorTests : IDisposable
     public EraProcessorTests()
     {
         string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "DataServicesStandIn", "dataservices_service.py");
-        service = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" 8843") { UseShellExecute = false, RedirectStandardError = true });
+        service = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" 8843") { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
         service.ErrorDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("/ds/ack/")) Acks.Add(e.Data); };
         service.BeginErrorReadLine();
         using (Connection con = Manager.GetNewConnection())
@@ -46,9 +46,9 @@ public class EraProcessorTests : IDisposable
     {
         using (Connection con = Manager.GetNewConnection())
         {
-            foreach (object[] doc in con.ExecuteSQLQuerySelect("SELECT docid FROM admin.document WHERE descript = 'Electronic EOB' AND docid > ?", new SPParamTuple("@d", lastDocId)))
+            foreach (object doc in con.ExecuteSQLQuerySelect("SELECT docid FROM admin.document WHERE descript = 'Electronic EOB' AND docid > ?", new SPParamTuple("@d", lastDocId)))
             {
-                int docId = Convert.ToInt32(doc[0]);
+                int docId = Convert.ToInt32(doc);
                 File.Delete(Rallato.POAssist.Documents.DCDocument.GetPageFile(docId, Rallato.Common.Documents.EDocumentFormat.HTML));
                 con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid = ?", new SPParamTuple("@d", docId));
                 con.ExecuteSQLNonQuery("DELETE FROM admin.fullnotes WHERE noteid = ?", new SPParamTuple("@d", docId));
@@ -87,15 +87,15 @@ public class EraProcessorTests : IDisposable
 
         using (Connection con = Manager.GetNewConnection())
         {
-            var batch = con.ExecuteSQLQuerySelect("SELECT eobid, amt, dcattachid FROM admin.eobclaimbatch WHERE refnum = ?", new SPParamTuple("@r", eobId.ToString()));
+            var batch = con.ExecuteSQLQuerySelect("SELECT dcattachid FROM admin.eobclaimbatch WHERE refnum = ?", new SPParamTuple("@r", eobId.ToString()));
             Assert.Single(batch);
-            Assert.NotEqual(0, Convert.ToInt32(((object[])batch[0])[2]));   // the combined page filed in the Document Center
+            Assert.NotEqual(0, Convert.ToInt32(batch[0]));   // the combined page filed in the Document Center
             var procs = con.ExecuteSQLQuerySelect("SELECT p.eobproccode, p.rallatoprocid, p.procpmtamt FROM admin.eobclaimproc p JOIN admin.eobclaim c ON c.eobclaimid = p.eobclaimid WHERE c.claimguid = ? AND c.dtxclaimid = ? ORDER BY p.eobclaimprocorder",
-                new SPParamTuple("@g", Guid), new SPParamTuple("@c", claimId)).Cast<object[]>().ToList();
+                new SPParamTuple("@g", Guid), new SPParamTuple("@c", claimId)).Cast<System.Collections.Generic.List<object>>().ToList();
             Assert.Equal(new[] { "D0120|" + (claimId + 1) + "|40", "D1110|" + (claimId + 2) + "|40", "D1110|0|40" },
                 procs.Select(p => p[0] + "|" + p[1] + "|" + Convert.ToDecimal(p[2]).ToString("0")));
             var adjs = con.ExecuteSQLQuerySelect("SELECT a.claimadjreason FROM admin.eobclaimadj a JOIN admin.eobclaim c ON c.eobclaimid = a.eobclaimid WHERE c.claimguid = ? ORDER BY a.eobadjid", new SPParamTuple("@g", Guid));
-            Assert.Equal(new[] { "23", "45" }, adjs.Cast<object[]>().Select(a => (string)a[0]));
+            Assert.Equal(new[] { "23", "45" }, adjs.Cast<string>());
         }
         Thread.Sleep(300);
         Assert.Equal(2, Acks.Count(a => a.Contains("/ds/ack/" + eobId + " HTTP/1.1\" 200")));

@@ -26,16 +26,16 @@ namespace Rallato.Common.Claims
         Quaternary = 5,
 
         // The names that ClaimsApi (266) uses.
-        Dental = PrimaryDentalClaim,
-        DentalXMedical = SecondaryDentalClaim,
-        Medical = PrimaryMedicalClaim,
-        MedicalXDental = SecondaryMedicalClaim,
-        PrimDent = PrimaryDentalClaim,
-        SecDent = SecondaryDentalClaim,
-        PrimMedicalX12 = PrimaryMedicalClaim,
-        SecMedicalX12 = SecondaryMedicalClaim,
+        [Description("Primary/Dental")]Dental = PrimaryDentalClaim,
+        [Description("Secondary/Dental")]DentalXMedical = SecondaryDentalClaim,
+        [Description("Primary/Medical")]Medical = PrimaryMedicalClaim,
+        [Description("Secondary/Medical")]MedicalXDental = SecondaryMedicalClaim,
+        [Description("Primary/Dental")]PrimDent = PrimaryDentalClaim,
+        [Description("Secondary/Dental")]SecDent = SecondaryDentalClaim,
+        [Description("Primary/Medical")]PrimMedicalX12 = PrimaryMedicalClaim,
+        [Description("Secondary/Medical")]SecMedicalX12 = SecondaryMedicalClaim,
         // a report row's medical claim of the other coverage
-        Both = SecondaryMedicalClaim
+        [Description("Secondary/Medical")]Both = SecondaryMedicalClaim
     }
 
 }

@@ -277,7 +277,7 @@ namespace Rallato.PaymentImport.PostPayment
 
 			cardReceipt.TransactionNumber = payment.TransactionId;
 			// Zero or negative amounts are recorded as a Return; only positive amounts are a Sale.
-			cardReceipt.TransactionType = payment.TransactionAmount > 0 ? CreditCardTransactionType.Sale : CreditCardTransactionType.Return;
+			cardReceipt.TransactionType = payment.TransactionAmount > 0 ? CreditCardTransactionType.Sale : CreditCardTransactionType.Refund;
 			cardReceipt.PosProvider = payment.PosProvider;
 			cardReceipt.DataId = GetQuickBillAccountId(payment);
 			cardReceipt.Source = payment.SourceField;

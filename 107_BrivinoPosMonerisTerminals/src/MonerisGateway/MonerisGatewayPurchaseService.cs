@@ -16,7 +16,7 @@ namespace Brivino.Pos.Moneris.Terminals.MonerisGateway
     {
         public MonerisGatewayPurchaseService(IGlobalMonerisSettingsService globalMonerisSettingsService,
             IMerchantHostSettingsDao merchantHostSettingsDao, ResponseMessagesService responseMessagesService) : base(
-            CreditCardTransactionType.VaultPurchase, responseMessagesService, merchantHostSettingsDao,
+            CreditCardTransactionType.SavedCardPayment, responseMessagesService, merchantHostSettingsDao,
             globalMonerisSettingsService)
         {
         }

@@ -13,7 +13,7 @@ namespace Brivino.Pos.Moneris.Terminals.MonerisGateway
     /// </summary>
     public class MonerisGatewayVoidService : MonerisGatewayService<USPurchaseCorrection, VoidRequest>, IGatewayVoidService
     {
-        public MonerisGatewayVoidService(IMerchantHostSettingsDao merchantHostSettingsDao, IGlobalMonerisSettingsService globalMonerisSettingsService, ResponseMessagesService responseMessagesService) : base(CreditCardTransactionType.Correction, responseMessagesService, merchantHostSettingsDao, globalMonerisSettingsService)
+        public MonerisGatewayVoidService(IMerchantHostSettingsDao merchantHostSettingsDao, IGlobalMonerisSettingsService globalMonerisSettingsService, ResponseMessagesService responseMessagesService) : base(CreditCardTransactionType.Void, responseMessagesService, merchantHostSettingsDao, globalMonerisSettingsService)
         {
         }
 

@@ -583,15 +583,15 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
             switch(receiptType?.ToLower())
             {
                 case "saleresponse":
-                    return CreditCardTransactionType.Sales;
+                    return CreditCardTransactionType.Payment;
                 case "paymentaccountsaleresponse":
-                    return CreditCardTransactionType.SavedCard;
+                    return CreditCardTransactionType.SavedCardPayment;
                 case "returnresponse":
                 case "refundresponse":
-                    return CreditCardTransactionType.Return;
+                    return CreditCardTransactionType.Refund;
                 case "reversalresponse":
                 case "voidresponse":
-                    return CreditCardTransactionType.Reversal;
+                    return CreditCardTransactionType.Void;
                 default:
                     return CreditCardTransactionType.Unknown;
             }

@@ -37,7 +37,7 @@ namespace Brivino.Pos.Worldpay.Core.Validate
                 ErrorMessageDetails = new MessageDetails
                 {
                     Title = BrivinoProductFactory.ApplicationName,
-                    Message = type == CreditCardTransactionType.VoidPayment 
+                    Message = type == CreditCardTransactionType.Void 
                         ? 
                             "This credit card payment was processed using a merchant account that is no longer configured for use on this system and therefore cannot be voided." 
                         : 
@@ -56,7 +56,7 @@ namespace Brivino.Pos.Worldpay.Core.Validate
                 ErrorMessageDetails = new MessageDetails
                 {
                     Title = BrivinoProductFactory.ApplicationName,
-                    Message = type == CreditCardTransactionType.VoidPayment 
+                    Message = type == CreditCardTransactionType.Void 
                         ? 
                             "This void cannot be processed because the amount specified for the void differs from the amount of the original payment. This may be the result of modified payment amount(s), incorrectly split payments, or the deletion of a split payment portion. Please correct the payment amount(s) and retry the void.":
                             "This refund cannot be processed because the amount specified for the refund differs from the amount of the original payment. This may be the result of modified payment amount(s), incorrectly split payments, or the deletion of a split payment portion. Please correct the payment amount(s) and retry the refund." 

@@ -112,7 +112,7 @@ namespace Brivino.Pos.Core.CreditCardTransactionReceipt
                 case CreditCardTransactionType.Void:
                     transTypeStr = " (Void)";
                     break;
-                case CreditCardTransactionType.PreAuth:
+                case CreditCardTransactionType.PreAuthorization:
                     transTypeStr = " (PreAuth)";
                     break;
             }

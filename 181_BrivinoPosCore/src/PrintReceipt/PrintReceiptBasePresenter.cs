@@ -264,11 +264,11 @@ namespace Brivino.Pos.Core.PrintReceipt
         {
             switch (transactionType)
             {
-                case CreditCardTransactionType.Charge:
+                case CreditCardTransactionType.Payment:
                 // A captured pre-authorization is printed as a sale.
                 case CreditCardTransactionType.PreAuthorizationCapture:
                     return "SALE";
-                case CreditCardTransactionType.Credit:
+                case CreditCardTransactionType.Refund:
                     return "REFUND";
                 case CreditCardTransactionType.Void:
                     return "VOID";
@@ -339,7 +339,7 @@ namespace Brivino.Pos.Core.PrintReceipt
 
         private static string TransTypeForAmount(CreditCardTransactionType transType)
         {
-            return transType == CreditCardTransactionType.Credit ? " (Refund)" : String.Empty;
+            return transType == CreditCardTransactionType.Refund ? " (Refund)" : String.Empty;
         }
     }
 }

@@ -23,8 +23,8 @@ namespace Brivino.Pos.Core.ReceiptDetail {
 
         public ViewReceiptResult Execute(CreditCardTransactionType creditCardTransactionType, IDataId dataId) {
             // Lacking either permission returns Cancel silently, with no message shown.
-            if (!permissionsService.CheckPermissions(EPermission.ModifyCharges) 
-                || !permissionsService.CheckPermissions(EPermission.ModifyAdjustmentTypes)) {
+            if (!permissionsService.CheckPermissions(EPermission.EditPayment) 
+                || !permissionsService.CheckPermissions(EPermission.AddAdjustment)) {
                 return ViewReceiptResult.Cancel;
             }
             // Any type other than Refund is treated as Void.

@@ -33,7 +33,7 @@ namespace Brivino.Pos.Core.Settings
         /// </summary>
         public SaveSettingsResult Execute(IDataId dataId)
         {
-            if (!permissionsUseCase.CheckPermissions(EPermission.EditSettings))
+            if (!permissionsUseCase.CheckPermissions(EPermission.Settings))
             {
                 return SaveSettingsResult.NotAuthorized;
             }

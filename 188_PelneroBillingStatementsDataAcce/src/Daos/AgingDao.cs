@@ -1,8 +1,7 @@
 using Pelnero.BillingStatements.Entities.Daos;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
-using Rallato.PORep.Accounts;
-using Rallato.PORep.Entity;
+using Rallato.PORep.Finance;
 using Rallato.PORep.Finance;
 using System;
 

@@ -60,8 +60,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             var parameters = new List<SPParamTuple>
             {
                 new SPParamTuple(
-                    paramName: "@balanceForwardDate",
-                    paramValue: guarid)
+                    name: "@balanceForwardDate",
+                    value: guarid)
             };
 
             // A plan counts as active only while total minus totalcharges is above zero. For

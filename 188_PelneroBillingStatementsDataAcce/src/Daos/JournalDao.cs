@@ -17,7 +17,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             var journalEntry = new ContactRecord
             {
-                ContactType = EOfficeJournalTypes.BillingStatement,
+                ContactType = EOfficeJournalTypes.BillingType,
                 Date = DateTime.Now.Date,
                 TimeOfDay = DateTime.Now.TimeOfDay,
                 Data = pleasePay,
@@ -38,7 +38,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 
             var journalEntry = new ContactRecord
             {
-                ContactType = EOfficeJournalTypes.EbillingPhoneText,
+                ContactType = EOfficeJournalTypes.PhoneTextConsent,
                 Date = DateTime.Now.Date,
                 TimeOfDay = DateTime.Now.TimeOfDay,
                 Data = "Electronic Billing text message consent " + addOrRemove + suffix,
@@ -54,7 +54,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             var journalEntry = new ContactRecord
             {
-                ContactType = EOfficeJournalTypes.InstantPay,
+                ContactType = EOfficeJournalTypes.RequestToPay,
                 Date = DateTime.Now.Date,
                 TimeOfDay = DateTime.Now.TimeOfDay,
                 Data = string.Format("Request to Pay by Text Message: Amount {0:C} Phone {1}", amount, phone),
@@ -74,7 +74,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             var journalEntries = connection.ExecuteSQLQuerySelect<ContactRecord>(
                 string.Format(
                     "SELECT * FROM admin.contact WHERE patid = {0} AND contacttype = {1:D}",
-                    patientId, EOfficeJournalTypes.EbillingPhoneText));
+                    patientId, EOfficeJournalTypes.PhoneTextConsent));
             var entries = new List<string>();
 
             // Each entry adds two strings, the formatted date and then the text. The list is

@@ -4,6 +4,7 @@ using System.Text;
 using Pelnero.BillingStatements.Entities;
 using Pelnero.BillingStatements.Entities.Daos;
 using Pelnero.BillingStatements.Entities.Requests;
+using Rallato.Common;
 using Rallato.Common.Claims;
 using Rallato.Common.Progress;
 using Rallato.Persist;
@@ -271,7 +272,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             // Rows without a claim (claimid 0) sort as 9999999999, so within a date and patient
             // they come after rows that have claims.
-            if (lineItemRequest.SortByType == SortByType.DateAndProvider)
+            if (lineItemRequest.SortByType == SortByType.Date)
             {
 
                 return  "ORDER BY " +
@@ -358,7 +359,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                                        EClaimInsType.Dental) +
                                        string.Format(
                                        "                       OR primaryClaim.instype = {0:D} ",
-                                       EClaimInsType.DentalNonPar) +
+                                       EClaimInsType.Dental) +
                                             "THEN 1 " +
                                        "   ELSE CASE " +
                                             string.Format(
@@ -366,7 +367,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                                             EClaimInsType.Medical) +
                                             string.Format(
                                             "                                OR primaryClaim.instype = {0:D} ",
-                                            EClaimInsType.MedicalNonPar) +
+                                            EClaimInsType.Medical) +
                                                     "THEN 2 " +
                                             "       END " +
                                 "    END " +
@@ -388,12 +389,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                                     string.Format(
                                     "           WHEN proclogclass = {0:D} ",
                                     EProcLogClass.PaymentOrRefund) +
-                                         "THEN " + AppendCheckNumberToDescription((int)EDefTypes.PayRefund) +
+                                         "THEN " + AppendCheckNumberToDescription((int)EDefTypes.Payment) +
                                     "      ELSE CASE " +
                                         string.Format(
                                         "                    WHEN proclogclass = {0:D} ",
                                         EProcLogClass.Adjustment) +
-                                             "THEN " + AppendCheckNumberToDescription((int)EDefTypes.BalAdj) +
+                                             "THEN " + AppendCheckNumberToDescription((int)EDefTypes.Adjustment) +
                                         "          ELSE CASE " +
                                             string.Format(
                                             "                             WHEN proclogclass = {0:D} ",
@@ -437,7 +438,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                                 EClaimInsType.Medical) +
                                 string.Format(
                                 "              OR primaryClaim.instype = {0:D}) ",
-                                EClaimInsType.MedicalNonPar) +
+                                EClaimInsType.Medical) +
                                 "              THEN 'Medical Ins Pmt-(' + TO_CHAR(primaryClaim.dateofclaim, 'MM/DD/YYYY') + ')-' + inscarrier.insconame " +
                                 "          ELSE 'Dental Ins Pmt-(' + TO_CHAR(primaryClaim.dateofclaim, 'MM/DD/YYYY') + ')-' + inscarrier.insconame " +
                                 "     END) " +

@@ -1,5 +1,5 @@
 using Pelnero.BillingStatements.Entities.Daos;
-using Rallato.Common.Notes;
+using Rallato.PORep.Misc;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -27,7 +27,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             var queryResult = connectionParam.ExecuteSQLQuerySelect<BillingStatementMessage>(
                 "SELECT notetype, noteid, notetext " +
                 "from admin.fullnotes " +
-                "where notetype = " + ((int)EEntityType.BillingStatement));
+                "where notetype = " + ((int)NoteType.billingStatementNote));
 
             // Returns null when no statement message exists. When there are several, only the
             // first row returned is used.

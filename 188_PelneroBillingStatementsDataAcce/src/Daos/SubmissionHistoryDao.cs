@@ -97,12 +97,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			                "                 submissionid," +
 			                "                 statementrefnum " +
 			                "          FROM admin.accountsubmissionstatus" +
-			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Email):D} " +
+			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Emailed):D} " +
 			                "          GROUP BY submissionid, statementrefnum) intmailedstatus " +
 			                "      ON A2.statusdate = intmailedstatus.statusdate2" +
 			                "     AND A2.submissionid = intmailedstatus.submissionId" +
 			                "     AND A2.statementRefNum = intmailedstatus.statementRefNum " +
-							$"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Email):D}) eMailedstatus  " +
+							$"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Emailed):D}) eMailedstatus  " +
 			                "ON accounts.submissionId = emailsubid AND accounts.statementRefNum = emailrefnum " +
 			                "LEFT JOIN " +
 			                "    (SELECT A2.status as mailedStatus, A2.statustype as mailedstatustype, " +
@@ -114,13 +114,13 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			                "                 submissionid," +
 			                "                 statementrefnum " +
 			                "          FROM admin.accountsubmissionstatus" +
-			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Mail):D} " +
+			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Mailed):D} " +
 			                "          GROUP BY submissionid," +
 			                "                   statementrefnum) intmailedstatus" +
 			                "      ON A2.statusdate = intmailedstatus.statusdate2" +
 			                "     AND A2.submissionid = intmailedstatus.submissionId" +
 			                "     AND A2.statementRefNum = intmailedstatus.statementRefNum " +
-			                $"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Mail):D}) mailedstatus  " +
+			                $"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Mailed):D}) mailedstatus  " +
 			                "ON accounts.submissionId = mailsubid AND accounts.statementRefNum = mailrefnum " +
 			                "LEFT JOIN " +
 			                "    (SELECT A2.status as textedStatus, A2.statustype as textedstatustype, " +
@@ -132,13 +132,13 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			                "                 submissionid," +
 			                "                 statementrefnum " +
 			                "          FROM admin.accountsubmissionstatus" +
-			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Text):D} " +
+			                $"          WHERE statustype = {((byte) AccountSubmissionStatusType.Texted):D} " +
 			                "          GROUP BY submissionid," +
 			                "                   statementrefnum) inttextedstatus" +
 			                "      ON A2.statusdate = inttextedstatus.statusdate2" +
 			                "     AND A2.submissionid = inttextedstatus.submissionId" +
 			                "     AND A2.statementRefNum = inttextedstatus.statementRefNum " +
-			                $"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Text):D}) textedstatus  " +
+			                $"     AND A2.statustype = {((byte) AccountSubmissionStatusType.Texted):D}) textedstatus  " +
 			                "ON accounts.submissionId = textsubid AND accounts.statementRefNum = textrefnum " +
 			                "LEFT JOIN " +
 			                "	(SELECT firstname, lastname, patid, isguar FROM admin.patient) patientRec " +

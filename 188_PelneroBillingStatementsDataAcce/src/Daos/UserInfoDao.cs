@@ -17,7 +17,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             {
                 UserName = username,
                 Password = esUserInfoRecord.MaskPass(password),
-                UserType = (short)ESUserType.New
+                UserType = (short)EServicesUserType.DataServices
             };
 
             userInfo.Insert();
@@ -28,7 +28,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             // A null connection is passed on to LoadUserInfoByType as is.
             return esUserInfoRecord.LoadUserInfoByType
-                (connection: null,
+                (con: null,
                  userType: userType);
         }
     }

@@ -24,7 +24,7 @@ namespace Rallato.RequestToPay.Settings
         {
             // Without the permission the use case never runs, so its card processor controller is
             // never created.
-            if(permissionsUseCase.CheckPermissions(EPermission.CanEditPracticePaySettingsRequestsToPaySetup))
+            if(permissionsUseCase.CheckPermissions(EPermission.PracticePaySetup))
                 requestToPaySettingsUseCase.Execute();
         }
 

@@ -125,7 +125,7 @@ namespace Rallato.RequestToPay.Settings
             var viewModel =requestToPaySettingsView.GetViewModel();
             viewModel.SaveCommand.Execute(new SaveWorldpayParameters 
             { WorldpaySettingsUserControl = worldPaySettingsView , ParentUserControl = requestToPaySettingsView});
-            return viewModel.WorldpayRegistrationStatus == RegistrationStatus.IsRegisteredWithWorldpay;
+            return viewModel.WorldpayRegistrationStatus == RegistrationStatus.Success;
         }
     }
 }

@@ -136,7 +136,7 @@ namespace ClaimsApi.Business
 
 		private void RefreshOffice()
 		{
-			LegacyFuncs.RefreshLegacyWindow(EPelneroModule.Office2);
+			LegacyFuncs.RefreshLegacyWindow(EPelneroModule.Office);
 		}
 
 		private static bool AllAttachmentsSentSuccessfully(List<SubmitClaimsResponseDto> attachmentResponses)

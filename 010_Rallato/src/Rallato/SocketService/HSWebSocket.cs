@@ -203,9 +203,17 @@ public class HSWebSocket : PritaRex.WebSocketClient.IDataServicesMessageHandler,
     private void SendMessage(string messageBody)
     {
         log?.Info("MESSAGE received");
-        // Handlers get RequestJwtAsync so they can fetch a token on demand; webSocket must still
+        // Handlers get a token source so they can fetch a token on demand; webSocket must still
         // be set when a message arrives.
-        OnMessageReceived?.Invoke(this, new MessageReceivedEventArgs(messageBody, webSocket!.RequestJwtAsync));
+        OnMessageReceived?.Invoke(this, new MessageReceivedEventArgs(messageBody, RequestAccessTokenAsync));
+    }
+
+    // The handlers send what the source gives as the bearer value (108's AddJwt), while
+    // RequestJwtAsync answers the whole token response: the access token is taken from it.
+    private async System.Threading.Tasks.Task<string> RequestAccessTokenAsync()
+    {
+        var response = await webSocket!.RequestJwtAsync();
+        return response.Contains("access_token") ? (string)Newtonsoft.Json.Linq.JObject.Parse(response)["access_token"]! : string.Empty;
     }
     
     public void SetupTls()
