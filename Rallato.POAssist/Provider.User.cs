@@ -44,8 +44,20 @@ namespace Rallato.POAssist
             get { return Inactive ? "Inactive" : "Active"; }
         }
 
-        /// <summary>The user's time clock setup (tcsetup), after LoadOrDefaultTimeClockSetup.</summary>
-        public TimeClockSetupRecord TimeClockSetup { get; private set; }
+        private TimeClockSetupRecord _timeClockSetup;
+
+        /// <summary>The user's time clock setup (tcsetup), read on first use unless LoadOrDefaultTimeClockSetup did.</summary>
+        public TimeClockSetupRecord TimeClockSetup
+        {
+            get
+            {
+                if (_timeClockSetup == null)
+                    using (var connection = Manager.GetNewConnection())
+                        LoadOrDefaultTimeClockSetup(connection);
+                return _timeClockSetup;
+            }
+            private set { _timeClockSetup = value; }
+        }
 
         /// <summary>
         /// Loads the user's time clock setup; a user with none gets a new, unsaved setup for its id.

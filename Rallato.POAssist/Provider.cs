@@ -10,12 +10,13 @@ namespace Rallato.POAssist
     /// </summary>
     public partial class Provider
     {
-        private readonly string _firstName = string.Empty;
-        private readonly string _middleInitial = string.Empty;
-        private readonly string _lastName = string.Empty;
+        private string _firstName = string.Empty;
+        private string _middleInitial = string.Empty;
+        private string _lastName = string.Empty;
 
         public Provider(string providerId)
         {
+            ProviderId = providerId;
             if (string.IsNullOrEmpty(providerId))
                 return;
             using (Connection connection = Manager.GetNewConnection())

@@ -50,19 +50,5 @@ namespace Rallato.Common
 		PrescriptionId      = 45,
 		MedicalSpeciality = 46,
 		ProviderSpecialty   = 27,
-
-		// The names the record classes use for the same definition types.
-		PayTypes              = Payment,
-		RX_Status             = RsStatus,
-		ProcCodeCategory      = ProcCodeCat,
-		DefaultCoverageTables = InsPercent,
-		DiagnosisCategory     = Diagnostics,
-		REFERRAL_SPECIALTIES  = ReferralSpeciality,
-		FinanceNotePresets    = TxFinancceDesc,
-		NoteTemplateName      = TxTemplateName,
-		PatEduCategories      = PatEdCat,
-		BillingStatementNotes = BillingStatmentNote,
-		RxPrescriptionID      = PrescriptionId,
-		MedicalSpecialities   = MedicalSpeciality,
 	}
 }

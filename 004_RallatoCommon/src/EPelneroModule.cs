@@ -7,7 +7,6 @@ namespace Rallato.Common
 	public enum EPelneroModule : int
 	{
 		InvalidModule = 0,
-		None = InvalidModule,
 		Ledger = 1,
 		Office = 2,
 		FamilyFile = 3,

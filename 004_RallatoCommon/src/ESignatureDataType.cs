@@ -12,7 +12,6 @@ namespace Rallato.Common
 		// Kinds of the payment signatures (240): SVG, or kept by external storage.
 		Svg = 3,
 		Storage = 4,
-		Unknown = Undefined
 	}
 	#endregion
 }

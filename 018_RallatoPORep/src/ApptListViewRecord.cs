@@ -431,8 +431,8 @@ namespace Rallato.PORep
 				catch (Exception ex)
 				{
 					Console.WriteLine("Error formating SSN defaulting to empty string : " + ex.Message);
-					// If reading the practice setting fails, masking falls back to EShowSSN.None.
-					return EShowSSN.None.MaskSSN(this.SSN);
+					// If reading the practice setting fails, masking falls back to EShowSSN.ShowCompletely.
+					return EShowSSN.ShowCompletely.MaskSSN(this.SSN);
 				}
 			}
 		}

@@ -1572,10 +1572,10 @@ namespace Rallato.PORep
             if (type == EMetaDataType.RallatoUtlraGrid)
             {
                 output = new DUGMetaData("ApptRecs"){
-                    new DUGMetaDataElement("SortableDate", "Appointments", EDefaultColumnState.AllRecords, 0, 95),
-                    new DUGMetaDataElement("SortableTime", "Time", EDefaultColumnState.AllRecords, 1, 110),
-                    new DUGMetaDataElement("ProviderId", "Prov", EDefaultColumnState.AllRecords, 2, 70),
-                    new DUGMetaDataElement("LabCase", "Lab Case", EDefaultColumnState.AllRecords, 4, 15)
+                    new DUGMetaDataElement("SortableDate", "Appointments", EDefaultColumnState.Undefined, 0, 95),
+                    new DUGMetaDataElement("SortableTime", "Time", EDefaultColumnState.Undefined, 1, 110),
+                    new DUGMetaDataElement("ProviderId", "Prov", EDefaultColumnState.Undefined, 2, 70),
+                    new DUGMetaDataElement("LabCase", "Lab Case", EDefaultColumnState.Undefined, 4, 15)
                     };
             }
             return output;

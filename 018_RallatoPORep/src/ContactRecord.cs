@@ -260,8 +260,8 @@ namespace Rallato.PORep
                 {
                     return EntityCollection<ContactRecord>.LoadByFilter(PROVIDER_CONTACTS_FILTER, key.ForiegnKey.ConvertToProviderId());
                 }
-                case EAttachmentEntityType.Referral:
-                case EAttachmentEntityType.ReferralSource:
+                case EAttachmentEntityType.ToReferral:
+                case EAttachmentEntityType.ByReferral:
                 {
                     return EntityCollection<ContactRecord>.LoadByFilter(REFERRAL_CONTACTS_FILTER, key.ForiegnKey);
                 }

@@ -61,15 +61,6 @@ namespace Rallato.PORep
       Hide			= 0x01,
       ReadOnly		= 0x02,
       MultiLine	= 0x04,
-
-      // The names that Rallato.PORep's record classes use.
-      Visible = Undefined,
-      Normal = Undefined,
-      AllRecords = Undefined,
-      ShowInDropdown = Undefined,
-      showUserHidden = Undefined,
-      Hidden = Hide,
-      Invisible = Hide
    }
 
    public enum EChangeDefinition

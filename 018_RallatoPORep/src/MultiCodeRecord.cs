@@ -549,35 +549,35 @@ namespace Rallato.PORep
                     switch (this._Info1)
                     {
                         case 1:
-                            return EMouthQuadrant.eLowerLeft;
+                            return EMouthQuadrant.LowerLeft;
                         case 2:
-                            return EMouthQuadrant.eLowerRight;
+                            return EMouthQuadrant.LowerRight;
                         case 3:
-                            return EMouthQuadrant.eUpperRight;
+                            return EMouthQuadrant.UpperRight;
                         case 4:
-                            return EMouthQuadrant.eUpperLeft;
+                            return EMouthQuadrant.UpperLeft;
                         default:
-                            return EMouthQuadrant.eNone;
+                            return EMouthQuadrant.None;
                     }
                 }
                 set
                 {
                     switch (value)
                     {
-                        case EMouthQuadrant.eNone:
+                        case EMouthQuadrant.None:
                         default:
                             this._Info1 = (short)0;
                             break;
-                        case EMouthQuadrant.eLowerLeft:
+                        case EMouthQuadrant.LowerLeft:
                             this._Info1 = (short)1;
                             break;
-                        case EMouthQuadrant.eLowerRight:
+                        case EMouthQuadrant.LowerRight:
                             this._Info1 = (short)2;
                             break;
-                        case EMouthQuadrant.eUpperRight:
+                        case EMouthQuadrant.UpperRight:
                             this._Info1 = (short)3;
                             break;
-                        case EMouthQuadrant.eUpperLeft:
+                        case EMouthQuadrant.UpperLeft:
                             this._Info1 = (short)4;
                             break;
                     }

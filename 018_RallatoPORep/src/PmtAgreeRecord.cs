@@ -1001,7 +1001,7 @@ namespace Rallato.PORep
 			}
 
 			firstPmtDay = pmtDate.Day;
-			if ( this.Interval == EPaymentAgreementInterval.Semimonthly )
+			if ( this.Interval == EPaymentAgreementInterval.SemiMonthly )
 			{
 				if ( firstPmtDay > 15 )
 				{
@@ -1068,7 +1068,7 @@ namespace Rallato.PORep
 
 						break;
 
-					case EPaymentAgreementInterval.Semimonthly:
+					case EPaymentAgreementInterval.SemiMonthly:
 						dayMax = DateTime.DaysInMonth( year, month );
 						if ( day <= 15 )
 						{
@@ -1124,7 +1124,7 @@ namespace Rallato.PORep
 			int SplitSemiMonthPayment = 1;
 			int PmtCount = 0;
 			DateTime DateDue = FstPmtDate;
-			if ( interval == EPaymentAgreementInterval.Semimonthly )
+			if ( interval == EPaymentAgreementInterval.SemiMonthly )
 			{
 				// Sets up the two semimonthly days the same way as CalcPmtCount: a first day after
 				// the 15th becomes the later day, and the earlier day is 15 less.
@@ -1155,7 +1155,7 @@ namespace Rallato.PORep
 					case EPaymentAgreementInterval.Monthly:
 						TempInterest = CalcInterest( Balance, FC );
 						break;
-					case EPaymentAgreementInterval.Semimonthly:
+					case EPaymentAgreementInterval.SemiMonthly:
 						TempInterest = CalcInterest( Balance, FC );
 						if ( day > 15 )
 						{
@@ -1205,7 +1205,7 @@ namespace Rallato.PORep
 					case EPaymentAgreementInterval.Monthly:
 						TempInterest = CalcInterest( Balance, FC );
 						break;
-					case EPaymentAgreementInterval.Semimonthly:
+					case EPaymentAgreementInterval.SemiMonthly:
 						if ( day > 15 )
 						{
 							month++;
@@ -1312,7 +1312,7 @@ namespace Rallato.PORep
 						TempInterest = CalcInterest( Balance, FC );
 						break;
 
-					case ( int ) EPaymentAgreementInterval.Semimonthly:
+					case ( int ) EPaymentAgreementInterval.SemiMonthly:
 						// A payment in the second half of the month moves to next month's earlier
 						// day with no interest. The first-half payment carries the monthly
 						// interest.

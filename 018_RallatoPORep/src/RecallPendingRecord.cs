@@ -474,12 +474,12 @@ namespace Rallato.PORep
             if (type == EMetaDataType.RallatoUtlraGrid)
             {
                 retVal = new DUGMetaData();
-                retVal.Add( new DUGMetaDataElement( "RecallType", "Continuing Care", columnHidden: EDefaultColumnState.showUserHidden, intColumnOrder: 0, intWidth: 100, intColumnGroup: 0, intBandRow: 0));
-                retVal.Add( new DUGMetaDataElement( "DueDate", "Due Date", columnHidden: EDefaultColumnState.showUserHidden, intColumnOrder: 1, intWidth: 80, intColumnGroup: 0, intBandRow: 0));
+                retVal.Add( new DUGMetaDataElement( "RecallType", "Continuing Care", columnHidden: EDefaultColumnState.Undefined, intColumnOrder: 0, intWidth: 100, intColumnGroup: 0, intBandRow: 0));
+                retVal.Add( new DUGMetaDataElement( "DueDate", "Due Date", columnHidden: EDefaultColumnState.Undefined, intColumnOrder: 1, intWidth: 80, intColumnGroup: 0, intBandRow: 0));
                 // The appointment column sits in its own group and band row, spanning two groups,
                 // unlike the other columns on band row 0.
-                retVal.Add(new DUGMetaDataElement("ApptDate", "Appointment", columnHidden: EDefaultColumnState.showUserHidden, intColumnOrder: 140, intWidth:1, intColumnGroup: 1, intBandRow: 1, columnGroupSpan: 2, HorizontalAlignement: EColumnHAlign.Center));
-                retVal.Add( new DUGMetaDataElement( "ProviderId", "Prov", columnHidden: EDefaultColumnState.showUserHidden, intColumnOrder: 3 , intWidth: 40, intColumnGroup: 0, intBandRow: 0));
+                retVal.Add(new DUGMetaDataElement("ApptDate", "Appointment", columnHidden: EDefaultColumnState.Undefined, intColumnOrder: 140, intWidth:1, intColumnGroup: 1, intBandRow: 1, columnGroupSpan: 2, HorizontalAlignement: EColumnHAlign.Center));
+                retVal.Add( new DUGMetaDataElement( "ProviderId", "Prov", columnHidden: EDefaultColumnState.Undefined, intColumnOrder: 3 , intWidth: 40, intColumnGroup: 0, intBandRow: 0));
             }
 
             return retVal;

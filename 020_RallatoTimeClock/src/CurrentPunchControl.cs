@@ -34,15 +34,15 @@ namespace Rallato.TimeClock
         private Rallato.PORep.TimeClock.TimeClockAttachmentRecord _todaysPunches;
         private Rallato.Controls.Core.Text.RichTextEditor _noteTextBox;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private static TcHelper.EDateStringFormat _useFormat = TcHelper.EDateStringFormat.edsfNone;
+        private static TcHelper.EDateStringFormat _useFormat = TcHelper.EDateStringFormat.InvalidFormat;
         private Provider _currentProvider = null;
 
         public CurrentPunchControl()
 		{
 			InitializeComponent(); 
 			// The format is static, so it is read from options once and shared by later instances.
-			if ( ( !this.DesignMode) && (_useFormat == TcHelper.EDateStringFormat.edsfNone ))
-                _useFormat = (TcHelper.EDateStringFormat)OptionsRecord.GetOptionsValue("TimeClock", "TimeFormat", (int)TcHelper.EDateStringFormat.edsfUS12);
+			if ( ( !this.DesignMode) && (_useFormat == TcHelper.EDateStringFormat.InvalidFormat ))
+                _useFormat = (TcHelper.EDateStringFormat)OptionsRecord.GetOptionsValue("TimeClock", "TimeFormat", (int)TcHelper.EDateStringFormat.Standard);
 
             PopulateControl( null );
             _noteTextBox.TextChanged += new EventHandler(NoteEdit_TextChanged);
@@ -153,7 +153,7 @@ namespace Rallato.TimeClock
                 // Refreshes from the server so the punch uses the real current minute, not the
                 // locally advanced one.
                 PopulateServerTime();
-                _todaysPunches.SetNoteText(_noteTextBox.Text, ETimeClockNoteType.etctPunchUserNote);
+                _todaysPunches.SetNoteText(_noteTextBox.Text, ETimeClockNoteType.UserAdded);
 
                 if (_todaysPunches.DataIsStale)
                 {
@@ -177,7 +177,7 @@ namespace Rallato.TimeClock
                 // TryAdd returns false when the record already holds the maximum number of
                 // punches.
                 if ( !_todaysPunches.Punches.TryAdd(
-                    new PunchTimeTypeTuple( ParseOutTimeSpan( CurrentTimeEdit.Text), ETCPunchType.ePunchIn)))
+                    new PunchTimeTypeTuple( ParseOutTimeSpan( CurrentTimeEdit.Text), ETCPunchType.ManualPunch)))
                 {
                     MessageBox.Show(this, TCStrTable.MaxPunchExceeded, TCStrTable.RallatoTimeClock,
                             MessageBoxButtons.OK,  MessageBoxIcon.Warning );
@@ -310,7 +310,7 @@ namespace Rallato.TimeClock
         {
             if (this._noteChanged)
             {
-                _todaysPunches.SetNoteText(_noteTextBox.Text, ETimeClockNoteType.etctNoteManually);
+                _todaysPunches.SetNoteText(_noteTextBox.Text, ETimeClockNoteType.UserAdded);
                 _todaysPunches.ManuallyUpdateNote();
             }
             this._noteChanged = false;

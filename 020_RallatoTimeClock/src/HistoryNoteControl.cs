@@ -128,11 +128,11 @@ namespace Rallato.TimeClock
 				// A blank note is stored with type etctNull.
 				if ( this._noteTextBox.Text.Trim().Length == 0 )
 				{
-					nType = ETimeClockNoteType.etctNull;
+					nType = ETimeClockNoteType.Undefined;
 				}
-				else if ( nType != ETimeClockNoteType.etctNull)
+				else if ( nType != ETimeClockNoteType.Undefined)
 				{
-                    nType = ETimeClockNoteType.etctPunchUserNote;
+                    nType = ETimeClockNoteType.UserAdded;
 				}
 				_attachment.SetNoteText( this._noteTextBox.Text, nType);
 			}

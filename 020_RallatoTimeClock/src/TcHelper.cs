@@ -4,7 +4,6 @@ using Rallato.PORep.TimeClock;
 using Rallato.Common.TimeClock;
 using Rallato.POAssist;
 using Rallato.Shared.Legacy;
-using Resources = Rallato.Shared.Resources.Resources;
 
 namespace Rallato.TimeClock
 {
@@ -69,12 +68,12 @@ namespace Rallato.TimeClock
 				{
 					if(source.Punches[source.Punches.Count -1].PTime < provider.TimeClockSetup.AutoPunchTimeout)
 					{
-						PunchTimeTypeTuple t = new PunchTimeTypeTuple(provider.TimeClockSetup.AutoPunchTimeout,ETCPunchType.Out);
+						PunchTimeTypeTuple t = new PunchTimeTypeTuple(provider.TimeClockSetup.AutoPunchTimeout,ETCPunchType.AutoPunch);
                         // The note is written and the record saved only if the punch was accepted,
                         // so a rejected add leaves the record unchanged.
                         if (source.Punches.TryAdd(t))
                         {
-                            UpdateAppendNote(source, provider.ProviderId, t, ETimeClockNoteType.User_Autopunch);
+                            UpdateAppendNote(source, provider.ProviderId, t, ETimeClockNoteType.SystemAdded);
                             source.Update();
                         }
                         else

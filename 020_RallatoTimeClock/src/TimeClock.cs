@@ -10,15 +10,12 @@ using Rallato.Common.Progress;
 using Rallato.PORep.TimeClock;
 using Rallato.Common.Security;
 using Rallato.Persist.Core;
-using Rallato.Shared.Commands;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.Common.TimeClock;
 using Rallato.TimeClock.Properties;
 using Rallato.Shared.Forms;
 using Rallato.Splash;
-using Resources = Rallato.Shared.Resources.Resources;
-using Rallato.Shared.Extensions_POAssist;
 using Rallato.Shared.Forms.SelectProvider;
 
 using Rallato.Common.Tracker;

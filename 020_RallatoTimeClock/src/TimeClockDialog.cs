@@ -9,15 +9,12 @@ using Rallato.Common.Progress;
 using Rallato.PORep.TimeClock;
 using Rallato.Common.Security;
 using Rallato.Persist.Core;
-using Rallato.Shared.Commands;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Rallato.Common.TimeClock;
 using Rallato.TimeClock.Properties;
 using Rallato.Shared.Forms;
 using Rallato.Splash;
-using Resources = Rallato.Shared.Resources.Resources;
-using Rallato.Shared.Extensions_POAssist;
 using Rallato.Shared.Forms.SelectProvider;
 
 using Rallato.Common.Tracker;
@@ -79,7 +76,7 @@ namespace Rallato.TimeClock
                 string password;
 
                 // Throws so a user without time-clock rights never gets a dialog.
-                if (!Password.CheckRights(EPermission.eRight201TimeClock, out password))
+                if (!Password.CheckRights(EPermission.TimeClockInOut, 0, out password))
                 {
                     throw new Exception("invalid password rights");
                 }
@@ -175,8 +172,8 @@ namespace Rallato.TimeClock
                     {
                         // Either the provider holds the right or someone authenticates now;
                         // failing both leaves the previous tab selected.
-                        if (!(Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.eRight201TimeClock) ||
-                              Password.CheckRights(EPermission.eRight201TimeClock)))
+                        if (!(Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.TimeClockInOut) ||
+                              Password.CheckRights(EPermission.TimeClockInOut)))
                         {
                             TCtabControl.SelectedIndexChanged -= new EventHandler(TCtabControl_SelectedIndexChanged);
                             TCtabControl.SelectedIndex = CurrentTab;
@@ -189,9 +186,9 @@ namespace Rallato.TimeClock
                     {
                         string UserLoggedIn;
 
-                        if (!(Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.eRight205Edits) ||
-                              Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.eRight204AddPunches) ||
-                              Password.CheckRights(EPermission.eRight205Edits, out UserLoggedIn)))
+                        if (!(Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.TimeClockEditPunchesNotes) ||
+                              Password.DoesUserHaveRight(_currentProvider.ProviderId, EPermission.TimeClockEditPunchesNotes) ||
+                              Password.CheckRights(EPermission.TimeClockEditPunchesNotes, 0, out UserLoggedIn)))
                         {
                             TCtabControl.SelectedIndexChanged -= new EventHandler(TCtabControl_SelectedIndexChanged);
                             TCtabControl.SelectedIndex = CurrentTab;
@@ -233,7 +230,7 @@ namespace Rallato.TimeClock
 
         private bool LaunchSelectProviderDlg(ref Provider provider)
         {
-            string providerID = SelectProviderStaffForm.Launch(EUserFilter.AllActiveProviders | EUserFilter.AllActiveStaff,
+            string providerID = SelectProviderStaffForm.Launch(EUserFilter.PrimaryAndSecondary | EUserFilter.Staff,
                                                               false, null, false);
 
             if (!string.IsNullOrWhiteSpace(providerID))

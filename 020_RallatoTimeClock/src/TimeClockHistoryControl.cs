@@ -147,7 +147,7 @@ namespace Rallato.TimeClock
 		{
 			if( !this.EditEnabled )
 			{
-				if( Password.CheckRights( EPermission.EnableTimeClockEdit ) )
+				if( Password.CheckRights( EPermission.TimeClockEditPunchesNotes ) )
 				{
 					this.EditEnabled = true;
 				}
@@ -160,7 +160,7 @@ namespace Rallato.TimeClock
 		{
 			// The rights check runs first, so the save prompt only appears for users allowed to
 			// pick another employee.
-			if( Password.CheckRights( EPermission.EnableTimeClockEdit, 0 ) && this.QueryCommitChanges() )
+			if( Password.CheckRights( EPermission.TimeClockEditPunchesNotes, 0 ) && this.QueryCommitChanges() )
 			{
 				if( this.LaunchSelectProviderDialog( ref this._historyProvider ) )
 				{
@@ -171,7 +171,7 @@ namespace Rallato.TimeClock
 		}
 		private void OnPrintButtonClick( object sender, EventArgs e )
 		{
-			if( this.QueryCommitChanges() && Password.CheckRights( EPermission.PrintTimeReports ) )
+			if( this.QueryCommitChanges() && Password.CheckRights( EPermission.TimeClockPrintPunchRpt ) )
 			{
 				// A trailing "~" is appended to the provider id; the report uses the picker dates
 				// rather than RangeStart and RangeEnd.
@@ -373,7 +373,7 @@ namespace Rallato.TimeClock
 		}
 		private bool LaunchSelectProviderDialog( ref Provider provider )
 		{
-			string id = SelectProviderStaffForm.Launch( EUserFilter.ProviderOrStaff, false, null, false );
+			string id = SelectProviderStaffForm.Launch( EUserFilter.PrimarySecondaryStaff, false, null, false );
 
 			if( !string.IsNullOrWhiteSpace( id ) )
 			{

@@ -25,7 +25,6 @@ using Rallato.Shared.Forms;
 using Rallato.Common.Security;
 using Rallato.Controls.Core.DataProviders;
 using Rallato.Controls.Core.List;
-using Rallato.Controls.Core.List.Model;
 
 namespace Rallato.TimeClock
 {
@@ -239,7 +238,7 @@ namespace Rallato.TimeClock
                 {
                     // A report the user may not print is unchecked here, which also runs its
                     // CheckedChanged handler and may disable the print button.
-                    if (Password.CheckRights(EPermission.RPPAYROLL, 0))
+                    if (Password.CheckRights(EPermission.TimeClockPrintPayrollRpt, 0))
                         payrollAllowed = true;
                     else
                         PayrollRepChk.Checked = false;
@@ -247,7 +246,7 @@ namespace Rallato.TimeClock
                 //  Check if time punch is allowed
                 if (TimePunchRepChk.Checked)
                 {
-                    if (Password.CheckRights(EPermission.RPTIMECARD, 0))
+                    if (Password.CheckRights(EPermission.TimeClockPrintPunchRpt, 0))
                         timePunchAllowed = true;
                     else
                         TimePunchRepChk.Checked = false;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Rallato.Common.Controls.Core.Misc;
 using Rallato.Common.Helpers;
 using Rallato.Common.Progress;
 using Rallato.Controls.Core.Misc;
@@ -207,7 +206,7 @@ namespace Rallato.TimeClock
 			base.OnLoad(e);
 			// Opening the dialog throws when the user lacks time clock rights, except in the
 			// designer.
-			if (!DesignMode && Password.CheckRights(EPermission.TimeClock, (short) 1) == false)
+			if (!DesignMode && Password.CheckRights(EPermission.TimeClockSetup, (short) 1) == false)
 			{
 				throw new Exception("Invalid password rights.");
 			}
@@ -219,7 +218,7 @@ namespace Rallato.TimeClock
 			SettingsEngine.SettingsEngine.ApplySettingFile(this, "TCSetup");
 			BringToFront();
 			SetControlBindings();
-			selectProviderList.DataSourceProvider = new ProviderStaffDataProvider( EUserFilter.AllAdminStaff| EUserFilter.DistributorEmployees| EUserFilter.CaseManagers);
+			selectProviderList.DataSourceProvider = new ProviderStaffDataProvider( EUserFilter.PrimarySecondaryStaff);
 			selectProviderList.SelectionChanged += OnProviderSelectionChanged;
 			// The stored option is 1-based and the combo index is 0-based. The default 1 selects
 			// the first entry, the 12 hour clock. OnClosed adds 1 back.

@@ -92,7 +92,7 @@ namespace Rallato.TimeClock
             // Assigning the same record again skips Populate, so the row is not repainted.
             if(_dataSource != value)
             {
-                if (_useFormat == TcHelper.EDateStringFormat.periNone)
+                if (_useFormat == TcHelper.EDateStringFormat.InvalidFormat)
                 {
                     _useFormat = (TcHelper.EDateStringFormat) Rallato.PORep.Misc.OptionsRecord.GetOptionsValue("TimeClock", "TimeFormat", 1);
                 }
@@ -141,22 +141,20 @@ namespace Rallato.TimeClock
             {
                 try
                 {
-                    // eModified and the mixed types use the "modified" icon; eHardware never shows
+                    // UserModified uses the "modified" icon; SystemAdded never shows
                     // a note icon. Any other type picks its icon by whether the note text is
                     // empty.
                     switch (_dataSource.NoteType)
                     {
-                        case ETimeClockNoteType.eUserMod:
-                        case ETimeClockNoteType.eModified:
-                        case ETimeClockNoteType.eMixedWithMods:
+                        case ETimeClockNoteType.UserModified:
                         {
                             pictureBox1.Image = _UserModNote;
                         } break;
-                        case ETimeClockNoteType.eUser:
+                        case ETimeClockNoteType.UserAdded:
                         {
                             pictureBox1.Image = _UserNote;
                         } break;
-                        case ETimeClockNoteType.eHardware:
+                        case ETimeClockNoteType.SystemAdded:
                         {
                             pictureBox1.Image = _NoNote;
                         } break;
@@ -184,18 +182,18 @@ namespace Rallato.TimeClock
         {
             switch (eType)
             {
-                case Rallato.Common.TimeClock.ETCPunchType.Auto:
+                case Rallato.Common.TimeClock.ETCPunchType.AutoPunch:
                 {
                     return _AUTOPUNCHBRUSH;
                 }
                 // Any punch type not listed, including Manual, is drawn black like None.
                 default:
-                case Rallato.Common.TimeClock.ETCPunchType.None:
+                case Rallato.Common.TimeClock.ETCPunchType.NotPunched:
                 {
                     return _MANUALPUNCHBRUSH;
                 }
-                case Rallato.Common.TimeClock.ETCPunchType.ModifyA:
-                case Rallato.Common.TimeClock.ETCPunchType.ModifyB:
+                case Rallato.Common.TimeClock.ETCPunchType.ModifiedPunch:
+                case Rallato.Common.TimeClock.ETCPunchType.DeletedPunch:
                 {
                     return _MODIFIEDBRUSH;
                 }
@@ -390,7 +388,7 @@ namespace Rallato.TimeClock
             {
                 // Text that does not parse: on an existing punch, blank text deletes the punch and
                 // any other text reverts to the old time. On an empty slot, the box is cleared.
-                if(_editPunch.PType != Rallato.Common.TimeClock.ETCPunchType.None)
+                if(_editPunch.PType != Rallato.Common.TimeClock.ETCPunchType.NotPunched)
                 {
                     if(string.IsNullOrWhiteSpace(timeEditBox1.Text))
                     {
@@ -418,7 +416,7 @@ namespace Rallato.TimeClock
         {
             // When editing an existing punch, keeping its own time must not count as a duplicate.
             // Only a changed time is checked against the other punches.
-            if(_editPunch.PType == Rallato.Common.TimeClock.ETCPunchType.None)
+            if(_editPunch.PType == Rallato.Common.TimeClock.ETCPunchType.NotPunched)
             {
                 return _dataSource.Punches.TimeInUse(time);
             }
@@ -432,7 +430,7 @@ namespace Rallato.TimeClock
         private void ApplyPunchChanges(TimeSpan time)
         {
             _editPunch.PTime = time;
-            if(_editPunch.PType == Rallato.Common.TimeClock.ETCPunchType.None)
+            if(_editPunch.PType == Rallato.Common.TimeClock.ETCPunchType.NotPunched)
             {
                 // add
                 AddPunch();
@@ -459,10 +457,10 @@ namespace Rallato.TimeClock
             TimeSpan tOrigTime = _dataSource.Punches[_editingIndex].PTime;
             // Modified punches are retyped ModifyA, which GetTimeBrush draws in red. The original
             // time is captured first so the note can record the old and new values.
-            _dataSource.Punches[_editingIndex].PType = Rallato.Common.TimeClock.ETCPunchType.ModifyA;
+            _dataSource.Punches[_editingIndex].PType = Rallato.Common.TimeClock.ETCPunchType.ModifiedPunch;
             _dataSource.Punches[_editingIndex].PTime = _editPunch.PTime;
             ((Rallato.Persist.PersistData)_dataSource).Dirty = true;
-            UpdateNote(_dataSource.Punches[_editingIndex],ETimeClockNoteType.eModified,tOrigTime);
+            UpdateNote(_dataSource.Punches[_editingIndex],ETimeClockNoteType.UserModified,tOrigTime);
             // Re-sorting after the change, then calling Populate, moves the punch to its slot in
             // time order and refreshes the total and the note icon.
             _dataSource.Punches.Sort();
@@ -471,7 +469,7 @@ namespace Rallato.TimeClock
 
         private void AddPunch()
         {
-            _editPunch.PType = Rallato.Common.TimeClock.ETCPunchType.Manual;
+            _editPunch.PType = Rallato.Common.TimeClock.ETCPunchType.ManualPunch;
             // TryAdd can fail. The count is compared with 16, the number of drawable slots, to
             // tell the limit-reached case apart from any other failure.
             if(_dataSource.Punches.TryAdd(_editPunch))
@@ -479,13 +477,13 @@ namespace Rallato.TimeClock
                 ETimeClockNoteType eNoteType = _dataSource.NoteType;
                 // An add moves the day's note type from eHardware to eMixedWithMods, and from
                 // eMixedWithMods to eModified. Other types are passed through unchanged.
-                if(eNoteType == ETimeClockNoteType.eHardware)
+                if(eNoteType == ETimeClockNoteType.SystemAdded)
                 {
-                    eNoteType = ETimeClockNoteType.eMixedWithMods;
+                    eNoteType = ETimeClockNoteType.UserModified;
                 }
-                else if(eNoteType == ETimeClockNoteType.eMixedWithMods)
+                else if(eNoteType == ETimeClockNoteType.UserModified)
                 {
-                    eNoteType = ETimeClockNoteType.eModified;
+                    eNoteType = ETimeClockNoteType.UserModified;
                 }
 
                 UpdateNote(_editPunch,eNoteType);
@@ -515,11 +513,11 @@ namespace Rallato.TimeClock
 
             // Deletion does not remove the entry. It retypes it ModifyB, which is drawn red, so
             // the change stays in the record and is written to the note.
-            _dataSource.Punches[index].PType = Rallato.Common.TimeClock.ETCPunchType.ModifyB; // marked as deleted
+            _dataSource.Punches[index].PType = Rallato.Common.TimeClock.ETCPunchType.DeletedPunch; // marked as deleted
             ETimeClockNoteType eNoteType = _dataSource.NoteType;
-            if(eNoteType == ETimeClockNoteType.eHardware)
+            if(eNoteType == ETimeClockNoteType.SystemAdded)
             {
-                eNoteType = ETimeClockNoteType.eUserMod;
+                eNoteType = ETimeClockNoteType.UserModified;
             }
 
             UpdateNote(_dataSource.Punches[index],eNoteType);

@@ -100,7 +100,7 @@ namespace Pelnero.BillingStatements
                 case EPaymentAgreementInterval.Monthly:
                     return PaymentAgreementMissedOver2MonthlyPayments(foundPaymentAgreement);
 
-                case EPaymentAgreementInterval.Semimonthly:
+                case EPaymentAgreementInterval.SemiMonthly:
                     return PaymentAgreementMissedOver2SemiMonthlyPayments(foundPaymentAgreement);
 
                 case EPaymentAgreementInterval.BiWeekly:

@@ -82,7 +82,7 @@ namespace RptExamComparison
         public EReportStatus GatherReportData(object data)
         {
             // Gathering always moves on to the build step. Nothing is read here beyond the cast.
-            EReportStatus returnStatus = EReportStatus.RPT_STATUS_BUILD_DATA;
+            EReportStatus returnStatus = EReportStatus.DataGathered;
 
             // Prepares tmp folder used to store image files from the report
             Utilities.PrepareTempFolder();
@@ -102,7 +102,7 @@ namespace RptExamComparison
         {
             // If building the formatter or the XML throws, NO_STATUS is returned and the pipeline
             // does not reach destination setup.
-            EReportStatus returnStatus = EReportStatus.RPT_STATUS_NO_STATUS;
+            EReportStatus returnStatus = EReportStatus.Default;
 
             try
             {
@@ -111,7 +111,7 @@ namespace RptExamComparison
                 // document therefore still reaches SETUP_DESTINATION.
                 m_dataFormatter.CreateXMLDocument();
 
-                returnStatus = EReportStatus.RPT_STATUS_SETUP_DESTINATION;
+                returnStatus = EReportStatus.DataFormated;
             }
             catch (Exception ex)
             {
@@ -128,7 +128,7 @@ namespace RptExamComparison
 
         public EReportStatus SetupDataDestinationObject(object data)
         {
-            EReportStatus returnStatus = EReportStatus.RPT_STATUS_SEND_TO_DESTINATION;
+            EReportStatus returnStatus = EReportStatus.DestinationObjectCreated;
 
             ExamComparisonFormatter dataFormatter = (ExamComparisonFormatter)data;
 
@@ -144,7 +144,7 @@ namespace RptExamComparison
 
         public EReportStatus SendReportToDestination(object data, object destinationObject)
         {
-            EReportStatus returnReportStatus = EReportStatus.RPT_STATUS_NO_STATUS;
+            EReportStatus returnReportStatus = EReportStatus.Default;
 
             try
             {
@@ -202,11 +202,11 @@ namespace RptExamComparison
                 {
                     // The preview path ends in the status named ..._ERROR and the direct print
                     // path in ..._OK. Anything keyed on these statuses sees previews that way.
-                    returnReportStatus = EReportStatus.RPT_STATUS_FINISHED_TO_DESTINATION_ERROR;
+                    returnReportStatus = EReportStatus.Error;
                 }
                 else
                 {
-                    returnReportStatus = EReportStatus.RPT_STATUS_FINISHED_TO_DESTINATION_OK;
+                    returnReportStatus = EReportStatus.ReportPrinted;
                 }
             }
             catch (Exception e)

@@ -48,17 +48,17 @@ namespace Rallato.SettingsEngine.Themes
 
             mcf.Populate();
 
-            if (manager.ThemeFlavor == EThemeManagerFlavor.ButtonSet)
+            if (manager.ThemeFlavor == EThemeManagerFlavor.ToolbarTheme)
             {
                 mcf.Text = "Manage Saved Button Sets";
                 mcf.label1.Text = "Button Set &List:";
             }
-            else if (manager.ThemeFlavor == EThemeManagerFlavor.Template)
+            else if (manager.ThemeFlavor == EThemeManagerFlavor.ModuleInstanceColorScheme)
             {
                 mcf.Text = "Manage Saved Templates";
                 mcf.label1.Text = "Templates &List:";
             }
-            else if (manager.ThemeFlavor == EThemeManagerFlavor.Option)
+            else if (manager.ThemeFlavor == EThemeManagerFlavor.ModuleColorScheme)
             {
                 // The Option flavor shares this dialog with the outline setup screen, which is
                 // recognised only by the parent's caption text, so renaming that caption changes
@@ -237,11 +237,11 @@ namespace Rallato.SettingsEngine.Themes
             if (themesListBox.SelectedItem != null)
             {
                 string name = "Theme";
-                if (_manager.ThemeFlavor == EThemeManagerFlavor.ButtonSet)
+                if (_manager.ThemeFlavor == EThemeManagerFlavor.ToolbarTheme)
                     name = "Button Set";
-                else if (_manager.ThemeFlavor == EThemeManagerFlavor.Template)
+                else if (_manager.ThemeFlavor == EThemeManagerFlavor.ModuleInstanceColorScheme)
                     name = "Template";
-                else if (_manager.ThemeFlavor == EThemeManagerFlavor.Option)
+                else if (_manager.ThemeFlavor == EThemeManagerFlavor.ModuleColorScheme)
                     name = "Option";
 
 

@@ -40,19 +40,19 @@ namespace Rallato.SettingsEngine.Themes
             stf.Populate();
             stf.ThemeNameEdit.Text = manager.TemporaryTheme.ThemeName;
 
-            if (manager.ThemeFlavor == EThemeManagerFlavor.ButtonSet)
+            if (manager.ThemeFlavor == EThemeManagerFlavor.ToolbarTheme)
             {
                 stf.Text = "Save Button Set";
                 stf.ThemeListLbl.Text = "Button Set &List:";
                 stf.ThemeNameLbl.Text = "&New Button Set Name:";
             }
-            else if (manager.ThemeFlavor == EThemeManagerFlavor.Template)
+            else if (manager.ThemeFlavor == EThemeManagerFlavor.ModuleInstanceColorScheme)
             {
                 stf.Text = "Save Template";
                 stf.ThemeListLbl.Text = "Templates &List:";
                 stf.ThemeNameLbl.Text = "&New Template Name:";
             }
-            else if (manager.ThemeFlavor == EThemeManagerFlavor.Option)
+            else if (manager.ThemeFlavor == EThemeManagerFlavor.ModuleColorScheme)
             {
                 // The outline setup screen is recognised only by its caption text, as in
                 // ManageThemesForm.

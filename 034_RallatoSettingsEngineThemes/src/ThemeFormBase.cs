@@ -56,7 +56,7 @@ namespace Rallato.SettingsEngine.Themes
 		public ThemeFormBase() 
 		{
 			InitializeComponent();			// Required for Windows Form Designer support 
-			DoConstructorStuff( "InvalidThemeKey", null, EThemeManagerFlavor.DisplayTheme )  ;			
+			DoConstructorStuff( "InvalidThemeKey", null, EThemeManagerFlavor.GlobalThemeManager )  ;			
 
 		}
 
@@ -741,7 +741,7 @@ namespace Rallato.SettingsEngine.Themes
 				{
 					retVal = "Blue Haven [Default] " ;
 				}
-				else if ( _themeManager.ThemeFlavor == EThemeManagerFlavor.ToolBar )
+				else if ( _themeManager.ThemeFlavor == EThemeManagerFlavor.ToolbarTheme )
 				{
 					retVal = "Blue Haven - Contrast [Default] " ;
 				}

@@ -5,8 +5,5 @@ namespace Rallato.AdminCore.Interface {
   public enum PelneroFolderType {
     DatabasePath = 0,
     CommonPath = 1,
-    // The names the Server Administration Utility (086) reads them under.
-    Data = DatabasePath,
-    Common = CommonPath
   }
 }

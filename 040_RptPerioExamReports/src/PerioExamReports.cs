@@ -100,7 +100,7 @@ namespace RptPerioExamReports
 		*/
 		public EReportStatus GatherReportData( Object data )
 		{
-			EReportStatus currentStatus = EReportStatus.GatheringSuccessful;
+			EReportStatus currentStatus = EReportStatus.DataGathered;
 			// 1. Prepare temp folder.
 			Utilities.PrepareTempFolder();
 
@@ -127,11 +127,11 @@ namespace RptPerioExamReports
 		{
 			// Starts as failed so any exception in building the formatter or its document leaves
 			// FormattingFailed.
-			EReportStatus currentStatus = EReportStatus.FormattingFailed;
+			EReportStatus currentStatus = EReportStatus.Error;
 			try {
 				m_dataFormatter = new PerioExamFormatter( (IPerioExams)data );
 				m_dataFormatter.CreateXMLDocument();
-				currentStatus = EReportStatus.FormattingSuccessful;
+				currentStatus = EReportStatus.DataFormated;
 			} 
 			catch ( Exception x ) {
 				Console.WriteLine( x.Message );
@@ -152,7 +152,7 @@ namespace RptPerioExamReports
 		*/
 		public EReportStatus SetupDataDestinationObject( Object data )
 		{
-			return EReportStatus.DesinationObjectReadyFormReport;
+			return EReportStatus.DestinationObjectCreated;
 		} 
 
 		/*
@@ -173,7 +173,7 @@ namespace RptPerioExamReports
 		public EReportStatus SendReportToDestination( Object data, Object destinationObject )
 		{
 			// Any cast or viewer exception falls through with this failed status.
-			EReportStatus currentStatus = EReportStatus.SendingDataFailed;
+			EReportStatus currentStatus = EReportStatus.Error;
 
 			try {
 				PerioExamFormatter reportData = (PerioExamFormatter)data;
@@ -211,9 +211,9 @@ namespace RptPerioExamReports
 				htmlReportsView.Dispose();
 
 				if ( ((IAllPerioExamReports)repDestinationObject).PreviewReport )
-					currentStatus = EReportStatus.SendingDataSuccessfullPreview;
+					currentStatus = EReportStatus.ReportPreviewed;
 				else
-					currentStatus = EReportStatus.SendingDataSuccessful;
+					currentStatus = EReportStatus.ReportPrinted;
 			}
 			catch ( Exception x ) {
 				Console.WriteLine( x.Message );

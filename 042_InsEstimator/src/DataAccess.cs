@@ -244,15 +244,15 @@ namespace InsEstimator
             if (!useAllClaims)
             {
                 resultSentClaims = GuesClaimRecord.SelectByOrphanedClaimsGuar(_connection, 0, GuarId, patientRecords[0].PrInsuredId,
-                                                EClaimInsType.Primary, queryDate, claimRecords);
+                                                EClaimInsType.PrimaryDentalClaim, queryDate, claimRecords);
 
 
                 resultSentSecClaims = GuesClaimRecord.SelectByOrphanedClaimsGuar(_connection, 0, GuarId, patientRecords[0].ScInsuredId,
-                                                                 EClaimInsType.Primary, queryDate, claimRecords);
+                                                                 EClaimInsType.PrimaryDentalClaim, queryDate, claimRecords);
 
 
                 sentClaims = GuesClaimRecord.SelectByOrphanedClaimsGuar(_connection, 0, GuarId, patientRecords[0].ScInsuredId,
-                                                                EClaimInsType.Secondary, queryDate, claimRecords);
+                                                                EClaimInsType.SecondaryDentalClaim, queryDate, claimRecords);
 
             }
 
@@ -261,7 +261,7 @@ namespace InsEstimator
                 EClaimInsType insType = new EClaimInsType();
 
                 //First Do primary
-                insType = EClaimInsType.Primary;
+                insType = EClaimInsType.PrimaryDentalClaim;
                 EntityCollection<GuesClaimRecord> claims;
                 // Only patients whose primary insured matches the first patient's can reuse
                 // resultSentClaims. Everyone else searches claimRecords.
@@ -284,7 +284,7 @@ namespace InsEstimator
 
                 //Do Secondary
 
-                insType = EClaimInsType.Secondary;
+                insType = EClaimInsType.SecondaryDentalClaim;
                 // When both secondary prefetches returned claims, sentClaims is filtered. This
                 // takes priority over the shared-insured check below.
                 if (sentClaims != null && sentClaims.Count > 0 && resultSentSecClaims != null && resultSentSecClaims.Count > 0)
@@ -498,7 +498,7 @@ namespace InsEstimator
 
             foreach (GuesClaimRecord todaysclaimrecord in todaysClaimCollectionFilter)
             {
-                if (todaysclaimrecord.InsType == EClaimInsType.Primary)
+                if (todaysclaimrecord.InsType == EClaimInsType.PrimaryDentalClaim)
                 {
                     // Iterates backwards so that RemoveAt does not shift the indexes still to be
                     // visited.
@@ -756,11 +756,11 @@ namespace InsEstimator
                 {
                     claimRecords.Add(claim);
                 }
-                else if (claim.InsType == EClaimInsType.Primary && claim.InsuredId != primInsuredId)
+                else if (claim.InsType == EClaimInsType.PrimaryDentalClaim && claim.InsuredId != primInsuredId)
                 {
                     claimRecords.Add(claim);
                 }
-                else if (claim.InsType == EClaimInsType.Secondary && claim.InsuredId != secInsuredId)
+                else if (claim.InsType == EClaimInsType.SecondaryDentalClaim && claim.InsuredId != secInsuredId)
                 {
                     claimRecords.Add(claim);
                 }

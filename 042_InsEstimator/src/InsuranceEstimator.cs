@@ -1529,8 +1529,8 @@ namespace InsEstimator
                 {
                     // && binds tighter than ||, so the two medical and dental pairs are tested as
                     // separate alternatives.
-                    if (claimRec.PrOtherInsId != 0 && claimRec.InsType == EClaimInsType.Medical && claimRec.InsCreatedFirst == EClaimInsCreatedFirst.Dental ||
-                        claimRec.InsType == EClaimInsType.Primary && claimRec.InsCreatedFirst == EClaimInsCreatedFirst.Medical)
+                    if (claimRec.PrOtherInsId != 0 && claimRec.InsType == EClaimInsType.PrimaryMedicalClaim && claimRec.InsCreatedFirst == EClaimInsCreatedFirst.Dental ||
+                        claimRec.InsType == EClaimInsType.PrimaryDentalClaim && claimRec.InsCreatedFirst == EClaimInsCreatedFirst.Medical)
                     {
                         idList.Add(claimRec.PrOtherInsId);
                     }
@@ -1573,7 +1573,7 @@ namespace InsEstimator
 
             foreach (GuesClaimRecord claimRec in this._guarClaimCollection)
             {
-                if (claimRec.InsType == EClaimInsType.Primary || claimRec.InsType == EClaimInsType.Secondary)
+                if (claimRec.InsType == EClaimInsType.PrimaryDentalClaim || claimRec.InsType == EClaimInsType.SecondaryDentalClaim)
                 {
                     foreach (GuesProcedureRecord unpaidProcRec in unpaidProcedures)
                     {
@@ -1762,11 +1762,11 @@ namespace InsEstimator
                     {
                         foreach (GuesClaimRecord unpaidOrphClaim in unpaidOrphClaimCollection)
                         {
-                            if (unpaidOrphClaim.InsType == EClaimInsType.Primary)
+                            if (unpaidOrphClaim.InsType == EClaimInsType.PrimaryDentalClaim)
                             {
                                 orphPrim = true;
                             }
-                            else if (unpaidOrphClaim.InsType == EClaimInsType.Secondary)
+                            else if (unpaidOrphClaim.InsType == EClaimInsType.SecondaryDentalClaim)
                             {
                                 orphSec = true;
                             }
@@ -1775,11 +1775,11 @@ namespace InsEstimator
                             {
                                 if (procRecord.ClaimId == unpaidOrphClaim.ClaimId)
                                 {
-                                    if (unpaidOrphClaim.InsType == EClaimInsType.Primary)
+                                    if (unpaidOrphClaim.InsType == EClaimInsType.PrimaryDentalClaim)
                                     {
                                         procRecord._primaryInsId = unpaidOrphClaim.InsId;
                                     }
-                                    if (unpaidOrphClaim.InsType == EClaimInsType.Secondary)
+                                    if (unpaidOrphClaim.InsType == EClaimInsType.SecondaryDentalClaim)
                                     {
                                         procRecord._secondaryInsId = unpaidOrphClaim.InsId;
                                     }
@@ -3847,7 +3847,7 @@ namespace InsEstimator
             // Sums paid claims of the position dated from 1 January of the current year. Claims
             // come from the two-year claim window.
             DateTime firstOfThisYear = new DateTime(this._dataAccess.GetCurrentDate().Year, 1, 1);
-            EClaimInsType insuranceType = usePrimary ? Rallato.Common.Claims.EClaimInsType.Primary : Rallato.Common.Claims.EClaimInsType.Secondary;
+            EClaimInsType insuranceType = usePrimary ? Rallato.Common.Claims.EClaimInsType.PrimaryDentalClaim : Rallato.Common.Claims.EClaimInsType.SecondaryDentalClaim;
             // we need all guarantors, regardless of whether we have procedures for the guarantors or not
             List<GuesClaimRecord> claims = this._guarClaimCollection.Where(c => c.status == Rallato.Common.Claims.EClaimStatus.Paid).ToList();
             claims.RemoveAll(c => c.DateOfClaim < firstOfThisYear || !(c.InsType == insuranceType));

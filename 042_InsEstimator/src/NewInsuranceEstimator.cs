@@ -133,8 +133,8 @@ namespace InsEstimator
             // Load Claims List
             var dentalOnlyClaimTypes = new List<EClaimInsType>
             {
-                EClaimInsType.Primary,
-                EClaimInsType.Secondary,
+                EClaimInsType.PrimaryDentalClaim,
+                EClaimInsType.SecondaryDentalClaim,
             };
             guarClaims = dataAccess.GetClaimsByGuarIdAndGreaterThanDate(today.AddYears(-2), GuarId);
             // && binds tighter than ||, so a claim qualifies either when it is an unreceived
@@ -146,7 +146,7 @@ namespace InsEstimator
                     c.status != EClaimStatus.Received
                     && dentalOnlyClaimTypes.Contains(c.InsType)
 
-                    || c.InsType == EClaimInsType.Primary
+                    || c.InsType == EClaimInsType.PrimaryDentalClaim
                     && c.PrimClaimId == 0
                     && c.SecInsuredId != 0).ToList();
 
@@ -221,7 +221,7 @@ namespace InsEstimator
                         InsuredRecord insured = insuredRecs.FirstOrDefault(rec => rec.InsuredId == (pos == EInsurancePosition.Primary ? patRec.PrInsuredId : patRec.ScInsuredId));
                         InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == (insured?.CarrierId ?? 0));
 
-                        EInsYearFlag[] yearflags = new[] { EInsYearFlag.Current, EInsYearFlag.Last };
+                        EInsYearFlag[] yearflags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last };
                         foreach (EInsYearFlag yearFlag in yearflags)
                         {
                             deductibleTypes.ForEach(type =>
@@ -250,7 +250,7 @@ namespace InsEstimator
                     if (insuredId != 0 && insured != null)
                     {
                         InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == insured.CarrierId);
-                        foreach (EInsYearFlag yearFlag in new[] { EInsYearFlag.Current, EInsYearFlag.Last })
+                        foreach (EInsYearFlag yearFlag in new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last })
                         {
                             max.Add(new InsuranceMaximum(carrier, insured, patRec, pos, EInsOutOfNetworkFlag.Individual, yearFlag));
                         }
@@ -441,7 +441,7 @@ namespace InsEstimator
             claimGenerated = false;
 
             GuesClaimRecord claim = procEst.ClaimId == 0 ? null : guarClaims.FirstOrDefault(claim =>
-                         claim.InsType == (pos == EInsurancePosition.Primary ? EClaimInsType.Primary : EClaimInsType.Secondary) &&
+                         claim.InsType == (pos == EInsurancePosition.Primary ? EClaimInsType.PrimaryDentalClaim : EClaimInsType.SecondaryDentalClaim) &&
                          GetProcedureLinkedClaimid(claim) == procEst.ClaimId);
 
             // backfill all the procedure data.
@@ -455,7 +455,7 @@ namespace InsEstimator
             // primary and secondary fields.
             if (claim == null && pos == EInsurancePosition.Secondary && procEst.ClaimId != 0)
             {
-                GuesClaimRecord primClaim = guarClaims.FirstOrDefault(claim => claim.InsType == EClaimInsType.Primary &&
+                GuesClaimRecord primClaim = guarClaims.FirstOrDefault(claim => claim.InsType == EClaimInsType.PrimaryDentalClaim &&
                                                              GetProcedureLinkedClaimid(claim) == procEst.ClaimId);
 
                 if (primClaim != null && primClaim.SecInsuredId != 0 && primClaim.PrimClaimId == 0)
@@ -468,7 +468,7 @@ namespace InsEstimator
                         InsCreatedFirst = primClaim.InsCreatedFirst,
                         Insflags = primClaim.Insflags,
                         InsId = primClaim.SecInsId,
-                        InsType = EClaimInsType.Secondary,
+                        InsType = EClaimInsType.SecondaryDentalClaim,
                         InsuredId = primClaim.SecInsuredId,
                         PatId = primClaim.PatId,
                         PrimClaimId = primClaim.ClaimId,
@@ -716,14 +716,14 @@ namespace InsEstimator
             }
             switch (c.InsType)
             {
-                case EClaimInsType.Primary:
+                case EClaimInsType.PrimaryDentalClaim:
                     // This returns the id that procedures carry for the claim, which depends on
                     // the claim's type and on which insurance was created first. Claims of other
                     // types map to 0, and 0 means no link.
                     return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrOtherInsId : c.ClaimId;
-                case EClaimInsType.Secondary:
+                case EClaimInsType.SecondaryDentalClaim:
                     return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrOtherInsId : c.PrimClaimId;
-                case EClaimInsType.Medical:
+                case EClaimInsType.PrimaryMedicalClaim:
                     return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.ClaimId : c.PrOtherInsId;
                 case EClaimInsType.Predeterm:
                     return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrimClaimId : c.PrOtherInsId;
@@ -759,7 +759,7 @@ namespace InsEstimator
 
         private EInsYearFlag GetYearFlagFromProcEst(ProcedureEstData procEst, DateTime renewalDate)
         {
-            return procEst._GuesProcedureRec.Date >= renewalDate ? EInsYearFlag.Current : EInsYearFlag.Last;
+            return procEst._GuesProcedureRec.Date >= renewalDate ? EInsYearFlag.CurrentYear : EInsYearFlag.Last;
         }
 
         private int GetDedMaxDefIdByType(EDeductibleType type)
@@ -1027,7 +1027,7 @@ namespace InsEstimator
             {
                 return 0;
             }
-            IInsuranceDedMax max = maximums?.FirstOrDefault(max => max.Dedmaxdefid == 0 && max.Patid == patId && max.InsuredId == ins.InsuredId && max.YearFlag == EInsYearFlag.Current);
+            IInsuranceDedMax max = maximums?.FirstOrDefault(max => max.Dedmaxdefid == 0 && max.Patid == patId && max.InsuredId == ins.InsuredId && max.YearFlag == EInsYearFlag.CurrentYear);
             return Math.Max(0, (max?.Familyannualamount ?? 0) - (max?.EstFamilyAnnualmet ?? 0));
         }
 
@@ -1049,7 +1049,7 @@ namespace InsEstimator
             int searchClaimId = GetProcedureLinkedClaimid(searchClaim);
 
             // Preauthorizations link procedures through PreauthId rather than ClaimId.
-            IEnumerable<ProcedureEstData> procEsts = searchClaim.ClaimType == Rallato.Common.Claims.EClaimType.Preauth ? procedureEstimates?.Where(proc => proc.PreauthId == searchClaimId)
+            IEnumerable<ProcedureEstData> procEsts = searchClaim.ClaimType == Rallato.Common.Claims.EClaimType.Preauthorize ? procedureEstimates?.Where(proc => proc.PreauthId == searchClaimId)
                                                                                                                     : procedureEstimates?.Where(proc => proc.ClaimId == searchClaimId);
             EInsurancePosition pos = primary ? EInsurancePosition.Primary : EInsurancePosition.Secondary;
             decimal totalAllowedAmounts = procEsts?.Sum(p => p.Amount) ?? 0;
@@ -1059,7 +1059,7 @@ namespace InsEstimator
             claims = guarClaims?.Where(c => GetProcedureLinkedClaimid(c) == searchClaimId);
 
             decimal totalAlreadyPaid = claims?.Sum(c => c.TotalReceived) ?? 0;
-            GuesClaimRecord partialPayClaim = claims?.Where(c => pos == EInsurancePosition.Primary ? c.InsType == EClaimInsType.Primary : c.InsType == EClaimInsType.Secondary).FirstOrDefault();
+            GuesClaimRecord partialPayClaim = claims?.Where(c => pos == EInsurancePosition.Primary ? c.InsType == EClaimInsType.PrimaryDentalClaim : c.InsType == EClaimInsType.SecondaryDentalClaim).FirstOrDefault();
             decimal otherPayment = 0;
             // A partially paid claim at this position is taken off the estimate instead of the
             // allowed total, so its payment is not counted twice.
@@ -1122,7 +1122,7 @@ namespace InsEstimator
         public decimal GetSinglePendingInsEstYTD(EInsurancePosition position, bool familyFlag)
         {
             AwaitMainTask();
-            IEnumerable<ProcedureEstData> procsThisYear = GetPatientProcedures(false, 0, false, familyFlag ? 0 : PatId)?.Where(p => !p.IsA_Tx_procedure && !p.GetClaimPaid(position) && p.GetYearFlag(position) == EInsYearFlag.Current);
+            IEnumerable<ProcedureEstData> procsThisYear = GetPatientProcedures(false, 0, false, familyFlag ? 0 : PatId)?.Where(p => !p.IsA_Tx_procedure && !p.GetClaimPaid(position) && p.GetYearFlag(position) == EInsYearFlag.CurrentYear);
             // Claims are de-duplicated so a claim shared by several procedures has its payment
             // subtracted once.
             IEnumerable<GuesClaimRecord> claims = procsThisYear?.Select(p => GetClaimForProcedureAtPosition(p, position, out bool claimGenerated)).Distinct();
@@ -1151,12 +1151,12 @@ namespace InsEstimator
                 if (claimIds != null && claimIds.Contains(proc.ClaimId))
                 {
                     GuesClaimRecord claim = guarClaims.FirstOrDefault(c => c.ClaimId == proc.ClaimId);
-                    if (claim != null && claim.InsType == EClaimInsType.Primary && !claimsFoundPrim.Contains(claim.ClaimId) && proc.GetClaimPaid(EInsurancePosition.Primary))
+                    if (claim != null && claim.InsType == EClaimInsType.PrimaryDentalClaim && !claimsFoundPrim.Contains(claim.ClaimId) && proc.GetClaimPaid(EInsurancePosition.Primary))
                     {
                         claimsFoundPrim.Add(claim.ClaimId);
                         primTotalReceived += claim.TotalReceived;
                     }
-                    else if (claim != null && claimsFoundPrim != null && !claimsFoundPrim.Contains(claim.ClaimId) && claim.InsType == EClaimInsType.Primary && claim.IsPartiallyPaid)
+                    else if (claim != null && claimsFoundPrim != null && !claimsFoundPrim.Contains(claim.ClaimId) && claim.InsType == EClaimInsType.PrimaryDentalClaim && claim.IsPartiallyPaid)
                     {
                         claimsFoundPrim.Add(claim.ClaimId);
                         primTotalReceived += claim.TotalReceived;
@@ -1201,7 +1201,7 @@ namespace InsEstimator
             procEsts = useCaseId ? GetProceduresForCase(procEsts) : procEsts;
             procEsts = useVisitNumber ? GetProceduresForVisit(visitNumber, procEsts) : procEsts;
             // Only procedures in the current benefit year at some position are summed.
-            procEsts = procEsts?.Where(p => InsPositionExtensions.ValidInsPositions().Any(pos => p.GetYearFlag(pos) == EInsYearFlag.Current));
+            procEsts = procEsts?.Where(p => InsPositionExtensions.ValidInsPositions().Any(pos => p.GetYearFlag(pos) == EInsYearFlag.CurrentYear));
 
             return procEsts?.Sum(p => UseDentalPlanMaximums ? p.PatPortion : p.PatPortionWout) ?? 0;
         }
@@ -1210,7 +1210,7 @@ namespace InsEstimator
         {
             AwaitMainTask();
             return GetPatientProcedures(useVisitNumber, visitNumber, useCaseId, PatId)?.Where(p => {
-                return InsPositionExtensions.ValidInsPositions().Any(pos => p.GetYearFlag(pos) == EInsYearFlag.Current);
+                return InsPositionExtensions.ValidInsPositions().Any(pos => p.GetYearFlag(pos) == EInsYearFlag.CurrentYear);
             })?.Sum(proc => UseDentalPlanMaximums ? proc.PatPortion : proc.PatPortionWout) ?? 0;
         }
 
@@ -1346,7 +1346,7 @@ namespace InsEstimator
                 return 0;
             }
 
-            IInsuranceDedMax max = maximums?.FirstOrDefault(max => max.Dedmaxdefid == 0 && max.Patid == PatId && max.InsuredId == ins.InsuredId && max.YearFlag == EInsYearFlag.Current);
+            IInsuranceDedMax max = maximums?.FirstOrDefault(max => max.Dedmaxdefid == 0 && max.Patid == PatId && max.InsuredId == ins.InsuredId && max.YearFlag == EInsYearFlag.CurrentYear);
             return max?.GetBenefitOwed(true) ?? 0;
         }
         #endregion
@@ -1364,7 +1364,7 @@ namespace InsEstimator
         {
             // This uses the calendar year, not the carrier's renewal year.
             var firstOfThisYear = new DateTime(dataAccess.GetCurrentDate().Year, 1, 1);
-            var insuranceType = usePrimary ? EClaimInsType.Primary : EClaimInsType.Secondary;
+            var insuranceType = usePrimary ? EClaimInsType.PrimaryDentalClaim : EClaimInsType.SecondaryDentalClaim;
             var usedClaims = guarClaims.Where(c => c.status == EClaimStatus.Received).ToList();
             usedClaims.RemoveAll(c => c.DateOfClaim < firstOfThisYear || c.InsType != insuranceType);
             if (!useFamily)

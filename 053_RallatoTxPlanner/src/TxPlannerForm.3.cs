@@ -51,7 +51,7 @@ namespace Rallato.TxPlanner {
       // The numbering system is set before InitializeComponent, so controls built there see
       // Universal unless the region is Brazil.
       if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.Brazil) {
-        RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.Universal;
+        RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.US;
       }
 
       //Required for Windows Form Designer support

@@ -761,7 +761,7 @@ namespace Rallato.Questionnaire
                                         MessageBox.Show("You must select an existing patient to move responses.", "Pelnero Dental Systems", MessageBoxButtons.OK);
                                 }
                             }
-                            else if (rs.RespondentType == EQFormRespondentTypes.Provider)
+                            else if (rs.RespondentType == EQFormRespondentTypes.Provider_Staff)
                             {
                                 if (
                                     MessageBox.Show(

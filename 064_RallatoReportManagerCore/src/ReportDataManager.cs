@@ -153,7 +153,7 @@ namespace Rallato.ReportManager.Core
                 // and that Error status is not saved.
                 if (!zeniManager.CreateZeniFile(report.Id, data, type) || !Update(report))
                 {
-                    report.Status = EEnhancedReportStatus.Error;
+                    report.Status = EEnhancedReportStatus.GenerationError;
                 }
                 return report.Status == EEnhancedReportStatus.Generated;
             }

@@ -140,12 +140,12 @@ namespace ClaimsManager.DataAccess
             // Medical and any unlisted type return 0, meaning no linked claim.
             switch (data.InsType)
             {
-                case EClaimInsType.Medical:
+                case EClaimInsType.PrimaryMedicalClaim:
                 default:
                     return 0;
-                case EClaimInsType.Primary:
+                case EClaimInsType.PrimaryDentalClaim:
                     return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.ClaimId : data.PrOtherInsId;
-                case EClaimInsType.Secondary:
+                case EClaimInsType.SecondaryDentalClaim:
                     return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.PrimClaimId : data.PrOtherInsId;
                 case EClaimInsType.Tertiary:
                     return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.PrOtherInsId : data.ClaimId;

@@ -647,7 +647,7 @@ namespace Rallato.Questionnaire
             get
             {
                 EntityCollection<QResponseSetRecord> rSets;
-                if (this.Questionnaire.RespondentType == EQFormRespondentTypes.Provider)
+                if (this.Questionnaire.RespondentType == EQFormRespondentTypes.Provider_Staff)
                 {
                     rSets = QResponseSetRecord.LoadByProvider(null, this.ProviderId);
                 }
@@ -868,8 +868,8 @@ namespace Rallato.Questionnaire
             get { return Questionnaire.RespondentType; }
             set
             {
-                if (EQFormRespondentTypes.Provider == value)
-                    Questionnaire.RespondentType = EQFormRespondentTypes.Provider;
+                if (EQFormRespondentTypes.Provider_Staff == value)
+                    Questionnaire.RespondentType = EQFormRespondentTypes.Provider_Staff;
                 else
                     Questionnaire.RespondentType = EQFormRespondentTypes.Patient;
             }

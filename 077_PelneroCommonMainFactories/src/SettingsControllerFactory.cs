@@ -26,7 +26,7 @@ namespace Pelnero.Common.Main.Factories
         {
             // Only the Worldpay path binds the triPOS service, the host settings DAO and the URL
             // service; the Moneris path binds the Moneris settings DAOs instead.
-            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.WorldPay))
+            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.Worldpay))
             {
                 Kernel.Load(new INinjectModule[] { new TriPosServiceBinding() });
                 Kernel.Load(new INinjectModule[] { new MessagePresenterBindings() });

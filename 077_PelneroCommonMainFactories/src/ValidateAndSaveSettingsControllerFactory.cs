@@ -28,7 +28,7 @@ namespace Pelnero.Common.Main.Factories
         {
             // The Worldpay path also brings in JSON conversion, the pin pad list, the Express API
             // service and the terminal id update use case.
-            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.WorldPay))
+            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.Worldpay))
             {
                 Kernel.Load(new INinjectModule[] { new MessagePresenterBindings() });
                 Kernel.Load(new INinjectModule[] { new UpdateTerminalIdUseCaseBinding() });

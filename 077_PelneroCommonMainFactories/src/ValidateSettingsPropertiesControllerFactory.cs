@@ -26,7 +26,7 @@ namespace Pelnero.Common.Main.Factories
     {
         protected override void Configure()
         {
-            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.WorldPay))
+            if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.Worldpay))
             {
                 Kernel.Load(new INinjectModule[] { new MessagePresenterBindings() });
                 Kernel.Load(new INinjectModule[] { new UpdateTerminalIdUseCaseBinding() });

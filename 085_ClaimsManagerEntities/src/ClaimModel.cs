@@ -269,7 +269,7 @@ namespace ClaimsManager.Entities
             // Statuses below ReceivedByClearinghouse or above MostAdvancedClaimStatus give an
             // empty string.
             if (status <= (EClaimSentStatus)ClaimExt.MostAdvancedClaimStatus &&
-                status >= EClaimSentStatus.ReceivedByClearinghouse)
+                status >= EClaimSentStatus.eSent)
             {
                 result = status.StringValue();
             }

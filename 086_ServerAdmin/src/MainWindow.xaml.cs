@@ -476,12 +476,12 @@ namespace ServerAdmin
 
             switch (args.FsType)
             {
-                case PelneroFolderType.Data:
+                case PelneroFolderType.DatabasePath:
                     this.DataSize.Text = size;
                     isDbSizeDone = args.Finished;
                     break;
 
-                case PelneroFolderType.Common:
+                case PelneroFolderType.CommonPath:
                     this.CommonSize.Text = size;
                     isCommonSizeDone = args.Finished;
                     break;

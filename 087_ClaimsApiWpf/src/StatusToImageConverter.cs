@@ -12,13 +12,13 @@ namespace ClaimsApi.Wpf {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
             if (value is EClaimSentStatus) {
                 switch ((EClaimSentStatus)value) {
-                    case EClaimSentStatus.ReconsiderationSent:
-                    case EClaimSentStatus.Rejected:
-                    case EClaimSentStatus.RejectedPreTransmission:
+                    case EClaimSentStatus.Contested:
+                    case EClaimSentStatus.eDenied:
+                    case EClaimSentStatus.eRejected:
                         return "Resources\\RALLATO ledger claim alert.png";
-                    case EClaimSentStatus.ResentHoldingUnitValidation:
+                    case EClaimSentStatus.eWarning:
                         return "Resources\\RALLATO_ledger_claim_yellow_exclamation_mark.png";
-                    case EClaimSentStatus.RecordedCheck:
+                    case EClaimSentStatus.Paid:
                         return "Resources\\RALLATO ledger claim info.png";
                     // All statuses not listed above, including ones added later, show the check
                     // mark.

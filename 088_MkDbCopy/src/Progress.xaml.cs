@@ -184,7 +184,7 @@ namespace MkDbCopy
 
                 // WARNING_CANT_CHG_FILE_OWNER still counts as a success, so the success time is
                 // recorded for both statuses.
-                if (nStatus == FunctionStatus.OK || nStatus == FunctionStatus.WARNING_CANT_CHG_FILE_OWNER)
+                if (nStatus == FunctionStatus.SUCCESS || nStatus == FunctionStatus.WARN_SET_PERMISSION)
                 {
                     //Mark the success time for showing on EService
                     string infPath = RallatoRegistry.InfFile(RallatoRegistry.GetAppSettingsString("General", "DatabaseName", "PelneroSQL"));
@@ -192,7 +192,7 @@ namespace MkDbCopy
                     WritePrivateProfileString(App.InfSettingSection, App.InfSettingSuccess, DateTime.Now.ToString(App.LastSuccessfulBackupDateFormat), infPath);
                     // The Started key is removed only on a clean OK; after a warning or an error
                     // it stays behind as the job lock.
-                    if (nStatus == FunctionStatus.OK)
+                    if (nStatus == FunctionStatus.SUCCESS)
                     {
                         //Remove the job lock
                         WritePrivateProfileString(App.InfSettingSection, App.InfSettingStart, null, infPath);

@@ -299,7 +299,7 @@ namespace Automator
 
                 foreach (EPelneroModule module in Enum.GetValues(typeof(EPelneroModule)))
                 {
-                    if (module != EPelneroModule.None)
+                    if (module != EPelneroModule.InvalidModule)
                     {
                         _modules.Add(module);
                     }
@@ -2562,7 +2562,7 @@ namespace Automator
                         {
                             throw new NullReferenceException("SubmitCachedProcCodeRequest method was null.");
                         }
-                        submitCachedProcCodeRequestMethod.Invoke(mainForm, new object[] { Rallato.Common.Progress.EChartStatus.Diagnostic });
+                        submitCachedProcCodeRequestMethod.Invoke(mainForm, new object[] { Rallato.Common.Progress.EChartStatus.Completed });
                     }
                     catch (Exception e)
                     {

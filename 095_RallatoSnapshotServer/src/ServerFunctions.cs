@@ -77,7 +77,7 @@ namespace Rallato.Snapshot.Server
             if (string.IsNullOrWhiteSpace(source) || !Directory.Exists(source))
             {
                 OnError("The database folder " + source + " does not exist.");
-                return FunctionStatus.MissingDBFolder;
+                return FunctionStatus.FAIL_FOLDER_NOTEXISTS;
             }
 
             string target = Info.DATAPathBACKUP;
@@ -88,7 +88,7 @@ namespace Rallato.Snapshot.Server
             catch (Exception ex)
             {
                 OnError("The backup folder " + target + " could not be created: " + ex.Message);
-                return FunctionStatus.CreateDatabaseDirFailed;
+                return FunctionStatus.FAIL_FOLDER_CANTCREATE;
             }
 
             FileInfo[] files = new DirectoryInfo(source).GetFiles();
@@ -97,7 +97,7 @@ namespace Rallato.Snapshot.Server
             if (available >= 0 && available < needed)
             {
                 OnError(string.Format("The backup needs {0} bytes; {1} has {2} free.", needed, target, available));
-                return FunctionStatus.DriveSpaceIssue;
+                return FunctionStatus.FAIL_DRIVESPACE;
             }
 
             bool stopped = ACEserverControl.StopServer();
@@ -123,7 +123,7 @@ namespace Rallato.Snapshot.Server
             catch (Exception ex)
             {
                 OnError("The database files could not be copied: " + ex.Message);
-                return FunctionStatus.DatabaseCopyFailed;
+                return FunctionStatus.FAIL_FILE_COPY;
             }
             finally
             {
@@ -134,7 +134,7 @@ namespace Rallato.Snapshot.Server
             }
 
             Info.LogMessage("Backup copy of " + files.Length + " database files made in " + target, true);
-            return stopped ? FunctionStatus.Success : FunctionStatus.TimeoutOccurred;
+            return stopped ? FunctionStatus.SUCCESS : FunctionStatus.TimeoutOccurred;
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Rallato.Snapshot.Server
             if (!Directory.Exists(source))
             {
                 OnError("The backup folder " + source + " does not exist.");
-                return FunctionStatus.MissingDBFolder;
+                return FunctionStatus.FAIL_FOLDER_NOTEXISTS;
             }
             FileInfo[] files = new DirectoryInfo(source).GetFiles()
                 .Where(f => includeFCSFile || !f.Extension.Equals(".FCS", StringComparison.OrdinalIgnoreCase)).ToArray();
@@ -172,7 +172,7 @@ namespace Rallato.Snapshot.Server
             catch (Exception ex)
             {
                 OnError("The backup copy could not be restored: " + ex.Message);
-                return FunctionStatus.DatabaseCopyFailed;
+                return FunctionStatus.FAIL_FILE_COPY;
             }
             finally
             {
@@ -181,7 +181,7 @@ namespace Rallato.Snapshot.Server
                     ACEserverControl.StartServer();
                 }
             }
-            return FunctionStatus.Success;
+            return FunctionStatus.SUCCESS;
         }
 
         /// <summary>
@@ -237,10 +237,10 @@ namespace Rallato.Snapshot.Server
             {
                 OnError("The snapshot " + fileName + " could not be made: " + ex.Message);
                 try { File.Delete(fileName); } catch { }
-                return DialogExitType.Fail;
+                return DialogExitType.FAIL;
             }
             Info.LogMessage("Snapshot " + fileName + " created for " + Info.ClientWkstnName + ", reason " + Info.Reason, true);
-            return DialogExitType.Success;
+            return DialogExitType.SUCCESS;
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace Rallato.Snapshot.Server
             if (!File.Exists(SelectedSnapshot))
             {
                 OnError("The snapshot " + SelectedSnapshot + " does not exist.");
-                return DialogExitType.Fail;
+                return DialogExitType.FAIL;
             }
             bool stopped = false;
             try
@@ -266,7 +266,7 @@ namespace Rallato.Snapshot.Server
                     if (zip.GetEntry(INF_ENTRY) == null)
                     {
                         OnError("The file " + SelectedSnapshot + " is no snapshot.");
-                        return DialogExitType.Fail;
+                        return DialogExitType.FAIL;
                     }
                     var entries = zip.Entries.Where(e => e.FullName.StartsWith(DB_ENTRY) || (!Info.ExcludeDocs && e.FullName.StartsWith(DOC_ENTRY))).ToList();
 
@@ -297,7 +297,7 @@ namespace Rallato.Snapshot.Server
             catch (Exception ex)
             {
                 OnError("The snapshot " + SelectedSnapshot + " could not be restored: " + ex.Message);
-                return DialogExitType.Fail;
+                return DialogExitType.FAIL;
             }
             finally
             {
@@ -307,7 +307,7 @@ namespace Rallato.Snapshot.Server
                 }
             }
             Info.LogMessage("Snapshot " + SelectedSnapshot + " restored for " + Info.ClientWkstnName, true);
-            return DialogExitType.Success;
+            return DialogExitType.SUCCESS;
         }
 
         public DialogExitType DeleteRallatoSnapFile()
@@ -315,11 +315,11 @@ namespace Rallato.Snapshot.Server
             if (!File.Exists(SelectedSnapshot) || ReadInf(SelectedSnapshot) == null)
             {
                 OnError("The snapshot " + SelectedSnapshot + " does not exist.");
-                return DialogExitType.Fail;
+                return DialogExitType.FAIL;
             }
             File.Delete(SelectedSnapshot);
             Info.LogMessage("Snapshot " + SelectedSnapshot + " deleted by " + Info.ClientWkstnName, true);
-            return DialogExitType.Success;
+            return DialogExitType.SUCCESS;
         }
 
         /// <summary>

@@ -71,18 +71,18 @@ namespace Rallato.Snapshot.Server
                 FunctionStatus status = sf.MakeBackupCopy();
                 DialogExitType dxs;
                 // A backup that timed out still goes on to create the snap file.
-                if ((status == FunctionStatus.Success) ||(status == FunctionStatus.TimeoutOccurred))
+                if ((status == FunctionStatus.SUCCESS) ||(status == FunctionStatus.TimeoutOccurred))
 				{
                     currentPart  = 2;
                     dxs = sf.CreateRallatoSnapFile();
 				}	
                 else 
                 {
-                    dxs = DialogExitType.Cancel;
+                    dxs = DialogExitType.ABORT;
                 }
                 sf.PercentUpdate -= new SnapshotPercentUpdateEventHandler(SF_PercentUpdate);
                 sf.FileDone -= new SnapshotFileDoneEventHandler(SF_FileDone);
-                if (dxs == DialogExitType.Success)
+                if (dxs == DialogExitType.SUCCESS)
                 {
                     // Sends a final 100 explicitly, because the stage scaling may never arrive at
                     // exactly 100.
@@ -198,7 +198,7 @@ namespace Rallato.Snapshot.Server
                 sf.PercentUpdate -= new SnapshotPercentUpdateEventHandler(SF_PercentUpdate);
                 sf.FileDone -= new SnapshotFileDoneEventHandler(SF_FileDone);
 
-				if (dxs == DialogExitType.Success)
+				if (dxs == DialogExitType.SUCCESS)
 				{
                     SF_PercentUpdate(this, 100);
                     return true;
@@ -217,7 +217,7 @@ namespace Rallato.Snapshot.Server
 			try
 			{
 				ServerFunctions sf = new ServerFunctions(ClientId);
-				if (sf.DeleteRallatoSnapFile() == DialogExitType.Success)
+				if (sf.DeleteRallatoSnapFile() == DialogExitType.SUCCESS)
 				{
 					return true;
 				}
@@ -273,7 +273,7 @@ namespace Rallato.Snapshot.Server
                 sf.FileDone -= new SnapshotFileDoneEventHandler(SF_FileDone);
                 // A timeout still sends 100% to subscribers but is returned as 1 so the client can
                 // tell it apart from success.
-                if (status == FunctionStatus.Success)
+                if (status == FunctionStatus.SUCCESS)
                 {
                     SF_PercentUpdate(this, 100);
                     return 0;
@@ -335,7 +335,7 @@ namespace Rallato.Snapshot.Server
                 sf.ErrorUpdate -= new SnapshotErrorEventHandler(SF_ErrorUpdate);
                 sf.PercentUpdate -= new SnapshotPercentUpdateEventHandler(SF_PercentUpdate);
                 sf.FileDone -= new SnapshotFileDoneEventHandler(SF_FileDone);
-                if (status == FunctionStatus.Success)
+                if (status == FunctionStatus.SUCCESS)
                 {
                     SF_PercentUpdate(this, 100);
                     return true;

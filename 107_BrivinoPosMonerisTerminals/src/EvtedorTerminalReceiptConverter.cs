@@ -78,28 +78,28 @@ namespace Brivino.Pos.Moneris.Terminals
             // These values are added in order; the cardholder agreement check reads
             // MerchantSignatureNeeded from the receipt being built, so it must stay after the
             // merchant signature entry.
-            creditCardReceipt.AddValue(ReceiptTypes.EmvTransaction, IsEmvTransaction(receipt.PanEntry));
+            creditCardReceipt.AddValue(ReceiptTypes.IsEmv, IsEmvTransaction(receipt.PanEntry));
             creditCardReceipt.AddValue(ReceiptTypes.ResultMessage, GetResultMessage(receipt.CardType, receipt.ResponseCode, receipt.IsoCode));
             creditCardReceipt.AddValue(ReceiptTypes.Aid, receipt.Aid);
-            creditCardReceipt.AddValue(ReceiptTypes.ARQCTVR, ParseTvr(receipt.TvrARQC));
-            creditCardReceipt.AddValue(ReceiptTypes.TSI, receipt.TSI);
-            creditCardReceipt.AddValue(ReceiptTypes.ARQC, receipt.ARQC);
-            creditCardReceipt.AddValue(ReceiptTypes.ACTVR, ParseTvr(receipt.TvrTCACC));
-            creditCardReceipt.AddValue(ReceiptTypes.AC, receipt.TCACC);
+            creditCardReceipt.AddValue(ReceiptTypes.TvrArqc, ParseTvr(receipt.TvrARQC));
+            creditCardReceipt.AddValue(ReceiptTypes.Tsi, receipt.TSI);
+            creditCardReceipt.AddValue(ReceiptTypes.Arqc, receipt.ARQC);
+            creditCardReceipt.AddValue(ReceiptTypes.TvrTcAcc, ParseTvr(receipt.TvrTCACC));
+            creditCardReceipt.AddValue(ReceiptTypes.TcAcc, receipt.TCACC);
             creditCardReceipt.AddValue(ReceiptTypes.AuthCode, GetAuthCode(resultType, receipt.AuthCode));
             creditCardReceipt.AddValue(ReceiptTypes.ReferenceNumber, GetReferenceNumber(receipt.RefNum, receipt.PanEntry));
             // The amount is parsed again here rather than read from the receipt's Amount, so an
             // unparsable amount gives zero in both places and counts as under the signature limit.
-            creditCardReceipt.AddValue(ReceiptTypes.SuppDataPE, GetSuppDataPe(receipt.PanEntry, ParseAmount(receipt.Amount)));
-            creditCardReceipt.AddValue(ReceiptTypes.SuppDataCI, GetSuppDataCi(receipt.CvmIndicator));
-            creditCardReceipt.AddValue(ReceiptTypes.SuppDataRC, GetSuppDataRc(receipt.ResponseCode));
-            creditCardReceipt.AddValue(ReceiptTypes.CustomerSignatureNeeded, IsCustomerSignatureRequired(receipt));
-            creditCardReceipt.AddValue(ReceiptTypes.MerchantSignatureNeeded, IsMerchantSignatureRequired(receipt));
-            creditCardReceipt.AddValue(ReceiptTypes.PreferredByCardAssociation, GetPreferredName(receipt));
+            creditCardReceipt.AddValue(ReceiptTypes.SuppDataPe, GetSuppDataPe(receipt.PanEntry, ParseAmount(receipt.Amount)));
+            creditCardReceipt.AddValue(ReceiptTypes.SuppDataCi, GetSuppDataCi(receipt.CvmIndicator));
+            creditCardReceipt.AddValue(ReceiptTypes.SuppDataRc, GetSuppDataRc(receipt.ResponseCode));
+            creditCardReceipt.AddValue(ReceiptTypes.CustomerSignatureRequired, IsCustomerSignatureRequired(receipt));
+            creditCardReceipt.AddValue(ReceiptTypes.MerchantSignatureRequired, IsMerchantSignatureRequired(receipt));
+            creditCardReceipt.AddValue(ReceiptTypes.PreferredName, GetPreferredName(receipt));
             // Reads the receipt being built, not the terminal receipt; moving this above the
             // MerchantSignatureNeeded entry would change its result.
-            creditCardReceipt.AddValue(ReceiptTypes.DisplayMerchantCardholderAgreement, ShowMerchantCardholderAgreement(creditCardReceipt));
-            creditCardReceipt.AddValue(ReceiptTypes.Manual, IsManualTransaction(receipt.PanEntry));
+            creditCardReceipt.AddValue(ReceiptTypes.Agreement, ShowMerchantCardholderAgreement(creditCardReceipt));
+            creditCardReceipt.AddValue(ReceiptTypes.IsManual, IsManualTransaction(receipt.PanEntry));
 
 
             return creditCardReceipt;
@@ -144,7 +144,7 @@ namespace Brivino.Pos.Moneris.Terminals
         {
             // ContainsValue is checked, not the stored flag itself, so this depends on how the
             // receipt treats a false value.
-            if (receipt.TransactionType == CreditCardTransactionType.Payment && receipt.ContainsValue(ReceiptTypes.MerchantSignatureNeeded))
+            if (receipt.TransactionType == CreditCardTransactionType.Payment && receipt.ContainsValue(ReceiptTypes.MerchantSignatureRequired))
             {
                 return true;
             }
@@ -172,7 +172,7 @@ namespace Brivino.Pos.Moneris.Terminals
             {
                 if (!IsApproved(receipt.ResponseCode))
                 {
-                    return TransactionResultType.Declined;
+                    return TransactionResultType.NotApproved;
                 }
 
                 return TransactionResultType.Approved;

@@ -44,7 +44,7 @@ namespace Brivino.Pos.Moneris.Terminals
         {
             log.Info("Creating new terminal...");
 
-            Status = TerminalStatus.Disconnected;
+            Status = TerminalStatus.Unknown;
             isTerminalConfigured = false;
 
             this.merchantHostSettingsDao = merchantHostSettingsDao;
@@ -191,7 +191,7 @@ namespace Brivino.Pos.Moneris.Terminals
                 // subscribed again here; the next CheckConnectionToTerminal or transaction does
                 // that.
                 UnsubscribeAllEvents();
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 ConfigureComPort(comPort);
                 ConnectTerminalToComPort();
             }
@@ -248,12 +248,12 @@ namespace Brivino.Pos.Moneris.Terminals
             // Status is still Disconnected right after PrepareTerminalForConnection unless
             // EvtedorTerminalIsReady has already fired. In that case the serial-number check is
             // skipped and only the ready callback can change the status.
-            if (Status != TerminalStatus.Disconnected)
+            if (Status != TerminalStatus.Unknown)
             {
                 CheckConnectionToEvtedorTerminal();
             }
 
-            log.Info(Status == TerminalStatus.Connected ? "Terminal is connected" : "Terminal is not connected");
+            log.Info(Status == TerminalStatus.Ready ? "Terminal is connected" : "Terminal is not connected");
         }
 
         private void CheckConnectionToEvtedorTerminal()
@@ -264,12 +264,12 @@ namespace Brivino.Pos.Moneris.Terminals
                 // An empty serial number is treated as a lost connection. Any exception sets
                 // Disconnected and is then rethrown.
                 bool serialNumberExists = !string.IsNullOrEmpty(GetSerialNumber());
-                Status = serialNumberExists ? TerminalStatus.Connected : TerminalStatus.Disconnected;
+                Status = serialNumberExists ? TerminalStatus.Ready : TerminalStatus.Unknown;
             }
             catch (Exception ex)
             {
                 log.Error(string.Format("Checking the connection with the terminal has failed with exception: [{0}]", ex));
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 throw;
             }
         }
@@ -315,7 +315,7 @@ namespace Brivino.Pos.Moneris.Terminals
             catch (Exception ex)
             {
                 log.Error(string.Format("KeyExchange has failed with exception: [{0}]", ex));
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 throw;
             }
         }
@@ -342,7 +342,7 @@ namespace Brivino.Pos.Moneris.Terminals
             catch (Exception ex)
             {
                 log.Error(string.Format("Initialize terminal has failed with exception: [{0}]", ex));
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 throw;
             }
         }
@@ -359,7 +359,7 @@ namespace Brivino.Pos.Moneris.Terminals
         private void EvtedorTerminalIsReady()
         {
             log.Info("Evtedor Terminal is ready");
-            Status = TerminalStatus.Connected;
+            Status = TerminalStatus.Ready;
             TerminalIsReady?.Invoke(this, EventArgs.Empty);
         }
 
@@ -628,7 +628,7 @@ namespace Brivino.Pos.Moneris.Terminals
             }
             catch
             {
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 throw;
             }
         }
@@ -653,7 +653,7 @@ namespace Brivino.Pos.Moneris.Terminals
             }
             catch
             {
-                Status = TerminalStatus.Disconnected;
+                Status = TerminalStatus.Unknown;
                 throw;
             }
         }

@@ -157,7 +157,7 @@ namespace Pelnero.DorroRix.DataAccess
             {
                 ESignReturnObjectType.HSILinkStream => ESignatureDataType.InkStrokes,
                 ESignReturnObjectType.SignatureImage => ESignatureDataType.Bitmap,
-                _ => ESignatureDataType.Unknown
+                _ => ESignatureDataType.Undefined
             };
 
         public int GetSignatureDevicesCount()

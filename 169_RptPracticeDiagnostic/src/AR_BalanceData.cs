@@ -359,7 +359,7 @@ namespace RptPracticeDiagnostic
         if (record.Type != Rallato.Common.Claims.EClaimType.Patient)
         {
           total = 0;
-          if (record.InsType == Rallato.Common.Claims.EClaimInsType.Primary || record.InsType == Rallato.Common.Claims.EClaimInsType.Neither)
+          if (record.InsType == Rallato.Common.Claims.EClaimInsType.PrimaryDentalClaim || record.InsType == Rallato.Common.Claims.EClaimInsType.Neither)
           {
             total = record.TotalBilled;
           }

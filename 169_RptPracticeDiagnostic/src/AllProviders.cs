@@ -190,7 +190,7 @@ namespace RptPracticeDiagnostic
             // Only records returned by this load can reach the collection. FillProviderCollection
             // iterates this list, and the ProviderType fallback in ProviderIsDentist searches it
             // too.
-            m_providers = ProviderRecord.LoadByType(EResourceType.Dentist);
+            m_providers = ProviderRecord.LoadByType(EResourceType.Provider);
 
             // The dentist and hygienist assignments are comma-separated provider ids read from the
             // REPORT section. Each piece is kept exactly as split, with no trimming, so an id only

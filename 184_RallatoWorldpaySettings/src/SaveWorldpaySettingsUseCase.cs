@@ -31,13 +31,13 @@ namespace Rallato.WorldpaySettings
             // Blank values fail before any network call.
             if (InvalidCredentials(worldpaySettings))
             {
-                return WorldpaySettingsResult.Failure;
+                return WorldpaySettingsResult.Failed;
             }
 
             // A failed health check stops the process before anything is registered or stored.
             if (!RunHealthCheck(worldpaySettings, dataId).IsSuccessful)
             {
-                return WorldpaySettingsResult.Failure;
+                return WorldpaySettingsResult.Failed;
             }
 
             var worldpaySettingsResult = RegisterCredentials(dataId, worldpaySettings);

@@ -39,7 +39,7 @@ namespace Rallato.Controls.Core.DataProviders
             foreach (EAppointmentType apptType in System.Enum.GetValues(typeof(EAppointmentType)))
             {
                 // NONE is left out so it can never be picked.
-                if (apptType != EAppointmentType.NONE)
+                if (apptType != EAppointmentType.NoType)
                 {
                     var type = new ApptType {TypeString = apptType.StringValue()};
                     types.Add(type);

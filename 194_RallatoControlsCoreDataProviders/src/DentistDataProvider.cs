@@ -14,7 +14,7 @@ namespace Rallato.Controls.Core.DataProviders
         private List<IProviderControlData> _data;
 
         public DentistDataProvider()
-            : base(EUserFilter.Dentist)
+            : base(EUserFilter.Primary)
         {
         }
 

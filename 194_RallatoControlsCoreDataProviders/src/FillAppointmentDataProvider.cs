@@ -38,7 +38,7 @@ namespace Rallato.Controls.Core.DataProviders
             foreach (EFillAppointmentType apptType in System.Enum.GetValues(typeof(EFillAppointmentType)))
             {
                 // NONE is excluded from the choices.
-                if (apptType != EFillAppointmentType.NONE)
+                if (apptType != EFillAppointmentType.NoType)
                 {
                     var type = new ApptType();
                     type.TypeString = apptType.StringValue();

@@ -11,7 +11,7 @@ namespace Rallato.Controls.Core.DataProviders
     public class HygenistDataProvider : ProviderStaffDataProvider
     {
         public HygenistDataProvider()
-            : base(EUserFilter.Hygienest)
+            : base(EUserFilter.Secondary)
         {
         }
 

@@ -12,7 +12,7 @@ namespace Rallato.Controls.Core.DataProviders
     public class TimeClockEmployeeDataProvider : ProviderStaffDataProvider
     {
         public TimeClockEmployeeDataProvider() 
-            : base(EUserFilter.TimeClockEmployee)
+            : base(EUserFilter.PrimarySecondaryStaff)
         {
         }
 

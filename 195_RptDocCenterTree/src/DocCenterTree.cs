@@ -111,7 +111,7 @@ namespace RptDocCenterTree
 
 
             // This method always reports Gathered; no step here changes the status.
-            EReportStatus reportStatus = EReportStatus.Gathered;
+            EReportStatus reportStatus = EReportStatus.DataGathered;
 
             Utilities.PrepareTempFolder();
             
@@ -139,7 +139,7 @@ namespace RptDocCenterTree
         {
             // Stays FormattedNone when the cast or the formatting throws; the error is only
             // written to the console.
-            EReportStatus reportStatus = EReportStatus.FormattedNone;
+            EReportStatus reportStatus = EReportStatus.Error;
 
             try
             {
@@ -149,7 +149,7 @@ namespace RptDocCenterTree
                 m_docCenterTreeDataFormatter.FormatData(gatheredData);
 
                 //If successful, set the report status as completed.
-                reportStatus = EReportStatus.Formatted;
+                reportStatus = EReportStatus.DataFormated;
             }
             catch (Exception error)
             {
@@ -167,14 +167,14 @@ namespace RptDocCenterTree
 
         public EReportStatus SetupDataDestinationObject(object data)
         {
-            EReportStatus report_status = EReportStatus.FormattedNone;
+            EReportStatus report_status = EReportStatus.Error;
             try
             {
                 DocCenterTreeDataFormatter docCenterTreeDataFormatter = (DocCenterTreeDataFormatter)data;
                 // Reading PrinterSelected ends up in a getter that throws for
                 // DocCenterTreeDataCollector, so this step then returns FormattedNone.
                 m_docCenterTreeDestination = new DocCenterTreeDestination(docCenterTreeDataFormatter.TreeDataSet, docCenterTreeDataFormatter.PrinterSelected);
-                report_status = EReportStatus.DestinationSetup;
+                report_status = EReportStatus.DestinationObjectCreated;
             }
             catch (Exception error)
             {
@@ -191,7 +191,7 @@ namespace RptDocCenterTree
 
         public EReportStatus SendReportToDestination(object data, object destinationObject)
         {
-            EReportStatus reportStatus = EReportStatus.FormattedNone;
+            EReportStatus reportStatus = EReportStatus.Error;
 
             try
             {
@@ -214,7 +214,7 @@ namespace RptDocCenterTree
 
                 docCenterTreeDestination.PrintReport(copies, fromPage, toPage);
 
-                reportStatus = EReportStatus.SentToDest;
+                reportStatus = EReportStatus.ReportPrinted;
             }
             catch (Exception error)
             {

@@ -415,15 +415,6 @@ namespace Img.Image
 			XRAYIMAGE   = 9,
 			TEMPLATE_SUBLIST = 10,
 			UNASSIGNED  = 11,
-			// The names that the image pane (232) uses.
-			ImageRegularAll = ALL,
-			ImageRegularIntraoral = ACUCAMPC,
-			ImageRegularCosmetic = COSMETIC,
-			ImageRegularRadiograph = XRAY,
-			ImageRegularMovie = MOVIES,
-			ImageRegularPhotoID = PHOTO_ID,
-			ImageRegularDocument = OTHER,
-			ImageUniversalNone = UNASSIGNED
 		}
 		//---------------------------------------------------------------
 		[StructLayout(LayoutKind.Sequential, Pack = 4)]
@@ -483,15 +474,6 @@ namespace Img.Image
 			MOVIES = 6,
 			SLIDE = 7,							
 			NO_CHANGE = 8,
-			// The names that the image pane (232) uses, on its toolbar and by voice.
-			ModuleAdvancedIntraoral = ADVANCED, AdvancedIntraoral = ADVANCED,
-			ModuleEasyIntraoral = EZIO, EasyIntraoral = EZIO,
-			ModuleCosmeticImaging = COSMETIC, CosmeticImaging = COSMETIC,
-			ModuleDigitalXray = XRAY, DigitalXray = XRAY,
-			ModulePatientEducation = PED, HealthyPerio = PED,
-			ModuleVideoConferencing = VIDCONF, VideoConferencing = VIDCONF,
-			ModuleMoviesTV = MOVIES, MoviesTV = MOVIES,
-			ModuleSlideShow = SLIDE, ImageCatalog = SLIDE
 		}
 		//---------------------------------------------------------------
 
@@ -512,10 +494,6 @@ namespace Img.Image
 			SmallThumbnail = 1,
 			MediumThumbnail = 2,
 			LargeThumbnail = 3,
-			// The names that the image pane (232) uses, on its toolbar and by voice.
-			ImageThumbSmall = SmallThumbnail, Small = SmallThumbnail,
-			ImageThumbMed = MediumThumbnail, Medium = MediumThumbnail,
-			ImageThumbLarge = LargeThumbnail, Large = LargeThumbnail
 		}
 
 		public enum ImageToothStatusType

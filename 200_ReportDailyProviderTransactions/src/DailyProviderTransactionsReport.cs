@@ -295,7 +295,7 @@ namespace Report.DailyProviderTransactions
                             : DailyProviderTransactionsProperties.ReportTotalsCreditAdjustmentsItemName;
                     }
                     break;
-                case EProcLogClass.FinCharge:
+                case EProcLogClass.FinanceCharge:
                     totalItemName = DailyProviderTransactionsProperties.ReportTotalsFinanceChargesItemName;
                     break;
                 case EProcLogClass.LateCharge:
@@ -422,7 +422,7 @@ namespace Report.DailyProviderTransactions
                     report.Description = BuildDescriptionForClaim(transaction.Claim.PartiallyPaid, transaction.AuthStatus);
                     break;
 
-                case EProcLogClass.FinCharge:
+                case EProcLogClass.FinanceCharge:
                     report.Description = DailyProviderTransactionsProperties.FinanceCharge;
                     report.IsFinanceCharge = true;
                     break;

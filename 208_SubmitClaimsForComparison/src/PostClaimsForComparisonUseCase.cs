@@ -40,7 +40,7 @@ namespace SubmitClaimsForComparison
                 connection.Open();
                 var claimIds = new List<IClaimAndAttachmentId>
                 {
-                    new ClaimAndAttachmentId(claimId, EClaimAttachType.Claim, reportName: "")
+                    new ClaimAndAttachmentId(claimId, EClaimAttachType.ClaimOnly, reportName: "")
                 }; 
                 // The list above always holds one entry, so this branch never runs as written.
                 if (claimIds.Count == 0)

@@ -5,9 +5,7 @@ namespace Rallato.Snapshot.Classes
 {
     public enum DSFtype
     {
-        CREATE, RESTORE, DELETE,
-        // The names the client (272) uses for the same three operations.
-        Create = CREATE, Restore = RESTORE, Delete = DELETE
+        CREATE, RESTORE, DELETE
     }
 
     public enum DialogExitType
@@ -16,11 +14,6 @@ namespace Rallato.Snapshot.Classes
         ABORT,
         SUCCESS,
         FAIL,
-        // Names the dialogs, the client (272) and the server (095) set and read for the same outcomes:
-        // a dialog's accept and a finished job are SUCCESS, a cancel is ABORT, a failure FAIL.
-        OK = SUCCESS, Success = SUCCESS, Accept = SUCCESS, ACCEPT = SUCCESS, Normal = SUCCESS,
-        Abort = ABORT, Cancel = ABORT,
-        Fail = FAIL, UnexpectedError = FAIL, Validationfail = FAIL,
         Continue,
         Exit
     }
@@ -41,11 +34,6 @@ namespace Rallato.Snapshot.Classes
         FAIL_QUIESCE_ERROR,
         FAIL_SERVER_NOTSTOPPED,
         WARN_SET_PERMISSION,
-        // Names the client (272), the server (095) and MkDbCopy (088) use for the same results.
-        OK = SUCCESS, Success = SUCCESS,
-        MissingDBFolder = FAIL_FOLDER_NOTEXISTS, CreateDatabaseDirFailed = FAIL_FOLDER_CANTCREATE,
-        DatabaseCopyFailed = FAIL_FILE_COPY, DriveSpaceIssue = FAIL_DRIVESPACE,
-        WARNING_CANT_CHG_FILE_OWNER = WARN_SET_PERMISSION,
         // The database server did not stop in time: the copy was taken from the running server.
         TimeoutOccurred
     }

@@ -171,18 +171,18 @@ namespace RptTreatmentCase
 
 				// The order indexes run 0 to 11 with no gaps. The OK handler matches list items by
 				// alias, so each alias must equal the item's text exactly.
-				dugMetaData.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Visible, 0, 90));
-				dugMetaData.Add(new DUGMetaDataElement("Visit", "Visit", EDefaultColumnState.Visible, 1, 90));
-				dugMetaData.Add(new DUGMetaDataElement("ToothString", "Tooth", EDefaultColumnState.Visible, 2, 90));
-				dugMetaData.Add(new DUGMetaDataElement("Surface", "Surface", EDefaultColumnState.Visible, 3, 12));
-				dugMetaData.Add(new DUGMetaDataElement("ProcCode", "Procedure Code", EDefaultColumnState.Visible, 4, 12));
-				dugMetaData.Add(new DUGMetaDataElement("ProviderId", "Provider", EDefaultColumnState.Visible, 5, 90));
-				dugMetaData.Add(new DUGMetaDataElement("Description", "Description", EDefaultColumnState.Visible, 6, 80));
-				dugMetaData.Add(new DUGMetaDataElement("ApptDate", "Appointment Date", EDefaultColumnState.Hidden, 7, 90));
-				dugMetaData.Add(new DUGMetaDataElement("Fee", "Fee", EDefaultColumnState.Visible, 8, 40));
-				dugMetaData.Add(new DUGMetaDataElement("PatPortion", "Patient Portion", EDefaultColumnState.Visible, 9, 80));
-				dugMetaData.Add(new DUGMetaDataElement("PrimInsPortion", "Prim Ins Portion", EDefaultColumnState.Visible, 10, 90));
-				dugMetaData.Add(new DUGMetaDataElement("SecInsPortion", "Sec Ins Portion", EDefaultColumnState.Visible, 11, 80));
+				dugMetaData.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Undefined, 0, 90));
+				dugMetaData.Add(new DUGMetaDataElement("Visit", "Visit", EDefaultColumnState.Undefined, 1, 90));
+				dugMetaData.Add(new DUGMetaDataElement("ToothString", "Tooth", EDefaultColumnState.Undefined, 2, 90));
+				dugMetaData.Add(new DUGMetaDataElement("Surface", "Surface", EDefaultColumnState.Undefined, 3, 12));
+				dugMetaData.Add(new DUGMetaDataElement("ProcCode", "Procedure Code", EDefaultColumnState.Undefined, 4, 12));
+				dugMetaData.Add(new DUGMetaDataElement("ProviderId", "Provider", EDefaultColumnState.Undefined, 5, 90));
+				dugMetaData.Add(new DUGMetaDataElement("Description", "Description", EDefaultColumnState.Undefined, 6, 80));
+				dugMetaData.Add(new DUGMetaDataElement("ApptDate", "Appointment Date", EDefaultColumnState.Hide, 7, 90));
+				dugMetaData.Add(new DUGMetaDataElement("Fee", "Fee", EDefaultColumnState.Undefined, 8, 40));
+				dugMetaData.Add(new DUGMetaDataElement("PatPortion", "Patient Portion", EDefaultColumnState.Undefined, 9, 80));
+				dugMetaData.Add(new DUGMetaDataElement("PrimInsPortion", "Prim Ins Portion", EDefaultColumnState.Undefined, 10, 90));
+				dugMetaData.Add(new DUGMetaDataElement("SecInsPortion", "Sec Ins Portion", EDefaultColumnState.Undefined, 11, 80));
 
 				obj = dugMetaData;
 			}
@@ -207,11 +207,11 @@ namespace RptTreatmentCase
 
 						if (SelectColumns.ItemChecked(i)==true)
 						{
-							dugMetaDataElement.ColumnState = EDefaultColumnState.Visible;
+							dugMetaDataElement.ColumnState = EDefaultColumnState.Undefined;
 						}
 						else
 						{
-							dugMetaDataElement.ColumnState = EDefaultColumnState.Hidden;
+							dugMetaDataElement.ColumnState = EDefaultColumnState.Hide;
 						}
 					}
 

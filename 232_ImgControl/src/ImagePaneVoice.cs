@@ -192,7 +192,7 @@ namespace Img.Control
             // Module switches write to the shared image service rather than to this pane, so they
             // take effect regardless of which pane received the phrase. Every handler returns true
             // to report the command as handled.
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.EasyIntraoral;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.EZIO;
             return true;
         }
 
@@ -205,7 +205,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_AdvancedIntraoral(Command vri, string Context, string RecogTxt)
         {
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.AdvancedIntraoral;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.ADVANCED;
             return true;
         }
 
@@ -218,7 +218,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_CosmeticImaging(Command vri, string Context, string RecogTxt)
         {
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.CosmeticImaging;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.COSMETIC;
             return true;
         }
 
@@ -231,7 +231,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_VideoConferencing(Command vri, string Context, string RecogTxt)
         {
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.VideoConferencing;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.VIDCONF;
             return true;
         }
 
@@ -244,7 +244,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_MoviesTV(Command vri, string Context, string RecogTxt)
         {
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.MoviesTV;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.MOVIES;
             return true;
         }
 
@@ -258,7 +258,7 @@ namespace Img.Control
         public bool Voice_PatientEducation(Command vri, string Context, string RecogTxt)
         {
             // The spoken phrase "Patient Education" selects the HealthyPerio module type.
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.HealthyPerio;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.PED;
             return true;
         }
 
@@ -272,7 +272,7 @@ namespace Img.Control
         public bool Voice_SlideShow(Command vri, string Context, string RecogTxt)
         {
             // The spoken phrase "Slide Show" selects the ImageCatalog module type.
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.ImageCatalog;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.SLIDE;
             return true;
         }
 
@@ -285,7 +285,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_DigitalXRay(Command vri, string Context, string RecogTxt)
         {
-            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.DigitalXray;
+            Img.Image.RallatoImage.Service.ImageModule = Image.RallatoImage.ModuleType.XRAY;
             return true;
         }
 
@@ -300,7 +300,7 @@ namespace Img.Control
         {
             // Thumbnail size goes through the injected pane, so InjectImagePaneForm must have run
             // first.
-            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.Small);
+            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.SmallThumbnail);
             return true;
         }
 
@@ -313,7 +313,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_ViewMediumThumbnails(Command vri, string Context, string RecogTxt)
         {
-            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.Medium);
+            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.MediumThumbnail);
             return true;
         }
 
@@ -326,7 +326,7 @@ namespace Img.Control
         /// <returns></returns>
         public bool Voice_ViewLargeThumbnails(Command vri, string Context, string RecogTxt)
         {
-            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.Large);
+            _ViewControl.SetThumbnailSize(Image.RallatoImage.ThumbnailSizeType.LargeThumbnail);
             return true;
         }
 

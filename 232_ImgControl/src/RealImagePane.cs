@@ -188,12 +188,12 @@ namespace Img.Control
 
                     switch(Service.ThumbnailSize)
                     {
-                        case ThumbnailSizeType.ImageThumbSmall : 
+                        case ThumbnailSizeType.SmallThumbnail : 
                             wMin = 96;
                             hMin = 161;
                             break;
                         
-                        case ThumbnailSizeType.ImageThumbLarge:
+                        case ThumbnailSizeType.LargeThumbnail:
                             wMin = 156;
                             hMin = 163;
                             break;
@@ -309,14 +309,14 @@ namespace Img.Control
         {
             ComboBoxTool cmbTool = (ComboBoxTool)(this.ToolbarsManager.Tools[CATEGORY_KEY]);
 
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularAll, "<All>"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularRadiograph, "X-ray"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularIntraoral,   "Intraoral"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularCosmetic,    "Cosmetic"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularPhotoID,    "PhotoID"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularMovie,       "Movies"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageRegularDocument,      "Misc"));
-            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ImageUniversalNone, "Unassigned"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ALL, "<All>"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.XRAY, "X-ray"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.ACUCAMPC,   "Intraoral"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.COSMETIC,    "Cosmetic"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.PHOTO_ID,    "PhotoID"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.MOVIES,       "Movies"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.OTHER,      "Misc"));
+            cmbTool.ValueList.ValueListItems.Add(new ImageCategory(ImageType.UNASSIGNED, "Unassigned"));
 
             cmbTool.ToolValueChanged += new ToolEventHandler(Category_ToolValueChanged);
 
@@ -1012,36 +1012,36 @@ namespace Img.Control
                 case "EasyIntraoral":
                     // Without chart permission the click is ignored and the module stays as it
                     // was.
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleEasyIntraoral;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.EZIO;
                     break;
                 case "AdvancedIntraoral":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleAdvancedIntraoral;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.ADVANCED;
                     break;
                 case "CosmeticImaging":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleCosmeticImaging;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.COSMETIC;
                     break;
                 case "VideoConferencing":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleVideoConferencing;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.VIDCONF;
                     break;
                 case "MoviesTV":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleMoviesTV;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.MOVIES;
                     break;
                 case "PatientEducation":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModulePatientEducation;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.PED;
                     break;
                 case "SlideShow":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleSlideShow;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.SLIDE;
                     break;
                 case "DigitalXray":
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PERMISSION_CHART))
-                        Service.ImageModule = ModuleType.ModuleDigitalXray;
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.ChartModule))
+                        Service.ImageModule = ModuleType.XRAY;
                     break;
                 case RealImagePane.SMALL_THUMBNAIL_KEY:
                     SetThumbnailSize(((StateButtonTool)(e.Tool)).Key);
@@ -1099,11 +1099,11 @@ namespace Img.Control
             if (((StateButtonTool)(this.ToolbarsManager.Tools[key])).Checked)
             {
                 if (key == SMALL_THUMBNAIL_KEY)
-                    SetThumbnailSize(ThumbnailSizeType.ImageThumbSmall);
+                    SetThumbnailSize(ThumbnailSizeType.SmallThumbnail);
                 else if (key == MEDIUM_THUMBNAIL_KEY)
-                    SetThumbnailSize(ThumbnailSizeType.ImageThumbMed);
+                    SetThumbnailSize(ThumbnailSizeType.MediumThumbnail);
                 else if (key == LARGE_THUMBNAIL_KEY)
-                    SetThumbnailSize(ThumbnailSizeType.ImageThumbLarge);
+                    SetThumbnailSize(ThumbnailSizeType.LargeThumbnail);
             }
             else
                 UpdateThumbnailControls();
@@ -1135,15 +1135,15 @@ namespace Img.Control
 
             switch (Service.ThumbnailSize)
             {
-                case ThumbnailSizeType.ImageThumbSmall:
+                case ThumbnailSizeType.SmallThumbnail:
                     smallThumbnailMenuItem.Checked = true;
                     break;
                 // An unknown size is shown as medium.
                 default:
-                case ThumbnailSizeType.ImageThumbMed:
+                case ThumbnailSizeType.MediumThumbnail:
                     mediumThumbnailMenuItem.Checked = true;
                     break;
-                case ThumbnailSizeType.ImageThumbLarge:
+                case ThumbnailSizeType.LargeThumbnail:
                     largeThumbnailMenuItem.Checked = true;
                     break;
             }

@@ -326,7 +326,7 @@ namespace Pelnero.DataAccess.Faircom
                     }
                     break;
                 default:
-                    staff.Type = EProviderType.NotSet;
+                    staff.Type = EProviderType.Undefined;
                     break;
             }
             // This makes sure the rights catalogue is loaded on the caller's open connection
@@ -679,13 +679,13 @@ namespace Pelnero.DataAccess.Faircom
 
                 var newValue = (EAccountState) state;
                 // Nothing is written when the flag is already set and is being requested again.
-                if ((newValue & EAccountState.MustChangePasswordAtLogon) == EAccountState.MustChangePasswordAtLogon &&
+                if ((newValue & EAccountState.Expired) == EAccountState.Expired &&
                     requirePasswordChange)
                 {
                     return;
                 }
 
-                newValue = requirePasswordChange ? newValue | EAccountState.MustChangePasswordAtLogon : newValue & ~EAccountState.MustChangePasswordAtLogon;
+                newValue = requirePasswordChange ? newValue | EAccountState.Expired : newValue & ~EAccountState.Expired;
                 connection.ExecuteSQLNonQuery($"UPDATE admin.userinfo SET accountstate = {((int)newValue)} WHERE provid = ?", spParamTuple);
             }
         }

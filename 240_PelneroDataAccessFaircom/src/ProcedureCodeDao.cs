@@ -17,7 +17,7 @@ namespace Pelnero.DataAccess.Faircom
         {
             List<ProcedureCode> retv = new List<ProcedureCode>();
 
-            var categories = FullDefRecord.LoadByType(EDefType.ProcedureCategory);
+            var categories = FullDefRecord.LoadByType(EDefType.DEF_PROCCODECAT);
             var procedureCodes = ProcedureCodeRecord.Load();
 
             // A null load gives an empty list, not an exception.

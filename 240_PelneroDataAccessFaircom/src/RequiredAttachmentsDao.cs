@@ -49,7 +49,7 @@ namespace Pelnero.DataAccess.Faircom
         public List<ProcedureCode> GetProcedureCodes()
         {
             List<ProcedureCode> retv = new List<ProcedureCode>();
-            var categories = FullDefRecord.LoadByType(EDefType.ProcedureCategory);
+            var categories = FullDefRecord.LoadByType(EDefType.DEF_PROCCODECAT);
             var ents = Rallato.PORep.ProcedureCodeRecord.Load();
             if (ents == null)
             {

@@ -55,7 +55,7 @@ namespace Pelnero.DataAccess.Faircom
                     return Rallato.Common.ESignatureDataType.Storage;
  
                 default:
-                    return Rallato.Common.ESignatureDataType.Unknown;
+                    return Rallato.Common.ESignatureDataType.Undefined;
             }
         }
 
@@ -72,7 +72,7 @@ namespace Pelnero.DataAccess.Faircom
                 case Rallato.Common.ESignatureDataType.Storage:
                     return Brivino.Pos.Entities.ESignatureDataType.ExternalStorage;
                 default:
-                    return Brivino.Pos.Entities.ESignatureDataType.Unknown;
+                    return Brivino.Pos.Entities.ESignatureDataType.Undefined;
             }
         }
 

@@ -268,7 +268,7 @@ namespace Rallato.Chart
 			// if this is the first time this has opened, default to Universal.
 			if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.UNITEDSTATESOFAMERICA)
 			{
-				RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.Universal;
+				RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.US;
 			}
 
 			// Initialize		
@@ -432,7 +432,7 @@ namespace Rallato.Chart
 			}
 
 			//Set correct quad zoom labels
-			if (RallatoSysCache.Practice.ToothNumberingSystem == EToothNumberingSystem.Universal)
+			if (RallatoSysCache.Practice.ToothNumberingSystem == EToothNumberingSystem.US)
 			{
 				ToolbarsManager.Tools[UR_QUAD_ZOOM_MENU_ITEM_KEY].SharedProps.Caption = "Quadrant 10 Zoom";
 				ToolbarsManager.Tools[UL_QUAD_ZOOM_MENU_ITEM_KEY].SharedProps.Caption = "Quadrant 20 Zoom";

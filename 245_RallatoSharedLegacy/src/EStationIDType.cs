@@ -12,8 +12,5 @@ namespace Rallato.Shared.Legacy
 		StationIDForAppointmentBook = 1,
 		StationIDForAppointmentList = 2,
 		oneUseStationID = 3,
-
-        // The names that ClaimsApi (266) uses.
-        StationID = StationIDForProgram
     }
 }

@@ -72,7 +72,7 @@ namespace RptPerioLetters
 
     public EReportStatus GatherReportData(object data)
     {
-      EReportStatus retVal = EReportStatus.Success;
+      EReportStatus retVal = EReportStatus.DataGathered;
 
       m_gatheredData = data;
 
@@ -89,12 +89,12 @@ namespace RptPerioLetters
     /// </summary>
     public EReportStatus FormatData(object data)
     {
-      EReportStatus retVal = EReportStatus.Fail;
+      EReportStatus retVal = EReportStatus.Error;
 
       try
       {
         m_dataFormatter = new DataFormatter((IPerioLetters)data);
-        retVal = EReportStatus.Ready_To_Send;
+        retVal = EReportStatus.DataFormated;
       }
       catch(Exception ex)
       {
@@ -111,12 +111,12 @@ namespace RptPerioLetters
 
     public EReportStatus SetupDataDestinationObject(object data)
     {
-      EReportStatus retVal = EReportStatus.Fail;
+      EReportStatus retVal = EReportStatus.Error;
 
       try
       {
         m_peroReportRunner = new ReportRunner((IFormattedData)data);
-        retVal = EReportStatus.Ready_To_Show;
+        retVal = EReportStatus.DestinationObjectCreated;
       }
       catch(Exception ex)
       {
@@ -133,7 +133,7 @@ namespace RptPerioLetters
 
     public EReportStatus SendReportToDestination(object data, object destinationObject)
     {
-      EReportStatus retVal = EReportStatus.Fail;
+      EReportStatus retVal = EReportStatus.Error;
 
       try
       {
@@ -155,7 +155,7 @@ namespace RptPerioLetters
     /// </summary>
     private EReportStatus ProcessReports(IFormattedData formattedData, ReportRunner runner)
     {
-      EReportStatus retVal = EReportStatus.Fail;
+      EReportStatus retVal = EReportStatus.Error;
 
       try
       {
@@ -203,11 +203,11 @@ namespace RptPerioLetters
         // selected or filled.
         if (formattedData.PreviewReport)
         {
-          retVal = EReportStatus.Finish_Preview;
+          retVal = EReportStatus.ReportPreviewed;
         }
         else
         {
-          retVal = EReportStatus.Finish_Send;
+          retVal = EReportStatus.ReportPrinted;
         }
       }
       catch(Exception ex)

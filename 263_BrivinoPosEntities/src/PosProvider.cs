@@ -12,9 +12,5 @@ namespace Brivino.Pos.Entities
         Worldpay,
 
         WorldpayCloud,
-
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        WorldPay = Worldpay,
-        TriPos = Worldpay,
     }
 }

@@ -10,23 +10,14 @@ namespace Brivino.Pos.Entities
         /// </summary>
         MerchantAndCardholder = 0,
 
-
-
         /// <summary>
         /// Merchant only.
         /// </summary>
         MerchantOnly = 1,
 
-
-
         /// <summary>
         /// Cardholder only.
         /// </summary>
         CardholderOnly = 2,
-
-        // Names that the POS core (Brivino.Pos.Core) uses
-        Both = MerchantAndCardholder,
-        MerchantReceiptOnly = MerchantOnly,
-        CustomerReceiptOnly = CardholderOnly,
     }
 }

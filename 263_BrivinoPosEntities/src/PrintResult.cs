@@ -10,14 +10,9 @@ namespace Brivino.Pos.Entities
         /// </summary>
         Success = 0,
 
-
-
         /// <summary>
         /// Failure.
         /// </summary>
         Error = 1,
-
-        // Names that the POS core (Brivino.Pos.Core) uses
-        Failed = Error,
     }
 }

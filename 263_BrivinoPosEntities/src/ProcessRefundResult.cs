@@ -10,8 +10,5 @@ namespace Brivino.Pos.Entities
         /// </summary>
         Error = 0,
         Success,
-
-        // Names that the POS core (Brivino.Pos.Core) uses
-        NotSucceeded = Error,
     }
 }

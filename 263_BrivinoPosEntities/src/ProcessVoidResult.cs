@@ -16,7 +16,6 @@ namespace Brivino.Pos.Entities
         Success,
 
         // Names that the POS core (Brivino.Pos.Core) uses
-        Successful = Success,
         Cancelled,
     }
 }

@@ -108,32 +108,11 @@ namespace Brivino.Pos.Entities
         NoSignatureRequired,
 
         // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        AID = Aid,
-        ApplicationPreferredName = PreferredName,
-        IsEMV = IsEmv,
-        EntryMethon = IsManual,
-        Type = PaymentType,
-        SignatureRequired = CustomerSignatureRequired,
-        SignatureNotRequired = NoSignatureRequired,
         SignatureLine = NoSignatureRequired + 1,
 
         // Names that the Moneris parts (Brivino.Pos.Moneris.*) use
         TransactionId = SignatureLine + 1,
         Debit,
         Off,
-        EmvTransaction = IsEmv,
-        ARQCTVR = TvrArqc,
-        TSI = Tsi,
-        ARQC = Arqc,
-        ACTVR = TvrTcAcc,
-        AC = TcAcc,
-        SuppDataPE = SuppDataPe,
-        SuppDataCI = SuppDataCi,
-        SuppDataRC = SuppDataRc,
-        CustomerSignatureNeeded = CustomerSignatureRequired,
-        MerchantSignatureNeeded = MerchantSignatureRequired,
-        PreferredByCardAssociation = PreferredName,
-        DisplayMerchantCardholderAgreement = Agreement,
-        Manual = IsManual,
     }
 }

@@ -14,10 +14,5 @@ namespace Brivino.Pos.Entities
         /// Devices successfully removed from configuration.
         /// </summary>
         Removed,
-
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        Remove = Removed,
-        Success = Removed,
-        Skip = NotRemoved,
     }
 }

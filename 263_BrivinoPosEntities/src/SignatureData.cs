@@ -21,13 +21,9 @@ namespace Brivino.Pos.Entities
         InkStrokes = 1,
         Bitmap = 2,
 
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        Normal = Bitmap,
-
         // Names that Pelnero.DataAccess.Faircom (240) uses
         Svg = 3,
         ExternalStorage = 4,
-        Unknown = Undefined,
     }
 
 

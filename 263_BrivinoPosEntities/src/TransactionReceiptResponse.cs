@@ -24,19 +24,8 @@ namespace Brivino.Pos.Entities
         /// </summary>
         Error,
 
-        // Names that the POS core (Brivino.Pos.Core) uses
-        Success = Approved,
-        Successful = Approved,
-        FatalError = Error,
-
         // Name that the Moneris parts (Brivino.Pos.Moneris.*) use
-        Declined = NotApproved,
         Timeout = 3,
-
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        Cancelled = NotApproved,
-        NoResponse = Error,
-        Message = Error,
     }
 
 

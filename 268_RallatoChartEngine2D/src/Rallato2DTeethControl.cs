@@ -776,7 +776,7 @@ namespace Rallato.Chart.Engine2D
 						break;
 					}
 				}
-				if(toothPosition != EToothPosition.InvalidToothValue)
+				if(toothPosition != EToothPosition.Invalid)
 				{
 					OnToothRightClicked(toothPosition, e.X, e.Y);
 				}
@@ -884,7 +884,7 @@ namespace Rallato.Chart.Engine2D
 			int selection = int.Parse(this.keysPressed.ToString());
 			this.keysPressed.Clear();//cleanup
 				
-			if (Rallato.Shared.Settings.Chart.ChartAppearance.NumberSystem != EToothNumberingSystem.eInternational)
+			if (Rallato.Shared.Settings.Chart.ChartAppearance.NumberSystem != EToothNumberingSystem.International)
 			{
 				if (selection < 1 || selection > 32)
 				{
@@ -892,7 +892,7 @@ namespace Rallato.Chart.Engine2D
 				}
 			}
 			if (Rallato.Shared.Settings.Chart.ChartAppearance.NumberSystem == 
-				EToothNumberingSystem.eInternational)
+				EToothNumberingSystem.International)
 			{
 				// FDI quadrant numbers map onto the 1..32 chart index. Example: 18 becomes 19 - 18
 				// = 1, and 11 becomes 8, so the upper right runs from 8 down to 1.
@@ -958,12 +958,12 @@ namespace Rallato.Chart.Engine2D
 					if((_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.FullMouth) ||
 						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLeftQuad && tooth.Side == ToothPositionSide.Left) ||
 						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleRightQuad && tooth.Side == ToothPositionSide.Right) ||
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperArch && tooth.Arch == EMouthArch.Upper) ||
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerArch && tooth.Arch == EMouthArch.Lower) ||
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperLeft && tooth.Quad == EMouthQuadrant.UL) ||
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperRight && tooth.Quad == EMouthQuadrant.UR) ||
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerLeft && tooth.Quad == EMouthQuadrant.LL) || 
-						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerRight && tooth.Quad == EMouthQuadrant.LR)
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperArch && tooth.Arch == EMouthArch.Maxillary) ||
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerArch && tooth.Arch == EMouthArch.Mandibullary) ||
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperLeft && tooth.Quad == EMouthQuadrant.UpperLeft) ||
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleUpperRight && tooth.Quad == EMouthQuadrant.UpperRight) ||
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerLeft && tooth.Quad == EMouthQuadrant.LowerLeft) || 
+						(_ChartView == Rallato.POAssist.Progress.EChartViewFlavor.SingleLowerRight && tooth.Quad == EMouthQuadrant.LowerRight)
 						)
 						tooth.Visible = true;
 					else
@@ -1489,7 +1489,7 @@ namespace Rallato.Chart.Engine2D
 			
 			// Tooth index direction is reversed relative to anatomy in UR and LL, so here the
 			// previous tooth lies on the distal side rather than the mesial side.
-			if(quad == EMouthQuadrant.UR || quad == EMouthQuadrant.LL)
+			if(quad == EMouthQuadrant.UpperRight || quad == EMouthQuadrant.LowerLeft)
 			{
 				ret = BridgeLinesType.Distal;
 			}
@@ -1507,7 +1507,7 @@ namespace Rallato.Chart.Engine2D
 
 			// This is the mirror of GetLineTypeToPreviousTooth: in UR and LL the next tooth is
 			// mesial.
-			if(quad == EMouthQuadrant.UR || quad == EMouthQuadrant.LL)
+			if(quad == EMouthQuadrant.UpperRight || quad == EMouthQuadrant.LowerLeft)
 			{
 				ret = BridgeLinesType.Mesial;
 			}
@@ -1845,7 +1845,7 @@ namespace Rallato.Chart.Engine2D
 									else if(tmpWatchToothForTryToRelax != null && tmpWatchToothForTryToRelax.Pontic)
 									{
 										// End of the bridge.
-										if(t.DentitionState == EDentitionState.eDentitionStatePermanent)
+										if(t.DentitionState == EDentitionState.Permanent)
 										{
 											if( t.ToothPosition != EToothPosition.UpperRight && t.ToothPosition != EToothPosition.LowerRight)
 											{
@@ -1856,7 +1856,7 @@ namespace Rallato.Chart.Engine2D
 												lineTypes |= GetLineTypeToNextTooth(t.ToothPosition);
 											}
 										}
-										else if(t.DentitionState == EDentitionState.eDentitionStatePrimary)
+										else if(t.DentitionState == EDentitionState.Primary)
 										{
 											if( t.ToothPosition != EToothPosition.UpperRight && t.ToothPosition != EToothPosition.LowerRightPrimary)
 											{

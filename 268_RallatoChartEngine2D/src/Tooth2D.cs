@@ -111,7 +111,7 @@ namespace Rallato.Chart.Engine2D
 		public int GetToothImageId()
 		{
 			//reference for image in image list
-			if (InternalToothNumber == (int)ERallatoToothNumber.ToothUnknown)
+			if (InternalToothNumber == (int)ERallatoToothNumber.Mouth)
 			{
 				//UnKnow Tooth has the blank image
 				return 26;

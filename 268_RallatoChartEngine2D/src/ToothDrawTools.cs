@@ -197,7 +197,7 @@ namespace Rallato.Chart.Engine2D
 			_graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
       // 1. Draw the Circle if it's requested in the Paint Options
-      if (paintOpts.DrawNumberCircles && internalToothNum != (short)ERallatoToothNumber.ToothUnknown)
+      if (paintOpts.DrawNumberCircles && internalToothNum != (short)ERallatoToothNumber.Mouth)
       {
         // 1a. Calculate some things that the circle drawing will use
         float diam = Math.Max(_numberStringSize.Width, _numberStringSize.Height) + 3;
@@ -214,7 +214,7 @@ namespace Rallato.Chart.Engine2D
       numberFormat.LineAlignment = StringAlignment.Center;
 			// An unknown tooth shows "*" and gets no circle.
 			string toothString = "*";
-			if(internalToothNum != (short)ERallatoToothNumber.ToothUnknown)
+			if(internalToothNum != (short)ERallatoToothNumber.Mouth)
 				toothString = ToothNumbering.ConvertToothNumber((ERallatoToothNumber)internalToothNum);
 
 			_graphics.DrawString(

@@ -41,15 +41,15 @@ namespace Rallato.Snapshot
             
             var ctsr = new ClientToServerRequests(InstallInfo);
             ctsr.RequestBackupCopy();
-            if (InstallInfo.FuncStatus == FunctionStatus.DatabaseCopyFailed)
+            if (InstallInfo.FuncStatus == FunctionStatus.FAIL_FILE_COPY)
                 InstallInfo.ShowError("There was a problem copying database file(s). Examine the log file for details.");
-            else if (InstallInfo.FuncStatus == FunctionStatus.CreateDatabaseDirFailed)
+            else if (InstallInfo.FuncStatus == FunctionStatus.FAIL_FOLDER_CANTCREATE)
                 InstallInfo.ShowError("There was a problem attempting to create a folder in the backup location. Examine the log file for details.");
-            else if (InstallInfo.FuncStatus == FunctionStatus.MissingDBFolder)
+            else if (InstallInfo.FuncStatus == FunctionStatus.FAIL_FOLDER_NOTEXISTS)
                 InstallInfo.ShowError("There was a problem finding the server database folder. Examine the log file for details.");
-            else if (InstallInfo.FuncStatus == FunctionStatus.DriveSpaceIssue)
+            else if (InstallInfo.FuncStatus == FunctionStatus.FAIL_DRIVESPACE)
                 InstallInfo.ShowError("Insufficient drive space found on server. Examine the log file for details.");
-            else if (InstallInfo.FuncStatus == FunctionStatus.Success)
+            else if (InstallInfo.FuncStatus == FunctionStatus.SUCCESS)
             {
                 InstallInfo.WriteIniString("Status", "Create", "success", CommonDSFIni);
                 return;
@@ -80,7 +80,7 @@ namespace Rallato.Snapshot
             InstallInfo.WriteIniString("Status", "Restore", "started", CommonDSFIni);
             
             RunProgressBar();
-            if (InstallInfo.DialogExit.Equals(DialogExitType.Fail))
+            if (InstallInfo.DialogExit.Equals(DialogExitType.FAIL))
             {
                 InstallInfo.WriteIniString("Status", "Restore", "failed", CommonDSFIni);
                 if (InstallInfo.SilentReasonRec == "MEW" || InstallInfo.SilentReasonRec == "MEU")
@@ -118,7 +118,7 @@ namespace Rallato.Snapshot
             InstallInfo.WriteIniString("Status", "Create", "started", CommonDSFIni);
             
             RunProgressBar();
-            if (InstallInfo.DialogExit.Equals(DialogExitType.OK))
+            if (InstallInfo.DialogExit.Equals(DialogExitType.SUCCESS))
                 InstallInfo.WriteIniString("Status", "Create", "success", CommonDSFIni);
             else
                 InstallInfo.WriteIniString("Status", "Create", "failed", CommonDSFIni);
@@ -135,16 +135,16 @@ namespace Rallato.Snapshot
             }
             else
             {
-                if (InstallInfo.ExecuteType == DSFtype.Create)
+                if (InstallInfo.ExecuteType == DSFtype.CREATE)
                 {
                     var success = CreateDSF();
-                    InstallInfo.DialogExit = success ? DialogExitType.OK : DialogExitType.Fail;
+                    InstallInfo.DialogExit = success ? DialogExitType.SUCCESS : DialogExitType.FAIL;
                 }
                 else
-                    if (InstallInfo.ExecuteType == DSFtype.Restore)
+                    if (InstallInfo.ExecuteType == DSFtype.RESTORE)
                 {
                     var success = RestoreDSF();
-                    InstallInfo.DialogExit = success ? DialogExitType.OK : DialogExitType.Fail;
+                    InstallInfo.DialogExit = success ? DialogExitType.SUCCESS : DialogExitType.FAIL;
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace Rallato.Snapshot
                 fType = "ebackup";
             else if (sysInfo.Create)
                 fType = "create";
-            else if (sysInfo.ExecuteType == DSFtype.Restore)
+            else if (sysInfo.ExecuteType == DSFtype.RESTORE)
                 fType = "restore";
             else
                 fType = "delete";

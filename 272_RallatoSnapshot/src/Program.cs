@@ -23,7 +23,7 @@ namespace Rallato.Snapshot
             }
 
             // -3 means settings could not be loaded or failed validation; no window is shown.
-            if (installInfo == null || installInfo.InitializeExit == DialogExitType.Validationfail)
+            if (installInfo == null || installInfo.InitializeExit == DialogExitType.FAIL)
             {
                 return -3;
             }

@@ -56,11 +56,11 @@ namespace Rallato.Snapshot
 
         private void CreateSShotButton_Click(object sender, EventArgs e)
         {
-            if (installInfo.PassKeyGood(passkey.Text, DSFtype.Create))
+            if (installInfo.PassKeyGood(passkey.Text, DSFtype.CREATE))
             {
                 installInfo.LogMessage("A valid passkey was entered: Create snapshot.", true);
-                installInfo.DialogExit = DialogExitType.OK;
-                installInfo.ExecuteType = DSFtype.Create;
+                installInfo.DialogExit = DialogExitType.SUCCESS;
+                installInfo.ExecuteType = DSFtype.CREATE;
                 Close();
             }
             else
@@ -76,7 +76,7 @@ namespace Rallato.Snapshot
 
         private void CancelSShotButton_Click(object sender, EventArgs e)
         {
-            installInfo.DialogExit = DialogExitType.Cancel;
+            installInfo.DialogExit = DialogExitType.ABORT;
             Close();
         }
 

@@ -77,15 +77,15 @@ namespace Rallato.Snapshot
         /// <param name="e"></param>
         private void DeleteSShotButton_Click(object sender, EventArgs e)
         {
-            if (installInfo.PassKeyGood(passkey.Text, DSFtype.Delete))
+            if (installInfo.PassKeyGood(passkey.Text, DSFtype.DELETE))
             {
                 // Password looks ok, do the Delete
                 installInfo.LogMessage("A valid passkey was entered: Delete snapshot.", true);
 
                 // Both values are set before Close so the caller sees Normal/Delete once the
                 // dialog returns.
-                installInfo.DialogExit = DialogExitType.Normal;
-                installInfo.ExecuteType = DSFtype.Delete;
+                installInfo.DialogExit = DialogExitType.SUCCESS;
+                installInfo.ExecuteType = DSFtype.DELETE;
 
                 // Get rid of dialog window and continue the Delete operation
                 Close();
@@ -114,7 +114,7 @@ namespace Rallato.Snapshot
         private void CancelSShotButton_Click(object sender, EventArgs e)
         {
             // Close the dialog window and abort the operation.
-            installInfo.DialogExit = DialogExitType.Abort;
+            installInfo.DialogExit = DialogExitType.ABORT;
             // The caller treats Abort as "do not delete"; nothing else is changed here.
             Close();
         }

@@ -88,13 +88,13 @@ namespace Rallato.Snapshot
         /// <param name="e"></param>
         private void SShotProgressBar_Shown(object sender, EventArgs e)
         {
-            if (installInfo.ExecuteType == DSFtype.Create)
+            if (installInfo.ExecuteType == DSFtype.CREATE)
             {
                 Text = "Creating Snapshot...";
                 statusBaseText = "Verifying Database Files... ";
                 Status = statusBaseText;
             }
-            else if (installInfo.ExecuteType == DSFtype.Restore)
+            else if (installInfo.ExecuteType == DSFtype.RESTORE)
             {
                 Text = "Restoring Snapshot...";
                 statusBaseText = "Restoring Database Files... ";
@@ -155,17 +155,17 @@ namespace Rallato.Snapshot
                 // recorded as UnexpectedError.
                 switch (installInfo.ExecuteType)
                 {
-                    case DSFtype.Create:
+                    case DSFtype.CREATE:
                         bResult = CF.CreateDSF();
                         break;
-                    case DSFtype.Restore:
+                    case DSFtype.RESTORE:
                         bResult = CF.RestoreDSF();
                         break;
                 }
 
                 CF.InstallInfo.DialogExit = bResult
-                    ? DialogExitType.Normal
-                    : DialogExitType.UnexpectedError;
+                    ? DialogExitType.SUCCESS
+                    : DialogExitType.FAIL;
             }
             catch (ThreadAbortException ex)
             {
@@ -173,7 +173,7 @@ namespace Rallato.Snapshot
                 // re-raised automatically when this catch block ends.
                 CF.AbortZipProcess = true;
                 Console.WriteLine(ex.Message);
-                if (installInfo.ExecuteType == DSFtype.Create)
+                if (installInfo.ExecuteType == DSFtype.CREATE)
                 {
                     installInfo.LogMessage("Unspecified Error Creating Snapshot.", true);
                 }

@@ -90,7 +90,7 @@ namespace Rallato.Snapshot
 			if (installInfo.PassKeyGood(passkey.Text, DSFtype.RESTORE))
 			{
 				installInfo.LogMessage("A valid passkey was entered: Restore snapshot.", true);
-				installInfo.DialogExit = DialogExitType.ACCEPT;
+				installInfo.DialogExit = DialogExitType.SUCCESS;
 				installInfo.ExecuteType = DSFtype.RESTORE;
 				Close();
 			}

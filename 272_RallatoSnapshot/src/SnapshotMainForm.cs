@@ -59,7 +59,7 @@ namespace Rallato.Snapshot
             this.ProcessSnapsotFiles();
             // On a failed validation focus goes to Close, so pressing Enter leaves instead of
             // acting on the list.
-            if (this.installInfo.DialogExit == DialogExitType.Validationfail)
+            if (this.installInfo.DialogExit == DialogExitType.FAIL)
             {
                 this.CloseButton.Select();
                 this.CloseButton.Focus();
@@ -95,9 +95,9 @@ namespace Rallato.Snapshot
             sshotcreate.ShowDialog();
             // The create dialog reports the user's choice through installInfo.DialogExit rather
             // than its own DialogResult; only Accept starts the work.
-            if (this.installInfo.DialogExit == DialogExitType.Accept)
+            if (this.installInfo.DialogExit == DialogExitType.SUCCESS)
             {
-                this.installInfo.ExecuteType = DSFtype.Create;
+                this.installInfo.ExecuteType = DSFtype.CREATE;
                 var s = new SShotProgressBar(this.installInfo, this.clientFunctions);
                 s.ShowDialog();
             }
@@ -119,12 +119,12 @@ namespace Rallato.Snapshot
             this.ValidateWorkstation();
             var restorable = new SShotRestore(this.installInfo);
             restorable.ShowDialog();
-            if (this.installInfo.DialogExit == DialogExitType.Accept)
+            if (this.installInfo.DialogExit == DialogExitType.SUCCESS)
             {
                 // A snapshot of the current state is taken before the restore starts, so the
                 // restore can itself be undone.
                 this.clientFunctions.CreatePreRestoreSnapshot();
-                this.installInfo.ExecuteType = DSFtype.Restore;
+                this.installInfo.ExecuteType = DSFtype.RESTORE;
                 var s = new SShotProgressBar(this.installInfo, this.clientFunctions);                s.ShowDialog();
             }
 
@@ -142,11 +142,11 @@ namespace Rallato.Snapshot
         {
             // ExecuteType is set before the dialog opens, unlike create and restore, so
             // SShotDelete can see which operation it serves.
-            this.installInfo.ExecuteType = DSFtype.Delete;
+            this.installInfo.ExecuteType = DSFtype.DELETE;
             var s = new SShotDelete(this.installInfo);
             s.ShowDialog();
 
-            if (this.installInfo.DialogExit == DialogExitType.Accept)
+            if (this.installInfo.DialogExit == DialogExitType.SUCCESS)
             {
                 this.clientFunctions.DeleteDSF();
             }

@@ -153,7 +153,7 @@ namespace Rallato.Controls.Welvavel
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public IList SelectedObjects
 		{
-			get { return SelectedItems.Cast<ListViewItem>().Select(i => i.Tag).ToList(); }
+			get { return SelectedListItems().Select(i => i.Tag).ToList(); }
 			set
 			{
 				var wanted = value == null ? new HashSet<object>() : new HashSet<object>(value.Cast<object>());
@@ -170,14 +170,14 @@ namespace Rallato.Controls.Welvavel
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public object SelectedObject
 		{
-			get { return SelectedItems.Count > 0 ? SelectedItems[0].Tag : null; }
+			get { return SelectedItem?.Tag; }
 			set { SelectedObjects = value == null ? new object[0] : new[] { value }; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public int SelectedIndex
 		{
-			get { return SelectedIndices.Count > 0 ? SelectedIndices[0] : -1; }
+			get { return SelectedItem?.Index ?? -1; }
 			set
 			{
 				ChangeSelection(() =>
@@ -193,7 +193,13 @@ namespace Rallato.Controls.Welvavel
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ListViewItem SelectedItem
 		{
-			get { return SelectedItems.Count > 0 ? SelectedItems[0] : null; }
+			get { return SelectedListItems().FirstOrDefault(); }
+		}
+
+		// Read from the items: Mono's SelectedItems stays empty until the list's window exists.
+		private IEnumerable<ListViewItem> SelectedListItems()
+		{
+			return Items.Cast<ListViewItem>().Where(i => i.Selected);
 		}
 
 		public void SelectAll()

@@ -132,7 +132,7 @@ namespace TriPosStandIn
                     // Without a pad (SetSignature) the signature is reported as not supported.
                     if (!signatures.TryGetValue(id, out var points))
                         return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureRequiredNotSupportedByPinPad" } };
-                    return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureCaptured", ["signatureFormat"] = "Point", ["signatureData"] = points } };
+                    return new JObject { ["signature"] = new JObject { ["signatureStatusCode"] = "SignatureCaptured", ["signatureFormat"] = "PointsLittleEndian", ["signatureData"] = points } };
             }
             return Error("No such triPOS call: " + route);
         }

@@ -22,7 +22,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                 var refunds = new MonerisGatewayRefundService(rig, rig.GlobalService, rig.Messages);
 
                 rig.Gateway.Approve = false;
-                Assert.Equal(TransactionResultType.Declined, refunds.Execute(new RefundRequest { CreditCardReceipt = purchase }).ResultType);
+                Assert.Equal(TransactionResultType.NotApproved, refunds.Execute(new RefundRequest { CreditCardReceipt = purchase }).ResultType);
 
                 rig.Gateway.Approve = true;
                 var refund = refunds.Execute(new RefundRequest { CreditCardReceipt = purchase });
@@ -65,7 +65,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                 var request = new PreAuthCompletionRequest { OrderId = preAuth.OrderId, TransactionNumber = preAuth.TransactionNumber };
 
                 Assert.Equal(TransactionResultType.Approved, completion.Execute(request).ResultType);
-                Assert.Equal(TransactionResultType.Declined, completion.Execute(request).ResultType);
+                Assert.Equal(TransactionResultType.NotApproved, completion.Execute(request).ResultType);
             }
         }
 
@@ -90,7 +90,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                 rig.Gateway.Approve = false;
                 var charges = new MonerisGatewayPurchaseService(rig.GlobalService, rig, rig.Messages);
                 var charge = new SavedCardPurchaseRequest { Token = token.Token, Amount = "45.00", PatientData = MonerisRig.Patient };
-                Assert.Equal(TransactionResultType.Declined, charges.ExecutePurchaseOnToken(charge).ResultType);
+                Assert.Equal(TransactionResultType.NotApproved, charges.ExecutePurchaseOnToken(charge).ResultType);
                 rig.Gateway.Approve = true;
                 var approved = charges.ExecutePurchaseOnToken(charge);
                 Assert.Equal(TransactionResultType.Approved, approved.ResultType);

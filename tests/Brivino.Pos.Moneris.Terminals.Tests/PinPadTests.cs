@@ -20,7 +20,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
             using (var rig = new MonerisRig())
             {
                 var declined = Purchase(rig, 12.34m);
-                Assert.Equal(TransactionResultType.Declined, declined.ResultType);
+                Assert.Equal(TransactionResultType.NotApproved, declined.ResultType);
 
                 rig.Gateway.Approve = true;
                 var approved = Purchase(rig, 12.34m);
@@ -61,7 +61,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                 var voided = voidService.Execute(new VoidRequest { Receipt = purchase, PatientData = MonerisRig.Patient });
                 Assert.Equal(TransactionResultType.Approved, voided.ResultType);
                 // A second void of the same purchase is refused by the gateway.
-                Assert.Equal(TransactionResultType.Declined, voidService.Execute(new VoidRequest { Receipt = purchase, PatientData = MonerisRig.Patient }).ResultType);
+                Assert.Equal(TransactionResultType.NotApproved, voidService.Execute(new VoidRequest { Receipt = purchase, PatientData = MonerisRig.Patient }).ResultType);
             }
         }
 

@@ -174,12 +174,12 @@ namespace Brivino.Pos.Worldpay.Core.Tests
         {
             var create = new CreateSerialLaneUseCase(triPos, host, host, host, host, host);
             var device = new Device { Description = "Ingenico iPP320", Driver = "IngenicoRba", ComPort = "COM3", LaneId = 7, TerminalId = "T1", IdleScreenMessage = "Hello" };
-            Assert.Equal(SaveSettingsResult.Success, create.Execute(host, device, new DeviceStatusPresenter()));
+            Assert.Equal(SaveSettingsResult.Saved, create.Execute(host, device, new DeviceStatusPresenter()));
             Assert.Equal(7, host.Local.LaneId);
             var listed = new DeviceService(triPos, host, host, host).GetSerialDevice(host, 7);
             Assert.Equal(new[] { "COM3", "Hello" }, new[] { listed.ComPort, listed.IdleScreenMessage });
             Assert.Throws<SaveDeviceException>(() => create.Execute(host, new Device { Description = "Other", Driver = "Unknown", LaneId = 8 }, new DeviceStatusPresenter()));
-            Assert.Equal(RemoveDeviceResult.Success, new DeleteDeviceUseCase(triPos, host, host).Execute(host, 7));
+            Assert.Equal(RemoveDeviceResult.Removed, new DeleteDeviceUseCase(triPos, host, host).Execute(host, 7));
             Assert.Null(new DeviceService(triPos, host, host, host).GetSerialDevice(host, 7));
         }
 
@@ -200,7 +200,7 @@ namespace Brivino.Pos.Worldpay.Core.Tests
             var model = new WorldpaySettingsModel { Name = "Main", AccountId = "1012345", AcceptorId = "3928907", AccountToken = "4C9D2E", DataId = host };
             Assert.True(validate.AreSettingsValid(model));
             var saved = new SaveWorldpayMerchantSettingsUseCase(new GlobalWorldpaySettingsService(host, host)).Execute(model);
-            Assert.Equal(SaveSettingsResult.Success, saved.Result);
+            Assert.Equal(SaveSettingsResult.Saved, saved.Result);
             Assert.NotEqual("4C9D2E", host.Global.AccountToken);
             Assert.Equal("4C9D2E", new GlobalWorldpaySettingsService(host, host).GetGlobalWorldpaySettings(host).AccountToken);
             model.AccountId = "10-12345";
@@ -272,7 +272,7 @@ namespace Brivino.Pos.Worldpay.Core.Tests
             timer.Start();
             var result = new TriPosCloudDevicesUseCase(view, new CloudDeviceService(triPos, host), host).EditDevice(view, host, 1);
             Assert.Equal("1|Front desk|Welcome", shown);
-            Assert.Equal(SaveSettingsResult.Success, result.Result);
+            Assert.Equal(SaveSettingsResult.Saved, result.Result);
             Assert.Equal("Please insert card", new CloudDeviceService(triPos, host).GetCloudDevice(host, 1).IdleMessage);
         }
 

@@ -61,7 +61,7 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
             new FillClaimDtoUseCase(), new ValidateClaimsUseCase(user), new SelectedClaimsUseCase(new ReportClaimsDao()),
             new Rallato.Shared.Legacy.PermissionsUseCase(), new ConnectionDao(), new Messages(),
             new DisplaySubmitClaimResultShortUseCase(new Results()), new GenericPacifierDao());
-        return new PostClaimsController(useCase).Execute((int)ReportClaimOptionEnums.Electronic);
+        return new PostClaimsController(useCase).Execute((int)ReportClaimOptionEnums.keAllElecDental);
     }
 
     private short SentStatus() => Convert.ToInt16(db.Scalar("SELECT sentclaimstatus FROM admin.claim WHERE claimid = ?", db.ClaimId));
@@ -82,7 +82,7 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
         db.Sql("UPDATE admin.reports SET rptstatus = 5 WHERE rptid = ?", db.ClaimId);
         Assert.True(PostElectronicDentalClaims(user = new UserPressesSend()));
         Assert.NotEqual(ValidationState.Rejected, user.Shown.Single());
-        Assert.Equal((short)EClaimSentStatus.EClaimStatus_Verified, SentStatus());
+        Assert.Equal((short)EClaimSentStatus.eSent, SentStatus());
         Assert.Equal(4, Convert.ToInt32(db.Scalar("SELECT rptstatus FROM admin.reports WHERE rptid = ?", db.ClaimId)));
         Thread.Sleep(300);
         Assert.Equal(posted + 1, Posts());
@@ -116,7 +116,7 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
         Assert.False(useCase.SavePartialPaidChangeToClaimAndToClaimStatusNoteAndLink(db.ClaimId, true).wasSuccessful);
         Assert.True(Convert.ToBoolean(db.Scalar("SELECT partialpaidflag FROM admin.claim WHERE claimid = ?", db.ClaimId)));
         Assert.Contains(new ClaimStatusDao().Load(db.ClaimId, new ConnectionDao().Get()),
-            s => s.Note == "Claim marked partially paid" && s.NoteStatus == EClaimSentStatus.PayStatusChange);
+            s => s.Note == "Claim marked partially paid" && s.NoteStatus == EClaimSentStatus.PartiallyPaid);
     }
 
     [Fact]

@@ -194,7 +194,7 @@ namespace Pelnero.DorroRix.Core.Tests
         public SaveSettingsResult Execute(IDataId dataId)
         {
             settingsOpened.Add(dataId);
-            return SaveSettingsResult.Success;
+            return SaveSettingsResult.Saved;
         }
 
         private class TokenConverters : IFactory<ConvertMonerisToWorldpayTokenService>

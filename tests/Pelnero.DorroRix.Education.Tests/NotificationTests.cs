@@ -29,7 +29,7 @@ namespace Pelnero.DorroRix.Education.Tests
         public SaveSettingsResult Execute(IDataId dataId)
         {
             settingsOpened.Add(dataId);
-            return SaveSettingsResult.Success;
+            return SaveSettingsResult.Saved;
         }
 
         private class Commands : Brivino.Gui.Mvvm.ICommandFactory

@@ -96,14 +96,14 @@ namespace Rallato.PORep.Tests
         {
             string name = NewName();
             var queue = new RecurringTaskQueueRecord { Description = name };
-            queue.PatternData = new RecurringTaskQueueRecord.RecurrancePatternData { RecurrencePattern = ERecurrancePattern.MonthySpecificDay, SecondaryInteration = 28, OccursEveryNItterations = 1 };
+            queue.PatternData = new RecurringTaskQueueRecord.RecurrancePatternData { RecurrencePattern = ERecurrancePattern.MonthlySpecificDay, SecondaryInteration = 28, OccursEveryNItterations = 1 };
             Assert.True(queue.Insert());
 
             var loaded = RecurringTaskQueueRecord.LoadByDescription(name).Single();
             DateTime today = ServerTime.GetServerTime(null).Date;
             Assert.Equal(28, loaded.NextRunDate.Day);
             Assert.InRange(loaded.NextRunDate, today, today.AddMonths(1));
-            Assert.Equal(ERecurrancePattern.MonthySpecificDay, loaded.PatternData.RecurrencePattern);
+            Assert.Equal(ERecurrancePattern.MonthlySpecificDay, loaded.PatternData.RecurrencePattern);
 
             DateTime start = new DateTime(2026, 1, 5, 10, 0, 0);
             Assert.True(RTaskErrorLog.CreateTaskLog(false, name, start, start.AddSeconds(90), null));

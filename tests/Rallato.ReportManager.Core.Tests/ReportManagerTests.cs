@@ -16,7 +16,7 @@ namespace Rallato.ReportManager.Core.Tests
             var manager = new ReportDataManager();
             var guid = Guid.NewGuid().ToString("N");
             var report = manager.Create(new ReportData { Description = "Test " + guid, Settings = new byte[] { 1, 2 } }, guid);
-            Assert.Equal(EEnhancedReportStatus.Batched, report.Status);
+            Assert.Equal(EEnhancedReportStatus.Created, report.Status);
             Assert.Contains(manager.GetReports(true), r => r.Id == report.Id && r.SourceGUID == guid);
 
             report.ReportDataType = ERegisteredReportDataType.PDFStream;

@@ -33,7 +33,7 @@ public class ColorsForm : ThemeFormBase
 {
     public readonly TextBox Back = new TextBox();
 
-    public ColorsForm(string key, ModuleColors colors) : base(key, typeof(ColorTheme), colors, EThemeManagerFlavor.Option)
+    public ColorsForm(string key, ModuleColors colors) : base(key, typeof(ColorTheme), colors, EThemeManagerFlavor.ModuleColorScheme)
     {
         Controls.Add(Back);
         Back.TextChanged += (s, e) => SetThemeModifiedBit();
@@ -64,7 +64,7 @@ public class ThemeTests : IDisposable
             File.Delete(file);
     }
 
-    private ThemeManager NewManager() => new ThemeManager(key, typeof(ColorTheme), EThemeManagerFlavor.Option);
+    private ThemeManager NewManager() => new ThemeManager(key, typeof(ColorTheme), EThemeManagerFlavor.ModuleColorScheme);
 
     // Job: save the current settings as a shared theme, read with the reserved ones from the Cust folder.
     [Fact]

@@ -79,7 +79,7 @@ namespace Rallato.WorldpaySettings.Tests
         {
             var useCase = new SaveWorldpaySettingsUseCase(null, null, null);
             var settings = new GlobalWorldpaySettings { AccountId = "1001", AccountToken = " ", AcceptorId = "3928907" };
-            Assert.Equal(WorldpaySettingsResult.Failure, useCase.Execute(new DorroRixDataId(), settings));
+            Assert.Equal(WorldpaySettingsResult.Failed, useCase.Execute(new DorroRixDataId(), settings));
         }
 
         class Invoker : IInvoker

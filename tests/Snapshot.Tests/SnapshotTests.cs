@@ -185,7 +185,7 @@ namespace Rallato.Snapshot.Tests
             List<ListViewItem> before = server.List(info);
             Assert.Equal(2, before.Count);
 
-            info.ExecuteType = DSFtype.Delete;
+            info.ExecuteType = DSFtype.DELETE;
             info.Selecteditem = before[0];
             client.DeleteDSF();
 
@@ -253,7 +253,7 @@ namespace Rallato.Snapshot.Tests
 
             // Mono has no ServiceController: the database server is not stopped and the copy is
             // taken from the running server.
-            Assert.Contains(status, new[] { FunctionStatus.OK, FunctionStatus.TimeoutOccurred });
+            Assert.Contains(status, new[] { FunctionStatus.SUCCESS, FunctionStatus.TimeoutOccurred });
             Assert.True(sf.Info.ExcludeDocs && sf.Info.ExcludeImages);
             Assert.Equal(new[] { "FAIRCOM.FCS", "appt.dat", "patient.dat" }, files.OrderBy(f => f, StringComparer.Ordinal));
         }
@@ -266,7 +266,7 @@ namespace Rallato.Snapshot.Tests
             var errors = new List<string>();
             sf.ErrorUpdate += (s, e) => errors.Add(e);
 
-            Assert.Equal(FunctionStatus.MissingDBFolder, sf.MakeBackupCopy());
+            Assert.Equal(FunctionStatus.FAIL_FOLDER_NOTEXISTS, sf.MakeBackupCopy());
             Assert.Contains("no-such-folder", Assert.Single(errors));
         }
     }

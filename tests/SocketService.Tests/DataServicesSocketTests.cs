@@ -33,7 +33,8 @@ public class TestAppointmentHandler : IMessageHandler
     {
         var token = getToken().Result;
         Thread.Sleep(800);   // still running when the service is told to stop
-        Handled.Enqueue(message + "|" + (token.Contains("access_token") ? "token" : token));
+        // The handler gets the bearer value itself (the access token), not the token response.
+        Handled.Enqueue(message + "|" + (token.Length > 0 && !token.Contains("access_token") ? "token" : token));
     }
 }
 

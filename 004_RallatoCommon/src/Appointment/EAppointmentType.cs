@@ -13,7 +13,5 @@ namespace Rallato.Common.Appointment
         Broken = 4,
         WillCall = 5,
         Pinboard = 6,
-        // The name that the pick lists (194) use for NoType.
-        NONE = NoType
     }
 }

@@ -11,7 +11,5 @@ namespace Rallato.Common.Appointment
         WillCall = 3,
         Pinboard = 4,
         CC = 5,
-        // The name that the pick lists (194) use for NoType.
-        NONE = NoType
     }
 }

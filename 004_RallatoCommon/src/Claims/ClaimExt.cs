@@ -2,7 +2,7 @@ namespace Rallato.Common.Claims
 {
     /// <summary>
     /// Claim status bounds: the electronic statuses run from the clearing house's receipt
-    /// (<see cref="EClaimSentStatus.ReceivedByClearinghouse"/>) to this one.
+    /// (<see cref="EClaimSentStatus.eSent"/>) to this one.
     /// </summary>
     public static class ClaimExt
     {

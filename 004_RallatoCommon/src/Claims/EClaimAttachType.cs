@@ -9,15 +9,5 @@ namespace Rallato.Common.Claims
         ClaimOnly,
         AttachmentOnly,
         ClaimAndAttachment,
-
-        // The names that ClaimsApi (266) uses.
-        eclaim = ClaimOnly,
-        edentalClaim = ClaimAndAttachment,
-        eAttachment = AttachmentOnly,
-        PrimaryNoAttachments = ClaimOnly,
-        PrimaryWSecondaryWAttachments = ClaimAndAttachment,
-        SecondaryWAttachments = AttachmentOnly,
-        // and SubmitClaimsForComparison (208),
-        Claim = ClaimOnly
     }
 }

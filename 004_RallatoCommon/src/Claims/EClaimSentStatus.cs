@@ -48,24 +48,7 @@ namespace Rallato.Common.Claims
 
         // The names that ClaimsApi (266) uses.
         Unknown = -1,
-        [Description("eSent")]EClaimStatus_Verified = eSent,
-        [Description("eValidated")]EClaimStatus_Validated = eValidated,
-        [Description("eWarning")]EClaimStatus_Warning = eWarning,
-        [Description("eRejected")]EClaimStatus_Rejected = eRejected,
-        [Description("eUnprocessed")]EClaimStatus_NotValidated = eUnprocessed,
-        [Description("Failed")]EClaimStatus_Failed = Failed,
-        [Description("Not Sent")]EClaimStatus_Unsent = NotSent,
         [Description("Attachment Sent")]EClaimStatus_AttachmentSent = 22,
         [Description("Attachment Failed")]EClaimStatus_AttachmentFailed = 23,
-        [Description("Sent Date Updated")]SentDateChange = ClaimSentDateUpdated,
-        [Description("Partially Paid")]PayStatusChange = PartiallyPaid,
-        [Description("Sent")]Manual = Sent,
-        // and those that the claims manager (085) and the claim status views (087) use,
-        [Description("eSent")]ReceivedByClearinghouse = eSent,
-        [Description("eRejected")]RejectedPreTransmission = eRejected,
-        [Description("eDenied")]Rejected = eDenied,
-        [Description("Contested")]ReconsiderationSent = Contested,
-        [Description("eWarning")]ResentHoldingUnitValidation = eWarning,
-        [Description("Paid")]RecordedCheck = Paid
     }
 }

@@ -7,11 +7,5 @@ namespace Rallato.Common.Claims
     {
         Preauthorize=1,
         Claim = 2,
-
-        // The names that Rallato.PORep's record classes use.
-        Preauth = Preauthorize,
-
-        // The names that ClaimsApi (266) uses.
-        Predetermination = Preauthorize
     }
 }

@@ -10,11 +10,5 @@ namespace Rallato.Common.Claims
         BySnailMail,
         ByEMail,
         ByFax,
-
-        // The names that ClaimsApi (266) uses.
-        Mail = AvailOnRequest,
-        Paper = BySnailMail,
-        Email = ByEMail,
-        Fax = ByFax
     }
 }

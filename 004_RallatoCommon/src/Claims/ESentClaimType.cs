@@ -11,15 +11,5 @@ namespace Rallato.Common.Claims
         PayerReferenceNumber,
         DataServicesId,
         NeaReferenceNumber,
-
-        // The names that ClaimsApi (266) uses.
-        // the claim's own status notes (listed as type 1)
-        SentClaim = ClaimStatus,
-        EDI = ClaimStatus,
-        primary = ClaimStatus,
-        Medical = ClaimStatus,
-        Attachment = AttachmentStatus,
-        PayerReference = PayerReferenceNumber,
-        EtransClaimId = DataServicesId
     }
 }

@@ -10,11 +10,5 @@ namespace Rallato.Common.Claims
         Dental,
         Medical,
         DentalOrMedical,
-
-        // The names that Rallato.PORep's record classes use.
-        None = Undefined,
-        OnlyDental = Dental,
-        OnlyMedical = Medical,
-        MedicalAndDental = DentalOrMedical
     }
 }

@@ -9,12 +9,5 @@ namespace Rallato.Common.Claims
         Valid,
         Warning,
         Rejected,
-
-        // The names that ClaimsApi (266) uses.
-        Accepted = Valid,
-        Validated = Valid,
-        ValidWithWarning = Warning,
-        InValid = Rejected,
-        NotValidated = Rejected
     }
 }

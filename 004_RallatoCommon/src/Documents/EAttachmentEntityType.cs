@@ -16,9 +16,5 @@ namespace Rallato.Common.Documents
         Unfiled,
         EBillReport,
         Current,
-
-        // The names that Rallato.PORep's record classes use.
-        Referral = ToReferral,
-        ReferralSource = ByReferral
     }
 }

@@ -7,7 +7,5 @@ namespace Rallato.Common.Finance
     {
         StandardAdj = 2,
         SpecialAdj = 7,
-        // Proposed plan adjustments are standard adjustments of the adjustment view.
-        ProposedPlan = StandardAdj
     }
 }

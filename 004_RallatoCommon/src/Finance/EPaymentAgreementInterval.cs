@@ -12,8 +12,5 @@ namespace Rallato.Common.Finance
         SemiMonthly,
         BiWeekly,
         Weekly,
-
-        // The names that Rallato.PORep's record classes use.
-        Semimonthly = SemiMonthly
     }
 }

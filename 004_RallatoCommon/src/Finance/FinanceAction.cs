@@ -13,10 +13,6 @@ namespace Rallato.Common.Finance
         Delete,
 
         // The names that Rallato.PORep's record classes use.
-        Adding = Add,
-        Updating = Update,
-        Edit = Update,
-        Removing = Delete,
         Void = 4
     }
 }

@@ -9,8 +9,5 @@ namespace Rallato.Common.Insurance
 		None = 0,
 		Primary = 1,
 		Secondary = 2,
-
-		NoPref = None,
-		NA = None
 	}
 }

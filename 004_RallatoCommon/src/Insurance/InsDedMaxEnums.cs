@@ -20,18 +20,12 @@ namespace Rallato.Common.Insurance
 		CurrentYear = 0,
 		PreviousYear = 1,
 		LifeTime = 2,
-
-		Current = CurrentYear,
-		Past = PreviousYear,
-		PriorYear = PreviousYear
 	}
 
 	public enum EInsOutOfNetworkFlag : byte
 	{
 		False = 0,
 		True = 1,
-
-		InNetwork = False
 	}
 
 	/// <summary>

@@ -34,7 +34,7 @@ namespace Rallato.Common.Insurance
                     return "Prim";
                 case EInsurancePosition.Secondary:
                     return "Sec";
-                case EInsurancePosition.NoPref:
+                case EInsurancePosition.None:
                 default:
                     return "None";
             }
@@ -48,7 +48,7 @@ namespace Rallato.Common.Insurance
             return
                 Enum.GetValues(typeof(EInsurancePosition))
                     .Cast<EInsurancePosition>()
-                    .Where(pos => pos != EInsurancePosition.NoPref)
+                    .Where(pos => pos != EInsurancePosition.None)
                     .ToList();
         }
     }

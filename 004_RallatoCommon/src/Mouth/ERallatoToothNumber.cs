@@ -8,14 +8,8 @@ namespace Rallato.Common.Mouth
 	public enum ERallatoToothNumber
 	{
 		Mouth = 0,
-		None = Mouth,
-		Unknown = Mouth,
-		ToothUnknown = Mouth,
-		NA = Mouth,
 
 		Position1 = 1,
-		Tooth1 = Position1,
-		UpperRightFirstMolar = Position1,
 		UpperRightSecondMolar = 2,
 		UpperRightThirdMolar = 3,
 		UpperRightFourthMolar = 4,
@@ -47,13 +41,11 @@ namespace Rallato.Common.Mouth
 		LowerRightFirstBicuspid = 30,
 		LowerRightSecondBicuspid = 31,
 		LowerRightThirdBicuspid = 32,
-		Position32 = LowerRightThirdBicuspid,
 
 		PrimaryA = 33,
 		PrimaryJ = 42,
 		PrimaryK = 43,
 		PrimaryT = 52,
-		Primary_A = PrimaryA,
 		Primary_B = 34,
 		Primary_C = 35,
 		Primary_D = 36,
@@ -62,8 +54,6 @@ namespace Rallato.Common.Mouth
 		Primary_G = 39,
 		Primary_H = 40,
 		Primary_I = 41,
-		Primary_J = PrimaryJ,
-		Primary_K = PrimaryK,
 
 		SuperNumeraryPMQ1Pos1 = 53,
 
@@ -71,7 +61,6 @@ namespace Rallato.Common.Mouth
 		SuperNumeraryPQ1PositionJ = 94,
 		SuperNumeraryPQ1PositionK = 95,
 		SuperNumeraryPQ1PositionT = 104,
-		MaxRightCentralSim = SuperNumeraryPQ1PositionA,
 		MaxRightLateral = 86,
 		MaxRightCuspid = 87,
 		MaxRightCuspidBicuspid = 88,
@@ -80,8 +69,6 @@ namespace Rallato.Common.Mouth
 		MaxLeftLateral = 91,
 		MaxLeftCuspid = 92,
 		MaxLeftCuspidBicuspid = 93,
-		MaxLeftFirstBicuspid = SuperNumeraryPQ1PositionJ,
-		MandLeftCentralSim = SuperNumeraryPQ1PositionK,
 		MandLeftLateral = 96,
 		MandLeftCuspid = 97,
 		MandLeftCuspidBicuspid = 98,
@@ -90,7 +77,6 @@ namespace Rallato.Common.Mouth
 		MandRightLateral = 101,
 		MandRightCuspid = 102,
 		MandRightCuspidBicuspid = 103,
-		MandRightFirstBicuspid = SuperNumeraryPQ1PositionT,
 
 		SuperNumeraryInternational = 105,
 		SuperNumeraryInternationalQ1 = 106,

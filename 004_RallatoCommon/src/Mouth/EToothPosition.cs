@@ -27,6 +27,5 @@ namespace Rallato.Common.Mouth
 		Position30 = 30,
 		Position32 = 32,
 		Invalid = 33,
-		InvalidToothValue = Invalid
 	}
 }

@@ -25,7 +25,7 @@ namespace Rallato.Common.Mouth
         public static EToothPosition ToothPosition(this ERallatoToothNumber edtxToothNumber)
         {
             if (edtxToothNumber >= ERallatoToothNumber.Position1
-                && edtxToothNumber <= ERallatoToothNumber.Position32)
+                && edtxToothNumber <= ERallatoToothNumber.LowerRightThirdBicuspid)
             {
                 // Permanent teeth share their values with the position enumeration, so a plain
                 // cast is enough.
@@ -303,7 +303,7 @@ namespace Rallato.Common.Mouth
         {
             EDentitionState estate = EDentitionState.Undefined;
             if (edtxToothNumber >= ERallatoToothNumber.Position1
-                && edtxToothNumber <= ERallatoToothNumber.Position32)
+                && edtxToothNumber <= ERallatoToothNumber.LowerRightThirdBicuspid)
             {
                 estate = EDentitionState.Permanent;
             }
@@ -499,7 +499,7 @@ namespace Rallato.Common.Mouth
                 up = (char)(up + 'A');
                 toothNumberString = string.Format("{0}S", up);
             }
-            else if (eToothNumber >= ERallatoToothNumber.Position1 && eToothNumber <= ERallatoToothNumber.Position32)
+            else if (eToothNumber >= ERallatoToothNumber.Position1 && eToothNumber <= ERallatoToothNumber.LowerRightThirdBicuspid)
             {
                 short toothNumber = (short)((short)eToothNumber - (short)ERallatoToothNumber.Position1);
                 toothNumber += 1;

@@ -8,16 +8,6 @@ namespace Rallato.Common.Mouth
 		LowerLeft = 3,
 		LowerRight = 4,
 		Invalid = 5,
-
-		eNone = None,
-		eUpperRight = UpperRight,
-		eUpperLeft = UpperLeft,
-		eLowerLeft = LowerLeft,
-		eLowerRight = LowerRight,
-		UR = UpperRight,
-		UL = UpperLeft,
-		LL = LowerLeft,
-		LR = LowerRight
 	}
 
 	public enum EMouthSextant
@@ -36,9 +26,6 @@ namespace Rallato.Common.Mouth
 	{
 		Maxillary = 0,
 		Mandibullary = 1,
-
-		Upper = Maxillary,
-		Lower = Mandibullary
 	}
 
 	public enum EMouthPosition
@@ -58,19 +45,11 @@ namespace Rallato.Common.Mouth
 		Primary = 2,
 		PermamentSuperNumerary = 3,
 		PrimarySuperNumerary = 4,
-
-		eDentitionStatePermanent = Permanent,
-		eDentitionStatePrimary = Primary
 	}
 
 	public enum EToothNumberingSystem
 	{
 		US = 0,
 		International = 1,
-
-		Universal = US,
-		kSystemNationality_US = US,
-		ISO = International,
-		eInternational = International
 	}
 }

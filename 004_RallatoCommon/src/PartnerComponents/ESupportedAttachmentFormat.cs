@@ -10,6 +10,5 @@ namespace Rallato.Common.PartnerComponents
 	public enum ESupportedAttachmentFormat
 	{
 		Image = 1,
-		PNG = Image
 	}
 }

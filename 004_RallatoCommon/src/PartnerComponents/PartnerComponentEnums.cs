@@ -8,8 +8,6 @@ namespace Rallato.Common.PartnerComponents
 		Enabled = 0,
 		Configuring = 1,
 		Error = 2,
-
-		ENabled = Enabled
 	}
 
 	/// <summary>

@@ -23,9 +23,5 @@ namespace Rallato.Common.Patient
         Child,
         [XmlEnum("4")]
         Other,
-
-        // The names that ClaimsApi (266) uses.
-        Unknown = NoRelation,
-        Employee = Other
     }
 }

@@ -21,8 +21,5 @@ namespace Rallato.Common.Patient
 		/// Mask All but last four digits
 		/// </summary>
 		MaskAllButLastFour,
-
-		// The names that Rallato.PORep's record classes use.
-		None = ShowCompletely
 	}
 }

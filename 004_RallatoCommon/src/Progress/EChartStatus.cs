@@ -21,20 +21,8 @@ namespace Rallato.Common.Progress
 		RejectedTxCaseStatus = (byte) 'p',
 		PerioCharting = (byte) 'l',
 		Condition = (byte) 'm',
-		// Posted diagnostic codes (images taken) are completed work.
-		Diagnostic = Completed,
-		// Finance charges, payments and adjustments are proclog rows of the financial status (90).
-		FinanceCharge = Financial,
-		Finance = Financial,
-		Alternative = Financial,
 
 		// The names that Rallato.PORep's record classes use.
-		COMPLETE = Completed,
-		Procedure = Completed,
-		Payment = Financial,
-		TREATMENT_PLANNED = TreatmentPlanA,
-		RINGFENCED_TREATMENTPLANNED = TreatmentPlanB,
-		PERIO_TREATMENTPLANNED = TreatmentPlanC,
 		QUOTED = (byte) 'q',
 		Unbilled = (byte) 'g',
 		Billed = (byte) 'h',

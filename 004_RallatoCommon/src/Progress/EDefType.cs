@@ -50,8 +50,5 @@ namespace Rallato.Common.Progress
         DEF_AUDIT_NUM_ADJUSTMENT = 0x2A,
         DEF_AUDIT_NUM_DEPOSIT_SLIP = 0x2B,
         DEF_AUDIT_NUM_AUDIT_TRAIL = 0x2C,
-
-        // The name that Pelnero.DataAccess.Faircom (240) uses.
-        ProcedureCategory = DEF_PROCCODECAT
     }
 }

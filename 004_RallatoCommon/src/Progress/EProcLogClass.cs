@@ -18,16 +18,8 @@ namespace Rallato.Common.Progress
         SpecialAdjustment,
         LateCharge,
         Procedure,
-        Admin = Adjustment,
 
         // The names that Rallato.PORep's record classes use.
-        ADJUSTMENT = Adjustment,
-        PaymentOrAdj = Payment,
-        PaymentInsurance = PayBook,
-        InsPayment = Insurance,
-        FinCharge = FinanceCharge,
-        LateChg = LateCharge,
-        SpecialAdj = SpecialAdjustment,
         Primary = 10,
         postClaim = 11
 	}

@@ -15,12 +15,10 @@ namespace Rallato.Common.Progress
 		SecondaryProvider,
 		Staff,
 		ExternalStaff,
-		MHExternal = ExternalStaff,
 		Non_Staff,
 		FormerPrimaryProvider,
 
 		// The names that Rallato.PORep's record classes use.
-		Unknown = Undefined,
 		Dentist = 10,
 		Specialist = 11,
 		Hygenist = 12,
@@ -30,6 +28,5 @@ namespace Rallato.Common.Progress
 		ExternalDentist = 14,
 		DentalAssistant = 15,
 		ExternalDentalAssistant = 16,
-		NotSet = Undefined
 	}
 }

@@ -14,9 +14,5 @@ namespace Rallato.Common.Progress
 		Operatory,
         ProvTimeBlock,
         OperatoryTimeBlock,
-
-        // The names that Rallato.PORep's record classes use.
-        Dentist = Provider,
-        Hygenist = Staff
 	}
 }

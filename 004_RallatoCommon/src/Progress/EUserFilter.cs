@@ -24,11 +24,5 @@ namespace Rallato.Common.Progress
         ExternalStaff = 64,
         PrimarySecondaryStaffExternal = 71,
         All = 15,
-        Active = PrimarySecondaryStaff,
-        // The staff lists' filters (194): dentists are the primary providers, hygienists the
-        // secondary ones; time clock employees are every active user.
-        Dentist = Primary,
-        Hygienest = Secondary,
-        TimeClockEmployee = PrimarySecondaryStaff
 	}
 }

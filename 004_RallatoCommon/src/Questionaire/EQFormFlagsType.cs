@@ -20,10 +20,6 @@ namespace Rallato.Common.Questionaire
 		FOR_UPLOADED = 0x10, // QForm - ALWAYS limit to section - PatientInfo | QForm | UpdatePatDemoFromForm
 
 		// The names that Rallato.PORep's record classes use.
-		IncludePracticeInfo = INCLUDES_PRACTICE_INFO,
-		AllowPatientSignature = ALLOWS_PAT_SIGNATURE,
-		AllowProviderSignature = ALLOWS_PROV_SIGNATURE,
-		AllowWitnessSignature = ALLOWS_WITNESS_SIGNATURE,
 		IsSigned = 0x20
 	}
 }

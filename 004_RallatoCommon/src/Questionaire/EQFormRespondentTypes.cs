@@ -10,8 +10,5 @@ namespace Rallato.Common.Questionaire
 		/// </summary>
 		Patient = 1, 
 		Provider_Staff, //Provider or staff - this is intentionally one value only
-
-		// The names that Rallato.PORep's record classes use.
-		Provider = Provider_Staff
 	}
 }

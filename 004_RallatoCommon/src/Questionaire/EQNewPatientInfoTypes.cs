@@ -13,10 +13,5 @@ namespace Rallato.Common.Questionaire
         last = 32000, // unique for QNew/QRespond split
         first = last + 1,
         mi,
-
-        // The names that Rallato.PORep's record classes use.
-        LAST_NAME = last,
-        FIRST_NAME = first,
-        MIDDLE_INIT = mi
     }
 }

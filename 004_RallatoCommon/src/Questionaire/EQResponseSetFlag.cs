@@ -16,13 +16,5 @@ namespace Rallato.Common.Questionaire
         HasReponses = 0x04,
         IsNewPatient = 0x08,    // This indicates whether or not the response matched to Pat or it requires a new one
         IsWebResponse = 0x10,
-
-        // The names that Rallato.PORep's record classes use.
-        HasPatInfoQuestions = HasPatientInfo,
-        PatInfoUpdated = UpdateDone,
-        PatientInfoHasUpdated = UpdateDone,
-        HasResponses = HasReponses,
-        NewPatient = IsNewPatient,
-        WebResponse = IsWebResponse
     }
 }

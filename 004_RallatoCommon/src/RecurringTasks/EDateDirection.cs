@@ -11,6 +11,5 @@ namespace Rallato.Common.RecurringTasks
         Undefined = 0, 
         Previous, 
         Next,
-        Prev = Previous
     }
 }

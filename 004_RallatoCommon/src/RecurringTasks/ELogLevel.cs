@@ -13,9 +13,5 @@ namespace Rallato.Common.RecurringTasks
         Trace3,
         Trace4,
         Trace5,
-
-        // The names that Rallato.PORep's record classes use.
-        CriticalError = Error,
-        All_Data = Trace5
     }
 }

@@ -23,10 +23,5 @@ namespace Rallato.Common.RecurringTasks
         October,
         November,
         December,
-        // The short names that Rallato.Controls.Core's month picker uses.
-        Jan = January, Feb, Mar, Apr, Jun = June, Jul, Aug, Sep, Oct, Nov, Dec,
-
-        // The names that Rallato.PORep's record classes use.
-        None = Uninitialized
     }
 }

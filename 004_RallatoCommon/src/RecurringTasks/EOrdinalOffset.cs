@@ -11,9 +11,5 @@ namespace Rallato.Common.RecurringTasks
         Second,
         Third,
         Fourth,
-        __None__ = Undefined,
-
-        // The names that Rallato.PORep's record classes use.
-        None = Undefined
     }
 }

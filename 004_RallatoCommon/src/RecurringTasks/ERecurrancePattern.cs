@@ -17,12 +17,5 @@ namespace Rallato.Common.RecurringTasks
         MonthlyRelativeDate, 
         YearlySpecificDate, 
         YearlyRelativeDate,
-        // The names that Rallato.PORep's record classes and Rallato.Controls.Core use.
-        Daily = DailyNDays,
-        Monthly = MonthlyRelativeDate,
-        Weekdays = DailyWeekdays,
-        MonthySpecificDay = MonthlySpecificDay,
-        Yearly = YearlyRelativeDate,
-        Specific_Year = YearlySpecificDate
     }
 }

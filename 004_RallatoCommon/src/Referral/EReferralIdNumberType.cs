@@ -21,11 +21,5 @@ namespace Rallato.Common.Referral
         SSN = 0x20
         ,           
         Invalid2 = 0xFF,
-
-        // The names that ClaimsApi (266) uses.
-        NationalProviderID = NPI,
-        Medicaid = License,
-        TaxID = FedTaxId,
-        UPIN = Upin
     }
 }

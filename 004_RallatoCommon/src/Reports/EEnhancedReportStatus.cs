@@ -23,8 +23,5 @@ namespace Rallato.Common.Reports
         Deleted = 4,
         Archived = 5,
         GenerationError = 6,
-        // The names the report store (Rallato.ReportManager.Core) uses for the same states
-        Batched = Created,
-        Error = GenerationError
     }
 }

@@ -23,11 +23,6 @@ namespace Rallato.Common.Reports
         keSelectedALL = 11,  // --SELECTED + ALL CLAIMS (any status)
 
         // The names that ClaimsApi (266) uses.
-        Electronic = keAllElecDental,
-        Paper = keAllDental,
-        Med_Electronic = keAllElecMed,
-        Med_Paper = keAllMed,
-        All_Paper = keAllClaims,
         Unsent_Paper = 12,
         Unsent_Med_Paper = 13,
         Unsent_Electronic = 14,

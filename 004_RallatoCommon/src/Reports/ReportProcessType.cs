@@ -15,7 +15,5 @@ namespace Rallato.Common.Reports
 
         // The names that ClaimsApi (266) uses.
         Invalid = -1,
-        Primary = Claim,
-        Secondary = Attachment
     }
 }

@@ -15,7 +15,5 @@ namespace Rallato.Common.Security
         /// </summary>
         AccountLocked = 0x1,
         Expired = 0x2,
-        // An expired password is one the user must change at the next logon (240 reads bit 0x2 as that).
-        MustChangePasswordAtLogon = Expired
     }
 }

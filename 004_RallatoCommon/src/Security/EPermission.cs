@@ -258,13 +258,5 @@ namespace Rallato.Common.Security
 
         // The right to edit the Worldpay merchant credentials of a payment product (184).
         EditUserSecurityLevel,
-
-        // The names that ClaimsApi (266) uses.
-        EditClaimProvider = ProviderIdSetup,
-        EditClaimInsDataHosp = InsClaimsEdit,
-        EditClaimInsIDHosp = InsClaimsEdit,
-
-        // The name that the image pane (232) uses for the chart's right.
-        PERMISSION_CHART = ChartModule
     }
 }

@@ -13,10 +13,5 @@ namespace Rallato.Common.TimeClock
         AutoPunch,
         ModifiedPunch,
         DeletedPunch,
-
-        // The names that Rallato.PORep's record classes use.
-        None = NotPunched,
-        UserAddedTime = ManualPunch,
-        UserModifiedTime = ModifiedPunch
     }
 }

@@ -255,7 +255,7 @@ namespace Rallato.AttachmentAPI.Business
         {
             if (provider != null)
             {
-                provider.LaunchSelectForm(ESupportedAttachmentFormat.PNG);
+                provider.LaunchSelectForm(ESupportedAttachmentFormat.Image);
             }
         }
 

@@ -38,12 +38,6 @@ namespace Brivino.TriPos.Api.ResponseModels
         ApplicationBlocked,
 
         // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        UnkownCardType = UnknownCard,
-        GeneralPinPadError = PinPadError,
-        GenericChipReaderError = ChipReaderError,
-        ChipCardRemoved = CardRemoved,
-        CandidateLIstEmpty = CandidateListEmpty,
-        ApprovedExceptCashBack = ApprovedExceptCashback,
         DeviceBusy = ApplicationBlocked + 1,
         HostTimeout,
         SAFTimeout,
@@ -83,7 +77,6 @@ namespace Brivino.TriPos.Api.ResponseModels
         TerminalNotSupported,
 
         // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        Success = Approved,
         TimeOut = TerminalNotSupported + 1,
         TrasactionCanceled,
         DuplicateTransactionId,
@@ -148,8 +141,6 @@ namespace Brivino.TriPos.Api.ResponseModels
         HostError = 96,
 
         // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        InvalidTransactionAmount = InvalidAmount,
-        DuplicateTransaction = Duplicate,
         A5 = HostError + 1,
         CallAmericanExpress,
         InvalidMerchantNumber,
@@ -195,11 +186,6 @@ namespace Brivino.TriPos.Api.ResponseModels
         Ascii3Byte,
         PointsBigEndian,
         PointsLittleEndian,
-
-        // Names that the Worldpay core (Brivino.Pos.Worldpay.Core) uses
-        None = Unknown,
-        Point = PointsLittleEndian,
-        SignatureWords = PointsBigEndian
     }
 
     public enum SignatureStatusCode {

@@ -70,7 +70,7 @@ namespace Rallato.PORep.Claims
                                          // claim. LoadById still finds it, while the medical and
                                          // dental lists drop it.
                                          X12Id = 0,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.None,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Undefined,
                                          X12Identifier = "00",
                                          Description = "<Not for Claim>",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -78,7 +78,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 1,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "77",
                                          Description = "Support Data for Verification",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -86,7 +86,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 2,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "AS",
                                          Description = "Admission Summary",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -94,7 +94,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 3,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "B2",
                                          Description = "Prescription",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -102,7 +102,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 4,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "B3",
                                          Description = "Physician Order",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -110,7 +110,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 5,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "B4",
                                          Description = "Referral Form",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -118,7 +118,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 6,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "CT",
                                          Description = "Certification",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -126,7 +126,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 7,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "DA",
                                          Description = "Dental Models",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -134,7 +134,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 8,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "DG",
                                          Description = "Diagnostic Report",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -142,7 +142,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 9,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "DS",
                                          Description = "Discharge Summary",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -150,7 +150,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 10,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "EB",
                                          Description = "Explanation of Benefits",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -158,7 +158,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 11,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "MT",
                                          Description = "Models",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -166,7 +166,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 12,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "OB",
                                          Description = "Operative Note",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -175,7 +175,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = SUPPORT_FOR_CLAIM_INDEX, // Support data for claim hardcoded to 13 here
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "OZ",
                                          Description = "Support Data for Claim",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -183,7 +183,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 14,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Dental,
                                          X12Identifier = "P6",
                                          Description = "Periodontal Charts",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -191,7 +191,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 15,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "PO",
                                          Description = "Prosthetics or Orthotic Certification",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -199,7 +199,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 16,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "RB",
                                          Description = "Radiology Films",
                                          CountType = EAttachmentCountType.OralImage
@@ -207,7 +207,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 17,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.MedicalAndDental,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.DentalOrMedical,
                                          X12Identifier = "RR",
                                          Description = "Radiology Reports",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -215,7 +215,7 @@ namespace Rallato.PORep.Claims
                                  new ElectronicAttachmentTypeRecord
                                      {
                                          X12Id = 18,
-                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.OnlyMedical,
+                                         X12ClaimRestrictor = EX12AttachmentClaimRestrictor.Medical,
                                          X12Identifier = "RT",
                                          Description = "Report of Tests and Analysis Report",
                                          CountType = EAttachmentCountType.OtherAttach
@@ -234,15 +234,15 @@ namespace Rallato.PORep.Claims
         public static List<ElectronicAttachmentTypeRecord> LoadAllDental()
         {
             return LoadAll(true)
-                .Where(x => x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.OnlyDental ||
-                            x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.MedicalAndDental).ToList();
+                .Where(x => x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.Dental ||
+                            x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.DentalOrMedical).ToList();
         }
 
         public static List<ElectronicAttachmentTypeRecord> LoadAllMedical()
         {
             return LoadAll(true)
-                .Where(x => x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.OnlyMedical ||
-                            x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.MedicalAndDental).ToList();
+                .Where(x => x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.Medical ||
+                            x.X12ClaimRestrictor == EX12AttachmentClaimRestrictor.DentalOrMedical).ToList();
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace Rallato.PORep.Claims
         {
             if (sourceInsType.IsDental() && destInsType.IsMedical()) //Source file is dent; destination claim is med so only support_for_claim will work
             {
-                if (X12ClaimRestrictor == EX12AttachmentClaimRestrictor.OnlyDental)
+                if (X12ClaimRestrictor == EX12AttachmentClaimRestrictor.Dental)
                 {
                     // The literal 13 has the same value as SUPPORT_FOR_CLAIM_INDEX. The two must
                     // stay in step.
@@ -272,7 +272,7 @@ namespace Rallato.PORep.Claims
             }
             else if (sourceInsType.IsMedical() && destInsType.IsDental())//Source file is med; destination claim is dent so only support_for_claim dent will work
             {
-                if (X12ClaimRestrictor == EX12AttachmentClaimRestrictor.OnlyMedical)
+                if (X12ClaimRestrictor == EX12AttachmentClaimRestrictor.Medical)
                 {
                     return 13;
                 }

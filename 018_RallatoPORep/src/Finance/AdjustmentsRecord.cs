@@ -12,8 +12,8 @@ using System.Text.RegularExpressions;
 namespace Rallato.PORep.Finance
 {
     [TableMapping("FullProcLog")]
-    [ConstantColumnParameter("ChartStatus", (byte)EChartStatus.Alternative)]
-    [ConstantColumnParameter("proclogclass", (byte)EProcLogClass.Admin)]
+    [ConstantColumnParameter("ChartStatus", (byte)EChartStatus.Financial)]
+    [ConstantColumnParameter("proclogclass", (byte)EProcLogClass.Adjustment)]
     public class AdjustmentsRecord : Persistent, IFinanceDataMutable, IFinanceData, IAdjustmentEntry, IPaymentEntry, ICloneable 
     {
         private bool _isLoaded;
@@ -39,8 +39,8 @@ namespace Rallato.PORep.Finance
 
         public AdjustmentsRecord() 
         {
-            _class = EProcLogClass.Admin;
-            _chartstatus = EChartStatus.Alternative;
+            _class = EProcLogClass.Adjustment;
+            _chartstatus = EChartStatus.Financial;
         }
 
         public AdjustmentsRecord(int id) : this()
@@ -383,7 +383,7 @@ namespace Rallato.PORep.Finance
             try
             {
                 CreateDate = con.GetServerTime().Date;
-                Action = FinanceAction.Adding;
+                Action = FinanceAction.Add;
 
                 if (base.Insert(con) && SaveNote(con) && UpdateAgingAndTotals(con) && UpdateClaimTotals(con))
                     return true;
@@ -400,7 +400,7 @@ namespace Rallato.PORep.Finance
         {
             try
             {
-                Action = FinanceAction.Removing;
+                Action = FinanceAction.Delete;
 
                 if (base.Delete(con) && DeleteNote(con) && UpdateAgingAndTotals(con) && UpdateClaimTotals(con))
                     return true;
@@ -422,7 +422,7 @@ namespace Rallato.PORep.Finance
         {
             try
             {
-                Action = FinanceAction.Updating;
+                Action = FinanceAction.Update;
                 if (base.Update(con) && SaveNote(con) && UpdateAgingAndTotals(con) && UpdateClaimTotals(con))
                     return true;
 
@@ -575,7 +575,7 @@ namespace Rallato.PORep.Finance
 
         private decimal GetAmountToUpdate()
         {
-            if (Action == FinanceAction.Removing)
+            if (Action == FinanceAction.Delete)
                 return InitialAmount * -1;
             else
                 return Amount - InitialAmount;
@@ -599,11 +599,11 @@ namespace Rallato.PORep.Finance
                 {
                     switch (Action)
                     {
-                        case (FinanceAction.Adding):
+                        case (FinanceAction.Add):
                         default:
                             return ar.ApplyTransactionAmount(this, true, connection);
 
-                        case (FinanceAction.Updating):
+                        case (FinanceAction.Update):
                             {
                                 if (FinanceType == EFinanceType.ChargeAdjustment)
                                     return UpdateAgingAndTotalsOnUpdateChargeAdjustment(connection, ar, aging);
@@ -611,7 +611,7 @@ namespace Rallato.PORep.Finance
                                     return UpdateAgingAndTotalsOnUpdateCreditAdjustment(connection, initialAmount, ar, aging);
                             }
 
-                        case (FinanceAction.Removing):
+                        case (FinanceAction.Delete):
                             {
                                 if (FinanceType == EFinanceType.ChargeAdjustment)
                                     return UpdateAgingAndTotalsOnChargeAdjustmentDelete(connection, ar, aging);

@@ -15,7 +15,7 @@ namespace Rallato.PORep.Finance
     [TableMapping("FullProcLog")]
     // I would like to make the class be one of two types but I can't because of how
     // these records are saved off
-    [ConstantColumnParameter("ChartStatus", (int)EChartStatus.FinanceCharge)]
+    [ConstantColumnParameter("ChartStatus", (int)EChartStatus.Financial)]
     [DefineFilter(SELBY_PATID, "PatId = ?", "@PatId")]
     [DefineFilter(SELFINANCE_AND_LATE_BY_PATID, "(proclogclass = 8 OR proclogclass = 4) AND PatId = ?", "@PatId")]
     [DefineFilter(SELBY_CLASS_DATE_NOT_HISTORY, "proclogclass = ? AND ProcDate = ? AND History = 0", "@ProcClass", "@Date")]

@@ -229,7 +229,7 @@ namespace Rallato.PORep.Finance
 
         public EChartStatus Chart_Status
 		{
-			get { return EChartStatus.Finance; } 
+			get { return EChartStatus.Financial; } 
 		}
 
 		public int Order 
@@ -559,7 +559,7 @@ namespace Rallato.PORep.Finance
             record.ApplyToPaymentAgreement = ApplyToPaymentAgreement;
             //set HARD CODED pay id
             record.ProcedureClass = ((int)EProcLogClass.Payment);
-            record.ChartStatus = EChartStatus.Finance;
+            record.ChartStatus = EChartStatus.Financial;
             record.IsDorroRix = _isDorroRix;
 
             return record;
@@ -1280,7 +1280,7 @@ namespace Rallato.PORep.Finance
         }
 
         [TableMapping("FullDef")]
-        [ConstantColumnParameter(parameterName: "DefType", value: (Byte)EDefTypes.PayTypes)]
+        [ConstantColumnParameter(parameterName: "DefType", value: (Byte)EDefTypes.Payment)]
         public class PaymentTypeRecord : Persistent, IComparable<PaymentTypeRecord>, IPaymentType
         {
             private Byte _defid;
@@ -1331,7 +1331,7 @@ namespace Rallato.PORep.Finance
             {
                 // The insert goes through DefSaver, which fills in _defid with the id assigned to
                 // the new payment type.
-                return DefSaver.Insert(EDefTypes.PayTypes, Description, ref _defid, con);
+                return DefSaver.Insert(EDefTypes.Payment, Description, ref _defid, con);
             }
 
             #region Implementation of IComparable

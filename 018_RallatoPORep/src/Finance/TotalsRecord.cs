@@ -1014,7 +1014,7 @@ namespace Rallato.PORep.Finance
             if (mutableData != null)
                 if (mutableData.Action == Rallato.Common.Finance.FinanceAction.Void)
                     netAmount = mutableData.InitialAmount * -1;
-                else if(mutableData.Action == Rallato.Common.Finance.FinanceAction.Edit && data.ProviderId == mutableData.InitialProviderId)
+                else if(mutableData.Action == Rallato.Common.Finance.FinanceAction.Update && data.ProviderId == mutableData.InitialProviderId)
                     netAmount = data.Amount - mutableData.InitialAmount;
             
             AdjustTotalsAmount(transactionProviderTotalsRecord, data.FinanceType, netAmount, data.ApplyToPaymentAgreement);
@@ -1123,9 +1123,9 @@ namespace Rallato.PORep.Finance
             // Any chart status other than procedure or payment falls through as a finance charge.
             ETotalsFTransType TransType = ETotalsFTransType.TRANS_FINCHARGE;
 
-            if (data.Chart_Status == Rallato.Common.Progress.EChartStatus.Procedure)
+            if (data.Chart_Status == Rallato.Common.Progress.EChartStatus.Completed)
                 TransType = ETotalsFTransType.TRANS_CHARGE; // Charge
-            else if (data.Chart_Status == Rallato.Common.Progress.EChartStatus.Payment)
+            else if (data.Chart_Status == Rallato.Common.Progress.EChartStatus.Financial)
             {
                 // On payment-status entries a positive amount is treated as a charge-side entry,
                 // and zero or a negative amount as a payment-side entry.
@@ -1133,16 +1133,16 @@ namespace Rallato.PORep.Finance
                 {
                     switch (data.ChargeClass)
                     {
-                        case Rallato.Common.Progress.EProcLogClass.PaymentOrAdj:
+                        case Rallato.Common.Progress.EProcLogClass.Payment:
                             TransType = ETotalsFTransType.TRANS_CHARGE_ADJ;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.FinCharge:
+                        case Rallato.Common.Progress.EProcLogClass.FinanceCharge:
                             TransType = ETotalsFTransType.TRANS_FINCHARGE;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.LateChg:
+                        case Rallato.Common.Progress.EProcLogClass.LateCharge:
                             TransType = ETotalsFTransType.TRANS_LATE_CHARGE;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.SpecialAdj:
+                        case Rallato.Common.Progress.EProcLogClass.SpecialAdjustment:
                             TransType = ETotalsFTransType.TRANS_CHARGE_SPECIALADJ;
                             break;
                         default:
@@ -1154,24 +1154,24 @@ namespace Rallato.PORep.Finance
                 {
                     switch (data.ChargeClass)
                     {
-                        case Rallato.Common.Progress.EProcLogClass.PaymentOrAdj:
+                        case Rallato.Common.Progress.EProcLogClass.Payment:
                             // When Order is not 1, the default finance-charge type is kept.
                             if (data.Order == 1)
                                 TransType = ETotalsFTransType.TRANS_PAYMENT_ADJ;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.PaymentInsurance:
+                        case Rallato.Common.Progress.EProcLogClass.PayBook:
                             TransType = ETotalsFTransType.TRANS_PAYMENT_ADJ;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.InsPayment:
+                        case Rallato.Common.Progress.EProcLogClass.Insurance:
                             TransType = ETotalsFTransType.TRANS_PAYMENT_INS;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.FinCharge:
+                        case Rallato.Common.Progress.EProcLogClass.FinanceCharge:
                             TransType = ETotalsFTransType.TRANS_FINCHARGE;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.LateChg:
+                        case Rallato.Common.Progress.EProcLogClass.LateCharge:
                             TransType = ETotalsFTransType.TRANS_LATE_CHARGE;
                             break;
-                        case Rallato.Common.Progress.EProcLogClass.SpecialAdj:
+                        case Rallato.Common.Progress.EProcLogClass.SpecialAdjustment:
                             TransType = ETotalsFTransType.TRANS_PAYMENT_SPECIALADJ;
                             break;
                         default:

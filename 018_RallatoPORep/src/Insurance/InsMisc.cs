@@ -116,7 +116,7 @@ namespace Rallato.PORep.Insurance
         /// <param name="yearFlag"></param>
         public InsuranceMaximum(InsCarrierRecord carrier, InsuredRecord insured = null, PatRecord patient = null,
             EInsurancePosition position = EInsurancePosition.Primary, EInsOutOfNetworkFlag oonFlag = EInsOutOfNetworkFlag.False, 
-            EInsYearFlag yearFlag = EInsYearFlag.Current, List<InsPlanCustomDedMaxAmountsRecord> amountRecs = null)
+            EInsYearFlag yearFlag = EInsYearFlag.CurrentYear, List<InsPlanCustomDedMaxAmountsRecord> amountRecs = null)
         {
             Patid = patient?.PatId ?? 0;
             InsuredId = insured?.InsuredId ?? 0;
@@ -159,16 +159,16 @@ namespace Rallato.PORep.Insurance
             // other combination leaves it at 0.
             if (position == EInsurancePosition.Primary)
             {
-                if (yearFlag == EInsYearFlag.Current)
+                if (yearFlag == EInsYearFlag.CurrentYear)
                     Indivannualmet = patient?.PrBenefits ?? 0;
-                else if (yearFlag == EInsYearFlag.Past)
+                else if (yearFlag == EInsYearFlag.PreviousYear)
                     Indivannualmet = patient?.PrBenefitsLastYr ?? 0;
             }
             else if (position == EInsurancePosition.Secondary)
             {
-                if (yearFlag == EInsYearFlag.Current)
+                if (yearFlag == EInsYearFlag.CurrentYear)
                     Indivannualmet = patient?.ScBenefits ?? 0;
-                else if (yearFlag == EInsYearFlag.Past)
+                else if (yearFlag == EInsYearFlag.PreviousYear)
                     Indivannualmet = patient?.ScBenefitsLastYr ?? 0;
             }
         }

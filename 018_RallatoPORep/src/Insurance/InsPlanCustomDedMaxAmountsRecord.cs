@@ -308,7 +308,7 @@ namespace Rallato.PORep.Insurance {
 					                                            val.Planid == currentYearDedMaxAmount.Planid &&
 					                                            val.PatientId == currentYearDedMaxAmount.PatientId &&
 					                                            val.OutOfNetworkFlag ==
-					                                            EInsOutOfNetworkFlag.InNetwork);
+					                                            EInsOutOfNetworkFlag.False);
 
 				//Make a prev'year record if needed
 				if(previousYear == null) {
@@ -353,7 +353,7 @@ namespace Rallato.PORep.Insurance {
 				PatientId = currentYearDedMaxAmount.PatientId,
 				InsuredId = currentYearDedMaxAmount.InsuredId,
 				Planid = currentYearDedMaxAmount.Planid,
-				OutOfNetworkFlag = EInsOutOfNetworkFlag.InNetwork,
+				OutOfNetworkFlag = EInsOutOfNetworkFlag.False,
 				YearFlag = EInsYearFlag.CurrentYear
 			};
 		}

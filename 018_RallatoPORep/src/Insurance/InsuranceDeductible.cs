@@ -168,7 +168,7 @@ namespace Rallato.PORep.Insurance
         /// <param name="OONFlag"></param>
         /// <param name="yearFlag">the current year means calling a computed variable</param>
         public InsuranceDeductible(InsCarrierRecord carrier, EDeductibleType dedType, InsuredRecord insured = null, PatRecord patient = null, EInsurancePosition position = EInsurancePosition.Primary
-            , EInsOutOfNetworkFlag OONFlag = EInsOutOfNetworkFlag.InNetwork, EInsYearFlag yearFlag = EInsYearFlag.Current)
+            , EInsOutOfNetworkFlag OONFlag = EInsOutOfNetworkFlag.False, EInsYearFlag yearFlag = EInsYearFlag.CurrentYear)
         {
             // The definition id is the deductible type's enum value plus one.
             this.Islegacy = true;
@@ -203,7 +203,7 @@ namespace Rallato.PORep.Insurance
             //find max or deductible, which may be null
             var insuranceTotals = deductibleDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Insurance
                  && rec.YearFlag == yearFlag && rec.OutOfNetworkFlag == OONFlag) ?? deductibleDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Insurance
-                 && rec.YearFlag == yearFlag && rec.OutOfNetworkFlag == EInsOutOfNetworkFlag.InNetwork);
+                 && rec.YearFlag == yearFlag && rec.OutOfNetworkFlag == EInsOutOfNetworkFlag.False);
             this.Islegacy = false;
             this.Dedmaxdefid = customDeductible?.DescriptionId ?? 0;
             this.YearFlag = yearFlag;

@@ -49,7 +49,7 @@ namespace Rallato.PORep.Misc
         }
     }
 
-    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.BillingStatementNotes)]
+    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.BillingStatmentNote)]
     public class DefBillingStatmentNoteRecord : Persistent
     {
         private byte _defid;
@@ -98,7 +98,7 @@ namespace Rallato.PORep.Misc
 
         public override bool Insert(IConnection con = null)
         {
-            return DefSaver.Insert(EDefTypes.BillingStatementNotes, Description, ref _defid, con);
+            return DefSaver.Insert(EDefTypes.BillingStatmentNote, Description, ref _defid, con);
         }
     }
 
@@ -174,7 +174,7 @@ namespace Rallato.PORep.Misc
     /// </summary>
     /// <remarks>Contains values for default coverage tables used for creating coverage on new patient records</remarks>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", EDefTypes.DefaultCoverageTables)]
+    [ConstantColumnParameter("DefType", EDefTypes.InsPercent)]
     public class DefDefaultCoverageTables : Persistent
     {
         private sbyte _id;
@@ -206,7 +206,7 @@ namespace Rallato.PORep.Misc
         }
     }
 
-    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.RxPrescriptionID)]
+    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.PrescriptionId)]
     public class DefRxPrescriptionIDRecord : Persistent
     {
         private byte _defid;
@@ -245,7 +245,7 @@ namespace Rallato.PORep.Misc
 
         public override bool Insert(IConnection con = null)
         {
-            return DefSaver.Insert(EDefTypes.RxPrescriptionID, Description, ref _defid, con);
+            return DefSaver.Insert(EDefTypes.PrescriptionId, Description, ref _defid, con);
         }
 
         public static EntityCollection<DefRxPrescriptionIDRecord> LoadAll()
@@ -258,7 +258,7 @@ namespace Rallato.PORep.Misc
     /// <summary>
     /// Tie to the Claim > MedicalSpeceialities Tab
     /// </summary>
-    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.MedicalSpecialities)]
+    [TableMapping("FullDef"), ConstantColumnParameter("DefType", EDefTypes.MedicalSpeciality)]
     public class DefMedicalSpecialities : Persistent
     {
         private byte _defid;
@@ -307,7 +307,7 @@ namespace Rallato.PORep.Misc
 
         public override bool Insert(IConnection con = null)
         {
-            return DefSaver.Insert(EDefTypes.MedicalSpecialities, Description, ref _defid, con);
+            return DefSaver.Insert(EDefTypes.MedicalSpeciality, Description, ref _defid, con);
         }
     }
 

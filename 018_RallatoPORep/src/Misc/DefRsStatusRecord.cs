@@ -8,7 +8,7 @@ namespace Rallato.PORep.Misc
     /// parameter.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", (byte)EDefTypes.RX_Status)]
+    [ConstantColumnParameter("DefType", (byte)EDefTypes.RsStatus)]
     public class DefRsStatusRecord : Persistent
     {
         private byte _defid;

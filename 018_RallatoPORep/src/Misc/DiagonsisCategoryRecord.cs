@@ -9,7 +9,7 @@ namespace Rallato.PORep.Misc
     /// Reads and writes only the definitions whose DefType is DiagnosisCategory.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", (byte)EDefTypes.DiagnosisCategory)]
+    [ConstantColumnParameter("DefType", (byte)EDefTypes.Diagnostics)]
     public class DiagonsisCategoryRecord : Persistent, IComparable<DiagonsisCategoryRecord>
     {
         private byte _defid;
@@ -53,7 +53,7 @@ namespace Rallato.PORep.Misc
         /// </summary>
         public override bool Insert(IConnection con = null)
         {
-            return DefSaver.Insert(EDefTypes.DiagnosisCategory, Description, ref _defid, con);
+            return DefSaver.Insert(EDefTypes.Diagnostics, Description, ref _defid, con);
         }
 
         /// <summary>

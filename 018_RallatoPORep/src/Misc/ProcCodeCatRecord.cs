@@ -9,7 +9,7 @@ namespace Rallato.PORep.Misc
     /// Reads and writes only the definitions whose DefType is ProcCodeCategory.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", (byte)EDefTypes.ProcCodeCategory)]
+    [ConstantColumnParameter("DefType", (byte)EDefTypes.ProcCodeCat)]
     public class ProcCodeCatRecord : Persistent, IComparable<ProcCodeCatRecord>
     {
         private byte _defid;
@@ -53,7 +53,7 @@ namespace Rallato.PORep.Misc
         /// </summary>
         public override bool Insert(IConnection con = null)
         {
-            return DefSaver.Insert(EDefTypes.ProcCodeCategory, Description, ref _defid, con);
+            return DefSaver.Insert(EDefTypes.ProcCodeCat, Description, ref _defid, con);
         }
 
         /// <summary>

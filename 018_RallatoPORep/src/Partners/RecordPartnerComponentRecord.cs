@@ -426,7 +426,7 @@ using System.Reflection;
             {
                 // The enabled state is added to the filter as a literal integer, not as a
                 // parameter.
-                queryFilter += " AND componentstate = " + (int)EPartnerComponentState.ENabled;
+                queryFilter += " AND componentstate = " + (int)EPartnerComponentState.Enabled;
             }
 
             // Only the machine name and the type are bound as parameters. Their order must match
@@ -464,7 +464,7 @@ using System.Reflection;
             }
 
             var selectString = conn.GenerateBaseSelectStatementStringForAdhocQuery<PartnerComponentRecord>();
-            var queryFilter = " WHERE (machinename != ? AND machinename != '" + GLOBAL_TASK_MACHINE_NAME  + "') AND componenttype = ? AND componentstate != " + (int)EPartnerComponentState.ENabled;
+            var queryFilter = " WHERE (machinename != ? AND machinename != '" + GLOBAL_TASK_MACHINE_NAME  + "') AND componenttype = ? AND componentstate != " + (int)EPartnerComponentState.Enabled;
 
             var result = conn.ExecuteSQLQuerySelect<T>(string.Join(" ", selectString, queryFilter), new SPParamTuple("@machinename", machineName), new SPParamTuple("@componenttype", eCompType));
 

@@ -11,7 +11,7 @@ namespace Rallato.PORep.PatientEd
     /// load and save to the patient-education category type.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", (byte)EDefTypes.PatEduCategories)]
+    [ConstantColumnParameter("DefType", (byte)EDefTypes.PatEdCat)]
     public class DefPatEdCatRecord : Persistent, IComparable<DefPatEdCatRecord>
     {
         private byte _defId;
@@ -57,7 +57,7 @@ namespace Rallato.PORep.PatientEd
         /// Insert goes through DefSaver, which writes the description under this definition type
         /// and hands the new id back through the ref field.
         /// </summary>
-        public override bool Insert(IConnection con = null) => DefSaver.Insert(EDefTypes.PatEduCategories, Description, ref _defId, con);
+        public override bool Insert(IConnection con = null) => DefSaver.Insert(EDefTypes.PatEdCat, Description, ref _defId, con);
 
         /// <summary>
         /// Ordinal comparison sorts by character code, so case and accents are not folded; a null

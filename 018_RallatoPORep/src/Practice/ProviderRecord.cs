@@ -738,7 +738,7 @@ namespace Rallato.PORep.Practice
             {
                 switch (Type)
                 {
-                    case EResourceType.Dentist:
+                    case EResourceType.Provider:
 
                         // Class 0 is the general role and 1 the specialist role; any other class,
                         // or any other type, gives Unknown.
@@ -751,7 +751,7 @@ namespace Rallato.PORep.Practice
                         }
                         break;
 
-                    case EResourceType.Hygenist:
+                    case EResourceType.Staff:
 
                         switch (Class)
                         {
@@ -762,7 +762,7 @@ namespace Rallato.PORep.Practice
                         }
                         break;
                 }
-                return EProviderType.Unknown;
+                return EProviderType.Undefined;
             }
         }
 
@@ -790,10 +790,10 @@ namespace Rallato.PORep.Practice
             if (type == EMetaDataType.RallatoUtlraGrid)
                 return new DUGMetaData( Type.ToString())
                 {
-                    new DUGMetaDataElement("ProviderId", "ID", EDefaultColumnState.Visible, 0, 50),
-                    new DUGMetaDataElement("Name_LFM", "Name", EDefaultColumnState.Visible, 1, 130),
-                    new DUGMetaDataElement("StatusString", "Status", EDefaultColumnState.Visible, 2, 60),
-                    new DUGMetaDataElement("Title", "Title", EDefaultColumnState.Invisible, 3, 100)					
+                    new DUGMetaDataElement("ProviderId", "ID", EDefaultColumnState.Undefined, 0, 50),
+                    new DUGMetaDataElement("Name_LFM", "Name", EDefaultColumnState.Undefined, 1, 130),
+                    new DUGMetaDataElement("StatusString", "Status", EDefaultColumnState.Undefined, 2, 60),
+                    new DUGMetaDataElement("Title", "Title", EDefaultColumnState.Hide, 3, 100)					
                 };
 
             return null;

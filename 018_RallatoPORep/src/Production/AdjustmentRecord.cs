@@ -15,7 +15,7 @@ namespace Rallato.PORep.Production
     [DefineFilter(SELECT_GTE_DATE, "AdjustmentDate >= ?", "@AdjustmentDate")]
     [DefineFilter(SELECT_GTE_CDATE, "CreateDate >= ?", "@CreateDate")]
     [DefineFilter(SELECT_BYGUARID, "GuarId = ?", "@GuarId")]
-    [ConstantColumnParameter("AdjustmentClass", (short)EAdjustmentClass.ProposedPlan)]
+    [ConstantColumnParameter("AdjustmentClass", (short)EAdjustmentClass.StandardAdj)]
     public class AdjustmentRecord : Persistent, IComparable<AdjustmentRecord>
     {
         #region Constants

@@ -449,8 +449,8 @@ namespace Rallato.PORep.Production
         public bool IsOffsettingAdjustment
         {
             // Any nonzero SurfM counts as true here.
-            get { return this.ChartStatus == EChartStatus.COMPLETE &&
-                         this.ProcLogClass == EProcLogClass.ADJUSTMENT &&
+            get { return this.ChartStatus == EChartStatus.Completed &&
+                         this.ProcLogClass == EProcLogClass.Adjustment &&
                          Convert.ToBoolean(this.SurfM);
             }
         }

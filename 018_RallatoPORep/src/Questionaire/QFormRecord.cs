@@ -311,28 +311,28 @@ namespace Rallato.PORep.Questionaire
 
 		public bool IncludePracticeInfo
 		{
-			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.IncludePracticeInfo));	}
+			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.INCLUDES_PRACTICE_INFO));	}
 			// Each setter reassigns the whole mask through FormFlags_DO_NOT_USE, so Dirty is
 			// raised only if the mask actually changes.
-			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.IncludePracticeInfo), value ); }
+			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.INCLUDES_PRACTICE_INFO), value ); }
 		}
 
 		public bool	AllowPatientSignature
 		{
-			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.AllowPatientSignature));}
-			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.AllowPatientSignature), value ); }
+			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.ALLOWS_PAT_SIGNATURE));}
+			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.ALLOWS_PAT_SIGNATURE), value ); }
 		}
 
 		public bool	AllowProviderSignature
 		{
-			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.AllowProviderSignature));}
-			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.AllowProviderSignature), value ); }
+			get	{ return FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.ALLOWS_PROV_SIGNATURE));}
+			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.ALLOWS_PROV_SIGNATURE), value ); }
 		}
     
 		public bool	AllowWitnessSignature
 		{
-			get	{ return	FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.AllowWitnessSignature));}
-			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.AllowWitnessSignature), value ); }
+			get	{ return	FormFlags_DO_NOT_USE.IsFlagSet((EQFormFlagsType)(EQFormFlagsType.ALLOWS_WITNESS_SIGNATURE));}
+			set	{ FormFlags_DO_NOT_USE = FormFlags_DO_NOT_USE.SetFlag((EQFormFlagsType)(EQFormFlagsType.ALLOWS_WITNESS_SIGNATURE), value ); }
 		}
         
 		public bool FormHasBeenUploaded
@@ -362,7 +362,7 @@ namespace Rallato.PORep.Questionaire
 					case EQFormRespondentTypes.Patient:
 						outcome = "Patient"; 
 						break;
-					case EQFormRespondentTypes.Provider: 
+					case EQFormRespondentTypes.Provider_Staff: 
 						outcome = "Provider/Staff"; 
 						break;
 					default:
@@ -516,13 +516,13 @@ namespace Rallato.PORep.Questionaire
 				// and are ordered by the index argument from 0 to 6.
 				DUGMetaData	dugMD = new DUGMetaData ( this.GetType().ToString() + "A" );
 
-				dugMD.Add(new DUGMetaDataElement("ActiveString", "Active", EDefaultColumnState.Hidden, 37,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,0, 0,EColumnHAlign.Left));
-				dugMD.Add(new DUGMetaDataElement("FormName", "Form Name", EDefaultColumnState.Hidden, 260,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,1, 0, EColumnHAlign.Left));
-				dugMD.Add(new DUGMetaDataElement("VersionDate", "Date", EDefaultColumnState.Hidden, 64,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,2, 0, EColumnHAlign.Right));
-				dugMD.Add(new DUGMetaDataElement("FormId", "Form ID", EDefaultColumnState.Hidden, 66,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,3, 0, EColumnHAlign.Right));
-				dugMD.Add(new DUGMetaDataElement("RespondentTypeString", "Type", EDefaultColumnState.Hidden, 78,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 4, 0, EColumnHAlign.Left));
-				dugMD.Add(new DUGMetaDataElement("CategoryString", "Category", EDefaultColumnState.Hidden, 100,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 5, 0, EColumnHAlign.Left));				
-				dugMD.Add(new DUGMetaDataElement("Expiration", "Expiration", EDefaultColumnState.Hidden, 100,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 6, 0, EColumnHAlign.Left));				
+				dugMD.Add(new DUGMetaDataElement("ActiveString", "Active", EDefaultColumnState.Hide, 37,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,0, 0,EColumnHAlign.Left));
+				dugMD.Add(new DUGMetaDataElement("FormName", "Form Name", EDefaultColumnState.Hide, 260,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,1, 0, EColumnHAlign.Left));
+				dugMD.Add(new DUGMetaDataElement("VersionDate", "Date", EDefaultColumnState.Hide, 64,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,2, 0, EColumnHAlign.Right));
+				dugMD.Add(new DUGMetaDataElement("FormId", "Form ID", EDefaultColumnState.Hide, 66,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,3, 0, EColumnHAlign.Right));
+				dugMD.Add(new DUGMetaDataElement("RespondentTypeString", "Type", EDefaultColumnState.Hide, 78,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 4, 0, EColumnHAlign.Left));
+				dugMD.Add(new DUGMetaDataElement("CategoryString", "Category", EDefaultColumnState.Hide, 100,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 5, 0, EColumnHAlign.Left));				
+				dugMD.Add(new DUGMetaDataElement("Expiration", "Expiration", EDefaultColumnState.Hide, 100,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show, 6, 0, EColumnHAlign.Left));				
 
 	   			obj = dugMD;
  			}

@@ -167,13 +167,13 @@ namespace Rallato.PORep.Questionaire
         {
             get
             {
-                return QuestionaireExtHelper.IsFlagSet(this.ResponseSetFlags_DO_NOT_USE, EQResponseSetFlag.PatientInfoHasUpdated);
+                return QuestionaireExtHelper.IsFlagSet(this.ResponseSetFlags_DO_NOT_USE, EQResponseSetFlag.UpdateDone);
             }
             set
             {
                 // SetFlag receives a copy of the enum value and its result is discarded, so this
                 // setter does not change the stored flags or set Dirty.
-                QuestionaireExtHelper.SetFlag(this.ResponseSetFlags_DO_NOT_USE, EQResponseSetFlag.PatientInfoHasUpdated, value);
+                QuestionaireExtHelper.SetFlag(this.ResponseSetFlags_DO_NOT_USE, EQResponseSetFlag.UpdateDone, value);
             }
         }
 

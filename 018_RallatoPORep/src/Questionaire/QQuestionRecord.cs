@@ -388,8 +388,8 @@ namespace Rallato.PORep.Questionaire
 			if ( type == EMetaDataType.RallatoUtlraGrid )
 			{
 				DUGMetaData	dugMD = new DUGMetaData ( this.GetType().ToString() + "A" );
-				dugMD.Add(new DUGMetaDataElement("QuestionText", "Question", EDefaultColumnState.Hidden, 520,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,0, 0, EColumnHAlign.Left));
-				dugMD.Add(new DUGMetaDataElement("QuestionTypeText", "Response Type", EDefaultColumnState.Hidden, 180,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,1, 0, EColumnHAlign.Left));
+				dugMD.Add(new DUGMetaDataElement("QuestionText", "Question", EDefaultColumnState.Hide, 520,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,0, 0, EColumnHAlign.Left));
+				dugMD.Add(new DUGMetaDataElement("QuestionTypeText", "Response Type", EDefaultColumnState.Hide, 180,(int)WorkspaceSuitableState.Show,(int)StereotypeSuitableState.Show,1, 0, EColumnHAlign.Left));
 				obj = dugMD;
 			}
 			return obj;

@@ -489,15 +489,15 @@ namespace Rallato.PORep.Questionaire
             if (responseRecords != null)
                 foreach (QResponseRecord r in responseRecords)
                 {
-                    if (r.ResponseType == EQNewPatientInfoTypes.LAST_NAME)
+                    if (r.ResponseType == EQNewPatientInfoTypes.last)
                     {
                         _LastName = r.ResponseInfo;
                     }
-                    else if (r.ResponseType == EQNewPatientInfoTypes.FIRST_NAME)
+                    else if (r.ResponseType == EQNewPatientInfoTypes.first)
                     {
                         _FirstName = r.ResponseInfo;
                     }
-                    else if (r.ResponseType == EQNewPatientInfoTypes.MIDDLE_INIT)
+                    else if (r.ResponseType == EQNewPatientInfoTypes.mi)
                     {
                         _MiddleInitial = r.ResponseInfo;
                     }
@@ -534,15 +534,15 @@ namespace Rallato.PORep.Questionaire
 
             // Save those object references
             if (last != null && last.Length > 0
-                    && !SaveResponseRecord(last, EQNewPatientInfoTypes.LAST_NAME))
+                    && !SaveResponseRecord(last, EQNewPatientInfoTypes.last))
                 return false;
 
             if (first != null && first.Length > 0
-                    && !SaveResponseRecord(first, EQNewPatientInfoTypes.FIRST_NAME))
+                    && !SaveResponseRecord(first, EQNewPatientInfoTypes.first))
                 return false;
 
             if (mi != null && mi.Length > 0
-                    && !SaveResponseRecord(mi, EQNewPatientInfoTypes.MIDDLE_INIT))
+                    && !SaveResponseRecord(mi, EQNewPatientInfoTypes.mi))
                 return false;
 
             return true;
@@ -565,13 +565,13 @@ namespace Rallato.PORep.Questionaire
         {
             get
             {
-                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.HasPatInfoQuestions);
+                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.HasPatientInfo);
             }
             set
             {
                 // Each indicator changes a single bit of ResponseSetFlags and leaves the other
                 // bits as they are.
-                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.HasPatInfoQuestions, value);
+                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.HasPatientInfo, value);
             }
         }
 
@@ -579,33 +579,33 @@ namespace Rallato.PORep.Questionaire
         {
             get
             {
-                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.PatInfoUpdated);
+                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.UpdateDone);
             }
             set
             {
-                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.PatInfoUpdated, value);
+                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.UpdateDone, value);
             }
         }
         public bool HasResponses
         {
             get
             {
-                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.HasResponses);
+                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.HasReponses);
             }
             set
             {
-                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.HasResponses, value);
+                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.HasReponses, value);
             }
         }
         public bool NewPatient
         {
             get
             {
-                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.NewPatient);
+                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.IsNewPatient);
             }
             set
             {
-                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.NewPatient, value);
+                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.IsNewPatient, value);
             }
         }
         public string IsNewPatient
@@ -622,11 +622,11 @@ namespace Rallato.PORep.Questionaire
         {
             get
             {
-                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.WebResponse);
+                return ResponseSetFlags_DO_NOT_USE.IsFlagSet(EQResponseSetFlag.IsWebResponse);
             }
             set
             {
-                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.WebResponse, value);
+                ResponseSetFlags_DO_NOT_USE = ResponseSetFlags_DO_NOT_USE.SetFlag(EQResponseSetFlag.IsWebResponse, value);
             }
         }
         public string IsWebResponse

@@ -96,7 +96,7 @@ namespace Rallato.PORep.RecurringTask
         /// <summary>
         /// Default threshold; the constructor always replaces it with the caller's level.
         /// </summary>
-        private readonly ELogLevel _miniumSupportedLogLevel = ELogLevel.CriticalError;
+        private readonly ELogLevel _miniumSupportedLogLevel = ELogLevel.Error;
         #endregion
     }
 }

@@ -96,7 +96,7 @@ namespace Rallato.PORep.RecurringTask
             {
                 try
                 {
-                    var reConstituted = new DetailLogger(Common.RecurringTasks.ELogLevel.All_Data);
+                    var reConstituted = new DetailLogger(Common.RecurringTasks.ELogLevel.Trace5);
                     reConstituted.Reconstitute(this.AdditionalInfo);
 
                     return reConstituted.Logs;

@@ -43,11 +43,11 @@ namespace Rallato.PORep.RecurringTask
         {
             public RecurrancePatternData()
             {
-                this.RecurrencePattern = ERecurrancePattern.Daily;
+                this.RecurrencePattern = ERecurrancePattern.DailyNDays;
                 this.OccursEveryNItterations = 1;
                 this.WeekArray = new List<DayOfWeek>();
-                this.RelativeOrdinalOffset = EOrdinalOffset.None;
-                this.OrdinalMonth = EMonthOrdinal.None;
+                this.RelativeOrdinalOffset = EOrdinalOffset.Undefined;
+                this.OrdinalMonth = EMonthOrdinal.Uninitialized;
             }
 
             public ERecurrancePattern RecurrencePattern
@@ -386,10 +386,10 @@ namespace Rallato.PORep.RecurringTask
                 
                 switch (RecurrencePattern)
                 {
-                    case ERecurrancePattern.Daily :
+                    case ERecurrancePattern.DailyNDays :
                         retValNewDateCalculated = serverDate;
                         break;
-                    case ERecurrancePattern.Monthly :
+                    case ERecurrancePattern.MonthlyRelativeDate :
                         retValNewDateCalculated = CalcNextRelativeMonthPattern(serverDate, serverDate);
                         // Keeps the first run at most about one month out, so a short date gap
                         // cannot push the first run many months ahead.
@@ -398,13 +398,13 @@ namespace Rallato.PORep.RecurringTask
                             retValNewDateCalculated = FindNextDayOfWeek_WithOrdinalOffset(serverDate.AddMonths(1).Year, serverDate.AddMonths(1).Month);
                         }
                         break;
-                    case ERecurrancePattern.Yearly:
+                    case ERecurrancePattern.YearlyRelativeDate:
                         retValNewDateCalculated = CalcNextYearRelPattern(serverDate, (int)serverDate.Year);
                         break;
-                    case ERecurrancePattern.Weekdays:
+                    case ERecurrancePattern.DailyWeekdays:
                         retValNewDateCalculated = CalcNextWeekdayPattern(serverDate);
                         break;
-                    case ERecurrancePattern.MonthySpecificDay:
+                    case ERecurrancePattern.MonthlySpecificDay:
                         if (DateTime.DaysInMonth(serverDate.Year, serverDate.Month) < this.SecondaryInteration)
                             retValNewDateCalculated = new DateTime(serverDate.Year, serverDate.Month, DateTime.DaysInMonth(serverDate.Year, serverDate.Month));
                         else
@@ -432,7 +432,7 @@ namespace Rallato.PORep.RecurringTask
                         retValNewDateCalculated = newDate.Value;
 
                         break;
-                    case ERecurrancePattern.Specific_Year:
+                    case ERecurrancePattern.YearlySpecificDate:
 
                         retValNewDateCalculated = new DateTime((int)serverDate.Year, (int)this.OrdinalMonth, (int)this.SecondaryInteration);
 
@@ -489,25 +489,25 @@ namespace Rallato.PORep.RecurringTask
                         this.WeekArray.Sort();
                     switch (RecurrencePattern)
                     {
-                        case ERecurrancePattern.Daily:
+                        case ERecurrancePattern.DailyNDays:
                             retValNewDateCalculated = CalcNextNDaysPattern(asOfDate, nextScheduledRunDate);
                             break;
-                        case ERecurrancePattern.Monthly:
+                        case ERecurrancePattern.MonthlyRelativeDate:
                             retValNewDateCalculated = CalcNextRelativeMonthPattern(asOfDate, nextScheduledRunDate);
                             break;
-                        case ERecurrancePattern.Yearly:
+                        case ERecurrancePattern.YearlyRelativeDate:
                             retValNewDateCalculated = CalcNextYearRelPattern(asOfDate, nextScheduledRunDate.Year);
                             break;
-                        case ERecurrancePattern.Weekdays:
+                        case ERecurrancePattern.DailyWeekdays:
                             retValNewDateCalculated = CalcNextWeekdayPattern(asOfDate);
                             break;
-                        case ERecurrancePattern.MonthySpecificDay:
+                        case ERecurrancePattern.MonthlySpecificDay:
                             retValNewDateCalculated = CalcNextSpecificDayPattern(asOfDate, nextScheduledRunDate);
                             break;
                         case ERecurrancePattern.Weekly:
                             retValNewDateCalculated = CalcNextWeeklyPattern(asOfDate, nextScheduledRunDate);
                             break;
-                        case ERecurrancePattern.Specific_Year:
+                        case ERecurrancePattern.YearlySpecificDate:
                             retValNewDateCalculated = CalcNextSpecificYearPattern(asOfDate, nextScheduledRunDate.Year);
                             break;
                         default:

@@ -9,7 +9,7 @@ namespace Rallato.PORep.Referral
     /// Referral specialty, stored in the definitions table
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", (byte)EDefTypes.REFERRAL_SPECIALTIES)]
+    [ConstantColumnParameter("DefType", (byte)EDefTypes.ReferralSpeciality)]
     public class ReferralSpecialtyRecord : Persistent
     {
         /// <summary>
@@ -166,7 +166,7 @@ namespace Rallato.PORep.Referral
         {
             // Insert goes through DefSaver under the REFERRAL_SPECIALTIES type. The id it assigns
             // is written back into _referralId through ref.
-            return DefSaver.Insert(EDefTypes.REFERRAL_SPECIALTIES, this.DO_NOT_USE_CompositeDescription, ref this._referralId, con);
+            return DefSaver.Insert(EDefTypes.ReferralSpeciality, this.DO_NOT_USE_CompositeDescription, ref this._referralId, con);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Rallato.PORep.SearchPayment
 				{
 					new DUGMetaDataElement( "Date",							// returned data field
 											DATE_COL_CAP,					// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											70,								// default width
 											1, 1,							// Allow move, allow resize
 											0,								// Order from left to right - 0 Based
@@ -106,7 +106,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "CreateDate",					// returned data field
 											ENTRY_DATE_COL_CAP,				// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											70,								// default width
 											1, 1,							// Allow move, allow resize
 											1,								// Order from left to right - 0 Based
@@ -114,7 +114,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "PatientName",					// returnde data field
 											PATIENT_COL_CAP,				// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											130,							// default width
 											1, 1,							// Allow move, allow resize
 											2,								// Order from left to right - 0 Based
@@ -122,7 +122,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "SubscriberName",				// returned data field
 											SUBSCRIBER_COL_CAP,				// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											130,							// default width
 											1, 1,							// Allow move, allow resize
 											3,								// Order from left to right - 0 Based
@@ -130,7 +130,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "PaymentDescription",			// returned data field
 											DESCRIPTION_COL_CAP,			// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											160,							// default width
 											1, 1,							// Allow move, allow resize
 											4,								// Order from left to right - 0 Based
@@ -138,7 +138,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "InsuranceCarrier",				// returned data field
 											INS_CARRIER_CAP,				// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											160,							// default width
 											1, 1,							// Allow move, allow resize
 											5,								// Order from left to right - 0 Based
@@ -146,7 +146,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					new DUGMetaDataElement( "BankNumber",					// returned data field
 											BANK_COL_CAP,					// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											90,								// default width
 											1, 1,							// Allow move, allow resize
 											6,								// Order from left to right - 0 Based
@@ -154,7 +154,7 @@ namespace Rallato.PORep.SearchPayment
 
 					new DUGMetaDataElement( "CheckNum",						// returned data field
 											RegionSpecificStringGetter.GetCheckString() + " #",		// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											70,								// default width
 											1, 1,							// Allow move, allow resize
 											7,								// Order from left to right - 0 Based
@@ -165,7 +165,7 @@ namespace Rallato.PORep.SearchPayment
 				//now have to have a specialized sorter.
 				DUGMetaDataElement element = new DUGMetaDataElement( "Amount",								// returned data field
 											AMT_COL_CAP,					// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											90,								// default width
 											1, 1,							// Allow move, allow resize
 											8,								// Order from left to right - 0 Based
@@ -177,7 +177,7 @@ namespace Rallato.PORep.SearchPayment
 					
 					md.Add (new DUGMetaDataElement( "ProviderId",					// returned data field
 											PROV_COL_CAP,					// Column Caption
-											PORep.EDefaultColumnState.Visible, // default visibilty
+											PORep.EDefaultColumnState.Undefined, // default visibilty
 											40,								// default width
 											1, 1,							// Allow move, allow resize
 											9,								// Order from left to right - 0 Based

@@ -28,7 +28,7 @@ namespace Rallato.PORep.TimeClock
 			{
 				// Sorting puts valid punches first, then deleted, then blank, so the last slot is
 				// the one most likely to be free.
-				if (this[TotalCount - 1].PType == ETCPunchType.None || this[TotalCount - 1].PType == ETCPunchType.DeletedPunch)
+				if (this[TotalCount - 1].PType == ETCPunchType.NotPunched || this[TotalCount - 1].PType == ETCPunchType.DeletedPunch)
 				{
 					this[TotalCount - 1] = item;
 				}
@@ -37,7 +37,7 @@ namespace Rallato.PORep.TimeClock
 					throw new OverflowException("You may only add up to 16 punches");
 				}
 			}
-			else if (item.PType != ETCPunchType.None)
+			else if (item.PType != ETCPunchType.NotPunched)
 			{
 				base.Add(item);
 			}
@@ -59,7 +59,7 @@ namespace Rallato.PORep.TimeClock
 			// at the same time may be reused by a live one.
 			foreach (PunchTimeTypeTuple e in this)
 			{
-				if (e.PType != ETCPunchType.None && e.PTime == item.PTime)
+				if (e.PType != ETCPunchType.NotPunched && e.PTime == item.PTime)
 				{
 					if (e.PType == item.PType)
 						return false;
@@ -82,7 +82,7 @@ namespace Rallato.PORep.TimeClock
 			// place and re-sorting.
 			foreach (PunchTimeTypeTuple e in this)
 			{
-				if (e.PType == ETCPunchType.None)
+				if (e.PType == ETCPunchType.NotPunched)
 				{
 					e.PType = item.PType;
 					e.PTime = item.PTime;
@@ -134,8 +134,8 @@ namespace Rallato.PORep.TimeClock
 				foreach (PunchTimeTypeTuple e in this)
 				{
 					if (e.PType != ETCPunchType.AutoPunch &&
-						e.PType != ETCPunchType.UserAddedTime &&
-						e.PType != ETCPunchType.UserModifiedTime)
+						e.PType != ETCPunchType.ManualPunch &&
+						e.PType != ETCPunchType.ModifiedPunch)
 						break;
 
 					counter++;
@@ -221,7 +221,7 @@ namespace Rallato.PORep.TimeClock
 		/// </summary>
 		public static PunchTimeTypeTuple CreateBlankPunch()
 		{
-			return new PunchTimeTypeTuple(new TimeSpan(0, 0, 0), ETCPunchType.None);
+			return new PunchTimeTypeTuple(new TimeSpan(0, 0, 0), ETCPunchType.NotPunched);
 		}
 
 		public PunchTimeTypeTuple Clone()
@@ -277,7 +277,7 @@ namespace Rallato.PORep.TimeClock
 					}
 					break;
 
-				case ETCPunchType.UserAddedTime:
+				case ETCPunchType.ManualPunch:
 					if (string.IsNullOrEmpty(userId))
 					{
 						retVal = String.Format("The punch time {0} was added on {1} at {2}", DateTime.Today.Add(PTime).ToString("h:mm tt"), ServerTime.ToString("d"), ServerTime.ToString("h:mm tt"));
@@ -288,7 +288,7 @@ namespace Rallato.PORep.TimeClock
 					}
 					break;
 
-				case ETCPunchType.UserModifiedTime:
+				case ETCPunchType.ModifiedPunch:
 					if (string.IsNullOrEmpty(userId))
 					{
 						retVal = String.Format("The punch time {0} was changed to {1}  on {2} at {3}.", DateTime.Today.Add(oldTime).ToString("h:mm tt"), DateTime.Today.Add(PTime).ToString("h:mm tt"), ServerTime.ToString("d"), ServerTime.ToString("h:mm tt"));
@@ -316,19 +316,19 @@ namespace Rallato.PORep.TimeClock
 		{
 			switch (PType)
 			{
-				case ETCPunchType.None:
+				case ETCPunchType.NotPunched:
 					{
-						if (other.PType == ETCPunchType.None)
+						if (other.PType == ETCPunchType.NotPunched)
 							return 0;
 						else
 							return 1;
 					}
 
 				case ETCPunchType.AutoPunch:
-				case ETCPunchType.UserAddedTime:
-				case ETCPunchType.UserModifiedTime:
+				case ETCPunchType.ManualPunch:
+				case ETCPunchType.ModifiedPunch:
 					{
-						if (other.PType == ETCPunchType.None || other.PType == ETCPunchType.DeletedPunch)
+						if (other.PType == ETCPunchType.NotPunched || other.PType == ETCPunchType.DeletedPunch)
 							return -1;
 						else
 						{

@@ -158,9 +158,9 @@ namespace Rallato.PORep.TreatmentPlan
                 // (0, 1, 2) and the fifth is the width.
                 retVal = new DUGMetaData( this.GetType().ToString() )
                 {
-                    new DUGMetaDataElement( "ModifiedDate", "Date", EDefaultColumnState.Normal, 0, 100 ),
-                    new DUGMetaDataElement( "StatusString", "Status", EDefaultColumnState.Normal, 1, 150 ),
-                    new DUGMetaDataElement( "Comment", "Comment", EDefaultColumnState.Normal, 2, 200 )
+                    new DUGMetaDataElement( "ModifiedDate", "Date", EDefaultColumnState.Undefined, 0, 100 ),
+                    new DUGMetaDataElement( "StatusString", "Status", EDefaultColumnState.Undefined, 1, 150 ),
+                    new DUGMetaDataElement( "Comment", "Comment", EDefaultColumnState.Undefined, 2, 200 )
                 };
             }
             return retVal;
@@ -177,7 +177,7 @@ namespace Rallato.PORep.TreatmentPlan
     /// DefType.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", EDefTypes.FinanceNotePresets)]
+    [ConstantColumnParameter("DefType", EDefTypes.TxFinancceDesc)]
     public class TxFinanceDescriptionRecord : Persistent
     {
         #region Contructors
@@ -201,7 +201,7 @@ namespace Rallato.PORep.TreatmentPlan
             // The new id comes back through a ref to the backing field, so it lands in _financeId
             // without passing the FinanceId setter; KeyValueChanged and Dirty are not raised by
             // that assignment.
-            return DefSaver.Insert(EDefTypes.FinanceNotePresets, this.Description, ref _financeId, con);
+            return DefSaver.Insert(EDefTypes.TxFinancceDesc, this.Description, ref _financeId, con);
         }
 
         #region Properties
@@ -379,9 +379,9 @@ namespace Rallato.PORep.TreatmentPlan
                 // SpecialtyId is shown as a raw byte; nothing here turns it into a specialty name.
                 retVal = new DUGMetaData(this.GetType().ToString())
                 {
-                    new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.Normal, 0, 100),
-                    new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.Normal, 1, 150),
-                    new DUGMetaDataElement("SpecialtyId", "Specialty", EDefaultColumnState.Normal, 2, 200)
+                    new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.Undefined, 0, 100),
+                    new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.Undefined, 1, 150),
+                    new DUGMetaDataElement("SpecialtyId", "Specialty", EDefaultColumnState.Undefined, 2, 200)
                 };
             }
             return retVal;
@@ -396,7 +396,7 @@ namespace Rallato.PORep.TreatmentPlan
     /// template names apart.
     /// </summary>
     [TableMapping("FullDef")]
-    [ConstantColumnParameter("DefType", EDefTypes.NoteTemplateName)]
+    [ConstantColumnParameter("DefType", EDefTypes.TxTemplateName)]
     public class TxTemplateNameRecord : Persistent
     {
         #region Contructors
@@ -416,7 +416,7 @@ namespace Rallato.PORep.TreatmentPlan
         {
             // The assigned id is written straight into _noteTemplateId through the ref, so the
             // NoteTemplateId setter and its flags are not involved.
-            return DefSaver.Insert(EDefTypes.NoteTemplateName, this.Description, ref _noteTemplateId, con);
+            return DefSaver.Insert(EDefTypes.TxTemplateName, this.Description, ref _noteTemplateId, con);
         }
 
         #region Properties

@@ -39,7 +39,7 @@ namespace InsEstimator.Data
 
             // Only the in-network legacy maximum row drives the yearly figures; when none matches,
             // every max-based property falls back to zero.
-            max = maximums != null ? maximums.FirstOrDefault(m => m.OutOfNetworkFlag == EInsOutOfNetworkFlag.InNetwork && m.Islegacy) : null;
+            max = maximums != null ? maximums.FirstOrDefault(m => m.OutOfNetworkFlag == EInsOutOfNetworkFlag.False && m.Islegacy) : null;
 
             // Starts from the family amount met even on an individual plan; callers can overwrite
             // it through the setter.

@@ -14,7 +14,7 @@ namespace Rallato.Controls.Core.DateRecurrance
 		private System.ComponentModel.IContainer components;
         private RelativeDateControl _relativeDateControl;
         private ComboBox _nextPrevCombo;
-        private EDateDirection _eDirection = EDateDirection.Prev;
+        private EDateDirection _eDirection = EDateDirection.Previous;
 
 		public DirectionalRelativeDateControl()
 		{
@@ -34,7 +34,7 @@ namespace Rallato.Controls.Core.DateRecurrance
             }
             else
             {
-                _eDirection = EDateDirection.Prev;
+                _eDirection = EDateDirection.Previous;
             }
 		}
 
@@ -130,7 +130,7 @@ namespace Rallato.Controls.Core.DateRecurrance
 
         [Category("Data")]
         [Description("gets/sets an enumeration represented by the combo box part of the control")]
-        [DefaultValue(EDateDirection.Prev)]
+        [DefaultValue(EDateDirection.Previous)]
         public EDateDirection Direction
         {
             get
@@ -145,7 +145,7 @@ namespace Rallato.Controls.Core.DateRecurrance
                 if (value != _eDirection)
                 {
                     _eDirection = value;
-                    if (_eDirection == EDateDirection.Prev)
+                    if (_eDirection == EDateDirection.Previous)
                     {
                         _nextPrevCombo.SelectedIndex = 0;
                     }

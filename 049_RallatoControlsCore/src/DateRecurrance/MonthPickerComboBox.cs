@@ -11,21 +11,21 @@ namespace Rallato.Controls.Core.DateRecurrance
         {
             Items.AddRange(
                 new object[] { 
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Jan),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Feb),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Mar),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Apr),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.January),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.February),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.March),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.April),
 					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.May),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Jun),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Jul),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Aug),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Sep),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Oct),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Nov),
-					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.Dec)
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.June),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.July),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.August),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.September),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.October),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.November),
+					RecurrancePatternExtensionHelper.StringValue(EMonthOrdinal.December)
 				});
             // January is selected from the start, so the getter always has an item to parse.
-            SelectedMonthOrdinal = EMonthOrdinal.Jan;
+            SelectedMonthOrdinal = EMonthOrdinal.January;
         }
 
         public EMonthOrdinal SelectedMonthOrdinal

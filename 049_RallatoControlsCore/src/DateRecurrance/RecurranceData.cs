@@ -14,11 +14,11 @@ namespace Rallato.Controls.Core.DateRecurrance
         #region Constructor
         internal RecurranceData()
         {
-            RecurrencePattern = ERecurrancePattern.Daily;
+            RecurrencePattern = ERecurrancePattern.DailyNDays;
             OccursEveryNItterations = 1;
             // Starts as an empty list rather than null, so callers can add weekdays straight away.
             WeekArray = new List<DayOfWeek>();
-            RelativeOrdinalOffset = EOrdinalOffset.__None__;
+            RelativeOrdinalOffset = EOrdinalOffset.Undefined;
             OrdinalMonth = EMonthOrdinal.January;
         }
         #endregion        

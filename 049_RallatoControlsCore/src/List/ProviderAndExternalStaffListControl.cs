@@ -56,7 +56,7 @@ namespace Rallato.Controls.Core.List
                 {
                     // External staff are kept apart from the base lists so the external button can
                     // show or hide them without reloading data.
-                    if ( item.Type == EProviderType.MHExternal )
+                    if ( item.Type == EProviderType.ExternalStaff )
                     {
                         if (item.Inactive)
                         {

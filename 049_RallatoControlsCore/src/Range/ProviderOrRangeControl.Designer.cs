@@ -20,7 +20,7 @@ namespace Rallato.Controls.Core.Range {
             InitializeComponent();
             base.EntityType = EAttachmentEntityType.Provider;
             GroupText = "Select &Provider Range";
-            Filter = EUserFilter.Active;
+            Filter = EUserFilter.PrimarySecondaryStaff;
         }
         #endregion Constructors
 
@@ -35,7 +35,7 @@ namespace Rallato.Controls.Core.Range {
         /// <summary>
         /// Whether or not to include all, active, or inactive providers.
         /// </summary>
-        [DefaultValue(EUserFilter.Active)]
+        [DefaultValue(EUserFilter.PrimarySecondaryStaff)]
         [Category("Data")]
         [Description("Specifies type of users to include when chevron button is clicked.")]
         public EUserFilter Filter { get; set; }

@@ -320,8 +320,9 @@ namespace Rallato.Controls.Core.Text
             }
             set
             {
-                // Set Rtf to null before setting Text because if Rtf isn't compatible will throw exception
-                _richTextBox.Rtf = null;
+                // Clear the Rtf before setting Text because if Rtf isn't compatible will throw exception
+                // (Clear rather than Rtf = null, which Mono's RichTextBox refuses)
+                _richTextBox.Clear();
                 // Text is compared only after Rtf has been cleared, so the comparison uses the
                 // cleared content.
                 if (_richTextBox.Text != value)

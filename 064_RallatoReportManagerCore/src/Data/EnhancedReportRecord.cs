@@ -31,7 +31,7 @@ namespace Rallato.ReportManager.Core.Data
         {
             Description = metadata.Description;            
             SourceGUID = GUID;            
-            Status = EEnhancedReportStatus.Batched;
+            Status = EEnhancedReportStatus.Created;
             GenerateDate = date;
             CreatedDate = date;
             StatusDate = date;
@@ -124,9 +124,9 @@ namespace Rallato.ReportManager.Core.Data
                         return "Ready";
                     case EEnhancedReportStatus.Generating:
                         return "Generating";
-                    case EEnhancedReportStatus.Batched:
+                    case EEnhancedReportStatus.Created:
                         return "Batched";
-                    case EEnhancedReportStatus.Error:
+                    case EEnhancedReportStatus.GenerationError:
                         return "Error State";
                     default:
                         return "Invalid Status";

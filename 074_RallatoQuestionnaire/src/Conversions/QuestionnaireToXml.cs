@@ -228,7 +228,7 @@ namespace Rallato.Questionnaire.Conversions
 
             // Provider forms carry the provider id instead of the patient id. A patient GUID is
             // only written for a real patient, i.e. an id greater than 0.
-            if (responseSet.RespondentType == EQFormRespondentTypes.Provider)
+            if (responseSet.RespondentType == EQFormRespondentTypes.Provider_Staff)
             {
                 xmlWriter.WriteElementString(QUESTIONNAIRE_PROVIDER_ID_TEXT, responseSet.ProviderId);
             }

@@ -197,7 +197,7 @@ namespace Rallato.Questionnaire.Conversions
 											else if (QuestionnaireToXml.QUESTIONNAIRE_PROVIDER_ID_TEXT.Equals(subReader.Name, StringComparison.CurrentCultureIgnoreCase))
 											{
 												providerId = subReader.ReadElementContentAsString();
-												formRespType = EQFormRespondentTypes.Provider;
+												formRespType = EQFormRespondentTypes.Provider_Staff;
 												continue;
 											}
 											else if (QuestionnaireToXml.QUESTIONNAIRE_PATIENT_GUID_TEXT.Equals(subReader.Name, StringComparison.CurrentCultureIgnoreCase))

@@ -21,7 +21,7 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 			{
 				Response = new Response
 				{
-					ExpressResponseCode = ExpressResponseCode.Success
+					ExpressResponseCode = ExpressResponseCode.Approved
 				}
 			};
 		}

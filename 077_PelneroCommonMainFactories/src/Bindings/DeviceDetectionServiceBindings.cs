@@ -17,7 +17,7 @@ namespace Pelnero.Common.Main.Factories.Bindings
             // until the bindings are loaded again.
             var posProviderToUse = FeatureFlipperService.Factory.Make();
 
-            if (posProviderToUse.PosProviderIs(PosProvider.WorldPay))
+            if (posProviderToUse.PosProviderIs(PosProvider.Worldpay))
             {
                 Bind<IDeviceFriendlyNameService>().To<Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.WorldpayDeviceFriendlyNameService>();
                 // Pin pad support data is needed only by the Worldpay name service.

@@ -113,13 +113,13 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     DUGMetaData md = new DUGMetaData(this.GetType().ToString());
                     // Arguments are property name, header, default state, column order and width,
                     // e.g. Date is column 0 at 70 wide.
-                    md.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Visible, 0, 70));
-                    md.Add(new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.Visible, 1, 115));
-                    md.Add(new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.Visible, 2, 80));
-                    md.Add(new DUGMetaDataElement("MiddleName", "MI", EDefaultColumnState.Visible, 3, 25));
-                    md.Add(new DUGMetaDataElement("ChartNumber", "Chart/PRID #", EDefaultColumnState.Visible, 4, 78));
-                    md.Add(new DUGMetaDataElement("Status", "Status", EDefaultColumnState.Visible, 5, 50));
-                    md.Add(new DUGMetaDataElement("TypeString", "Prov./Pat.", EDefaultColumnState.Visible, 6, 75));
+                    md.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Undefined, 0, 70));
+                    md.Add(new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.Undefined, 1, 115));
+                    md.Add(new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.Undefined, 2, 80));
+                    md.Add(new DUGMetaDataElement("MiddleName", "MI", EDefaultColumnState.Undefined, 3, 25));
+                    md.Add(new DUGMetaDataElement("ChartNumber", "Chart/PRID #", EDefaultColumnState.Undefined, 4, 78));
+                    md.Add(new DUGMetaDataElement("Status", "Status", EDefaultColumnState.Undefined, 5, 50));
+                    md.Add(new DUGMetaDataElement("TypeString", "Prov./Pat.", EDefaultColumnState.Undefined, 6, 75));
                     retVal = md;
                 }
                 return retVal;

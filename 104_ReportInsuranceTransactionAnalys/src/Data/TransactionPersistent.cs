@@ -252,7 +252,7 @@ namespace Report.InsuranceTransactionAnalysis.Data
             // dates of the first date test.
             var @params = new[]
             {
-                options.UseDentalInsurancePlan ? (object) EClaimInsType.Dental : EClaimInsType.Medical,
+                options.UseDentalInsurancePlan ? (object) EClaimInsType.PrimaryDentalClaim : EClaimInsType.PrimaryMedicalClaim,
                 options.UseDentalInsurancePlan ? (object) EInsCarrierFlag.Dental : EInsCarrierFlag.Medical,
                 options.DateEnd,
                 options.DateStart

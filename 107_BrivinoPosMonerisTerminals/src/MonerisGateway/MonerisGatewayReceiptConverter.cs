@@ -119,7 +119,7 @@ namespace Brivino.Pos.Moneris.Terminals.MonerisGateway
 
         private TransactionResultType ConvertReceiptResponse(IMonerisGatewayReceipt receipt)
         {
-            return IsApproved(receipt.ResponseCode) ? TransactionResultType.Approved : TransactionResultType.Declined;
+            return IsApproved(receipt.ResponseCode) ? TransactionResultType.Approved : TransactionResultType.NotApproved;
         }
 
         private static string ParseMonerisString(string monerisString)

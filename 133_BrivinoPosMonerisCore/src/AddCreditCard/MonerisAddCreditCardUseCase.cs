@@ -136,7 +136,7 @@ namespace Brivino.Pos.Moneris.Core.AddCreditCard
             
             // A decline shows the receipt with print options. Any other non-approved result shows
             // its error details instead.
-            if (transactionReceiptResponse.ResultType == TransactionResultType.Declined)
+            if (transactionReceiptResponse.ResultType == TransactionResultType.NotApproved)
             {
                 receiptPresenter.DisplayTransactionResults(transactionReceiptResponse, printOptionsService.Load(), printOptionsService.GetDefaultOption(dataId), patientData);
             }

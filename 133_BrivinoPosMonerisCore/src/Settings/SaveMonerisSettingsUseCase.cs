@@ -21,7 +21,7 @@ namespace Brivino.Pos.Moneris.Core.Settings
             // Any other model type is reported as ValidationFailed rather than thrown.
             if (!(settingsModel is MonerisSettingsModel))
             {
-                return new ValidateAndSaveResponse { Result = SaveSettingsResult.ValidationFailed };
+                return new ValidateAndSaveResponse { Result = SaveSettingsResult.ValidationFailure };
             }
             return new ValidateAndSaveResponse { Result = SaveSettings((MonerisSettingsModel)settingsModel)
                                                  };
@@ -42,7 +42,7 @@ namespace Brivino.Pos.Moneris.Core.Settings
                 log.Error($"Save moneris settings has failed with exception: {ex}");
                 // Every failure during the save, including storage errors, is reported as
                 // ValidationFailed, and the exception is logged.
-                return SaveSettingsResult.ValidationFailed;
+                return SaveSettingsResult.ValidationFailure;
             }
         }
 

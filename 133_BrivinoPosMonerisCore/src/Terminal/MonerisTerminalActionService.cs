@@ -96,7 +96,7 @@ namespace Brivino.Pos.Moneris.Core.Terminal
 
         private bool IsTerminalConnected()
         {
-            return (PaymentCardTerminal.Status == TerminalStatus.Connected);
+            return (PaymentCardTerminal.Status == TerminalStatus.Ready);
         }
 
         private void InitializeTerminalConnection()
@@ -200,7 +200,7 @@ namespace Brivino.Pos.Moneris.Core.Terminal
         public TransactionReceiptResponse DoVoid(decimal amount, string orderId, string transactionNumber)
         {
             if (amount == 0 || String.IsNullOrEmpty(orderId) || String.IsNullOrEmpty(transactionNumber)
-                || (PaymentCardTerminal.Status != TerminalStatus.Connected))
+                || (PaymentCardTerminal.Status != TerminalStatus.Ready))
             {
                 throw new InvalidOperationException();
             }
@@ -230,7 +230,7 @@ namespace Brivino.Pos.Moneris.Core.Terminal
         /// </summary>
         public TransactionReceiptResponse DoPreAuthorization(PatientData patientData)
         {
-            if (PaymentCardTerminal.Status != TerminalStatus.Connected)
+            if (PaymentCardTerminal.Status != TerminalStatus.Ready)
             {
                 throw new InvalidOperationException();
             }

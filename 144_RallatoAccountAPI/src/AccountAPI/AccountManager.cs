@@ -345,7 +345,7 @@ namespace AccountAPI
                 if (claim.Status == EClaimStatus.Completed && eobClaim.EStatus == EEOBeStatusType.Created)
                 {
                     //set payment type to indicate eob can be posted again
-                    if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Payor)
+                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
                     {
                         claimData.PaymentType = PaymentTypes.PRI_ADDITIONAL;
                     }
@@ -359,7 +359,7 @@ namespace AccountAPI
                 if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment)
                 {
                     //set payment type to indicate eob can be posted again
-                    if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Payor)
+                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
                     {
                         claimData.PaymentType = PaymentTypes.PRI_ADJUSTMENT;
                     }
@@ -395,7 +395,7 @@ namespace AccountAPI
                     claimData.PaymentType = PaymentTypes.INFORMATIONAL;
                 }
                 claimData.Billed = claim.TotalBilled;
-                if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Secondary)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.SecondaryDentalClaim)
                 {
                     claimData.Estimate = claim.TotalEstimate;
                 }
@@ -571,7 +571,7 @@ namespace AccountAPI
                     }
                 }
 
-                if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Payor)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
                 {
                     claimData.PaymentType = PaymentTypes.PRI_PAYMENT;
                 }
@@ -581,7 +581,7 @@ namespace AccountAPI
                 }
 
                 claimData.Billed = claim.TotalBilled;
-                if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Secondary)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.SecondaryDentalClaim)
                 {
                     claimData.Estimate = claim.TotalEstimate;
                 }
@@ -601,7 +601,7 @@ namespace AccountAPI
 
                 // Only primary or payor claims can report a secondary, and only when a secondary
                 // carrier id is set.
-                claimData.HasSecondaryInsurance = (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Payor)
+                claimData.HasSecondaryInsurance = (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
                                                     && claim.SecInsID != 0;
 
                 claimData.ClaimStatus = GetClaimStatus(claim);
@@ -1003,7 +1003,7 @@ namespace AccountAPI
         /// </summary>
         private IInsuranceEstimator GetInsuranceEstimator(Claim claim)
         {
-            if (claim.InsType == EClaimInsType.Primary)
+            if (claim.InsType == EClaimInsType.PrimaryDentalClaim)
             {
                 if (m_InsuranceEstimatior == null || m_InsuranceEstimatior.CaseId != claim.ClaimID)
                 {
@@ -1020,7 +1020,7 @@ namespace AccountAPI
 
             data.ProcedureID = procedure.ProcedureId;
             //the medical code is used for EDI systems
-            if (claim.InsType == EClaimInsType.Secondary || claim.InsType == EClaimInsType.SecondaryMedical)
+            if (claim.InsType == EClaimInsType.SecondaryDentalClaim || claim.InsType == EClaimInsType.SecondaryMedical)
             {
                 data.Code = procedure.MedicalLog.AMACode;
             }
@@ -1048,7 +1048,7 @@ namespace AccountAPI
                 data.AllowedAmt = insPaymentMapRecords.FirstOrDefault(i => i.AdaCodeId == procedure.ProcedureCodeId)?.AllowedAmount;
             }
             //pre-authorizations only apply to primary insurance
-            if (claim.InsType == EClaimInsType.Primary || claim.InsType == EClaimInsType.Payor)
+            if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
             {
                 data.PreAuth = procedure.PrimPreAuthAmount;
                 if (estimator != null)
@@ -1089,7 +1089,7 @@ namespace AccountAPI
                     }
                 }
                 // Update is editable (false) only for primary claims. Payor claims get null.
-                if (claim.InsType == EClaimInsType.Primary)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim)
                 {
                     data.Update = false;
                 }

@@ -234,7 +234,7 @@ namespace AccountAPI {
                     if (e.Value != null) {
                         // Primary and Single coverage both show as "Pri". Every other value shows
                         // as "Sec".
-                        if ((EClaimInsType)e.Value == EClaimInsType.Primary || EClaimInsType.Single == (EClaimInsType)e.Value) {
+                        if ((EClaimInsType)e.Value == EClaimInsType.PrimaryDentalClaim || EClaimInsType.Single == (EClaimInsType)e.Value) {
                             e.Value = "Pri";
                         } else {
                             e.Value = "Sec";

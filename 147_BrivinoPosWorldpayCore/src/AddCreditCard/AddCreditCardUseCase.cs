@@ -206,7 +206,7 @@ namespace Brivino.Pos.Worldpay.Core.AddCreditCard
             var receiptConvert = new TriPosReceiptConverter(new SignatureConverter(signatureDao), localWorldpaySettingsDao, posFeatureFlipperDao);
             var transactionReceiptResponse = receiptConvert.ConvertAuthorizationResponse(response, dataId, patientData);
 
-            if (transactionReceiptResponse.ResultType == TransactionResultType.Declined)
+            if (transactionReceiptResponse.ResultType == TransactionResultType.NotApproved)
             {
                 creditCardTransactionReceiptPresenter.DisplayTransactionResults(transactionReceiptResponse,
                     printOptionsService.Load(), printOptionsService.GetDefaultOption(dataId), patientData);

@@ -68,7 +68,7 @@ namespace Brivino.Pos.Worldpay.Core.Express
         /// </summary>
         private bool HealthCheckSucceeded(ExpressHealthCheckResponse healthCheckResponse)
         {
-            return healthCheckResponse.Response.ExpressResponseCode == ExpressResponseCode.Success;
+            return healthCheckResponse.Response.ExpressResponseCode == ExpressResponseCode.Approved;
         }
 
         /// <summary>

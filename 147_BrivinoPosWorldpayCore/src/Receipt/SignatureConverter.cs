@@ -64,12 +64,12 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                     {
                         return ConvertAscii3Byte(signature.SignatureData);
                     }
-                case SignatureFormats.Point:
-                case SignatureFormats.SignatureWords:
+                case SignatureFormats.PointsLittleEndian:
+                case SignatureFormats.PointsBigEndian:
                     {
                         return ConvertPoints(signature.SignatureData, 0, signatureFormat);
                     }
-                case SignatureFormats.None:
+                case SignatureFormats.Unknown:
                 default:
                     {
                         return null;
@@ -240,7 +240,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                 
                 return new SignatureData
                 {
-                    DataType = ESignatureDataType.Normal,
+                    DataType = ESignatureDataType.Bitmap,
                     Width = width,
                     Height = height,
                     Data = stream.ToArray()
@@ -284,7 +284,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
             {
                 if (data.Length - i >= Marshal.SizeOf(typeof(SignaturePoint)))
                 {
-                    SignaturePoint signaturePoint = new SignaturePoint(data, i, signatureFormat == SignatureFormats.SignatureWords);
+                    SignaturePoint signaturePoint = new SignaturePoint(data, i, signatureFormat == SignatureFormats.PointsBigEndian);
                     signaturePoints.Add(signaturePoint);
                     // Pen-up records are kept for stroke breaks but left out of the bounds.
                     if (!signaturePoint.IsPenUp)

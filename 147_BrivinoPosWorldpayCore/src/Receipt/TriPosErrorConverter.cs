@@ -85,7 +85,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                         Title = MessageTitle
                     };
 
-                case HostResponseCode.InvalidTransactionAmount:
+                case HostResponseCode.InvalidAmount:
                     return new MessageDetails
                     {
                         Message = "Invalid amount.",
@@ -119,7 +119,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
 
                 // Same wording as the express DuplicateOrderId case below; keep the two in step if
                 // either changes.
-                case HostResponseCode.DuplicateTransaction:
+                case HostResponseCode.Duplicate:
                     return new MessageDetails
                     {
                         Message = "Duplicate previous transaction.",

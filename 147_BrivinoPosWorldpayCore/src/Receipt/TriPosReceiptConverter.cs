@@ -144,7 +144,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         /// </summary>
         private bool ResponseIsSuccessFull(TransactionReceiptResponse transactionReceiptResponse)
         {
-            return transactionReceiptResponse.ResultType != TransactionResultType.NoResponse;
+            return transactionReceiptResponse.ResultType != TransactionResultType.Error;
         }
 
         /// <summary>
@@ -182,26 +182,26 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                     return TriPosErrorConverter.CreateTimeoutError();
                 case StatusCode.CardError:
                     return TriPosErrorConverter.CreateCardError();
-                case StatusCode.UnkownCardType:
+                case StatusCode.UnknownCard:
                 case StatusCode.UnkownCardTypeManual:
                     return TriPosErrorConverter.CreateUnknownCardError();
                 case StatusCode.Cancelled:
                     return TriPosErrorConverter.CreateCanceledError();
                 case StatusCode.ChipError:
                     return TriPosErrorConverter.CreateChipError();            
-                case StatusCode.GeneralPinPadError:
+                case StatusCode.PinPadError:
                     return TriPosErrorConverter.CreatePinPadError(laneId, GetErrorMessage(transactionResponse));
                 case StatusCode.SwipedCardIsChipCapable:
                     return TriPosErrorConverter.CreateSwipedCardIsChipCapableError();
                 case StatusCode.ApprovedByMerchant:
                     return TriPosErrorConverter.CreateApprovedByMerchantError();
-                case StatusCode.GenericChipReaderError:
+                case StatusCode.ChipReaderError:
                     return TriPosErrorConverter.CreateChipReaderError();
                 case StatusCode.UseChipReader:
                     return TriPosErrorConverter.CreateUseChipReaderError();
                 case StatusCode.UseMagneticStripe:
                     return TriPosErrorConverter.CreateUseMagneticStripeError();
-                case StatusCode.ChipCardRemoved:
+                case StatusCode.CardRemoved:
                     return TriPosErrorConverter.CreateCardRemovedError();            
                 case StatusCode.CardBlocked:
                     return TriPosErrorConverter.CreateCardBlockedError();
@@ -209,13 +209,13 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                     return TriPosErrorConverter.CreateCardNotSupportedError();
                 case StatusCode.BadCard:
                     return TriPosErrorConverter.CreateBadCardError();
-                case StatusCode.CandidateLIstEmpty:
+                case StatusCode.CandidateListEmpty:
                     return TriPosErrorConverter.CreateCandidateListEmptyError();
                 case StatusCode.IssuerAuthenticationFailed:
                     return TriPosErrorConverter.CreateIssuerAuthenticationFailedError();
                 case StatusCode.CardDataEncryptionNotEnabled:
                     return TriPosErrorConverter.CreateCardDataEncryptionNotEnabledError();
-                case StatusCode.ApprovedExceptCashBack:
+                case StatusCode.ApprovedExceptCashback:
                     return TriPosErrorConverter.CreateApprovedExceptCashBackError();
                 case StatusCode.ApplicationBlocked:
                     return TriPosErrorConverter.CreateApplicationBlockedError();
@@ -272,7 +272,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         /// </summary>
         private CreditCardReceipt CreateBaseCreditCardReceipt(BaseTransactionResponse transactionResponse, TransactionReceiptResponse transactionReceiptResponse, IDataId dataId, NamedReceiptBase namedReceiptEntity)
         {
-            var creditCardReceipt = new CreditCardReceipt(PosProvider.TriPos)
+            var creditCardReceipt = new CreditCardReceipt(PosProvider.Worldpay)
             {
                 TransactionDateTime = ParseTransactionDate(transactionResponse.TransactionDateTime),
                 TransactionType = ParseTransactionType(transactionResponse.Type),
@@ -351,7 +351,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         {            
             if (salesResponsePinVerified)
             {
-                creditCardReceipt.AddValue(ReceiptTypes.SignatureNotRequired, "SIGNATURE NOT REQUIRED");
+                creditCardReceipt.AddValue(ReceiptTypes.NoSignatureRequired, "SIGNATURE NOT REQUIRED");
             }            
         }
 
@@ -374,7 +374,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                     case SignatureStatusCode.SignatureExpired:                        
                     case SignatureStatusCode.SignatureCanceled:
                     case SignatureStatusCode.SignatureNotAvailable:
-                        creditCardReceipt.AddValue(ReceiptTypes.SignatureRequired, true);
+                        creditCardReceipt.AddValue(ReceiptTypes.CustomerSignatureRequired, true);
                         creditCardReceipt.AddValue(ReceiptTypes.SignatureLine, true);
                         break;
                 }
@@ -454,7 +454,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         {            
             // Manual entry is true only for "Keyed", compared ignoring case. Null or any other
             // mode gives false.
-            creditCardReceipt.AddValue(ReceiptTypes.EntryMethon, string.Compare(entryMode, "Keyed", StringComparison.CurrentCultureIgnoreCase) == 0);                    
+            creditCardReceipt.AddValue(ReceiptTypes.IsManual, string.Compare(entryMode, "Keyed", StringComparison.CurrentCultureIgnoreCase) == 0);                    
         }
 
         /// <summary>
@@ -473,7 +473,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         {
             if (salesResponseEmv != null)
             {
-                creditCardReceipt.AddValue(ReceiptTypes.IsEMV, true);
+                creditCardReceipt.AddValue(ReceiptTypes.IsEmv, true);
             }
         }
 
@@ -485,11 +485,11 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         {
             if (!string.IsNullOrEmpty(salesResponse.Emv?.ApplicationPreferredName))
             {
-                creditCardReceipt.AddValue(ReceiptTypes.ApplicationPreferredName, salesResponse.Emv?.ApplicationPreferredName);
+                creditCardReceipt.AddValue(ReceiptTypes.PreferredName, salesResponse.Emv?.ApplicationPreferredName);
             }
             else if (!string.IsNullOrEmpty(salesResponse.Emv?.ApplicationLabel))
             {
-                creditCardReceipt.AddValue(ReceiptTypes.ApplicationPreferredName, salesResponse.Emv?.ApplicationLabel);
+                creditCardReceipt.AddValue(ReceiptTypes.PreferredName, salesResponse.Emv?.ApplicationLabel);
             }
         }
        
@@ -497,7 +497,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         {
             if (!string.IsNullOrEmpty(salesResponse.Emv?.ApplicationIdentifier))
             {
-                creditCardReceipt.AddValue(ReceiptTypes.AID, salesResponse.Emv?.ApplicationIdentifier);
+                creditCardReceipt.AddValue(ReceiptTypes.Aid, salesResponse.Emv?.ApplicationIdentifier);
             }
         }
 
@@ -528,10 +528,10 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
 
             if (salesResponse.StatusCode == StatusCode.Failed)
             {
-                return TransactionResultType.Cancelled;
+                return TransactionResultType.NotApproved;
             }
 
-            return TransactionResultType.NoResponse;
+            return TransactionResultType.Error;
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace Brivino.Pos.Worldpay.Core.Refund
             {
                 LogTransactionRequest(refundRequest);
                 var primaryAccountNumber = refundRequest.CreditCardReceipt.TransactionNumber;
-                var paymentType = refundRequest.CreditCardReceipt.GetValue(ReceiptTypes.Type)?.ToString();
+                var paymentType = refundRequest.CreditCardReceipt.GetValue(ReceiptTypes.PaymentType)?.ToString();
                 // Debit payments cannot be refunded by return, so they are rejected before
                 // settings are loaded or the processor is called.
                 if (!string.IsNullOrWhiteSpace(paymentType) && paymentType.Contains("Debit"))

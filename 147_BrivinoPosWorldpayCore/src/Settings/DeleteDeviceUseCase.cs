@@ -41,7 +41,7 @@ namespace Brivino.Pos.Worldpay.Core.Settings
 
                 if (deleteLaneResponse.LaneDeleted)
                 {
-                    return RemoveDeviceResult.Remove;
+                    return RemoveDeviceResult.Removed;
                 }
                 // Reached when the call succeeded but LaneDeleted is false; execution then falls
                 // through to Skip.
@@ -60,7 +60,7 @@ namespace Brivino.Pos.Worldpay.Core.Settings
                         " and press the option for Support.",
                 });
             }
-            return RemoveDeviceResult.Skip;
+            return RemoveDeviceResult.NotRemoved;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace Brivino.Pos.Worldpay.Core.Settings
             {
                 return SaveSettings((WorldpaySettingsModel) settingsModel);
             }
-            return new ValidateAndSaveResponse { Result = SaveSettingsResult.Failure };
+            return new ValidateAndSaveResponse { Result = SaveSettingsResult.NotSaved };
         }
 
         /// <summary>
@@ -35,12 +35,12 @@ namespace Brivino.Pos.Worldpay.Core.Settings
             try
             {
                 SaveGlobalSettings(settingsModel);
-                return new ValidateAndSaveResponse { Result = SaveSettingsResult.Success, DataId = settingsModel.DataId }; 
+                return new ValidateAndSaveResponse { Result = SaveSettingsResult.Saved, DataId = settingsModel.DataId }; 
             }
             catch (System.Exception e)
             {
                 log.Error($"Save Worldpay settings has failed with exception: {e}");
-                return new ValidateAndSaveResponse { Result = SaveSettingsResult.Failure };
+                return new ValidateAndSaveResponse { Result = SaveSettingsResult.NotSaved };
             }
         }
 

@@ -295,7 +295,7 @@ namespace Brivino.Pos.Worldpay.Core.Settings
         private void DeleteDevice(int laneId)
         {
             var deleteDeviceResult = DeleteDeviceController.Factory.Make().Execute(settingsModel.DataId,laneId);
-            if (deleteDeviceResult == RemoveDeviceResult.Success)
+            if (deleteDeviceResult == RemoveDeviceResult.Removed)
             {
                 RemoveDeviceFromList(laneId);
             }

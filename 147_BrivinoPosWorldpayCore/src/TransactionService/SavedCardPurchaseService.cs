@@ -118,7 +118,7 @@ namespace Brivino.Pos.Worldpay.Core.TransactionService
         {
             return new TransactionReceiptResponse()
             {
-                ResultType = TransactionResultType.Message,
+                ResultType = TransactionResultType.Error,
                 ErrorMessageDetails = new MessageDetails
                 {
                     Message = "The Moneris Saved Card is not yet converted to a Worldpay Saved Card",

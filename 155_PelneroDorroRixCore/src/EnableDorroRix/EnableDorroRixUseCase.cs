@@ -87,7 +87,7 @@ namespace Pelnero.DorroRix.Core.EnableDorroRix
             if (productRegistrationService.IsProductRegistered(GetAssetValue()))
             {
                 var saveResult = settingsController.Execute(new DorroRixDataId(false));
-                if (saveResult == SaveSettingsResult.Success)
+                if (saveResult == SaveSettingsResult.Saved)
                 {
                     log.Info("Activate product: " + GetAssetValue());
                     // The return value of ActivateProduct is ignored here, unlike in the migration

@@ -61,7 +61,7 @@ namespace InsuranceCoverage.Dao
             var oonFlag = deductiblesConditions.IsOutOfNetwork ? EInsOutOfNetworkFlag.Out : EInsOutOfNetworkFlag.In;
             // Loop order gives, for each year, the three built-in types in this order, followed by
             // one row per custom definition.
-            var yearFlags = new[] { EInsYearFlag.Current, EInsYearFlag.Last };
+            var yearFlags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last };
             var deductibleTypes = new[] { EDeductibleType.Standard, EDeductibleType.Preventive, EDeductibleType.Other };
 
             foreach (var yearFlag in yearFlags)
@@ -552,7 +552,7 @@ namespace InsuranceCoverage.Dao
                                                         $"AND planid = {planid} " +
                                                         $"AND dedmaxdefid = {defId} " +
                                                         "AND patientid = 0 " +
-                                                        $"AND yearflag = {(int)EInsYearFlag.Current} " +
+                                                        $"AND yearflag = {(int)EInsYearFlag.CurrentYear} " +
                                                         $"AND outofNetworkFlag = {(int)EInsOutOfNetworkFlag.Out}", null);
 
             return result != 0;
@@ -619,7 +619,7 @@ namespace InsuranceCoverage.Dao
                         new SPParamTuple("@entityflag", (int)EEntityFlag.None),
                         new SPParamTuple("@inspartyid",0),
                         new SPParamTuple("@patientid",0),
-                        new SPParamTuple("@yearflag",(int)EInsYearFlag.Current),
+                        new SPParamTuple("@yearflag",(int)EInsYearFlag.CurrentYear),
                         new SPParamTuple("@indvannualamount" , record.IndividualAnnualRequired),
                         new SPParamTuple("@indvlifetimeamount" , record.IndividualLifetimeRequired),
                         new SPParamTuple("@familyannualamount" , record.FamilyAnnualRequired),
@@ -638,7 +638,7 @@ namespace InsuranceCoverage.Dao
                         new SPParamTuple("@entityflag", (int)EEntityFlag.None),
                         new SPParamTuple("@inspartyid",0),
                         new SPParamTuple("@patientid",0),
-                        new SPParamTuple("@yearflag",(int)EInsYearFlag.Current),
+                        new SPParamTuple("@yearflag",(int)EInsYearFlag.CurrentYear),
                         new SPParamTuple("@outofnetworkflag", (int)EInsOutOfNetworkFlag.Out)
                     });
             }

@@ -463,11 +463,11 @@ namespace InsuranceCoverage.Dao
             //Create maximums for each combination of year and network flags for legacy maximums.
             EInsOutOfNetworkFlag outOfNetworkFlag = maximumConditions.IsOutOfNetwork
                                                         ? EInsOutOfNetworkFlag.OutOfNetwork
-                                                        : EInsOutOfNetworkFlag.InNetwork;
+                                                        : EInsOutOfNetworkFlag.False;
 
             // Each maximum is produced once per year flag. The result therefore holds two entries
             // per definition, later split by IsCurrentYear.
-            EInsYearFlag[] yearFlags = { EInsYearFlag.Current, EInsYearFlag.PrevYear };
+            EInsYearFlag[] yearFlags = { EInsYearFlag.CurrentYear, EInsYearFlag.PrevYear };
             foreach (EInsYearFlag yearFlag in yearFlags)
             {
                 // Rows with definition id 0 belong to the legacy maximum.

@@ -35,7 +35,7 @@ namespace InsuranceCoverage.UseCases
     {
       // NA means no single position, so the flags of the primary and secondary carriers are
       // merged.
-      if(insurancePosition == EInsurancePosition.NA)
+      if(insurancePosition == EInsurancePosition.None)
         return GetAlertsForAllInsurances(patientId);
       
       try

@@ -192,7 +192,7 @@ namespace InsuranceCoverage.ViewModels
                     // A claim with no linked claim, or one that is not Secondary, offers the
                     // secondary view. Only a linked secondary claim offers the way back to
                     // primary.
-                    if (_claim.OtherClaimId == 0 || _claim.InsType != EClaimInsType.Secondary)
+                    if (_claim.OtherClaimId == 0 || _claim.InsType != EClaimInsType.SecondaryDentalClaim)
                     {
                         return "&View Secondary";
                     }
@@ -1002,10 +1002,10 @@ namespace InsuranceCoverage.ViewModels
                 // patient's primary slot (type, insured and carrier) or matches the secondary slot
                 // on all three. Example: a Primary claim whose carrier is no longer the patient's
                 // primary carrier stays orphaned.
-                if (_claim.InsType == EClaimInsType.Primary &&
+                if (_claim.InsType == EClaimInsType.PrimaryDentalClaim &&
                     _patient.PrimaryInsuredId == _claim.InsuredId &&
                     _patient.PrimaryCarrierId == _claim.CarrierId ||
-                    _claim.InsType == EClaimInsType.Secondary &&
+                    _claim.InsType == EClaimInsType.SecondaryDentalClaim &&
                     _patient.SecondaryInsuredId == _claim.InsuredId &&
                     _patient.SecondaryCarrierId == _claim.CarrierId)
                 {
@@ -1043,7 +1043,7 @@ namespace InsuranceCoverage.ViewModels
             {
                 // This reads _claim and _patient directly, so it is only meaningful when a claim
                 // is loaded. Save checks _claim before reading it.
-                return _claim.InsType == EClaimInsType.Primary && 
+                return _claim.InsType == EClaimInsType.PrimaryDentalClaim && 
                        _claim.OtherClaimId == 0 &&
                        !IsOrphaned &&
                        (_claim.OtherCarrierId != _patient.SecondaryCarrierId || 

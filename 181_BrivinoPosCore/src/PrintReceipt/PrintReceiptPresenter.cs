@@ -34,7 +34,7 @@ namespace Brivino.Pos.Core.PrintReceipt
             }
             catch
             {
-                return PrintResult.Failed;
+                return PrintResult.Error;
             }
         }
 

@@ -45,7 +45,7 @@ namespace Brivino.Pos.Core.PrintReceipt
 
             var printResult = PrintReceipts(printCreditCardReceipt, selectedPrinter, printOption);
 
-            if (printResult == PrintResult.Failed)
+            if (printResult == PrintResult.Error)
             {
                 DisplayPrintError();
             }
@@ -56,11 +56,11 @@ namespace Brivino.Pos.Core.PrintReceipt
             // The merchant copy is printed first. If it fails, the method returns straight away
             // and the cardholder copy is never attempted.
             if (ShouldPrintMerchantReceipt(printOption) 
-                && printReceiptPresenter.PrintMerchantReceipt(printCreditCardReceipt, selectedPrinter) == PrintResult.Failed)
-                return PrintResult.Failed;
+                && printReceiptPresenter.PrintMerchantReceipt(printCreditCardReceipt, selectedPrinter) == PrintResult.Error)
+                return PrintResult.Error;
 
-            if (ShouldPrintCardholderReceipt(printOption) && printReceiptPresenter.PrintCustomerReceipt(printCreditCardReceipt, selectedPrinter) == PrintResult.Failed)
-                return PrintResult.Failed;
+            if (ShouldPrintCardholderReceipt(printOption) && printReceiptPresenter.PrintCustomerReceipt(printCreditCardReceipt, selectedPrinter) == PrintResult.Error)
+                return PrintResult.Error;
 
             return PrintResult.Success;
         }
@@ -81,12 +81,12 @@ namespace Brivino.Pos.Core.PrintReceipt
         {
             // Any option other than Both or the matching single option prints nothing for that
             // copy. An unknown option therefore ends in Success with no printing.
-            return printOption == PrintReceiptOption.Both || printOption == PrintReceiptOption.MerchantReceiptOnly;
+            return printOption == PrintReceiptOption.MerchantAndCardholder || printOption == PrintReceiptOption.MerchantOnly;
         }
 
         private static bool ShouldPrintCardholderReceipt(PrintReceiptOption printOption)
         {
-            return printOption == PrintReceiptOption.Both || printOption == PrintReceiptOption.CustomerReceiptOnly;
+            return printOption == PrintReceiptOption.MerchantAndCardholder || printOption == PrintReceiptOption.CardholderOnly;
         }
     }
 }

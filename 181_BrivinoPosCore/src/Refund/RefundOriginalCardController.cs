@@ -25,8 +25,8 @@ namespace Brivino.Pos.Core.Refund {
             log.Info(string.Format("Refunding Original Card Executing for id [{0}]", creditCardReceipt.DataId));
             // Any result other than Success, including errors already shown to the user, becomes
             // NotSucceeded.
-            if (refundUseCase.Execute(creditCardReceipt, payments, adjustmentTypeId) != TransactionResultType.Success) {
-                return ProcessRefundResult.NotSucceeded;
+            if (refundUseCase.Execute(creditCardReceipt, payments, adjustmentTypeId) != TransactionResultType.Approved) {
+                return ProcessRefundResult.Error;
             }
             return ProcessRefundResult.Success;
         }
@@ -37,8 +37,8 @@ namespace Brivino.Pos.Core.Refund {
         /// </summary>
         public ProcessRefundResult Execute(decimal amount, CreditCardReceipt creditCardReceipt, List<Payment> payments, int adjustmentTypeId) {
             log.Info(string.Format("Refunding Original Card Executing for id [{0}]", creditCardReceipt.DataId));
-            if (refundUseCase.Execute(amount, creditCardReceipt, payments, adjustmentTypeId) != TransactionResultType.Success) {
-                return ProcessRefundResult.NotSucceeded;
+            if (refundUseCase.Execute(amount, creditCardReceipt, payments, adjustmentTypeId) != TransactionResultType.Approved) {
+                return ProcessRefundResult.Error;
             }
             return ProcessRefundResult.Success;
         }

@@ -56,7 +56,7 @@ namespace Brivino.Pos.Core.Refund {
             catch (Exception e) {
                 log.Error(string.Format("Refund has failed with exception: [{0}]", e));
                 var response = new TransactionReceiptResponse {
-                    ResultType = TransactionResultType.FatalError,
+                    ResultType = TransactionResultType.Error,
                     ErrorMessageDetails = new MessageDetails {
                         Title = BrivinoProductFactory.ApplicationName,
                         Message = "An error occurred refunding payment",

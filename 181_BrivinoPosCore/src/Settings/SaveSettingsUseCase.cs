@@ -37,7 +37,7 @@ namespace Brivino.Pos.Core.Settings
             catch (Exception ex)
             {
                 log.Error(string.Format("Save settings has failed with exception: {0}", ex));
-                return SaveSettingsResult.Failure;
+                return SaveSettingsResult.NotSaved;
             }
         }
 

@@ -11,9 +11,5 @@ namespace Brivino.Pos.Core.Terminal
         Unknown,
         Ready,
         Busy,
-
-        // Names that the Moneris parts (Brivino.Pos.Moneris.*) use
-        Connected = Ready,
-        Disconnected = Unknown
     }
 }

@@ -26,9 +26,9 @@ namespace Brivino.Pos.Core.Void
             log.Info("Void Controller Executing");
             var result = voidUseCase.Execute(creditCardReceipt, payments, adjustmentTypeId);
 
-            if (result == TransactionResultType.Successful)
+            if (result == TransactionResultType.Approved)
             {
-                return ProcessVoidResult.Successful;
+                return ProcessVoidResult.Success;
             }
 
             // Every result other than Successful, including errors and declines, is reported as

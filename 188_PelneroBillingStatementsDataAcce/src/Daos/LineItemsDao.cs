@@ -356,18 +356,18 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                         "           THEN CASE " +
                                        string.Format(
                                        "                   WHEN primaryClaim.instype = {0:D}",
-                                       EClaimInsType.Dental) +
+                                       EClaimInsType.PrimaryDentalClaim) +
                                        string.Format(
                                        "                       OR primaryClaim.instype = {0:D} ",
-                                       EClaimInsType.Dental) +
+                                       EClaimInsType.PrimaryDentalClaim) +
                                             "THEN 1 " +
                                        "   ELSE CASE " +
                                             string.Format(
                                             "                            WHEN primaryClaim.instype = {0:D}",
-                                            EClaimInsType.Medical) +
+                                            EClaimInsType.PrimaryMedicalClaim) +
                                             string.Format(
                                             "                                OR primaryClaim.instype = {0:D} ",
-                                            EClaimInsType.Medical) +
+                                            EClaimInsType.PrimaryMedicalClaim) +
                                                     "THEN 2 " +
                                             "       END " +
                                 "    END " +
@@ -435,10 +435,10 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return  "(SELECT MAX(" +
                                 string.Format(
                                 "    CASE WHEN(primaryClaim.instype = {0:D} ",
-                                EClaimInsType.Medical) +
+                                EClaimInsType.PrimaryMedicalClaim) +
                                 string.Format(
                                 "              OR primaryClaim.instype = {0:D}) ",
-                                EClaimInsType.Medical) +
+                                EClaimInsType.PrimaryMedicalClaim) +
                                 "              THEN 'Medical Ins Pmt-(' + TO_CHAR(primaryClaim.dateofclaim, 'MM/DD/YYYY') + ')-' + inscarrier.insconame " +
                                 "          ELSE 'Dental Ins Pmt-(' + TO_CHAR(primaryClaim.dateofclaim, 'MM/DD/YYYY') + ')-' + inscarrier.insconame " +
                                 "     END) " +

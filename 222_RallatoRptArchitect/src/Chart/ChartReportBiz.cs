@@ -296,7 +296,7 @@ namespace Rallato.RptArchitect.Chart
 							// (yyyyMMdd), then position, then code, which orders rows by date
 							// first.
 							ERallatoToothNumber position =  MouthEnumExtensionHelper.GetPostionFromToothString(pContainer.ToothString);
-							if(position != ERallatoToothNumber.NA)
+							if(position != ERallatoToothNumber.Mouth)
 							{
 								showPosition = string.Format("{0:00}",(int)position);
 							}

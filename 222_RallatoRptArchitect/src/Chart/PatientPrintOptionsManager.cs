@@ -195,7 +195,7 @@ namespace Rallato.RptArchitect.Chart
 						else
 						{
 							// Any word other than ReadOnly maps to Hidden.
-							state = EDefaultColumnState.Hidden;	
+							state = EDefaultColumnState.Hide;	
 						}
 					}
 					catch(System.Exception e)

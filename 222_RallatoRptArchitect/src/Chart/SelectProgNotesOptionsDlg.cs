@@ -243,14 +243,14 @@ namespace Rallato.RptArchitect.Chart
 			if(type==Rallato.PORep.EMetaDataType.ProgNotes)
 			{
 				Rallato.PORep.DUGMetaData md=new Rallato.PORep.DUGMetaData();
-				md.Add(new Rallato.PORep.DUGMetaDataElement("Date","Date",Rallato.PORep.EDefaultColumnState.Visible,0,90));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("ToothString","Tooth",Rallato.PORep.EDefaultColumnState.Visible,1,90));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("Surface","Surface",Rallato.PORep.EDefaultColumnState.Visible,2,12));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("ProcCode","Procedure Code",Rallato.PORep.EDefaultColumnState.Visible,3,12));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("ProviderId","Provider",Rallato.PORep.EDefaultColumnState.Visible,4,90));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("Description","Description",Rallato.PORep.EDefaultColumnState.Visible,5,80));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("StatusString","Status",Rallato.PORep.EDefaultColumnState.Visible,6,40));
-				md.Add(new Rallato.PORep.DUGMetaDataElement("Amount","Amount",Rallato.PORep.EDefaultColumnState.Visible,7,80));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("Date","Date",Rallato.PORep.EDefaultColumnState.Undefined,0,90));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("ToothString","Tooth",Rallato.PORep.EDefaultColumnState.Undefined,1,90));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("Surface","Surface",Rallato.PORep.EDefaultColumnState.Undefined,2,12));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("ProcCode","Procedure Code",Rallato.PORep.EDefaultColumnState.Undefined,3,12));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("ProviderId","Provider",Rallato.PORep.EDefaultColumnState.Undefined,4,90));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("Description","Description",Rallato.PORep.EDefaultColumnState.Undefined,5,80));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("StatusString","Status",Rallato.PORep.EDefaultColumnState.Undefined,6,40));
+				md.Add(new Rallato.PORep.DUGMetaDataElement("Amount","Amount",Rallato.PORep.EDefaultColumnState.Undefined,7,80));
 
 				metadata=md;
 			}
@@ -317,8 +317,8 @@ namespace Rallato.RptArchitect.Chart
 					if(element.ColumnAlias == selectColumns.ItemText(i))
 					{
 						element.OriginX=i;
-						if(selectColumns.ItemChecked(i)) element.ColumnState=Rallato.PORep.EDefaultColumnState.Visible;
-						else element.ColumnState=Rallato.PORep.EDefaultColumnState.Invisible;
+						if(selectColumns.ItemChecked(i)) element.ColumnState=Rallato.PORep.EDefaultColumnState.Undefined;
+						else element.ColumnState=Rallato.PORep.EDefaultColumnState.Hide;
 					}
 				}
 			}

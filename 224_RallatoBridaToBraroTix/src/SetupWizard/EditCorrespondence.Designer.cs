@@ -212,7 +212,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 		private void PopulateProviderListBox()
 		{
 			// Get all active providers
-			List<ProviderRecord> records = ProviderRecord.LoadByType( Common.Progress.EResourceType.Dentist );
+			List<ProviderRecord> records = ProviderRecord.LoadByType( Common.Progress.EResourceType.Provider );
 			
 			foreach ( ProviderRecord record in records )
 			{

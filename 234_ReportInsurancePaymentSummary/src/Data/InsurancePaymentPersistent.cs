@@ -131,7 +131,7 @@ namespace Report.InsurancePaymentSummary.Data
             {
                 // Pairs with "c.InsType != ?"; the type chosen depends on whether the dental plan
                 // is in use.
-                paramList.Add(options.UseDentalInsurancePlan ? EClaimInsType.Primary : EClaimInsType.Medical);
+                paramList.Add(options.UseDentalInsurancePlan ? EClaimInsType.PrimaryDentalClaim : EClaimInsType.PrimaryMedicalClaim);
             }
 
             paramList.Add(options.UseDentalInsurancePlan ? EInsCarrierFlag.Dental : EInsCarrierFlag.Medical);

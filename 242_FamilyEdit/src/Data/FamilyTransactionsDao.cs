@@ -28,7 +28,7 @@ namespace FamilyEdit.Data {
         }
 
         private void LoadFamilyPayments(int guarId, Connection con = null) {
-            _familyPayments = ProcLogRecord.ByChartStatusAndGuarIdNoZero(EChartStatus.Payment, guarId, con);
+            _familyPayments = ProcLogRecord.ByChartStatusAndGuarIdNoZero(EChartStatus.Financial, guarId, con);
         }
 
        

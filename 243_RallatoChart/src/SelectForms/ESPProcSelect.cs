@@ -64,7 +64,7 @@ namespace Rallato.Chart.SelectForms
     public static bool DoesToothHaveSurfaceRestoration(Rallato.POAssist.Patient patient, ERallatoToothNumber toothNum)
     {
       //Fix for Issue 46070 toothno is zero(teethsize issue). Hence return false. 
-      if( toothNum == ERallatoToothNumber.None )
+      if( toothNum == ERallatoToothNumber.Mouth )
       {
         // A tooth of None is rejected before any progress items are loaded.
         return false;
@@ -105,7 +105,7 @@ namespace Rallato.Chart.SelectForms
       // put them into an array list for later
       ArrayList procList = new ArrayList();
       //Fix for Issue 46070 toothno is zero(teethsize issue). Hence return. 
-      if( toothNum == ERallatoToothNumber.None )
+      if( toothNum == ERallatoToothNumber.Mouth )
       {
         return;
       }

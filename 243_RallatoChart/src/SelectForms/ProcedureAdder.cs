@@ -86,7 +86,7 @@ namespace Rallato.Chart.SelectForms
 			// 112 is the upper bound used as the starting minimum. The scan below lowers it to the
 			// smallest selected tooth.
 			BeginningTooth = (ERallatoToothNumber)112;
-			EndingTooth = ERallatoToothNumber.Tooth1;
+			EndingTooth = ERallatoToothNumber.Position1;
 
 			if (teeth.Length < 1)
 			{
@@ -285,7 +285,7 @@ namespace Rallato.Chart.SelectForms
 			else
 			{
                     ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus,
-                        ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+                        ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 
                     dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
                     if (dbResult.OperationSuccessful)
@@ -419,7 +419,7 @@ namespace Rallato.Chart.SelectForms
 			// do the quad/arch setup
 			if (Info != null && Info.Arch != 0) // just set the one arch
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 				// This branch is entered on Info.Arch but writes Info.Quad into the surfaces.
 				procedureContainer.SetSurfaces((short)Info.Quad, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
@@ -433,7 +433,7 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthArch currArch in ArchSelectForm.SelectArches(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 					procedureContainer.SetSurfaces((short)currArch, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 					if (dbResult.OperationSuccessful)
@@ -451,7 +451,7 @@ namespace Rallato.Chart.SelectForms
 		{
 			if (Info != null && Info.Sextant != 0) // just set the one sextant
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 				procedureContainer.SetSurfaces((short)Info.Sextant, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 				// Here NoChange also counts as success, unlike the quadrant and arch paths, which
@@ -466,7 +466,7 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthSextant currSextant in SextantSelectForm.SelectSextants(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 					procedureContainer.SetSurfaces((short)currSextant, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 					if (dbResult.Result == EDBResult.NoChange || dbResult.Result == EDBResult.Success)
@@ -485,7 +485,7 @@ namespace Rallato.Chart.SelectForms
 			// do the quad/arch setup
 			if (Info != null && Info.Quad != 0) // just set the one quad
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 				procedureContainer.SetSurfaces((short)Info.Quad, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 				if (dbResult.OperationSuccessful)
@@ -498,7 +498,7 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthQuadrant currQuad in QuadSelectForm.SelectQuadrants(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.None, ERallatoToothNumber.None, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
 					procedureContainer.SetSurfaces((short)currQuad, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 					if (dbResult.OperationSuccessful)
@@ -589,7 +589,7 @@ namespace Rallato.Chart.SelectForms
                         // The fixed-tooth override also applies to non-tooth areas such as Mouth,
                         // but not to Quadrant or Sextant sub-codes.
                         ERallatoToothNumber toothNum = MultiCodeRec.SubCodes[counter].ToothNumber;
-                        if (toothNum != ERallatoToothNumber.None)
+                        if (toothNum != ERallatoToothNumber.Mouth)
                         {
                             teethArray = new ERallatoToothNumber[] { toothNum };
                         }

@@ -219,7 +219,7 @@ public class SextantSelectFormVoice : IReceiveFromVoice	{
 			eCancel					= _CmdLst.Add(new Command(new VocabItem(index++,"Cancel"),				"Voice_Cancel"));
 			// Only the spoken labels depend on the practice's tooth numbering setting. Both
 			// branches bind the same six handlers, Voice_S1 to Voice_S6.
-			if(RallatoSysCache.Practice.ToothNumberingSystem == EToothNumberingSystem.Universal){
+			if(RallatoSysCache.Practice.ToothNumberingSystem == EToothNumberingSystem.US){
 				eS1						= _CmdLst.Add(new Command(new VocabItem(index++,"Sextant 3",		new string [] {"Sextant 3","3","Sextant 0 3","0 3"}),			"Voice_S1"));
 				eS2						= _CmdLst.Add(new Command(new VocabItem(index++,"Sextant 4",		new string [] {"Sextant 4","4","Sextant 0 4","0 4"}),			"Voice_S2"));
 				eS3						= _CmdLst.Add(new Command(new VocabItem(index++,"Sextant 5",		new string [] {"Sextant 5","5","Sextant 0 5","0 5"}),			"Voice_S3"));

@@ -75,7 +75,7 @@ namespace Rallato.Chart.SelectForms
 				SelectForm.FromRangeSelectorBox.SplitTextBox = false;
 			}
 
-			if(toothNumberingSystem == EToothNumberingSystem.kSystemNationality_US)
+			if(toothNumberingSystem == EToothNumberingSystem.US)
 			{
 				SelectForm.FromRangeSelectorBox.ToothNationality = "us";
 			}

@@ -49,7 +49,7 @@ namespace Rallato.Chart.SelectForms
     {
       if (null		!= vp &&
         vp.SupportVoiceProInterface01() &&
-        Rallato.POAssist.RallatoSysCache.Practice.ToothNumberingSystem == Rallato.Common.Mouth.EToothNumberingSystem.ISO)
+        Rallato.POAssist.RallatoSysCache.Practice.ToothNumberingSystem == Rallato.Common.Mouth.EToothNumberingSystem.International)
       {
         bDoInternational = true;
       }

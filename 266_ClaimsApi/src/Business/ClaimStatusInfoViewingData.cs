@@ -39,8 +39,8 @@ namespace ClaimsApi.Business
             // ids and empty text, so every getter has a value before anything is saved.
             claimStatusInfoDto = new ClaimStatusInfoDto
             {
-                NoteStatus = Rallato.Common.Claims.EClaimSentStatus.Manual,
-                ClaimType = ESentClaimType.Medical,
+                NoteStatus = Rallato.Common.Claims.EClaimSentStatus.Sent,
+                ClaimType = ESentClaimType.ClaimStatus,
                 ClaimStatusDate = DateTime.Now,
                 Note = String.Empty,
                 LinkId = 0,

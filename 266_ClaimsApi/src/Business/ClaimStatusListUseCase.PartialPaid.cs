@@ -23,7 +23,7 @@ namespace ClaimsApi.Business
             newPaidAmount = partialPaid ? (int)EClaimStatus.Sent
                 : currentClaimData.ClaimHasPayment ? (int)EClaimStatus.Paid : currentClaimData.Status;
             balance = currentClaimData.IsHistory ? 1 : 0;
-            claimStatusToSave = partialPaid ? EClaimSentStatus.PayStatusChange : EClaimSentStatus.Paid;
+            claimStatusToSave = partialPaid ? EClaimSentStatus.PartiallyPaid : EClaimSentStatus.Paid;
             oldPartialPaidAmount = partialPaid ? "Claim marked partially paid" : "Partially paid mark removed";
             return true;
         }

@@ -78,7 +78,7 @@ namespace ClaimsApi.Business
         {
             ClaimStatusNoteInfoDto infoDto = null;
             int newPaidAmount = 0;
-            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PayStatusChange;
+            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PartiallyPaid;
             int balance = 0;
             string oldPartialPaidAmount = string.Empty;
             string oldPartialPaidText = string.Empty;
@@ -104,7 +104,7 @@ namespace ClaimsApi.Business
                 var noteString = oldPartialPaidAmount.Trim().Length > 0
                     ? oldPartialPaidAmount + " - " + userNote
                     : userNote ?? "";
-                infoDto = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.primary, DateTime.Now, noteString, oldPartialPaidText, connection);
+                infoDto = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.ClaimStatus, DateTime.Now, noteString, oldPartialPaidText, connection);
             }
             else
             {
@@ -120,7 +120,7 @@ namespace ClaimsApi.Business
             IConnection connection = null)
         {
             int newPaidAmount = 0;
-            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PayStatusChange;
+            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PartiallyPaid;
             int balance = 0;
             string oldPartialPaidAmount = string.Empty;
             string oldPartialPaidText = string.Empty;
@@ -142,7 +142,7 @@ namespace ClaimsApi.Business
                 var result = claimStatusDao.UpdateClaimWithPartialPaidClaimStatus(claimid, newPaidAmount, partialPaid ? 1 : 0, balance, connection);
                 if (result)
                 {
-                    infoDto = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.primary, DateTime.Now, oldPartialPaidAmount, oldPartialPaidText, connection);
+                    infoDto = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.ClaimStatus, DateTime.Now, oldPartialPaidAmount, oldPartialPaidText, connection);
                 }
             }
             // The commit depends on the note save, so a claim update without its note is rolled
@@ -157,7 +157,7 @@ namespace ClaimsApi.Business
         public ClaimStatusNoteInfoDto SavePartialPaidChangeToClaimStatusNoteAndLink(int claimid, bool partialPaid, IConnection connection = null)
         {
             int newPaidAmount = 0;
-            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PayStatusChange;
+            EClaimSentStatus claimStatusToSave = EClaimSentStatus.PartiallyPaid;
             int balance = 0;
             string oldPartialPaidAmount = string.Empty;
             string oldPartialPaidText = string.Empty;
@@ -174,7 +174,7 @@ namespace ClaimsApi.Business
                 ref oldPartialPaidAmount,
                 currentClaimData))
                 {
-                var result = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.primary, DateTime.Now, oldPartialPaidAmount, oldPartialPaidText, connection);
+                var result = claimStatusDao.SaveClaimStatusNote(claimid, claimStatusToSave, ESentClaimType.ClaimStatus, DateTime.Now, oldPartialPaidAmount, oldPartialPaidText, connection);
                 infoDto = result;
             }
             else
@@ -252,7 +252,7 @@ namespace ClaimsApi.Business
             if (dateChanged)
             {
                 // The date change and its SentDateChange note commit or roll back together.
-                result = claimStatusDao.SaveClaimStatusNote(claimId, EClaimSentStatus.SentDateChange, ESentClaimType.primary, DateTime.Now, noteString, string.Empty, connection);
+                result = claimStatusDao.SaveClaimStatusNote(claimId, EClaimSentStatus.ClaimSentDateUpdated, ESentClaimType.ClaimStatus, DateTime.Now, noteString, string.Empty, connection);
             }
             CheckCloseConnection(transactionWasInsideaTransaction, result.wasSuccessful, connection);
             return result;
@@ -268,7 +268,7 @@ namespace ClaimsApi.Business
                 connection = connectionDao.Get();
             ClaimStatusNoteInfoDto infoDto;
             var transactionWasInsideaTransaction = CheckOpenConnection(connection);
-            infoDto = claimStatusDao.SaveClaimStatusNote(claimid, (EClaimSentStatus) (short) claimStatusType, ESentClaimType.primary, DateTime.Now, note, string.Empty, connection);
+            infoDto = claimStatusDao.SaveClaimStatusNote(claimid, (EClaimSentStatus) (short) claimStatusType, ESentClaimType.ClaimStatus, DateTime.Now, note, string.Empty, connection);
             CheckCloseConnection(transactionWasInsideaTransaction, infoDto.wasSuccessful, connection);
             return infoDto.wasSuccessful;
         }

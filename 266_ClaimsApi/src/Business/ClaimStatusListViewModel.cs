@@ -261,7 +261,7 @@ namespace ClaimsApi.Business
             ClaimStatusNoteInfoDto controllerResult = null;
             try
             {
-                controllerResult = controller.SaveClaimStatusNote(ClaimId, (EClaimSentStatus)(short)AddNewStatus, ESentClaimType.primary, AddNote, AddNewProvider);
+                controllerResult = controller.SaveClaimStatusNote(ClaimId, (EClaimSentStatus)(short)AddNewStatus, ESentClaimType.ClaimStatus, AddNote, AddNewProvider);
             }
             catch (Exception e)
             {

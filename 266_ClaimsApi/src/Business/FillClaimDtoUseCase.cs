@@ -89,22 +89,22 @@ namespace ClaimsApi.Business;
         /// </summary>
         private Dictionary<ERallatoToothNumber, string> ToothQuadrantDesignationsCodes = new Dictionary<ERallatoToothNumber, string>()
         {
-            {ERallatoToothNumber.UpperRightFirstMolar, "10"}, {ERallatoToothNumber.UpperRightSecondMolar, "10"}, {ERallatoToothNumber.UpperRightThirdMolar, "10"}, {ERallatoToothNumber.UpperRightFourthMolar, "10"},
+            {ERallatoToothNumber.Position1, "10"}, {ERallatoToothNumber.UpperRightSecondMolar, "10"}, {ERallatoToothNumber.UpperRightThirdMolar, "10"}, {ERallatoToothNumber.UpperRightFourthMolar, "10"},
             {ERallatoToothNumber.UpperRightCuspidBicuspid, "10"}, {ERallatoToothNumber.UpperRightFirstBicuspid, "10"}, {ERallatoToothNumber.UpperRightSecondBicuspid, "10"}, {ERallatoToothNumber.UpperRightThirdBicuspid, "10"},
-            {ERallatoToothNumber.MaxRightCentralSim, "10"}, {ERallatoToothNumber.MaxRightLateral, "10"}, {ERallatoToothNumber.MaxRightCuspid, "10"}, {ERallatoToothNumber.MaxRightCuspidBicuspid, "10"},
+            {ERallatoToothNumber.SuperNumeraryPQ1PositionA, "10"}, {ERallatoToothNumber.MaxRightLateral, "10"}, {ERallatoToothNumber.MaxRightCuspid, "10"}, {ERallatoToothNumber.MaxRightCuspidBicuspid, "10"},
             {ERallatoToothNumber.MaxRightFirstBicuspid, "10"}, {ERallatoToothNumber.UpperLeftFirstMolar, "20"}, {ERallatoToothNumber.UpperLeftSecondMolar, "20"}, {ERallatoToothNumber.UpperLeftThirdMolar, "20"},
             {ERallatoToothNumber.UpperLeftFourthMolar, "20"}, {ERallatoToothNumber.UpperLeftCuspidBicuspid, "20"}, {ERallatoToothNumber.UpperLeftFirstBicuspid, "20"}, {ERallatoToothNumber.UpperLeftSecondBicuspid, "20"},
             {ERallatoToothNumber.UpperLeftThirdBicuspid, "20"}, {ERallatoToothNumber.MaxLeftCentralSim, "20"}, {ERallatoToothNumber.MaxLeftLateral, "20"}, {ERallatoToothNumber.MaxLeftCuspid, "20"},
-            {ERallatoToothNumber.MaxLeftCuspidBicuspid, "20"}, {ERallatoToothNumber.MaxLeftFirstBicuspid, "20"}, {ERallatoToothNumber.LowerLeftFirstMolar, "30"}, {ERallatoToothNumber.LowerLeftSecondMolar, "30"},
+            {ERallatoToothNumber.MaxLeftCuspidBicuspid, "20"}, {ERallatoToothNumber.SuperNumeraryPQ1PositionJ, "20"}, {ERallatoToothNumber.LowerLeftFirstMolar, "30"}, {ERallatoToothNumber.LowerLeftSecondMolar, "30"},
             {ERallatoToothNumber.LowerLeftThirdMolar, "30"}, {ERallatoToothNumber.LowerLeftFourthMolar, "30"}, {ERallatoToothNumber.LowerLeftCuspidBicuspid, "30"}, {ERallatoToothNumber.LowerLeftFirstBicuspid, "30"},
-            {ERallatoToothNumber.LowerLeftSecondBicuspid, "30"}, {ERallatoToothNumber.LowerLeftThirdBicuspid, "30"}, {ERallatoToothNumber.MandLeftCentralSim, "30"}, {ERallatoToothNumber.MandLeftLateral, "30"},
+            {ERallatoToothNumber.LowerLeftSecondBicuspid, "30"}, {ERallatoToothNumber.LowerLeftThirdBicuspid, "30"}, {ERallatoToothNumber.SuperNumeraryPQ1PositionK, "30"}, {ERallatoToothNumber.MandLeftLateral, "30"},
             {ERallatoToothNumber.MandLeftCuspid, "30"}, {ERallatoToothNumber.MandLeftCuspidBicuspid, "30"}, {ERallatoToothNumber.MandLeftFirstBicuspid, "30"}, {ERallatoToothNumber.LowerRightFirstMolar, "40"},
             {ERallatoToothNumber.LowerRightSecondMolar, "40"}, {ERallatoToothNumber.LowerRightThirdMolar, "40"}, {ERallatoToothNumber.LowerRightFourthMolar, "40"}, {ERallatoToothNumber.LowerRightCuspidBicuspid, "40"},
             {ERallatoToothNumber.LowerRightFirstBicuspid, "40"}, {ERallatoToothNumber.LowerRightSecondBicuspid, "40"}, {ERallatoToothNumber.LowerRightThirdBicuspid, "40"}, {ERallatoToothNumber.MandRightCentralSim, "40"},
-            {ERallatoToothNumber.MandRightLateral, "40"}, {ERallatoToothNumber.MandRightCuspid, "40"}, {ERallatoToothNumber.MandRightCuspidBicuspid, "40"}, {ERallatoToothNumber.MandRightFirstBicuspid, "40"},
-            {ERallatoToothNumber.Mouth, "00"}, {ERallatoToothNumber.Primary_A, "00"}, {ERallatoToothNumber.Primary_B, "00"}, {ERallatoToothNumber.Primary_C, "00"},
+            {ERallatoToothNumber.MandRightLateral, "40"}, {ERallatoToothNumber.MandRightCuspid, "40"}, {ERallatoToothNumber.MandRightCuspidBicuspid, "40"}, {ERallatoToothNumber.SuperNumeraryPQ1PositionT, "40"},
+            {ERallatoToothNumber.Mouth, "00"}, {ERallatoToothNumber.PrimaryA, "00"}, {ERallatoToothNumber.Primary_B, "00"}, {ERallatoToothNumber.Primary_C, "00"},
             {ERallatoToothNumber.Primary_D, "00"}, {ERallatoToothNumber.Primary_E, "00"}, {ERallatoToothNumber.Primary_F, "00"}, {ERallatoToothNumber.Primary_G, "00"},
-            {ERallatoToothNumber.Primary_H, "00"}, {ERallatoToothNumber.Primary_I, "00"}, {ERallatoToothNumber.Primary_J, "00"}, {ERallatoToothNumber.Primary_K, "00"}
+            {ERallatoToothNumber.Primary_H, "00"}, {ERallatoToothNumber.Primary_I, "00"}, {ERallatoToothNumber.PrimaryJ, "00"}, {ERallatoToothNumber.PrimaryK, "00"}
         };
 
         public FillClaimDtoUseCase(IClaim2Dao claimDao = null,
@@ -173,17 +173,17 @@ namespace ClaimsApi.Business;
             {
                 switch (claimAndAttachxmentId.Type)
                 {
-                    case EClaimAttachType.eclaim:
+                    case EClaimAttachType.ClaimOnly:
                         PelneroClaimDto retVal = BuildClaimDto(claimAndAttachxmentId);
                         retVal.ClaimAttachType = claimAndAttachxmentId.Type;
                         claimApiDto.Claims.Add(retVal);
                         break;
-                    case EClaimAttachType.edentalClaim:
+                    case EClaimAttachType.ClaimAndAttachment:
                         PelneroClaimDto retValDc = BuildClaimDto(claimAndAttachxmentId);
                         retValDc.ClaimAttachType = claimAndAttachxmentId.Type;
                         claimApiDto.Claims.Add(retValDc);
                         break;
-                    case EClaimAttachType.eAttachment:
+                    case EClaimAttachType.AttachmentOnly:
                         var attachmentOnlyDto = new AttachmentOnlyDto();
                         BuildAttachmentOnlyDto(claimAndAttachxmentId.ClaimId, attachmentOnlyDto);
                         claimApiDto.AttachmentOnly.Add(attachmentOnlyDto);
@@ -226,16 +226,16 @@ namespace ClaimsApi.Business;
                     nonelectronicAttachmentCount++;
                     switch (attachment.NonElectronicTransmissonCode)
                     {
-                        case ENonElectronicTransmissonCode.Mail:
+                        case ENonElectronicTransmissonCode.AvailOnRequest:
                             attachmentDto.AttachmentTransmissionCd = "AA";
                             break;
-                        case ENonElectronicTransmissonCode.Paper:
+                        case ENonElectronicTransmissonCode.BySnailMail:
                             attachmentDto.AttachmentTransmissionCd = "BM";
                             break;
-                        case ENonElectronicTransmissonCode.Email:
+                        case ENonElectronicTransmissonCode.ByEMail:
                             attachmentDto.AttachmentTransmissionCd = "EM";
                             break;
-                        case ENonElectronicTransmissonCode.Fax:
+                        case ENonElectronicTransmissonCode.ByFax:
                             attachmentDto.AttachmentTransmissionCd = "FX";
                             break;
                     }
@@ -546,7 +546,7 @@ namespace ClaimsApi.Business;
         {
             // Predeterminations send no service date, because the service has not yet been
             // performed.
-            if (claimType != EClaimType.Predetermination)
+            if (claimType != EClaimType.Preauthorize)
             {
                 retVal.ServiceDate = FormateDate(dateCreated);
             }
@@ -554,7 +554,7 @@ namespace ClaimsApi.Business;
 
         private void BuildIsPredeterminationOfBenefits(EClaimType claimType, IPelneroClaimDto dto)
         {
-            dto.IsPredeterminationOfBenefits = claimType == EClaimType.Predetermination;
+            dto.IsPredeterminationOfBenefits = claimType == EClaimType.Preauthorize;
         }
 
         private void BuildProcedureList(IClaim claim, ClmInfoRecord claimInfo, IPelneroClaimDto dto)
@@ -1027,10 +1027,10 @@ namespace ClaimsApi.Business;
         private void BuildPriorAuthNbr(EClaimInsType claimType, ClmInfoRecord claimInfo, IPelneroClaimDto dto)
         {
             string priorAuthNbr = string.Empty;
-            if (claimType == EClaimInsType.Dental ||
-                claimType == EClaimInsType.MedicalXDental ||
-                claimType == EClaimInsType.DentalXMedical ||
-                claimType == EClaimInsType.Medical)
+            if (claimType == EClaimInsType.PrimaryDentalClaim ||
+                claimType == EClaimInsType.SecondaryMedicalClaim ||
+                claimType == EClaimInsType.SecondaryDentalClaim ||
+                claimType == EClaimInsType.PrimaryMedicalClaim)
             {
                 priorAuthNbr = claimInfo.AuthNum;
             }
@@ -1078,7 +1078,7 @@ namespace ClaimsApi.Business;
                 OtherSubscribersItemDto otherSubscriber = GetOtherSubscriberInfo(claim.SecInsId, claim.SecInsPartyId);
                 // For a plain dental or medical claim the other payer is secondary. A missing
                 // secondary insurance skips the relationship and office number.
-                if (claim.InsType == EClaimInsType.Dental || claim.InsType == EClaimInsType.Medical)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                 {
                     if (secondaryInsuranceId != 0)
                     {
@@ -1089,7 +1089,7 @@ namespace ClaimsApi.Business;
                         skipOtherSubscriberInfoAndUseInsuredInstead = true;
                     }
                 }
-                else if (claim.InsType == EClaimInsType.DentalXMedical || claim.InsType == EClaimInsType.MedicalXDental)
+                else if (claim.InsType == EClaimInsType.SecondaryDentalClaim || claim.InsType == EClaimInsType.SecondaryMedicalClaim)
                 {
                     if (secondaryInsuranceId != 0)
                     {
@@ -1196,7 +1196,7 @@ namespace ClaimsApi.Business;
             otherClaimRelation = 0;
             if (valuesAreUsable)
             {
-                if (insType == EClaimInsType.Dental)
+                if (insType == EClaimInsType.PrimaryDentalClaim)
                 {
                     // Each relation is a 2-bit field stored as 0..3 and mapped to 1..4 by adding
                     // one. This matches the cases Self, Spouse, Child and Employee in
@@ -1205,7 +1205,7 @@ namespace ClaimsApi.Business;
                     claimRelation = (byte)(((relationToSubscriber & 6) / 2) + 1);
                     otherClaimRelation = (byte)(((relationToSubscriber & 24) / 8) + 1);
                 }
-                else if (insType == EClaimInsType.DentalXMedical)
+                else if (insType == EClaimInsType.SecondaryDentalClaim)
                 {
                     // For the crossover type the dental pair of fields is read with its roles
                     // swapped: bits 1-2 hold the other claim's relation and bits 3-4 hold this
@@ -1213,7 +1213,7 @@ namespace ClaimsApi.Business;
                     otherClaimRelation = (byte)(((relationToSubscriber & 6) / 2) + 1);
                     claimRelation = (byte)(((relationToSubscriber & 24) / 8) + 1);
                 }
-                else if (insType == EClaimInsType.Medical)
+                else if (insType == EClaimInsType.PrimaryMedicalClaim)
                 {
                     // The medical relations sit in bits 5-6 (mask 96, divide by 32) and bits 7-8
                     // (mask 384, divide by 128). For example, 0b0_0100_0001 gives (65 & 96) / 32 +
@@ -1221,7 +1221,7 @@ namespace ClaimsApi.Business;
                     claimRelation = (byte)(((relationToSubscriber & 96) / 32) + 1);
                     otherClaimRelation = (byte)(((relationToSubscriber & 384) / 128) + 1);
                 }
-                else if (insType == EClaimInsType.MedicalXDental)
+                else if (insType == EClaimInsType.SecondaryMedicalClaim)
                 {
                     // For MedicalXDental the medical pair is swapped, in the same way
                     // DentalXMedical swaps the dental pair.
@@ -1273,7 +1273,7 @@ namespace ClaimsApi.Business;
 
         private bool LoadMedicalFacilityAddress(ClmInfoRecord claimInfo, IPelneroClaimDto dto)
         {
-            if (dto.ClaimInsType == EClaimInsType.Medical || dto.ClaimInsType == EClaimInsType.MedicalXDental)
+            if (dto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim || dto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim)
             {
                 var medicalFacilityAddressService = new MedicalFacilityAddressService(medicalFacilityAddressDao);
                 FacilityNameAndAddress medicalFacilityAddress = medicalFacilityAddressService.Load(claimInfo.RefDocId);
@@ -1372,7 +1372,7 @@ namespace ClaimsApi.Business;
                 TreatmentCompletionDate = proc.ClaimProcedure.WorkStartAndCompleteDatesRequired != 0 ? proc.ClaimProcedure.WorkCompletedDate.ToString("yyyyMMdd") : null,
                 TreatmentStartDate = proc.ClaimProcedure.WorkStartAndCompleteDatesRequired != 0 ? proc.ClaimProcedure.WorkStartedDate.ToString("yyyyMMdd") : null
             };
-            if (claimType != EClaimType.Predetermination)
+            if (claimType != EClaimType.Preauthorize)
             {
                 retVal.ServiceDate = proc.ClaimProcedure.Date.ToString("yyyyMMdd");
             }
@@ -1526,7 +1526,7 @@ namespace ClaimsApi.Business;
             // An Unknown start tooth means there is no tooth list at all (null). A range of teeth
             // gives an empty list, because tooth detail is only sent when a single tooth is
             // involved.
-            if (proc.RangeStart != ERallatoToothNumber.Unknown)
+            if (proc.RangeStart != ERallatoToothNumber.Mouth)
             {
                 retVal = new List<ToothInformationListItemDto>();
                 if (proc.RangeStart == proc.RangeEnd)
@@ -1571,7 +1571,7 @@ namespace ClaimsApi.Business;
             bool showMesial = false;
             // When a surface is present but no tooth was resolved, the mesial flag is left out of
             // the list.
-            if (!string.IsNullOrEmpty(proc.Surface) && proc.RangeStart == ERallatoToothNumber.Unknown)
+            if (!string.IsNullOrEmpty(proc.Surface) && proc.RangeStart == ERallatoToothNumber.Mouth)
             {
                 showMesial = true;
             }
@@ -1782,22 +1782,22 @@ namespace ClaimsApi.Business;
                 // crossover type reads its pair in reverse order, mirroring
                 // GetRelationshipToSubscriber.
                 Tuple<byte, byte, byte, byte> relationships = claimDao.GetPatientRelationships(claim.PatientId, connection);
-                if (claim.InsType == EClaimInsType.Dental)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim)
                 {
                     claimRelationship = relationships.Item1;
                     otherClaimRelationship = relationships.Item2;
                 }
-                else if (claim.InsType == EClaimInsType.DentalXMedical)
+                else if (claim.InsType == EClaimInsType.SecondaryDentalClaim)
                 {
                     otherClaimRelationship = relationships.Item1;
                     claimRelationship = relationships.Item2;
                 }
-                else if (claim.InsType == EClaimInsType.Medical)
+                else if (claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                 {
                     claimRelationship = relationships.Item3;
                     otherClaimRelationship = relationships.Item4;
                 }
-                else if (claim.InsType == EClaimInsType.MedicalXDental)
+                else if (claim.InsType == EClaimInsType.SecondaryMedicalClaim)
                 {
                     otherClaimRelationship = relationships.Item3;
                     claimRelationship = relationships.Item4;
@@ -1813,7 +1813,7 @@ namespace ClaimsApi.Business;
 
         private ERelationToPatient GetRelationToPatient(byte relationship)
         {
-            ERelationToPatient relation = ERelationToPatient.Unknown;
+            ERelationToPatient relation = ERelationToPatient.NoRelation;
             switch (relationship)
             {
                 case 1:
@@ -1826,7 +1826,7 @@ namespace ClaimsApi.Business;
                     relation = ERelationToPatient.Child;
                     break;
                 case 4:
-                    relation = ERelationToPatient.Employee;
+                    relation = ERelationToPatient.Other;
                     break;
             }
 
@@ -1903,7 +1903,7 @@ namespace ClaimsApi.Business;
             string relationshipCode = "21";
             switch (relationship)
             {
-                case ERelationToPatient.Employee:
+                case ERelationToPatient.Other:
                     relationshipCode = "G3";
                     break;
                 case ERelationToPatient.Self:
@@ -2024,7 +2024,7 @@ namespace ClaimsApi.Business;
 
             // An NPI is the only referral ID that sets the entity identifier. Secondary IDs fill
             // the matching provider field according to their type.
-            if (claimInfo.RefIdNumberType == EReferralIdNumberType.NationalProviderID)
+            if (claimInfo.RefIdNumberType == EReferralIdNumberType.NPI)
             {
                 referringProvider.NPI = claimInfo.RefIdNumber;
                 referringProviderEntity.IdCode = claimInfo.RefIdNumber;
@@ -2036,15 +2036,15 @@ namespace ClaimsApi.Business;
                 referringProvider.SpecialtyCd = providerDao.LoadProviderSpecialtyString(ReferralSpecialtyDefType, referralInfo.SpecialtyId, connection);
             }
 
-            if (claimInfo.RefId2NumberType == EReferralIdNumberType.Medicaid)
+            if (claimInfo.RefId2NumberType == EReferralIdNumberType.License)
             {
                 referringProvider.StateLicNbr = claimInfo.RefId2Number;
             }
-            else if (claimInfo.RefId2NumberType == EReferralIdNumberType.TaxID)
+            else if (claimInfo.RefId2NumberType == EReferralIdNumberType.FedTaxId)
             {
                 referringProvider.TIN = claimInfo.RefId2Number;
             }
-            else if (claimInfo.RefId2NumberType == EReferralIdNumberType.UPIN)
+            else if (claimInfo.RefId2NumberType == EReferralIdNumberType.Upin)
             {
                 referringProvider.Upin = claimInfo.RefId2Number;
             }
@@ -2186,7 +2186,7 @@ namespace ClaimsApi.Business;
 
         private void BuildClaimType(IClaim claim, string reportName, IPelneroClaimDto dto)
         {
-            dto.ClaimType = (claim.InsType == EClaimInsType.Dental || claim.InsType == EClaimInsType.DentalXMedical) ? "Dental" : "Medical";
+            dto.ClaimType = (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.SecondaryDentalClaim) ? "Dental" : "Medical";
             dto.ClaimInsType = claim.InsType;
             dto.PelneroClaimId = claim.ClaimID;
             dto.ClaimSubscriberId = StripDashesFromNumber(claim.SubscriberID);
@@ -2200,7 +2200,7 @@ namespace ClaimsApi.Business;
             payer.PayerId = claim.Insurance.PayerId;
             payer.PayerName = claim.Insurance.CompanyName;
 
-            if (claim.InsType == EClaimInsType.Dental || claim.InsType == EClaimInsType.Medical)
+            if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
             {
                 payer.PayerRespCd = "P";
             }

@@ -368,7 +368,7 @@ namespace ClaimsApi.Business
 				    claim.billingProviderDataHasChanged || claim.renderingProviderDataHasChanged ||
 				    claim.payToProviderDataHasChanged)
 				{
-					hasProvidersRights = permissionsUseCase.CheckPermissions(EPermission.EditClaimProvider);
+					hasProvidersRights = permissionsUseCase.CheckPermissions(EPermission.ProviderIdSetup);
 				}
 
 				// The ID-changed flags are not checked here; they fall under the separate ID
@@ -376,12 +376,12 @@ namespace ClaimsApi.Business
 				if (claim.patientDataHasChanged || claim.subscriberDataHasChanged ||
 				    claim.otherSubscriberDataHasChanged)
 				{
-					hasClaimRights = permissionsUseCase.CheckPermissions(EPermission.EditClaimInsDataHosp);
+					hasClaimRights = permissionsUseCase.CheckPermissions(EPermission.InsClaimsEdit);
 				}
 
 				if (claim.subscriberIdHasChanged || claim.otherSubscriberIdHasChanged)
 				{
-					hasClaimTypeIdRights = permissionsUseCase.CheckPermissions(EPermission.EditClaimInsIDHosp);
+					hasClaimTypeIdRights = permissionsUseCase.CheckPermissions(EPermission.InsClaimsEdit);
 				}
 
 				if (!hasProvidersRights || !hasClaimRights || !hasClaimTypeIdRights)
@@ -670,7 +670,7 @@ namespace ClaimsApi.Business
 
 		private void SetUnsentClaimStatusAndReportStatus(ValidatedClaim claim, IConnection connection)
 		{
-			claimStatusDao.SaveClaimStatusNote(claim.Claim.PelneroClaimId, GetSentStatus(claim.ValidationStatus), ESentClaimType.EDI,
+			claimStatusDao.SaveClaimStatusNote(claim.Claim.PelneroClaimId, GetSentStatus(claim.ValidationStatus), ESentClaimType.ClaimStatus,
 				DateTime.Now.AddMilliseconds(10), GetClaimStatusNoteFromValidationState(claim.ValidationStatus, claim.ValidationStatusNote), string.Empty, connection);
 			claimStatusDao.UpdateClaimAndReportSentStatuses(claim.Claim.PelneroClaimId, GetSentStatus(claim.ValidationStatus),
 				GetReportStatusFromSentStatusWhenClaimIsNotSent(claim.ValidationStatus),
@@ -733,14 +733,14 @@ namespace ClaimsApi.Business
 			// The claim is marked Verified after sending. Two notes follow: the validation result
 			// at sendDate, then Verified 10 ms later so that it sorts last.
 			claimStatusDao.UpdateClaimAndReportSentStatuses(claimPelneroClaimId,
-				EClaimSentStatus.EClaimStatus_Verified,
+				EClaimSentStatus.eSent,
 				REPORTSTATUS_SENT,
 				connection);
 			claimStatusDao.SaveClaimStatusNote(claimPelneroClaimId,
 				GetSentStatus(claimValidationStatus),
-				ESentClaimType.EDI, sendDate, claimValidationStatusNote, string.Empty, connection);
+				ESentClaimType.ClaimStatus, sendDate, claimValidationStatusNote, string.Empty, connection);
 			claimStatusDao.SaveClaimStatusNote(claimPelneroClaimId,
-				EClaimSentStatus.EClaimStatus_Verified, ESentClaimType.EDI,
+				EClaimSentStatus.eSent, ESentClaimType.ClaimStatus,
 				sendDate.AddMilliseconds(10), string.Empty, string.Empty, connection);
 		}
 
@@ -749,12 +749,12 @@ namespace ClaimsApi.Business
 			// Sent status goes back to Unsent, the report status becomes FAILED, and the note
 			// records Failed.
 			claimStatusDao.UpdateClaimAndReportSentStatuses(claimPelneroClaimId,
-				EClaimSentStatus.EClaimStatus_Unsent,
+				EClaimSentStatus.NotSent,
 				REPORTSTATUS_FAILED,
 				connection);
 			claimStatusDao.SaveClaimStatusNote(claimPelneroClaimId,
-				EClaimSentStatus.EClaimStatus_Failed,
-				ESentClaimType.EDI, sendDate,
+				EClaimSentStatus.Failed,
+				ESentClaimType.ClaimStatus, sendDate,
 				"Error sending the claim electronically", string.Empty, connection);
 		}
 
@@ -764,18 +764,18 @@ namespace ClaimsApi.Business
 		/// </summary>
 		private EClaimSentStatus GetSentStatus(ValidationState sentStatus)
 		{
-			var state = EClaimSentStatus.EClaimStatus_NotValidated;
+			var state = EClaimSentStatus.eUnprocessed;
 
 			switch (sentStatus)
 			{
-				case ValidationState.Validated:
-					state = EClaimSentStatus.EClaimStatus_Validated;
+				case ValidationState.Valid:
+					state = EClaimSentStatus.eValidated;
 					break;
 				case ValidationState.Warning:
-					state = EClaimSentStatus.EClaimStatus_Warning;
+					state = EClaimSentStatus.eWarning;
 					break;
-				case ValidationState.NotValidated:
-					state = EClaimSentStatus.EClaimStatus_Rejected;
+				case ValidationState.Rejected:
+					state = EClaimSentStatus.eRejected;
 					break;
 			}
 
@@ -789,13 +789,13 @@ namespace ClaimsApi.Business
 
 			switch (sentStatus)
 			{
-				case ValidationState.Validated:
+				case ValidationState.Valid:
 					state = REPORTSTATUS_VALIDATED;
 					break;
 				case ValidationState.Warning:
 					state = REPORTSTATUS_WARNING;
 					break;
-				case ValidationState.NotValidated:
+				case ValidationState.Rejected:
 					state = REPORTSTATUS_REJECTED;
 					break;
 			}
@@ -809,10 +809,10 @@ namespace ClaimsApi.Business
 
 			switch (validationState)
 			{
-				case ValidationState.Validated:
+				case ValidationState.Valid:
 					state = "Claim validated by Pre-submission - Claim not sent";
 					break;
-				case ValidationState.NotValidated:
+				case ValidationState.Rejected:
 					state = string.IsNullOrEmpty(validationNote) ? "Claim fails Pre-submission validation - Claim not sent" : validationNote;
 					break;
 				case ValidationState.Warning:
@@ -836,7 +836,7 @@ namespace ClaimsApi.Business
 					claimStatusDao.UpdateReportAttachmentStatus(GetClaimId(attachment.SubmitterClaimIdNumber),
 						GetReportStatusFromSubmitClaimsResponse(responseDto), connection);
 					claimStatusDao.SaveClaimStatusNote(GetClaimId(attachment.SubmitterClaimIdNumber),
-						GetEClaimSentStatus(responseDto.Response), ESentClaimType.EDI, DateTime.Now,
+						GetEClaimSentStatus(responseDto.Response), ESentClaimType.ClaimStatus, DateTime.Now,
 						GetAttachmentStatusNote(responseDto), string.Empty, connection);
 				}
 			}

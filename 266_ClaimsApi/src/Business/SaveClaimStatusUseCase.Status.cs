@@ -27,7 +27,7 @@ namespace ClaimsApi.Business
             }
 
             status = (EClaimSentStatus)Enum.Parse(typeof(EClaimSentStatus), match);
-            sentClaimType = ESentClaimType.SentClaim;
+            sentClaimType = ESentClaimType.ClaimStatus;
             claimStatusDate = m.ClaimStatusDate > 0 ? ConvertEpochTimeToLocalDateTime(m.ClaimStatusDate) : DateTime.Now;
             claimStatusNote = m.ClaimStatusDetail ?? string.Empty;
             if (m.AmountPaid > 0)

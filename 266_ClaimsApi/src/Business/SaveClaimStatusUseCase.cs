@@ -50,7 +50,7 @@ namespace ClaimsApi.Business
         private int SaveStatusLegacy(int claimid, int status, string note)
         {
             var connection = connectionDao.Get();
-            var result = claimStatusDao.SaveClaimStatusNote(claimid, (EClaimSentStatus) status, ESentClaimType.SentClaim,
+            var result = claimStatusDao.SaveClaimStatusNote(claimid, (EClaimSentStatus) status, ESentClaimType.ClaimStatus,
                 DateTime.Now, note, string.Empty, connection).wasSuccessful
                     ? 1
                     : 0;
@@ -66,7 +66,7 @@ namespace ClaimsApi.Business
             using (var connection = connectionDao.Get())
             {
                 EClaimSentStatus status = EClaimSentStatus.Unknown;
-                ESentClaimType sentClaimType = ESentClaimType.SentClaim;
+                ESentClaimType sentClaimType = ESentClaimType.ClaimStatus;
                 var claimStatusNote = string.Empty;
                 var claimStatusSource = string.Empty;
                 try
@@ -117,16 +117,16 @@ namespace ClaimsApi.Business
                         }
 						// Save EtransClaimId
 						if (!string.IsNullOrEmpty(m.EtransClaimId)
-						    && !claimStatusDao.ClaimStatusExist(claimid, ESentClaimType.EtransClaimId, connection)
-						    && !claimStatusDao.SaveClaimStatusNote(claimid, status, ESentClaimType.EtransClaimId,
+						    && !claimStatusDao.ClaimStatusExist(claimid, ESentClaimType.DataServicesId, connection)
+						    && !claimStatusDao.SaveClaimStatusNote(claimid, status, ESentClaimType.DataServicesId,
 							    claimStatusDate, m.EtransClaimId, string.Empty, connection).wasSuccessful)
 						{
 							return RollBackThisTransaction("Error : Save Claim Control Number", connection);
 						}
 						// Save PayerRefNumber
 						if (!string.IsNullOrEmpty(m.PayerRefNumber)
-						    && !claimStatusDao.ClaimStatusExist(claimid, ESentClaimType.PayerReference, connection)
-						    && !claimStatusDao.SaveClaimStatusNote(claimid, status, ESentClaimType.PayerReference,
+						    && !claimStatusDao.ClaimStatusExist(claimid, ESentClaimType.PayerReferenceNumber, connection)
+						    && !claimStatusDao.SaveClaimStatusNote(claimid, status, ESentClaimType.PayerReferenceNumber,
 							    claimStatusDate, m.PayerRefNumber, string.Empty, connection).wasSuccessful)
 						{
 							return RollBackThisTransaction("Error : Save Payer Reference Number", connection);

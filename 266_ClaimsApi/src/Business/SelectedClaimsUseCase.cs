@@ -78,11 +78,11 @@ namespace ClaimsApi.Business
 			foreach (var reportClaim in reportClaimRecords)
 			{
 				var processType = GetProcessReportValue(reportClaimOption, reportClaim);
-				if (processType == ReportProcessType.Primary)
+				if (processType == ReportProcessType.Claim)
 				{
 					primaryClaimIdList.Add(new ClaimIdandReportName(reportClaim.ClaimId, reportClaim.Rptname));
 				}
-				if (processType == ReportProcessType.Secondary)
+				if (processType == ReportProcessType.Attachment)
 				{
 					secondaryClaimIdList.Add(new ClaimIdandReportName(reportClaim.ClaimId, reportClaim.Rptname));
 				}
@@ -94,17 +94,17 @@ namespace ClaimsApi.Business
 				// claim stays and is added again below.
 				if (secondaryClaimIdList.Remove(primaryClaimId))
 				{
-					claimIdList.Add(new ClaimAndAttachmentId(primaryClaimId.ClaimId, EClaimAttachType.PrimaryWSecondaryWAttachments, primaryClaimId.ReportName));
+					claimIdList.Add(new ClaimAndAttachmentId(primaryClaimId.ClaimId, EClaimAttachType.ClaimAndAttachment, primaryClaimId.ReportName));
 				}
 				else
 				{
-					claimIdList.Add(new ClaimAndAttachmentId(primaryClaimId.ClaimId, EClaimAttachType.PrimaryNoAttachments, primaryClaimId.ReportName));
+					claimIdList.Add(new ClaimAndAttachmentId(primaryClaimId.ClaimId, EClaimAttachType.ClaimOnly, primaryClaimId.ReportName));
 				}
 			}
 
 			foreach (var secondaryClaimIdListItem in secondaryClaimIdList)
 			{
-				claimIdList.Add(new ClaimAndAttachmentId(secondaryClaimIdListItem.ClaimId, EClaimAttachType.SecondaryWAttachments, secondaryClaimIdListItem.ReportName));
+				claimIdList.Add(new ClaimAndAttachmentId(secondaryClaimIdListItem.ClaimId, EClaimAttachType.AttachmentOnly, secondaryClaimIdListItem.ReportName));
 			}
 
 			return claimIdList;
@@ -115,17 +115,17 @@ namespace ClaimsApi.Business
 			ReportProcessType processType = ReportProcessType.Invalid;
 			bool isMed = IsClaimMedical(reportClaim);
 			// Validate med option
-			if (reportClaimOption == ReportClaimOptionEnums.Paper && IsNormalReportType(reportClaim.RptType) && !isMed)
+			if (reportClaimOption == ReportClaimOptionEnums.keAllDental && IsNormalReportType(reportClaim.RptType) && !isMed)
 				processType = GetProcessReportType(reportClaim);
-			else if ((reportClaimOption == ReportClaimOptionEnums.Med_Paper && IsNormalReportType(reportClaim.RptType) && isMed))
+			else if ((reportClaimOption == ReportClaimOptionEnums.keAllMed && IsNormalReportType(reportClaim.RptType) && isMed))
 				processType = GetProcessReportType(reportClaim);
-			else if (reportClaimOption == ReportClaimOptionEnums.All_Paper && IsNormalReportType(reportClaim.RptType))
+			else if (reportClaimOption == ReportClaimOptionEnums.keAllClaims && IsNormalReportType(reportClaim.RptType))
 				processType = GetProcessReportType(reportClaim);
 			else if (reportClaim.Rptstatus != REPORTSTATUS_SENT)
 			{
-				if (reportClaimOption == ReportClaimOptionEnums.Electronic && IsAnyEClaim(reportClaim.Rptname) && !isMed)
+				if (reportClaimOption == ReportClaimOptionEnums.keAllElecDental && IsAnyEClaim(reportClaim.Rptname) && !isMed)
 					processType = GetProcessReportType(reportClaim);
-				else if ((reportClaimOption == ReportClaimOptionEnums.Med_Electronic && isMed && IsAnyMedEClaim(reportClaim.Rptname)))
+				else if ((reportClaimOption == ReportClaimOptionEnums.keAllElecMed && isMed && IsAnyMedEClaim(reportClaim.Rptname)))
 					processType = GetProcessReportType(reportClaim);
 				else if (reportClaimOption == ReportClaimOptionEnums.Unsent_Paper && !isMed)
 					processType = GetProcessReportType(reportClaim);
@@ -148,13 +148,13 @@ namespace ClaimsApi.Business
 		{
 			// Claims marked Both count as medical, so they are left out of the dental-only
 			// options.
-			return ((int)reportClaim.InsuranceType == (int)EClaimInsType.Medical || (int)reportClaim.InsuranceType == (int)EClaimInsType.Both);
+			return ((int)reportClaim.InsuranceType == (int)EClaimInsType.PrimaryMedicalClaim || (int)reportClaim.InsuranceType == (int)EClaimInsType.SecondaryMedicalClaim);
 		}
 
 		public static ReportProcessType GetProcessReportType(IReportClaimRecord reportClaim)
 		{
 			// AttachRpt of 1 marks the record as the secondary (attachment) report of a claim.
-			return reportClaim.AttachRpt == 1 ? ReportProcessType.Secondary : ReportProcessType.Primary;
+			return reportClaim.AttachRpt == 1 ? ReportProcessType.Attachment : ReportProcessType.Claim;
 		}
 
 		public static bool IsAnyEClaim(string ReportName)

@@ -111,9 +111,9 @@ namespace ClaimsApi.Business
             return total;
         }
 
-        public int NumWarningClaims => GetTotalClaimNumberByState(ValidationState.ValidWithWarning);
+        public int NumWarningClaims => GetTotalClaimNumberByState(ValidationState.Warning);
 
-        public string TotalWarningClaimAmount => GetTotalClaimAmountByState(ValidationState.ValidWithWarning);
+        public string TotalWarningClaimAmount => GetTotalClaimAmountByState(ValidationState.Warning);
 
         private int GetTotalClaimNumberByState(ValidationState validationState)
         {
@@ -144,9 +144,9 @@ namespace ClaimsApi.Business
             return $"{total:C}";
         }
 
-        public int NumRejectedClaims => GetTotalClaimNumberByState(ValidationState.InValid);
+        public int NumRejectedClaims => GetTotalClaimNumberByState(ValidationState.Rejected);
 
-        public string TotalRejectedClaimAmount => GetTotalClaimAmountByState(ValidationState.InValid);
+        public string TotalRejectedClaimAmount => GetTotalClaimAmountByState(ValidationState.Rejected);
 
         public int NumClaimsWithAttachments
         {
@@ -245,7 +245,7 @@ namespace ClaimsApi.Business
 
         public bool HasSelectedClaims => ValidatePelneroClaims.Any(m => m.SubmitClaim);
 
-        public bool HasSelectedRejectedClaims => ValidatePelneroClaims.Any(m => m.SubmitClaim == true && m.TheValidationState == ValidationState.InValid);
+        public bool HasSelectedRejectedClaims => ValidatePelneroClaims.Any(m => m.SubmitClaim == true && m.TheValidationState == ValidationState.Rejected);
 
         private void SaveClaims()
         {

@@ -59,10 +59,10 @@ namespace ClaimsApi.Business
             {
                 switch (InsClaimType)
                 {
-                    case EClaimInsType.PrimDent: return "Primary Dental Claim";
-                    case EClaimInsType.SecDent: return "Secondary Dental Claim";
-                    case EClaimInsType.PrimMedicalX12: return "Primary Medical Claim";
-                    case EClaimInsType.SecMedicalX12:
+                    case EClaimInsType.PrimaryDentalClaim: return "Primary Dental Claim";
+                    case EClaimInsType.SecondaryDentalClaim: return "Secondary Dental Claim";
+                    case EClaimInsType.PrimaryMedicalClaim: return "Primary Medical Claim";
+                    case EClaimInsType.SecondaryMedicalClaim:
                     default:
                         return "Secondary Medical Claim";
                 }
@@ -104,7 +104,7 @@ namespace ClaimsApi.Business
             {
                 if (IsPatientValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -121,7 +121,7 @@ namespace ClaimsApi.Business
                 if (IsPatientStreetAddressValid && IsPatientCityValid && IsPatientStateValid && IsPatientZipCodeValid &&
                     IsPatBirthdateValid && IsSubscriberBirthDateValid && IsPatRelationshipCodeValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -141,7 +141,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (TheValidationState == ValidationState.Accepted || 
+                if (TheValidationState == ValidationState.Valid || 
                     pelneroClaimDto.Patient.SubscriberRelCd == Self)
                 {
                     return false;
@@ -648,7 +648,7 @@ namespace ClaimsApi.Business
         private void SetSubmitClaim()
         {
             ValidationState theState = TheValidationState;
-            SubmitClaim = theState == ValidationState.Accepted || theState == ValidationState.Warning;
+            SubmitClaim = theState == ValidationState.Valid || theState == ValidationState.Warning;
         }
 
         public bool IsSubscriberValid => IsSubscriberAddress1Valid && IsSubscriberCityValid && IsSubscriberStateValid &&
@@ -822,7 +822,7 @@ namespace ClaimsApi.Business
                 // If providers warned and insurance passed, the result is Warning, not Accepted.
                 // For example, a missing referring provider ID plus a clean insurance section
                 // gives Warning.
-                if (validationState == ValidationState.Accepted && isWarning)
+                if (validationState == ValidationState.Valid && isWarning)
                 {
                     return ValidationState.Warning;
                 }
@@ -840,7 +840,7 @@ namespace ClaimsApi.Business
         /// </summary>
         private ValidationState GetInsuranceState()
         {
-            ValidationState returnValue = ValidationState.Accepted;
+            ValidationState returnValue = ValidationState.Valid;
 
             if (!IsPayerIdValid)
             {
@@ -912,7 +912,7 @@ namespace ClaimsApi.Business
         /// </summary>
         private ValidationState GetClaimState()
         {
-            ValidationState returnValue = ValidationState.Accepted;
+            ValidationState returnValue = ValidationState.Valid;
 
             if (!IsServiceDateValid)
             {
@@ -936,7 +936,7 @@ namespace ClaimsApi.Business
             
             // The facility checks apply only to medical claims, and only when the service facility
             // is a separate provider from billing.
-            if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12 || pelneroClaimDto.ClaimInsType == EClaimInsType.SecMedicalX12)
+            if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim)
             {
                 if (!IsMedicalFacilityAndBillingProviderTheSame)
                 {
@@ -995,7 +995,7 @@ namespace ClaimsApi.Business
             {
                 if (IsSubscriberValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -1011,7 +1011,7 @@ namespace ClaimsApi.Business
             {
                 if (IsSubscriberAddress1Valid && IsSubscriberCityValid && IsSubscriberStateValid && IsSubscriberZipCodeValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -1023,7 +1023,7 @@ namespace ClaimsApi.Business
             {
                 if (IsOtherSubscriberValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -1059,7 +1059,7 @@ namespace ClaimsApi.Business
                 {
                     return ValidationState.Rejected;
                 }
-                return ValidationState.Accepted;
+                return ValidationState.Valid;
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (TheValidationState == ValidationState.Accepted ||
+                if (TheValidationState == ValidationState.Valid ||
                     pelneroClaimDto.RenderingProvider.PelneroProvId == pelneroClaimDto.BillingProvider.PelneroProvId)
                 {
                     return false;
@@ -1306,7 +1306,7 @@ namespace ClaimsApi.Business
             {
                 if (IsBillingProviderValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -1333,7 +1333,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (TheValidationState == ValidationState.Accepted)
+                if (TheValidationState == ValidationState.Valid)
                 {
                     return false;
                 }
@@ -1345,7 +1345,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (TheValidationState == ValidationState.Accepted)
+                if (TheValidationState == ValidationState.Valid)
                 {
                     return false;
                 }
@@ -1371,7 +1371,7 @@ namespace ClaimsApi.Business
             get
             {
                 if (pelneroClaimDto.PayToProvider == null || PayToAndBillingProvidersAreSame ||
-                    TheValidationState == ValidationState.Accepted)
+                    TheValidationState == ValidationState.Valid)
                 {
                     return false;
                 }
@@ -1385,7 +1385,7 @@ namespace ClaimsApi.Business
             {
                 if (IsPayToProviderValid)
                 {
-                    return ValidationState.Accepted;
+                    return ValidationState.Valid;
                 }
                 return ValidationState.Rejected;
             }
@@ -1551,7 +1551,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (pelneroClaimDto.OtherSubscriberPayer == null || TheValidationState == ValidationState.Accepted)
+                if (pelneroClaimDto.OtherSubscriberPayer == null || TheValidationState == ValidationState.Valid)
                 {
                     return false;
                 }
@@ -1661,7 +1661,7 @@ namespace ClaimsApi.Business
                                                 " of Service codes are setup, and update the Procedure information to select a valid Place of Service code.");
             }
 
-            if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12 || pelneroClaimDto.ClaimInsType == EClaimInsType.SecMedicalX12)
+            if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim)
             {
                 // Missing and invalid NPI are exclusive. An empty NPI reports only "must have an
                 // NPI", while a non-empty NPI that fails the helper reports the "valid NPI"
@@ -1769,7 +1769,7 @@ namespace ClaimsApi.Business
                 {
                     // Only PrimDent and PrimMedicalX12 count as primary here. Every other type
                     // gets the secondary wording.
-                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimDent || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12)
+                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryDentalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim)
                     {
                         rejectionText += Messages.Warning("A Payer ID must be included for the insurance plan of the patient's Secondary insurance for " +
                                                                 "this Primary claim. Update the Insurance Plan Information for the patient's Secondary insurance to " +
@@ -1785,7 +1785,7 @@ namespace ClaimsApi.Business
 
                 if (!IsOtherInsGroupNumberValid)
                 {
-                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimDent || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12)
+                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryDentalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim)
                     {
                         rejectionText += Messages.Warning("The Insurance Plan Group # is missing for the patient's Secondary insurance for this Primary Claim. " +
                                                                 "Update the Insurance Plan Information for the patient's Secondary insurance to add a Group #.");
@@ -1798,7 +1798,7 @@ namespace ClaimsApi.Business
                 }
                 if (!IsOtherInsGroupPlanNameValid)
                 {
-                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimDent || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12)
+                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryDentalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim)
                     {
                         rejectionText += Messages.Warning("The Insurance Plan Group Plan Name is missing for the patient's Secondary insurance " +
                                                                     "for this Primary Claim. Update the Insurance Plan Information for the patient's Secondary insurance to add a " +
@@ -1906,7 +1906,7 @@ namespace ClaimsApi.Business
         /// </summary>
         private ValidationState GetSubscriberSecondaryInsuranceState()
         {
-            ValidationState returnValue = ValidationState.Accepted;
+            ValidationState returnValue = ValidationState.Valid;
 
             // The other subscriber's name is not part of this rating, although
             // IsOtherSubscriberValid and the message text include it.
@@ -2013,8 +2013,8 @@ namespace ClaimsApi.Business
             {
                 if (HasOtherSubscriber)
                 {
-                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecDent ||
-                        pelneroClaimDto.ClaimInsType == EClaimInsType.SecMedicalX12)
+                    if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryDentalClaim ||
+                        pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim)
                     {
                         return BuildOtherSubscriberRejectionTextForSecondaryIns();
                     }
@@ -2314,7 +2314,7 @@ namespace ClaimsApi.Business
         /// </summary>
         public ValidationState GetProvidersState()
         {
-            ValidationState returnValue = ValidationState.Accepted;
+            ValidationState returnValue = ValidationState.Valid;
 
             if (!IsBillingProviderNpiValid)
             {
@@ -2769,7 +2769,7 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecDent || pelneroClaimDto.ClaimInsType == EClaimInsType.SecMedicalX12)
+                if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryDentalClaim || pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim)
                 {
                     if (pelneroClaimDto.OtherClaimDataDto == null)
                     {
@@ -3192,8 +3192,8 @@ namespace ClaimsApi.Business
         {
             get
             {
-                if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecMedicalX12 ||
-                    pelneroClaimDto.ClaimInsType == EClaimInsType.PrimMedicalX12)
+                if (pelneroClaimDto.ClaimInsType == EClaimInsType.SecondaryMedicalClaim ||
+                    pelneroClaimDto.ClaimInsType == EClaimInsType.PrimaryMedicalClaim)
                 {
                     var result = procedureValidator.ValidateProceduresPlaceOfService(PelneroClaimDto);
                     return result != ProcedureErrorEnums.PlaceOfService;

@@ -50,7 +50,7 @@ namespace ClaimsApi.Dao
         {
             List<IReportClaimRecord> claimRecordList = null;
             // Scheduled claims are loaded for this workstation's station id only.
-            int stationId = Rallato.Shared.Legacy.LegacyFuncs.GetStationID(Rallato.Shared.Legacy.EStationIDType.StationID);
+            int stationId = Rallato.Shared.Legacy.LegacyFuncs.GetStationID(Rallato.Shared.Legacy.EStationIDType.StationIDForProgram);
 
             ReportClaimRecord reportScheduledClaimsRecord = new ReportClaimRecord();
 

@@ -11,11 +11,10 @@ namespace Pelnero.Common.Entities.Worldpay
         Other,
 
         // The results the Worldpay settings (184) report and show.
-        Failure = Failed,
-        Error,
-        CredentialsException,
-        InvalidBillingAccountNumberException,
-        NotEnrolledBillingAccountException,
-        NetworkError
+        Error = 7,
+        CredentialsException = 8,
+        InvalidBillingAccountNumberException = 9,
+        NotEnrolledBillingAccountException = 10,
+        NetworkError = 11
     }
 }

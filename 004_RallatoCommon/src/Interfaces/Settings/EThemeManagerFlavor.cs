@@ -10,10 +10,5 @@ namespace Rallato.Common.Interfaces.Settings
 		ModuleColorScheme = 1,
 		ModuleInstanceColorScheme = 2,
 		ToolbarTheme = 3,
-		DisplayTheme = GlobalThemeManager,
-		Option = ModuleColorScheme,
-		Template = ModuleInstanceColorScheme,
-		ButtonSet = ToolbarTheme,
-		ToolBar = ToolbarTheme
 	}
 }

@@ -49,14 +49,14 @@ namespace Rallato.PORep.Misc.Guestimate
 
             // Only Primary and Secondary claims load procedures. For any other InsType,
             // _procedures stays null.
-            if (this.InsType == EClaimInsType.Primary)
+            if (this.InsType == EClaimInsType.PrimaryDentalClaim)
             {
                 // A primary claim may have its procedures tied to another claim's id, as resolved
                 // below.
                 int claimIdProcForAttachedTo = GetTheClaimIdThatTheProceduresAreTiedTo();
                 this.InitializeClaimAndProcedures(useCon, claimIdProcForAttachedTo, true);
             }
-            else if (this.InsType == EClaimInsType.Secondary)
+            else if (this.InsType == EClaimInsType.SecondaryDentalClaim)
             {
                 // A secondary claim reads its procedures through PrimClaimId and stamps the
                 // secondary date.
@@ -72,7 +72,7 @@ namespace Rallato.PORep.Misc.Guestimate
             {
                 this._procedures = GuesProcedureRecord.GetProceduresByClaimId(useCon, claimid);
             }
-            else if (this.Type == EClaimType.Preauth)
+            else if (this.Type == EClaimType.Preauthorize)
             {
                 // For a pre-authorization the id is looked up as a preauth id, not a claim id.
                 this._procedures = GuesProcedureRecord.GetProceduresByPreauthId(useCon, claimid);
@@ -287,14 +287,14 @@ namespace Rallato.PORep.Misc.Guestimate
             // PrOtherInsId whatever PrOtherInsId holds, including 0.
             if ((PrOtherInsId != 0)
                 && EInsType == EClaimInsType.Tertiary
-                && InsCreatedFirst == (short)EClaimInsType.Secondary
-                || (EInsType == EClaimInsType.Primary && InsCreatedFirst == (short)EClaimInsType.Tertiary))
+                && InsCreatedFirst == (short)EClaimInsType.SecondaryDentalClaim
+                || (EInsType == EClaimInsType.PrimaryDentalClaim && InsCreatedFirst == (short)EClaimInsType.Tertiary))
             {
                 claimIdThatTheProcedureIsAttachedTo = PrOtherInsId;
             }
             // For Secondary and Quaternary claims this replaces any result from the first check,
             // but only when PrimClaimId is set.
-            if ((EInsType == EClaimInsType.Secondary)
+            if ((EInsType == EClaimInsType.SecondaryDentalClaim)
                 || EInsType == EClaimInsType.Quaternary)
             {
                 if (PrimClaimId != 0)
@@ -302,8 +302,8 @@ namespace Rallato.PORep.Misc.Guestimate
                     // The same precedence applies here: the Secondary-created-after-Tertiary case
                     // takes PrOtherInsId even when it is 0.
                     if ((PrOtherInsId != 0) && EInsType == EClaimInsType.Quaternary
-                        && InsCreatedFirst == (short)EClaimInsType.Secondary
-                    || (EInsType == EClaimInsType.Secondary && InsCreatedFirst == (short)EClaimInsType.Tertiary))
+                        && InsCreatedFirst == (short)EClaimInsType.SecondaryDentalClaim
+                    || (EInsType == EClaimInsType.SecondaryDentalClaim && InsCreatedFirst == (short)EClaimInsType.Tertiary))
                     {
                         claimIdThatTheProcedureIsAttachedTo = PrOtherInsId;
                     }
@@ -404,7 +404,7 @@ namespace Rallato.PORep.Misc.Guestimate
         {
             // A secondary claim has no procedures of its own here. They are read through the
             // primary claim's id and flagged as secondary-created.
-            if (claim.InsType == EClaimInsType.Secondary)
+            if (claim.InsType == EClaimInsType.SecondaryDentalClaim)
             {
                 claim._procedures = GuesProcedureRecord.GetProceduresByClaimId(con, claim.PrimClaimId);
 
@@ -453,7 +453,7 @@ namespace Rallato.PORep.Misc.Guestimate
                 return;
             }
 
-            if (claim.InsType == EClaimInsType.Secondary)
+            if (claim.InsType == EClaimInsType.SecondaryDentalClaim)
             {
                 // A secondary paid claim marks its primary's procedures as created and paid by
                 // secondary.
@@ -525,11 +525,11 @@ namespace Rallato.PORep.Misc.Guestimate
                 var bFound = false;
                 // Only Primary and Secondary claims match anything. Other types end with an empty
                 // list.
-                if (this.InsType == EClaimInsType.Primary)
+                if (this.InsType == EClaimInsType.PrimaryDentalClaim)
                 {
                     bFound = this.IsProcedureAttachedToClaim(procedure, this.ClaimId);
                 }
-                else if (this.InsType == EClaimInsType.Secondary)
+                else if (this.InsType == EClaimInsType.SecondaryDentalClaim)
                 {
                     // A secondary claim matches procedures by its primary claim's id.
                     bFound = this.IsProcedureAttachedToClaim(procedure, this.PrimClaimId);
@@ -550,7 +550,7 @@ namespace Rallato.PORep.Misc.Guestimate
             {
                 bFound = true;
             }
-            else if (this.Type == EClaimType.Preauth && record.PreauthId == claimId)
+            else if (this.Type == EClaimType.Preauthorize && record.PreauthId == claimId)
             {
                 bFound = true;
             }

@@ -47,9 +47,9 @@ namespace Rallato.PORep.Misc.Guestimate
         {
             get
             {
-                return ChartStatus is EChartStatus.TREATMENT_PLANNED
-                    or EChartStatus.RINGFENCED_TREATMENTPLANNED
-                    or EChartStatus.PERIO_TREATMENTPLANNED
+                return ChartStatus is EChartStatus.TreatmentPlanA
+                    or EChartStatus.TreatmentPlanB
+                    or EChartStatus.TreatmentPlanC
                     or EChartStatus.QUOTED;
             }
         }
@@ -770,7 +770,7 @@ namespace Rallato.PORep.Misc.Guestimate
         {
             // The filter also matches statuses 112, 106 and 107, so more than TREATMENT_PLANNED
             // comes back.
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByChartStatus, (object)EChartStatus.TREATMENT_PLANNED);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByChartStatus, (object)EChartStatus.TreatmentPlanA);
         }
 
         /// <summary>

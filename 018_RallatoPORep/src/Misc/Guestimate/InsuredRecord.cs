@@ -456,7 +456,7 @@ namespace Rallato.PORep.Misc.Guestimate
 		{
 			// A year flag other than PriorYear or CurrentYear returns zero. The same rule holds
 			// for the Preventive and Other lookups below.
-			if (yearFlag == EInsYearFlag.PriorYear)
+			if (yearFlag == EInsYearFlag.PreviousYear)
 				return FamStdDeductLastYr;
 			else if (yearFlag == EInsYearFlag.CurrentYear)
 				return FamStdDeductMet;
@@ -466,7 +466,7 @@ namespace Rallato.PORep.Misc.Guestimate
 
 		private decimal GetPreventiveDeductibleMet(EInsYearFlag yearFlag)
 		{
-			if (yearFlag == EInsYearFlag.PriorYear)
+			if (yearFlag == EInsYearFlag.PreviousYear)
 				return FamPrvDeductLastYr;
 			else if (yearFlag == EInsYearFlag.CurrentYear)
 				return FamPrvDeductMet;
@@ -476,7 +476,7 @@ namespace Rallato.PORep.Misc.Guestimate
 
 		private decimal GetOtherDeductibleMet(EInsYearFlag yearFlag)
 		{
-			if (yearFlag == EInsYearFlag.PriorYear)
+			if (yearFlag == EInsYearFlag.PreviousYear)
 				return FamOthDeductLastYr;
 			else if (yearFlag == EInsYearFlag.CurrentYear)
 				return FamOthDeductMet;

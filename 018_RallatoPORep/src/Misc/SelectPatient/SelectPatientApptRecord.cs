@@ -311,18 +311,18 @@ namespace Rallato.PORep.Misc.SelectPatient
 				// the last number is the column width.
 				data = new DUGMetaData(this.GetType().ToString() + "A" )
 							{
-								new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.ShowInDropdown, 0, 90),
-								new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.ShowInDropdown, 1, 90),
-								new DUGMetaDataElement("MiddleName","MI", EDefaultColumnState.ShowInDropdown, 2, 25),
-								new DUGMetaDataElement("PreferredName","Preferred Name", EDefaultColumnState.ShowInDropdown, 3, 93),
-								new DUGMetaDataElement("Phone", "Phone", EDefaultColumnState.ShowInDropdown, 4, 80),
-								new DUGMetaDataElement("ChartNumber", "Chart #", EDefaultColumnState.ShowInDropdown, 5, 80),
-								new DUGMetaDataElement("GetMaskedSSN", RegionSpecificStringGetter.GetTINString(false), EDefaultColumnState.ShowInDropdown, 6, 80),
-								new DUGMetaDataElement("BirthDateFormat","Birthday", EDefaultColumnState.ShowInDropdown, 7, 80),
-                                new DUGMetaDataElement("Status", "Status", EDefaultColumnState.ShowInDropdown, 8, 80),
-                                new DUGMetaDataElement("Provider","Prov", EDefaultColumnState.ShowInDropdown, 9, 60),
-								new DUGMetaDataElement("AppointmentTime", "Ap. Time", EDefaultColumnState.ShowInDropdown, 10, 80){ESortComparer = DUGMetaDataElement.ESortCompareColumnOverride.StringAsTime},
-								new DUGMetaDataElement("ApptProvider", "Ap. Prov", EDefaultColumnState.ShowInDropdown, 11, 90),
+								new DUGMetaDataElement("LastName", "Last Name", EDefaultColumnState.Undefined, 0, 90),
+								new DUGMetaDataElement("FirstName", "First Name", EDefaultColumnState.Undefined, 1, 90),
+								new DUGMetaDataElement("MiddleName","MI", EDefaultColumnState.Undefined, 2, 25),
+								new DUGMetaDataElement("PreferredName","Preferred Name", EDefaultColumnState.Undefined, 3, 93),
+								new DUGMetaDataElement("Phone", "Phone", EDefaultColumnState.Undefined, 4, 80),
+								new DUGMetaDataElement("ChartNumber", "Chart #", EDefaultColumnState.Undefined, 5, 80),
+								new DUGMetaDataElement("GetMaskedSSN", RegionSpecificStringGetter.GetTINString(false), EDefaultColumnState.Undefined, 6, 80),
+								new DUGMetaDataElement("BirthDateFormat","Birthday", EDefaultColumnState.Undefined, 7, 80),
+                                new DUGMetaDataElement("Status", "Status", EDefaultColumnState.Undefined, 8, 80),
+                                new DUGMetaDataElement("Provider","Prov", EDefaultColumnState.Undefined, 9, 60),
+								new DUGMetaDataElement("AppointmentTime", "Ap. Time", EDefaultColumnState.Undefined, 10, 80){ESortComparer = DUGMetaDataElement.ESortCompareColumnOverride.StringAsTime},
+								new DUGMetaDataElement("ApptProvider", "Ap. Prov", EDefaultColumnState.Undefined, 11, 90),
 							};
 			}
 			return data;

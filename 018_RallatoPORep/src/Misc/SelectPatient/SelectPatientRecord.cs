@@ -877,38 +877,38 @@ namespace Rallato.PORep.Misc.SelectPatient
                 // run 0 to 10 and set the default left-to-right grid order.
                 returnObj = new DUGMetaData(GetType().ToString() + "B");
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("HeadOfHouseString", "HoH",
-                                    EDefaultColumnState.Visible, 0, 15));
+                                    EDefaultColumnState.Undefined, 0, 15));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("LastName", "Last Name",
-                                    EDefaultColumnState.Visible, 1, 90));
+                                    EDefaultColumnState.Undefined, 1, 90));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("FirstName", "First Name",
-                                    EDefaultColumnState.Visible, 2, 90));
+                                    EDefaultColumnState.Undefined, 2, 90));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("MiddleName", "MI",
-                                    EDefaultColumnState.Visible, 3, 25));
+                                    EDefaultColumnState.Undefined, 3, 25));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("PreferredName", "Preferred Name",
-                                    EDefaultColumnState.Visible, 4, 93));
+                                    EDefaultColumnState.Undefined, 4, 93));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("Phone", "Phone",
-                                    EDefaultColumnState.Visible, 5, 80));
+                                    EDefaultColumnState.Undefined, 5, 80));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("ChartNumber", "Chart #",
-                                    EDefaultColumnState.Visible, 6, 65));
+                                    EDefaultColumnState.Undefined, 6, 65));
                 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("GetMaskedSSN",
                     RegionSpecificStringGetter.GetTINString(false),
-                                    EDefaultColumnState.Visible, 7, 80));
+                                    EDefaultColumnState.Undefined, 7, 80));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("BirthDateFormatted", "Birthday",
-                                    EDefaultColumnState.Visible, 8, 79));
+                                    EDefaultColumnState.Undefined, 8, 79));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("StatusString", "Status",
-                                    EDefaultColumnState.Visible, 9, 74));
+                                    EDefaultColumnState.Undefined, 9, 74));
 
                 ((DUGMetaData)returnObj).Add(new DUGMetaDataElement("Provider", "Provider",
-                                    EDefaultColumnState.Visible, 10, 55));
+                                    EDefaultColumnState.Undefined, 10, 55));
             }
             return returnObj;
         }

@@ -11,7 +11,7 @@ namespace Pelnero.Tracing.EventTracking.Pendo
         /// <summary>
         /// The default None reaches ModuleService only when there is no entry assembly.
         /// </summary>
-        ITrackingEventService CreatePendoTrackingEventService(EPelneroModule pelneroModule = EPelneroModule.None);
+        ITrackingEventService CreatePendoTrackingEventService(EPelneroModule pelneroModule = EPelneroModule.InvalidModule);
         ITrackingEventService CreateTrackingEventService(IModuleService moduleService);
     }
 }

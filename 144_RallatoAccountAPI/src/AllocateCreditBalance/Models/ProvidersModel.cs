@@ -35,7 +35,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Models
                 // The connection is scoped to the load and disposed right after it.
                 using (Manager.GetNewConnection())
                 {
-                    PracticeProviders = ProviderRecord.LoadByType(EResourceType.Dentist);
+                    PracticeProviders = ProviderRecord.LoadByType(EResourceType.Provider);
                 }
             }
             catch (Exception exception)

@@ -48,7 +48,7 @@ namespace Rallato.AccountAPI.Late_Charges.Forms
       _ApplyLateChargesData = data;
 
       // List data for providers and bill types
-      _providerListControl.DataSourceProvider = new ProviderStaffDataProvider(EUserFilter.Active);
+      _providerListControl.DataSourceProvider = new ProviderStaffDataProvider(EUserFilter.PrimarySecondaryStaff);
       // this displays a checkbox on the left hand side.  Use "All"
       _providerListControl.AllChecked = true;
 

@@ -26,7 +26,7 @@ namespace Rallato.AccountAPI.PaymentPlan.Forms
             InitializeComponent();
             _paymentPlanData = paymentPlanData;
 
-            providerListControl1.DataSourceProvider = new ProviderStaffDataProvider(Rallato.Common.Progress.EUserFilter.Active);
+            providerListControl1.DataSourceProvider = new ProviderStaffDataProvider(Rallato.Common.Progress.EUserFilter.PrimarySecondaryStaff);
             BillingTypeListControl.DataSourceProvider = new BillingTypeDataProvider();
         }
 

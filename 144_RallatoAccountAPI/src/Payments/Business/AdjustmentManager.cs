@@ -702,7 +702,7 @@ namespace Rallato.AccountAPI.Payments.Business
             {
                 if (!AdjustmentManagerDao.UpdateAdjustment(_adjustmentEntryInitial, logData))
                 {
-                    throw new LedgerTransactionException(FinanceAction.Edit);
+                    throw new LedgerTransactionException(FinanceAction.Update);
                 }
             }
             else if (!AdjustmentManagerDao.AddAdjustment(_adjustmentEntryInitial, logData))

@@ -314,7 +314,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.DataSource
 
         private ProcedureContainer BuildProcedureContainerFor(ITaxDiscountProcedure procedure)
         {
-            return new ProcedureContainer(BuildProcedureRecord(procedure), EClaimInsType.Primary);
+            return new ProcedureContainer(BuildProcedureRecord(procedure), EClaimInsType.PrimaryDentalClaim);
         }
 
         protected virtual ProcedureRecord BuildProcedureRecord(ITaxDiscountProcedure procedure)

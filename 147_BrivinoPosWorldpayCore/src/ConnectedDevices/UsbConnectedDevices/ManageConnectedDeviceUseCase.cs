@@ -60,7 +60,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices
         public ManageConnectedDeviceResponse GetUpdatedDeviceList(IDataId dataId)
         {
             var devices = deviceService.GetDevices(dataId);
-            return new ManageConnectedDeviceResponse { Result = SaveSettingsResult.Success, Devices = devices };
+            return new ManageConnectedDeviceResponse { Result = SaveSettingsResult.Saved, Devices = devices };
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices
                 messagePresenter.DisplayErrorMessage(errorMessageDetails);
             }
 
-            return new ManageConnectedDeviceResponse { Result = SaveSettingsResult.Fail };
+            return new ManageConnectedDeviceResponse { Result = SaveSettingsResult.NotSaved };
         }
 
         private ManageConnectedDeviceModel CreateManageConnectedDevice(IDataId dataId, Device device)

@@ -106,7 +106,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices
                 saveSettingsResult = ValidateAndUpdateConnectedDeviceController.Factory.Make().Execute(this);
             }
                     
-            if (saveSettingsResult == SaveSettingsResult.Success)
+            if (saveSettingsResult == SaveSettingsResult.Saved)
             {
                 view.CloseView();
             }

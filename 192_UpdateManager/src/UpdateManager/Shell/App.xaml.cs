@@ -174,7 +174,7 @@ namespace UpdateManager.Shell
                     return;
                 }
 
-                if (CoreUpdateManagerProxy.Inst?.InfoObj?.DialogExit == Rallato.Updater.Enums.DialogExitType.Abort)
+                if (CoreUpdateManagerProxy.Inst?.InfoObj?.DialogExit == Rallato.Updater.Enums.DialogExitType.ABORT)
                 {
                     MessageManager.Inst.Send(new PcMessageEnvelope("UpdateManager", "Notifier",
                         new CommandMessage("ForceHide", string.Empty), typeof(CommandMessage)));

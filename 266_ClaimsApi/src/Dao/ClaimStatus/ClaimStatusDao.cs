@@ -82,7 +82,7 @@ namespace ClaimsApi.Dao.ClaimStatus
         /// (format D), so the SQL compares against the number, not the enum name.
         /// </summary>
         private string AttachmentStatusesQuery = "SELECT NoteStatus, note, statusDateTime, claimId from admin.ClaimStatusNoteLink csnl LEFT JOIN admin.LargeNote ON LargeNote.NoteId = csnl.NoteId" +
-                                                 $" WHERE csnl.claimId = ? AND csnl.type = {ESentClaimType.Attachment:D} ORDER BY csnl.statusDateTime DESC";
+                                                 $" WHERE csnl.claimId = ? AND csnl.type = {ESentClaimType.AttachmentStatus:D} ORDER BY csnl.statusDateTime DESC";
         
         /// <summary>
         /// Query to update the Claim Dates
@@ -598,7 +598,7 @@ namespace ClaimsApi.Dao.ClaimStatus
                 }
             }
 
-            var linkId = CreateSentClaimStatusLink(claimid, (int) attachmentStatus, ESentClaimType.Attachment,
+            var linkId = CreateSentClaimStatusLink(claimid, (int) attachmentStatus, ESentClaimType.AttachmentStatus,
                 attachmentDate, noteId, "", connection);
 
             if (linkId != 0)

@@ -409,7 +409,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                             // estimate. Other positive entries count toward the totals but not the
                             // estimate.
                             if (procData.ProcLogClass == EProcLogClass.Ledger ||
-                                procData.ProcLogClass == EProcLogClass.InsPayment ||
+                                procData.ProcLogClass == EProcLogClass.Insurance ||
                                 procData.ProcLogClass == EProcLogClass.QuickEntry ||
                                 procData.ProcLogClass == EProcLogClass.QuickEntryIns ||
                                 procData.ProcLogClass == EProcLogClass.PreDeclaration)

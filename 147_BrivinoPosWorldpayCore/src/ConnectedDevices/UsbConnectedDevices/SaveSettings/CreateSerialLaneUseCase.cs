@@ -58,7 +58,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
         private SaveSettingsResult WaitForLaneCreation(IDataId dataId, int laneId, IDeviceStatusPresenter deviceStatusPresenter)
         {
             // Any status other than Success becomes a TimeoutException, not a Fail result.
-            return worldpayCreateLaneStatus.Execute(dataId, laneId, deviceStatusPresenter) == CreateLaneStatus.Success ? SaveSettingsResult.Success : throw new TimeoutException();
+            return worldpayCreateLaneStatus.Execute(dataId, laneId, deviceStatusPresenter) == CreateLaneStatus.Success ? SaveSettingsResult.Saved : throw new TimeoutException();
         }
 
         private void LogResponse(CreateLaneResponse response)

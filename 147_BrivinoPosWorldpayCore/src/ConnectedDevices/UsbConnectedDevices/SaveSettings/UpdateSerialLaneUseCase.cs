@@ -39,7 +39,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
                 throw CreateError(serialLaneResponse);
             }
             UpdateLaneId(dataId, serialLaneResponse);
-            return SaveSettingsResult.Success;
+            return SaveSettingsResult.Saved;
         }
 
         private void LogResponse(UpdateLaneResponse response)

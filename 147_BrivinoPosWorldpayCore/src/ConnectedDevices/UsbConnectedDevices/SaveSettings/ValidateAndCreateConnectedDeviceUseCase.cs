@@ -46,7 +46,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
                     }
                 }
             }
-            return SaveSettingsResult.Failure;
+            return SaveSettingsResult.NotSaved;
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
         {
             deviceStatusPresenter.CloseDeviceStatus();
             ShowSaveDeviceException(ex);
-            return SaveSettingsResult.Failure;
+            return SaveSettingsResult.NotSaved;
         }
 
         /// <summary>
@@ -99,14 +99,14 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
         {
             deviceStatusPresenter.CloseDeviceStatus();
             ShowTimeoutException();
-            return SaveSettingsResult.Success;
+            return SaveSettingsResult.Saved;
         }
 
         private SaveSettingsResult HandleException()
         {
             deviceStatusPresenter.CloseDeviceStatus();
             ShowErrorMessage();
-            return SaveSettingsResult.Failure;
+            return SaveSettingsResult.NotSaved;
         }
         private SaveSettingsResult CreateNewSerialLane(ManageConnectedDeviceViewModel manageConnectedDeviceViewModel)
         {

@@ -59,7 +59,7 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
                     }
                 }
             }
-            return SaveSettingsResult.Failure;
+            return SaveSettingsResult.NotSaved;
         }
 
         private void ShowUpdateDeviceException(SaveDeviceException saveDeviceException)

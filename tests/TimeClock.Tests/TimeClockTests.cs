@@ -1,0 +1,54 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.Common.TimeClock;
+using Rallato.Persist.Core;
+using Rallato.POAssist;
+using Rallato.PORep.TimeClock;
+using Xunit;
+
+namespace Rallato.TimeClock.Tests
+{
+    /// <summary>The time clock over the practice database stand-in (db/setup.sh must have run; needs a display).</summary>
+    public class TimeClockTests
+    {
+        [Fact]
+        public void ClockInSavesTodaysPunchForTheEmployee()
+        {
+            string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
+            using (Connection con = Manager.GetNewConnection())
+            {
+                con.ExecuteSQLNonQuery($"INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname, mi) VALUES ('{id}',3,0,'Clock','Tess','')", null);
+                con.ExecuteSQLNonQuery($"INSERT INTO admin.tcsetup (attach2id, includeinreports) VALUES ('{id}', true)", null);
+            }
+            try
+            {
+                // As the time clock dialog does: the picked employee from the users cache.
+                RallatoSysCache.Users.Refresh();
+                Provider employee = RallatoSysCache.Users.FindById(id);
+                using (var control = new CurrentPunchControl())
+                {
+                    control.CurrentProvider = employee;
+                    var clockIn = (Button)typeof(CurrentPunchControl).GetField("ClkInBtn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+                    Assert.Equal("&Clock In", clockIn.Text);
+                    typeof(CurrentPunchControl).GetMethod("ClkInBtn_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { clockIn, EventArgs.Empty });
+                    Assert.Equal("&Clock Out", clockIn.Text);
+                }
+
+                var day = new TimeClockAttachmentRecord();
+                Assert.True(day.Load<TimeClockAttachmentRecord>(id, ServerTimeFetcher.ServerTime.Date));
+                Assert.Equal(1, day.Punches.Count);
+                Assert.Equal(ETCPunchType.ManualPunch, day.Punches[0].PType);
+            }
+            finally
+            {
+                using (Connection con = Manager.GetNewConnection())
+                {
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.rsc WHERE rscid = '{id}'", null);
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.tcsetup WHERE attach2id = '{id}'", null);
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.tcattach WHERE attach2id = '{id}'", null);
+                }
+            }
+        }
+    }
+}
