@@ -20,6 +20,9 @@ CREATE OR REPLACE PROCEDURE admin.p_sp_isfeatureenabled(featurename varchar, INO
 CREATE OR REPLACE FUNCTION admin.p_sp_featureflipperdbset(featurename varchar, setenabled smallint) RETURNS void LANGUAGE sql AS $$
   INSERT INTO admin.featureflipper (featurename, overrideenabled) VALUES ($1, NULLIF($2, 2))
   ON CONFLICT (featurename) DO UPDATE SET overrideenabled = EXCLUDED.overrideenabled $$;
+-- ---- issue 31: 099_FeatureFlipperOverride (FeatureFlipperOverrideItem): every flag with its default and override (the stand-in keeps no version, so byCurrentVersion lists all) ----
+CREATE OR REPLACE FUNCTION admin.p_sp_getallfeatures(bycurrentversion integer) RETURNS TABLE (featurename varchar, isdefaultenabled boolean, isoverrideenabled boolean, isoverrideused boolean) LANGUAGE sql AS $$
+  SELECT f.featurename, f.defaultenabled = 1, COALESCE(f.overrideenabled = 1, false), f.overrideenabled IS NOT NULL FROM admin.featureflipper f ORDER BY f.featurename $$;
 
 -- ---- issue 6: 029_BRIVINOePrescribeDataSpecialty (SpecialtyDAL through the SQL Anywhere stand-in): schema dba, the ePrescribe ----
 -- property table the given SQL names and the procedures that the licence, property and site jobs call, as PostgreSQL functions.

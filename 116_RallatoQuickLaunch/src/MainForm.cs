@@ -188,7 +188,8 @@ namespace Rallato.QuickLaunch
                 // dependencies resolve from there.
                 domainSetup.ApplicationBase = GetPelneroDirectory();
                 domainSetup.PrivateBinPath = GetPelneroDirectory();
-                domainSetup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust;
+                // Mono does not implement reading ApplicationTrust; the domain then keeps its default trust.
+                try { domainSetup.ApplicationTrust = AppDomain.CurrentDomain.ApplicationTrust; } catch (NotImplementedException) { }
                 // The domain is named after the DLL, e.g. "Rallato.Shared.NonDB".
                 domain = AppDomain.CreateDomain(Path.GetFileNameWithoutExtension(assemblyFileName), null, domainSetup);
             }

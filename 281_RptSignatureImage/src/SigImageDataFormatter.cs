@@ -137,7 +137,7 @@ namespace RptSignatureImage
 			b = sigImage.SigImage;
 
 			//Dont need to convert the bytearray returned, its an array of bytes from the method call, Its easier and safter to assign it as is
-			if(sigImage.SigDataType == ESignatureDataType.Image)
+			if(sigImage.SigDataType == ESignatureDataType.Bitmap)
 				row["SigImage"] = b;
 			else //get ink image
 				row["SigImage"] = this.GetImageBytes(sigImage);
@@ -157,7 +157,7 @@ namespace RptSignatureImage
 		private byte[] GetImageBytes(ISigImage sigImage)
 		{
 			byte[] imageBytes = null;
-			if(this.m_gatheredData != null && sigImage.SigDataType == ESignatureDataType.Ink)
+			if(this.m_gatheredData != null && sigImage.SigDataType == ESignatureDataType.InkStrokes)
 			{  
                 Ink ink = new Ink();
                 ink.Load(sigImage.SigImage);
@@ -196,7 +196,7 @@ namespace RptSignatureImage
 
 			// The report reads this flag to pick the three-images-per-page layout; any other
 			// setting gives false.
-			if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.ThreeImagesPerPage)
+			if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneThirdPage)
 				row["threeImagePage"] = true;
 			else
 				row["threeImagePage"] = false;
@@ -252,7 +252,7 @@ namespace RptSignatureImage
 					// wide and 3800 tall, or 1306 by 1272 for three per page.
 					int height	= 2989;
 					int width		= 3800;
-					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.ThreeImagesPerPage)
+					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneThirdPage)
 					{
 						height = 1306;
 						width  = 1272;
@@ -269,8 +269,8 @@ namespace RptSignatureImage
 					float yScale				= (float)tempImage.Height / (float)sigImage.ImageArray[count].Height;
 					float xScale				= (float)tempImage.Width / (float)sigImage.ImageArray[count].Width;
 					float tempScale				= 1.0F;
-					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneImagePerPage ||
-						m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.ThreeImagesPerPage)
+					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.FitToPage ||
+						m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneThirdPage)
 					{
 						// Fit by the side that limits: when the canvas is relatively taller than
 						// the image, width decides the scale and the spare height is split above
@@ -294,8 +294,8 @@ namespace RptSignatureImage
 					// The scale is cut to a whole percent, so 2.989 becomes 298 and the image ends
 					// up slightly smaller than the fit, never larger.
 					System.Drawing.Image scaledImage = ScaleByPercent(sigImage.ImageArray[count], (int)(tempScale * 100));
-					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneImagePerPage ||
-						m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.ThreeImagesPerPage)
+					if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.FitToPage ||
+						m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.OneThirdPage)
 					{
 						// The offset moves the image so it sits centered along the longer side.
 						myMatrix.Translate(newleftTranslation, newTopTranslation);
@@ -307,7 +307,7 @@ namespace RptSignatureImage
 						System.Drawing.ImageConverter IC = new System.Drawing.ImageConverter();
 						imageBytes			 = (byte[])IC.ConvertTo(tempImage, imageBytes.GetType());
 					}
-					else if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.FullPageImagePerPage)
+					else if(m_gatheredData.DocSigImageList.PageLayoutSetting == EDCPrinterPageLayoutSettings.ActualSize)
 					{
 						imageSize			 = scaledImage.Height;
 						imageBytes			 = new byte[scaledImage.Width * imageSize];

@@ -26,7 +26,7 @@ namespace RptSignatureImage
 			CRFontChanger.Launch(m_report);
 			// Sheet layout shrinks the image section to about a quarter and moves the first object
 			// right; other layouts keep the report as designed.
-			if (PageLayoutSettings==EDCPrinterPageLayoutSettings.Sheet)
+			if (PageLayoutSettings==EDCPrinterPageLayoutSettings.OneThirdPage)
 			{
 				float xSize=10f;
 				ReportObjects sectionObjects= m_report.ReportDefinition.Sections["ImageSection"].ReportObjects;

@@ -73,7 +73,7 @@ namespace RptSignatureImage
 				int ImageArrayLastCount=1;
 				// Reads the list before the null check below, so a null list throws here and the
 				// caught exception leaves the result as Cancel.
-				if(m_docSigImageList.PageLayoutSetting==EDCPrinterPageLayoutSettings.Sheet)
+				if(m_docSigImageList.PageLayoutSetting==EDCPrinterPageLayoutSettings.OneThirdPage)
 					ImageArrayLastCount=3;
 				// Page ranges are blocked only for a single entry with no signature name and at
 				// most one image, or up to three in sheet layout.
@@ -152,7 +152,7 @@ namespace RptSignatureImage
 				SigImageDataForGathering dataForGathering=(SigImageDataForGathering)data;
 				m_SigImageDataFormatter = new SigImageDataFormatter(dataForGathering);
 				m_SigImageDataFormatter.FormatData();
-				status= EReportStatus.DataFormatted;
+				status= EReportStatus.DataFormated;
 			}
 			catch(Exception e)
 			{
@@ -173,7 +173,7 @@ namespace RptSignatureImage
 				// A failed cast or constructor leaves the destination unset and returns zero, so
 				// the caller must check the status before sending.
 				m_sigImageDestination = new SigImageDestination(docsFormatter.SigImageDataSet, docsFormatter.PrinterSelected, docsFormatter.PageLayoutSettings);
-				status= EReportStatus.DestinationObjectSet;
+				status= EReportStatus.DestinationObjectCreated;
 			}
 			catch(Exception e)
 			{
@@ -194,7 +194,7 @@ namespace RptSignatureImage
 				SigImageDestination destination = (SigImageDestination)destinationObject;
 				destination.PrintReport(docsFormatter.Copies, docsFormatter.FromPage, docsFormatter.ToPage, docsFormatter.Collate);
 
-				status= EReportStatus.DataSentToDestination;
+				status= EReportStatus.ReportPrinted;
 			}
 			catch(Exception e)
 			{

@@ -194,7 +194,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 	/// <summary>
 	/// A report class generated from a report's design.
 	/// </summary>
-	public class ReportClass : ReportDocument
+	public partial class ReportClass : ReportDocument
 	{
 	}
 

@@ -13,11 +13,18 @@ namespace CrystalDecisions.CrystalReports.Engine
 
 	public class Sections : List<Section>
 	{
+		/// <summary>The section of that name; an unknown name throws, as the engine does.</summary>
+		public Section this[string name]
+		{
+			get { return Find(s => s.Name == name) ?? throw new System.IndexOutOfRangeException("Invalid section name: " + name); }
+		}
 	}
 
 	public class Section
 	{
 		public ReportObjects ReportObjects { get; } = new ReportObjects();
+		public string Name { get; set; } = string.Empty;
+		public int Height { get; set; }
 	}
 
 	public class ReportObjects : List<ReportObject>
@@ -35,6 +42,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public abstract ReportObjectKind Kind { get; }
 		public int Height { get; set; }
 		public int Width { get; set; }
+		public int Left { get; set; }
 	}
 
 	/// <summary>

@@ -251,6 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			ToolStripDropDownItem item = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
 			ApplyLook(item, true);
+			item.DropDownOpening += (sender, e) => OnBeforeToolDropdown();
 			ToolsCollection.FillItems(item.DropDownItems, Tools, true);
 			return item;
 		}

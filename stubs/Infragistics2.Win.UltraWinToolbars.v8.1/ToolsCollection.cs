@@ -225,6 +225,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			target.Clear();
 			foreach (ToolBase tool in tools)
 			{
+				// An instance shows its manager tool's SharedProps (visibility included).
+				tool.LinkToManagerTool();
 				if (!tool.VisibleResolved)
 					continue;
 				if (tool.IsFirstInGroupResolved && target.Count > 0)

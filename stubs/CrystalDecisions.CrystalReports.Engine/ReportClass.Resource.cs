@@ -1,0 +1,14 @@
+// Stand-in for Crystal Reports: the members of a generated report class that name its embedded
+// .rpt design. The stand-in lays reports out plainly and reads no design, so these only hold the names.
+using System.ComponentModel;
+
+namespace CrystalDecisions.CrystalReports.Engine
+{
+	public partial class ReportClass
+	{
+		public virtual string ResourceName { get; set; }
+		public virtual bool NewGenerator { get; set; }
+		public virtual string FullResourceName { get; set; }
+		public ISite Site { get; set; }
+	}
+}
