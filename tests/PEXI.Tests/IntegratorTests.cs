@@ -35,7 +35,8 @@ namespace PEXI.Tests
         public void ImportAddsUpdatesAndDeletesTopicsWithTheirLinks()
         {
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
-            int defId = new Random().Next(100, 250);
+            // The topic keeps its category id as a (signed) byte, so the test category stays below 128.
+            int defId = new Random().Next(100, 128);
             var code = new ProcedureCodeRecord { ADACode = "D" + tag };
             Assert.True(code.Insert());
             using (Connection con = Manager.GetNewConnection())
