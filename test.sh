@@ -19,10 +19,28 @@ for t in *.Tests.dll; do
   # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
   # opening: it runs with its backslash names as they are (see the README).
   if [ "$t" = iCATClient.Tests.dll ]; then iomap=; else iomap=all; fi
-  # A runner that hangs is stopped after 15 minutes and counts as failed (no summary).
-  out="$(MONO_IOMAP=$iomap timeout 900 mono "$runner" "$t" -parallel none -noshadow 2>&1)"
+  # A runner that hangs is stopped after 15 minutes and counts as failed (no summary). Mono may also hang
+  # unloading the tests' AppDomain after the last test (its timer scheduler faults on the unloaded domain's
+  # timers): a minute after the runner reports the assembly finished, it is stopped, and the tests are
+  # counted from its per-test lines.
+  log="$(mktemp)"
+  MONO_IOMAP=$iomap mono "$runner" "$t" -parallel none -noshadow -verbose >"$log" 2>&1 & pid=$!
+  waited=0; finished=0
+  while kill -0 $pid 2>/dev/null; do
+    sleep 0.2; waited=$((waited + 1))   # fifths of a second
+    if [ $finished -eq 0 ] && grep -qE "^  Finished: +${t%.dll}\$" "$log"; then finished=$waited; fi
+    if [ $waited -ge 4500 ] || { [ $finished -gt 0 ] && [ $((waited - finished)) -ge 300 ]; }; then kill -9 $pid; break; fi
+  done
+  wait $pid 2>/dev/null
+  out="$(grep -vE '\[(STARTING|FINISHED)\]' "$log")"
   echo "$out"
   line="$(echo "$out" | grep -E "^ +${t%.dll} +Total:" | tail -1)"
+  if [ -z "$line" ] && [ $finished -gt 0 ]; then
+    total="$(grep -c '\[FINISHED\]' "$log")"; bad="$(grep -c '\[FAIL\]' "$log")"; skipped="$(grep -c '\[SKIP\]' "$log")"
+    echo "$t: the runner hung after its last test (AppDomain unload); counted $total tests, $bad failed"
+    rm -f "$log"; passed=$((passed + total - bad - skipped)); failed=$((failed + bad)); continue
+  fi
+  rm -f "$log"
   if [ -z "$line" ]; then echo "$t: the runner ended without a summary"; failed=$((failed + 1)); continue; fi
   total="$(echo "$line" | sed -E 's/.*Total: *([0-9]+).*/\1/')"
   bad="$(echo "$line" | sed -E 's/.*Errors: *([0-9]+), Failed: *([0-9]+).*/\1 \2/' | awk '{print $1 + $2}')"

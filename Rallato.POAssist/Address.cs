@@ -3,7 +3,7 @@ namespace Rallato.POAssist
     /// <summary>
     /// A mailing address of a patient; a part that is not known is empty.
     /// </summary>
-    public class Address
+    public partial class Address
     {
         public string Street { get; set; } = string.Empty;
 

@@ -7,7 +7,8 @@ namespace Rallato.POAssist
     {
         profile,
         newPatient,
-        changePatient
+        changePatient,
+        FilterModified
     }
 
     public class POAEventArgs : EventArgs

@@ -103,7 +103,7 @@ namespace Rallato.POAssist
 
         public PatientProgress Progress
         {
-            get { return _progress; }
+            get { _progress.PatientId = PatientId; return _progress; }
         }
 
         /// <summary>Tells the listeners that this patient's information changed.</summary>

@@ -12,6 +12,7 @@ namespace Rallato.POAssist
         public static void Refresh()
         {
             Users.Refresh();
+            ProcedureCodes.Refresh();
         }
     }
 

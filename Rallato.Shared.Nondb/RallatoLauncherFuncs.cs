@@ -7,7 +7,7 @@ namespace Rallato.Shared.Nondb
     /// Starts the suite's modules from the suite's folder. The class derives from
     /// MarshalByRefObject because the Launcher creates it in its own AppDomain before calling it.
     /// </summary>
-    public class RallatoLauncherFuncs : MarshalByRefObject
+    public partial class RallatoLauncherFuncs : MarshalByRefObject
     {
         /// <summary>
         /// Starts appName from the suite's folder with the given arguments; false when it could

@@ -20,6 +20,14 @@ namespace Rallato.TcDiagnostics
             AppDomain.CurrentDomain.UnhandledException += OnUnhandledException;
         }
 
+        /// <summary>
+        /// The modules' form: forceLogging asks for the log even where error logging is switched
+        /// off; this log has no such switch, so it always logs.
+        /// </summary>
+        public GenericErrorLog(string applicationName, bool forceLogging) : this(applicationName)
+        {
+        }
+
         public void Write(Exception exception)
         {
             try

@@ -710,3 +710,167 @@ CREATE OR REPLACE VIEW admin.reportclaim AS SELECT r.rptid, r.rptstatus, r.rptty
   CAST(CASE WHEN r.rptid = c.attachrptrecid AND r.rptid <> c.rptrecordid THEN 1 ELSE 0 END AS smallint) AS attachrpt, c.claimid, c.instype, r.stationid, r.automodifiedtimestamp
   FROM admin.reports r JOIN admin.claim c ON r.rptid IN (c.rptrecordid, c.attachrptrecid);
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS priminsrel smallint, ADD COLUMN IF NOT EXISTS secinsrel smallint, ADD COLUMN IF NOT EXISTS primmedinsrel smallint, ADD COLUMN IF NOT EXISTS secmedinsrel smallint;
+
+-- ---- issue 23: 203_QuickLabelsDll / 044_QuickLabels: the patient's other id, own fee schedule and family position (1 single,
+-- 2 married, 3 child, 4 other) that the label merge fields print (Rallato.POAssist Patient), and the practice's default Quick Labels.
+-- The default labels are seeded by name; their text is written by Quick Labels itself on its first start on a workstation
+-- (MainForm.UpdateDefaultLabels, while the INF flag [QUICKLABELS] QL_Def_Update is "needed"). ----
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS otherid varchar, ADD COLUMN IF NOT EXISTS feesched smallint, ADD COLUMN IF NOT EXISTS fampos smallint;
+INSERT INTO admin.quicklabel (defaultlabel, showinlist, labelname, labeltext, numcopies, previewheight, previewwidth)
+SELECT true, true, n, '', 1, 100, 262 FROM unnest(ARRAY['Patient Mailing Label', 'Guarantor Mailing Label', 'Patient Chart Label',
+  'Primary Dental Insurance Label', 'Secondary Dental Insurance Label', 'Referred By Patient Label', 'Referred By Dr/Other Label',
+  'Referred To Doctor Label', 'Abbreviated Chart Label', 'Detailed Chart Label', 'Patient Name Chart Label',
+  'Appointment Reminder Label', 'Selected Appt Reminder Label']) AS n
+WHERE NOT EXISTS (SELECT 1 FROM admin.quicklabel q WHERE q.labelname = n AND q.defaultlabel);
+
+-- ---- 172_RallatoRx (Rallato.Rx): the identification that a patient's Canadian prescriptions carry (POAssist Patient.CanadaRxId, CanadaRxIdType; EPrescriptionType values). ----
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS canadarxid varchar(30), ADD COLUMN IF NOT EXISTS canadarxidtype smallint;
+
+-- ---- 172_RallatoRx (018's RxRecord): the c-tree server's prescription procedures, called as "call admin.p_sp_...(?,...)" (text, so
+-- PostgreSQL procedures; the results come back as the INOUT parameters left at their defaults). A patient prescription made from a
+-- template (its GUID given) is a standard one. Deleting a patient prescription removes its row. ----
+CREATE OR REPLACE PROCEDURE admin.p_sp_addpracticeprescription(drug_name varchar, description varchar, dispense varchar, refills integer,
+  as_written boolean, rx_sig varchar, rx_note varchar, INOUT "prescritionGuid" varchar DEFAULT NULL, INOUT "prescritionId" integer DEFAULT NULL,
+  INOUT "createDate" timestamp DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  "prescritionGuid" := gen_random_uuid()::varchar; "createDate" := LOCALTIMESTAMP;
+  INSERT INTO admin.rxrec (rxguid, istemplate, isstandard, createdate, rxdate, drugname, descript, dispense, refills, dispenseaswritten, sigtext, notetext, patid)
+    VALUES ("prescritionGuid", true, true, "createDate", "createDate", drug_name, description, dispense, refills, as_written, rx_sig, rx_note, 0)
+    RETURNING rxid INTO "prescritionId";
+END $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_addpatientprescription(patient_guid varchar, rx_date timestamp, template_guid varchar, drug_name varchar,
+  description varchar, dispense varchar, as_written boolean, refills integer, provider_id varchar, rx_sig varchar, rx_note varchar,
+  INOUT "prescritionGuid" varchar DEFAULT NULL, INOUT "prescritionId" integer DEFAULT NULL, INOUT "isStandard" boolean DEFAULT NULL,
+  INOUT "createDate" timestamp DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  "prescritionGuid" := gen_random_uuid()::varchar; "createDate" := LOCALTIMESTAMP;
+  "isStandard" := EXISTS (SELECT 1 FROM admin.rxrec t WHERE t.istemplate AND t.rxguid = template_guid);
+  INSERT INTO admin.rxrec (rxguid, istemplate, isstandard, createdate, rxdate, drugname, descript, dispense, refills, dispenseaswritten, sigtext, notetext, provid, patid)
+    SELECT "prescritionGuid", false, "isStandard", "createDate", rx_date, drug_name, description, dispense, refills, as_written, rx_sig, rx_note, provider_id, p.patid
+    FROM admin.patient p WHERE p.patguid = patient_guid
+    RETURNING rxid INTO "prescritionId";
+  IF "prescritionId" IS NULL THEN RAISE EXCEPTION 'no patient with GUID %', patient_guid; END IF;
+END $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_deletepatientprescription(rx_guid varchar, prov_id varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.rxrec WHERE rxguid = rx_guid AND NOT istemplate $$;
+-- Insurance estimates (042 InsEstimator): the patient's medical insureds, and the patients' insured links by position
+-- (1 primary, 2 secondary) and kind (0 dental, 1 medical), as the estimator's PatInsuredLink query builds them.
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS primmedinsuredid integer, ADD COLUMN IF NOT EXISTS secmedinsuredid integer;
+CREATE OR REPLACE VIEW admin.v_insuredpatients AS
+  SELECT p.patid AS patientid, p.guarid, i.insuredid, i.inspartyid, i.insplanid AS planid, CAST(1 AS smallint) AS position, CAST(0 AS smallint) AS instype
+    FROM admin.patient p JOIN admin.insured i ON i.insuredid = p.priminsuredid WHERE p.priminsuredid <> 0
+  UNION ALL SELECT p.patid, p.guarid, i.insuredid, i.inspartyid, i.insplanid, CAST(2 AS smallint), CAST(0 AS smallint)
+    FROM admin.patient p JOIN admin.insured i ON i.insuredid = p.secinsuredid WHERE p.secinsuredid <> 0
+  UNION ALL SELECT p.patid, p.guarid, i.insuredid, i.inspartyid, i.insplanid, CAST(1 AS smallint), CAST(1 AS smallint)
+    FROM admin.patient p JOIN admin.insured i ON i.insuredid = p.primmedinsuredid WHERE p.primmedinsuredid <> 0
+  UNION ALL SELECT p.patid, p.guarid, i.insuredid, i.inspartyid, i.insplanid, CAST(2 AS smallint), CAST(1 AS smallint)
+    FROM admin.patient p JOIN admin.insured i ON i.insuredid = p.secmedinsuredid WHERE p.secmedinsuredid <> 0;
+-- c-tree's DATEADD(unit, n, date), as the dialect proxy hands it on (the unit quoted): 188's statement aging buckets.
+CREATE OR REPLACE FUNCTION admin.dateadd(unit varchar, n integer, d timestamp) RETURNS timestamp
+  LANGUAGE sql IMMUTABLE AS $$ SELECT d + n * CAST('1 ' || unit AS interval) $$;
+-- Billing statements (188 FindStatements): the guarantor's title and last visit.
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS titleflag boolean, ADD COLUMN IF NOT EXISTS title varchar, ADD COLUMN IF NOT EXISTS lastvisitdate timestamp;
+-- c-tree joins strings with +: 188's statement line item descriptions ('Dental Ins Pmt-(' + TO_CHAR(...) + ...).
+DO $$ BEGIN CREATE OPERATOR admin.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+-- ---- issue 20: 224 BridaTo (WebSync): the practice's web account settings (WebRscRecord), and the patients'
+-- online account requests, updated information and payments that WebSync downloads (WebRequestRecord,
+-- WebupdateRecord, WebPaymentRecord) ----
+ALTER TABLE admin.webrsc ADD COLUMN IF NOT EXISTS ccpaytype integer, ADD COLUMN IF NOT EXISTS checkpaytype integer, ADD COLUMN IF NOT EXISTS applypaymentagreement smallint, ADD COLUMN IF NOT EXISTS cccredittype integer, ADD COLUMN IF NOT EXISTS checkcredittype integer, ADD COLUMN IF NOT EXISTS merchantid varchar(64), ADD COLUMN IF NOT EXISTS automodifiedtimestamp timestamp;
+CREATE TABLE IF NOT EXISTS admin.webrequest (webreqid integer PRIMARY KEY, requested timestamp, lastname varchar(32), firstname varchar(32), mi varchar(1), prefname varchar(32), street1 varchar(64), street2 varchar(64), city varchar(32), state varchar(2), zipcode varchar(10), emailaddr varchar(128), phone varchar(20), ssn varchar(11), username varchar(64), password varchar(64), identid integer, automodifiedtimestamp timestamp);
+CREATE SEQUENCE IF NOT EXISTS admin.webrequest_webreqid_seq START 100000 OWNED BY admin.webrequest.webreqid; ALTER TABLE admin.webrequest ALTER COLUMN webreqid SET DEFAULT nextval('admin.webrequest_webreqid_seq');
+CREATE TABLE IF NOT EXISTS admin.webupdate (webupdid integer PRIMARY KEY, newpatflag smallint, patid integer, submitted timestamp, updated integer, lastname varchar(32), firstname varchar(32), mi varchar(1), prefname varchar(32), title varchar(16), street1 varchar(64), street2 varchar(64), city varchar(32), state varchar(2), zipcode varchar(10), cityflag smallint, cityid varchar(16), emailaddr varchar(128), phone varchar(20), workphone varchar(20), workext varchar(10), fax varchar(20), pager varchar(20), otherphone varchar(20), empname varchar(64), empstreet1 varchar(64), empstreet2 varchar(64), empcity varchar(32), empzipcode varchar(10), empphone varchar(20), empflag smallint, empid integer, priminssubscriber varchar(64), priminscarrier varchar(64), secinssubscriber varchar(64), secinscarrier varchar(64), primmedinssubscriber varchar(64), primmedinscarrier varchar(64), secmedinssubscriber varchar(64), secmedinscarrier varchar(64), patalert smallint, note integer, noteflag smallint, empstate varchar(2), automodifiedtimestamp timestamp);
+CREATE SEQUENCE IF NOT EXISTS admin.webupdate_webupdid_seq START 100000 OWNED BY admin.webupdate.webupdid; ALTER TABLE admin.webupdate ALTER COLUMN webupdid SET DEFAULT nextval('admin.webupdate_webupdid_seq');
+CREATE TABLE IF NOT EXISTS admin.webpay (webpayid integer PRIMARY KEY, patid integer, approveddate timestamp, paymenttype smallint, name varchar(64), webpaynum varchar(32), checknum varchar(32), expiredate varchar(8), ccardtype varchar(16), status smallint, amt numeric(14,4), identid integer, paymentdata varchar, automodifiedtimestamp timestamp);
+CREATE SEQUENCE IF NOT EXISTS admin.webpay_webpayid_seq START 100000 OWNED BY admin.webpay.webpayid; ALTER TABLE admin.webpay ALTER COLUMN webpayid SET DEFAULT nextval('admin.webpay_webpayid_seq');
+
+-- ---- 172_RallatoRx: the patient's prescription list reads admin.erxmedicine through 018's eRxMedicineRecord, whose patient id is an
+-- integer and DAW a boolean (the issue 6 block made them varchar and smallint first; 005's writes still bind to these). ----
+DO $$ BEGIN
+  IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'erxmedicine' AND column_name = 'patid') <> 'integer' THEN
+    ALTER TABLE admin.erxmedicine ALTER COLUMN patid TYPE integer USING patid::integer; END IF;
+  IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'erxmedicine' AND column_name = 'daw') <> 'boolean' THEN
+    ALTER TABLE admin.erxmedicine ALTER COLUMN daw TYPE boolean USING daw <> 0; END IF;
+END $$;
+-- 224 BridaTo: a patient's web account as the account-request import links it (WebPatientRecord).
+ALTER TABLE admin.webpatient ADD COLUMN IF NOT EXISTS patconsentdate timestamp, ADD COLUMN IF NOT EXISTS patsendemail boolean, ADD COLUMN IF NOT EXISTS patsendapptreminders smallint, ADD COLUMN IF NOT EXISTS patsendccreminders boolean, ADD COLUMN IF NOT EXISTS patsendbillstate boolean, ADD COLUMN IF NOT EXISTS patsendtp boolean, ADD COLUMN IF NOT EXISTS patsendappt boolean, ADD COLUMN IF NOT EXISTS patsendaccount boolean, ADD COLUMN IF NOT EXISTS patuseemail varchar(1), ADD COLUMN IF NOT EXISTS patsendref boolean, ADD COLUMN IF NOT EXISTS webrequestid integer;
+-- The practice database's own identity (option General/DatabaseGUID), made once with the database: the Worldpay
+-- settings keep their account tokens encrypted with it (147 GlobalWorldpaySettingsService).
+INSERT INTO admin.options (optionsection, optionkey, optionvalue)
+  SELECT 'General', 'DatabaseGUID', '{' || upper(CAST(gen_random_uuid() AS varchar)) || '}'
+  WHERE NOT EXISTS (SELECT 1 FROM admin.options WHERE optionsection = 'General' AND optionkey = 'DatabaseGUID');
+-- c-tree's date part functions MONTH(d), YEAR(d), DAYOFMONTH(d), as 026's submission history lists its months and days
+-- (their result columns are named "month", "year", "dayofmonth" here, not after the call as in c-tree).
+CREATE OR REPLACE FUNCTION admin.month(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CAST(EXTRACT(MONTH FROM $1) AS integer)';
+CREATE OR REPLACE FUNCTION admin.year(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CAST(EXTRACT(YEAR FROM $1) AS integer)';
+CREATE OR REPLACE FUNCTION admin.dayofmonth(timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT CAST(EXTRACT(DAY FROM $1) AS integer)';
+-- A procedure code's texts are empty, not NULL, unless written so (the fee schedule report copies them into text cells).
+ALTER TABLE admin.proccode ALTER COLUMN adacode SET DEFAULT '', ALTER COLUMN abbrevdescript SET DEFAULT '', ALTER COLUMN descript SET DEFAULT '';
+
+-- ---- issue 26: 100_RallatoApptBookAPI (the health history notes dialog saves its four notes through these c-tree procedures) ----
+-- Each "add" sets the note (admin.fullnotes: 2 appointment, 3 patient, 16 guarantor, 66 medical alert), each "delete" removes it.
+CREATE OR REPLACE PROCEDURE admin.p_sp_addappointmentnote(_appt_id integer, _note_text varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _appt_id;
+  INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, _appt_id, LOCALTIMESTAMP, _note_text) $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_deleteappointmentnote(_appt_id integer) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _appt_id $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_addpatientnote(_patguid varchar, _note_text varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 3 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _patguid);
+  INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) SELECT 3, patid, LOCALTIMESTAMP, _note_text FROM admin.patient WHERE patguid = _patguid $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_deletepatientnote(_patguid varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 3 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _patguid) $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_addguarantornote(_guarguid varchar, _note_text varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 16 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _guarguid);
+  INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) SELECT 16, patid, LOCALTIMESTAMP, _note_text FROM admin.patient WHERE patguid = _guarguid $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_deleteguarantornote(_guarguid varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 16 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _guarguid) $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_addpatientmedicalnote(_patguid varchar, _note_text varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 66 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _patguid);
+  INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) SELECT 66, patid, LOCALTIMESTAMP, _note_text FROM admin.patient WHERE patguid = _patguid $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_deletepatientmedicalnote(_patguid varchar) LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 66 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _patguid) $$;
+
+-- ---- issue 31: 090_RallatoSecurity (ActiveDirectoryDao of 240): the practice's security rights catalogue that ----
+-- admin.sp_getsecurityrights() lists (id = the EPermission value), and the users' account state joined to the staff.
+CREATE TABLE IF NOT EXISTS admin.securityright (id integer PRIMARY KEY, name varchar(64), description varchar(128), category varchar(64));
+CREATE OR REPLACE FUNCTION admin.sp_getsecurityrights() RETURNS TABLE (id integer, name varchar, description varchar, category varchar) LANGUAGE sql AS $$
+  SELECT r.id, r.name, r.description, r.category FROM admin.securityright r ORDER BY r.id $$;
+CREATE TABLE IF NOT EXISTS admin.userinfo (provid varchar(10) PRIMARY KEY, accountstate integer);
+-- Every staff row carries its rights bits (a fixed binary field in the field's database); ProviderRecord.GetPermissions reads them.
+ALTER TABLE admin.provider_view ALTER COLUMN perm SET DEFAULT decode(repeat('00', 128), 'hex');
+-- ins_coverages: a carrier's (or a default coverage table's) coverage rows (CoverageRecord, 159).
+CREATE TABLE IF NOT EXISTS admin.ins_coverages (coverageid integer, planid integer, beginproc varchar, endproc varchar, description varchar, copayamount numeric(14,4), coveragepercent integer, deductibletype integer, preauthreq smallint, outofnetworkflag smallint, automodifiedtimestamp timestamp);
+CREATE SEQUENCE IF NOT EXISTS admin.ins_coverages_coverageid_seq START 100000 OWNED BY admin.ins_coverages.coverageid; ALTER TABLE admin.ins_coverages ALTER COLUMN coverageid SET DEFAULT nextval('admin.ins_coverages_coverageid_seq');
+-- PatientRecord.MedAlertMask1/2 (063's conversion of the legacy medical alerts): one bit a FullDef row of type 2.
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS medalertmask1 integer DEFAULT 0, ADD COLUMN IF NOT EXISTS medalertmask2 integer DEFAULT 0;
+-- eDexContactRecord writes its contacts to admin.edex_contacts and reads them from admin.v_edexcontacts: the one is a view of the other.
+CREATE OR REPLACE VIEW admin.edex_contacts AS SELECT * FROM admin.v_edexcontacts;
+-- The eDex categories reserved for the health history's contacts (ECategoryReservedType 14-16).
+INSERT INTO admin.edex_categories (description, reservetype, includeinsearches) SELECT d, r, true FROM (VALUES ('Emergency Contacts', 14), ('Pharmacies', 15), ('Primary Care Physicians', 16)) v(d, r) WHERE NOT EXISTS (SELECT 1 FROM admin.edex_categories c WHERE c.reservetype = v.r);
+-- c-tree's grant catalog (115 ValtaNix's user-rights check): who may run which procedure ('g'/'y' grants).
+CREATE TABLE IF NOT EXISTS admin.systabauth (grantee varchar(32), tbl varchar(64), exe varchar(1));
+-- 135 Procedure Code List report: the diagnosis and medical (AMA CPT) cross-codes of the procedure codes.
+ALTER TABLE admin.diagx ADD COLUMN IF NOT EXISTS diagxcodesource smallint;
+CREATE TABLE IF NOT EXISTS admin.medcode (medcode varchar(16), medcodetype smallint, descript varchar(256));
+CREATE TABLE IF NOT EXISTS admin.medxcode (medcode1 varchar(16), medcode2 varchar(16));
+-- 175's patient archive: whether the patient is an insurance subscriber (PatientRecord.IsInsSubcriber)
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS isinssubcriber boolean;
+-- 175's patient archive marks the archived patient's web records (the web sync tables and the server's UTC clock)
+CREATE TABLE IF NOT EXISTS admin.dbo_webpatient (idpatient integer, archivedate timestamp);
+CREATE TABLE IF NOT EXISTS admin.dbo_webpatientguarantor (idpatient integer, archivedate timestamp);
+CREATE OR REPLACE FUNCTION admin.getutcdate() RETURNS timestamp AS $$ SELECT (now() AT TIME ZONE 'utc')::timestamp $$ LANGUAGE sql;
+-- ---- issue 27: 074_RallatoQuestionnaire: the patient's best time to call, which the questionnaires pre-fill (Rallato.POAssist Patient.BestTime).
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS besttime varchar(20);
+-- 077/079/156: the queue of received online payments that are not posted yet (168's OnlinePaymentDao).
+CREATE TABLE IF NOT EXISTS admin.onlinepayment (id serial PRIMARY KEY, posprovider integer, transactionid varchar, transactiondate timestamp, transactionamount numeric(14,4), approvalnumber varchar, referencenumber varchar, cardtype varchar, lastfour varchar, rawtransactiondata varchar, patientid varchar, patientname varchar, paymenttype varchar, quickbillreferenceid varchar, quickbillsubmissionid varchar, sourcefield integer, note varchar, deliverytype varchar);
+-- PatientRecord.PatientAlert (242's family edit sets the patient's alert flag: EPatientAlert).
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS patalert smallint DEFAULT 0;
+-- eDex's well-known contact categories (143 Filter, 136 EDexForm): a reserved category's id is its ECategoryReservedType (1-13); the patient categories' ids are the patient statuses they list.
+INSERT INTO admin.edex_categories (contactcategoryid, description, reservetype, includeinsearches, imageindex, rgbvalue) SELECT r, d, r, r IN (1, 2, 3), r, -460545 FROM (VALUES (1, 'Active Patients'), (2, 'Non-Patients'), (3, 'Inactive Patients'), (4, 'Archived Patients'), (5, 'Employers'), (6, 'Insurance Carriers'), (7, 'Labs'), (8, 'Referred From'), (9, 'Staff'), (10, 'Providers'), (11, 'Deleted Contacts'), (12, 'Referred To'), (13, 'Referred By Patient')) v(r, d) WHERE NOT EXISTS (SELECT 1 FROM admin.edex_categories c WHERE c.reservetype = v.r);
+-- 073's claims query (DataClaimManagerDao) joins the remittance's claim as eobClaim.rallatoClaimId: the same value as dtxclaimid.
+ALTER TABLE admin.eobclaim ADD COLUMN IF NOT EXISTS rallatoclaimid integer GENERATED ALWAYS AS (dtxclaimid) STORED;
+
+-- 230 Procedure Summary: a procedure code's condition flag is a BIT (the report's filter binds false).
+DO $$ BEGIN IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'proccode' AND column_name = 'condition') = 'smallint' THEN ALTER TABLE admin.proccode ALTER COLUMN condition TYPE boolean USING condition <> 0; END IF; END $$;
+-- A patient's preferred name is empty, not NULL, unless written so (223's FormatName_LFMP reads its length).
+ALTER TABLE admin.v_patient ALTER COLUMN preferred_name SET DEFAULT '';
+ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';

@@ -15,6 +15,10 @@ psql_pg() { su postgres -c "psql -v ON_ERROR_STOP=1 -qAt $*"; }
 until su postgres -c "pg_isready -q"; do sleep 1; done
 [ "$(psql_pg "-c \"SELECT 1 FROM pg_roles WHERE rolname = 'admin'\"")" = 1 ] || psql_pg "-c \"CREATE ROLE admin LOGIN PASSWORD 'ADMIN'\""
 [ "$(psql_pg "-c \"SELECT 1 FROM pg_database WHERE datname = 'PelneroSQL'\"")" = 1 ] || psql_pg "-c 'CREATE DATABASE \"PelneroSQL\" OWNER admin'"
+# eDex (143) signs in as the product's own user dtxuser with an empty password: a member of admin, trusted on loopback.
+[ "$(psql_pg "-c \"SELECT 1 FROM pg_roles WHERE rolname = 'dtxuser'\"")" = 1 ] || psql_pg "-c 'CREATE ROLE dtxuser LOGIN IN ROLE admin'"
+hba="/etc/postgresql/$ver/main/pg_hba.conf"
+grep -q dtxuser "$hba" || { sed -i '0,/^host /s//host    PelneroSQL      dtxuser         127.0.0.1\/32            trust\nhost /' "$hba"; pg_ctlcluster "$ver" main reload; }
 PGPASSWORD=ADMIN PGOPTIONS=--client-min-messages=warning psql -h 127.0.0.1 -U admin -d PelneroSQL -v ON_ERROR_STOP=1 -q -f "$here/schema.sql"
 # c-tree's BIT columns take the numbers 0 and 1: an assignment cast (only the superuser may create one).
 su postgres -c "psql -v ON_ERROR_STOP=1 -q -d PelneroSQL" <<'SQL'

@@ -17,6 +17,8 @@ namespace Rallato.Common
 						return EBusinessRuleRegion.Canada;
 					case "AUS":
 						return EBusinessRuleRegion.Australia;
+					case "IRL":
+						return EBusinessRuleRegion.Ireland;
 					default:
 						return EBusinessRuleRegion.USA;
 				}

@@ -8,6 +8,11 @@ namespace Rallato.Common
 		Undefined = 0,
 		USA = 1,
 		Canada = 2,
-		Australia = 3
+		Australia = 3,
+		Ireland = 4,
+		// The Patient Visit form (182) hides the medical insurance choices for this region.
+		UnitedKingdom = 5,
+		// The treatment case report (215) names the patient's id SIN for this region.
+		Korea = 6
 	}
 }

@@ -52,6 +52,17 @@ namespace Rallato.Common
 		// The module of the toolbar click events (233's ToolStripPendoHelper).
 		FrontEnd = 49,
 		// The module of the Server Administration Utility's tracking events (086).
-		SSMANAGER = 50
+		SSMANAGER = 50,
+		// The Switch To menu's other programs (019's SwitchToMenuCommand): settings, display manager,
+		// report filter and the home window, started as <name>.exe.
+		ApplicationSettings = 51,
+		DisplayManager = 52,
+		ReportFilter = 53,
+		Home = 54,
+		// The claims manager's patient buttons (258's ClaimsManagerViewModel), started as <member>.exe /ID<patient>.
+		PatientInformation = 55,
+		ClinicalNotesContactNotes = 56,
+		PatientReferrals = 57,
+		eServicesSignUpAndPrefs = 58
     }
 }

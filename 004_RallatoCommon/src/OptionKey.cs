@@ -329,6 +329,28 @@ namespace Rallato.Common
 
         // A Canadian practice, 1/0 (120's OptionsDao)
         [OptionInfo(OptionSection.Settings)]
-        IsCanada
+        IsCanada,
+
+        // 144's ledger: credit adjustments that overpay a provider go to the hot-list provider when on
+        [OptionInfo(OptionSection.Ledger)]
+        OverpayHotlistEnabled,
+        [OptionInfo(OptionSection.Ledger)]
+        OverpayHotlistProviderId,
+
+        // 144's credit balance allocation: negative insurance estimates count as prepayment
+        [OptionInfo(OptionSection.Ledger)]
+        APPLY_NEG_ESTIMATES_TO_PREPAY,
+
+        // 144's credit balance allocation limits of the patient balance statements
+        [OptionInfo(OptionSection.Ledger)]
+        PatientBalanceStatementPatientOtherCreditAllocationLimit,
+        [OptionInfo(OptionSection.Ledger)]
+        PatientBalanceStatementPatientMinGuarPercentAllocationLimit,
+
+        // 144's tax/discount window: a retail practice and its common (retail) provider
+        [OptionInfo(OptionSection.General)]
+        _RetailProduct,
+        [OptionInfo(OptionSection.General)]
+        _CommonProvider
     }
 }

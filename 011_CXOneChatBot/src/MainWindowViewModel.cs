@@ -74,11 +74,11 @@ namespace CXOneChatBot
 
         private async Task PublishPelneroChatOpenEvent()
         {
-            var trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.iPelnero);
+            var trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.LEGACY);
             var trackingEvent = trackingEventService
                 .GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.PelneroChatOpened.GetDescription())
-                .AddProperty(PendoTrackingEventPropertyEnum.LaunchPoint.GetDescription(), LaunchContext)
+                .SetEventName(PendoTrackingEventEnum.OpenPelneroChat.GetDescription())
+                .AddProperty(PendoTrackingEventPropertyEnum.Chat_launch_option.GetDescription(), LaunchContext)
                 .Build();
 
             ((PelneroTrackingEventContext)trackingEvent.TrackingContext).ClientModuleId = ClientModuleId;

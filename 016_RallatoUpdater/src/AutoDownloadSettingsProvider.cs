@@ -175,7 +175,7 @@ namespace Rallato.Updater
         {
             int result = 1;
 
-            if (period != PostponePeriod.Invalid)
+            if (period != PostponePeriod.None)
             {
                 var obfuscatedString = PrepareObfuscatedStringForIni(period);
 

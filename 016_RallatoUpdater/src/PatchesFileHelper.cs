@@ -85,7 +85,7 @@ namespace Rallato.Updater
                     string installType = IniSettingsAdapter.GetIniStringOrDefault(sectionname, "InstallType", "Major", tempfilename); // override for older attributes to 'Major'
                     try
                     {
-                        ServerList.Add(new ServiceUpdateItems(PKGCODE, Selected, OFF, MaxVersion, MinPMVersion, Location, Installlocation, Required, InstallOrder, PatchNoteURL, LearnMore, PatchSize, RestartPatcher, ServerReq, nonCSP, procCodeUpdate, autoInstall, severity, snapshotRequired, installType));
+                        ServerList.Add(new ServiceUpdateItems(PKGCODE, OFF, Selected, MaxVersion, MinPMVersion, Location, Installlocation, Required, InstallOrder, PatchNoteURL, LearnMore, PatchSize, RestartPatcher, ServerReq, nonCSP, procCodeUpdate, autoInstall, severity, snapshotRequired, installType));
                     }
                     catch
                     {

@@ -16,7 +16,7 @@ using Rallato.Updater.MiscClasses;
 
 namespace Rallato.Updater
 {
-  public class PelneroUpdater : BaseProxyForm
+  public partial class PelneroUpdater : BaseProxyForm
   {
     private const string DEFAULT_LEARN_MORE_URL_PELNERO = ("http://www.vendor.example/support/updates");
     private const string LISTVIEW_AVAILABLE_GROUP_NAME = "AvailableGroup";
@@ -489,7 +489,7 @@ namespace Rallato.Updater
       {
         try
         {
-          if (sd.SuspendPeriod != SuspendPeriod.None)
+          if (sd.SuspendPeriod != PostponePeriod.None)
           {
             if (!isSuspended)
             {

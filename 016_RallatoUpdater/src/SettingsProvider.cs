@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using Rallato.Updater.Interfaces;
-using Rallato.Updater.MiscClasses.NetworkShareHelper;
+using static Rallato.Updater.MiscClasses.NetworkShareHelper;
 
 namespace Rallato.Updater
 {

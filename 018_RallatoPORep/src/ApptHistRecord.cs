@@ -13,7 +13,7 @@ namespace Rallato.PORep
     /// names must match SELBY_PARENTAPPTID and SELBY_APPTID below.
     /// </summary>
     [TableMapping("Appthist"),DefineFilter("LoadByParentApptID", "parentApptId = ?", "@parentapptid"),DefineFilter("LoadByApptID", "ApptId = ?", "@apptid")]
-    public class ApptHistRecord : Persistent
+    public partial class ApptHistRecord : Persistent
     {
         private const String SELBY_PARENTAPPTID = "LoadByParentApptID";
         private const String SELBY_APPTID = "LoadByApptID";

@@ -42,6 +42,7 @@ namespace Rallato.PORep
   {
     Undefined,
     RallatoUtlraGrid,
+    UserSelectableRTF,
   }
   #endregion EMetaDataType
 

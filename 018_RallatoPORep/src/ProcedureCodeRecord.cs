@@ -14,7 +14,7 @@ namespace Rallato.PORep
 	[TableMapping("ProcCode")]
 	[DefineFilter("SearchProcCodesByCategory", "Category =  ?", "@CatId")]
 	[DefineFilter("SearchProcCodesByADACode", "ADACode =  ?", "@ADACodeString")]
-	public class ProcedureCodeRecord : Persistent
+	public partial class ProcedureCodeRecord : Persistent
 	{
 		private string _aDACode;
 		private string _abbrevDesc;

@@ -46,7 +46,7 @@ namespace ProviderCreditBalancesManager
             }
 
             // ********** Open MainView Form using Splash screen **********
-            ProviderCreditBalancesManager.Views.MainView View = Rallato.Splash.Startup.LaunchForm<ProviderCreditBalancesManager.Views.MainView>(EPelneroModule.AlternatePayer, EPermission.ExecuteProviderCreditBalancesManager, null, false);
+            ProviderCreditBalancesManager.Views.MainView View = Rallato.Splash.Startup.LaunchForm<ProviderCreditBalancesManager.Views.MainView>(EPelneroModule.ProviderCreditBalanceUtility, EPermission.AllocateCreditBalances, null, false);
             // A null view means the splash launch did not produce the form, so the process exits
             // instead of running without a main window.
             if (View != null)

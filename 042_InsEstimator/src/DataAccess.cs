@@ -398,7 +398,7 @@ namespace InsEstimator
         public void UpdateStalenessFlags(List<ProcedureEstData> procs)
         {
             // One staleness update per procedure, in list order. A null list throws.
-            procs.ForEach(proc => _connection.UpdateStalenessFlag(proc._GuesProcedureRec));
+            procs.ForEach(proc => _connection.UpdateStalenessFlag((IPersistData)proc._GuesProcedureRec));
         }
 
         //Called as factory pattern
@@ -516,14 +516,14 @@ namespace InsEstimator
                         if (remove)
                         {
                             // The removal is cancelled when any of today's claims names this claim
-                            // as its primary and is Deleted or Current. Such procedures stay in
+                            // as its primary and is Deleted or Created. Such procedures stay in
                             // the result.
                             foreach (GuesClaimRecord nextClaimrec in todaysClaimCollectionFilter)
                             {
                                 if (nextClaimrec.PrimClaimId == todaysclaimrecord.ClaimId)
                                 {
                                     if (nextClaimrec.status == EClaimStatus.Deleted ||
-                                        nextClaimrec.status == EClaimStatus.Current)
+                                        nextClaimrec.status == EClaimStatus.Created)
                                     {
                                         remove = false;
                                     }
@@ -555,7 +555,7 @@ namespace InsEstimator
             {
                 rec.GuarId = searchGuarId;
                 // Same run-widening search on GuarId over the treatment-plan cache. TxCaseId only
-                // matters for the InCharge filter below.
+                // matters for the Completed filter below.
                 recIndex = TxProcRecords.BinarySearch(rec);
 
                 if (recIndex >= 0 && recIndex < TxProcRecords.Count)
@@ -588,13 +588,13 @@ namespace InsEstimator
                     }
                 }
 
-                // With TxCaseId 0, procedures already in charge status are removed on both the
+                // With TxCaseId 0, procedures already completed (charged) are removed on both the
                 // cached and the database paths.
                 if (TxCaseId == 0)
                 {
                     for (int i = procRecords.Count - 1; i >= 0; i--)
                     {
-                        if (procRecords[i].ChartStatus == EChartStatus.InCharge)
+                        if (procRecords[i].ChartStatus == EChartStatus.Completed)
                         {
                             procRecords.RemoveAt(i);
                         }
@@ -608,7 +608,7 @@ namespace InsEstimator
                 {
                     for (int i = procRecords.Count - 1; i >= 0; i--)
                     {
-                        if (procRecords[i].ChartStatus == EChartStatus.InCharge)
+                        if (procRecords[i].ChartStatus == EChartStatus.Completed)
                         {
                             procRecords.RemoveAt(i);
                         }

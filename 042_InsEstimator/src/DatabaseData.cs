@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using Rallato.PORep.Misc.Guestimate;
 using Rallato.Persist;
-using Rallato.Common.Feature;
 using Rallato.Common.Insurance;
-using Rallato.Common.Extensions.Date;
 using Rallato.Common.Claims;
 
 namespace InsEstimator {
@@ -327,9 +325,9 @@ namespace InsEstimator {
                     if (_unpaidOrphanClaimProcedureCollection == null) {
                         _unpaidOrphanClaimProcedureCollection = new List<ProcedureEstData>();
                     }
-                    if (PrimaryInsuranceFlag && claim.InsType == EClaimInsType._Primary || (!PrimaryInsuranceFlag && claim.InsType == EClaimInsType._Secondary)) {
+                    if (PrimaryInsuranceFlag && claim.InsType == EClaimInsType.PrimaryDentalClaim || (!PrimaryInsuranceFlag && claim.InsType == EClaimInsType.SecondaryDentalClaim)) {
                         int ClaimId = claim.ClaimId;
-                        if (!PrimaryInsuranceFlag && claim.InsType == EClaimInsType._Secondary) {
+                        if (!PrimaryInsuranceFlag && claim.InsType == EClaimInsType.SecondaryDentalClaim) {
                             ClaimId = claim.PrimClaimId;
                         }
                         EntityCollection<GuesClaimProcedures> claimProceduresList = _dataAccess.GetClaimProceduresByClaimId(ClaimId);
@@ -337,19 +335,19 @@ namespace InsEstimator {
                             ProcedureEstData procEstData = new ProcedureEstData(claimProc);
 
 
-                            if (claim.InsType == EClaimInsType._Primary) {
+                            if (claim.InsType == EClaimInsType.PrimaryDentalClaim) {
                                 procEstData._GuesProcedureRec.OrphanPrimInsAmt = claimProc.OrphanPrimInsAmt;
                                 procEstData._GuesProcedureRec.OrphanedPrim = true;
-                                procEstData.SetClaimCreated(EInsurancePosition._Primary, true);
-                            } else if (claim.InsType == EClaimInsType._Secondary) {
+                                procEstData.SetClaimCreated(EInsurancePosition.Primary, true);
+                            } else if (claim.InsType == EClaimInsType.SecondaryDentalClaim) {
                                 procEstData._GuesProcedureRec.OrphanSecInsAmt = claimProc.OrphanSecInsAmt;
                                 procEstData._GuesProcedureRec.OrphanedSec = true;
-                                procEstData.SetClaimCreated(EInsurancePosition._Secondary, true);
+                                procEstData.SetClaimCreated(EInsurancePosition.Secondary, true);
                             }
                             // A secondary orphan procedure with no secondary plan gets it from the
                             // claim, so the estimate can link it to a plan.
-                            if (procEstData.GetPlanId(EInsurancePosition._Secondary) == 0 && ((!PrimaryInsuranceFlag) && claim.InsType == EClaimInsType._Secondary)) {
-                                procEstData.SetPlanId(EInsurancePosition._Secondary, claim.SecInsId);
+                            if (procEstData.GetPlanId(EInsurancePosition.Secondary) == 0 && ((!PrimaryInsuranceFlag) && claim.InsType == EClaimInsType.SecondaryDentalClaim)) {
+                                procEstData.SetPlanId(EInsurancePosition.Secondary, claim.SecInsId);
                             }
                             _unpaidOrphanClaimProcedureCollection.Add(procEstData);
                         }
@@ -388,8 +386,8 @@ namespace InsEstimator {
             if (collection != null) {
                 foreach (GuesClaimProcedures rec in collection) {
                     ProcedureEstData procEstData = new ProcedureEstData(rec);
-                    procEstData.SetPlanId(EInsurancePosition._Primary, rec._primaryInsId);
-                    procEstData.SetPlanId(EInsurancePosition._Secondary, rec._secondaryInsId);
+                    procEstData.SetPlanId(EInsurancePosition.Primary, rec._primaryInsId);
+                    procEstData.SetPlanId(EInsurancePosition.Secondary, rec._secondaryInsId);
 
                     if (!IsProcIdInFamilyCollection(procEstData._GuesProcedureRec.ProcedureId)) {
                         _familysInsProcedureCollection.Add(procEstData);
@@ -457,7 +455,7 @@ namespace InsEstimator {
             foreach (ProcedureEstData rec in _familysInsProcedureCollection) {
                 InsTab2Record tableRec = FindCoverageTableRec(rec._GuesProcedureRec);
                 decimal coveragePercent = GetCoverageTablePercent(rec._GuesProcedureRec, tableRec, out decimal CoPayAmount);
-                EInsurancePosition insPosition = IsProcLinkedToPrim(rec) ? EInsurancePosition._Primary : EInsurancePosition._Secondary;
+                EInsurancePosition insPosition = IsProcLinkedToPrim(rec) ? EInsurancePosition.Primary : EInsurancePosition.Secondary;
 
                 EDeductibleType deductibleType = GetDeductibleType(rec._GuesProcedureRec, tableRec);
 
@@ -517,28 +515,28 @@ namespace InsEstimator {
         }
         /// <summary>
         /// Table values 0, 1 and 2 map to ignore, deduct first and deduct last; anything else, a
-        /// null row, or a row out of range gives _Invalid.
+        /// null row, or a row out of range gives None.
         /// </summary>
         public EDeductibleType GetDeductibleType(IGuesProcedure procedure, InsTab2Record coverageTableRec) {
-            EDeductibleType retValue = EDeductibleType._Invalid;
+            EDeductibleType retValue = EDeductibleType.None;
             if (coverageTableRec != null) {
                 if (String.Compare(procedure.AdaCode, coverageTableRec.BegProc, true, System.Globalization.CultureInfo.InvariantCulture) >= 0
                        && String.Compare(procedure.AdaCode, coverageTableRec.EndProc, true, System.Globalization.CultureInfo.InvariantCulture) <= 0) {
                     switch (coverageTableRec.DeductibleType) {
                         case 0:
-                            retValue = EDeductibleType._IgnoreDed;
+                            retValue = EDeductibleType.Standard;
                             break;
                         case 1:
-                            retValue = EDeductibleType._DeductFirst;
+                            retValue = EDeductibleType.Preventive;
                             break;
                         case 2:
-                            retValue = EDeductibleType._DeductLast;
+                            retValue = EDeductibleType.Other;
                             break;
                         case 255:
-                            retValue = EDeductibleType._Invalid;
+                            retValue = EDeductibleType.None;
                             break;
                         default:
-                            retValue = EDeductibleType._Invalid;
+                            retValue = EDeductibleType.None;
                             break;
                     }
                 }

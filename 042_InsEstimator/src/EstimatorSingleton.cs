@@ -370,7 +370,7 @@ namespace InsEstimator
             GuesEnums.GuestimateOptions options = (GuesEnums.GuestimateOptions)enumValue;
 
             ProcedureEstData data = Instance.GetProcedureEstData(procId);
-            ProcedureHelpTexts titleAndText = _helpTextGetter.GetHelpText(data, options);
+            TxHelpTextContainer titleAndText = _helpTextGetter.GetHelpText(data, options);
             var helpTexts = titleAndText.GetHelpTexts(position);
             return string.Join(Environment.NewLine, helpTexts);
         }

@@ -63,13 +63,13 @@ namespace InsEstimator
         }
 
         /// <summary>
-        /// Falls back to Ignore when there is no record or CleanMemory has run.
+        /// Falls back to NoCopayCalculation when there is no record or CleanMemory has run.
         /// </summary>
         public CoPayCalcOptions InsCov
         {
             get
             {
-                CoPayCalcOptions calcOption = CoPayCalcOptions.Ignore;
+                CoPayCalcOptions calcOption = CoPayCalcOptions.NoCopayCalculation;
                 if (_guesPatientRec != null)
                 {
                     calcOption = _primaryInsuranceFlag
@@ -89,7 +89,7 @@ namespace InsEstimator
         {
             get
             {
-                CoPayCalcOptions calcOption = CoPayCalcOptions.Ignore;
+                CoPayCalcOptions calcOption = CoPayCalcOptions.NoCopayCalculation;
                 calcOption = _primaryInsuranceFlag
                     ? _guesPatientRec.PrimICInsCov
                     : _guesPatientRec.SecICInsCov;
@@ -104,7 +104,7 @@ namespace InsEstimator
             //When this occurs, there are no patient benefit records and only a small number of insurance plan data variables are set.
 
             //Set this so we know which values to use
-            CoPayCalcOptions calcOption = CoPayCalcOptions.Ignore;
+            CoPayCalcOptions calcOption = CoPayCalcOptions.NoCopayCalculation;
 
             //Select  which insurance gets estimated for charges.
             if (_primaryInsuranceFlag)
@@ -123,9 +123,9 @@ namespace InsEstimator
 
                 calcOption = _guesPatientRec.PrimICInsCov;
 
-                // Co-pays count as used only for options whose numeric value is above Ignore, so
+                // Co-pays count as used only for options whose numeric value is above NoCopayCalculation, so
                 // the enum's ordering matters here.
-                CoPayUsed = (int)calcOption > (int)CoPayCalcOptions.Ignore;
+                CoPayUsed = (int)calcOption > (int)CoPayCalcOptions.NoCopayCalculation;
             }
             else
             {
@@ -143,7 +143,7 @@ namespace InsEstimator
 
                 calcOption = _guesPatientRec.SecICInsCov;
 
-                CoPayUsed = (int)calcOption > (int)CoPayCalcOptions.Ignore;
+                CoPayUsed = (int)calcOption > (int)CoPayCalcOptions.NoCopayCalculation;
             }
                 //Save the calculation option
                 CoPayCalcOption = calcOption;

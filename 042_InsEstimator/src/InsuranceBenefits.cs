@@ -140,14 +140,14 @@ namespace InsEstimator
                 _EstBenefitsRemainingYTD = procPatientData.GetPatBenefitRemain(position, true);
 
                 //Get the deductibles met
-                _StandardDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndStdDed - procPatientData.GetDeductibleMet(EInsYearFlag.ThisYear,
-                    position, EDeductibleType.Standard, EBenefitType.None);
+                _StandardDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndStdDed - procPatientData.GetDeductibleMet(EInsYearFlag.CurrentYear,
+                    position, EDeductibleType.Standard, EBenefitType.Patient);
 
-                _PreventiveDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndPrvDed - procPatientData.GetDeductibleMet(EInsYearFlag.ThisYear,
-                    position, EDeductibleType.Preventive, EBenefitType.None);
+                _PreventiveDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndPrvDed - procPatientData.GetDeductibleMet(EInsYearFlag.CurrentYear,
+                    position, EDeductibleType.Preventive, EBenefitType.Patient);
 
-                _OtherDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndOthDed - procPatientData.GetDeductibleMet(EInsYearFlag.ThisYear,
-                    position, EDeductibleType.Other, EBenefitType.None);
+                _OtherDeductibleOwedYTD = singleInsEstimator.InsurancePlanData.InsIndOthDed - procPatientData.GetDeductibleMet(EInsYearFlag.CurrentYear,
+                    position, EDeductibleType.Other, EBenefitType.Patient);
 
                 _policyStandardDeductibleYTD = singleInsEstimator.InsurancePlanData.InsIndStdDed;
                 _policyPreventiveDeductibleYTD = singleInsEstimator.InsurancePlanData.InsIndPrvDed;

@@ -6,19 +6,15 @@ using System.Windows.Forms;
 
 using Rallato.Common;
 using Rallato.Common.Claims;
-using Rallato.Common.Financial;
 using Rallato.Common.Insurance;
 using Rallato.Common.Patient;
 using Rallato.PORep.Misc.Guestimate;
 using Rallato.PORep.Production;
-using Rallato.PORep.Reporting;
 using Rallato.Persist.Common;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Common.Progress;
 using System.Linq.Expressions;
-using Rallato.Persist.Data_Access;
-using Rallato.Persist.Utility;
 using System.Data;
 
 
@@ -245,7 +241,7 @@ namespace InsEstimator
                     {
                         if (procEstData._GuesProcedureRec != null)
                         {
-                            if (procEstData._GuesProcedureRec.ChartStatus != EChartStatus.Deleted)
+                            if (procEstData._GuesProcedureRec.ChartStatus != EChartStatus.Undefined)
                             {
                                 found = false;
                                 j = 0;
@@ -1583,7 +1579,7 @@ namespace InsEstimator
                             unpaidProcRec._primaryClaimStatus = (byte)claimRec.status;
                             unpaidProcRec._secondaryInsId = claimRec.SecInsId;
                             unpaidProcRec.PrimaryInsCreated = true;
-                            if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.WoutBilling)
+                            if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.ReceivedDoNotUse)
                             {
                                 unpaidProcRec.PrimaryInsPaid = true;
                                 unpaidProcRec.TotalReceived = claimRec.TotalReceived;
@@ -1594,7 +1590,7 @@ namespace InsEstimator
                             unpaidProcRec._secondaryInsId = claimRec.InsId;
                             unpaidProcRec._secondaryClaimStatus = (byte)claimRec.status;
                             unpaidProcRec.SecondaryInsCreated = true;
-                            if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.WoutBilling)
+                            if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.ReceivedDoNotUse)
                             {
                                 unpaidProcRec.SecondaryInsPaid = true;
                             }
@@ -1618,7 +1614,7 @@ namespace InsEstimator
                                     unpaidProcRec._primaryClaimStatus = (byte)subClaimRec.status;
                                     unpaidProcRec._secondaryInsId = subClaimRec.SecInsId;
                                     unpaidProcRec.PrimaryInsCreated = true;
-                                    if (subClaimRec.status == EClaimStatus.Paid || subClaimRec.status == EClaimStatus.WoutBilling)
+                                    if (subClaimRec.status == EClaimStatus.Paid || subClaimRec.status == EClaimStatus.ReceivedDoNotUse)
                                     {
                                         unpaidProcRec.PrimaryInsPaid = true;
                                         unpaidProcRec.TotalReceived = subClaimRec.TotalReceived;
@@ -1645,7 +1641,7 @@ namespace InsEstimator
             {
                 if (claimRec.ClaimId == dentalClaim.PrimClaimId)
                 {
-                    if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.WoutBilling)
+                    if (claimRec.status == EClaimStatus.Paid || claimRec.status == EClaimStatus.ReceivedDoNotUse)
                     {
                         procRec.SecondaryInsPaid = true;
                         procRec.TotalReceived += claimRec.TotalReceived;
@@ -2134,13 +2130,13 @@ namespace InsEstimator
                 if (claimRec != null)
                 {
                     // A claim whose PrimClaimId points to a known claim has that linked claim
-                    // recorded on the procedure as its secondary. Paid or WoutBilling counts as
+                    // recorded on the procedure as its secondary. Paid or ReceivedDoNotUse counts as
                     // paid.
                     subClaimRec = this.FindClaim(claimRec.PrimClaimId);
                     if (subClaimRec != null)
                     {
                         this.AllInsProcedures[i]._GuesProcedureRec.SecondaryInsCreated = true;
-                        if (subClaimRec.status == EClaimStatus.Paid || subClaimRec.status == EClaimStatus.WoutBilling)
+                        if (subClaimRec.status == EClaimStatus.Paid || subClaimRec.status == EClaimStatus.ReceivedDoNotUse)
                         {
                             this.AllInsProcedures[i]._GuesProcedureRec.SecondaryInsPaid = true;
                         }
@@ -2808,7 +2804,7 @@ namespace InsEstimator
         /// </summary>
         private void RunProcedureCalculations(bool ProcOrderUsePrimary, ProcedureEstData procEstData, SingleInsuranceEstimator singleInsEstimator, PatientData procPatientData, Totals totalsRecord, bool lastYear)
         {
-            EInsYearFlag yearFlag = lastYear ? EInsYearFlag.LastYear : EInsYearFlag.ThisYear;
+            EInsYearFlag yearFlag = lastYear ? EInsYearFlag.PreviousYear : EInsYearFlag.CurrentYear;
             decimal estimatedBaseAmount = 0;
             decimal estimatedAmount = 0;
             decimal estimatedAmountAdult = 0;
@@ -2984,7 +2980,7 @@ namespace InsEstimator
                     {
                         AFamDedLeft = singleInsEstimator.InsDatabaseData._subscriberData.GetFamDedMet(dedCategory);
                     }
-                    AFamDedLeftLT = procPatientData.GetDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.LifeTime);
+                    AFamDedLeftLT = procPatientData.GetDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.Lifetime);
 
                     thisYearTotalInsDed = singleInsEstimator.InsurancePlanData.InsFamDed(dedCategory);
                     thisYearTotalInsLTDed = singleInsEstimator.InsurancePlanData.InsLTDed(dedCategory);
@@ -3011,7 +3007,7 @@ namespace InsEstimator
                     // This is the individual deductible less what the patient has already met for
                     // the year. For example, 50 - 20 = 30. It is clamped at zero just below.
                     decimal patientInsurancePlanTotalDeductible = singleInsEstimator.InsurancePlanData.InsIndDed(dedCategory) -
-                        procPatientData.GetDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Annual); // must subtract the deductible met if the claims were created already
+                        procPatientData.GetDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Patient); // must subtract the deductible met if the claims were created already
 
                     if (patientInsurancePlanTotalDeductible < 0)
                     {
@@ -3091,7 +3087,7 @@ namespace InsEstimator
                             procEstData.SetOverrideUsedAmt(correctPosition, estimatedBaseAmount);
 
                         }
-                        else if (procEstData.GetPreAuthStatus(correctPosition) == EPreAuthStatus.EstRequired)
+                        else if (procEstData.GetPreAuthStatus(correctPosition) == EPreAuthStatus.Required)
                         {
                             estimatedBaseAmount = 0;
                             procEstData.SetOverrideUsedAmt(correctPosition, estimatedBaseAmount);
@@ -3144,11 +3140,11 @@ namespace InsEstimator
                             // year and, when a lifetime deductible exists, the lifetime. Later
                             // procedures in the same run then see less deductible left.
                             singleInsEstimator.InsDatabaseData._subscriberData.UpdateGetFamDedMet(dedCategory, lastYear, patientInsurancePlanTotalDeductible);
-                            procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Annual, patientInsurancePlanTotalDeductible);
+                            procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Patient, patientInsurancePlanTotalDeductible);
                             ProcedureOverridden = true;
                             if (thisYearTotalInsLTDed != 0)
                             {
-                                procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.LifeTime, patientInsurancePlanTotalDeductible);
+                                procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.Lifetime, patientInsurancePlanTotalDeductible);
                             }
 
 
@@ -3180,11 +3176,11 @@ namespace InsEstimator
                                 {
                                     estimatedAmount = procEstData._GuesProcedureRec.Amount - patientInsurancePlanTotalDeductible;
                                 }
-                                procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Annual, patientInsurancePlanTotalDeductible);
+                                procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Patient, patientInsurancePlanTotalDeductible);
                                 ProcedureOverridden = true;
                                 if (thisYearTotalInsLTDed != 0)
                                 {
-                                    procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.LifeTime, patientInsurancePlanTotalDeductible);
+                                    procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.Lifetime, patientInsurancePlanTotalDeductible);
                                 }
                                 singleInsEstimator.InsDatabaseData._subscriberData.UpdateGetFamDedMet(dedCategory, lastYear, patientInsurancePlanTotalDeductible);
 
@@ -3197,7 +3193,7 @@ namespace InsEstimator
                         {
                             if (!ProcedureOverridden)
                             {
-                                procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Annual, patientInsurancePlanTotalDeductible);
+                                procPatientData.UpdateDeductibleMet(yearFlag, correctPosition, dedCategory, EBenefitType.Patient, patientInsurancePlanTotalDeductible);
                             }
                             if (estimatedAmount > procEstData._GuesProcedureRec.Amount - patientInsurancePlanTotalDeductible)
                             {
@@ -3210,7 +3206,7 @@ namespace InsEstimator
 
                             if (thisYearTotalInsLTDed != 0)
                             {
-                                procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.LifeTime, patientInsurancePlanTotalDeductible);
+                                procPatientData.UpdateDeductibleMet(EInsYearFlag.LifeTime, correctPosition, dedCategory, EBenefitType.Lifetime, patientInsurancePlanTotalDeductible);
                             }
 
                         }
@@ -3223,7 +3219,7 @@ namespace InsEstimator
                         {
                             estimatedAmount = procEstData.OverrideAmount(correctPosition);
                         }
-                        else if (procEstData.GetPreAuthStatus(correctPosition) == EPreAuthStatus.EstRequired)
+                        else if (procEstData.GetPreAuthStatus(correctPosition) == EPreAuthStatus.Required)
                         {
                             estimatedAmount = 0;
                         }
@@ -3374,13 +3370,13 @@ namespace InsEstimator
         /// <summary>
         /// Applies the plan's co-pay calculation option, taking the primary or the secondary
         /// setting to match the estimator's role. For example, with an amount of 100, co-pay 10 and
-        /// coverage 0.8: CoPayIns gives (100 - 10) * 0.8 = 72, and CoPayIns_BeforeCovTable gives
+        /// coverage 0.8: TotalFeeCoPayxCovPercent gives (100 - 10) * 0.8 = 72, and TotalFeexCovPercentCoPay gives
         /// 100 * 0.8 - 10 = 70. The standard options and any unknown value give 80.
         /// </summary>
         private decimal GetEstFromCoPayCalcOption(SingleInsuranceEstimator singleInsEstimator, decimal calcAmount, decimal covTablePercent, decimal CoPayAmt)
         {
             decimal returnAmount = 0;
-            CoPayCalcOptions coPayOption = CoPayCalcOptions.StandardIns;
+            CoPayCalcOptions coPayOption = CoPayCalcOptions.TotalFeexCoveragePercent;
 
             if (singleInsEstimator.PrimaryInsurance)
             {
@@ -3392,14 +3388,14 @@ namespace InsEstimator
             }
             switch (coPayOption)
             {
-                case CoPayCalcOptions.CoPayIns:
+                case CoPayCalcOptions.TotalFeeCoPayxCovPercent:
                     returnAmount = (calcAmount - CoPayAmt) * covTablePercent;
                     break;
-                case CoPayCalcOptions.CoPayIns_BeforeCovTable:
+                case CoPayCalcOptions.TotalFeexCovPercentCoPay:
                     returnAmount = calcAmount * covTablePercent - CoPayAmt;
                     break;
-                case CoPayCalcOptions.StandardIns:
-                case CoPayCalcOptions.StandardIns_BeforeCovTable:
+                case CoPayCalcOptions.TotalFeexCoveragePercent:
+                case CoPayCalcOptions.NoCopayCalculation:
                 default:
                     returnAmount = calcAmount * covTablePercent;
                     break;

@@ -1,6 +1,7 @@
 using Rallato.Common;
 using Rallato.Common.Claims;
 using Rallato.Common.Insurance;
+using Rallato.Common.PORep;
 using Rallato.Common.Progress;
 using Rallato.Insurance;
 using Rallato.PORep.Insurance;
@@ -143,7 +144,7 @@ namespace InsEstimator
             // received primary claims whose secondary is still owed.
             openClaims = guarClaims.Where
                 (c =>
-                    c.status != EClaimStatus.Received
+                    c.status != EClaimStatus.Paid
                     && dentalOnlyClaimTypes.Contains(c.InsType)
 
                     || c.InsType == EClaimInsType.PrimaryDentalClaim
@@ -156,7 +157,7 @@ namespace InsEstimator
             List<int> claimIds = openClaims.Select(c => GetProcedureLinkedClaimid(c)).Where(i => i != 0).Distinct().ToList();
             // From here on, openClaims holds only unreceived claims. The partial-payment updates
             // and HasOutstandingClaim rely on that.
-            openClaims = openClaims.Where(c => c.status != EClaimStatus.Received).ToList();
+            openClaims = openClaims.Where(c => c.status != EClaimStatus.Paid).ToList();
 
             // Load Procedures
 
@@ -206,7 +207,7 @@ namespace InsEstimator
         private List<IInsuranceDedMax> CreateDeductibles(List<PatRecord> patRecs, List<InsuredRecord> insuredRecs)
         {
             List<IInsuranceDedMax> ded = new List<IInsuranceDedMax>();
-            var deductibleTypes = new List<EDeductibleType>() { EDeductibleType.Individual, EDeductibleType.Family, EDeductibleType.Missing };
+            var deductibleTypes = new List<EDeductibleType>() { EDeductibleType.Standard, EDeductibleType.Preventive, EDeductibleType.Other };
             // Create all combos for all plans for all family members
             foreach (PatRecord patRec in patRecs)
             {
@@ -214,19 +215,19 @@ namespace InsEstimator
                 // at each position, which makes six records per position.
                 foreach (EInsurancePosition pos in InsPositionExtensions.ValidInsPositions())
                 {
-                    int insuredId = patRec.GetInsuredIdAtPos(pos, EInsCarrierType.Medical);
+                    int insuredId = patRec.GetInsuredIdAtPos(pos, EInsCarrierFlag.Dental);
                     List<InsuredRecord> currentInsured = insuredRecs.Where(rec => rec.InsuredId == insuredId).ToList();
                     if (insuredId != 0 && currentInsured.Count() > 0)
                     {
                         InsuredRecord insured = insuredRecs.FirstOrDefault(rec => rec.InsuredId == (pos == EInsurancePosition.Primary ? patRec.PrInsuredId : patRec.ScInsuredId));
                         InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == (insured?.CarrierId ?? 0));
 
-                        EInsYearFlag[] yearflags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last };
+                        EInsYearFlag[] yearflags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear };
                         foreach (EInsYearFlag yearFlag in yearflags)
                         {
                             deductibleTypes.ForEach(type =>
                             {
-                                ded.Add(new InsuranceDeductible(carrier, type, insured, patRec, pos, EInsOutOfNetworkFlag.Individual, yearFlag));
+                                ded.Add(new InsuranceDeductible(carrier, type, insured, patRec, pos, EInsOutOfNetworkFlag.False, yearFlag));
                             });
                         }
                     }
@@ -245,14 +246,14 @@ namespace InsEstimator
                 // year.
                 foreach (EInsurancePosition pos in InsPositionExtensions.ValidInsPositions())
                 {
-                    int insuredId = patRec.GetInsuredIdAtPos(pos, EInsCarrierType.Medical);
+                    int insuredId = patRec.GetInsuredIdAtPos(pos, EInsCarrierFlag.Dental);
                     InsuredRecord insured = insuredRecs.FirstOrDefault(rec => rec.InsuredId == insuredId);
                     if (insuredId != 0 && insured != null)
                     {
                         InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == insured.CarrierId);
-                        foreach (EInsYearFlag yearFlag in new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last })
+                        foreach (EInsYearFlag yearFlag in new[] { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear })
                         {
-                            max.Add(new InsuranceMaximum(carrier, insured, patRec, pos, EInsOutOfNetworkFlag.Individual, yearFlag));
+                            max.Add(new InsuranceMaximum(carrier, insured, patRec, pos, EInsOutOfNetworkFlag.False, yearFlag));
                         }
                     }
 
@@ -334,10 +335,10 @@ namespace InsEstimator
         {
             switch (defId)
             {
-                case 1: return EDeductibleType.Individual;
-                case 2: return EDeductibleType.Family;
-                case 3: return EDeductibleType.Missing;
-                default: return EDeductibleType.Unknown;
+                case 1: return EDeductibleType.Standard;
+                case 2: return EDeductibleType.Preventive;
+                case 3: return EDeductibleType.Other;
+                default: return EDeductibleType.None;
             }
         }
 
@@ -405,7 +406,7 @@ namespace InsEstimator
             }
 
             // Received claims are already paid, so no further estimate is made for this position.
-            if (procClaim != null && procClaim.status == EClaimStatus.Received)
+            if (procClaim != null && procClaim.status == EClaimStatus.Paid)
             {
                 procEst.SetInsuranceEstimate(pos, 0);
                 return;
@@ -419,7 +420,7 @@ namespace InsEstimator
 
             if (insLink == null)
             {
-                if (procClaim != null && procClaim.status != EClaimStatus.Received)
+                if (procClaim != null && procClaim.status != EClaimStatus.Paid)
                 {
                     procEst.SetInsuranceEstimate(pos, procEst.GetOrphanEstimate(procClaim.InsType.GetPosition()));
                     procEst.SetInsuranceEstimateWOutMax(pos, procEst.GetOrphanEstimate(procClaim.InsType.GetPosition()));
@@ -475,7 +476,7 @@ namespace InsEstimator
                         PrOtherInsId = primClaim.PrOtherInsId,
                         SecInsId = primClaim.InsId,
                         SecInsuredId = primClaim.InsuredId,
-                        status = EClaimStatus.Waiting
+                        status = EClaimStatus.Created
                     };
 
                     // The secondary carrier may not be among the family's linked carriers, so its
@@ -499,7 +500,7 @@ namespace InsEstimator
             if (procClaim != null)
             {
                 procEst.SetClaimCreated(pos, true);
-                if (procClaim.status == EClaimStatus.Received)
+                if (procClaim.status == EClaimStatus.Paid)
                 {
                     procEst.SetClaimPaid(pos, true);
                 }
@@ -620,8 +621,8 @@ namespace InsEstimator
 
             switch (procEst.GetCoPayOption(pos))
             {
-                case CoPayCalcOptions.UseCoPayBeforeDeductible:
-                case CoPayCalcOptions.UseDefault:
+                case CoPayCalcOptions.NoCopayCalculation:
+                case CoPayCalcOptions.TotalFeexCoveragePercent:
                 default:
                     // Example: covered 200, deductible 50 and percent 0.8 give (200 - 50) * 0.8 =
                     // 120.
@@ -631,7 +632,7 @@ namespace InsEstimator
                         insuranceEstimateWithoutMaximum = Math.Max(0, coveredAmountWOutMax * percent);
                     }
                     break;
-                case CoPayCalcOptions.UseCoPayAfterDeductible:
+                case CoPayCalcOptions.TotalFeeCoPayxCovPercent:
                     // Here the copay comes off before the percent. Example: covered 200,
                     // deductible 50, copay 20 and 0.8 give 130 * 0.8 = 104.
                     insuranceEstimate = Math.Max(0, (coveredAmount - deductible - copay) * percent);
@@ -642,7 +643,7 @@ namespace InsEstimator
                         insuranceEstimateWithoutMaximum = Math.Max(0, (coveredAmountWOutMax - copay) * percent);
                     }
                     break;
-                case CoPayCalcOptions.UseDefaultAndAfterDeductible:
+                case CoPayCalcOptions.TotalFeexCovPercentCoPay:
                     // Here the copay comes off after the percent. Example: (200 - 50) * 0.8 - 20 =
                     // 100.
                     insuranceEstimate = Math.Max(0, (coveredAmount - deductible) * percent - copay);
@@ -667,17 +668,17 @@ namespace InsEstimator
 
             switch (procEst.GetCoPayOption(pos))
             {
-                case CoPayCalcOptions.UseCoPayBeforeDeductible:
-                case CoPayCalcOptions.UseDefault:
+                case CoPayCalcOptions.NoCopayCalculation:
+                case CoPayCalcOptions.TotalFeexCoveragePercent:
                 default:
                     // Current coverage is the full fee times the percent, ignoring the deductible.
                     // The copay options mirror those in GetEstimateUsingCoPayOption.
                     procEst.SetCurrentCoverage(pos, amount * percent);
                     break;
-                case CoPayCalcOptions.UseCoPayAfterDeductible:
+                case CoPayCalcOptions.TotalFeeCoPayxCovPercent:
                     procEst.SetCurrentCoverage(pos, (amount - copay) * percent);
                     break;
-                case CoPayCalcOptions.UseDefaultAndAfterDeductible:
+                case CoPayCalcOptions.TotalFeexCovPercentCoPay:
                     procEst.SetCurrentCoverage(pos, amount * percent - copay);
                     break;
             }
@@ -720,13 +721,13 @@ namespace InsEstimator
                     // This returns the id that procedures carry for the claim, which depends on
                     // the claim's type and on which insurance was created first. Claims of other
                     // types map to 0, and 0 means no link.
-                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrOtherInsId : c.ClaimId;
+                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Medical ? c.PrOtherInsId : c.ClaimId;
                 case EClaimInsType.SecondaryDentalClaim:
-                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrOtherInsId : c.PrimClaimId;
+                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Medical ? c.PrOtherInsId : c.PrimClaimId;
                 case EClaimInsType.PrimaryMedicalClaim:
-                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.ClaimId : c.PrOtherInsId;
-                case EClaimInsType.Predeterm:
-                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Secondary ? c.PrimClaimId : c.PrOtherInsId;
+                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Medical ? c.ClaimId : c.PrOtherInsId;
+                case EClaimInsType.SecondaryMedicalClaim:
+                    return c.InsCreatedFirst == EClaimInsCreatedFirst.Medical ? c.PrimClaimId : c.PrOtherInsId;
                 default:
                     return 0;
             }
@@ -759,16 +760,16 @@ namespace InsEstimator
 
         private EInsYearFlag GetYearFlagFromProcEst(ProcedureEstData procEst, DateTime renewalDate)
         {
-            return procEst._GuesProcedureRec.Date >= renewalDate ? EInsYearFlag.CurrentYear : EInsYearFlag.Last;
+            return procEst._GuesProcedureRec.Date >= renewalDate ? EInsYearFlag.CurrentYear : EInsYearFlag.PreviousYear;
         }
 
         private int GetDedMaxDefIdByType(EDeductibleType type)
         {
             switch (type)
             {
-                case EDeductibleType.Individual: return 1;
-                case EDeductibleType.Family: return 2;
-                case EDeductibleType.Missing: return 3;
+                case EDeductibleType.Standard: return 1;
+                case EDeductibleType.Preventive: return 2;
+                case EDeductibleType.Other: return 3;
                 default: return -1;
             }
         }
@@ -777,7 +778,7 @@ namespace InsEstimator
         {
             IInsuranceDedMax deductible = null;
             EDeductibleType type = procEst.GetDedCategory(pos);
-            if (type.In(EDeductibleType.Individual, EDeductibleType.Family, EDeductibleType.Missing))
+            if (type.In(EDeductibleType.Standard, EDeductibleType.Preventive, EDeductibleType.Other))
             {
                 deductible = deductibles.FirstOrDefault(d => d.YearFlag == yearFlag &&
                         d.Planid == carrierId &&
@@ -892,16 +893,16 @@ namespace InsEstimator
         {
 
             // An insured id of 0 means the link is matched by position. Otherwise it is matched by
-            // insured, in any position. Only medical-type links count.
+            // insured, in any position. Only dental-type links (0) count.
             PatInsuredLink rec = patientLinks.FirstOrDefault(p => p.Key == patId)?.FirstOrDefault(
                  rec => (insuredId == 0 ? rec.Position == pos : true) &&
                         (insuredId == 0 ? true : rec.InsuredId == insuredId) &&
-                        rec.InsType == EInsCarrierType.Medical);
+                        rec.InsType == EInsCarrierFlag.Dental);
 
             if (allowCarrierOnlyDetect && rec == null && carrierId != 0)
             {
                 rec = patientLinks.FirstOrDefault(p => p.Key == patId)?.FirstOrDefault(
-                    rec => rec.Position == pos && rec.InsType == EInsCarrierType.Medical && rec.CarrierId == carrierId);
+                    rec => rec.Position == pos && rec.InsType == EInsCarrierFlag.Dental && rec.CarrierId == carrierId);
             }
             return rec;
         }
@@ -939,13 +940,13 @@ namespace InsEstimator
         public bool HasPrimaryInsurance()
         {
             AwaitMainTask();
-            return patientLinks?.FirstOrDefault(p => p.Key == PatId)?.Any(p => p.Position == EInsurancePosition.Primary && p.InsType == EInsCarrierType.Medical) ?? false;
+            return patientLinks?.FirstOrDefault(p => p.Key == PatId)?.Any(p => p.Position == EInsurancePosition.Primary && p.InsType == EInsCarrierFlag.Dental) ?? false;
         }
 
         public bool HasSecondaryInsurance()
         {
             AwaitMainTask();
-            return patientLinks?.FirstOrDefault(p => p.Key == PatId)?.Any(p => p.Position == EInsurancePosition.Secondary && p.InsType == EInsCarrierType.Medical) ?? false;
+            return patientLinks?.FirstOrDefault(p => p.Key == PatId)?.Any(p => p.Position == EInsurancePosition.Secondary && p.InsType == EInsCarrierFlag.Dental) ?? false;
         }
 
         public decimal GetTotalFamilySingleInsEst(bool primary, int visitNumber, bool useVisitNumber, bool useCaseId, bool ShowCompProcsOnly, bool ShowTxProcsOnly = false, bool ExcludeOutstandingToIns = false)
@@ -955,7 +956,7 @@ namespace InsEstimator
             IEnumerable<ProcedureEstData> procEsts = GetPatientProcedures(useVisitNumber, visitNumber, useCaseId, 0);
             if (ShowCompProcsOnly)
             {
-                procEsts = procEsts?.Where(p => p._GuesProcedureRec?.ChartStatus == EChartStatus.Complete);
+                procEsts = procEsts?.Where(p => p._GuesProcedureRec?.ChartStatus == EChartStatus.Completed);
             }
             if (ShowTxProcsOnly)
             {
@@ -1063,7 +1064,7 @@ namespace InsEstimator
             decimal otherPayment = 0;
             // A partially paid claim at this position is taken off the estimate instead of the
             // allowed total, so its payment is not counted twice.
-            if (partialPayClaim != null && partialPayClaim.status != EClaimStatus.Received && partialPayClaim.IsPartiallyPaid)
+            if (partialPayClaim != null && partialPayClaim.status != EClaimStatus.Paid && partialPayClaim.IsPartiallyPaid)
             {
                 totalAlreadyPaid = totalAlreadyPaid - partialPayClaim.TotalReceived;
                 otherPayment = partialPayClaim.TotalReceived;
@@ -1139,7 +1140,7 @@ namespace InsEstimator
             primTotalReceived = 0;
             decimal primPartialTotals = 0;
             System.DateTime? today = dataAccess?.GetCurrentDate();
-            IEnumerable<ProcedureEstData> procsToday = procedureEstimates?.Where(p => (p.PatId == patID || family) && p.ChartStatus == EChartStatus.Complete && p.Date == today);
+            IEnumerable<ProcedureEstData> procsToday = procedureEstimates?.Where(p => (p.PatId == patID || family) && p.ChartStatus == EChartStatus.Completed && p.Date == today);
             var claimsFoundPrim = new List<int>();
             IEnumerable<int> claimIds = guarClaims?.Select(c => GetProcedureLinkedClaimid(c));
             foreach (ProcedureEstData proc in procsToday)
@@ -1365,7 +1366,7 @@ namespace InsEstimator
             // This uses the calendar year, not the carrier's renewal year.
             var firstOfThisYear = new DateTime(dataAccess.GetCurrentDate().Year, 1, 1);
             var insuranceType = usePrimary ? EClaimInsType.PrimaryDentalClaim : EClaimInsType.SecondaryDentalClaim;
-            var usedClaims = guarClaims.Where(c => c.status == EClaimStatus.Received).ToList();
+            var usedClaims = guarClaims.Where(c => c.status == EClaimStatus.Paid).ToList();
             usedClaims.RemoveAll(c => c.DateOfClaim < firstOfThisYear || c.InsType != insuranceType);
             if (!useFamily)
             {

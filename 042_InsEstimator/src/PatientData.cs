@@ -119,26 +119,26 @@ namespace InsEstimator
 		private void LoadDeductibles()
 		{
 			deductibleList = new List<DeductibleEntry>();
-			// Lifetime entries are keyed with the Dental benefit type, while current and last year
-			// entries use Unknown. Lookups must pass the matching type, or they read zero.
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.PrStdDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.PrPrvDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.PrOthDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.SecStdDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.SecPrvDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Dental, EInsYearFlag.Life, _patientRecord.SecOthDedLT));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.PrStdDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.PrPrvDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.PrOthDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.ScStdDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.ScPrvDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Unknown, EInsYearFlag.CurrentYear, _patientRecord.ScOthDed));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.PrStdDedLastYr));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.PrPrvDedLastYr));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.PrOthDedLastYr));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.ScStdDedLastYr));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.ScPrvDedLastYr));
-			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Unknown, EInsYearFlag.LastYear, _patientRecord.ScOthDedLastYr));
+			// Lifetime entries are keyed with the Lifetime benefit type, while current and last year
+			// entries use Patient. Lookups must pass the matching type, or they read zero.
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.PrStdDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.PrPrvDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.PrOthDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.SecStdDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.SecPrvDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Lifetime, EInsYearFlag.LifeTime, _patientRecord.SecOthDedLT));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.PrStdDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.PrPrvDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.PrOthDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.ScStdDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.ScPrvDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Patient, EInsYearFlag.CurrentYear, _patientRecord.ScOthDed));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Standard, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.PrStdDedLastYr));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Preventive, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.PrPrvDedLastYr));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Primary, EDeductibleType.Other, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.PrOthDedLastYr));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Standard, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.ScStdDedLastYr));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Preventive, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.ScPrvDedLastYr));
+			deductibleList.Add(new DeductibleEntry(EInsurancePosition.Secondary, EDeductibleType.Other, EBenefitType.Patient, EInsYearFlag.PreviousYear, _patientRecord.ScOthDedLastYr));
 		}
 
 		/// <summary>

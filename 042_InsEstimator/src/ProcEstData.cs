@@ -16,10 +16,10 @@ namespace InsEstimator
         /// and for sorting.
         /// </summary>
         static List<EChartStatus> txStatusList = new List<EChartStatus>()
-                 { EChartStatus.EChartStatus_ProposedTxCaseDroppedInsurance,
-                 EChartStatus.EChartStatus_ProposedTxCase,
-                 EChartStatus.EChartStatus_ProposedRefusedTreatment,
-                 EChartStatus.EChartStatus_OpenTreatmentCase
+                 { EChartStatus.TreatmentPlanB,
+                 EChartStatus.TreatmentPlanA,
+                 EChartStatus.RejectedTxCaseStatus,
+                 EChartStatus.TreatmentPlanC
              };
 
 
@@ -69,7 +69,7 @@ namespace InsEstimator
         /// Null-safe membership test: with no record the status is None, which is not in the list,
         /// so the result is false.
         /// </summary>
-        public bool IsA_Tx_procedure => txStatusList.Contains(_GuesProcedureRec?.ChartStatus ?? EChartStatus.EChartStatus_None);
+        public bool IsA_Tx_procedure => txStatusList.Contains(_GuesProcedureRec?.ChartStatus ?? EChartStatus.Undefined);
 
         public bool IsTodayOrTxPlan { get; set; }
 
@@ -93,7 +93,7 @@ namespace InsEstimator
 
         public bool DoNotBillToInsurance => _GuesProcedureRec?.DonotBillIns ?? false;
 
-        public EChartStatus ChartStatus => _GuesProcedureRec?.ChartStatus ?? EChartStatus.EChartStatus_None;
+        public EChartStatus ChartStatus => _GuesProcedureRec?.ChartStatus ?? EChartStatus.Undefined;
 
         public bool HasAnyClaimBeenCreated => (_GuesProcedureRec?.PrimaryInsCreated ?? false) ||
                                               (_GuesProcedureRec?.SecondaryInsCreated ?? false);
@@ -405,26 +405,26 @@ namespace InsEstimator
             {
                 case EInsurancePosition.Primary:
                     {
-                        return _GuesProcedureRec?.AuthStatus ?? EPreAuthStatus.None;
+                        return _GuesProcedureRec?.AuthStatus ?? EPreAuthStatus.Unset;
                     }
                 case EInsurancePosition.Secondary:
                     {
-                        return _GuesProcedureRec?.AuthStatus2 ?? EPreAuthStatus.None;
+                        return _GuesProcedureRec?.AuthStatus2 ?? EPreAuthStatus.Unset;
                     }
                 default:
                     {
-                        return EPreAuthStatus.None;
+                        return EPreAuthStatus.Unset;
                     }
             }
         }
 
         public decimal GetMinCopay()
         {
-            // A copay counts only when its option is not CoPayNever and its amount is strictly
+            // A copay counts only when its option is not NoCopayCalculation and its amount is strictly
             // positive. When both count, the smaller one wins, e.g. 25 and 15 give 15.
-            bool primaryCopay = (GetCoPayOption(EInsurancePosition.Primary) != CoPayCalcOptions.CoPayNever) &&
+            bool primaryCopay = (GetCoPayOption(EInsurancePosition.Primary) != CoPayCalcOptions.NoCopayCalculation) &&
                                 (GetCoPayAmount(EInsurancePosition.Primary) > 0.0M); 
-            bool secondaryCopay = (GetCoPayOption(EInsurancePosition.Secondary) != CoPayCalcOptions.CoPayNever) &&
+            bool secondaryCopay = (GetCoPayOption(EInsurancePosition.Secondary) != CoPayCalcOptions.NoCopayCalculation) &&
                                 (GetCoPayAmount(EInsurancePosition.Secondary) > 0.00M); 
 
             if (primaryCopay && !secondaryCopay)
@@ -449,8 +449,8 @@ namespace InsEstimator
         {
             EPreAuthStatus status = GetPreAuthStatus(position);
 
-            return status == EPreAuthStatus.ApprovedOverrideApplied ||
-                   status == EPreAuthStatus.OverriddenRequestDenied;
+            return status == EPreAuthStatus.Accepted ||
+                   status == EPreAuthStatus.OVERRIDE;
 
         }
 

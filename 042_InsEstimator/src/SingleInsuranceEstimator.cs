@@ -256,7 +256,7 @@ namespace InsEstimator
         }
 
         /// <summary>
-        /// Orders procedures for benefit allocation. Keys in priority order: chart status Del,
+        /// Orders procedures for benefit allocation. Keys in priority order: chart status Completed,
         /// treatment visit, date, pre-authorisation, amount (descending), procedure code, tooth
         /// range start, and procedure id.
         /// </summary>
@@ -270,8 +270,8 @@ namespace InsEstimator
             }
             public int Compare(ProcedureEstData x, ProcedureEstData y)
             {
-                if (x._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Del &&
-                    y._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Del)
+                if (x._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Completed &&
+                    y._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Completed)
                 {
                     //They are not tes - Treatement Plan procedures
                     Int16 vistNumber1 = x._GuesProcedureRec.TxCaseVistNumber;
@@ -295,14 +295,14 @@ namespace InsEstimator
                         return 1;
                     }
                 }
-                else if (x._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Del &&
-                    y._GuesProcedureRec.ChartStatus == Rallato.Common.Progress.EChartStatus.Del)
+                else if (x._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Completed &&
+                    y._GuesProcedureRec.ChartStatus == Rallato.Common.Progress.EChartStatus.Completed)
                 {
                     //only x is tes
                     return 1;
                 }
-                else if (x._GuesProcedureRec.ChartStatus == Rallato.Common.Progress.EChartStatus.Del &&
-                    y._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Del)
+                else if (x._GuesProcedureRec.ChartStatus == Rallato.Common.Progress.EChartStatus.Completed &&
+                    y._GuesProcedureRec.ChartStatus != Rallato.Common.Progress.EChartStatus.Completed)
                 {
                     //only y is tes
                     return -1;

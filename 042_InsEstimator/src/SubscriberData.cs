@@ -83,7 +83,7 @@ namespace InsEstimator
                 case EDeductibleType.Standard:
                     dedMet = StdFamDedMet;
                     break;
-                case EDeductibleType.Preventate:
+                case EDeductibleType.Preventive:
                     dedMet = PrvFamDedMet;
                     break;
                 case EDeductibleType.Other:
@@ -104,7 +104,7 @@ namespace InsEstimator
                 case EDeductibleType.Standard:
                     dedMetLastYr = LastYrStdFamDedMet;
                     break;
-                case EDeductibleType.Preventate:
+                case EDeductibleType.Preventive:
                     dedMetLastYr = LastYrPrvFamDedMet;
                     break;
                 case EDeductibleType.Other:
@@ -127,7 +127,7 @@ namespace InsEstimator
                     case EDeductibleType.Standard:
                         StdFamDedMet += updateAmount;
                         break;
-                    case EDeductibleType.Preventate:
+                    case EDeductibleType.Preventive:
                         PrvFamDedMet += updateAmount;
                         break;
                     case EDeductibleType.Other:
@@ -142,7 +142,7 @@ namespace InsEstimator
                     case EDeductibleType.Standard:
                         LastYrStdFamDedMet += updateAmount;
                         break;
-                    case EDeductibleType.Preventate:
+                    case EDeductibleType.Preventive:
                         LastYrPrvFamDedMet += updateAmount;
                         break;
                     case EDeductibleType.Other:

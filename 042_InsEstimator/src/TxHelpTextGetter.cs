@@ -67,7 +67,7 @@ namespace InsEstimator
 
             // An approved pre-auth with an override of 0 forces a zero estimate, even when
             // coverage is greater than zero.
-            if (estData.GetPreAuthStatus(pos) == Rallato.Common.Progress.EPreAuthStatus.Approved && estData.OverrideAmount(pos) == 0)
+            if (estData.GetPreAuthStatus(pos) == Rallato.Common.Progress.EPreAuthStatus.Accepted && estData.OverrideAmount(pos) == 0)
             {
                 helpText.Add("The procedure [Override or Pre-Auth] is 0.00.  Estimate = 0.00");
                 return helpText;
@@ -103,7 +103,7 @@ namespace InsEstimator
             var useDeductible = false;
             var hasCoveragePercent = true;
 
-            if (estData.GetDedCategory(pos) == EDedCategory_DEP.None || !estData.IsDeductibleRequired(pos))
+            if (estData.GetDedCategory(pos) == Rallato.Common.Claims.EDeductibleType.None || !estData.IsDeductibleRequired(pos))
             {
                 if (estOption != GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums)
                 {
@@ -149,7 +149,7 @@ namespace InsEstimator
                 }
             }
 
-            if (estData.GetDedAmount(pos) == decimal.Zero && estData.IsDeductibleRequired(pos) && estData.GetDedCategory(pos) != EDedCategory_DEP.None && estOption != GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums)
+            if (estData.GetDedAmount(pos) == decimal.Zero && estData.IsDeductibleRequired(pos) && estData.GetDedCategory(pos) != Rallato.Common.Claims.EDeductibleType.None && estOption != GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums)
             {
                 helpText.Add("The deductible is estimated to be met; no deductible is applied.");
             }
@@ -171,7 +171,7 @@ namespace InsEstimator
 
             // When addCoverage is false, the co-pay option is ignored and the plain "* Coverage %"
             // formula is used.
-            var calcOption = (addCoverage) ? estData.GetCoPayOption(pos) : CoPayCalcOptions.None;
+            var calcOption = (addCoverage) ? estData.GetCoPayOption(pos) : CoPayCalcOptions.NoCopayCalculation;
             string formu = GetFormula(calcOption);
             format.Append(string.Format(formu, overrideText));
 
@@ -261,12 +261,12 @@ namespace InsEstimator
         {
             switch (coPayCalcOptions)
             {
-                case CoPayCalcOptions.None:
-                case CoPayCalcOptions.Prorate:
+                case CoPayCalcOptions.NoCopayCalculation:
+                case CoPayCalcOptions.TotalFeexCoveragePercent:
                     return "{0} * Coverage %";
-                case CoPayCalcOptions.CoPayFirst:
+                case CoPayCalcOptions.TotalFeeCoPayxCovPercent:
                     return "({0} - Co-Pay) * Coverage %";
-                case CoPayCalcOptions.InsEstFirst:
+                case CoPayCalcOptions.TotalFeexCovPercentCoPay:
                     return "({0} * Coverage %) - Co-Pay";
             }
             return "{0} * Coverage %";

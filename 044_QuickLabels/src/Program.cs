@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Globalization;
-using Rallato.Shared.Nondb;  // For GenericErrorLog
+using Rallato.Shared.Nondb;
+using Rallato.TcDiagnostics;  // For GenericErrorLog
 using Rallato.Common;       // For EPelneroModule
 using Rallato.Common.Security; // For EPermission
 using QuickLabelsDll;   // For MainForm
@@ -30,7 +31,7 @@ namespace QuickLabels {
 
                 // Returns null when startup does not open the form, in which case arguments are
                 // never read.
-                MainForm mainForm = (MainForm)Startup.LaunchForm(EPelneroModule.QuickLabels, EPermission.None, typeof(MainForm), args, false);
+                MainForm mainForm = (MainForm)Startup.LaunchForm(EPelneroModule.QuickLabels, EPermission.NoPasswordRequired, typeof(MainForm), args, false);
                 if (mainForm != null) {
                     ProcessCommandLine(args);
                     mainForm.PatientId = _patientId;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 using Rallato.PaymentImport.ImportSettings;
 using Brivino.Gui.Mvvm;
 

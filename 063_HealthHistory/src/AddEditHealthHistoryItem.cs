@@ -125,15 +125,15 @@ namespace HealthHistory
             if (_isNew) { label1.Text = "Note: Changes to Health History Setup may result in an updated version of any Questionnaire forms that include Health History."; }
             switch (_type)
             {
-                case HHTYPE.MEDICAL:
+                case HHTYPE.Condition:
                     Text = text + "Medical Condition";
                     DefaultQuestChkB.Text = "Show as a Medical Condition in the Patient Questionnaire";
                     break;
-                case HHTYPE.ALLERGY:
+                case HHTYPE.Allergy:
                     Text = text + "Allergy";
                     DefaultQuestChkB.Text = "Show as an Allergy in the Patient Questionnaire";
                     break;
-                case HHTYPE.MEDICATION:
+                case HHTYPE.Medication:
                     Text = text + "Medication";
                     // Medications never show in the questionnaire. The box is unchecked, so a
                     // saved medication gets ShowInQuestionaire = false even if it was true before.

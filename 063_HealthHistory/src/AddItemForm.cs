@@ -235,16 +235,16 @@ namespace HealthHistory
             DescriptionLbl.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             switch (_type)
             {
-                case HHTYPE.MEDICAL_CONDITION:
+                case HHTYPE.Condition:
                 // Unknown types fall through to the medical condition label. The title uses "Item"
                 // instead.
                 default:
                     DescriptionLbl.Text = "&Medical Condition:";
                     break;
-                case HHTYPE.MEDICATION:
+                case HHTYPE.Medication:
                     DescriptionLbl.Text = "&Medication:";
                     break;
-                case HHTYPE.ALLERGY:
+                case HHTYPE.Allergy:
                     DescriptionLbl.Text = "&Allergy:";
                     break;
             }
@@ -268,13 +268,13 @@ namespace HealthHistory
             }
             switch (_type)
             {
-                case HHTYPE.MEDICAL_CONDITION:
+                case HHTYPE.Condition:
                     str += "Medical Condition";
                     break;
-                case HHTYPE.MEDICATION:
+                case HHTYPE.Medication:
                     str += "Medication";
                     break;
-                case HHTYPE.ALLERGY:
+                case HHTYPE.Allergy:
                     str += "Allergy";
                     break;
                 default:

@@ -14,6 +14,7 @@ using Rallato.PORep.Questionaire;
 using Rallato.PORep.FamilyFile;
 using System.Drawing;
 using Rallato.POAssist.eDexEntities;
+using EntityLinkRecord = Rallato.POAssist.eDexEntities.EntityLinkRecord;
 using Rallato.Persist;
 
 /*----------------------------------------------------------------------
@@ -379,13 +380,13 @@ namespace HealthHistory
 					{
 						switch(rec.Type)
 						{
-							case Rallato.Common.Misc.HHTYPE.CONDITION:
+							case Rallato.PORep.HealthHistory.HHTYPE.Condition:
 								this.CondList.Add(rec);
 								break;
-							case Rallato.Common.Misc.HHTYPE.ALLERGY:
+							case Rallato.PORep.HealthHistory.HHTYPE.Allergy:
 								this.AllergyList.Add(rec);
 								break;
-							case Rallato.Common.Misc.HHTYPE.MEDICATION:
+							case Rallato.PORep.HealthHistory.HHTYPE.Medication:
 								this.MedList.Add(rec);
 								break;
 						}

@@ -38,7 +38,7 @@ namespace HealthHistory
         /// </summary>
         public static bool LaunchHealthHistorySetup()
         {
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.EditHealthHistorySetup))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetup))
             {
                 HealthHistSetup healthHistForm = new HealthHistSetup();
                 healthHistForm.ShowDialog();
@@ -336,7 +336,7 @@ namespace HealthHistory
         {
             // Adding any item type checks the AddAllergy right, and editing, moving and flag
             // changes check EditAllergy.
-            if (!Password.CheckRights(Rallato.Common.Security.EPermission.AddAllergy))
+            if (!Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupAdd))
                 return;
 
             HealthHistItemRecord itmRec = null;
@@ -359,7 +359,7 @@ namespace HealthHistory
 
         private void CondEditBtn_Click(object sender, EventArgs e)
         {
-            if (!Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
 
             bool currentQuestionnaire = false;
@@ -389,7 +389,7 @@ namespace HealthHistory
             // here sets Status back to true.
             if (this.ConditionsWelvavelCtrl.SelectedObjects.Count == 1 &&
                 ((HealthHistItemRecord)this.ConditionsWelvavelCtrl.SelectedObject).Status &&
-                Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+                Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
             {
                 if (MessageBox.Show(CreateWarningString("You cannot reactivate a Medical Condition once it has been inactivated.  The Health History of existing patients will not be affected.", "inactivate", "Medical Condition"), "Health History - Inactivate", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
@@ -411,7 +411,7 @@ namespace HealthHistory
 
                 if (CanRemove((HealthHistItemRecord)this.ConditionsWelvavelCtrl.SelectedObject))
                 {
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.DeleteAllergy) && MessageBox.Show(CreateWarningString("Once a Medical Condition is deleted, you cannot get it back. ", "delete", "Medical Condition"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupDelete) && MessageBox.Show(CreateWarningString("Once a Medical Condition is deleted, you cannot get it back. ", "delete", "Medical Condition"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                     {
                         // The record is taken out of the cached list before being deleted. It is
                         // still the grid's selected object until PopulateConditions runs.
@@ -440,7 +440,7 @@ namespace HealthHistory
 
         private void AllerAddBtn_Click(object sender, EventArgs e)
         {
-            if (!Password.CheckRights(Rallato.Common.Security.EPermission.AddAllergy))
+            if (!Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupAdd))
                 return;
 
             HealthHistItemRecord itmRec = null;
@@ -460,7 +460,7 @@ namespace HealthHistory
 
         private void AllerEditBtn_Click(object sender, EventArgs e)
         {
-            if (!Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
             HealthHistItemRecord itmRec = (HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject;
             bool currentQuestionnaire = false;
@@ -480,7 +480,7 @@ namespace HealthHistory
 
         private void AllerInactivateBtn_Click(object sender, EventArgs e)
         {
-            if ((AllergiesWelvavelCtrl.SelectedObjects.Count == 1) && ((HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject).Status && Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if ((AllergiesWelvavelCtrl.SelectedObjects.Count == 1) && ((HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject).Status && Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
             {
                 if (MessageBox.Show(CreateWarningString("You cannot reactivate an Allergy once it has been inactivated.  The Health History of existing patients will not be affected.", "inactivate", "Allergy"), "Health History - Inactivate", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                 {
@@ -504,7 +504,7 @@ namespace HealthHistory
             {
                 if (CanRemove((HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject))
                 {
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.DeleteAllergy) && MessageBox.Show(CreateWarningString("Once an Allergy is deleted, you cannot get it back. ", "delete", "Allergy"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupDelete) && MessageBox.Show(CreateWarningString("Once an Allergy is deleted, you cannot get it back. ", "delete", "Allergy"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                     {
                         _allerList.Remove((HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject);
                         ((HealthHistItemRecord)this.AllergiesWelvavelCtrl.SelectedObject).Delete();
@@ -522,7 +522,7 @@ namespace HealthHistory
 
         private void MedsAddBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.AddAllergy))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupAdd))
             {
                 HealthHistItemRecord itmRec = null;
             
@@ -539,7 +539,7 @@ namespace HealthHistory
 
         private void MedsEditBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
             {
                 HealthHistItemRecord itmRec = (HealthHistItemRecord)this.MedicationsWelvavelCtrl.SelectedObject;
 
@@ -554,7 +554,7 @@ namespace HealthHistory
 
         private void MedsInactivateBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy) &&
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit) &&
                  MessageBox.Show(CreateWarningString("You cannot reactivate a Medication once it has been inactivated.  The Health History of existing patients will not be affected.", "inactivate", "Medication"), "Health History - Inactivate", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
             {
                 List<HealthHistItemRecord> list = new List<HealthHistItemRecord>();
@@ -581,7 +581,7 @@ namespace HealthHistory
             {
                 if (CanRemove((HealthHistItemRecord)this.MedicationsWelvavelCtrl.SelectedObject))
                 {
-                    if (Password.CheckRights(Rallato.Common.Security.EPermission.DeleteAllergy) && MessageBox.Show(CreateWarningString("Once a Medication is deleted, you cannot get it back. ", "delete", "Medication"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupDelete) && MessageBox.Show(CreateWarningString("Once a Medication is deleted, you cannot get it back. ", "delete", "Medication"), "Health History - Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK)
                     {
                         // Deleting a medication never marks questionnaires for update, because
                         // medications have no questionnaire flag in this form.
@@ -770,7 +770,7 @@ namespace HealthHistory
 
         private void MoveItem(HHTYPE fromType, HHTYPE toType)
         {
-            if (!Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
 
             // These are only initial values, and the switches below always overwrite them.
@@ -899,7 +899,7 @@ namespace HealthHistory
         // it off to a general handler
         private void UpdateCriticalStatus(bool setTo, HHTYPE fromType)
         {
-            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
 
             List<HealthHistItemRecord> collection = new List<HealthHistItemRecord>();
@@ -929,7 +929,7 @@ namespace HealthHistory
                 // The pacifier text mentions all patients only when the confirmation asked to push
                 // the flag to existing patient links.
                 string forAll = (confirm.UpdateForAllExisting) ? " for all patients" : "";
-                GenericPacifier pac = new GenericPacifier("Updating Health History Flags" + forAll);
+                GenericPacifier pac = new GenericPacifier("Updating Health History Flags" + forAll, string.Empty);
                 pac.Start();
                 using (Connection conn = new Manager().CreateConnection())
                 {
@@ -971,7 +971,7 @@ namespace HealthHistory
         // This method is nearly identical to Update Critical, except it modifies the value of the popup data member instead
         private void UpdatePopupStatus(bool setTo, HHTYPE fromType)
         {
-            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
 
             List<HealthHistItemRecord> collection = new List<HealthHistItemRecord>();
@@ -998,7 +998,7 @@ namespace HealthHistory
             {
                 string forAll = (confirm.UpdateForAllExisting) ? " for all patients" : "";
 
-                GenericPacifier pac = new GenericPacifier("Updating Health History Flags" + forAll);
+                GenericPacifier pac = new GenericPacifier("Updating Health History Flags" + forAll, string.Empty);
                 pac.Start();
                 using (Connection conn = new Manager().CreateConnection())
                 {
@@ -1047,7 +1047,7 @@ namespace HealthHistory
         // Update the Show on Questionnaire flag in the database to reflect the toggle here on the form.
         private void UpdateShowInQuestionnaireStatus(bool setTo, HHTYPE fromType)
         {
-            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.EditAllergy))
+            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.HealthHistorySetupEdit))
                 return;
             
             List<HealthHistItemRecord> collection = new List<HealthHistItemRecord>();
@@ -1220,7 +1220,7 @@ namespace HealthHistory
         /// </summary>
         private static void UpdateHealthHistoryRecords(List<HealthHistItemRecord> fromList)
         {
-            GenericPacifier pac = new GenericPacifier("Updating Health History");
+            GenericPacifier pac = new GenericPacifier("Updating Health History", string.Empty);
 			pac.Start();
             using (Connection conn = new Manager().CreateConnection())
             {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Rallato.PORep.HealthHistory;
-using Rallato.PORep.Common;
 using Rallato.Controls.Core.Text;
 
 namespace HealthHistory

@@ -46,7 +46,7 @@ namespace HealthHistory {
             // patient-link step looks items up by that id. Each click inserts a new set of items.
             try {
                 foreach(DefMedAlertRecord alert in oldDefinitions) {
-                    HealthHistItemRecord rec = new HealthHistItemRecord(Rallato.Common.Misc.HHTYPE.CONDITION, alert.Description, true, true, true, true, (int)alert.DefId);
+                    HealthHistItemRecord rec = new HealthHistItemRecord(Rallato.PORep.HealthHistory.HHTYPE.Condition, alert.Description, true, true, true, true, (int)alert.DefId);
                     rec.Insert();
                 }
             } catch(Exception ex) {

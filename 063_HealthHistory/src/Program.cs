@@ -4,7 +4,7 @@ using System.Security.Principal;
 using Rallato.Common;
 using Rallato.POAssist;
 using Rallato.Persist.Common;
-using RallatoTracer;
+using Rallato.TcDiagnostics;
 using Rallato.Splash;
 using Rallato.Common.Security;
 using Pelnero.Tracing.EventTracking.Pendo.Enums;
@@ -41,7 +41,7 @@ namespace HealthHistory
             { 
                 // A null result means the launch did not go ahead, so the form is not run and no
                 // session event is sent.
-                HealthHistoryForm mainForm = (HealthHistoryForm)Startup.LaunchForm(EPelneroModule.HealthHistory, Rallato.Common.Security.EPermission.Access_HealthHistory, typeof(HealthHistoryForm), args);
+                HealthHistoryForm mainForm = (HealthHistoryForm)Startup.LaunchForm(EPelneroModule.HealthHistory, Rallato.Common.Security.EPermission.HealthHistoryOpen, typeof(HealthHistoryForm), args);
                 if (mainForm != null) 
                 {
                     // The open event is published before Application.Run, which blocks until the
@@ -58,7 +58,7 @@ namespace HealthHistory
         private static void PublishOpenTrackingEvent()
         {
             ITrackingEventService trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.HealthHistory);
-            TrackingEvent trackingEvent = trackingEventService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.HealthHistorySessionStarted.GetDescription()).Build();
+            TrackingEvent trackingEvent = trackingEventService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.OpenHealthHistory.GetDescription()).Build();
             trackingEventService.Publish(trackingEvent);
         }
     }

@@ -18,10 +18,10 @@ namespace ClaimsManager.DataAccess
         /// </summary>
         public static readonly string LoadNotesQuery = "SELECT ln.note, csnl.statusDateTime, csnl.NoteStatus FROM admin.ClaimstatusNoteLink csnl LEFT JOIN admin.LargeNote ln ON csnl.noteId = ln.NoteId WHERE csnl.type = 1 AND csnl.claimId = ? ORDER BY csnl.statusDateTime desc";
         /// <summary>
-        /// Builds the type list "PayerReferenceId,RallatoClaimID,PatientAccountId" from the enum's byte
+        /// Builds the type list "PayerReferenceNumber,DataServicesId,PatientAccountId" from the enum's byte
         /// values, so the SQL follows the enum rather than hard-coded numbers.
         /// </summary>
-        public static readonly string LoadExtendedDataQuery = $"SELECT ln.note as Id, csnl.type as SentClaimType FROM admin.ClaimstatusNoteLink csnl LEFT JOIN admin.LargeNote ln ON csnl.noteId = ln.NoteId WHERE csnl.type in ({string.Format($"{{0}},", (byte)ESentClaimType.PayerReferenceId)}{string.Format($"{{0}},", (byte)ESentClaimType.RallatoClaimID)}{string.Format($"{{0}}) AND csnl.claimId = ?", (byte)ESentClaimType.PatientAccountId)}";
+        public static readonly string LoadExtendedDataQuery = $"SELECT ln.note as Id, csnl.type as SentClaimType FROM admin.ClaimstatusNoteLink csnl LEFT JOIN admin.LargeNote ln ON csnl.noteId = ln.NoteId WHERE csnl.type in ({string.Format($"{{0}},", (byte)ESentClaimType.PayerReferenceNumber)}{string.Format($"{{0}},", (byte)ESentClaimType.DataServicesId)}{string.Format($"{{0}}) AND csnl.claimId = ?", (byte)ESentClaimType.PatientAccountId)}";
 
         /// <summary>
         /// Static and reassigned by every constructor, so all instances share the most recently
@@ -45,13 +45,13 @@ namespace ClaimsManager.DataAccess
                 SPParamTuple[] parameters = { new SPParamTuple("claimId", claimId) };
 
                 // Rows that are not column lists are skipped. Column order must match the SELECT:
-                // note, statusDateTime, NoteStatus. The NoteStatus column has to arrive boxed as
-                // sbyte, or the unboxing cast throws.
+                // note, statusDateTime, NoteStatus. The NoteStatus column (c-tree TINYINT, the stand-in's
+                // smallint) is converted to the status's signed byte.
                 return connection.ExecuteSQLQuerySelect(LoadNotesQuery, parameters).Where(x => x is List<object>).Cast<List<object>>().Select(x => new StatusNoteModel
                 {
                     Note = helper.StringFromObject(x[0]).Trim(),
                     NoteDate = helper.DateTimeFromObject(x[1]),
-                    NoteStatus = (EClaimSentStatus)(sbyte)x[2]
+                    NoteStatus = (EClaimSentStatus)Convert.ToSByte(x[2])
                 }).ToList();
             }
             catch(Exception e)
@@ -81,13 +81,13 @@ namespace ClaimsManager.DataAccess
                     // ignored. When a type appears more than once, the last non-empty row wins.
                     switch(extraId.SentClaimType)
                     {
-                        case ESentClaimType.RallatoClaimID:
+                        case ESentClaimType.DataServicesId:
                             if(!string.IsNullOrEmpty(extraId.Id))
                             {
                                 claimExtraIdsModel.ClaimControlNumber = extraId.Id;
                             }
                             break;
-                        case ESentClaimType.PayerReferenceId:
+                        case ESentClaimType.PayerReferenceNumber:
                             if(!string.IsNullOrEmpty(extraId.Id))
                             {
                                 claimExtraIdsModel.PayerReferenceId = extraId.Id;

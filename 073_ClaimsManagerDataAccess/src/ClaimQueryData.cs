@@ -47,7 +47,7 @@ namespace ClaimsManager.DataAccess
         /// <summary>
         /// Comes from the eobClaim LEFT JOIN, so a claim with no EOB row has no value here.
         /// </summary>
-        [ColumnMapping("dtxclaimid")]
+        [ColumnMapping("rallatoClaimId")]
         public int RallatoClaimId { get; set; }
         /// <summary>
         /// Subscriber ID comes from insured.idnum, not from the patient table.

@@ -95,7 +95,7 @@ namespace ClaimsManager.DataAccess
             var claimModel = new ClaimModel
             {
                 HasAttachments = data.AttachmentCount > 0,
-                AttachmentStatus = EClaimAttachmentStatus.NONE,
+                AttachmentStatus = (int)EClaimAttachmentStatus.Unknown,
                 BillingProviderID = data.ProvId,
                 CarrierName = data.CarrierName,
                 ClaimId = data.ClaimId,
@@ -124,7 +124,7 @@ namespace ClaimsManager.DataAccess
                 TIN = string.Empty,
                 UpdatedDate = DateTime.MinValue,
                 PrimaryInsuranceClaimId = claimId,
-                IsPreAuth = data.ClaimType == EClaimType.PreAuth
+                IsPreAuth = data.ClaimType == EClaimType.Preauthorize
                 
             };
 
@@ -144,13 +144,13 @@ namespace ClaimsManager.DataAccess
                 default:
                     return 0;
                 case EClaimInsType.PrimaryDentalClaim:
-                    return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.ClaimId : data.PrOtherInsId;
+                    return data.InsCreatedFirst == EClaimInsCreatedFirst.Dental ? data.ClaimId : data.PrOtherInsId;
                 case EClaimInsType.SecondaryDentalClaim:
-                    return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.PrimClaimId : data.PrOtherInsId;
+                    return data.InsCreatedFirst == EClaimInsCreatedFirst.Dental ? data.PrimClaimId : data.PrOtherInsId;
                 case EClaimInsType.Tertiary:
-                    return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.PrOtherInsId : data.ClaimId;
-                case EClaimInsType.BeforPrimary:
-                    return data.InsCreatedFirst == EClaimInsCreatedFirst.this_first ? data.PrOtherInsId : data.PrimClaimId;
+                    return data.InsCreatedFirst == EClaimInsCreatedFirst.Dental ? data.PrOtherInsId : data.ClaimId;
+                case EClaimInsType.Quaternary:
+                    return data.InsCreatedFirst == EClaimInsCreatedFirst.Dental ? data.PrOtherInsId : data.PrimClaimId;
             }
         }
 

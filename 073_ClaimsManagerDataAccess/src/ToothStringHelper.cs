@@ -17,7 +17,7 @@ namespace ClaimsManager.DataAccess
             // The byte array holds pairs of (start, end) tooth numbers, and a 0 start ends the
             // list. For example, {3,3,5,8,0,0} gives "3,5-8" in the practice's numbering. The
             // array length must be even, or the second read runs past the end.
-            if (treatmentArea == EProcedureTreatmentArea.Tooth && additionalCodesFlag == EAdditionalCodesFlag.Extended2Dec)
+            if (treatmentArea == EProcedureTreatmentArea.Tooth && additionalCodesFlag == EAdditionalCodesFlag.ListMouthTeeth)
             {
                 int i = 0;
                 do

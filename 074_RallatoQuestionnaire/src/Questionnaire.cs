@@ -200,12 +200,12 @@ namespace Rallato.Questionnaire
                 {
                     // This relies on the enum order: every response type at or above
                     // RT_PreMedLevel counts as patient information.
-                    if (q.Type >= EQResponseType.RT_PreMedLevel)
+                    if (q.Type >= EQResponseType.PatientAll)
                     {
                         this._HasPatientInformation = true;
                         break;
                     }
-                    else if (q.Type == EQResponseType.RT_Note && ((QuestionNote)q).isUsedToUpdatePatientInfo)
+                    else if (q.Type == EQResponseType.NoteText && ((QuestionNote)q).isUsedToUpdatePatientInfo)
                     {
                         this._HasPatientInformation = true;
                         break;
@@ -302,19 +302,19 @@ namespace Rallato.Questionnaire
 
                         // This check runs before the RT_MH remap below, so an RT_MH question is
                         // judged by its stored type.
-                        if (q.Type >= EQResponseType.RT_PreMedLevel)
+                        if (q.Type >= EQResponseType.PatientAll)
                         {
                             this.HasPatientInformation = true;
                         }
-                        else if (q.Type == EQResponseType.RT_Note && ((QuestionNote)q).isUsedToUpdatePatientInfo)
+                        else if (q.Type == EQResponseType.NoteText && ((QuestionNote)q).isUsedToUpdatePatientInfo)
                         {
                             this.HasPatientInformation = true;
                         }
 
                         //Since we don't support these questions, we change the type.
-                        if (q.Type == EQResponseType.RT_MH)
+                        if (q.Type == EQResponseType.MedicalAlerts)
                         {
-                            q.Type = EQResponseType.RT_HealthHistory;
+                            q.Type = EQResponseType.MedicalAlerts;
                         }
 
                         this._Questions.Add(q);
@@ -598,7 +598,7 @@ namespace Rallato.Questionnaire
             copy.Name = formName;
             copy.VersionDate = DateTime.Now;
 
-            if (type != EQNewFormTypes.SaveToOld)
+            if (type != EQNewFormTypes.EditSameVersion)
             {
                 // New version is the highest stored version plus one, so a maximum of 3 gives 4.
                 copy.VersionNumber = GetMaxVersionId(connection) + 1;
@@ -613,7 +613,7 @@ namespace Rallato.Questionnaire
             {
                 // Zeroed ids make Save insert fresh question rows. Other questions keep their ids
                 // and end up linked to both the old and new form.
-                if (type == EQNewFormTypes.SaveToOld || q.Type == EQResponseType.RT_HealthHistory)
+                if (type == EQNewFormTypes.EditSameVersion || q.Type == EQResponseType.MedicalAlerts)
                 {
                     q.UniqueID = 0;
 
@@ -624,7 +624,7 @@ namespace Rallato.Questionnaire
 
                 // The cast assumes every question of these two types is a QuestionHealthHistory.
                 // Alerts are reloaded so the copy carries the current list.
-                if (q.Type == EQResponseType.RT_HealthHistory || q.Type == EQResponseType.RT_MH)
+                if (q.Type == EQResponseType.MedicalAlerts)
                 {
                     // Get latest Health History Alerts for this question
                     ((QuestionHealthHistory)q).SetAlerts(QuestionHealthHistory.GetMedAlertsFromDb(connection));
@@ -753,16 +753,16 @@ namespace Rallato.Questionnaire
                     {
                         foreach (Question qq in q.Questions)
                         {
-                            if (qq.Type == EQResponseType.RT_HealthHistory)
+                            if (qq.Type == EQResponseType.MedicalAlerts)
                             {
                                 // The old form is deactivated before copying. MakeCopy sets the
                                 // copy active regardless.
                                 q.SetInactive(connection);
 
-                                // UpdateWithQuestionTypeChange is not SaveToOld, so the copy gets
+                                // EditNewVersion is not EditSameVersion, so the copy gets
                                 // version max+1 and only health history questions get new rows.
                                 // For example, the name "Medical(2)" becomes "Medical(3)".
-                                Questionnaire newQ = q.MakeCopy(GetNextFileName(q.Name), q.Category, EQNewFormTypes.UpdateWithQuestionTypeChange, connection);
+                                Questionnaire newQ = q.MakeCopy(GetNextFileName(q.Name), q.Category, EQNewFormTypes.EditNewVersion, connection);
                                 newQ.isActive = true;
                                 newQ.Save(connection);
 

@@ -124,7 +124,7 @@ namespace Rallato.Questionnaire
             q.IsRequired = true; //if there are ever more settings that need doing then create
             //a function to handle this
 
-            if (type == EQResponseType.MedicationHealthHistoryList || type == EQResponseType.HealthHistoryBoolean)
+            if (type == EQResponseType.Medications || type == EQResponseType.HealthHistoryYesNo)
             {
                 ((QuestionHealthHistory)q).SetAlerts(QuestionHealthHistory.GetMedAlertsFromDb());
             }
@@ -421,7 +421,7 @@ namespace Rallato.Questionnaire
                 var responses = QResponseRecord.LoadAllForSet(con, previousResponseSetRecord.ResponseSetUniqueId);
                 foreach (var question in rSet.Questions)
                 {
-                    if (question.Type < EQResponseType.AmountOwed)
+                    if (question.Type < EQResponseType.PatientAll)
                     {
                         foreach (var record in responses.Cast<QResponseRecord>().Where(q=>q.QuestionUniqueId == question.UniqueID))
                         {
@@ -1112,8 +1112,8 @@ namespace Rallato.Questionnaire
             {
                 foreach (Question q in Questions)
                 {
-                    if ((q.Type >= EQResponseType.AmountOwed && q.HasChanged) ||
-                        (q.Type == EQResponseType.Payment && q.IsUsedToUpdatePatientInfo && q.HasChanged))
+                    if ((q.Type >= EQResponseType.PatientAll && q.HasChanged) ||
+                        (q.Type == EQResponseType.NoteText && q.IsUsedToUpdatePatientInfo && q.HasChanged))
                     {
                         return true;
                     }

@@ -85,7 +85,7 @@ namespace Rallato.Questionnaire
             // The key "Q_SelectQForm" must match the one written in SelectQForm_FormClosed, or the
             // saved layout is never read back.
             Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(
-                this, "Q_SelectQForm", ESettingFileType.FILETYPE_APP, "");
+                this, "Q_SelectQForm", ESettingFileType.Layout, "");
 
             this.ListQuestionnaires();
         }
@@ -99,7 +99,7 @@ namespace Rallato.Questionnaire
         private void SelectQForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(
-                this, "Q_SelectQForm", ESettingFileType.FILETYPE_APP, "");
+                this, "Q_SelectQForm", ESettingFileType.Layout, "");
         }
 
 

@@ -148,7 +148,7 @@ namespace Rallato.Questionnaire
                 ESignatureDataType type = _individualSignature.DataType;
 
                 switch (type) {
-                case ESignatureDataType.INK:
+                case ESignatureDataType.InkStrokes:
                     //move ink data from one ink object to another.
                     Ink inkSig = new Ink ();
                     inkSig.Load (_individualSignature.Data);
@@ -165,7 +165,7 @@ namespace Rallato.Questionnaire
                     //overlay the white image and the signature.
                     data = new RallatoInk (inkSig, i as Image).GetOverlayImageBytes (false);
                     break;
-                case ESignatureDataType.BYTEARRAY:
+                case ESignatureDataType.Bitmap:
                     //this is straght up data
                     data = _individualSignature.Data;
                     break;

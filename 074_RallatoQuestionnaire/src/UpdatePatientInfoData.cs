@@ -10,12 +10,12 @@ namespace Rallato.Questionnaire
         string title;
         string data;
 
-        public UpdatePatientInfoData(short respTypeID, bool hasChanges, string title, string data)
+        public UpdatePatientInfoData(short type, bool isChanged, string heading, string value)
         {
-            this.respTypeID = respTypeID;
-            this.hasChanges = hasChanges;
-            this.title = title;
-            this.data = data;
+            this.respTypeID = type;
+            this.hasChanges = isChanged;
+            this.title = heading;
+            this.data = value;
         }
 
         public short RespTypeID

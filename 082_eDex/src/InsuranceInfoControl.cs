@@ -97,7 +97,7 @@ namespace eDex
             {
                 PhoneData pData = (PhoneData)aNumber;
 
-                if (pData.PhoneType == Rallato.Common.eDexEntities.PhoneType.WorkPhone)
+                if (pData.PhoneType == Rallato.Common.eDexEntities.PhoneType.Work)
                 {
                     phoneNumbersLB.Items.Add("Work: " + pData.Number);
                 }
@@ -148,7 +148,7 @@ namespace eDex
                 image.Dispose();
             }
 
-            CustomNotes.SetSource(ENoteSource.Insurance, (int)_ins.DBID, true);
+            CustomNotes.SetSource(ENoteSource.InsuranceCarriers, (int)_ins.DBID, true);
 
             // This pairs with the SuspendLayout in ClearData. The early return above never reaches
             // ClearData, so it skips both calls.

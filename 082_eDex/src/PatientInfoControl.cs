@@ -126,7 +126,7 @@ namespace eDex
         /// <summary>
         /// PatId of 0 means nothing is loaded, and _pat is not read in that state.
         /// </summary>
-        public Patient.EPatientStatus Status { get { return PatId == 0 ? Patient.EPatientStatus.UNSPECIFIED : _pat.Status; } }
+        public Patient.EPatientStatus Status { get { return PatId == 0 ? Patient.EPatientStatus.Undefined : _pat.Status; } }
 
         private PelneroPatient _pat { get; set; }
 
@@ -148,31 +148,31 @@ namespace eDex
        
         private void button1_Click(object sender, EventArgs e)
         {
-            try { RallatoApiWrapper.LaunchApp(EPelneroModules.Insurance, PatientGUID); }
+            try { RallatoApiWrapper.LaunchApp(EPelneroModule.FamilyFile, PatientGUID); }
             catch { }
         }
 
         private void button2_Click(object sender, EventArgs e)
         {
-            try { RallatoApiWrapper.LaunchApp(EPelneroModules.Ledger, PatientGUID); }
+            try { RallatoApiWrapper.LaunchApp(EPelneroModule.Ledger, PatientGUID); }
             catch { }
         }
 
         private void button3_Click(object sender, EventArgs e)
         {
-            try { RallatoApiWrapper.LaunchApp(EPelneroModules.ContactLog, PatientGUID); }
+            try { RallatoApiWrapper.LaunchApp(EPelneroModule.OfficeJournal, PatientGUID); }
             catch { }
         }
 
         private void button4_Click(object sender, EventArgs e)
         {
-            try { RallatoApiWrapper.LaunchApp(EPelneroModules.OfficeJournal, PatientGUID); }
+            try { RallatoApiWrapper.LaunchApp(EPelneroModule.OfficeJournal, PatientGUID); }
             catch { }
         }
 
         private void button5_Click(object sender, EventArgs e)
         {
-            try { RallatoApiWrapper.LaunchApp(EPelneroModules.Perio, PatientGUID); }
+            try { RallatoApiWrapper.LaunchApp(EPelneroModule.Perio, PatientGUID); }
             catch { }
         }
 
@@ -198,16 +198,16 @@ namespace eDex
             foreach (IPhoneDisplayable phone in pat.PhoneNumbers)
             {
                 PhoneData pd = (PhoneData)phone;
-                if (pd.PhoneType == PhoneType.HOME)
+                if (pd.PhoneType == PhoneType.Home)
                     listBox1.Items.Add("Home: " + pd.Number);
                 
-                if (pd.PhoneType == PhoneType.MOBILE)
+                if (pd.PhoneType == PhoneType.Mobile)
                     listBox1.Items.Add("Mobile: " + pd.Number);
                 
-                if (pd.PhoneType == PhoneType.WORK)
+                if (pd.PhoneType == PhoneType.Work)
                     listBox1.Items.Add(String.Format("{0}: {1}",
                                                      "Work", pd.Number));
-                if (pd.PhoneType == PhoneType.OTHER)
+                if (pd.PhoneType == PhoneType.Other)
                     listBox1.Items.Add("Other: " + pd.Number);
             }
             // If no phone number matched any of the four types, a bare "PHONE:" placeholder is
@@ -247,7 +247,7 @@ namespace eDex
             moreInfoButton.Enabled = true;
 
             // Notes and More Info are disabled for inactive or unspecified patients.
-            if ( pat.Status == Patient.EPatientStatus.INACTIVE ||  pat.Status == Patient.EPatientStatus.UNSPECIFIED)
+            if ( pat.Status == Patient.EPatientStatus.Inactive ||  pat.Status == Patient.EPatientStatus.Undefined)
             {
                 appendPatNoteBtn.Enabled = false;
                 moreInfoButton.Enabled = false;
@@ -853,7 +853,7 @@ namespace eDex
             {
                 try
                 {
-                    PatientSendEMail.SendPatientEMail(new Rallato.POAssist.Patient(this.PatId), EPelneroModule.Unspecified, false, 0);
+                    PatientSendEMail.SendPatientEMail(new Rallato.POAssist.Patient(this.PatId), EPelneroModule.InvalidModule, false, 0);
                 }
                 catch (Exception ex)
                 {

@@ -1,3 +1,4 @@
+using InsCarrierRecord = Rallato.PORep.InsCarrierRecord;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

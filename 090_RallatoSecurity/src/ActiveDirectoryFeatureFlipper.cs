@@ -6,7 +6,7 @@ namespace Rallato.Security
 	{
 		public bool IsAutoLoginAvailable()
 		{
-			var featureEnabled = RegFuncs.GetRegPrivateProfileInteger(@"Feature", @"ADAutoLogin", 1, @"PELNERO");
+			var featureEnabled = RegFuncs.GetAppSettingsInt(@"Feature", @"ADAutoLogin", 1);
 			return featureEnabled == 1;
 		}
 	}

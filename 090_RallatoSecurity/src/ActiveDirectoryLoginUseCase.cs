@@ -22,7 +22,7 @@ namespace Rallato.Security
         {
             IActiveDirectoryLoginViewModel viewModel = GetViewModel(currentUser, ePermission, loginType);
 
-            if (this._activeDirectoryDao.IsAutoLogonEnabled() && loginType == ELoginType.Login && !viewModel.ShouldInitialLogonVerify(ePermission))
+            if (this._activeDirectoryDao.IsAutoLogonEnabled() && loginType == ELoginType.Initial && !viewModel.ShouldInitialLogonVerify(ePermission))
             {
                 viewModel.AutoLogon();
             }

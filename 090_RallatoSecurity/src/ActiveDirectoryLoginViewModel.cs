@@ -34,7 +34,7 @@ namespace Rallato.Security
             this._loggedInUser = null;
             this.DialogCaption = "Active Directory Password - " + this._activeDirectoryDao.GetSecurityRightDescription(ePermission);
             //echo the current user to the username field if requested. 
-            if (eLoginType == ELoginType.Edit || eLoginType == ELoginType.EditLocked)
+            if (eLoginType == ELoginType.Verify || eLoginType == ELoginType.Confirm)
             {
                 _username = this._staffList.FirstOrDefault(s => s.ProviderId == initialUser)?.ExternalName ?? string.Empty;
             }
@@ -127,7 +127,7 @@ namespace Rallato.Security
             private set { this._loggedInUser = value ?? new User(); }
         }
 
-        public bool EditUserEnabled => !(this._eLoginType == ELoginType.EditLocked);
+        public bool EditUserEnabled => !(this._eLoginType == ELoginType.Confirm);
 
         public bool ShowError { get; private set; }
     }

@@ -58,7 +58,7 @@ namespace Rallato.Security
             {
                 if (String.IsNullOrWhiteSpace(s.ExternalId))
                 {
-                    s.ErrorState = EActiveDirectoryErrorState.None;
+                    s.ErrorState = EActiveDirectoryErrorState.Undefined;
                 }
                 else if (this._activeDirectoryDao.GetObjectNameFromGuid(s.ExternalId, this.DomainName, out objectName))
                 {
@@ -68,7 +68,7 @@ namespace Rallato.Security
                 else
                 {
                     s.ExternalId = string.Empty;
-                    s.ErrorState = String.IsNullOrWhiteSpace(s.ExternalName) ? EActiveDirectoryErrorState.None : EActiveDirectoryErrorState.Invalid;
+                    s.ErrorState = String.IsNullOrWhiteSpace(s.ExternalName) ? EActiveDirectoryErrorState.Undefined : EActiveDirectoryErrorState.NotValid;
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace Rallato.Security
 
         private bool StaffWithErrors(User s)
         {
-            return s.ErrorState == EActiveDirectoryErrorState.Invalid;
+            return s.ErrorState == EActiveDirectoryErrorState.NotValid;
         }
 
         public string ErrorProviderMessage { get; private set; }
@@ -138,7 +138,7 @@ namespace Rallato.Security
             {
                 staff.ExternalName = string.Empty;
                 staff.ExternalId = string.Empty;
-                staff.ErrorState = EActiveDirectoryErrorState.None;
+                staff.ErrorState = EActiveDirectoryErrorState.Undefined;
             }
 
             this.RefreshStaffErrors();
@@ -180,7 +180,7 @@ namespace Rallato.Security
             {
                 foreach (User staff in this._staffList.Where(s => !string.IsNullOrWhiteSpace(s.ExternalName)))
                 {
-                    staff.ErrorState = EActiveDirectoryErrorState.Invalid;
+                    staff.ErrorState = EActiveDirectoryErrorState.NotValid;
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace Rallato.Security
                     if (userGuid == null)
                     {
                         staffChange.ExternalId = String.Empty;
-                        staffChange.ErrorState = EActiveDirectoryErrorState.Invalid;
+                        staffChange.ErrorState = EActiveDirectoryErrorState.NotValid;
                     }
                     else
                     {
@@ -208,7 +208,7 @@ namespace Rallato.Security
                 }
                 else
                 {
-                    staffChange.ErrorState = EActiveDirectoryErrorState.None;
+                    staffChange.ErrorState = EActiveDirectoryErrorState.Undefined;
                     staffChange.ExternalId = String.Empty;
                     staffChange.ExternalName = String.Empty;
                 }

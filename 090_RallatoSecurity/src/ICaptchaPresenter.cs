@@ -9,6 +9,6 @@ namespace Rallato.Security
 		/// Shows the prompt modally; only OK or Cancel can be returned, and OK only after matching
 		/// text.
 		/// </summary>
-		DialogResult ShowCaptchaDialog(Size? minimumSize, string caption, string content, string captcha, string instruction);
+		DialogResult ShowCaptchaDialog(Size? defaultSize, string dialogTitle, string legalText, string agreeDisagreeAssertion, string captchaInstruction);
 	}
 }

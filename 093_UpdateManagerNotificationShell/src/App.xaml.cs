@@ -18,6 +18,7 @@ using UpdateManager.Core.SystemTray;
 using UpdateManager.Core.Utils;
 using UpdateManager.Notification.Shell.Utils;
 using UpdateManager.Notification.Shell.View;
+using ProcessHelper = UpdateManager.Core.Utils.ProcessHelper;
 
 namespace UpdateManager.Notification.Shell
 {
@@ -204,10 +205,10 @@ namespace UpdateManager.Notification.Shell
             LogExt.TraceLog(this, "Inst_FormShowDialogFired- Fired with - " + e.FormID);
             switch (e.FormID)
             {
-                case EFormIDs.GetVersionsInfo:
+                case EFormIDs.CheckingUpdateProgressbar:
                     CoreUpdateManagerProxy.Inst.CheckUpdates();
                     break;
-                case EFormIDs.GetUpdatesList:
+                case EFormIDs.PelneroUpdater:
                     HandleGettingUpdatesList();
                     // Checking resumes only after the update list has been processed, whatever the
                     // outcome.

@@ -120,7 +120,7 @@ namespace Rallato.ApptBook.API
             // The green byte is shifted down by dividing. For example, a mask of 0x00FF00 gives
             // green 255.
             int uGreen = (colorMask & 0x0000000000000ff00) / 256;
-            int uBlue = (colorMask & 0x000000000ff0000) / (256 * 256 + 1);
+            int uBlue = (colorMask & 0x000000000ff0000) / (256 * 256);
             // Alpha is forced to 255, so the status color is always opaque whatever the native
             // value holds.
             return Color.FromArgb(255, uRed, uGreen, uBlue);

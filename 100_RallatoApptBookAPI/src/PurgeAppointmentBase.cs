@@ -186,7 +186,7 @@ namespace Rallato.ApptBook.API
             // back.
             if (success)
             {
-                WriteLog(ELogLevel.Information, "Purge Successful");
+                WriteLog(ELogLevel.InfoDetail, "Purge Successful");
                 con.Commit();
             }
             else
@@ -202,7 +202,7 @@ namespace Rallato.ApptBook.API
         /// <returns>False if not, true otherwise.</returns>
         public bool CheckUserRights()
         {
-            return Password.CheckRights(EPermission.PurgeAppointments); 
+            return Password.CheckRights(EPermission.PurgeAppointment); 
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Rallato.ApptBook.API
                 // A null refDateInfo from bad settings bytes ends up here as an exception, so
                 // corrupt settings fail the task rather than purging from today.
                 WriteLog(ELogLevel.Error, "Purge Events: " + ex.Message);
-                WriteLog(ELogLevel.Diagnostic, ex.StackTrace);
+                WriteLog(ELogLevel.Trace1, ex.StackTrace);
             }
 
             return success;
@@ -260,7 +260,7 @@ namespace Rallato.ApptBook.API
                 WriteLog(ELogLevel.Error, 
                     "Purge Unscheduled Appointments: " + ex.Message
                     );
-                WriteLog(ELogLevel.Diagnostic, ex.StackTrace);
+                WriteLog(ELogLevel.Trace1, ex.StackTrace);
                 success = false;
             }
             return success;
@@ -319,7 +319,7 @@ namespace Rallato.ApptBook.API
                     "Purge Appointments: " + ex.Message
                     );
 
-                WriteLog(ELogLevel.Diagnostic, ex.StackTrace);
+                WriteLog(ELogLevel.Trace1, ex.StackTrace);
                 success = false;
             }
 

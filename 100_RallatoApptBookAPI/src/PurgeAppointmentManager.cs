@@ -59,7 +59,7 @@ namespace Rallato.ApptBook.API
         {
             var defaults = new PurgeApptData();
             defaults.PurgeAppointments = false;
-            defaults.UnitOffset = ERelativeDateOffset.DaysAgo;
+            defaults.UnitOffset = ERelativeDateOffset.Days;
             // Makes the cutoff the closing month date: for example, if the server date is 40 days
             // past closeMonthDate, the value is 40 DaysAgo. Whole days only, so the time portion
             // is dropped.

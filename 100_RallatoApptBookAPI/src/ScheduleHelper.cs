@@ -7,14 +7,10 @@ using Rallato.ApptBook.API.Dao;
 using Rallato.ApptBook.API.Models;
 using Rallato.Common;
 using Rallato.Common.Appointment;
-using Rallato.Common.ExceptionHelpers;
 using Rallato.Common.Forms;
 using Rallato.Common.Helpers;
 using Rallato.PORep;
 using Rallato.Persist.Common;
-using Rallato.Shared.Legacy.Billing.EClaimMethod;
-using Rallato.Shared.Legacy.PaySource;
-using Rallato.Shared.NonDB;
 using System.Diagnostics.CodeAnalysis;
 namespace Rallato.ApptBook.API
 {
@@ -105,14 +101,14 @@ namespace Rallato.ApptBook.API
                 {
                     // List.Remove only removes the first match. This works because the checks in
                     // this class add each flag at most once.
-                    rscFlags.Remove(EApptRscFlags.OutOfWaitingPeriod);
-                    rscFlags.Remove(EApptRscFlags.CCDue);
+                    rscFlags.Remove(EApptRscFlags.WaitingPeriodInEffect);
+                    rscFlags.Remove(EApptRscFlags.ContinuingCareScheduledTooSoon);
                     rscFlags.Remove(EApptRscFlags.PolicyExpires);
                 }
 
                 if (string.Compare(originalAppt.ProviderId, appointmentRecord.ProviderId, true) == 0)
                 {
-                    rscFlags.Remove(EApptRscFlags.OutOfNetwork);
+                    rscFlags.Remove(EApptRscFlags.ParticipationInvalid);
                 }
             }
         }
@@ -130,7 +126,7 @@ namespace Rallato.ApptBook.API
                 // raised that flag.
                 if (ccIds != null && appointmentRecord.PatientId != 0)
                 {
-                    dict[EApptRscFlags.CCDue] = new List<List<string>>();
+                    dict[EApptRscFlags.ContinuingCareScheduledTooSoon] = new List<List<string>>();
                     List<ContinuingCareType> continuingCareTypes = continuingCarePendingDao.GetContinuingCareTypes(_connection);
                     List<ContinuingCarePend> continuingCares = continuingCarePendingDao.GetContinuingCareForPatient(_connection, appointmentRecord.PatientId);
                     foreach (int typeid in ccIds)
@@ -146,10 +142,10 @@ namespace Rallato.ApptBook.API
                             ContinuingCareType continuingCareType = continuingCareTypes.FirstOrDefault(t => t.TypeId == typeid);
                             // The type is looked up by the same id, so the code assumes every
                             // pending record's type appears in the type list.
-                            dict[EApptRscFlags.CCDue].Add(new List<string>() { continuingCareType.Name, continuingCare.DueDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
-                            if (!rscFlags.Contains(EApptRscFlags.CCDue))
+                            dict[EApptRscFlags.ContinuingCareScheduledTooSoon].Add(new List<string>() { continuingCareType.Name, continuingCare.DueDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
+                            if (!rscFlags.Contains(EApptRscFlags.ContinuingCareScheduledTooSoon))
                             {
-                                rscFlags.Add(EApptRscFlags.CCDue);
+                                rscFlags.Add(EApptRscFlags.ContinuingCareScheduledTooSoon);
                             }
                         }
                     }
@@ -167,7 +163,7 @@ namespace Rallato.ApptBook.API
         {
             // This is always reset, even when the patient has no data, so the message builder can
             // index it whenever the flag is present.
-            flagData[EApptRscFlags.OutOfWaitingPeriod] = new List<List<string>>();
+            flagData[EApptRscFlags.WaitingPeriodInEffect] = new List<List<string>>();
             string query = @"
 SELECT 
 pri.waitingperiodmonths as priwait, 
@@ -204,8 +200,8 @@ WHERE patient.patid = ?";
                         if (primaryBenefitBegin.Value.AddMonths(primaryWaitingPeriod) > appointmentRecord.ApptDate)
                         {
                             DateTime waitingPeriodDate = primaryBenefitBegin.Value.AddMonths(primaryWaitingPeriod);
-                            flagData[EApptRscFlags.OutOfWaitingPeriod].Add(new List<string>() { "primary", waitingPeriodDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
-                            rscFlags.Add(EApptRscFlags.OutOfWaitingPeriod);
+                            flagData[EApptRscFlags.WaitingPeriodInEffect].Add(new List<string>() { "primary", waitingPeriodDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
+                            rscFlags.Add(EApptRscFlags.WaitingPeriodInEffect);
                         }
                     }
                 }
@@ -217,10 +213,10 @@ WHERE patient.patid = ?";
                         if (secondaryBenefitBegin.Value.AddMonths(secondaryWaitingPeriod) > appointmentRecord.ApptDate)
                         {
                             DateTime waitingPeriodDate = secondaryBenefitBegin.Value.AddMonths(secondaryWaitingPeriod);
-                            flagData[EApptRscFlags.OutOfWaitingPeriod].Add(new List<string>() { "secondary", waitingPeriodDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
-                            if (!rscFlags.Contains(EApptRscFlags.OutOfWaitingPeriod))
+                            flagData[EApptRscFlags.WaitingPeriodInEffect].Add(new List<string>() { "secondary", waitingPeriodDate.ToString(RegionSpecificStringGetter.GetDateFormat()) });
+                            if (!rscFlags.Contains(EApptRscFlags.WaitingPeriodInEffect))
                             {
-                                rscFlags.Add(EApptRscFlags.OutOfWaitingPeriod);
+                                rscFlags.Add(EApptRscFlags.WaitingPeriodInEffect);
                             }
                         }
                     }
@@ -310,8 +306,8 @@ WHERE patient.patid = ?";
                     EApptRscFlags eApptRsc = flag;
                     switch (eApptRsc)
                     {
-                        case EApptRscFlags.OutOfWaitingPeriod:
-                        case EApptRscFlags.CCDue:
+                        case EApptRscFlags.WaitingPeriodInEffect:
+                        case EApptRscFlags.ContinuingCareScheduledTooSoon:
                             // This throws if the flag was raised without a dictionary entry, or if
                             // the entry is empty, since Aggregate needs at least one element. The
                             // exception is caught in ValidateAppointment, so validation fails.
@@ -361,29 +357,29 @@ WHERE patient.patid = ?";
         /// </summary>
         private static readonly List<EApptRscFlags> ErrorOrder = new List<EApptRscFlags>()
         {
-            EApptRscFlags.InvalidAppointment,
-            EApptRscFlags.OperatoryDoubleBooked
+            EApptRscFlags.IncorrectProvType,
+            EApptRscFlags.OpNotAvailable
         };
 
         private static readonly List<EApptRscFlags> WarningOrder = new List<EApptRscFlags>()
         {
-            EApptRscFlags.OfficeClosed,
-            EApptRscFlags.OperatoryNotScheduled,
-            EApptRscFlags.ProviderNotScheduled,
-            EApptRscFlags.ProviderDoubleBooked,
+            EApptRscFlags.PracticeClosed,
+            EApptRscFlags.OutFromOpSchd,
+            EApptRscFlags.OutFromProvSchd,
+            EApptRscFlags.ProvHasAnotherBooking,
             EApptRscFlags.PatientDoubleBooked,
-            EApptRscFlags.OutsideProviderHours,
-            EApptRscFlags.OutsideOperatoryHours,
-            EApptRscFlags.ProviderTimeBlock,
-            EApptRscFlags.PerfectDayViolation
+            EApptRscFlags.ProvNotAvailableAtTime,
+            EApptRscFlags.OpOutsideHours,
+            EApptRscFlags.AnotherProviderTimeBlockArea,
+            EApptRscFlags.TimeBlockProdTypeNotEqualApptType
         };
 
         private static readonly List<EApptRscFlags> InsWarnings = new List<EApptRscFlags>()
         {
-            EApptRscFlags.OutOfNetwork,
+            EApptRscFlags.ParticipationInvalid,
             EApptRscFlags.PolicyExpires,
-            EApptRscFlags.OutOfWaitingPeriod,
-            EApptRscFlags.CCDue
+            EApptRscFlags.WaitingPeriodInEffect,
+            EApptRscFlags.ContinuingCareScheduledTooSoon
         };
     }
 }

@@ -40,7 +40,7 @@ namespace Rallato.ApptBook.API
 		private string m_selectedOperatories=string.Empty;
 		private bool m_allOperatories;
 
-		private EThemeType _eType = EThemeType.UserSimple;
+		private EThemeType _eType = EThemeType.StandardTheme;
 		#endregion
 
 		/// <summary>
@@ -119,7 +119,7 @@ namespace Rallato.ApptBook.API
                         selectedOperatories, allOperatories)
                 {
                     ThemeName = "Current Appt Book View",
-                    ThemeType = EThemeType.xxLastUsed
+                    ThemeType = EThemeType.LastUsed
                 };
 
             }
@@ -137,7 +137,7 @@ namespace Rallato.ApptBook.API
             // Every instance built through this constructor starts as UserBroad. Callers that need
             // another type, such as AppointmentBookView and Clone, set it afterwards.
             this.ThemeName = "Current Appt Book View";
-            this._eType = EThemeType.UserBroad;
+            this._eType = EThemeType.StandardTheme;
 			m_printAmount=printAmount;
 			m_printApptColors=printApptColors;
 			m_printDayNote=printDayNote;

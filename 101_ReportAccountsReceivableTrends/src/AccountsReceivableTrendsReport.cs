@@ -122,10 +122,10 @@ namespace Report.AccountsReceivableTrends
             {
                 var monthAgings = agings.Where(a => a.Date == agingDate).ToList();
                 var monthData = new MonthAgingsData(agingDate,
-                    monthAgings.Sum(a => a[AgingBucket.Bucket_0_30_Days]),
-                    monthAgings.Sum(a => a[AgingBucket.Bucket_31_60_Days]),
-                    monthAgings.Sum(a => a[AgingBucket.Bucket_61_90_Days]),
-                    monthAgings.Sum(a => a[AgingBucket.Bucket_Over_90_Days]));
+                    monthAgings.Sum(a => a[AgingBucket.From0To30]),
+                    monthAgings.Sum(a => a[AgingBucket.From31To60]),
+                    monthAgings.Sum(a => a[AgingBucket.From61To90]),
+                    monthAgings.Sum(a => a[AgingBucket.From91To120]));
 
                 // Provider breakdown only when the user asked for it and selected more than one
                 // provider, matching the condition for the provider average.
@@ -133,10 +133,10 @@ namespace Report.AccountsReceivableTrends
                 {
                     var data = monthAgings.GroupBy(a => a.ProviderId)
                         .Select(g => new ProviderAgingsData(GetProviderDisplayString(g.Key),
-                            g.Sum(a => a[AgingBucket.Bucket_0_30_Days]),
-                            g.Sum(a => a[AgingBucket.Bucket_31_60_Days]),
-                            g.Sum(a => a[AgingBucket.Bucket_61_90_Days]),
-                            g.Sum(a => a[AgingBucket.Bucket_Over_90_Days])))
+                            g.Sum(a => a[AgingBucket.From0To30]),
+                            g.Sum(a => a[AgingBucket.From31To60]),
+                            g.Sum(a => a[AgingBucket.From61To90]),
+                            g.Sum(a => a[AgingBucket.From91To120])))
                         .ToList();
                     // Selected providers with no agings this month still get an all-zero row, so
                     // each month lists the same providers.

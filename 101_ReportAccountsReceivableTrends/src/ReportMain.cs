@@ -32,7 +32,7 @@ namespace Report.AccountsReceivableTrends
 
         public decimal Version => 1.0m;
 
-        public EPermission ESecurityPermission => EPermission.PFP_AccountsReceivableTrends;
+        public EPermission ESecurityPermission => EPermission.AgingReport;
 
         #endregion
 

@@ -227,7 +227,7 @@ namespace DocumentCenter
                     LegacyFuncs.RefreshLegacyToolbar(EPelneroModule.DocCenter);
                     PostDocCenterMessage();
                 }
-                else if (result != EDocumentAcquisitionResult.Cancelled)
+                else if (result != EDocumentAcquisitionResult.UserCanceled)
                     MessageBox.Show("Error creating attachment", "Pelnero Dental Systems", 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

@@ -31,7 +31,7 @@ namespace Report.PaymentSummary
 
         public decimal Version => 1M;
 
-        public EPermission ESecurityPermission => EPermission.eViewOwnReports | EPermission.eViewPracticeReports | EPermission.eEditPracticeReports | EPermission.eEditOwnReports;
+        public EPermission ESecurityPermission => EPermission.ReportsOpen;
 
         /// <summary>
         /// Fixed identity for the registered report, so it must not change between builds.

@@ -1,5 +1,7 @@
 using Rallato.AttachmentAPI.Business;
 using Rallato.Common.Broker;
+using Rallato.Common.Claims;
+using Rallato.Common.Documents;
 using System;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -13,7 +15,7 @@ namespace ValtaNix
 	public class AttachmentAPI
 	{
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool AttachmentsExist(EATTACHSOURCE eTarget, int targetId)
+		public bool AttachmentsExist(ElectronicAttachmentTarget eTarget, int targetId)
 		{
 			IBrokerRequestResult val = null;
 			string[] array = null;
@@ -43,7 +45,7 @@ namespace ValtaNix
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool SelectAttachments(EATTACHSOURCE eTarget, int targetId, EATTACHMENTTYPE eEntityType, string szPatientGuid)
+		public bool SelectAttachments(ElectronicAttachmentTarget eTarget, int targetId, EAttachmentEntityType eEntityType, string szPatientGuid)
 		{
 			bool flag = true;
 			Thread val = null;
@@ -73,7 +75,7 @@ namespace ValtaNix
 		/// <summary>
 		/// Returns 0 on success and 1 on any exception; maxDimensions is not used here.
 		/// </summary>
-		public unsafe int ExportAttachments(EATTACHSOURCE eTarget, int targetId, sbyte* outPath, int maxDimensions)
+		public unsafe int ExportAttachments(ElectronicAttachmentTarget eTarget, int targetId, sbyte* outPath, int maxDimensions)
 		{
 			try
 			{
@@ -89,7 +91,7 @@ namespace ValtaNix
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
-		public bool RemoveAttachments(EATTACHSOURCE eTarget, int targetId)
+		public bool RemoveAttachments(ElectronicAttachmentTarget eTarget, int targetId)
 		{
 			IBrokerRequestResult val = null;
 			bool flag = false;

@@ -42,9 +42,13 @@ namespace ValtaNix
 						text = val.PatientIdentifier;
 					}
 				}
-				else if (SelectPatientForm.Launch(ref val, ref flag2, "") == SelectPatientForm.ReturnValueEnum.Selected && flag2 == flag)
+				else
 				{
-					text = val.PatientIdentifier;
+					SelectPatientForm.Launch(out val, out flag2, "");
+					if (flag2 == flag)
+					{
+						text = val.PatientIdentifier;
+					}
 				}
 			}
 			catch (Exception ex)

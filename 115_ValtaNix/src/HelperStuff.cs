@@ -59,9 +59,9 @@ namespace ValtaNix
 					if (val != null)
 					{
 						int status = 0;
-						// Returns 1 only for status D and 0 for any other status or when the
+						// Returns 1 only for an archived patient (status D) and 0 for any other status or when the
 						// patient is not found.
-						status = ((val.Status != EPatientStatus.D) ? status : 1);
+						status = ((val.Status != EPatientStatus.Archived) ? status : 1);
 						result = status;
 					}
 				}

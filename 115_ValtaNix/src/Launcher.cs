@@ -25,9 +25,9 @@ namespace ValtaNix
 				// Passes "/ID<patientId>" so the module opens on that patient; id 0 passes no
 				// argument.
 				text = ((val.PatientId != 0) ? ("/ID" + val.PatientId) : string.Empty);
-				// For a status D patient the last error is set to 51002, and the patient argument
+				// For an archived (status D) patient the last error is set to 51002, and the patient argument
 				// is kept only for the family file module.
-				if (val.Status == EPatientStatus.D)
+				if (val.Status == EPatientStatus.Archived)
 				{
 					Module1.SetLastError(51002u);
 					if (startupModule != EModules.FAM_FILE_MODULE)

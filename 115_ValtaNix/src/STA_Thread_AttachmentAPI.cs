@@ -1,4 +1,6 @@
 using Rallato.AttachmentAPI.UI;
+using Rallato.Common.Claims;
+using Rallato.Common.Documents;
 using System;
 using System.Runtime.InteropServices;
 
@@ -12,16 +14,16 @@ namespace ValtaNix
 	{
 		private int _targetId;
 
-		private EATTACHSOURCE _eTarget;
+		private ElectronicAttachmentTarget _eTarget;
 
-		private EATTACHMENTTYPE _eEntityType;
+		private EAttachmentEntityType _eEntityType;
 
 		private string _szPatientGuid;
 
 		[MarshalAs(UnmanagedType.U1)]
 		public bool ReturnValue;
 
-		public STA_Thread_AttachmentAPI(EATTACHSOURCE eTarget, int targetId, EATTACHMENTTYPE eEntityType, string szPatientGuid)
+		public STA_Thread_AttachmentAPI(ElectronicAttachmentTarget eTarget, int targetId, EAttachmentEntityType eEntityType, string szPatientGuid)
 		{
 			ReturnValue = false;
 			_targetId = targetId;

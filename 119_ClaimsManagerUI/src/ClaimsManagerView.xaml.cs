@@ -3,7 +3,6 @@ using ClaimsManager.Entities;
 using Rallato.Common;
 using Rallato.Common.Claims;
 using Rallato.Common.Helpers;
-using Rallato.Common.Helpers.Extensions;
 using Rallato.Controls.WPF.Custom;
 using Rallato.Controls.WPF.Custom.Helpers;
 using Rallato.SettingsEngine;
@@ -16,6 +15,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -183,7 +183,7 @@ namespace ClaimsManager.UI
 			// formatted text already contains those letters in lowercase.
 			string text = SearchBox.Text.ToLower();
 			string text2 = ClaimSentStatusHelper.StatusDescriptionFromInt(claimModel.ClaimStatus);
-			string twoDigitDateFormat = RegionSpecificStringGetter.GetTwoDigitDateFormat();
+			string twoDigitDateFormat = RegionSpecificStringGetter.GetSmallDateFormat();
 			string text3 = EnumHelper.StringValue<EClaimInsType>(claimModel.InsuranceType);
 			// Deferred query: each Contains below re-enumerates the visible columns.
 			IEnumerable<string> source = from c in ClaimsDG.Columns.OfType<DataGridColumn>()

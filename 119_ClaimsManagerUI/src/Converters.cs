@@ -34,13 +34,13 @@ namespace ClaimsManager.UI
             {
                 switch (eClaimInsType)
                 {
-                    case EClaimInsType.Primary_Dental:
+                    case EClaimInsType.PrimaryDentalClaim:
                         return "Primary/Dental";
-                    case EClaimInsType.Secondary_Dental:
+                    case EClaimInsType.SecondaryDentalClaim:
                         return "Secondary/Dental";
-                    case EClaimInsType.Primary_Medical:
+                    case EClaimInsType.PrimaryMedicalClaim:
                         return "Primary/Medical";
-                    case EClaimInsType.Secondary_Medical:
+                    case EClaimInsType.SecondaryMedicalClaim:
                         return "Secondary/Medical";
                     default:
                         return "N/A";

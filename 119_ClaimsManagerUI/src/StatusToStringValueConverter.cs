@@ -17,7 +17,7 @@ namespace ClaimsManager.UI
         /// </summary>
         private Dictionary<string, EClaimSentStatus> sentStatuses = new Dictionary<string, EClaimSentStatus>()
         {
-            {"System", EClaimSentStatus.System },
+            {"System", EClaimSentStatus.SystemSent },
             {"Batched", EClaimSentStatus.Batched },
             {"Printed", EClaimSentStatus.Printed },
             {"eSent", EClaimSentStatus.eSent },
@@ -46,7 +46,7 @@ namespace ClaimsManager.UI
             {"Other", EClaimSentStatus.Other },
             {"On Hold", EClaimSentStatus.OnHold },
             {"Failed", EClaimSentStatus.Failed },
-            {"Sent Date Updated", EClaimSentStatus.SentDateUpdated }
+            {"Sent Date Updated", EClaimSentStatus.ClaimSentDateUpdated }
         };
 
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -30,7 +30,7 @@ namespace Rallato.Report.ProcCodeList
             // for ASCII text.
             var str = Encoding.Default.GetString(generationSettings);
             var myReport = new ReportGenerator(settings.Deserialize(str));
-            eDataType = ERegisteredReportDataType.HTML;
+            eDataType = ERegisteredReportDataType.HTMLStream;
             return myReport.Generate(out data);
         }
 

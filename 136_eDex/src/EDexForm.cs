@@ -483,18 +483,18 @@ namespace eDex
             ECategoryReservedType resCat = ((POAssist.ContactCategory)item.CType).ReserveType;
             switch (resCat)
             {
-                case ECategoryReservedType.OfficePatient:
+                case ECategoryReservedType.NonPatientPatient:
                 case ECategoryReservedType.ActivePatient:
-                case ECategoryReservedType.NewPatient:
+                case ECategoryReservedType.ArchivedPatient:
                 case ECategoryReservedType.InactivePatient:
                     page = new PatientInfoControl();
                     break;
 
-                case ECategoryReservedType.EmployerTemplate:
+                case ECategoryReservedType.Employers:
                     page = new EmployerInfoControl();
                     break;
 
-                case ECategoryReservedType.InsuranceCarrier:
+                case ECategoryReservedType.InsuranceCarriers:
                     page = new InsuranceInfoControl();
                     break;
 
@@ -502,22 +502,22 @@ namespace eDex
                     page = new LabInfoControl();
                     break;
 
-                case ECategoryReservedType.Doctor:
-                case ECategoryReservedType.Patient:
-                case ECategoryReservedType.ReferringContact:
+                case ECategoryReservedType.ReferredTo:
+                case ECategoryReservedType.ReferredByPatient:
+                case ECategoryReservedType.ReferredFrom:
                     page = new ReferralInfoControl();
                     break;
 
-                case ECategoryReservedType.OfficeStaff:
-                case ECategoryReservedType.OtherStaff:
+                case ECategoryReservedType.Staff:
+                case ECategoryReservedType.Provider:
                     page = new StaffInfoControl();
                     break;
 
-                case ECategoryReservedType.Pharmacy:
+                case ECategoryReservedType.Pharmacies:
                     page = new PharmacyControl();
                     break;
 
-                case ECategoryReservedType.PrimaryCarePhysician:
+                case ECategoryReservedType.PrimaryCarePhysicians:
                     page = new PrimaryCarePhysControl();
                     break;
 
@@ -547,9 +547,9 @@ namespace eDex
             {
                 ECategoryReservedType resCat = cat.ReserveType;
 
-                if (resCat == ECategoryReservedType.OfficePatient ||
+                if (resCat == ECategoryReservedType.NonPatientPatient ||
                     resCat == ECategoryReservedType.ActivePatient ||
-                    resCat == ECategoryReservedType.NewPatient ||
+                    resCat == ECategoryReservedType.ArchivedPatient ||
                     resCat == ECategoryReservedType.InactivePatient)
                 {
                     PelneroPatient newDent = new PelneroPatient();
@@ -562,8 +562,8 @@ namespace eDex
                         return;
                     }
                 }
-                else if (resCat == ECategoryReservedType.Pharmacy ||
-                    resCat == ECategoryReservedType.PrimaryCarePhysician)
+                else if (resCat == ECategoryReservedType.Pharmacies ||
+                    resCat == ECategoryReservedType.PrimaryCarePhysicians)
                 {
                     var contact = new POAssist.eDexContact((int)DBID);
                     if (contact != null)
@@ -573,7 +573,7 @@ namespace eDex
                         return;
                     }
                 }
-                else if (resCat == ECategoryReservedType.InsuranceCarrier)
+                else if (resCat == ECategoryReservedType.InsuranceCarriers)
                 {
                     PelneroInsCarrier newDent = new PelneroInsCarrier();
                     if (newDent.Load((int)DBID))
@@ -583,7 +583,7 @@ namespace eDex
                         return;
                     }
                 }
-                else if (resCat == ECategoryReservedType.EmployerTemplate)
+                else if (resCat == ECategoryReservedType.Employers)
                 {
                     PelneroEmployer newEmp = new PelneroEmployer();
                     if (newEmp.Load((int)DBID))
@@ -698,7 +698,7 @@ namespace eDex
                 {
                     if (dItem == sender)
                     {
-                        RallatoApiWrapper.LaunchApp(EPelneroModules.FamilyFile, dItem.Tag.ToString());
+                        RallatoApiWrapper.LaunchApp(EPelneroModule.FamilyFile, dItem.Tag.ToString());
                     }
                 }
             }
@@ -718,7 +718,7 @@ namespace eDex
                 {
                     if (dItem == sender)
                     {
-                        RallatoApiWrapper.LaunchApp(EPelneroModules.Ledger, (string)((ToolStripDropDownItem)dItem).Tag);
+                        RallatoApiWrapper.LaunchApp(EPelneroModule.Ledger, (string)((ToolStripDropDownItem)dItem).Tag);
                     }
                 }
             }
@@ -758,7 +758,7 @@ namespace eDex
                 {
                     if (dItem == sender)
                     {
-                        RallatoApiWrapper.LaunchApp(EPelneroModules.PatChart, (string)((ToolStripDropDownItem)dItem).Tag);
+                        RallatoApiWrapper.LaunchApp(EPelneroModule.Chart, (string)((ToolStripDropDownItem)dItem).Tag);
                     }
                 }
             }
@@ -778,7 +778,7 @@ namespace eDex
                 {
                     if (dItem == sender)
                     {
-                        RallatoApiWrapper.LaunchApp(EPelneroModules.DocCenter, (string)((ToolStripDropDownItem)dItem).Tag);
+                        RallatoApiWrapper.LaunchApp(EPelneroModule.DocumentCenter, (string)((ToolStripDropDownItem)dItem).Tag);
                     }
                 }
             }
@@ -809,7 +809,7 @@ namespace eDex
             // Anything that's not an actual patient (active, inactive, new)
             List<EPatientStatus> nonPatients = new List<EPatientStatus>()
             {
-                EPatientStatus.Employer,
+                EPatientStatus.Undefined,
                 EPatientStatus.NonPatient
             };
 
@@ -818,7 +818,7 @@ namespace eDex
                 if (!getNextAppt)
                 {
                     PelneroPatient selected = (PelneroPatient)roloControl.SelectedItem;
-                    if (selected.Status != EPatientStatus.Employer)
+                    if (selected.Status != EPatientStatus.Undefined)
                     {
                         patDict.Add(selected.DBID.ToString(), selected.Name);
                     }
@@ -921,7 +921,7 @@ namespace eDex
             }
             else if (FamFileDrop.DropDownItems.Count == 0)
             {
-                RallatoApiWrapper.LaunchApp(EPelneroModules.FamilyFile, "");
+                RallatoApiWrapper.LaunchApp(EPelneroModule.FamilyFile, "");
             }
         }
 
@@ -939,7 +939,7 @@ namespace eDex
             }
             else if (LedgerDropBtn.DropDownItems.Count == 0)
             {
-                RallatoApiWrapper.LaunchApp(EPelneroModules.Ledger, "");
+                RallatoApiWrapper.LaunchApp(EPelneroModule.Ledger, "");
             }
         }
 
@@ -957,7 +957,7 @@ namespace eDex
             }
             else if (ChartDropBtn.DropDownItems.Count == 0)
             {
-                RallatoApiWrapper.LaunchApp(EPelneroModules.PatChart, "");
+                RallatoApiWrapper.LaunchApp(EPelneroModule.Chart, "");
             }
         }
 
@@ -975,7 +975,7 @@ namespace eDex
             }
             else if (DocCenterDropBtn.DropDownItems.Count == 0)
             {
-                RallatoApiWrapper.LaunchApp(EPelneroModules.DocCenter, "");
+                RallatoApiWrapper.LaunchApp(EPelneroModule.DocumentCenter, "");
             }
         }
 
@@ -995,7 +995,7 @@ namespace eDex
             }
             else if (ApptBookDropBtn.DropDownItems.Count == 0)
             {
-                RallatoApiWrapper.LaunchApp(EPelneroModules.ApptBook, "");
+                RallatoApiWrapper.LaunchApp(EPelneroModule.AppointmentBook, "");
             }
         }
 
@@ -1014,8 +1014,8 @@ namespace eDex
 
         private void PublishOpenTrackingEvent()
         {
-            ITrackingEventService eventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.eDex);
-            TrackingEvent trackingEvent = eventService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.AppOpen.GetDescription()).Build();
+            ITrackingEventService eventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.EDex);
+            TrackingEvent trackingEvent = eventService.GetEventBuilder().SetEventName(EnumExtentions.GetDescription(PendoTrackingEventEnum.OpenEDex)).Build();
             eventService.Publish(trackingEvent);
         }
     }

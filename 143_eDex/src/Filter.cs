@@ -244,7 +244,7 @@ namespace eDex
             {
                 if (category.IncludeInSearches)
                 {
-                    if (category.ReserveType == ECategoryReservedType.OptOut)
+                    if (category.ReserveType == ECategoryReservedType.InvalidType)
                         continue;
 
                     if (inc != "")
@@ -253,8 +253,8 @@ namespace eDex
                 }
                 else
                 {
-                    if (category.ReserveType == ECategoryReservedType.TrashCan ||
-                        category.ReserveType == ECategoryReservedType.OptOut) continue;
+                    if (category.ReserveType == ECategoryReservedType.Deleted ||
+                        category.ReserveType == ECategoryReservedType.InvalidType) continue;
                     if (exc != "")
                         exc += ", ";
                     exc += category.Description;
@@ -298,7 +298,7 @@ namespace eDex
         /// </summary>
         public List<IRallatoContactCategory> GetEdittableCategories(bool reload = false)
         {
-            return GetCategories().Where(c => c.ReserveType != (long)ECategoryReservedType.OptOut).ToList();
+            return GetCategories().Where(c => c.ReserveType != (long)ECategoryReservedType.InvalidType).ToList();
         }
 
         /// <summary>
@@ -506,7 +506,7 @@ namespace eDex
 
                     // Opt-out categories are always forced out of searches here, whatever the
                     // setting list says.
-                    if (cat.ReserveType == ECategoryReservedType.OptOut)
+                    if (cat.ReserveType == ECategoryReservedType.InvalidType)
                     {
                         cat.IncludeInSearches = false;
                     }
@@ -560,7 +560,7 @@ namespace eDex
 
                 foreach (ContactCategory c in _types)
                 {
-                    if (c.IncludeInSearches && c.ReserveType != ECategoryReservedType.OptOut)
+                    if (c.IncludeInSearches && c.ReserveType != ECategoryReservedType.InvalidType)
                     {
 
                         AddItemsByCategoryID(c);

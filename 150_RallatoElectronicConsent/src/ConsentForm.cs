@@ -207,7 +207,7 @@ namespace Rallato.ElectronicConsent
                 m_consentForm.Name = this.FormName.Text;
                 m_consentForm.Text = richTextEditor.Rtf;
                 m_consentForm.ExcludeProcCode = this.ExcludeProcCodesCheckBox.Checked;
-				m_consentForm.ConsentType = Rallato.Common.Progress.EConsentType.Treatment;
+				m_consentForm.ConsentType = Rallato.Common.Progress.EConsentType.TreatmentCaseConsent;
                 m_consentForm.Insert();
             }
             else
@@ -225,7 +225,7 @@ namespace Rallato.ElectronicConsent
                     m_consentForm.Name = this.FormName.Text;
                     m_consentForm.Text = richTextEditor.Rtf;
                     m_consentForm.ExcludeProcCode = this.ExcludeProcCodesCheckBox.Checked;
-					m_consentForm.ConsentType = Rallato.Common.Progress.EConsentType.Treatment;
+					m_consentForm.ConsentType = Rallato.Common.Progress.EConsentType.TreatmentCaseConsent;
 
                     m_consentForm.Insert();
                 }

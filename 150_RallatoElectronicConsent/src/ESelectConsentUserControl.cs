@@ -281,7 +281,7 @@ namespace Rallato.ElectronicConsent
 		private void PopulateComboBox()
 		{
 			// An unknown consent type leaves the existing combo items untouched.
-			if(this._econsentList == null || this._econsentList.EConsentType == EConsentType.Unknown)
+			if(this._econsentList == null || this._econsentList.EConsentType == EConsentType.Undefined)
 				return;
 
 			consentComboBox.BeginUpdate();
@@ -364,12 +364,12 @@ namespace Rallato.ElectronicConsent
 				// New consents are only created for treatment lists owned by a TxCase. Any other
 				// owner makes the add do nothing.
 				if(_econsentList != null  
-				   && _econsentList.EConsentType == EConsentType.Treatment)
+				   && _econsentList.EConsentType == EConsentType.TreatmentCaseConsent)
 				{
 					TxCase txCase = _econsentList.Owner as Rallato.POAssist.Progress.TxCases.TxCase;
 					if(txCase != null)
 					{
-						ElectronicTxConsent newConsent = ElectronicTxConsent.CreateNewConsent(EConsentType.Treatment, txCase, consentForm.ConsentForm.ConsentFormId);
+						ElectronicTxConsent newConsent = ElectronicTxConsent.CreateNewConsent(EConsentType.TreatmentCaseConsent, txCase, consentForm.ConsentForm.ConsentFormId);
 						// The static patient name is set before Launch so the signing dialog can
 						// show it.
 						Rallato.ElectronicConsent.SignedConsentForm.PatientName_FMLT = txCase.TreamentCases.Progress.Patient.Name_FMLT;

@@ -145,7 +145,7 @@ namespace Rallato.ElectronicConsent {
             econsentForm.signedConsentControl1.PateintName_FMLT = PatientName_FMLT;
             // the device is not present on the machine
             if (!econsent.HasBothSignatures && !econsentForm.signedConsentControl1.GetSigningDevice()
-                && econsent.ConsentType != EConsentType.CreditCard) {
+                && econsent.ConsentType != EConsentType.CreditCardConsent) {
                 MessageBox.Show("The selected signature device is not attached to this workstation.", "Pelnero Dental Systems");
                 return DialogResult.Abort;
             }
@@ -155,7 +155,7 @@ namespace Rallato.ElectronicConsent {
             econsentForm.signedConsentControl1.ReadOnly = econsent.HasBothSignatures;
             // A signed credit card consent hides Save entirely, whereas a record with both
             // signatures only greys it out.
-            if (econsent.IsSigned && econsent.ConsentType == EConsentType.CreditCard) {
+            if (econsent.IsSigned && econsent.ConsentType == EConsentType.CreditCardConsent) {
                 econsentForm.btnSave.Visible = false;
             }
             if (econsent.HasBothSignatures) {

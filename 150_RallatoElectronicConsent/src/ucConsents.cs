@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Rallato.ElectronicConsent.Controls;
-using Rallato.ElectronicConsent.ProcInfoEdit;
 using Infragistics.Win.Misc;
 using Rallato.Persist;
 using Rallato.PORep.Consents;
-using Rallato.ElectronicConsent.Programs;
 
 namespace Rallato.ElectronicConsent
 {

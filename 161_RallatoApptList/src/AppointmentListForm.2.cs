@@ -436,12 +436,12 @@ namespace Rallato.ApptList
 
         private void ToolStripLedgerButton_Click(object sender, EventArgs e)
         {
-            SwitchTo(EPelneroModule.PatientLedger);
+            SwitchTo(EPelneroModule.Ledger);
         }
 
         private void ToolStripOfficeButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.OfficeManager);
+            this.SwitchTo(EPelneroModule.Office);
         }
 
         private void SetupDefaultToolStripButtons()

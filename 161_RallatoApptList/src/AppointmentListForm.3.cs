@@ -356,7 +356,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripFamilyButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.Family);
+            this.SwitchTo(EPelneroModule.FamilyFile);
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripAppointmentButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.Appointments);
+            this.SwitchTo(EPelneroModule.AppointmentBook);
         }
 
         /// <summary>
@@ -396,7 +396,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripJournalButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.Journal);
+            this.SwitchTo(EPelneroModule.OfficeJournal);
         }
 
         /// <summary>
@@ -416,7 +416,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripQKLabelButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.QuickLabel);
+            this.SwitchTo(EPelneroModule.QuickLabels);
         }
 
         /// <summary>
@@ -461,7 +461,7 @@ namespace Rallato.ApptList
                     if (email == null)
                         MessageBox.Show("You must set an Email Address.", "Pelnero Dental Systems");
                     else
-                        PatientSendEMail.SendNewPatientEMail(email, EPelneroModule.Appointments);
+                        PatientSendEMail.SendNewPatientEMail(email, EPelneroModule.AppointmentBook);
                 }
                 else
                     _broker.SendEmailToPatient();
@@ -485,7 +485,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripRxButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.RxPatView);
+            this.SwitchTo(EPelneroModule.Prescriptions);
         }
 
         /// <summary>
@@ -504,7 +504,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripTxPlannerButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.TreatPln);
+            this.SwitchTo(EPelneroModule.TxPlanner);
         }
 
         /// <summary>
@@ -585,18 +585,18 @@ namespace Rallato.ApptList
 				if (module == EPelneroModule.BrowseLanCase && _broker.GetSelectedAppointmentID() != 0)
 					CommandLine += " " + _broker.GetSelectedPatientID().ToString();
 			}
-			else if (module == EPelneroModule.QuickLabel)
+			else if (module == EPelneroModule.QuickLabels)
 			{
 				// Quick labels print in-process for the selected appointment and never launch an
 				// executable, so the method returns whether or not anything is selected.
 				if (_broker.GetSelectedAppointmentID() != 0)
 				{
-					LegacyFuncs.PrintQuickLabel(Handle, _broker.GetSelectedAppointmentID(), EPelneroModule.Appointments);
+					LegacyFuncs.PrintQuickLabel(Handle, _broker.GetSelectedAppointmentID(), EPelneroModule.AppointmentBook);
 				}
 				// skip out of this function
 				return;
 			}
-			else if (module == EPelneroModule.TreatPln)
+			else if (module == EPelneroModule.TxPlanner)
 			{
 				if (_broker.GetSelectedAppointmentID() != 0)
 				{
@@ -609,7 +609,7 @@ namespace Rallato.ApptList
 				}
 			}
 			else if (module == EPelneroModule.Chart ||
-					module == EPelneroModule.Family || 
+					module == EPelneroModule.FamilyFile || 
 					module == EPelneroModule.Cashiering || 
 					module == EPelneroModule.Ledger ||
 					module == EPelneroModule.PaymentPlan ||
@@ -631,7 +631,7 @@ namespace Rallato.ApptList
 					return;
 				}
 			}
-			else if (module == EPelneroModule.Journal)
+			else if (module == EPelneroModule.OfficeJournal)
 			{
 				// Journal always gets the "/K=DTXOJ" key. The patient filter " /V=id" is added
 				// only when both the appointment id and the patient id are nonzero.
@@ -639,7 +639,7 @@ namespace Rallato.ApptList
 				if(_broker.GetSelectedAppointmentID() != 0 && _broker.GetSelectedPatientID() != 0)
 				    CommandLine += String.Format(" /V={0}", _broker.GetSelectedPatientID());
             }
-            else if (module == EPelneroModule.Appointments)
+            else if (module == EPelneroModule.AppointmentBook)
             {
                 if (_broker.GetSelectedAppointmentID() != 0)
                 {
@@ -648,7 +648,7 @@ namespace Rallato.ApptList
                     CommandLine = String.Format("/APPTID{0}", _broker.GetSelectedAppointmentID());
                 }
             }
-            else if (module == EPelneroModule.RxPatView)
+            else if (module == EPelneroModule.Prescriptions)
             {
             	// The Rx view opens in-process here, and flow still goes on to the launcher call
             	// below with an empty command line.

@@ -14,7 +14,7 @@ using Rallato.Controls;
 using Rallato.Controls.Corporate;
 using Rallato.Controls.Welvavel;
 using Rallato.Controls.Reports.Dateline;
-using Rallato.FeatureFlipperHelper;
+using FeatuerFlipperHelper;
 using Rallato.PatientVisit;
 using Rallato.POAssist;
 using Rallato.Rx;

@@ -18,7 +18,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.POAssist;
 using Rallato.POAssist.Appointments;
-using Rallato.POAssist.RallatoSysCache;
+using static Rallato.POAssist.RallatoSysCache;
 using Rallato.PORep;
 using Rallato.PORep.Misc;
 using Rallato.PORep.Practice;
@@ -29,7 +29,6 @@ using Rallato.Shared.Nondb;
 using Rallato.Shared.UIPOAssist;
 using Rallato.ThemeEngine;
 using Timer = System.Timers.Timer;
-using RallatoSysPractice = Rallato.POAssist.RallatoSysCache.Practice;
 
 namespace Rallato.ApptList
 {
@@ -530,7 +529,7 @@ namespace Rallato.ApptList
             var patId = GetSelectedPatientID();
             if (patId != 0)
             {
-                PatientSendEMail.SendPatientEMail(new Patient(patId), EPelneroModule.Appointments, false, 0);
+                PatientSendEMail.SendPatientEMail(new Patient(patId), EPelneroModule.AppointmentBook, false, 0);
             }
         }
 
@@ -962,7 +961,7 @@ namespace Rallato.ApptList
                 // A query failure is reported to the user here and then turned into an empty
                 // result by the finally block.
                 var phone = "1-800-555-0100";
-                if (RallatoSysPractice.BusinessRegion == EBusinessRuleRegion.Banner)
+                if (RallatoSysCache.Practice.BusinessRegion == EBusinessRuleRegion.Banner)
                 {
                     phone = "1-800-555-0199";
                 }

@@ -1,6 +1,7 @@
 using Rallato.Common;
 using Rallato.Common.Security;
 using Rallato.Splash;
+using Rallato.TcDiagnostics;  // For GenericErrorLog
 using Rallato.Shared.Nondb;
 using System;
 using System.Windows.Forms;
@@ -23,7 +24,7 @@ namespace Rallato.ApptList
             {
                 try
                 {
-                    AppointmentListForm frm = (AppointmentListForm)Startup.LaunchForm(EPelneroModule.Chart, EPermission.Chart, typeof(AppointmentListForm), null, false); 
+                    AppointmentListForm frm = (AppointmentListForm)Startup.LaunchForm(EPelneroModule.Chart, EPermission.ChartModule, typeof(AppointmentListForm), null, false); 
                     if (frm != null)
                     {
                         IocContainer.Initialize();

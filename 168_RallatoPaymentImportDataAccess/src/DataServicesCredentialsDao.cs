@@ -1,3 +1,5 @@
+using Brivino.Core.Entities;
+using Pelnero.Common.Entities;
 using Rallato.PaymentImport.Entities;
 using Rallato.PaymentImport.Entities.Daos;
 using Rallato.PORep.Misc;
@@ -8,7 +10,7 @@ namespace Rallato.PaymentImport.DataAccess
     /// The practice's data-services (eTrans) account: the first esuserinfo row of the DataServices
     /// type, the same row 108 takes its token credentials from.
     /// </summary>
-    public class DataServicesCredentialsDao : IDataServicesCredentialsDao
+    public class DataServicesCredentialsDao : IDataServicesCredentialsDao, IDataIdDao
     {
         public bool Exists()
         {
@@ -28,6 +30,11 @@ namespace Rallato.PaymentImport.DataAccess
                 Password = records[0].UnMaskedPass(),
                 ApiKey = records[0].API_Token
             };
+        }
+
+        public string GetAccountName(IDataId dataId)
+        {
+            return (dataId as DataServicesSettings)?.UserName;
         }
     }
 }

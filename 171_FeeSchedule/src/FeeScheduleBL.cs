@@ -112,7 +112,7 @@ namespace FeeSchedule
             Rallato.POAssist.Patient patient = new Rallato.POAssist.Patient();
             bool showPatientOptions = false;
 
-            Rallato.Shared.Forms.UpdateFeesForm.Launch(null, Rallato.Common.EPelneroModule.Treatment, patient, ref showPatientOptions);
+            Rallato.Shared.Forms.UpdateFeesForm.Launch(null, Rallato.Common.EPelneroModule.TxPlanner, patient, ref showPatientOptions);
         }
 
 

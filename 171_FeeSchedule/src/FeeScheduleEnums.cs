@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Rallato.PersistDotNet;
 
 namespace FeeSchedule
 {
@@ -13,6 +12,5 @@ namespace FeeSchedule
 	/// </summary>
 	public enum ScheduleRoundToEnum { Penny, Dime, Dollar };
 	public enum FeeScheduleChangeResultsFormStyles { ViewEdit, AutoChanges};
-	public enum AutoFeeTransformation{IncPercentage, Add, DecPercentage, Subtract, None}
 	enum CLOSE_FORM { CLOSE, OPEN };
 }

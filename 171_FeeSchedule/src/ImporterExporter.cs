@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Rallato.Common;
-using Rallato.Common.Exceptions;
 using Rallato.Common.Forms;
 using Rallato.PORep.Finance;
 using Rallato.PORep.ViewModels;
@@ -284,7 +283,8 @@ namespace FeeSchedule
             try
             {
                 feeSettings = new AutoFeeChangeSettings();
-                Tuple <Dictionary<int, string>, Dictionary<int, decimal>, Dictionary<int, bool>> settingDicts = feeSettings.GetProcToADADict();
+                Tuple<object, object, object> dicts = feeSettings.GetProcToADADict();
+                var settingDicts = Tuple.Create((Dictionary<int, string>)dicts.Item1, (Dictionary<int, decimal>)dicts.Item2, (Dictionary<int, bool>)dicts.Item3);
                 Dictionary<string, int> procADAToIDDict = BuildADAtoIDDict(settingDicts.Item1);
                 Dictionary<int, decimal> feeImportDict = settingDicts.Item2;
                 Dictionary<int, bool> officeImportDict = settingDicts.Item3;

@@ -46,9 +46,9 @@ namespace FeeSchedule
         private void OKBtn_Click(object sender, EventArgs e)
         {
             // The view model decides whether the dialog closes; any result other than
-            // CLOSE_FORM_YES keeps it open.
+            // CLOSE_FORM.CLOSE keeps it open.
             CLOSE_FORM res = new ButtonClickDelegate(newFeeScheduleViewModel.Ok_Button_Click)();
-            if (res == CLOSE_FORM.CLOSE_FORM_YES)
+            if (res == CLOSE_FORM.CLOSE)
                 this.Close();
         }
 

@@ -9,8 +9,8 @@ using Rallato.SettingsEngine;
 using Rallato.Shared;
 using Rallato.PORep;
 using Rallato.PORep.Misc;
-using Rallato.PORep.Rx.Forms;
-using Rallato.PORep.Rx.Prescription;
+using Rallato.Rx.Forms;
+using Rallato.PORep.Rx;
 using Rallato.POAssist;
 
 
@@ -72,7 +72,7 @@ namespace Rallato.Rx
         //They checked the Driver's License option
         _identificationNumber = IdentificationNumberTextBox.Text;
         _patRecord.CanadaRxId = _identificationNumber;
-        _patRecord.CanadaRxIdType = Rallato.Common.Patient.EPrescriptionType.DriverLicense;
+        _patRecord.CanadaRxIdType = Rallato.Common.Patient.EPrescriptionType.DriversLicense;
       }
       else
       {
@@ -112,7 +112,7 @@ namespace Rallato.Rx
       // The combo must be filled before SelectedIndex is set below.
       LoadIdentificationTypes();
 
-      if ( _identificationNumberType == Rallato.Common.Patient.EPrescriptionType.DriverLicense )
+      if ( _identificationNumberType == Rallato.Common.Patient.EPrescriptionType.DriversLicense )
       {
         IdentificationTypeComboBox.Enabled = false;
         IdentificationNumberTextBox.Enabled = false;
@@ -160,7 +160,7 @@ namespace Rallato.Rx
 
         // Shows the ID stored on the record, not text typed before the box was checked.
         IdentificationNumberTextBox.Text = _identificationNumber;
-        if ( _identificationNumberType == Rallato.Common.Patient.EPrescriptionType.DriverLicense )
+        if ( _identificationNumberType == Rallato.Common.Patient.EPrescriptionType.DriversLicense )
           IdentificationTypeComboBox.SelectedIndex = ( int )_identificationNumberType;
         else
           IdentificationTypeComboBox.SelectedIndex = ( int )_identificationNumberType - 1;

@@ -100,7 +100,7 @@ namespace Rallato.Rx
             // provider with a matching id is added first, so the existing record still shows its
             // prescriber.
             foreach (var prov in multipleProvs)
-                if (prov.ProviderId == _rec.ProviderId && prov.Type == EProviderType.Primary)
+                if (prov.ProviderId == _rec.ProviderId && prov.Type == EProviderType.PrimaryProvider)
                 {
                     PrescriberCB.SelectedItem = prov;
                     break;
@@ -189,7 +189,7 @@ namespace Rallato.Rx
             if (_patId != 0)
                 pat = new Patient(_patId);
             PrescriberCB.DisplayMember = "Name_IdLFMTStatus";
-            PrescriberCB.Items.AddRange(RallatoSysCache.Users.Primary.ToArray());
+            PrescriberCB.Items.AddRange(RallatoSysCache.Users.AllPrimary.ToArray());
             foreach (Provider prov in PrescriberCB.Items)
                 if (pat != null && prov == pat.PrimaryProvider)
                 {
@@ -267,7 +267,7 @@ namespace Rallato.Rx
             // A secondary provider can only be in the list because PopulateFields added it for an
             // existing record. Rebuilding from the primary list reselects the patient's primary
             // provider, or the first entry.
-            if ((((Provider)PrescriberCB.SelectedItem).Type == EProviderType.Secondary))
+            if ((((Provider)PrescriberCB.SelectedItem).Type == EProviderType.SecondaryProvider))
             {
                 PrescriberCB.Items.Clear();
                 LoadPrescribers();
@@ -693,7 +693,7 @@ namespace Rallato.Rx
 
         private void PrintRx()
         {
-            if (Password.CheckRights(EPermission.RX_ADDEDIT_PATIENT, 0))
+            if (Password.CheckRights(EPermission.PatientRxPrint, 0))
             {
                 // The layout name comes from app settings and defaults to "Standard". The same
                 // name is used for the template file and for the print data lookup.
@@ -936,7 +936,7 @@ namespace Rallato.Rx
         /// </summary>
         private void RefillBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.PATIENT_RX_ADD, 0))
+            if (Password.CheckRights(EPermission.PatientRxAdd, 0))
             {
                 _dlgType = DlgType.EditPatRx;
                 this.Text = "New Patient Prescription";

@@ -9,7 +9,7 @@ using Rallato.SettingsEngine;
 using Rallato.Persist;
 using Rallato.Shared;
 using Rallato.PORep;
-using Rallato.PORep.Rx.Forms;
+using Rallato.Rx.Forms;
 using Rallato.PORep.Rx;
 using Rallato.Common.Tracker;
 
@@ -53,7 +53,7 @@ namespace Rallato.Rx
     {
       // A null record with NewRx opens the editor for a new template. The list reloads only when
       // it returns OK.
-      if ( Rallato.PORep.Rx.Forms.PatPrescription.Launch( null, 0, PatPrescription.DlgType.NewRx ) == System.Windows.Forms.DialogResult.OK )
+      if ( PatPrescription.Launch( null, 0, PatPrescription.DlgType.NewRx ) == System.Windows.Forms.DialogResult.OK )
       {
         // Load adds rows without clearing, so the list is emptied first to avoid duplicates. No
         // row is then selected, so Edit and Delete are turned off.
@@ -73,7 +73,7 @@ namespace Rallato.Rx
 
     void EditRx( object sender, System.EventArgs e )
     {
-      if ( Rallato.PORep.Rx.Forms.PatPrescription.Launch(
+      if ( PatPrescription.Launch(
         ( RxRecord )welvavelControl1.SelectedObject,
         0,
         PatPrescription.DlgType.EditRx ) == DialogResult.OK )

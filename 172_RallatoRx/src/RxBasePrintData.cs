@@ -347,7 +347,7 @@ namespace Rallato.Rx
 				// The quantity in words uses DispInt, not the Disp text, so the two can differ if
 				// Disp holds more than a plain number.
 				if (_data.PrintNum)
-					disp += " (" + RxData.NumberToWords(_data.DispInt) + ")";
+					disp += " (" + NumberToWords(_data.DispInt) + ")";
 				
 				return disp;
 			}

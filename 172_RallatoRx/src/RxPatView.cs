@@ -122,10 +122,10 @@ namespace Rallato.Rx
             // even if the dialog is then refused. Patient id 0 skips them.
             if (patientId != 0)
             {
-                PopupAlertForm.LaunchAlertDlg(patientId, HHALERTLOCATION.PATIENTBAR_RX);
-                LegacyFuncs.PopupPatientAlert(User32.GetActiveWindow(), patientId, EPatientAlertDisplayAreas.AUTO_PRESCRIPT_PATBAR);
+                PopupAlertForm.LaunchAlertDlg(patientId, HHALERTLOCATION.Prescriptions);
+                LegacyFuncs.PopupPatientAlert(User32.GetActiveWindow(), patientId, EPatientAlertDisplayAreas.Rx);
             }
-            if (Password.CheckRights(EPermission.PatientView))
+            if (Password.CheckRights(EPermission.Prescriptions))
             {
                 Application.EnableVisualStyles();
                 Common.Tracker.Tracker.TrackEvent("Open.Rx.Patient", Process.GetCurrentProcess().ProcessName);
@@ -163,7 +163,7 @@ namespace Rallato.Rx
 
         private void NewBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.RxEdit))
+            if (Password.CheckRights(EPermission.PatientRxAdd))
             {
                 PatPrescription.Launch(null, PatId, PatPrescription.DlgType.NewPatRx);
                 RefreshList();
@@ -172,7 +172,7 @@ namespace Rallato.Rx
 
         private void RefillBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.RxEdit))
+            if (Password.CheckRights(EPermission.PatientRxAdd))
             {
                 if (PatPrescription.Launch((RxRecord)RxListView.SelectedObject, PatId,
                         PatPrescription.DlgType.EditPatRx) == DialogResult.OK)
@@ -207,7 +207,7 @@ namespace Rallato.Rx
             // Only an RxRecord can be deleted. Anything else selected, or no selection, does
             // nothing.
             var selRx = RxListView.SelectedObject as RxRecord;
-            if (selRx != null && Password.CheckRights(EPermission.RxDelete))
+            if (selRx != null && Password.CheckRights(EPermission.PatientRxDelete))
             {
                 if (MessageBox.Show("A prescription shouldn't be deleted if it has been given to the patient. If deleted the prescription information will be added to the audit file. Are you sure you want to delete this prescription?", 
                     "Pelnero Dental Systems", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -235,7 +235,7 @@ namespace Rallato.Rx
         /// </summary>
         private void CloseBtn_Click(object sender, EventArgs e)
         {
-            SettingsEngine.SettingsEngine.GenerateSettingFile(this, fileName, ESettingFileType.Local, "");
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, fileName, ESettingFileType.Layout, "");
             this.Close();
         }
 
@@ -251,7 +251,7 @@ namespace Rallato.Rx
 
         private void MedAlertBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.EditPatientHealthAlert))
+            if (Password.CheckRights(EPermission.HealthHistoryOpen))
             {
                 MedAlertsViewer.Launch(PatId);
                 // Reset medalert button because it may have changed.
@@ -269,7 +269,7 @@ namespace Rallato.Rx
             SetMedAlertButton(pat);
             PatNameLbl.Text = pat.Name_FML;
 
-            SettingsEngine.SettingsEngine.ApplySettingFile(this, fileName, ESettingFileType.Local,""); 
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, fileName, ESettingFileType.Layout,""); 
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace Rallato.Rx
 
         private void PrescriptionSetupBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.PrescriptionSetup))
+            if (Password.CheckRights(EPermission.RxSetup))
             {
                 var dlg = new PrescriptionSetupDlg();
                 dlg.ShowDialog();
@@ -308,7 +308,7 @@ namespace Rallato.Rx
 
         private void PIDSetupBtn_Click(object sender, EventArgs e)
         {
-            if (Password.CheckRights(EPermission.PrescriptionSetup))
+            if (Password.CheckRights(EPermission.RxSetup))
             {
                 var canada = new CanadaIdSetupDlg(PatId);
                 canada.ShowDialog();

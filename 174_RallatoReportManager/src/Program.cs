@@ -40,7 +40,7 @@ namespace Rallato.ReportManager
                 // creation can still be logged.
                 IocContainer.InitializeLogging();
 
-                ReportManagerForm form = (ReportManagerForm)Startup.LaunchForm(EPelneroModule.Reports, EPermission.User, typeof(ReportManagerForm), null);
+                ReportManagerForm form = (ReportManagerForm)Startup.LaunchForm(EPelneroModule.ReportManager, EPermission.NoPasswordRequired, typeof(ReportManagerForm), null);
                 //If there is no form returned, the user needs to log in; so the startup class 
                 //will send us back through Main.
                 if (form != null)
@@ -69,8 +69,8 @@ namespace Rallato.ReportManager
         {
             // The event is tagged with the Reports module, so it is counted against that module
             // only.
-            ITrackingEventService pendoTrackingService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.Reports);
-            var pendoPublishEvent = pendoTrackingService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.OpenReportManager.GetDescription()).Build();
+            ITrackingEventService pendoTrackingService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.ReportManager);
+            var pendoPublishEvent = pendoTrackingService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.OpenPelneroReports.GetDescription()).Build();
             pendoTrackingService.Publish(pendoPublishEvent);
         }
     }

@@ -281,13 +281,13 @@ namespace Rallato.ReportManager
     /// </summary>
     public string GetExportFileName(ERegisteredReportDataType eType)
     {
-        SaveFileDialog dlg = new SaveFileDialog();
+        System.Windows.Forms.SaveFileDialog dlg = new System.Windows.Forms.SaveFileDialog();
         dlg.Title = "Export To File";
         dlg.CheckPathExists = true;
         // Any data type other than Csv or PlainText gets the PDF extension and filter.
-        dlg.DefaultExt = ReportTemplateExtensions.DefaultFileExtension(ERegisteredReportDataType.Pdf);
+        dlg.DefaultExt = ReportTemplateExtensions.DefaultFileExtension(ERegisteredReportDataType.PDFFile);
         dlg.ValidateNames = true;
-        if (eType == ERegisteredReportDataType.Csv || eType == ERegisteredReportDataType.PlainText)
+        if (eType == ERegisteredReportDataType.CSVFile || eType == ERegisteredReportDataType.DataFile)
         {
             dlg.DefaultExt = ReportTemplateExtensions.DefaultFileExtension(eType);
             dlg.Filter = "Comma Separated Values File(" + dlg.DefaultExt + ")|*." + dlg.DefaultExt;
@@ -403,14 +403,15 @@ namespace Rallato.ReportManager
         {
             switch (eReportType)
             {
-                case ERegisteredReportDataType.HtmlData:
-                case ERegisteredReportDataType.PlainText:
+                case ERegisteredReportDataType.HTMLFile:
+                case ERegisteredReportDataType.HTMLFileLandscape:
+                case ERegisteredReportDataType.DataFile:
                     // HTML and plain text are both decoded as UTF-8 and rendered to a temp PDF,
                     // which is then printed.
                     string htmlString = System.Text.Encoding.UTF8.GetString(data);
                     // The fixed id 401 means every print reuses the same temp path, for example
                     // "401.pdf" in the instance folder, so each print overwrites the last.
-                    string sTmpFile = GetTempFileName(401, ERegisteredReportDataType.Pdf);
+                    string sTmpFile = GetTempFileName(401, ERegisteredReportDataType.PDFFile);
                     bool isLandscape = eReportType.IsLandscape();
                     int viewerWidth = eReportType.HtmlViewerWidth();
                     bool createPDFSuccess = ConvertHtmlToPdfWithEvoPdf.ConvertHtmlToPdf2(htmlString, sTmpFile, isLandscape, viewerWidth);
@@ -421,7 +422,7 @@ namespace Rallato.ReportManager
                     }             
                     return false;
                 // PDF data is printed straight from the bytes without a temp file.
-                case ERegisteredReportDataType.Pdf:
+                case ERegisteredReportDataType.PDFFile:
                     PrintPdfWithEvoPdfPrint.PrintPDF(data, description, printerSettings);
                     break;
                 default:

@@ -511,7 +511,7 @@ namespace Rallato.ReportManager
       this._templatesdaveControl.SubTotalTextDefault = (string) null;
       this._templatesdaveControl.TabIndex = 0;
       this._templatesdaveControl.TileSize = new Size(0, 0);
-      this._templatesdaveControl.View = View.Details;
+      this._templatesdaveControl.View = System.Windows.Forms.View.Details;
       this._templatesdaveControl.ItemActivate += new EventHandler(this.TemplatesWelvavelControl_ItemActivate);
       this._templatesdaveControl.SelectionChanged += new EventHandler(this.TemplatesdaveControl_SelectionChanged);
       this._templatesdaveControl.DoubleClick += new EventHandler(this.TemplatesdaveControl_DoubleClick);
@@ -558,7 +558,7 @@ namespace Rallato.ReportManager
       this._reportsWelvavelControl.SubTotalTextDefault = (string) null;
       this._reportsWelvavelControl.TabIndex = 1;
       this._reportsWelvavelControl.TileSize = new Size(0, 0);
-      this._reportsWelvavelControl.View = View.Details;
+      this._reportsWelvavelControl.View = System.Windows.Forms.View.Details;
       this._reportsWelvavelControl.ItemSelectionChanged += new ListViewItemSelectionChangedEventHandler(this.ReportsWelvavelControl_ItemSelectionChanged);
       this.olvColumn3.AspectName = "GenerateDate";
       this.olvColumn3.AspectToStringFormat = "{0:g}";

@@ -54,7 +54,7 @@ namespace Rallato.ReportManager
         {
             // CSV reports are not printable, so Print is enabled only when at least one non-CSV
             // report is selected. The Print command itself uses ReportsAreSelected instead.
-            get { return SelectedReports.Where(x => x.ReportDataType != ERegisteredReportDataType.CSV).ToList().Count > 0; }
+            get { return SelectedReports.Where(x => x.ReportDataType != ERegisteredReportDataType.CSVFile).ToList().Count > 0; }
         }
 
         public bool ExportButtonEnabled { get { return CanExport(null); } }
@@ -143,18 +143,18 @@ namespace Rallato.ReportManager
                         {
                             switch (report.ReportDataType)
                             {
-                                case ERegisteredReportDataType.HTML:
-                                case ERegisteredReportDataType.HTMLNoForm:
-                                case ERegisteredReportDataType.HTMLLandscape:
-                                case ERegisteredReportDataType.HTMLNoFormLandscape:
+                                case ERegisteredReportDataType.HTMLFile:
+                                case ERegisteredReportDataType.HTMLStream:
+                                case ERegisteredReportDataType.HTMLFileLandscape:
+                                case ERegisteredReportDataType.HTMLStreamLandscape:
                                     hasError =
                                         !_dao.ConvertHTML2PDF(tempName, fileName,
                                             report.ReportDataType);
                                     break;
-                                case ERegisteredReportDataType.PDF:
-                                case ERegisteredReportDataType.PDFLandscape:
-                                case ERegisteredReportDataType.TXT:
-                                case ERegisteredReportDataType.CSV:
+                                case ERegisteredReportDataType.PDFFile:
+                                case ERegisteredReportDataType.PDFStream:
+                                case ERegisteredReportDataType.DataFile:
+                                case ERegisteredReportDataType.CSVFile:
                                     hasError = !_dao.MoveFile(tempName, fileName);
                                     break;
                                 // Types with no export branch are treated as success, so no error
@@ -189,7 +189,7 @@ namespace Rallato.ReportManager
                     _dao.GetReportTemplates()
                         .First(x => x.GUID == enhancedReportRecord.SourceGUID);
                 var templateControl = _dao.GetReportTemplateInstance(recordInfo);
-                return _dao.DoesUserHaveRight(EPermission.Reports_Run) &&
+                return _dao.DoesUserHaveRight(EPermission.PrintDisplayReports) &&
                        _dao.DoesUserHaveRight(templateControl.ESecurityPermission);
             }
             catch (Exception ex)
@@ -242,9 +242,7 @@ namespace Rallato.ReportManager
             bool hasError = false;
             fileName = _dao.GetTempFileName(report);
             _log.Debug("Unpacking File: " + fileName);
-            if (report.Status == EEnhancedReportStatus.Ready ||
-                report.Status == EEnhancedReportStatus.ReadyNoStaticFormData ||
-                report.Status == EEnhancedReportStatus.Stale)
+            if (report.Status == EEnhancedReportStatus.Generated)
             {
                 hasError = _dao.UnpackZeni(report.SourceGUID, report.Id, fileName);
             }
@@ -261,7 +259,7 @@ namespace Rallato.ReportManager
             bool hasError = false;
             _log.Debug("Unpacking Stream");
             stream = null;
-            if (report.Status == EEnhancedReportStatus.Ready || report.Status == EEnhancedReportStatus.ReadyNoStaticFormData || report.Status == EEnhancedReportStatus.Stale)
+            if (report.Status == EEnhancedReportStatus.Generated)
                 hasError = _dao.UnpackZeni(report.SourceGUID, report.Id, out stream);
             return hasError;
         }
@@ -288,7 +286,7 @@ namespace Rallato.ReportManager
                 return ReportLoading;
             // CSV previews go through a temp file because the HTML conversion reads from a path,
             // not from bytes.
-            if (report.ReportDataType == ERegisteredReportDataType.CSV)
+            if (report.ReportDataType == ERegisteredReportDataType.CSVFile)
             {
                 UnpackFile(report, out var tempName);
                 return _dao.ConvertCSV2HTML(tempName);
@@ -305,12 +303,12 @@ namespace Rallato.ReportManager
 
         public bool CheckLaunchReportManagerPermission()
         {
-            return _dao.CheckPasswordRights(EPermission.Reports_Manage);
+            return _dao.CheckPasswordRights(EPermission.ReportsOpen);
         }
 
         private void PrintReports(object obj)
         {
-            if (_dao.CheckPasswordRights(EPermission.Reports_Run))
+            if (_dao.CheckPasswordRights(EPermission.PrintDisplayReports))
             {
                 if (_dao.GetPrinterSettings(out PrinterSettings printerSettings))
                 {
@@ -385,7 +383,7 @@ namespace Rallato.ReportManager
         /// </summary>
         private void DeleteReports(object obj)
         {
-            if (!_dao.CheckPasswordRights(EPermission.Reports_Delete))
+            if (!_dao.CheckPasswordRights(EPermission.DeleteReportsFromBatch))
             {
                 return;
             }
@@ -590,7 +588,7 @@ namespace Rallato.ReportManager
                 string str = "There was an error generating the report : " + ex.Message;
                 Console.WriteLine(str);
                 _log.Error(str, ex);
-                report.Status = EEnhancedReportStatus.Failure;
+                report.Status = EEnhancedReportStatus.GenerationError;
                 _dao.Update(report);
             }
         }

@@ -1325,7 +1325,7 @@ namespace Rallato.Controls.PatientVisit
             short status = 0;
             if (setToScheduled)
             {
-                int stationID = LegacyFuncs.GetStationID(EStationIDType.SaveToPrinter);
+                int stationID = LegacyFuncs.GetStationID(EStationIDType.StationIDForProgram);
                 int multMe = 1 * 256;
                 status = REPORTSTATUS_SCHEDULED;
                 // Status packs two values into one short: the low byte is the scheduled status and

@@ -27,7 +27,7 @@ namespace Rallato.Controls.PatientVisit
 
         public void InitReport()
         {
-            int stationId = LegacyFuncs.GetStationID(Rallato.Shared.Legacy.EStationIDType.ThisStation);
+            int stationId = LegacyFuncs.GetStationID(Rallato.Shared.Legacy.EStationIDType.StationIDForProgram);
             this.m_ReportRec.Rptname = "PatVisit.RTC";
             this.m_ReportRec.Descript = "Patient Visit Report";
             this.m_ReportRec.Rptdate = DateTime.Today;
@@ -43,7 +43,7 @@ namespace Rallato.Controls.PatientVisit
             // Copy the edited settings back before Insert so the stored request includes them.
             this.m_ReportRec.SetDodaRec(this.m_dodaRec);
             this.m_ReportRec.Insert();
-            LegacyFuncs.RefreshLegacyWindow(Rallato.Common.EPelneroModule.DOReport);       //Refresh the standard report module   
+            LegacyFuncs.RefreshLegacyWindow(Rallato.Common.EPelneroModule.PrintModule);       //Refresh the standard report module   
         }
     }
     #endregion

@@ -12,6 +12,7 @@ using Rallato.POAssist.Finance;
 using Rallato.Common.Repository;
 using System;
 using Report.ProviderAging.Services;
+using Patient = Report.ProviderAging.Models.Patient;
 
 namespace Report.ProviderAging
 {

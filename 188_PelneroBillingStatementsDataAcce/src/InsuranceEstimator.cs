@@ -80,21 +80,21 @@ namespace Pelnero.BillingStatements.DataAccess
         private int CalculateExpectedPaymentFromInsurance(int guarantorId)
         {
             SetInsuranceEstimator(guarantorId, 0, GuesEnums.GuestimateOptions.Default, false);
-            return GetInsuranceEstimateOutput(InsuranceEmp.ExpectedPayment, 0);
+            return GetInsuranceEstimateOutput(InsuranceEmp.FamilyInsEst, 0);
         }
 
         private int CalculateExpectedPaymentFromInsurance2(int guarantorId, bool excludeOutstandingToIns)
         {
             SetInsuranceEstimator(guarantorId, 0, GuesEnums.GuestimateOptions.Default, false);
-            pendingBilled = GetInsuranceEstimateOutput(InsuranceEmp.OutstandingToIns, 0);
-            hasOutstandingClaim = GetInsuranceEstimateOutput(InsuranceEmp.OutstandingClaim, 0) == 1;
+            pendingBilled = GetInsuranceEstimateOutput(InsuranceEmp.PendingBilled, 0);
+            hasOutstandingClaim = GetInsuranceEstimateOutput(InsuranceEmp.HasOutstandingClaim, 0) == 1;
             
             int inputOpts = 0;
             if (excludeOutstandingToIns)
                 inputOpts = 2;
-            int ptPortion = GetInsuranceEstimateOutput(InsuranceEmp.PtPortion, 0);
+            int ptPortion = GetInsuranceEstimateOutput(InsuranceEmp.TotalEstDeductible, 0);
 
-            return GetInsuranceEstimateOutput(InsuranceEmp.ExpectedPayment, inputOpts) - ptPortion;
+            return GetInsuranceEstimateOutput(InsuranceEmp.FamilyInsEst, inputOpts) - ptPortion;
         }
 
         private int GetInsuranceEstimateOutput(InsuranceEmp insEmp, int inputParam)

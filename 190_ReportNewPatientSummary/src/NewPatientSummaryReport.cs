@@ -19,6 +19,8 @@ using GroupData = Report.NewPatientSummary.Models.GroupData;
 using PatientData = Report.NewPatientSummary.Models.PatientData;
 using ReportData = Report.NewPatientSummary.Models.ReportData;
 using TotalsData = Report.NewPatientSummary.Models.TotalsData;
+using Patient = Report.NewPatientSummary.Models.Patient;
+using Referral = Report.NewPatientSummary.Models.Referral;
 
 
 

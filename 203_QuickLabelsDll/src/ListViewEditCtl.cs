@@ -250,6 +250,10 @@ namespace QuickLabelsDll
 
         private void EditBox_Validating(Object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // Mono validates the hidden editor too when the form closes; only a shown editor holds a value.
+            if (!_editBox.Visible)
+                return;
+
             // Check to see if the enter pressing key event was fired.
             if (!_enterPressed)
             {

@@ -781,21 +781,21 @@ Your next appointment with us is:\par
                                 switch (qlRecord.LabelName)
                                 {
                                     case "Referred By Patient Label":
-                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.ByReferral && refActsRec.ByType == Rallato.Common.Referral.EReferralType.Patient)
+                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.By && refActsRec.ByType == Rallato.Common.Referral.EReferralType.ByPatient)
                                         {
                                             qlRec = qlRecord;
                                             found = true;
                                         }
                                         break;
                                     case "Referred By Dr/Other Label":
-                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.ByReferral && refActsRec.ByType == Rallato.Common.Referral.EReferralType.Other)
+                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.By && refActsRec.ByType == Rallato.Common.Referral.EReferralType.ByOther)
                                         {
                                             qlRec = qlRecord;
                                             found = true;
                                         }
                                         break;
                                     case "Referred To Doctor Label":
-                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.ToReferral)
+                                        if (refActsRec.Type == Rallato.Common.Referral.EProviderReferralType.To)
                                         {
                                             qlRec = qlRecord;
                                             found = true;

@@ -32,7 +32,7 @@ namespace QuickLabelsDll
                 Font font = this.SelectionFont ?? this.Font;
                 Color color = this.SelectionColor;
                 string line = text.Substring(pos, end - pos).TrimEnd('\r');
-                float height = e.Graphics.MeasureString(line.Length > 0 ? line : " ", font, bounds.Width).Height;
+                float height = font.GetHeight(e.Graphics);
                 if (y + height > bounds.Bottom && y > bounds.Top)
                 {
                     break;
@@ -40,7 +40,7 @@ namespace QuickLabelsDll
 
                 using (Brush brush = new SolidBrush(color.IsEmpty ? this.ForeColor : color))
                 {
-                    e.Graphics.DrawString(line, font, brush, new RectangleF(bounds.Left, y, bounds.Width, height));
+                    e.Graphics.DrawString(line, font, brush, bounds.Left, y);
                 }
                 y += height;
                 pos = end < charTo ? end + 1 : end;

@@ -264,7 +264,10 @@ namespace QuickLabelsDll
             }
 
             //0 foreground color is really black. 255 red is used for applying tokens
+            // Mono's RichTextBox writes each \par at the start of the next line; it is put back at
+            // the end of its line, where the office font step looks for ")\par".
             var noTokens = returnText.Replace(@"\red255\green0\blue0", @"\red0\green0\blue0");
+            noTokens = System.Text.RegularExpressions.Regex.Replace(noTokens, @"\n\\par(?![a-z])", "\\par\n");
 
             return SetDefaultFontFromOffice(noTokens);
     }

@@ -36,7 +36,7 @@ namespace Rallato.Document.Unfiled
         private bool CreateOLEDocument(DocumentAttachmentKey initalKey, out DCDocumentAttachment attachment)
         {
             var rslt = _manager.CreateNewOLEDocument(_filename, _eFormat, initalKey, out attachment);
-            if(rslt.Result!=EDBResult.SUCCESSFUL)
+            if(rslt.Result!=EDBResult.Success)
             {
                 return false;
             }
@@ -93,7 +93,7 @@ namespace Rallato.Document.Unfiled
             }
 
             var rslt = _document.DbUpdate();
-            if(rslt.Result!=EDBResult.SUCCESSFUL)
+            if(rslt.Result!=EDBResult.Success)
             {
                 return false;
             }
@@ -196,7 +196,7 @@ namespace Rallato.Document.Unfiled
                 DocumentManager documentManager = new POAssist.Documents.DocumentManager();
                 EDocumentFormat format;
                 fileInfo = GetFilingInfo(filename, out format);
-                if (format == EDocumentFormat.Unknown)
+                if (format == EDocumentFormat.Undefined)
                 {
                     Console.WriteLine(
                         "Unable to figure out what the file format for the document is, cannot create the document ");
@@ -216,7 +216,7 @@ namespace Rallato.Document.Unfiled
                         || fileInfo.Attachments.Count == 0)
                     {
                         var dbrslt=documentManager.CreateNewOLEDocument(filename, format, out attachment);
-                        if (dbrslt.Result != EDBResult.SUCCESSFUL)
+                        if (dbrslt.Result != EDBResult.Success)
                         {
                             Console.WriteLine("Error unable add as unfiled Document Center document: ");
                             _result = false;
@@ -284,7 +284,7 @@ namespace Rallato.Document.Unfiled
                 
                 switch (fileinfo.Key.Type)
                 {
-                    case EAttachmentEntityType.PatientName:
+                    case EAttachmentEntityType.Patient:
                         argString = string.Format("/ID{0}", fileinfo.IdKey);
                         break;
                     case EAttachmentEntityType.Provider:
@@ -319,7 +319,7 @@ namespace Rallato.Document.Unfiled
         private static FilingInfo GetFilingInfo(string fileName, out EDocumentFormat eFormat)
         {
             FilingInfo fileInfo = null;
-            eFormat = EDocumentFormat.Unknown;
+            eFormat = EDocumentFormat.Undefined;
             try
             {
                 FileInfo f = new FileInfo(fileName);
@@ -340,7 +340,7 @@ namespace Rallato.Document.Unfiled
                 }
                 // The extension wins whenever the sidecar is missing, lists no records, or names
                 // no known type.
-                if (fileInfo == null || fileInfo.Attachments == null ||fileInfo.Attachments.Count==0||fileInfo.Format==EDocumentFormat.Unknown)
+                if (fileInfo == null || fileInfo.Attachments == null ||fileInfo.Attachments.Count==0||fileInfo.Format==EDocumentFormat.Undefined)
                 {
                     eFormat = DocumentExtensionHelper.GetFormatFromExtension(Path.GetExtension(fileName));
                 }

@@ -58,19 +58,19 @@ namespace Rallato.Document.Unfiled
                 // "IMAGE" always maps to BMP, so a TIF written through the setter does not come
                 // back as TIF.
                 case "IMAGE":
-                    return EDocumentFormat.BMP;
+                    return EDocumentFormat.Image;
                 case "PDF":
                     return EDocumentFormat.PDF;
                 case "MSWORD":
-                    return EDocumentFormat.MSWORD;
+                    return EDocumentFormat.Word;
                 // PowerPoint and spreadsheet types are accepted names but map to Unknown, so the
                 // extension decides their format.
                 case "MSPOWERPOINT":
-                    return EDocumentFormat.Unknown;
+                    return EDocumentFormat.Undefined;
                 case "MSXLS":
-                    return EDocumentFormat.Unknown;
+                    return EDocumentFormat.Undefined;
                 case "SIMPLETEXT":
-                    return EDocumentFormat.SimpleText;
+                    return EDocumentFormat.Text;
                 case "RICHTEXT":
                     return EDocumentFormat.RTF;
 
@@ -79,25 +79,25 @@ namespace Rallato.Document.Unfiled
                 case "HTML":
                     return EDocumentFormat.HTML;
                 default:
-                    return EDocumentFormat.Unknown;
+                    return EDocumentFormat.Undefined;
                 }
             }
 
             set
             {
-                // Formats with no text form (EXCEL, TIF, URL, Unknown) leave DocumentTypeString
+                // Formats with no text form (Excel, Undefined and the rest) leave DocumentTypeString
                 // unchanged rather than clearing it.
                 switch (value)
                 {
-                    case EDocumentFormat.BMP:
+                    case EDocumentFormat.Image:
                         DocumentTypeString = "IMAGE";
                         break;
-                case EDocumentFormat.EXCEL:
+                case EDocumentFormat.Excel:
                         break;
                 case EDocumentFormat.HTML:
                     DocumentTypeString = "HTML";
                         break;
-                case EDocumentFormat.MSWORD:
+                case EDocumentFormat.Word:
                     DocumentTypeString = "MSWORD";
                     break;
                     case EDocumentFormat.PDF:
@@ -106,14 +106,10 @@ namespace Rallato.Document.Unfiled
                 case EDocumentFormat.RTF:
                         DocumentTypeString = "RICHTEXT";
                         break;
-                    case EDocumentFormat.SimpleText:
+                    case EDocumentFormat.Text:
                         DocumentTypeString = "SIMPLETEXT";
                         break;
-                    case EDocumentFormat.TIF:
-                        break;
-                    case EDocumentFormat.URL:
-                        break;
-                    case EDocumentFormat.Unknown:
+                    case EDocumentFormat.Undefined:
                         break;
                     case EDocumentFormat.XML:
                         DocumentTypeString = "XML";
@@ -213,14 +209,14 @@ namespace Rallato.Document.Unfiled
                 DocumentAttachmentKey key = new DocumentAttachmentKey();
                 key.ForiegnKey = IdKey;
                 // Type names are matched case-insensitively; unknown or missing names become
-                // NoAttachment, the same as "UNFILED".
+                // Unfiled, the same as "UNFILED".
                 switch ((TypeString ?? "").ToUpper())
                 {
                     case "UNFILED":
-                        key.Type = EAttachmentEntityType.NoAttachment;
+                        key.Type = EAttachmentEntityType.Unfiled;
                         break;
                     case "PATIENT":
-                        key.Type = EAttachmentEntityType.PatientName;
+                        key.Type = EAttachmentEntityType.Patient;
                         break;
                     case "PROVIDER":
                         key.Type = EAttachmentEntityType.Provider;
@@ -237,13 +233,13 @@ namespace Rallato.Document.Unfiled
                         key.Type = EAttachmentEntityType.MedicalCarrier;
                         break;
                     case "BYREFERRAL":
-                        key.Type = EAttachmentEntityType.ByReferralFromUser;
+                        key.Type = EAttachmentEntityType.ByReferral;
                         break;
                     case "TOREFERRAL":
-                        key.Type = EAttachmentEntityType.ToReferralToUser;
+                        key.Type = EAttachmentEntityType.ToReferral;
                         break;
                     default:
-                        key.Type = EAttachmentEntityType.NoAttachment;
+                        key.Type = EAttachmentEntityType.Unfiled;
                         break;
                 }
 

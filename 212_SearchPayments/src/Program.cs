@@ -32,7 +32,7 @@ namespace SearchPayments
 
             // A null result means startup declined to create the form, and the process then exits
             // with no window and no message.
-            SearchPaymentsForm frmMainForm = (SearchPaymentsForm)Rallato.Splash.Startup.LaunchForm( Rallato.Common.EPelneroModule.LedgerModule, Rallato.Common.Security.EPermission.All, typeof( SearchPaymentsForm ), null, false );
+            SearchPaymentsForm frmMainForm = (SearchPaymentsForm)Rallato.Splash.Startup.LaunchForm( Rallato.Common.EPelneroModule.Ledger, Rallato.Common.Security.EPermission.NoPasswordRequired, typeof( SearchPaymentsForm ), null, false );
             if( frmMainForm != null )
               Application.Run( frmMainForm );
           }

@@ -177,7 +177,7 @@ namespace Rallato.Document.CompressZed
 			try
 			{
 				bool allSaved = false;
-				if (_compressToJPEG && doc.DocumentFormat == EDocumentFormat.Zemi)
+				if (_compressToJPEG && doc.DocumentFormat == EDocumentFormat.Image)
 				{
 					allSaved = doc.ReCompressImages();
 				}

@@ -156,10 +156,10 @@ namespace RptTreatmentCase
 
 			//if we are using the max, then the flow for all calculations is different for the ins estimator.
 			//create a second ins estimator just for that calculation.
-			GuesEnums.GuestimateOptions maxOption = GuesEnums.GuestimateOptions.IgnoreMax;
+			GuesEnums.GuestimateOptions maxOption = GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums;
 			if( _treatmentCaseDialog.UseDentalPlanMaximums )
 			{
-				maxOption = GuesEnums.GuestimateOptions.UseMax;
+				maxOption = GuesEnums.GuestimateOptions.Default;
 			}
 			//create the insEstimator
 			_insEstimator = new EstimateHelper( _patient.PatientId, _currentCaseRecord.CaseId, maxOption );
@@ -191,7 +191,7 @@ namespace RptTreatmentCase
 			// _procedureTotals.
 			FillTotalsData( maxUsed );
 
-			maxOption = GuesEnums.GuestimateOptions.FullSubstitution;
+			maxOption = GuesEnums.GuestimateOptions.Default;
 			// The case-scoped estimator is replaced here with one for case 0 using
 			// FullSubstitution. Only the benefit summaries below come from it. The per-procedure
 			// figures were computed earlier.
@@ -371,9 +371,9 @@ namespace RptTreatmentCase
 				//set the style
 				((Rallato2DTeethControl)chart).SetTeethImageSet(_treatmentCaseDialog.TeethStyle);
 				//set the teeth
-				chart.Mouth = filter.MouthFilter;
+				((Rallato2DTeethControl)chart).Mouth = filter.MouthFilter;
 				//Paint it
-				chart.PaintToBitmap( img );
+				((Rallato2DTeethControl)chart).PaintToBitmap( img );
 				//set the resolution back to what it should be for the final image
 				img.SetResolution( 300, 300);
 				//save it
@@ -1027,7 +1027,7 @@ namespace RptTreatmentCase
 			if( _treatmentCaseDialog.ShowSignedConsent == true )
 			{
 				EntityCollection<SignedConsentRecord> consentDoc = 
-					SignedConsentRecord.LoadAllByOwner( EConsentType.TxCase, _currentCaseRecord.CaseId );
+					SignedConsentRecord.LoadAllByOwner( EConsentType.TreatmentCaseConsent, _currentCaseRecord.CaseId );
 				if( consentDoc != null && consentDoc.Count > 0 )
 				{
 					//fill the data for the signed consent
@@ -1140,7 +1140,7 @@ namespace RptTreatmentCase
 				//check to see what type of data we have
 				switch( sigRec.DataType )
 				{
-					case ESignatureDataType.Ink:
+					case ESignatureDataType.InkStrokes:
 						Ink ink = new Ink();
 						ink.Load( sigRec.Data );
 			
@@ -1153,7 +1153,7 @@ namespace RptTreatmentCase
 						RallatoInk rallatoInk = new RallatoInk( ink, image );
 						data = rallatoInk.GetOverlayImageBytes(  false );
 						break;
-					case ESignatureDataType.Overlay:
+					case ESignatureDataType.Bitmap:
 						data = sigRec.Data;
 						break;
 					default:
@@ -1218,7 +1218,7 @@ namespace RptTreatmentCase
 
 			_txCaseData.CaseName = _currentCaseRecord.Description;
 			// A single space is used for an unspecified priority, so the field is never empty.
-			if( _currentCaseRecord.Priority == ECasePriority.NotSpecified )
+			if( _currentCaseRecord.Priority == ECasePriority.None )
 			{
 				_txCaseData.Priority = " ";
 			}

@@ -434,7 +434,7 @@ namespace RptTreatmentCase
 		public ProcedureData()
 		{
 			this.ProcedureId = 0;
-			this.chartStatus = Rallato.Common.Progress.EChartStatus.Unknown;
+			this.chartStatus = Rallato.Common.Progress.EChartStatus.Undefined;
 			this.procDate = DateTime.Today;
 			this.visit = 0;
 			this.tooth = string.Empty;

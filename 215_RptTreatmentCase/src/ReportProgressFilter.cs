@@ -6,16 +6,9 @@ using Rallato.Common.Reports.TxPlanner;
 using Rallato.POAssist.Progress.TxCases;
 using Rallato.Controls;
 using Rallato.POAssist;
-using Rallato.POAssist.Fee;
-using Rallato.POAssist.Addressing.Provider;
-using Rallato.POAssist.POExceptions;
 using Rallato.POAssist.Progress.Items;
-using Rallato.XML;
 using Rallato.Common.Progress;
-using Rallato.Shared.Utility;
 
-using Rallato.Common.Nondb.Contracts;
-using Rallato.Common.POA.PatientS;
 using Rallato.POAssist.Progress;
 
 namespace RptTreatmentCase

@@ -3,48 +3,24 @@ using HtmlReportsViewer;
 using HtmlReportsViewer.ReportProcessors;
 using Rallato.ReportBase;
 using Rallato.Common.Reports;
-using Rallato.POAssist.Fee;
-using Rallato.POAssist.Practices;
-using Rallato.POAssist.Addressing;
-using Rallato.POAssist.Addressing.Provider;
-using Rallato.POAssist.POExceptions;
-using Rallato.POAssist.Progress.Notes;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
-using Rallato.POAssist.Insurance;
 using Rallato.POAssist;
-using Rallato.Common.Utility;
-using Rallato.Shared.Utility;
 using Rallato.Common;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Progress;
-using Rallato.Shared.Nondb.UDM;
 using System.Windows.Forms;
-using Rallato.Common.HTMLText;
-using Rallato.XML;
 using Rallato.Common.Reports.TxPlanner;
 using Rallato.XMLEngine;
 using Rallato.Chart.Engine2D;
 using RallatoPrint;
-using Rechner;
-using Rallato.Common.Nondb.Contracts;
-using Rallato.Common.POA.Addressing;
-using Rallato.Common.POA.GracePeriod;
-using Rallato.Common.POA.Practices;
-using Rallato.Common.POA.Rates;
-using Rallato.Common.POA.ReportsSys;
-using Rallato.Common.POA.Resource.Contracts;
-using Rallato.Common.POA.Resources;
 using Rallato.Shared;
-using HtmlReportsViewer.ReportData;
 
-using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.Misc;
 using Infragistics.Win;
 
 using InsEstimator;
 
-using ThemeEO;
 using RptTreatmentCase;
 
 
@@ -154,7 +130,7 @@ namespace RptTreatmentCase
 			{
 				this.m_dataFormatter = new DataFormatter(data);
 				this.m_dataFormatter.FormatData();
-				reportStatus = EReportStatus.DataFormatted;
+				reportStatus = EReportStatus.DataFormated;
 			}
 			catch (Exception err)
 			{
@@ -177,7 +153,7 @@ namespace RptTreatmentCase
 		public EReportStatus SetupDataDestinationObject(object data)
 		{
 			// There is no catch here, so a failure to cast or build the XML reaches the caller.
-			EReportStatus reportStatus = EReportStatus.DestinationObjectSetUp;
+			EReportStatus reportStatus = EReportStatus.DestinationObjectCreated;
 
 			DataFormatter formattedData = (DataFormatter)data;						
 			this.m_xmlString = formattedData.GetXMLString();							
@@ -236,11 +212,11 @@ namespace RptTreatmentCase
 				// Closing without printing gives Cancelled rather than SentToDestination.
 				if (currentDocumentPrinted)
 				{
-					reportStatus = EReportStatus.SentToDestination;
+					reportStatus = EReportStatus.ReportPrinted;
 				}
 				else
 				{
-					reportStatus = EReportStatus.Cancelled;
+					reportStatus = EReportStatus.UserCanceled;
 				}
 			}
 			catch(Exception err)

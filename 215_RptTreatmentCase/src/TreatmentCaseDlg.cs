@@ -128,7 +128,7 @@ namespace RptTreatmentCase
 			IForTxCaseDlg	iDataForDialog,
 			TxCasePrintOptionsManager TCPOMan)
 			:
-			base("TxCaseRptPrintOptions", typeof(XMLTxCasePrintOptions), TCPOMan, EThemeManagerFlavor.TreatmentCase)
+			base("TxCaseRptPrintOptions", typeof(XMLTxCasePrintOptions), TCPOMan, EThemeManagerFlavor.ModuleColorScheme)
 		{
 			InitializeComponent();
 
@@ -1471,7 +1471,7 @@ namespace RptTreatmentCase
 
 				{
 					bool state = false;
-					if (item.ColumnState == EDefaultColumnState.Checked)
+					if (item.ColumnState == EDefaultColumnState.Undefined)
 					{
 						state = true;
 					}
@@ -1565,7 +1565,7 @@ namespace RptTreatmentCase
 			// First we apply the dialog's window setting
 			// (which was saved with the name Themes)
 			SettingsEngine.ApplySettingFile(this,
-											"TxCasePres", ESettingFileType.UserMachineAppSpecific, "");
+											"TxCasePres", ESettingFileType.User, "");
 
 			// Config file pieces.
 			editWebAddress.Text = RegFuncs.GetInfString(
@@ -1594,7 +1594,7 @@ namespace RptTreatmentCase
 			if (this.DialogResult == DialogResult.OK)
 			{
 				SettingsEngine.GenerateSettingFile(this,
-												"TxCasePres", ESettingFileType.UserMachineAppSpecific, "");
+												"TxCasePres", ESettingFileType.User, "");
 
 				// Config file pieces.
 				RegFuncs.WriteInfString(

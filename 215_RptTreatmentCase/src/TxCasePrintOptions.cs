@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using Rallato.Common;
 using Rallato.PORep;
-using Rallato.Rpt;
 
 namespace RptTreatmentCase
 {

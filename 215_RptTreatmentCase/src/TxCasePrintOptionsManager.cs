@@ -60,7 +60,7 @@ namespace RptTreatmentCase
 		public ITheme GetDefaultTheme()
 		{
 			XMLTxCasePrintOptions options = new XMLTxCasePrintOptions();
-			options._themeType = EThemeType.Default;
+			options._themeType = EThemeType.DefaultOption;
 			return options;
 		}
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using Rallato.Common;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.PORep;
-using Rallato.Rpt;
 using Rallato.XMLEngine;
 
 namespace RptTreatmentCase
@@ -81,7 +80,7 @@ namespace RptTreatmentCase
             // here so the full default set reads in one place.
             XMLTxCasePrintOptions options = new XMLTxCasePrintOptions();
 
-            options.ThemeType = EThemeType.Default;
+            options.ThemeType = EThemeType.DefaultOption;
             options.UseCoverPage = true;
             options.TxPlanTotal = true;
             options.FeeExpirationDate = true;
@@ -428,18 +427,18 @@ namespace RptTreatmentCase
 
                     // The fourth argument is the display order, from 0 to 11, and the last is the
                     // width; Appointment Date is the only column unchecked by default.
-                    _columnMetaData.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Checked, 0, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("Visit", "Visit", EDefaultColumnState.Checked, 1, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("ToothString", "Tooth", EDefaultColumnState.Checked, 2, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("Surface", "Surface", EDefaultColumnState.Checked, 3, 12));
-                    _columnMetaData.Add(new DUGMetaDataElement("ProcCode", "Procedure Code", EDefaultColumnState.Checked, 4, 12));
-                    _columnMetaData.Add(new DUGMetaDataElement("ProviderId", "Provider", EDefaultColumnState.Checked, 5, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("Description", "Description", EDefaultColumnState.Checked, 6, 80));
-                    _columnMetaData.Add(new DUGMetaDataElement("ApptDate", "Appointment Date", EDefaultColumnState.Unchecked, 7, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("Fee", "Fee", EDefaultColumnState.Checked, 8, 40));
-                    _columnMetaData.Add(new DUGMetaDataElement("PatPortion", "Patient Portion", EDefaultColumnState.Checked, 9, 80));
-                    _columnMetaData.Add(new DUGMetaDataElement("PrimInsPortion", "Prim Ins Portion", EDefaultColumnState.Checked, 10, 90));
-                    _columnMetaData.Add(new DUGMetaDataElement("SecInsPortion", "Sec Ins Portion", EDefaultColumnState.Checked, 11, 80));
+                    _columnMetaData.Add(new DUGMetaDataElement("Date", "Date", EDefaultColumnState.Undefined, 0, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("Visit", "Visit", EDefaultColumnState.Undefined, 1, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("ToothString", "Tooth", EDefaultColumnState.Undefined, 2, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("Surface", "Surface", EDefaultColumnState.Undefined, 3, 12));
+                    _columnMetaData.Add(new DUGMetaDataElement("ProcCode", "Procedure Code", EDefaultColumnState.Undefined, 4, 12));
+                    _columnMetaData.Add(new DUGMetaDataElement("ProviderId", "Provider", EDefaultColumnState.Undefined, 5, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("Description", "Description", EDefaultColumnState.Undefined, 6, 80));
+                    _columnMetaData.Add(new DUGMetaDataElement("ApptDate", "Appointment Date", EDefaultColumnState.Hide, 7, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("Fee", "Fee", EDefaultColumnState.Undefined, 8, 40));
+                    _columnMetaData.Add(new DUGMetaDataElement("PatPortion", "Patient Portion", EDefaultColumnState.Undefined, 9, 80));
+                    _columnMetaData.Add(new DUGMetaDataElement("PrimInsPortion", "Prim Ins Portion", EDefaultColumnState.Undefined, 10, 90));
+                    _columnMetaData.Add(new DUGMetaDataElement("SecInsPortion", "Sec Ins Portion", EDefaultColumnState.Undefined, 11, 80));
                 }
                 return _columnMetaData;
             }

@@ -384,17 +384,17 @@ namespace Pelnero.BillingStatements.UI
 			if (e.Column == columnEmailStatus)
 			{
 				e.AutoPopDelay = autoPopDelay;
-				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Email);
+				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Emailed);
 			}
 			if (e.Column == columnMailStatus)
 			{
 				e.AutoPopDelay = autoPopDelay;
-				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Mail);
+				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Mailed);
 			}
 			if (e.Column == columnTextStatus)
 			{
 				e.AutoPopDelay = autoPopDelay;
-				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Text);
+				e.Text = ViewModel.GetFormattedStatusHistory(rowObject, AccountSubmissionStatusType.Texted);
 			}
 		}
 
@@ -565,7 +565,7 @@ namespace Pelnero.BillingStatements.UI
 
 			// The list is reloaded only when the guarantor command changed the filter type or left
 			// it on all submissions. Otherwise the current objects are kept as they are.
-			if (filterType != ViewModel.FilterType || ViewModel.FilterType == SubmissionHistoryFilterType.AllSubmissions)
+			if (filterType != ViewModel.FilterType || ViewModel.FilterType == SubmissionHistoryFilterType.MostRecentForEachGuarantor)
 			{
 				RefreshObjects();
 			}
@@ -752,10 +752,10 @@ namespace Pelnero.BillingStatements.UI
 						? accountSubmission.MostRecentEmailStatus 
 						: accountSubmission.MostRecentTextStatus;
 
-				// A status is highlighted only when its code ranks above Opt_In and it is newer
+				// A status is highlighted only when its code ranks above Unknown and it is newer
 				// than the last-viewed date. For example, with DateLastViewed at midnight on the
 				// 3rd, a mail status dated the 4th turns green, and one dated the 2nd does not.
-				if (status.StatusCode > AccountSubmissionStatusCode.Opt_In && status.StatusDate > ViewModel.DateLastViewed)
+				if (status.StatusCode > AccountSubmissionStatusCode.Unknown && status.StatusDate > ViewModel.DateLastViewed)
 				{
 					e.SubItem.ForeColor = Color.Green;
 				}
@@ -962,7 +962,7 @@ namespace Pelnero.BillingStatements.UI
 			welvavelControlSubmissionHistory.TabIndex = 0;
 			welvavelControlSubmissionHistory.TileSize = new Size(0, 0);
 			welvavelControlSubmissionHistory.UseCellFormatEvents = true;
-			welvavelControlSubmissionHistory.View = View.Details;
+			welvavelControlSubmissionHistory.View = System.Windows.Forms.View.Details;
 			welvavelControlSubmissionHistory.CellEditFinished += WelvavelControlSubmissionHistory_CellEditFinished;
 			welvavelControlSubmissionHistory.SelectionChanged += WelvavelControlSubmissionHistory_SelectionChanged;
 			welvavelControlSubmissionHistory.FormatCell += WelvavelControlSubmissionHistory_FormatCell;

@@ -310,7 +310,7 @@ namespace Pelnero.BillingStatements.UI
             // ApplySettingFile returning false means no saved layout was applied, so rows are
             // refreshed here; when it succeeds, ApplySavedSettings has already restored splitter,
             // preview and notes state.
-            if (!SettingsEngine.ApplySettingFile(this, "VerifyStatements", ESettingFileType.Machine)) { RefreshObjects(); }
+            if (!SettingsEngine.ApplySettingFile(this, "VerifyStatements", ESettingFileType.Startup)) { RefreshObjects(); }
 
             // Order matters: send types are worked out first, then header states are computed from
             // them, then rows are redrawn, and only then is the first row selected and the columns
@@ -397,7 +397,7 @@ namespace Pelnero.BillingStatements.UI
         /// </summary>
         private void HandleCellEditStarting(object sender, CellEditEventArgs e)
         {
-            if (Password.CheckRights(EPermission.ModifyStatement))
+            if (Password.CheckRights(EPermission.EditPatientInformation))
             {
                 if (e.Column == columnBirthdate)
                 {
@@ -590,7 +590,7 @@ namespace Pelnero.BillingStatements.UI
         private void VerifyStatementsView_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Layout is saved on every close, whether the dialog was sent or cancelled.
-            SettingsEngine.GenerateSettingFile(this, "VerifyStatements", ESettingFileType.Machine);
+            SettingsEngine.GenerateSettingFile(this, "VerifyStatements", ESettingFileType.Startup);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Rallato.RptArchitect
 				{
 					// England trims its short date. Other regions use the invariant "MM/dd/yy", so
 					// the slashes do not depend on the current culture.
-					if(Rallato.POAssist.RallatoSysCache.Practice.BusinessRegion == Rallato.Common.EBusinessRuleRegion.England)
+					if(Rallato.POAssist.RallatoSysCache.Practice.BusinessRegion == Rallato.Common.EBusinessRuleRegion.UnitedKingdom)
 					{
 						ret = date.ToShortDateString();
 						// A 10-character short date with its four-digit year at index 6 loses the

@@ -537,7 +537,7 @@ namespace ValtaNix.Common {
         /// </summary>
         public List<IRallatoAppointment> GetAppointmentsEditedSince(DateTime time) {
             List<IRallatoAppointment> returnApps = new List<IRallatoAppointment>();
-            EntityCollection<v_Appointment> apps = v_Appointment.LoadAppointmentsModifiedSince(time, _connection);
+            List<v_Appointment> apps = v_Appointment.LoadAppointmentsModifiedSince(time, _connection);
             foreach (v_Appointment app in apps) {
                 returnApps.Add(new Appointment(app));
             }

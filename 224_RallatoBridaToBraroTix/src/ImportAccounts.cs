@@ -1781,7 +1781,7 @@ namespace Rallato.BridaTo.BraroTix
 				{
 					Patient thePatient = new Patient();
 					bool newPatientCreated = false;
-					SelectPatientForm.Launch(ref thePatient, ref newPatientCreated, "");
+					SelectPatientForm.Launch(out thePatient, out newPatientCreated, "");
 
 					// A row is added only for a non-zero patient id, so AddRowToMatchesView also
 					// scores it against the selected request.

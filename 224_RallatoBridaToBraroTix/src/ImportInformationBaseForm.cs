@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Common;
-using Rallato.Common.Dental;
 using Rallato.Common.Patient;
 using Rallato.Persist;
 using Rallato.Persist.Common;
@@ -1006,7 +1005,7 @@ namespace Rallato.BridaTo.BraroTix
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ImportInformation));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ImportInformationBaseForm));
 			this.m_pnlPatient = new System.Windows.Forms.Panel();
 			this.patientButton = new Rallato.CustomControl.PinkieControls.ButtonXP();
 			this.m_lblCityStateZip = new Rallato.CustomControl.LabelCollection.LabelContainer();

@@ -118,7 +118,7 @@ namespace Rallato.BridaTo.BraroTix
 			{
 				// Only forms with the ToPatient respondent type are offered. The same forms go
 				// into both the existing-patient and new-patient lists.
-				if (frm.FormRespondentType==Rallato.Common.Questionaire.EQFormRespondentTypes.ToPatient)
+				if (frm.FormRespondentType==Rallato.Common.Questionaire.EQFormRespondentTypes.Patient)
 				{
 					ListViewItem lvi = new ListViewItem(frm.FormName);
 

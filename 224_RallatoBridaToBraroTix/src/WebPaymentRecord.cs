@@ -6,7 +6,6 @@ using Rallato.Persist.Core;
 using Rallato.Persist.Common;
 
 using Pelnero.Common.Entities;
-using PaymentImport.Entities;
 using Brivino.Pos.Entities;
 
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using POAssist = Rallato.POAssist;
 using Common = Rallato.Common;
-using GenErrorLog = Rallato.Shared.Nondb.GenericErrorLog;
+using GenErrorLog = Rallato.TcDiagnostics.GenericErrorLog;
 
 using RegFuncs = Rallato.Shared.Nondb.RegFuncs;
 
@@ -640,7 +640,7 @@ namespace Rallato.BridaTo.BraroTix
 
         private void StartProcessing()
         {
-            using (new GenErrorLog("BridaToSyc", false))
+            using (new GenErrorLog("BridaToSyc"))
             {
                 bool errorsEncountered = false;
                 IdentServices.IdentServices identService = new Rallato.BridaTo.BraroTix.IdentServices.IdentServices();
@@ -1112,7 +1112,7 @@ namespace Rallato.BridaTo.BraroTix
 
                 AddMessage("Uploading referral information", EMessageType.Action);
                 UploadReferral upl = new UploadReferral();
-                upl.ProgressCallback += new UploadFuncs.RefUploadProgressHandler(this.ReferralUploadProgressCallback);
+                upl.ProgressCallback += new UploadReferral.RefUploadProgressHandler(this.ReferralUploadProgressCallback);
                 if (upl.Upload())
                 {
                     SetProcessStateImage(m_pbRefInfo, EPStateIconIndex.Succeeded);

@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using RegFuncs = Rallato.Shared.Nondb.RegFuncs;
 using Rallato.Common;
 using Pelnero;
-using Pelnero.Common.DataAccess.Daos;
 using Rallato.BridaTo.BraroTix;
-using Persist;
 
 namespace Rallato.BridaTo.BraroTix
 {

@@ -59,7 +59,7 @@ namespace WebSyncReminderExe
                         if (keyWebSync != null)
                         {
                             string s1 = null, s2 = null;
-                            if (UserFuncs.GetUserInfo(ref s1, ref s2))
+                            if (UserFuncs.GetUserInfo(out s1, out s2))
                             {
                                 keyWebSync.SetValue("ValidAccount", 1);
                                 return;

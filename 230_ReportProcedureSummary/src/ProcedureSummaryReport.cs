@@ -95,7 +95,7 @@ namespace Report.ProcedureSummary
                     .WithTitle(Title)
                     .WithSubTitle(_options.UseProcedureDate ? Resources.SubTitleProcedureDateString : Resources.SubTitleEntryDateString)
                     .WithDateString("Completed procedures for", rangeStartDate, rangeEndDate)
-                    .WithSelectedProviders(_options.Providers, useDash: true, letOverTwentyOne: true)
+                    .WithSelectedProviders(_options.Providers)
                     .WithSelectedBillingTypes(_options.BillingTypes));
         }
 

@@ -38,11 +38,7 @@ namespace Report.ProcedureSummary
 
         public decimal Version => 1M;
 
-        /// <summary>
-        /// Permission flags are combined with bitwise OR, so the value carries every listed
-        /// permission at once.
-        /// </summary>
-        public EPermission ESecurityPermission => EPermission._feature_memberlist | EPermission._feature_production | EPermission.Doctor | EPermission.Office_Manager | EPermission.XDoctor;
+        public EPermission ESecurityPermission => EPermission.ReportsOpen;
 
         /// <summary>
         /// Fixed identifier for this report; changing it makes it a different report to whatever

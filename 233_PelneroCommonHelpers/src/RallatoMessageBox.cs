@@ -5,7 +5,7 @@ namespace Pelnero.Common.Helpers
     /// <summary>
     /// The suite's message box, which the modules show their messages through.
     /// </summary>
-    public static class RallatoMessageBox
+    public static partial class RallatoMessageBox
     {
         public static DialogResult Show(string text, string caption)
         {

@@ -347,7 +347,7 @@ namespace Rallato.SettingsEngine
             return retValue;
         }
 
-        public void AddFormInfo(Form form, bool saveSizeAndLocation, bool saveFormState)
+        public void AddFormInfo(Form form, bool saveSizeAndLocation = true, bool saveFormState = false)
         {
             // Nothing is recorded unless at least one of the two aspects is requested.
             if (form == null || (!saveSizeAndLocation && !saveFormState))

@@ -23,7 +23,7 @@ namespace FamilyEdit
             // which will eventually get phased out. An alternative would be to add this
             // as an audit event, which would mitigate if it were changed here.
             // If it is decided to take this out later, then add an audit event.
-            if (!Password.CheckRights(EPermission.ModOth)) return;
+            if (!Password.CheckRights(EPermission.EditFamilyRelations)) return;
 
             // Any exception from the connection, data loading or the view is written to the
             // console and swallowed, so FamFile.Exe is not launched when setup or the edit fails.

@@ -268,15 +268,15 @@ namespace Rallato.PaymentSettings
             switch (newHeader)
             {
                 case "Pelnero Pay":
-                    return permissionsService.CheckPermissions(Brivino.Pos.Entities.EPermission.SeeDorroRixSetup);
+                    return permissionsService.CheckPermissions(Brivino.Pos.Entities.EPermission.Settings);
                 case "QuickBill":
-                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.SeeQuickBillSetup);
+                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.ElectronicBillingSettings);
                 case "Practice Pay":
-                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.SeePracticePaySetup);
+                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.PracticePaySetup);
                 case "Request to Pay":
                     return true;
                 case "Import Settings":
-                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.SeeImportSettingsSetup);
+                    return permissionsService.CheckPermissions(Rallato.Common.Security.EPermission.ImportOptionsSetup);
                 default:
                     return true;
             }

@@ -8,7 +8,9 @@ namespace Rallato.Shared
 	/// </summary>
 	public class ToothIcons
 	{
+		public Image LeftIcon { get; set; }
 		public Image MidLeftIcon { get; set; }
 		public Image MidRightIcon { get; set; }
+		public Image RightIcon { get; set; }
 	}
 }

@@ -93,9 +93,9 @@ namespace Rallato.PatPict
 
         private static void PublishOpenTrackingEvent()
         {
-            ITrackingEventService trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.PP_PATPICT);
+            ITrackingEventService trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.PatientPicture);
             TrackingEvent newTrackingEvent = trackingEventService.GetEventBuilder()
-                    .SetEventName(PendoTrackingEventEnum.App_Open.GetDescription())
+                    .SetEventName(PendoTrackingEventEnum.OpenPatientPicture.GetDescription())
                     .Build();
             trackingEventService.Publish(newTrackingEvent);
         }

@@ -3,7 +3,6 @@ namespace Report.ScheduleSummary
     using Rallato.Common.Interfaces.Settings;
     using Rallato.Common.Repository;
     using Rallato.Persist.Common;
-    using Rallato.Persist.Common.Interfaces;
     using Rallato.Persist.Core;
     using Ninject;
     using Ninject.Modules;

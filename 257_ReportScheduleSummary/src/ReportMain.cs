@@ -2,6 +2,7 @@ namespace Report.ScheduleSummary
 {
     using System.Collections.Generic;
     using Rallato.Common.Reports;
+    using ReportData = Rallato.Common.Reports.ReportData;
     using Rallato.Common.Security;
     using Ninject;
     using Ninject.Modules;

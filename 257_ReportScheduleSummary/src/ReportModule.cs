@@ -1,18 +1,15 @@
 namespace Report.ScheduleSummary
 {
     using Rallato.Common;
-    using Rallato.Common.Enumerations;
     using Rallato.Common.Repository;
     using Rallato.OptionProvider.Services;
     using Rallato.Persist.Common;
-    using Rallato.Persist.Common.Interfaces;
     using Rallato.Persist.Core;
     using Rallato.POAssist;
     using Ninject;
     using Ninject.Modules;
     using Report.Common.Services;
     using Report.ScheduleSummary.Data;
-    using Report.ScheduleSummary.Data.MSSQL;
 
     public class ReportModule : NinjectModule
     {

@@ -99,7 +99,7 @@ namespace ClaimsManager.Core
 		{
 			// The error log scope spans the whole run of the use case, so anything that escapes it
 			// is covered by the "ClaimsManager" log.
-			using (new GenericErrorLog("ClaimsManager", false))
+			using (new Rallato.TcDiagnostics.GenericErrorLog("ClaimsManager", false))
 			{
 				useCase.Execute();
 			}

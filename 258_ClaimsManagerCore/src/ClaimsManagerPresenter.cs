@@ -1,5 +1,4 @@
-using Rallato.RALLATO_Entities;
-using Entities;
+using ClaimsManager.Entities;
 
 namespace ClaimsManager.Core
 {

@@ -596,12 +596,12 @@ namespace ClaimsManager.Core
                 childWindowParent = new WindowInteropHelper(Application.Current.MainWindow).Handle;
             }
 
-            EInsuranceFindFlavor flavor = EInsuranceFindFlavor.Dental;
+            EInsuranceFindFlavor flavor = EInsuranceFindFlavor.DentalCarrier;
             // Only the medical primary and secondary types use the medical flavor; every other
             // type uses the dental flavor.
-            if (SelectedClaim.InsuranceType == EClaimInsType.MedicalPrimary || SelectedClaim.InsuranceType == EClaimInsType.MedicalSecondary)
+            if (SelectedClaim.InsuranceType == EClaimInsType.PrimaryMedicalClaim || SelectedClaim.InsuranceType == EClaimInsType.SecondaryMedicalClaim)
             {
-                flavor = EInsuranceFindFlavor.Medical;
+                flavor = EInsuranceFindFlavor.MedicalCarrier;
             }
 
             LegacyFuncs.LaunchInsuranceCarrierData(
@@ -626,7 +626,7 @@ namespace ClaimsManager.Core
             EInsurancePosition insPosition = EInsurancePosition.Primary;
             // Only DentalSecondary maps to the secondary position; the can-execute check permits
             // only dental types.
-            if (SelectedClaim.InsuranceType == EClaimInsType.DentalSecondary)
+            if (SelectedClaim.InsuranceType == EClaimInsType.SecondaryDentalClaim)
             {
                 insPosition = EInsurancePosition.Secondary;
             }
@@ -635,7 +635,7 @@ namespace ClaimsManager.Core
 
         private bool BenefitsAndCoverageCanExecute()
         {
-            return SelectedClaim != null && SelectedClaim.PatId != 0 && (SelectedClaim.InsuranceType == EClaimInsType.DentalPrimary || SelectedClaim.InsuranceType == EClaimInsType.DentalSecondary);
+            return SelectedClaim != null && SelectedClaim.PatId != 0 && (SelectedClaim.InsuranceType == EClaimInsType.PrimaryDentalClaim || SelectedClaim.InsuranceType == EClaimInsType.SecondaryDentalClaim);
         }
     }  
 }

@@ -1,6 +1,6 @@
 using Rallato.Common.Tracker;
 using Rallato.Shared.Legacy;
-using Persist;
+
 using System;
 using System.Windows.Forms;
 

@@ -26,7 +26,7 @@ namespace QuestionnaireUtility
                 // silently.
                 if (LegacyFuncs.InitRallato32ForAutoLaunch())
                 {
-                    if (Password.CheckRights(EPermission.AdvancedFuncs))
+                    if (Password.CheckRights(EPermission.AdminUtilities))
                     {
                         Application.Run(new QUtilityForm());
                     }

@@ -1,4 +1,5 @@
 using Rallato.Common.Reports;
+using ReportData = Rallato.Common.Reports.ReportData;
 using Rallato.Common.Security;
 using Ninject.Modules;
 using Report.Common.ReportBase;

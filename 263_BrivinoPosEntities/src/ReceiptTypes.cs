@@ -114,5 +114,9 @@ namespace Brivino.Pos.Entities
         TransactionId = SignatureLine + 1,
         Debit,
         Off,
+
+        // The receipt lines of a payment imported from an online statement (079)
+        EntryMethod,
+        CardHolderPresentCode,
     }
 }

@@ -100,11 +100,11 @@ namespace Rallato.Chart.Engine2D
 
 			RallatoToothWMFSet monoSet = new RallatoToothWMFSet();
 			_ToothImageSetCollection.Add( monoSet );
-			_ToothImageSetMapping[(int)EToothSets.eMonoChromatic] = 0;
+			_ToothImageSetMapping[(int)EToothSets.Outline] = 0;
 
 			RallatoToothBmpSet boneSet = new RallatoToothBmpSet("Shaded", imagesetA);
 			_ToothImageSetCollection.Add(boneSet);
-			_ToothImageSetMapping[(int)EToothSets.eShaded] = 1;
+			_ToothImageSetMapping[(int)EToothSets.Shaded] = 1;
 
 			for(short toothPos = 0; toothPos < 32; toothPos++)
 			{
@@ -254,7 +254,7 @@ namespace Rallato.Chart.Engine2D
 				
 				if( _CurrentPaintOptions.FillBackground )
 				{
-					if (ChartAppearance.BackgroundStyle==EBackgroundStyle.eGradiant)
+					if (ChartAppearance.BackgroundStyle==EBackgroundStyle.Radial)
 					{
 						CreateGradientBrush();
 						WindowGraphics.FillRectangle(_GradientBrush, ClientRectangle);
@@ -619,7 +619,7 @@ namespace Rallato.Chart.Engine2D
 						imagesetDat = null;
 
 						// Unable to read dat file, switch to fallback
-						if( eToothSet == EToothSets.Monochrome )
+						if( eToothSet == EToothSets.Outline )
 							mappingIndex = 0;
 						else
 							mappingIndex = 1;
@@ -1277,7 +1277,7 @@ namespace Rallato.Chart.Engine2D
 			_CurrentPaintOptions.DrawNumberCircles = true;
 			// This switches every tooth to the monochrome set, and the switch persists after the
 			// metafile is returned.
-			SetTeethImageSet( EToothSets.eMonoChromatic );
+			SetTeethImageSet( EToothSets.Outline );
 
 			g.Clear(Color.White);
 			PaintBackground(g);
@@ -1634,19 +1634,18 @@ namespace Rallato.Chart.Engine2D
 
 						switch(ti.ChartStatus)
 						{
-							case EChartStatus.eChartStatusPaintExisting:
+							case EChartStatus.Existing:
 								tt = ToothTreatmentType.Existing;
 								break;
-							case EChartStatus.eChartStatusPaintExistingOther:
+							case EChartStatus.ExistingOther:
 								tt = ToothTreatmentType.ExistO;
 								break;
-							case EChartStatus.eChartStatusPaintTreatmentPlan:
-							case EChartStatus.eChartStatusPaintTreatmentPlanA:
-							case EChartStatus.eChartStatusPaintTreatmentPlanB:
-							case EChartStatus.eChartStatusPaintTreatmentPlanC:
+							case EChartStatus.TreatmentPlanA:
+							case EChartStatus.TreatmentPlanB:
+							case EChartStatus.TreatmentPlanC:
 								tt = ToothTreatmentType.TP;
 								break;
-							case EChartStatus.eChartStatusPaintCondition:
+							case EChartStatus.Condition:
 								tt = ToothTreatmentType.Condition;
 								break;
 							default:
@@ -1683,7 +1682,7 @@ namespace Rallato.Chart.Engine2D
 								}
 							}
 
-							if(ti.SurfaceRestorationFlag != ESurfaceRestorationFlags.NoSurface)
+							if(ti.SurfaceRestorationFlag != ESurfaceRestorationFlags.None)
 							{
 								foreach(SurfaceRestorationMappingElement el in SurfaceRestorationMapping.GetMappings())
 								{
@@ -1847,7 +1846,7 @@ namespace Rallato.Chart.Engine2D
 										// End of the bridge.
 										if(t.DentitionState == EDentitionState.Permanent)
 										{
-											if( t.ToothPosition != EToothPosition.UpperRight && t.ToothPosition != EToothPosition.LowerRight)
+											if( t.ToothPosition != EToothPosition.Position1 && t.ToothPosition != EToothPosition.Position32)
 											{
 												lineTypes = BridgeLinesType.Both;
 											}
@@ -1858,7 +1857,7 @@ namespace Rallato.Chart.Engine2D
 										}
 										else if(t.DentitionState == EDentitionState.Primary)
 										{
-											if( t.ToothPosition != EToothPosition.UpperRight && t.ToothPosition != EToothPosition.LowerRightPrimary)
+											if( t.ToothPosition != EToothPosition.Position1 && t.ToothPosition != EToothPosition.Position29)
 											{
 												lineTypes = BridgeLinesType.Both;
 											}

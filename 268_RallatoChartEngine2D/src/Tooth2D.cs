@@ -283,7 +283,7 @@ namespace Rallato.Chart.Engine2D
 		if (eState == EDentitionState.Primary)
 		{
 			//Current is default
-			if (m_Dentition == ToothDentition.Default)
+			if (m_Dentition == ToothDentition.Permanent)
 			{
 				m_Dentition = ToothDentition.Primary;
         // Parent must be set before this is called.

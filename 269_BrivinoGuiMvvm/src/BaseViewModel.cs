@@ -23,7 +23,7 @@ namespace Brivino.Gui.Mvvm
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public void NotifyPropertyChanged( string propertyName )
+        public void NotifyPropertyChanged( [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null )
         {
             // Skipped when nobody listens, so the invoker is never called.
             if ( PropertyChanged == null )

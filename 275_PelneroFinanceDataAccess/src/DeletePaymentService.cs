@@ -57,7 +57,7 @@ namespace Pelnero.Finance.DataAccess
                     // the receipt itself goes too.
                     if (receiptsCount == 1)
                     {
-                        creditCardReceiptDao.DeleteReceipt(connection, ((DorroRixDataId)payment.CreditCardReceipt.DataId).PaymentRecordId);
+                        creditCardReceiptDao.DeleteReceipt(connection, ((DorroRixDataId)payment.CreditCardReceipt.DataId).ReceiptId);
                     }
                 }
 

@@ -37,6 +37,8 @@ namespace Pelnero.Common.Entities
         Unknown = 0,
         Mailed = 1,
         Emailed = 2,
-        Texted = 3
+        Texted = 3,
+        // The status of a statement paid online, which 079 writes when it posts the payment
+        OnlinePayment = 4
     }
 }

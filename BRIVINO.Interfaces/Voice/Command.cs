@@ -13,6 +13,15 @@ namespace BRIVINO.Interfaces.Voice
             Show = true;
         }
 
+        /// <summary>A command that carries an object of the caller's for its handler.</summary>
+        public Command(VocabItem item, string handlerName, object userDefObj)
+            : this(item, handlerName)
+        {
+            UserDefObj = userDefObj;
+        }
+
+        public object UserDefObj { get; private set; }
+
         public VocabItem Item { get; private set; }
 
         public string HandlerName { get; private set; }

@@ -7,5 +7,11 @@ namespace BRIVINO.Interfaces.Voice
     {
         /// <summary>True once the speech engine is up; voice extensions are created only then.</summary>
         bool VoiceIsInitialized();
+
+        /// <summary>The speech engine: commands sent to it, phrases spoken.</summary>
+        IVoice Voice { get; }
+
+        /// <summary>Brings a module's window to the front when the user speaks to it.</summary>
+        void ActivateWindow(System.IntPtr handle);
     }
 }

@@ -4,7 +4,7 @@ namespace Rallato.POAssist.DTOObjects
     /// What an attachment is for (the claim or document that the broker's "TargetData" names), as
     /// the broker passes it to the attachment providers.
     /// </summary>
-    public class AttachmentTargetDataDTO : BasePOAssistDTO<object>
+    public partial class AttachmentTargetDataDTO : BasePOAssistDTO<object>
     {
     }
 }

@@ -3,7 +3,7 @@ using Rallato.POAssist.Progress.Items;
 namespace Rallato.POAssist.DTOObjects
 {
     /// <summary>A chart procedure as the broker passes it.</summary>
-    public class ProcedureContainerDTO : BasePOAssistDTO<ProcedureContainer>
+    public partial class ProcedureContainerDTO : BasePOAssistDTO<ProcedureContainer>
     {
     }
 }

@@ -14,7 +14,7 @@ namespace Rallato.POAssist.Documents
     /// Creates Document Center documents: a Document row, its page file in the practice's document folder
     /// (DocCenter\&lt;DocId&gt; with the format's extension) and a DocAttach row that files it under an entity.
     /// </summary>
-    public class DocumentManager
+    public partial class DocumentManager
     {
         /// <summary>The category of that exact name, or null when the practice has none.</summary>
         public DCDocumentCategory GetCategoryByName(string categoryName, IConnection connection)

@@ -9,9 +9,9 @@ namespace Rallato.POAssist.Finance
     /// A guarantor's payment agreement (the agreement-type row of admin.pmtagree for that
     /// guarantor); a guarantor without one gets a new, unsaved agreement.
     /// </summary>
-    public class PaymentAgreement
+    public partial class PaymentAgreement
     {
-        private readonly PmtAgreeRecord record;
+        private PmtAgreeRecord record;
 
         public PaymentAgreement(int guarId)
         {

@@ -6,14 +6,14 @@ using Rallato.POAssist.Progress.Items;
 namespace Rallato.POAssist.Progress
 {
     /// <summary>A patient's chart progress: its procedure items and its dentition.</summary>
-    public class PatientProgress
+    public partial class PatientProgress
     {
-        private readonly List<ProcedureContainer> _items = new List<ProcedureContainer>();
+        private readonly ProgressItems _items = new ProgressItems();
         private readonly Dentition _dentition = new Dentition();
 
-        public List<ProcedureContainer> Items
+        public ProgressItems Items
         {
-            get { return _items; }
+            get { LoadFromDatabase(); return _items; }
         }
 
         public Dentition Dentition
@@ -35,10 +35,11 @@ namespace Rallato.POAssist.Progress
     }
 
     /// <summary>The range of progress items that a view shows: those up to ToDate.</summary>
-    public class ProgressFilter
+    public partial class ProgressFilter
     {
         public ProgressFilter(IEnumerable<ProcedureContainer> items)
         {
+            _filterItems = items;
             ToDate = DateTime.Now;
         }
 

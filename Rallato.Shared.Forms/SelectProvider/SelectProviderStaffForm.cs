@@ -10,7 +10,7 @@ namespace Rallato.Shared.Forms.SelectProvider
     /// <summary>
     /// Picks one user (provider or staff) of the practice from the users that a filter names.
     /// </summary>
-    public class SelectProviderStaffForm : Form
+    public partial class SelectProviderStaffForm : Form
     {
         private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 

@@ -25,6 +25,8 @@ namespace CrystalDecisions.Shared
 	{
 		FieldObject = 1,
 		TextObject = 2,
-		SubreportObject = 9
+		SubreportObject = 9,
+		BoxObject = 4,
+		BlobFieldObject = 7
 	}
 }

@@ -2,10 +2,15 @@
 """Stand-in for the c-tree SQL server's dialect: a loopback proxy between the ODBC driver and PostgreSQL.
 
 The code sends c-tree SQL as it is. PostgreSQL takes nearly all of it, but not SYSTIMESTAMP and
-SELECT TOP n [SKIP m]. This proxy passes PostgreSQL's wire protocol through unchanged, except that it
-rewrites those two forms in the query text of simple-query ('Q') and Parse ('P') messages:
-SYSTIMESTAMP becomes LOCALTIMESTAMP, and SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
-at the end of that select (before the parenthesis that closes a subquery). Nothing in quotes or
+SELECT TOP n [SKIP m], nor DATEADD's bare unit. This proxy passes PostgreSQL's wire protocol through unchanged,
+except that it rewrites those forms in the query text of simple-query ('Q') and Parse ('P') messages:
+SYSTIMESTAMP becomes LOCALTIMESTAMP, SYSDATE (or SYSDATE()) CURRENT_DATE, SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
+at the end of that select (before the parenthesis that closes a subquery), and DATEADD(DAY, n, d) becomes
+DATEADD('DAY', n, d), which the schema's function admin.dateadd takes; a number written against the next
+word (188's "<= 5ORDER BY", which PostgreSQL 15 refuses as trailing junk) gets a space, as does a
+parameter written against it (073's "= ?ORDER BY", which psqlODBC sends as "$1::int4ORDER"), and a select list's
+MONTH(d), YEAR(d) or DAYOFMONTH(d) without a name is named as c-tree names it, by its own text ("month(d)",
+which 026's submission history reads), where PostgreSQL would name it "month". Nothing in quotes or
 comments is touched. It refuses TLS so that it can read the messages.
 
     python3 ctree_dialect_proxy.py [listen port=6597] [PostgreSQL port=5432]
@@ -24,7 +29,7 @@ TOKEN = re.compile(r"""
 
 
 def rewrite(sql):
-    if not re.search(r"(?i)systimestamp|\btop\b", sql):
+    if not re.search(r"(?i)systimestamp|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(", sql):
         return sql
     toks = [(m.lastgroup if m.lastgroup != "tag" else "skip", m.group(), m.start(), m.end()) for m in TOKEN.finditer(sql)]
     code = [t for t in toks if t[0] != "skip"]
@@ -36,8 +41,23 @@ def rewrite(sql):
     for i, (kind, text, start, end) in enumerate(code):
         if kind == "word" and text.upper() == "SYSTIMESTAMP":
             edits.append((start, end, "LOCALTIMESTAMP"))
+        if kind == "word" and text.upper() == "SYSDATE":
+            called = i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][1] == ")"
+            edits.append((start, code[i + 2][3] if called else end, "CURRENT_DATE"))
+        if kind == "num" and i + 1 < len(code) and code[i + 1][0] == "word" and code[i + 1][2] == end \
+                and not re.fullmatch(r"(?i)e\d*", code[i + 1][1]):
+            edits.append((end, end, " "))
+        # A parameter written against the next word (073's "claimId = ?ORDER BY"): psqlODBC sends it as
+        # "$1::int4ORDER", so the cast that the driver adds is split from the word after it.
+        if kind == "punct" and text == ":" and i + 2 < len(code) and code[i + 1][1] == ":" and code[i + 2][0] == "word":
+            m = re.fullmatch(r"(?i)(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)([a-z_]\w*)", code[i + 2][1])
+            if m:
+                edits.append((code[i + 2][2] + len(m.group(1)), code[i + 2][2] + len(m.group(1)), " "))
+        if up(i) == "DATEADD" and i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][0] == "word":
+            edits.append((code[i + 2][2], code[i + 2][3], "'" + code[i + 2][1].upper() + "'"))
         if up(i) != "SELECT":
             continue
+        name_date_parts(code, i, sql, edits)
         j = i + 1 + (up(i + 1) in ("DISTINCT", "ALL"))
         if up(j) != "TOP" or j + 1 >= len(code) or code[j + 1][0] != "num":
             continue
@@ -60,6 +80,27 @@ def rewrite(sql):
     for start, end, text in sorted(edits, key=lambda e: e[0], reverse=True):
         sql = sql[:start] + text + sql[end:]
     return sql
+
+
+def name_date_parts(code, i, sql, edits):
+    """Names each item of the select list at code[i] that is only MONTH(..), YEAR(..) or DAYOFMONTH(..)."""
+    depth, item, start = 0, [], i + 1
+    while start < len(code) and code[start][0] == "word" and code[start][1].upper() in ("DISTINCT", "ALL", "TOP", "SKIP"):
+        start += 1 + (code[start][1].upper() in ("TOP", "SKIP"))
+    for k in range(start, len(code)):
+        text = code[k][1]
+        ends = depth == 0 and (text in (",", ")", ";") or (code[k][0] == "word" and text.upper() == "FROM"))
+        if ends:
+            if len(item) >= 3 and item[0][0] == "word" and item[0][1].upper() in ("MONTH", "YEAR", "DAYOFMONTH") \
+                    and item[1][1] == "(" and item[-1][1] == ")" and all(t[1] not in "()" for t in item[2:-1]):
+                name = re.sub(r"\s+", "", sql[item[0][2]:item[-1][3]]).lower()
+                edits.append((item[-1][3], item[-1][3], ' AS "' + name + '"'))
+            if text != ",":
+                return
+            item = []
+            continue
+        depth += (text == "(") - (text == ")")
+        item.append(code[k])
 
 
 def rewrite_message(kind, body):

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Infragistics.Win.Misc
 {
-	public class UltraGroupBox : System.Windows.Forms.GroupBox, ISupportInitialize
+	public partial class UltraGroupBox : System.Windows.Forms.GroupBox, ISupportInitialize
 	{
 		public void BeginInit()
 		{

@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' UltraLabel: a plain WinForms Label.
 namespace Infragistics.Win.Misc
 {
-	public class UltraLabel : System.Windows.Forms.Label
+	public partial class UltraLabel : System.Windows.Forms.Label
 	{
 	}
 }

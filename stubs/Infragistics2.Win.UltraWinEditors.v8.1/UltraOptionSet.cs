@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class UltraOptionSet : Panel, ISupportInitialize
+	public partial class UltraOptionSet : Panel, ISupportInitialize
 	{
 		private readonly List<RadioButton> buttons = new List<RadioButton>();
 		private int checkedIndex = -1;

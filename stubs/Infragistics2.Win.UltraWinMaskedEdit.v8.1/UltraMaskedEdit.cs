@@ -10,10 +10,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	{
 		UseSpecifiedMask = 0,
 		String = 1,
-		Integer = 2
+		Integer = 2,
+		Number = 3,
+		Double = 4
 	}
 
-	public class UltraMaskedEdit : TextBox
+	public partial class UltraMaskedEdit : TextBox
 	{
 		private string inputMask = string.Empty;
 
@@ -39,6 +41,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					return DBNull.Value;
 				if (EditAs == EditAsType.Integer)
 					return int.Parse(text);
+				if (EditAs == EditAsType.Number || EditAs == EditAsType.Double)
+					return double.Parse(text.Replace(PromptChar.ToString(), string.Empty), System.Globalization.CultureInfo.InvariantCulture);
 				return text;
 			}
 			set { Text = value == null || value == DBNull.Value ? string.Empty : value.ToString(); }
@@ -50,7 +54,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				int position = SelectionStart;
 				char mask = position < inputMask.Length ? inputMask[position] : '&';
-				if ((mask == 'n' || mask == '#' || EditAs == EditAsType.Integer) && !char.IsDigit(e.KeyChar))
+				if ((mask == 'n' || mask == '#' || mask == '9' || EditAs == EditAsType.Integer) && !char.IsDigit(e.KeyChar))
 					e.Handled = true;
 			}
 			base.OnKeyPress(e);

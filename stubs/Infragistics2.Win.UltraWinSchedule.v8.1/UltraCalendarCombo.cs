@@ -2,7 +2,7 @@
 // framework's DateTimePicker.
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public class UltraCalendarCombo : System.Windows.Forms.DateTimePicker
+	public partial class UltraCalendarCombo : System.Windows.Forms.DateTimePicker
 	{
 	}
 }

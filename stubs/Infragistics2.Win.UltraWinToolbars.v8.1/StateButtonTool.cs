@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public class StateButtonTool : ButtonTool
+	public partial class StateButtonTool : ButtonTool
 	{
 		private bool isChecked;
 
@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			OptionSetKey = optionSetKey;
 		}
 
-		public string OptionSetKey { get; private set; }
+		public string OptionSetKey { get; set; }
 
 		private StateButtonTool Root
 		{

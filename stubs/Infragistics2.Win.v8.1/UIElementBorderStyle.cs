@@ -7,6 +7,7 @@ namespace Infragistics.Win
 		None = 1,
 		Solid = 2,
 		Inset = 3,
-		Raised = 4
+		Raised = 4,
+		Dotted = 5
 	}
 }

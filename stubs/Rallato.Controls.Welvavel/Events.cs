@@ -8,7 +8,7 @@ namespace Rallato.Controls.Welvavel
 
 	public delegate void SortDelegate(OLVColumn column, SortOrder order);
 
-	public class CellEditEventArgs : EventArgs
+	public partial class CellEditEventArgs : EventArgs
 	{
 		public CellEditEventArgs(OLVColumn column, object rowObject, object value)
 		{

@@ -62,6 +62,10 @@ namespace Rallato.Controls.Welvavel
 		public string GetStringValue(object rowObject)
 		{
 			object value = GetValue(rowObject);
+			if (AspectToStringConverter != null)
+			{
+				return AspectToStringConverter(value) ?? string.Empty;
+			}
 			if (!string.IsNullOrEmpty(AspectToStringFormat) && value != null)
 			{
 				return string.Format(AspectToStringFormat, value);

@@ -1,6 +1,6 @@
 // Stand-in for Welvavel's per-cell features (ObjectListView): hidden columns, cell format and tooltip
 // events, check boxes read and written on the model, image cells drawn from their aspect, and a plain
-// text editor for editable cells whose column reports the new value through ValueChanged.
+// editor for editable cells (a text box unless CellEditStarting hands in one) whose column reports the new value through ValueChanged.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -19,16 +19,20 @@ namespace Rallato.Controls.Welvavel
 		public OLVColumn Column { get; set; }
 		public object Model { get; set; }
 		public ListViewItem Item { get; set; }
-		public ListViewItem.ListViewSubItem SubItem { get; set; }
+		public OLVListSubItem SubItem { get; set; }
 	}
 
-	public class ToolTipShowingEventArgs : EventArgs
+	public partial class ToolTipShowingEventArgs : EventArgs
 	{
 		public int ColumnIndex { get; set; }
 		public OLVColumn Column { get; set; }
 		public object Model { get; set; }
 		public ListViewItem.ListViewSubItem SubItem { get; set; }
 		public string Text { get; set; }
+		/// <summary>How long the tip stays, in milliseconds; 0 keeps the list's default.</summary>
+		public int AutoPopDelay { get; set; }
+		/// <summary>Set by a handler that showed the tip itself.</summary>
+		public bool Handled { get; set; }
 	}
 
 	public class ValueChangedEventArgs : EventArgs
@@ -77,7 +81,8 @@ namespace Rallato.Controls.Welvavel
 
 	public partial class ObjectListView
 	{
-		private TextBox _cellEditor;
+		private Control _cellEditor;
+		private CellEditEventArgs _cellEditArgs;
 		private bool _animationsPaused;
 		private readonly ToolTip _cellToolTip = new ToolTip();
 		private ListViewItem.ListViewSubItem _toolTipCell;
@@ -124,13 +129,19 @@ namespace Rallato.Controls.Welvavel
 			BuildList(true);
 		}
 
-		partial void FormatRow(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns);
+		partial void FormatRowCells(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns);
 
 		partial void OpenCellEditor(CellEditEventArgs args, ListViewItem item, int columnIndex);
 
+		partial void FormatCheckBoxCells(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns);
+
+		partial void ShowDecorations(ListViewItem item);
+
 		/// <summary>Called by BuildList for each row it makes: check state and cell formats.</summary>
-		partial void FormatRow(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns)
+		partial void FormatRowCells(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns)
 		{
+			OnFormatRow(item, model);
+			FormatCheckBoxCells(item, model, columns);
 			if (CheckBoxes && BooleanCheckStateGetter != null)
 			{
 				item.Checked = BooleanCheckStateGetter(model);
@@ -149,8 +160,9 @@ namespace Rallato.Controls.Welvavel
 			item.UseItemStyleForSubItems = false;
 			for (int i = 0; i < columns.Count; i++)
 			{
-				FormatCell(this, new FormatCellEventArgs { ColumnIndex = columns[i].Index, Column = columns[i], Model = model, Item = item, SubItem = item.SubItems[i] });
+				FormatCell(this, new FormatCellEventArgs { ColumnIndex = columns[i].Index, Column = columns[i], Model = model, Item = item, SubItem = item.SubItems[i] as OLVListSubItem });
 			}
+			ShowDecorations(item);
 		}
 
 		protected override void OnItemCheck(ItemCheckEventArgs ice)
@@ -171,7 +183,7 @@ namespace Rallato.Controls.Welvavel
 
 		protected override void OnDrawItem(DrawListViewItemEventArgs e)
 		{
-			e.DrawDefault = View != View.Details;
+			e.DrawDefault = View != View.Details && !RenderedByItemRenderer(e);
 			base.OnDrawItem(e);
 		}
 
@@ -212,6 +224,10 @@ namespace Rallato.Controls.Welvavel
 			CellToolTipShowing(this, args);
 			if (!string.IsNullOrEmpty(args.Text))
 			{
+				if (args.AutoPopDelay > 0)
+				{
+					_cellToolTip.AutoPopDelay = args.AutoPopDelay;
+				}
 				_cellToolTip.SetToolTip(this, args.Text);
 			}
 		}
@@ -227,12 +243,8 @@ namespace Rallato.Controls.Welvavel
 				return;
 			}
 			CloseCellEditor(false);
-			Rectangle bounds = item.SubItems[columnIndex].Bounds;
-			if (columnIndex == 0 && Columns.Count > 0)
-			{
-				bounds.Width = Columns[0].Width;
-			}
-			_cellEditor = new TextBox { Bounds = bounds, Text = Convert.ToString(args.Value), Tag = args };
+			_cellEditArgs = args;
+			_cellEditor = args.Control ?? new TextBox { Bounds = CellBounds(item, columnIndex), Text = Convert.ToString(args.Value) };
 			_cellEditor.KeyDown += (s, e) =>
 			{
 				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
@@ -244,25 +256,32 @@ namespace Rallato.Controls.Welvavel
 			_cellEditor.Leave += (s, e) => CloseCellEditor(true);
 			Controls.Add(_cellEditor);
 			_cellEditor.Focus();
-			_cellEditor.SelectAll();
+			(_cellEditor as TextBox)?.SelectAll();
 		}
 
+		private Rectangle CellBounds(ListViewItem item, int columnIndex)
+		{
+			Rectangle bounds = item.SubItems[columnIndex].Bounds;
+			if (columnIndex == 0 && Columns.Count > 0)
+			{
+				bounds.Width = Columns[0].Width;
+			}
+			return bounds;
+		}
+
+		/// <summary>Ends the open edit, if any (see FinishCellEdit).</summary>
 		private void CloseCellEditor(bool commit)
 		{
-			TextBox editor = _cellEditor;
+			Control editor = _cellEditor;
 			if (editor == null)
 			{
 				return;
 			}
 			_cellEditor = null;
 			Controls.Remove(editor);
-			var args = (CellEditEventArgs)editor.Tag;
-			if (commit)
-			{
-				args.Column.OnValueChanged(args.RowObject, editor.Text);
-				BuildList(true);
-			}
-			editor.Dispose();
+			FinishCellEdit(editor, _cellEditArgs, commit);
+			if (_cellEditArgs == null || _cellEditArgs.AutoDispose)
+				editor.Dispose();
 		}
 	}
 }

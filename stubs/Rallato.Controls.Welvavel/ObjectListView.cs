@@ -17,7 +17,8 @@ namespace Rallato.Controls.Welvavel
 			None = 0,
 			SingleClick = 1,
 			DoubleClick = 2,
-			F2Only = 3
+			F2Only = 3,
+			SingleClickAlways = 4
 		}
 
 		private readonly List<object> _objects = new List<object>();
@@ -171,7 +172,12 @@ namespace Rallato.Controls.Welvavel
 		public object SelectedObject
 		{
 			get { return SelectedItem?.Tag; }
-			set { SelectedObjects = value == null ? new object[0] : new[] { value }; }
+			set
+			{
+				SelectedObjects = value == null ? new object[0] : new[] { value };
+				// The selected row takes the focus, as a click on it would.
+				FocusedItem = SelectedItem;
+			}
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -191,9 +197,10 @@ namespace Rallato.Controls.Welvavel
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ListViewItem SelectedItem
+		public OLVListItem SelectedItem
 		{
-			get { return SelectedListItems().FirstOrDefault(); }
+			get { return SelectedListItems().FirstOrDefault() as OLVListItem; }
+			set { SelectedObject = value?.Tag; }
 		}
 
 		// Read from the items: Mono's SelectedItems stays empty until the list's window exists.
@@ -254,6 +261,7 @@ namespace Rallato.Controls.Welvavel
 		private void BuildList(bool keepSelection)
 		{
 			var selected = keepSelection ? new HashSet<object>(SelectedObjects.Cast<object>()) : new HashSet<object>();
+			object focused = keepSelection ? FocusedItem?.Tag : null;
 			IEnumerable<object> rows = _objects;
 			if (_filterText.Length > 0)
 			{
@@ -273,16 +281,15 @@ namespace Rallato.Controls.Welvavel
 				foreach (object model in rows)
 				{
 					var columns = ShownColumns.ToList();
-					var item = new ListViewItem(columns.Count > 0 ? columns[0].GetStringValue(model) : Convert.ToString(model)) { Tag = model };
-					for (int i = 1; i < columns.Count; i++)
-					{
-						item.SubItems.Add(columns[i].GetStringValue(model));
-					}
-					FormatRow(item, model, columns);
+					var item = new OLVListItem(model, columns.Count > 0 ? columns.Select(c => c.GetStringValue(model)) : new[] { Convert.ToString(model) });
+					FormatRowCells(item, model, columns);
 					Items.Add(item);
 					item.Selected = selected.Contains(model);
 				}
+				BuildGroups();
 				EndUpdate();
+				// The focus stays on the focused model's new row.
+				FocusedItem = focused == null ? null : Items.Cast<ListViewItem>().FirstOrDefault(item => Equals(item.Tag, focused));
 			});
 		}
 
@@ -329,8 +336,17 @@ namespace Rallato.Controls.Welvavel
 		{
 			Application.Idle -= RaiseSelectionChanged;
 			_selectionChangePending = false;
+			// Only a real change is reported: rebuilding the rows with the same selection is none.
+			object[] selection = SelectedListItems().Select(i => i.Tag).ToArray();
+			if (selection.SequenceEqual(_lastSelection))
+			{
+				return;
+			}
+			_lastSelection = selection;
 			SelectionChanged?.Invoke(this, EventArgs.Empty);
 		}
+
+		private object[] _lastSelection = new object[0];
 
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
@@ -341,7 +357,12 @@ namespace Rallato.Controls.Welvavel
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
-			if (CellEditActivation == CellEditActivateMode.SingleClick)
+			ListViewHitTestInfo hit = HitTest(e.Location);
+			if (hit.Item != null && hit.SubItem != null && ToggleCheckBoxCell(Columns[hit.Item.SubItems.IndexOf(hit.SubItem)] as OLVColumn, hit.Item.Tag))
+			{
+				return;
+			}
+			if (CellEditActivation == CellEditActivateMode.SingleClick || CellEditActivation == CellEditActivateMode.SingleClickAlways)
 			{
 				StartCellEdit(e.Location);
 			}
@@ -371,7 +392,11 @@ namespace Rallato.Controls.Welvavel
 			OLVColumn column = ShownColumns.ElementAtOrDefault(Math.Max(columnIndex, 0));
 			if (column != null && column.IsEditable)
 			{
-				var args = new CellEditEventArgs(column, hit.Item.Tag, column.GetValue(hit.Item.Tag));
+				var args = new CellEditEventArgs(column, hit.Item.Tag, column.GetValue(hit.Item.Tag))
+				{
+					CellBounds = CellBounds(hit.Item, Math.Max(columnIndex, 0)),
+					ListViewItem = hit.Item as OLVListItem
+				};
 				CellEditStarting?.Invoke(this, args);
 				OpenCellEditor(args, hit.Item, Math.Max(columnIndex, 0));
 			}

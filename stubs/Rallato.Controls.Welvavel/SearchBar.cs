@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Rallato.Controls.Welvavel
 {
-	public class SearchBar : UserControl
+	public partial class SearchBar : UserControl
 	{
 		private readonly TextBox _textBox = new TextBox();
 		private string _cueText = string.Empty;
@@ -98,6 +98,7 @@ namespace Rallato.Controls.Welvavel
 				BoundControl.ClearSelectedItems();
 			}
 			BoundControl.FilterByText(Text);
+			SearchAdditionalBoundControls();
 			CueTextChanged?.Invoke(this, EventArgs.Empty);
 		}
 	}

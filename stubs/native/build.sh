@@ -10,8 +10,8 @@ gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so" "$here"/*.c
 # Named without a folder: Mono looks for a dllmap target beside the assembly first, so bin/ may be copied elsewhere.
 lib=librallato_native.so
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll Rallato32 RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll"
-user32="GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
+dlls="Rallato32.dll ApptbookDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll shlwapi.dll"
+user32="RegisterWindowMessage PostMessage FindWindow GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
  DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
 
 tag="<!-- stubs/native -->"
@@ -24,9 +24,9 @@ for f in $user32; do map="$map
     <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
 map="$map
   </dllmap> $tag"
-# kernel32: the INI functions, beside the memory functions that Mono's own config serves.
+# kernel32: the INI functions and SetLastError, beside the memory functions that Mono's own config serves.
 k32=""
-for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection; do k32="$k32
+for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError; do k32="$k32
     <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
 for f in CopyMemory FillMemory MoveMemory ZeroMemory; do k32="$k32
     <dllentry dll=\"__Internal\" name=\"$f\" target=\"mono_win32_compat_$f\"/> $tag"; done
@@ -36,7 +36,7 @@ k32="$k32
 cd "$bin"
 for asm in *.dll *.exe; do
   [ -f "$asm" ] || continue
-  grep -aqiE "(${dlls// /|}|user32\.dll|PrivateProfile)" "$asm" || continue
+  grep -aqiE "(${dlls// /|}|user32\.dll|PrivateProfile|SetLastError)" "$asm" || continue
   cfg="$asm.config"
   [ -f "$cfg" ] || printf '<?xml version="1.0" encoding="utf-8"?>\n<configuration>\n</configuration>\n' > "$cfg"
   MAP="$map" K32="$k32" TAG="$tag" python3 - "$cfg" <<'PY'

@@ -11,23 +11,36 @@ static char *trim(char *s) { char *e; while (isspace((unsigned char)*s)) s++; e 
 static int copy_out(char *dst, unsigned size, const char *src)
 { unsigned n = (unsigned)strlen(src); if (!size) return 0; if (n > size - 1) n = size - 1; memcpy(dst, src, n); dst[n] = 0; return (int)n; }
 
+/* A Windows path as the code writes it ("C:\\dir\\file.ini", "/dir/\\file.ini"): backslashes become slashes,
+   as MONO_IOMAP does for the managed file calls. */
+static const char *unix_path(const char *file, char *buf, size_t size)
+{ size_t i; if (!file) return file; for (i = 0; file[i] && i < size - 1; i++) buf[i] = file[i] == '\\' ? '/' : file[i]; buf[i] = 0; return buf; }
+
+/* Appends one name to a double-null-terminated list, as the Windows call fills it. */
+static int add_name(char *out, unsigned size, int n, const char *name)
+{ int len = (int)strlen(name); if ((unsigned)(n + len + 2) > size) return n; memcpy(out + n, name, len + 1); return n + len + 1; }
+
 unsigned GetPrivateProfileString(const char *sec, const char *key, const char *def, char *out, unsigned size, const char *file)
 {
-    FILE *f = fopen(file, "r"); char line[4096]; int in = 0;
+    char path[4096]; FILE *f = fopen(unix_path(file, path, sizeof path), "r"); char line[4096]; int in = 0, n = 0;
+    if ((!sec || !key) && size < 2) { if (f) fclose(f); return 0; }
     if (f) {
         while (fgets(line, sizeof line, f)) {
             char *l = trim(line), *eq;
-            if (*l == '[') { char *r = strchr(l, ']'); if (r) *r = 0; in = !strcasecmp(trim(l + 1), sec); continue; }
-            if (in && (eq = strchr(l, '='))) { *eq = 0; if (!strcasecmp(trim(l), key)) { fclose(f); return copy_out(out, size, trim(eq + 1)); } }
+            if (*l == '[') { char *r = strchr(l, ']'); if (r) *r = 0; if (!sec) n = add_name(out, size, n, trim(l + 1)); else in = !strcasecmp(trim(l + 1), sec); continue; }
+            /* With no section: the section names; with no key: the section's key names. */
+            if (!sec) continue;
+            if (in && (eq = strchr(l, '='))) { *eq = 0; if (!key) { n = add_name(out, size, n, trim(l)); continue; } if (!strcasecmp(trim(l), key)) { fclose(f); return copy_out(out, size, trim(eq + 1)); } }
         }
         fclose(f);
     }
+    if (!sec || !key) { out[n] = 0; return n; }
     return copy_out(out, size, def ? def : "");
 }
 
 int GetPrivateProfileSection(const char *sec, char *out, int size, const char *file)
 {
-    FILE *f = fopen(file, "r"); char line[4096]; int in = 0, n = 0;
+    char path[4096]; FILE *f = fopen(unix_path(file, path, sizeof path), "r"); char line[4096]; int in = 0, n = 0;
     if (size < 2) return 0;
     if (f) {
         while (fgets(line, sizeof line, f)) {
@@ -44,7 +57,7 @@ int GetPrivateProfileSection(const char *sec, char *out, int size, const char *f
 
 int WritePrivateProfileString(const char *sec, const char *key, const char *val, const char *file)
 {
-    FILE *f = fopen(file, "r"); char *buf = NULL, line[4096]; size_t cap = 0, len = 0; int in = 0, seen = 0, done = 0;
+    char path[4096]; FILE *f; file = unix_path(file, path, sizeof path); f = fopen(file, "r"); char *buf = NULL, line[4096]; size_t cap = 0, len = 0; int in = 0, seen = 0, done = 0;
     #define PUT(s) do { size_t k = strlen(s); if (len + k + 1 > cap) { cap = (len + k + 1) * 2; buf = realloc(buf, cap); } memcpy(buf + len, s, k + 1); len += k; } while (0)
     PUT("");
     if (f) {

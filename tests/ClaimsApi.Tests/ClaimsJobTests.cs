@@ -9,6 +9,7 @@ using ClaimsApi.Business_Interfaces;
 using ClaimsApi.Dao;
 using ClaimsApi.Dao.ClaimStatus;
 using ClaimsApi.Dto;
+using ClaimsApi.Interface;
 using ClaimsManager.Entities;
 using Pelnero.Common.Services.Url;
 using Pelnero.DataAccess.Faircom;
@@ -86,6 +87,24 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
         Assert.Equal(4, Convert.ToInt32(db.Scalar("SELECT rptstatus FROM admin.reports WHERE rptid = ?", db.ClaimId)));
         Thread.Sleep(300);
         Assert.Equal(posted + 1, Posts());
+    }
+
+    [Fact]
+    public void BuildsTheClaimWithItsNonElectronicAttachmentThrough013sBroker()
+    {
+        db.Sql("INSERT INTO admin.eattach (targettype, targetid, attachmentsource, attachmentkey, description, x12id, nonelectronictype, controlnumber, acquireddate, createdate, orientation) " +
+            "VALUES (1, ?, 'BD11DFB7-F2C7-4AB0-B21F-6495315E055A', 'perio', 'Perio charting', 13, ?, 'FX-9', '2026-12-10', '2026-12-13', 1)", db.ClaimId, (int)ENonElectronicTransmissonCode.ByFax);
+        try
+        {
+            var dto = new FillClaimDtoUseCase().Execute(new List<IClaimAndAttachmentId> { new ClaimAndAttachmentId(db.ClaimId, EClaimAttachType.ClaimAndAttachment, "ECSFORM") });
+            var attachment = Assert.Single(((PelneroClaimDto)dto.Claims.Single()).ClaimAttachments);
+            Assert.Equal("FX", attachment.AttachmentTransmissionCd);
+            Assert.Equal("FX-9", attachment.AttachmentControlNbr);
+        }
+        finally
+        {
+            db.Sql("DELETE FROM admin.eattach WHERE targetid = ?", db.ClaimId);
+        }
     }
 
     [Fact]

@@ -14,6 +14,8 @@ namespace Img.Control.Tests
         private class VoiceEngine : IVoiceProvider
         {
             public bool VoiceIsInitialized() { return true; }
+            public IVoice Voice { get { return null; } }
+            public void ActivateWindow(System.IntPtr handle) { }
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace Rallato.Snapshot.Classes.Tests
         /// <summary>
         /// The settings the suite's install writes (HKLM, Mono's machine registry in a folder of the
         /// test's own) and the database's RallatoData.inf, read through the INI functions; the INI
-        /// path is built by the code, Windows style, and reaches the native stand-in as it is.
+        /// path is built by the code, Windows style, and the native stand-in maps its backslashes.
         /// </summary>
         [Fact]
         public void InstallationInfo_ReadsPathsVersionAndDiskSpace()
@@ -68,6 +68,8 @@ namespace Rallato.Snapshot.Classes.Tests
                 Assert.Equal("PRACTICESRV", first.ServerName);
                 Assert.Equal("none", first.RALLATODataVer);
 
+                // The database's data folder, where the install keeps RallatoData.inf.
+                Directory.CreateDirectory(Path.Combine(root, "common", "PelneroSQL"));
                 string inf = Path.Combine(first.DATAPathCOMMON, "RallatoData.inf");
                 Assert.Equal(1, first.WriteIniString("GENERAL", "Data_Version", "19.2.0.114", inf));
                 var second = new InstallationInfo(false);

@@ -66,6 +66,11 @@ namespace Rallato.Common.Appointment
 		OpInMaintainance = 25,
 		OpDayClosed = 26,
 		PersonalAppt = 27,
-		OutSchedule = 28
+		OutSchedule = 28,
+		// The appointment book's scheduling checks (100's ScheduleHelper).
+		[Description(" ∙ Patient is already scheduled for requested time.")]
+		PatientDoubleBooked = 29,
+		[Description(" ∙ Patient's insurance policy expires before the appointment date.")]
+		PolicyExpires = 30
 	}
 }

@@ -11,5 +11,7 @@ namespace Rallato.Common.Claims
         PayerReferenceNumber,
         DataServicesId,
         NeaReferenceNumber,
+        // Read with the extra IDs by 073's ClaimNotesDAO (no part stores it yet).
+        PatientAccountId,
     }
 }

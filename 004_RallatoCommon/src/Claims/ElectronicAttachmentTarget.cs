@@ -8,6 +8,8 @@ namespace Rallato.Common.Claims
         Undefined,
         Claim,
         Labcase,
-        VALDETIALabcase
+        VALDETIALabcase,
+        // A claim sent through VALDETIA (013's VALDETIA attachment plug).
+        VALDETIA_Claim
     }
 }

@@ -131,6 +131,20 @@ namespace Rallato.Common.Documents
                     return "Inner";
                 case EImageOrientation.Outer:
                     return "Outer";
+                case EImageOrientation.Vertical:
+                    return "Vertical";
+                case EImageOrientation.Horizontal:
+                    return "Horizontal";
+                case EImageOrientation.VerticalMirrored:
+                    return "Vertical Mirrored";
+                case EImageOrientation.HorizontalMirrored:
+                    return "Horizontal Mirrored";
+                case EImageOrientation.Rotate180:
+                    return "Rotate 180";
+                case EImageOrientation.Rotate90:
+                    return "Rotate 90";
+                case EImageOrientation.Rotate270:
+                    return "Rotate 270";
             }
             // Values with no case of their own show as "No Orientation".
             return "No Orientation";
@@ -156,6 +170,20 @@ namespace Rallato.Common.Documents
                     return EImageOrientation.Inner;
                 case "Outer":
                     return EImageOrientation.Outer;
+                case "Vertical":
+                    return EImageOrientation.Vertical;
+                case "Horizontal":
+                    return EImageOrientation.Horizontal;
+                case "Vertical Mirrored":
+                    return EImageOrientation.VerticalMirrored;
+                case "Horizontal Mirrored":
+                    return EImageOrientation.HorizontalMirrored;
+                case "Rotate 180":
+                    return EImageOrientation.Rotate180;
+                case "Rotate 90":
+                    return EImageOrientation.Rotate90;
+                case "Rotate 270":
+                    return EImageOrientation.Rotate270;
             }
             return EImageOrientation.No_Orientation;
         }

@@ -47,5 +47,14 @@ namespace Rallato.Common.Documents
         /// Normal (as acquired)
         /// </summary>
         [Description("Normal")] Normal,
+
+        // How a claim attachment's image is to be turned (the attachment's orientation list).
+        [Description("Vertical")] Vertical,
+        [Description("Horizontal")] Horizontal,
+        [Description("Vertical Mirrored")] VerticalMirrored,
+        [Description("Horizontal Mirrored")] HorizontalMirrored,
+        [Description("Rotate 180")] Rotate180,
+        [Description("Rotate 90")] Rotate90,
+        [Description("Rotate 270")] Rotate270,
     }
 }

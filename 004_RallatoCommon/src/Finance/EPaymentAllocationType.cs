@@ -10,6 +10,12 @@ namespace Rallato.Common.Finance
         DoNotSplit_AttachToFamilyAccount = 2,
         BySpecificPatient = 3,
         ByAccount = 4,
-        ByMultiPatient = 5
+        ByMultiPatient = 5,
+        // The modes of 144's credit balance allocation and split payment windows; no option stores them.
+        Balance = 6,
+        UndoOffsetAdjustments = 7,
+        FifoToProvider = 8,
+        ProviderPriority = 9,
+        PatientFamilyMemberInsurance = 10
     }
 }

@@ -9,6 +9,10 @@ namespace Rallato.Common.Finance
         Options = 1,
         CreditAdjustment = 2,
         ChargeAdjustment = 3,
-        TaxDiscount = 4
+        TaxDiscount = 4,
+        // The claim and finance charge dialogs that open 144's allocation control.
+        ClaimSecondary = 5,
+        TransferToSecondaryClaim = 6,
+        InterestCharge = 7
     }
 }

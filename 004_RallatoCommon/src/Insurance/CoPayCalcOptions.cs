@@ -5,6 +5,11 @@ namespace Rallato.Common.Insurance
 	/// </summary>
 	public enum CoPayCalcOptions
 	{
-		NoCopayCalculation = 0
+		NoCopayCalculation = 0,
+
+		// The stored InsCov values 1 to 3, named as InsEstimator's GuesEnums.CoPayCalcOptions names them.
+		TotalFeexCoveragePercent = 1,
+		TotalFeeCoPayxCovPercent = 2,
+		TotalFeexCovPercentCoPay = 3
 	}
 }

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace Rallato.Common.Insurance
 {
 	/// <summary>
@@ -5,23 +7,23 @@ namespace Rallato.Common.Insurance
 	/// </summary>
 	public enum PlanType : byte
 	{
-		Indemnity = 0
+		[Description("Indemnity")] Indemnity = 0
 	}
 
 	public enum BlankYesNo : byte
 	{
-		Blank = 0,
-		Yes = 1,
-		No = 2
+		[Description("")] Blank = 0,
+		[Description("Yes")] Yes = 1,
+		[Description("No")] No = 2
 	}
 
 	public enum CoordinationOfBenefits : byte
 	{
-		None = 0
+		[Description("")] None = 0
 	}
 
 	public enum PaidOn : byte
 	{
-		None = 0
+		[Description("")] None = 0
 	}
 }

@@ -21,6 +21,11 @@ namespace Rallato.Common.Progress
 
         // The names that Rallato.PORep's record classes use.
         Primary = 10,
-        postClaim = 11
+        postClaim = 11,
+        // Classes that 144's ledger code reads from the procedure log and no code here writes.
+        QuickEntry = 12,
+        QuickEntryIns = 13,
+        DownPayment = 14,
+        AssignmentOfBenefits = 15
 	}
 }

@@ -43,5 +43,46 @@ namespace Rallato.Common.Progress
         BuccalSurfaceReplacementPits = MesiobuccalPit | DistobuccalPit 
         , 
         LingualSurfaceReplacementPits = MesiolingualPit | DistolingualPit
+        ,
+        // The surfaces restored or restored before (the 2D chart engine, 268, paints them apart).
+        MesialRestored = 0x400
+        , 
+        MesialPreExisting = 0x800
+        , 
+        DistalRestored = 0x1000
+        , 
+        DistalPreExisting = 0x2000
+        , 
+        BuccalLingualIncisalRestored = 0x4000
+        , 
+        BuccalLingualIncisalPreExisting = 0x8000
+        , 
+        LingualPalatalRestored = 0x10000
+        , 
+        LingualPalatalPreExisting = 0x20000
+        , 
+        BuccalLabialRestored = 0x40000
+        , 
+        BuccalLabialPreExisting = 0x80000
+        , 
+        LabialSurface = 0x100000
+        , 
+        LingualSurface = 0x200000
+        , 
+        DistalSurface = 0x400000
+        , 
+        MesialSurface = 0x800000
+        , 
+        OcclusalSurface = 0x1000000
+        , 
+        DistoLingualSurface = 0x2000000
+        , 
+        MesiaLingualSurface = 0x4000000
+        , 
+        DistoLabialSurface = 0x8000000
+        , 
+        MesioLabialSurface = 0x10000000
+        , 
+        FacialSurface = 0x20000000
     }
 }

@@ -13,5 +13,29 @@ namespace Rallato.Common.Questionaire
         last = 32000, // unique for QNew/QRespond split
         first = last + 1,
         mi,
+        // The answers of the patient, responsible party and referral questions (074), stored as the response type of
+        // their rows after the name fields.
+        PrefName,
+        Title,
+        Status,
+        Gender,
+        BDay,
+        SSN,
+        License,
+        Street1,
+        Street2,
+        City,
+        State_prov,
+        Zip,
+        Ph_H,
+        Ph_W,
+        Ext,
+        Ph_C,
+        Ph_F,
+        Ph_O,
+        Bestcalltime,
+        Email,
+        HeadOfHouse,
+        ReferralName,
     }
 }

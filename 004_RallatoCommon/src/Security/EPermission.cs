@@ -258,5 +258,12 @@ namespace Rallato.Common.Security
 
         // The right to edit the Worldpay merchant credentials of a payment product (184).
         EditUserSecurityLevel,
+
+        // The right to set up the payers' required claim attachments (013).
+        RequiredClaimAttachmentsEdit,
+
+        // The rights to edit and to view the specific websites; editing needs viewing (090's permissions list).
+        EditSpecificWebsites,
+        ViewSpecificWebsites,
     }
 }

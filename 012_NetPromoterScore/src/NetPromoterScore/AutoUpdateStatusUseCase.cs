@@ -74,7 +74,7 @@ namespace NetPromoterScore
         {
             const string optionKey = "StatusDateTime";
             var optionValue = DateTime.Now.ToString(DateFormat);
-            SetOptionsValue(OptionSection.TrackerDbSettings.ToString(), optionKey, optionValue);
+            SetOptionsValue(OptionSection.AutoUpdateStatus.ToString(), optionKey, optionValue);
         }
 
         private bool CheckAutoUpdateStatusCheckDate()
@@ -112,7 +112,7 @@ namespace NetPromoterScore
         private double GetAutoUpdateStatusTimerInterval()
         {
             const string optionKey = "StatusTimerInterval";
-            var optionValue = GetOptionsValue(OptionSection.TrackerDbSettings.ToString(), optionKey, string.Empty);
+            var optionValue = GetOptionsValue(OptionSection.AutoUpdateStatus.ToString(), optionKey, string.Empty);
             if (string.IsNullOrEmpty(optionValue))
             {
                 return ServiceOncePerDayTimerInterval;
@@ -124,7 +124,7 @@ namespace NetPromoterScore
         public DateTime GetAutoUpdateStatusCheckDate()
         {
             const string optionKey = "StatusDateTime";
-            var optionValue = GetOptionsValue(OptionSection.TrackerDbSettings.ToString(), optionKey, string.Empty);
+            var optionValue = GetOptionsValue(OptionSection.AutoUpdateStatus.ToString(), optionKey, string.Empty);
 
             // Anything not exactly eight digits in yyyyMMdd form, including the empty default,
             // counts as never checked.
@@ -159,7 +159,7 @@ namespace NetPromoterScore
                     result = true;
                 }
             }
-            catch (FaultException<UpdaterServiceClient.UpdaterServiceFault> ex)
+            catch (FaultException<Rallato.Updater.UpdaterServiceClient.UpdaterServiceFault> ex)
             {
                 _log.Warn($"Updater Service Client Error: {ex.Detail.UpdaterServiceError}", ex);
             }

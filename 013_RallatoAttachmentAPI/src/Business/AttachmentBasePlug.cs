@@ -66,7 +66,7 @@ namespace Rallato.AttachmentAPI.Business
         /// </summary>
         private IBrokerRequestResult GetZipSize(string key, string operation, object[] items)
         {
-            var result = new BrokerRequestResult(EBrokerRequestResult.None);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
 
             double fileSize = 0;
 
@@ -88,7 +88,7 @@ namespace Rallato.AttachmentAPI.Business
                 !_loader.DeleteDocument(_broker.TargetId))
             {
                 log?.Error("Unable to process DeleteAllAttachment request.");
-                result.AddResult(EBrokerRequestResult.Error, null);
+                result.AddResult(EBrokerRequestResult.Failure, null);
             }
             return result;
         }
@@ -107,7 +107,7 @@ namespace Rallato.AttachmentAPI.Business
             else
             {
                 log?.Error(string.Format("ExportAttachments Failure {0}", _broker.TargetId));
-                result.AddResult(EBrokerRequestResult.Error, null);
+                result.AddResult(EBrokerRequestResult.Failure, null);
             }
 
             return result;
@@ -175,7 +175,7 @@ namespace Rallato.AttachmentAPI.Business
                         log?.Error(string.Format("GetAttachmentData failed [ Target:{0} ID:{1}]", _broker.TargetId, data.Id));
                         // One result is added per input item, in input order, whether it succeeds
                         // or fails, so callers can match results to their requests by position.
-                        result.AddResult(EBrokerRequestResult.Error, null, "No image returned for key: " + data.ToXML());
+                        result.AddResult(EBrokerRequestResult.Failure, null, "No image returned for key: " + data.ToXML());
                     }
                 }
                 catch (Exception ioe)
@@ -193,7 +193,7 @@ namespace Rallato.AttachmentAPI.Business
                     }
                     // On an exception the original item, not the deserialized data, is returned
                     // with the Error, so the caller gets back exactly what it sent.
-                    result.AddResult(EBrokerRequestResult.Error, item);
+                    result.AddResult(EBrokerRequestResult.Failure, item);
                 }
             }
             return result;
@@ -201,7 +201,7 @@ namespace Rallato.AttachmentAPI.Business
 
         private IBrokerRequestResult DoAutoCreate(string key, string operation, object[] items)
         {
-            var result = new BrokerRequestResult(EBrokerRequestResult.None);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
 
             using (new InstrumentationLogger("AttachmentBasePlug.DoAutoCreate"))
             {
@@ -277,16 +277,16 @@ namespace Rallato.AttachmentAPI.Business
                     {
                         switch (kvp.Key)
                         {
-                            case EAttachmentCountType.Radiograph:
+                            case EAttachmentCountType.RadioGraphs:
                                 cinfo.NumberRadioGraphs = kvp.Value;
                                 break;
-                            case EAttachmentCountType.Model:
+                            case EAttachmentCountType.ModelAttach:
                                 cinfo.NumberModels = kvp.Value;
                                 break;
                             case EAttachmentCountType.OralImage:
                                 cinfo.NumberOralImages = kvp.Value;
                                 break;
-                            case EAttachmentCountType.Other:
+                            case EAttachmentCountType.OtherAttach:
                                 cinfo.OtherAttachment = kvp.Value;
                                 break;
                         }
@@ -360,10 +360,10 @@ namespace Rallato.AttachmentAPI.Business
 
         private IBrokerRequestResult GetAttachments(string key, string operation, Object[] items)
         {
-            BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.None);
+            BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             // An optional first item that is a string filters the results by AttachmentSource. A
             // null, empty or whitespace filter returns every record for the target.
-            string typeFilter = items != null && items[0] is string ? (string)items[0] : string.Empty;
+            string typeFilter = items != null && items.Length > 0 && items[0] is string ? (string)items[0] : string.Empty;
 
             var coll = GetAttachmentRecords(typeFilter);
             var serializedResult = new List<string>();
@@ -419,7 +419,7 @@ namespace Rallato.AttachmentAPI.Business
 
         private IBrokerRequestResult HandleUpdateAttachment(object[] items, bool isNonElectronicType = false)
         {
-            BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.None);
+            BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             if (items == null)
                 return result;
 
@@ -491,23 +491,23 @@ namespace Rallato.AttachmentAPI.Business
                 else
                 {
                     log?.Error(string.Format("Failed to update attachment record: {0}", data.Id));
-                    res.AddResult(EBrokerRequestResult.Error, data, string.Format("Failed to update attachment record: {0}", data.Id));
+                    res.AddResult(EBrokerRequestResult.Failure, data, string.Format("Failed to update attachment record: {0}", data.Id));
                 }
             }
             else
             {
                 log?.Error(string.Format("Invalid Id for update {0}", data.Id));
-                res.AddResult(EBrokerRequestResult.Error, data, "Invalid Id for update");
+                res.AddResult(EBrokerRequestResult.Failure, data, "Invalid Id for update");
             }
         }
 
         private IBrokerRequestResult HandleAttachmentCreation(string operation, object[] items, bool isNonElectornic)
         {
-            BrokerRequestResult retv = new BrokerRequestResult(EBrokerRequestResult.None);
+            BrokerRequestResult retv = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             // One connection supplies the server time for CreateDate and is used for every insert
             // in this request. All new records therefore share the same server-side timestamp
             // rather than a client clock.
-            using (var conn = Manager.GetNewConnection() as Connection)
+            using (var conn = Rallato.Persist.Core.Manager.GetNewConnection() as Connection)
             {
                 List<IAttachmentData> created = new List<IAttachmentData>();
                 var existing = ElectronicAttachmentRecord.LoadAllForSourceAndId(_broker.EATarget, _broker.TargetId, null);
@@ -557,7 +557,7 @@ namespace Rallato.AttachmentAPI.Business
                     else
                     {
                         log?.Error(string.Format("HandleAttachmentCreation failed {0} {1}", addMe?.Id, item));
-                        retv.AddResult(EBrokerRequestResult.Error, item);
+                        retv.AddResult(EBrokerRequestResult.Failure, item);
                     }
                 }
 
@@ -572,7 +572,7 @@ namespace Rallato.AttachmentAPI.Business
 
         private IBrokerRequestResult DeleteAttachment(string key, string operation, Object[] items)
         {
-            BrokerRequestResult retv = new BrokerRequestResult(EBrokerRequestResult.None);
+            BrokerRequestResult retv = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             try
             {
                 if (items != null)
@@ -618,7 +618,7 @@ namespace Rallato.AttachmentAPI.Business
             catch (Exception e)
             {
                 log?.Error("There was an error deleting the attachment :", e);
-                retv.AddResult(EBrokerRequestResult.Error, null, e.Message);
+                retv.AddResult(EBrokerRequestResult.Failure, null, e.Message);
             }
 
 
@@ -639,7 +639,7 @@ namespace Rallato.AttachmentAPI.Business
             else
             {
                 log?.Error(string.Format("[E]DeleteDbAttachment failed {0}", attachment?.Id));
-                retv.AddResult(EBrokerRequestResult.Error, item);
+                retv.AddResult(EBrokerRequestResult.Failure, item);
             }
         }
 

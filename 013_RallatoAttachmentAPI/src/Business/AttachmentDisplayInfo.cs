@@ -1,7 +1,6 @@
 using System.Drawing;
 
 using Rallato.Common.Claims;
-using Rallato.Common.Claims.Names;
 
 namespace Rallato.AttachmentAPI.Business
 {

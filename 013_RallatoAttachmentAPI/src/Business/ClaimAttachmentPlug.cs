@@ -88,7 +88,7 @@ namespace Rallato.AttachmentAPI.Business
         {
             try
             {                 
-                using (Connection connection = Manager.GetNewConnection())
+                using (Connection connection = Rallato.Persist.Core.Manager.GetNewConnection())
                 {
                     ClaimRecord claimRecord = new ClaimRecord(destClaimId, connection);
 

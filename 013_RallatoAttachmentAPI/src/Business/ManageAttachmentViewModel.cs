@@ -76,7 +76,7 @@ namespace Rallato.AttachmentAPI.Business
             var result = _broker.MakeRequest(this, "Settings", source.GUID);
             // Only the first result is checked, so the request is assumed to return at least one
             // result.
-            if (result.Results[0].Result == EBrokerRequestResult.OperationUnsupported)
+            if (result.Results[0].Result == EBrokerRequestResult.RequestHandlerNotFound)
             {
                 log?.Error("This attachment source doesn't support auto attachment setup");
                 MessageBox.Show("This attachment source doesn't support auto attachment setup", "Manage Attachment Sources");
@@ -85,7 +85,7 @@ namespace Rallato.AttachmentAPI.Business
 
         private IBrokerRequestResult SubscriptionRequestHandler(string key, string operation, object[] items)
         {
-            var result = new BrokerRequestResult(EBrokerRequestResult.Unknown);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
 
             if (key == "ManageAttachmentsForm" && operation == "Query")
             {
@@ -326,7 +326,7 @@ namespace Rallato.AttachmentAPI.Business
             {
                 // Records not created by record selection open the non-electronic editor; the cast
                 // assumes such records implement INonElectornicData.
-                if (rec.NonElectronicTransCode != ENonElectronicTransmissonCode.RecordSelection)
+                if (rec.NonElectronicTransCode != ENonElectronicTransmissonCode.Undefined)
                 {
                     NonElectronicAttachmentForm.LaunchEdit(_broker, (INonElectornicData)item.RawData);
                 }

@@ -35,7 +35,7 @@ namespace Rallato.AttachmentAPI.Business
         {
             // Starts as NoError; each patient that loads adds an OK entry, so an empty or null
             // request returns just NoError.
-            var result = new BrokerRequestResult(EBrokerRequestResult.NoError);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             if (items != null)
             {
                 foreach (var obj in items)
@@ -47,7 +47,7 @@ namespace Rallato.AttachmentAPI.Business
                         // the caller gets fewer entries than GUIDs it sent.
                         var loaded = new Patient(id);
                         if (loaded.IsValid)
-                            result.AddResult(EBrokerRequestResult.OK, new PatientDTO(loaded).ToXML());
+                            result.AddResult(EBrokerRequestResult.Success, new PatientDTO(loaded).ToXML());
                         else
                             log?.Error("No patient found with GUID = " + id);
                     }

@@ -34,7 +34,7 @@ namespace Rallato.AttachmentAPI.Business
         //method for broker extension
         private IBrokerRequestResult GetProcedures(string key, string operation, object[] items)
         {
-            var result = new BrokerRequestResult(EBrokerRequestResult.NoError);
+            var result = new BrokerRequestResult(EBrokerRequestResult.Undefined);
             if (items != null)
             {
                 foreach (var obj in items)
@@ -56,7 +56,7 @@ namespace Rallato.AttachmentAPI.Business
                         .ToList();
                     foreach (var item in loaded)
                     {
-                        result.AddResult(EBrokerRequestResult.OK, item.ToXML());
+                        result.AddResult(EBrokerRequestResult.Success, item.ToXML());
                     }
                 }
             }
@@ -71,7 +71,7 @@ namespace Rallato.AttachmentAPI.Business
         {
             try
             {
-                using (var con = Manager.GetNewConnection())
+                using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
                 {
                     foreach (var i in loadMeIds)
                     {

@@ -44,7 +44,7 @@ namespace Rallato.AttachmentAPI.Business
         /// </summary>
         private IBrokerRequestResult AddTargetData(string key, string operation, object[] items)
         {
-            IBrokerRequestResult ret = new BrokerRequestResult(EBrokerRequestResult.Error);
+            IBrokerRequestResult ret = new BrokerRequestResult(EBrokerRequestResult.Failure);
             try
             {
                 if (items != null && items.Length > 0)

@@ -79,7 +79,7 @@ namespace Rallato.AttachmentAPI.Controllers
                 Title = "Confirm",
                 Message = "Are you sure you want to delete selected claim requirement(s)?"
             };
-            if (messagePresenter.WarnUserWithQuestion(messageDetails) == BrivinoDialogResult.Button1Result)
+            if (messagePresenter.WarnUserWithQuestion(messageDetails) == BrivinoDialogResult.Yes)
             {
                 // Deletes by database ID in one call, so rows that were never saved carry whatever
                 // DbId they hold.

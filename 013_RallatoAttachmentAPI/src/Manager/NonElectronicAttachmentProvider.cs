@@ -1,7 +1,6 @@
 using Rallato.AttachmentAPI.UI;
 using Rallato.Common.Broker;
 using Rallato.Common.PartnerComponents;
-using Rallato.Common.PartnerComponents.Extensions;
 using System.Windows.Forms;
 
 namespace Rallato.AttachmentAPI.Manager

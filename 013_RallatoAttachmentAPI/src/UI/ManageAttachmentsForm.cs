@@ -8,7 +8,6 @@ using Rallato.Common;
 using Rallato.Common.Claims;
 using Rallato.Common.Documents;
 using Rallato.SettingsEngine;
-using Rallato.AttachmentAPI.BusinessInterface;
 using Rallato.Controls.Welvavel;
 using Rallato.POAssist.DTOObjects;
 using Rallato.Controls.Core.Buttons;
@@ -152,7 +151,7 @@ namespace Rallato.AttachmentAPI.UI
 
             // Settings are written only on this path, so closing the dialog any other way does not
             // save view or source choices.
-            SettingsEngine.GenerateSettingFile( this, "ManageAttachments", ESettingFileType.UserOption, "" );
+            Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile( this, "ManageAttachments", ESettingFileType.User, "" );
             Close();
         }
 
@@ -169,7 +168,7 @@ namespace Rallato.AttachmentAPI.UI
 
             _welvavelControl.SetObjects( _model.GetAttachments() );
 
-            SettingsEngine.ApplySettingFile( this, "ManageAttachments", ESettingFileType.UserOption, "" );
+            Rallato.SettingsEngine.SettingsEngine.ApplySettingFile( this, "ManageAttachments", ESettingFileType.User, "" );
             // Hooked after SetObjects and the saved settings, so loading the list does not run the
             // handler; the remove and info buttons keep their designer state until the first
             // selection change.

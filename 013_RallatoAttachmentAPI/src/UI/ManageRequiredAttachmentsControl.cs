@@ -8,8 +8,6 @@ using Rallato.AttachmentAPI.Business.RequiredClaimAttachments;
 using Rallato.Common.Helpers;
 using Brivino.Gui.Mvvm;
 using Rallato.AttachmentAPI.Business;
-using Rallato.AttachmentAPI.Entities.Interface;
-using Rallato.Common.Gui.WinForms.Helpers;
 using Rallato.Controls.Welvavel;
 
 namespace Rallato.AttachmentAPI.UI

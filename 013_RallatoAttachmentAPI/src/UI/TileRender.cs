@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Rallato.AttachmentAPI.Business;
 using Rallato.Common.PartnerComponents;
-using Rallato.Common.PartnerComponents.Extensions;
 using Rallato.Controls.Welvavel;
 
 namespace Rallato.AttachmentAPI.UI

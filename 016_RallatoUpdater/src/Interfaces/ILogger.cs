@@ -6,7 +6,7 @@ namespace Rallato.Updater.Interfaces
     public interface ILogger
     {
         void Close();
-        void LogThis(string msg, bool addMoreSpacing);
+        void LogThis(string msg, bool addMoreSpacing = false);
         
         string LogFileName { get; }
     }

@@ -153,7 +153,7 @@ namespace Rallato.Updater.MiscClasses
 
 		#region Logging Methods
 
-		public void LogThis(string msg, bool addMoreSpacing)
+		public void LogThis(string msg, bool addMoreSpacing = false)
 		{
 			if (!HeaderWritten)
 			{

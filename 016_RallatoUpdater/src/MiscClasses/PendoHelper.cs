@@ -38,18 +38,18 @@ namespace Rallato.Updater.MiscClasses
         {
             var trackingEventService = this.TrackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.UpdateManager);
             var trackingEvent = trackingEventService.GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.UpdateManagerError.GetDescription())
+                .SetEventName(PendoTrackingEventEnum.UpdateManager_AutoUpdate_Error.GetDescription())
                 .AddProperty(PendoTrackingEventPropertyEnum.Date.GetDescription(), DateTime.Now.ToString("MM/dd/yyyy"))
-                .AddProperty(PendoTrackingEventPropertyEnum.CurrentVersion.GetDescription(), currentVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.TargetVersion.GetDescription(), targetVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.ComputerName.GetDescription(), computerName)
-                .AddProperty(PendoTrackingEventPropertyEnum.PackageId.GetDescription(), packageId)
-                .AddProperty(PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription(), errorMessage)
+                .AddProperty(PendoTrackingEventPropertyEnum.Current_Version.GetDescription(), currentVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Target_Version.GetDescription(), targetVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Computer_Name.GetDescription(), computerName)
+                .AddProperty(PendoTrackingEventPropertyEnum.PackageID.GetDescription(), packageId)
+                .AddProperty(PendoTrackingEventPropertyEnum.Error_Message.GetDescription(), errorMessage)
                 .Build();
 
             // This logs every property except the date. If a property is added above, add it here
             // too or it will be left out of the log line.
-            logger.LogThis($"Sending the event {trackingEvent.Name} with properties [{trackingEvent.Properties[PendoTrackingEventPropertyEnum.CurrentVersion.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.TargetVersion.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.ComputerName.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.PackageId.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription()]}] to Pendo.");
+            logger.LogThis($"Sending the event {trackingEvent.Name} with properties [{trackingEvent.Properties[PendoTrackingEventPropertyEnum.Current_Version.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.Target_Version.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.Computer_Name.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.PackageID.GetDescription()]},{trackingEvent.Properties[PendoTrackingEventPropertyEnum.Error_Message.GetDescription()]}] to Pendo.");
             trackingEventService.Publish(trackingEvent);
         }
 
@@ -68,10 +68,10 @@ namespace Rallato.Updater.MiscClasses
             }
             else
             {
-                var trackingEventService = this.TrackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.PelneroPrepUpgrade);
+                var trackingEventService = this.TrackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.Installer);
                 var trackingEvent = trackingEventService.GetEventBuilder()
                     .SetEventName(innerEventName)
-                    .AddProperty(PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription(), eventData)
+                    .AddProperty(PendoTrackingEventPropertyEnum.Error_Message.GetDescription(), eventData)
                      .Build();
 
                 trackingEventService.Publish(trackingEvent);
@@ -106,10 +106,10 @@ namespace Rallato.Updater.MiscClasses
             }
             else
             {
-                var trackingEventService = this.TrackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.PelneroPrepUpgrade);
+                var trackingEventService = this.TrackingEventServiceFactory.CreatePendoTrackingEventService(EPelneroModule.Installer);
                 var trackingEvent = trackingEventService.GetEventBuilder()
                     .SetEventName(innerEventName)
-                    .AddProperty(PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription(), dataToSend)
+                    .AddProperty(PendoTrackingEventPropertyEnum.Error_Message.GetDescription(), dataToSend)
                      .Build();
 
                 trackingEventService.Publish(trackingEvent);

@@ -11,7 +11,7 @@ namespace Rallato.PORep.FamilyFile
     [TableMapping("Patient")]
     [DefineFilter(SELBY_GUARID, "GuarId = ?", "@GuarId")]
     [DefineFilter(SELBY_GUID, "PatGUID = ?", "@PatGUID")]
-    public class PatientRecord : Persistent
+    public partial class PatientRecord : Persistent
     {
         private const string SELBY_GUARID = "SelectByGuarId";
         private const string SELBY_GUID = "SelectByPatGUID";

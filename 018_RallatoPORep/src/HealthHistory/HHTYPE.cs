@@ -7,6 +7,8 @@ namespace Rallato.PORep.HealthHistory
     {
         Condition = 1,
         Allergy = 2,
-        Medication = 3
+        Medication = 3,
+        // Prescriptions, listed beside the items (100's health history notes); no item row holds it.
+        PRESCRIPTIONS = 4
     }
 }

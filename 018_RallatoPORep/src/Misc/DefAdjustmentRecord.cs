@@ -53,6 +53,24 @@ namespace Rallato.PORep.Misc
             }
         }
 
+        /// <summary>The credit adjustment types: every adjustment type whose description does not start with '+'.</summary>
+        public static System.Collections.Generic.List<DefAdjustmentRecord> LoadAllCreditAdjustments()
+        {
+            return EntityCollection<DefAdjustmentRecord>.LoadAll().FindAll(r => r.Description == null || !r.Description.StartsWith("+"));
+        }
+
+        /// <summary>Every adjustment type of the practice.</summary>
+        public static EntityCollection<DefAdjustmentRecord> LoadAll()
+        {
+            return EntityCollection<DefAdjustmentRecord>.LoadAll();
+        }
+
+        /// <summary>Every adjustment type as an IAdjustmentType (a '+' before the description marks a charge type).</summary>
+        public static System.Collections.Generic.List<Rallato.Common.Finance.IAdjustmentType> LoadAllAdjustments()
+        {
+            return LoadAll().ConvertAll(AdjustmentTypeConverter.Convert);
+        }
+
         public override bool Insert(IConnection con = null) => DefSaver.Insert(EDefTypes.Adjustment, Description, ref _defId, con);
     }
 }

@@ -255,6 +255,11 @@ namespace Rallato.PORep.Misc
               SELBY_ADA, ADACodeString);
         }
 
+        public static EntityCollection<ProcCodeRecord> LoadAll()
+        {
+            return EntityCollection<ProcCodeRecord>.LoadAll();
+        }
+
         public static EntityCollection<ProcCodeRecord> LoadByMulticode(bool useMulticode)
         {
             // The multicode filter parameter is passed as a byte (0 or 1) rather than a bool. The

@@ -31,15 +31,15 @@ namespace ProviderCreditBalancesManager.Commands
             {
                 // These modules require a non-zero guarantor to launch
                 if (param.PelneroModule == Rallato.Common.EPelneroModule.Chart ||
-                    param.PelneroModule == Rallato.Common.EPelneroModule.TaskManager ||
-                    param.PelneroModule == Rallato.Common.EPelneroModule.PatientAccount ||
-                    param.PelneroModule == Rallato.Common.EPelneroModule.Referral)
+                    param.PelneroModule == Rallato.Common.EPelneroModule.RecurringTaskManager ||
+                    param.PelneroModule == Rallato.Common.EPelneroModule.Ledger ||
+                    param.PelneroModule == Rallato.Common.EPelneroModule.ReferralManager)
                 {
                     return param.GuarantorID != 0;
                 }
             }
-            else if (param.PelneroExtension == Rallato.Common.EPelneroExtension.RepairRx ||
-                     param.PelneroExtension == Rallato.Common.EPelneroExtension.PatientAlert)
+            else if (param.PelneroExtension == Rallato.Common.EPelneroExtension.Prescriptions ||
+                     param.PelneroExtension == Rallato.Common.EPelneroExtension.PatientAlerts)
             {
                 // These will assert on no guarantor currently, so just don't allow them to launch.
                 return param.GuarantorID != 0;
@@ -94,7 +94,7 @@ namespace ProviderCreditBalancesManager.Commands
                 // "/ID12 /CHND1234/DATE0".
                 commandLineParams = "/ID" + guarantorID + " /CHND" + parentHandle + "/DATE0";
             }
-            else if (module == Rallato.Common.EPelneroModule.DataModeler)
+            else if (module == Rallato.Common.EPelneroModule.OfficeJournal)
             {
                 commandLineParams = "/K=DTXOJ";
                 if (guarantorID != 0)
@@ -103,7 +103,7 @@ namespace ProviderCreditBalancesManager.Commands
                     commandLineParams += "/V=" + guarantorID;
                 }
             }
-            else if (module == Rallato.Common.EPelneroModule.Referral)
+            else if (module == Rallato.Common.EPelneroModule.ReferralManager)
             {
                 Rallato.Shared.Legacy.ReferralFuncs.LaunchPatientNameReferralDlg(guarantorID);
                 // Referral still goes on to the launcher below, with an empty command line.
@@ -120,7 +120,7 @@ namespace ProviderCreditBalancesManager.Commands
                 commandLineParams = "/ID" + Convert.ToInt32(guarantorID);
             }
 
-            return Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.PelneroModuleExtensionHelper.GetApplicationString(module), commandLineParams);
+            return Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.EPelneroModuleExtensions.GetApplicationString(module), commandLineParams);
         }
 
         /// <summary>
@@ -135,23 +135,23 @@ namespace ProviderCreditBalancesManager.Commands
         {
             switch (extension)
             {
-                case Rallato.Common.EPelneroExtension.Recall:
+                case Rallato.Common.EPelneroExtension.ContinuingCare:
                     Rallato.Shared.Legacy.LegacyFuncs.CreateRecallDisplay(parentHandle, guarantorID);
                     break;
 
-                case Rallato.Common.EPelneroExtension.PelneroLink:
+                case Rallato.Common.EPelneroExtension.pelneRolink:
                     Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroLink();
                     break;
 
-                case Rallato.Common.EPelneroExtension.PatientAlert:
+                case Rallato.Common.EPelneroExtension.PatientAlerts:
                     Rallato.Shared.Legacy.LegacyFuncs.SetupPatientAlert(parentHandle, guarantorID);
                     break;
 
-                case Rallato.Common.EPelneroExtension.RepairRx:
+                case Rallato.Common.EPelneroExtension.Prescriptions:
                     Rallato.Rx.RxPatView.LaunchRxPatView(guarantorID);
                     break;
 
-                case Rallato.Common.EPelneroExtension.WebCenterSmsEmail:
+                case Rallato.Common.EPelneroExtension.SendMessages:
                     Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(new Rallato.POAssist.Patient(guarantorID), Rallato.Common.EPelneroModule.Home, false, 0);
                     break;
 
@@ -180,7 +180,7 @@ namespace ProviderCreditBalancesManager.Commands
             public bool IsSwitchToModule()
             {
                 // Zero is never a valid EPelneroModule but always a valid EPelneroExtension, which makes a nice switch.
-                return this.PelneroModule != Rallato.Common.EPelneroModule.Undefined;
+                return this.PelneroModule != Rallato.Common.EPelneroModule.InvalidModule;
             }
         }
     }

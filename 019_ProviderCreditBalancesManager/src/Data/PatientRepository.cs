@@ -102,7 +102,7 @@ namespace ProviderCreditBalancesManager.Data
 			// The trailing % makes this a prefix match, so "Sm" matches every last name starting
 			// with "Sm".
 			var queryResult = EntityCollection<PatientRecord>.LoadBySqlStatement(Connection,
-				"SELECT * FROM admin.Patient WHERE LastName LIKE ? AND isguar = 1", name + "%");
+				"SELECT * FROM admin.Patient WHERE LastName LIKE ? AND isguar = 1", new object[] { name + "%" });
 
 			if (queryResult == null || !queryResult.Any())
 			{

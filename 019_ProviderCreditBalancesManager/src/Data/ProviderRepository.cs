@@ -5,7 +5,7 @@ using Rallato.PORep.Practice;
 using ProviderCreditBalancesManager.Models;
 using Rallato.POAssist.Repository;
 using Rallato.Persist.Common;
-using Rallato.POAssist;
+using RallatoSysCache = Rallato.POAssist.RallatoSysCache;
 
 namespace ProviderCreditBalancesManager.Data
 {
@@ -22,7 +22,7 @@ namespace ProviderCreditBalancesManager.Data
         {
             // Only providers typed as first or second dentist are listed, taken from the in-memory
             // user cache, not from the database.
-            var cachedInfos = RallatoSysCache.Users.All.Where(p => p.Type == Rallato.Common.Progress.EProviderType.FirstDentist || p.Type == Rallato.Common.Progress.EProviderType.SecondDentist);
+            var cachedInfos = RallatoSysCache.Users.All.Where(p => p.Type == Rallato.Common.Progress.EProviderType.PrimaryProvider || p.Type == Rallato.Common.Progress.EProviderType.SecondaryProvider);
             foreach (var userInfo in cachedInfos)
             {
                 // Cached users that do not wrap a ProviderRecord are skipped without notice.

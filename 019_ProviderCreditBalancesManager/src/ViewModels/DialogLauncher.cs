@@ -40,7 +40,7 @@ namespace ProviderCreditBalancesManager.ViewModels
 			var pelneroPatient = new Rallato.POAssist.Patient();
 			bool isCanceled = false;
 			// isCanceled is not read afterwards; the patient ID alone decides the result.
-			SelectPatientForm.Launch(ref pelneroPatient, ref isCanceled, string.Empty, SelectPatientForm.SelectPatientFormFlavor.FlavorGuarantor, EPelneroModule.ProviderCreditBalanceManager);
+			SelectPatientForm.Launch(ref pelneroPatient, ref isCanceled, string.Empty, SelectPatientForm.SelectPatientFormFlavor.FlavorGuarantor, EPelneroModule.ProviderCreditBalanceUtility);
 
 			// A PatientId of 0 means no guarantor was picked, so null is returned.
 			return pelneroPatient.PatientId != 0 ? new Models.Patient(pelneroPatient.GetPersistent()) : null;

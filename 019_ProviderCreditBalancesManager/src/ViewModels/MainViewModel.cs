@@ -356,7 +356,7 @@ namespace ProviderCreditBalancesManager.ViewModels
 
 			// A default prepayment provider is set only when pay-plan auto allocation is on.
 			// Otherwise it is empty.
-			_defaultPrePaymentAllocationProvider = _optionsProvider.GetOptionValue(OptionKey.UsePPAutoAlloc, false) ? _optionsProvider.GetOptionValue(OptionKey.PayplanAutoAllocProvider, string.Empty) : string.Empty;
+			_defaultPrePaymentAllocationProvider = _optionsProvider.GetOptionValue(OptionKey.IsPrePaymentAllocationEnabled, false) ? _optionsProvider.GetOptionValue(OptionKey.AutoPrePaymentAllocationProvider, string.Empty) : string.Empty;
 
             var patientList = await _unitOfWork.Patients.LoadAllGuarantorsAsync();
             int familiesCount = patientList.Count();
@@ -441,7 +441,7 @@ namespace ProviderCreditBalancesManager.ViewModels
         protected virtual IProviderBalanceInfo CalculateProviderBalances(Patient guarantor, IMainUnitOfWork unitOfWork)
 		{
 			var unapportionedTransactions = unitOfWork.Transactions.LoadForFamily(guarantor.Id);
-			IDictionary<string, decimal> prognProvidersBalances = TransactionBalanceCalculator.CalculateForFamilyByProvider(unapportionedTransactions, useChartStatus: true);
+			IDictionary<string, decimal> prognProvidersBalances = TransactionBalanceCalculator.CalculateForFamilyByProvider(unapportionedTransactions, includeInsurancePayments: true);
 			// Total family balance taken before any per-patient narrowing, so it always reflects
 			// the whole family account.
 			decimal customBalance = prognProvidersBalances.Sum(b => b.Value);
@@ -481,12 +481,12 @@ namespace ProviderCreditBalancesManager.ViewModels
 		{
 			// Includes patients who appear only as the link target of a LOGPROG transaction, not
 			// just direct PatientId values.
-			var patList = transactions.Where(t => t.PatientId != 0).Select(t => t.PatientId).Union(transactions.Where(t => t.ChartStatus == EChartStatus.LOGPROG && t.LinkedToPatientID != 0).Select(t => t.LinkedToPatientID)).Distinct();
+			var patList = transactions.Where(t => t.PatientId != 0).Select(t => t.PatientId).Union(transactions.Where(t => t.ChartStatus == EChartStatus.Financial && t.LinkedToPatientID != 0).Select(t => t.LinkedToPatientID)).Distinct();
 			IDictionary<string, decimal> prognProvidersBalances = new Dictionary<string, decimal>();
 
 			foreach (var patId in patList)
 			{
-				var singlePatProviders = TransactionBalanceCalculator.CalculateForFamilyByProvider(GetSinglePatTransactions(guarId, transactions, patId), useChartStatus: true);
+				var singlePatProviders = TransactionBalanceCalculator.CalculateForFamilyByProvider(GetSinglePatTransactions(guarId, transactions, patId), includeInsurancePayments: true);
 
 				foreach (var singlePatProvider in singlePatProviders)
 				{
@@ -525,22 +525,22 @@ namespace ProviderCreditBalancesManager.ViewModels
 
 		private static bool IsNonFinancialTransactionForPatient(Transaction transaction, int patId)
 		{
-            return transaction.ChartStatus != EChartStatus.LOGPROG && transaction.PatientId == patId;
+            return transaction.ChartStatus != EChartStatus.Financial && transaction.PatientId == patId;
 		}
 
 		private static bool IsInsurancePaymentForPatient(Transaction transaction, int patId)
 		{
-            return transaction.ChartStatus == EChartStatus.LOGPROG && transaction.ProcLogClass == EProcLogClass.INSURANCE_TRANSLOG && transaction.PatientId == patId;
+            return transaction.ChartStatus == EChartStatus.Financial && transaction.ProcLogClass == EProcLogClass.Insurance && transaction.PatientId == patId;
 		}
 
 		private static bool IsGuarantorTransactionForGuarantorPatient(Transaction transaction, int guarantorPatId)
 		{
-			return transaction.ChartStatus == EChartStatus.LOGPROG && transaction.ProcLogClass != EProcLogClass.INSURANCE_TRANSLOG && (transaction.LinkedToPatientID == guarantorPatId || transaction.LinkedToPatientID == 0);
+			return transaction.ChartStatus == EChartStatus.Financial && transaction.ProcLogClass != EProcLogClass.Insurance && (transaction.LinkedToPatientID == guarantorPatId || transaction.LinkedToPatientID == 0);
 		}
 
 		private static bool IsGuarantorTransactionForNonGuarantorPatient(Transaction transaction, int nonGuarantorPatId)
 		{
-			return transaction.ChartStatus == EChartStatus.LOGPROG && transaction.ProcLogClass != EProcLogClass.INSURANCE_TRANSLOG && transaction.LinkedToPatientID == nonGuarantorPatId;
+			return transaction.ChartStatus == EChartStatus.Financial && transaction.ProcLogClass != EProcLogClass.Insurance && transaction.LinkedToPatientID == nonGuarantorPatId;
 		}
 
         protected virtual async Task<IProviderBalanceInfo> CalculateProviderBalancesAsync(Patient guarantor)

@@ -31,6 +31,11 @@ namespace UpdateManager.Core.Settings
             return !string.IsNullOrEmpty(value);
         }
 
+        public bool GetBool(string key)
+        {
+            return GetBool(key, false);
+        }
+
         public bool GetBool(string key, bool defaultValue)
         {
             string value;

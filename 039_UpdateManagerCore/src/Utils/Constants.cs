@@ -7,13 +7,17 @@ namespace UpdateManager.Core.Utils
     {
         Online,
         Offline,
-        Connecting
+        Connecting,
+        RemoteServiceNotRunning
     }
 
     public enum EUpdateProgressStatus
     {
         Ready,
         Postpone,
-        AskingUser
+        AskingUser,
+        Off,
+        Busy,
+        Refusing
     }
 }

@@ -106,14 +106,14 @@ namespace InsEstimator.Data
         {
             // Deductible definition ids are the enum value plus one, so enum value 0 matches id 1;
             // only annual rows count.
-            var deductible = deductibles?.FirstOrDefault(d => d.Dedmaxdefid == (int)(deductibleType + 1) && d.YearFlag == EInsYearFlag.Annual);
+            var deductible = deductibles?.FirstOrDefault(d => d.Dedmaxdefid == (int)(deductibleType + 1) && d.YearFlag == EInsYearFlag.CurrentYear);
             // Floored at zero, so an overpaid deductible never shows as negative owed.
             return deductible == null ? 0m : Math.Max(0m, family ? deductible.Familyannualamount - deductible.EstFamilyAnnualmet : deductible.Indvannualamount - deductible.Indivannualmet);
         }
 
         public decimal GetDeductibleRequirement(EDeductibleType deductibleType)
         {
-            var deductible = deductibles?.FirstOrDefault(d => d.Dedmaxdefid == (int)(deductibleType + 1) && d.YearFlag == EInsYearFlag.Annual);
+            var deductible = deductibles?.FirstOrDefault(d => d.Dedmaxdefid == (int)(deductibleType + 1) && d.YearFlag == EInsYearFlag.CurrentYear);
             return deductible == null ? 0m : family ? deductible.Familyannualamount : deductible.Indvannualamount;
         }
     }

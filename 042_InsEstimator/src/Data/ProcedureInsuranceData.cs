@@ -33,12 +33,12 @@ namespace InsEstimator.Data
         /// <summary>
         /// Starts as unknown until a deductible category is matched for the procedure.
         /// </summary>
-        public EDeductibleType DeductibleCategory { get; set; } = EDeductibleType.DEDUCTIBLE_UNKNOWN;
+        public EDeductibleType DeductibleCategory { get; set; } = EDeductibleType.None;
         public decimal PaymentApplied { get; set; }                 // The amount that will be paid between copay and insurance.  This is for any procedures that aren't part of an estimate.
         /// <summary>
         /// Annual unless set otherwise, in step with the annual-only deductible lookups in
         /// BenefitData.
         /// </summary>
-        public EInsYearFlag YearFlag { get; set; } = EInsYearFlag.Annual;
+        public EInsYearFlag YearFlag { get; set; } = EInsYearFlag.CurrentYear;
     }
 }

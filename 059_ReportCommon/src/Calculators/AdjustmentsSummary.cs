@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rallato.Common.Text;
 using Report.Common.Models;
 using System.Text.RegularExpressions;
 

@@ -298,7 +298,7 @@ namespace Report.Common.ReportBase
 
         protected virtual ERegisteredReportDataType GetReportDataType<TOptions>(TOptions options)
         {
-            return ERegisteredReportDataType.FormattedHTML;
+            return ERegisteredReportDataType.HTMLStream;
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace Report.Common.ReportBase
 
             var dateTimeFormatInfo = new DateTimeFormatInfo
             {
-                ShortDatePattern = RegionSpecificStringGetter.GetTwoDigitDateFormat(),
+                ShortDatePattern = RegionSpecificStringGetter.GetSmallDateFormat(),
                 ShortTimePattern = RegionSpecificStringGetter.GetShortTimeFormat(),
                 DateSeparator = "/",
                 FirstDayOfWeek = DayOfWeek.Sunday,

@@ -14,14 +14,14 @@ namespace Report.Common.ReportBase
             string partlyString = partiallyPaid ? Resources.Part : string.Empty;
             switch (authStatus)
             {
-                case EPaymentType.InsuranceCheck:
+                case EPaymentType.CheckPayment:
                     return partlyString + Resources.InsuranceCheckPayment;
 
-                case EPaymentType.InsuranceElectronic:
+                case EPaymentType.InsurancePayment:
                     return partlyString + Resources.InsuranceElectronicPayment;
 
-                case EPaymentType.InsuranceCreditCard:
-                case EPaymentType.InsuranceCreditCardLocal:
+                case EPaymentType.CreditCardPayment:
+                case EPaymentType.InsurancePayCreditCardPayment:
                     return partlyString + Resources.InsuranceCreditCardPayment;
 
                 // Only insurance payment types are allowed; any other type throws.

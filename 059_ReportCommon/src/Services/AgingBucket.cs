@@ -1,4 +1,3 @@
-using Report.Common.Services.Aging;
 
 
 namespace Report.Common.Services

@@ -138,7 +138,7 @@ namespace Report.Common.Services
             this.ProviderId = agings.ProviderId;
             this.PatientId = agings.SubjectId;
             this.IsInitialBalance = true;
-            Bank0to30 = agings[AgingBucket.From1To30];
+            Bank0to30 = agings[AgingBucket.From0To30];
             Bank31to60 = agings[AgingBucket.From31To60];
             Bank61to90 = agings[AgingBucket.From61To90];
             // Every bucket from From91To120 upward is folded into a single total.

@@ -9,7 +9,7 @@ namespace Report.Common.Services
 {
 	public class AuditReportDefinition
 	{
-		public static readonly AuditReportDefinition DailyProviderTransactions = new AuditReportDefinition("Daily Provider Transactions", EDefTypes.DailyProviderTransactions);
+		public static readonly AuditReportDefinition DailyProviderTransactions = new AuditReportDefinition("Daily Provider Transactions", EDefTypes.AuditNumDaySheet);
 
 		private AuditReportDefinition(string reportName, EDefTypes defType)
 		{
@@ -58,7 +58,7 @@ namespace Report.Common.Services
 
 			// The log is written before the number is saved, so a failed save leaves a logged
 			// number that may be issued again.
-			_connection.WriteAuditLog((byte) ElogEvents.ReportGenerated, string.Format(ReportGeneratedAuditTemplate, definition.ReportName, encodedNumber), contentLine);
+			_connection.WriteAuditLog((byte) EAuditType.AuditTypeGenByDaySheet, string.Format(ReportGeneratedAuditTemplate, definition.ReportName, encodedNumber), contentLine, false);
 
 			current.Description = EncodeAuditNumber(encodedNumber);
 			// A default AutoModifiedTime marks a row not yet stored, so it is added; otherwise it

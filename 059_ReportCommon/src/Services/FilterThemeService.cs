@@ -98,7 +98,7 @@ namespace Report.Common.Services
             {
                 // Null if no Default-typed theme is in the list; the constructor adds one, so this
                 // holds only if it is later removed.
-                return Themes.FirstOrDefault(t => t.ThemeType == EThemeType.Defaut);
+                return Themes.FirstOrDefault(t => t.ThemeType == EThemeType.DefaultTheme);
             }
         }
 
@@ -229,8 +229,8 @@ namespace Report.Common.Services
             theme.DisplayName = isLastUsed && modifiedItem is not null ? modifiedItem.DisplayName : null;
 
             // if the theme type isn't default, then it can be (manually) saved or lastused
-            if (theme.ThemeType != EThemeType.Defaut)
-                theme.ThemeType = theme.DisplayName?.Contains("[Modified]") == true ? EThemeType.Modified : EThemeType.EngineTheme;
+            if (theme.ThemeType != EThemeType.DefaultTheme)
+                theme.ThemeType = theme.DisplayName?.Contains("[Modified]") == true ? EThemeType.Modified : EThemeType.StandardTheme;
 
             // notify the theme that it is about to be saved
             if (theme is IActiveTheme iResetable)
@@ -263,7 +263,7 @@ namespace Report.Common.Services
             {
                 // if the last used theme is deleted
                 if (_themeManager.IsThemeTheLastUsedTheme(theme))
-                    _themeManager.SetLastUsedTheme(null, EThemeType.Defaut);
+                    _themeManager.SetLastUsedTheme(null, EThemeType.DefaultTheme);
 
                 // remove theme from themes collection
                 if (theme is T genericTheme)
@@ -361,7 +361,7 @@ namespace Report.Common.Services
         private void HandleDefaultTheme()
         {
             // if the Themes doesn't contain the Default, then creates it, and adds
-            if (!Themes.Any(t => t.ThemeType == EThemeType.Defaut))
+            if (!Themes.Any(t => t.ThemeType == EThemeType.DefaultTheme))
             {
                 // When the store has no default, a fresh instance is asked for one and put first
                 // in the manager's list too.
@@ -369,7 +369,7 @@ namespace Report.Common.Services
                 _themes.Add(theme);
 
                 // if there is no default theme from _themeManager, then adds it as the first one
-                if (!_themeManager.AvailableThemes.Any(t => t.ThemeType == EThemeType.Defaut))
+                if (!_themeManager.AvailableThemes.Any(t => t.ThemeType == EThemeType.DefaultTheme))
                     _themeManager.AvailableThemes.Insert(0, theme);
             }
         }

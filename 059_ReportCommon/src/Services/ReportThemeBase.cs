@@ -18,7 +18,7 @@ namespace Report.Common.Services
             : this(
                 Properties.Resources.ThemeDefault,
                 Properties.Resources.ThemeDefault,
-                EThemeType.Defaut
+                EThemeType.DefaultTheme
             )
         { }
 

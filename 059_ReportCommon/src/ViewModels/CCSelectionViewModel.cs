@@ -180,7 +180,7 @@ namespace Report.Common.ViewModels
         protected override void ApplyThemeAction(IThemeEngineTheme theme)
         {
             FilterText = string.Empty;
-            var isGeneralTheme = theme.ThemeType == EThemeType.General;
+            var isGeneralTheme = theme.ThemeType == EThemeType.DefaultTheme;
 
             // The theme is read by property name; if it has no CCTypes property, ccTypes stays
             // null and every type is selected.

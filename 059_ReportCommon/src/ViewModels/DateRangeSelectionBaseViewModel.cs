@@ -1,6 +1,7 @@
 using System;
 using Rallato.Common.Helpers;
 using Rallato.Common.Mvvm;
+using Rallato.Controls.WPF.MVVM.Generic;
 using Report.Common.Services.NonGeneric;
 using Report.Common.ValidationRules;
 using Report.Common.ViewModels.NonGeneric;

@@ -3,7 +3,6 @@ using Rallato.Common.Helpers;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Controls.WPF.Dialogs;
 using Rallato.Controls.WPF.MVVM;
-using Rallato.Controls.WPF.MVVM.Validations;
 using Rallato.Shared.Forms.Commands;
 using Report.Common.Models;
 using Report.Common.Services;
@@ -134,9 +133,9 @@ namespace Report.Common.ViewModels
 
         public virtual bool CanSaveModifiedTheme()
         {
-            // Only presets of the InterVoice type can be saved after editing, and only when the
+            // Only modified presets can be saved after editing, and only when the
             // filter is valid.
-            return CanClose && ThemeService?.GetCurrent().ThemeType == EThemeType.InterVoice;
+            return CanClose && ThemeService?.GetCurrent().ThemeType == EThemeType.Modified;
         }
 
         /// <summary>

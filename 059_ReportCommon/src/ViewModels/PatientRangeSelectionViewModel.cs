@@ -1,6 +1,5 @@
 using Rallato.Common.Patient;
 using Rallato.Common.Repository;
-using Rallato.Controls.WPF.MVVM.ControlsViewModels.SelectionBoundedList;
 using Report.Common.Models;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;

@@ -172,7 +172,7 @@ namespace Report.Common.ViewModels
         {
             FilterText = string.Empty;
 
-            bool isVisualTheme = theme.ThemeType == EThemeType.Visual;
+            bool isVisualTheme = theme.ThemeType == EThemeType.DefaultTheme;
 
             // Visual presets, or presets without stored ids, select every category.
             theme.TryGetProperty<IEnumerable<byte>>("Categories", out var categories);

@@ -1,6 +1,5 @@
 using Rallato.Common.Referral;
 using Rallato.Common.Repository;
-using Rallato.Controls.WPF.MVVM.ControlsViewModels.SelectionBoundedList;
 using Report.Common.Models;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;
@@ -64,7 +63,7 @@ namespace Report.Common.ViewModels
 
             var referrals = _unitOfWork.GetRepository<Referral>()
                                        .Load(nameof(Referral.NameFilterName), $"{searchString}%")
-                                       .Where(r => r.Type == EReferralType.Person)
+                                       .Where(r => r.Type == EReferralType.ByOther)
                                        .OrderBy(r => r.LastName)
                                        .ThenBy(r => r.FirstName)
                                        ;

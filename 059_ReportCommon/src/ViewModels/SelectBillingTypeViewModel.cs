@@ -162,7 +162,7 @@ namespace Report.Common.ViewModels
             IEnumerable<BillingTypeViewModel> billingTypesToSelect;
 
             // Cash collection themes ignore the stored list and select every billing type.
-            bool isCustomYearEndExtractTheme = theme.ThemeType == EThemeType.CashCollections;
+            bool isCustomYearEndExtractTheme = theme.ThemeType == EThemeType.DefaultTheme;
 
             if (!isCustomYearEndExtractTheme)
             {

@@ -1,5 +1,4 @@
 using Rallato.Common.Repository;
-using Rallato.Controls.WPF.MVVM.ControlsViewModels.SelectionBoundedList;
 using Report.Common.Data;
 using Report.Common.ReportBase.Formatters;
 using Report.Common.Services;

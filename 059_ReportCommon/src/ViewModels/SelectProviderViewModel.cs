@@ -218,7 +218,7 @@ namespace Report.Common.ViewModels
 				return;
 			}
 			base.ApplyThemeAction(theme);
-			bool isAllCheckbox = theme.ThemeType == EThemeType.AllCheckbox;
+			bool isAllCheckbox = theme.ThemeType == EThemeType.DefaultTheme;
 			// Clears any text filter so the restored selection applies to the full list.
 			FilterText = string.Empty;
 			if (HideInactive)

@@ -171,7 +171,7 @@ namespace Report.Common.Views
 
             var dialog = new ManageThemeDialog();
             var themeNames = ThemeManageViewModel.Themes
-                .Where(theme => theme.DisplayName != "Default" && theme.ThemeName != "Default" && theme.ThemeType != Rallato.Common.Interfaces.Settings.EThemeType.CrossPlatform)
+                .Where(theme => theme.DisplayName != "Default" && theme.ThemeName != "Default" && theme.ThemeType != Rallato.Common.Interfaces.Settings.EThemeType.Reserved)
                 .Select(t => t.DisplayName).ToList();
             dialog.Themes = themeNames;
             // Changes are handed back after the dialog closes whatever its result, because edits

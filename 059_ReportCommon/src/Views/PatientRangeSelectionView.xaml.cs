@@ -93,9 +93,9 @@ namespace Report.Common.Views
                 Patient patient = null;
                 var cancelled = false;
 
-                var flavor = IsGuarantorSelection ? SelectPatientForm.SelectPatientFormFlavor.SingleGuarantor : SelectPatientForm.SelectPatientFormFlavor.SinglePatient;
+                var flavor = IsGuarantorSelection ? SelectPatientForm.SelectPatientFormFlavor.FlavorGuarantor : SelectPatientForm.SelectPatientFormFlavor.FlavorPatient;
 
-                SelectPatientForm.Launch(ref patient, ref cancelled, string.Empty, flavor);
+                SelectPatientForm.Launch(ref patient, ref cancelled, string.Empty, flavor, Rallato.Common.EPelneroModule.Office);
 
                 if (patient != null)
                 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 using Rallato.Common.Referral;
 using Rallato.Controls.WPF.Custom.Helpers;
@@ -20,7 +21,7 @@ namespace Report.Common.Views
         public static readonly DependencyProperty ReferralTypeProperty =
             DependencyProperty.Register("ReferralType", typeof (EReferralType), typeof (ReferralSelectionView),
                 new PropertyMetadata(
-                    EReferralType.Referral));
+                    EReferralType.ByOther));
 
         public ReferralSelectionView()
         {

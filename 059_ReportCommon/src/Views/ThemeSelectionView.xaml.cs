@@ -78,7 +78,7 @@ namespace Report.Common.Views
             // Items is enumerated lazily, so later checks see the list as it stands after a save.
             var items = ThemeComboBox.ItemsSource.OfType<ThemeViewModel>();
 
-            if (removedItem != null && (removedItem.Type == EThemeType.Custom ||
+            if (removedItem != null && (removedItem.Type == EThemeType.StandardTheme ||
                                         removedItem.Display.IndexOf("[Modified]",
                                             StringComparison.InvariantCultureIgnoreCase) >= 0))
             {

@@ -63,8 +63,8 @@ namespace HealthHistory.Forms
             {
                 _rec = new eDexContact();
                 _rec.ContactName = FirstTB.Text;
-                _rec.CellNum = new PhoneData(PhoneType.Cell, PhoneTB.Text);
-                _rec.ContactCategoryID = ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.Emergency_Contact);
+                _rec.CellNum = new PhoneData(PhoneType.Mobile, PhoneTB.Text);
+                _rec.ContactCategoryID = ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.EmergencyContacts);
                 // Only the new record is exposed through SelectedEntity; editing in place leaves
                 // it null.
                 _rec.Save((IConnection)null);
@@ -72,7 +72,7 @@ namespace HealthHistory.Forms
             else
             {
                 _orig.ContactName = FirstTB.Text;
-                _orig.CellNum = new PhoneData(PhoneType.Cell, PhoneTB.Text);
+                _orig.CellNum = new PhoneData(PhoneType.Mobile, PhoneTB.Text);
                 _orig.UpdateRecord();
             }
 

@@ -245,7 +245,7 @@ namespace HealthHistory.Forms
             this.PlaceHolderLink.Patientid = 0;
             this.PlaceHolderLink.GuarId = this.GuarId;
             this.PlaceHolderLink.Record = rec;
-            this.PlaceHolderLink.Linktype = (byte)eDexEntityLinkType.FamilyEmergencyContact;
+            this.PlaceHolderLink.Linktype = (byte)Rallato.Common.EntityLinkType.PlaceHolder;
             this.PlaceHolderLink.Insert();
         }
 
@@ -342,7 +342,7 @@ namespace HealthHistory.Forms
                 // The family-level link (patient id 0, see CreateNewFamilyLink) is deleted on the
                 // shared connection before the contact itself, so no link row is left pointing at
                 // a deleted contact.
-                var baseEntityLink = EntityLinkRecord.GetBaseContactForLink(null, this.SelectedEntity.ContactID, (int)eDexEntityLinkType.FamilyEmergencyContact, this.GuarId);
+                var baseEntityLink = EntityLinkRecord.GetBaseContactForLink(null, this.SelectedEntity.ContactID, (int)Rallato.Common.EntityLinkType.PlaceHolder, this.GuarId);
                 if (baseEntityLink != null)
                 {
                     baseEntityLink.Delete(connection);
@@ -428,7 +428,7 @@ namespace HealthHistory.Forms
                     EntityLinkRecord link = new EntityLinkRecord();
                     link.Patientid = this.PatId;
                     link.GuarId = this.GuarId;
-                    link.Linktype = (byte)eDexEntityLinkType.EmergencyContact;
+                    link.Linktype = (byte)Rallato.Common.EntityLinkType.EmergencyContact;
                     link.GuarId = this.GuarId;
                     link.Relationship = this.RelationshipTB.Text;
                     link.Record = this.SelectedEntity;
@@ -477,7 +477,7 @@ namespace HealthHistory.Forms
         /// </summary>
         public void PopulateEmergencyContacts()
         {
-            EntityCollection<eDexContact> contacts = eDexContact.LoadAllByCategoryID(ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.EmergencyContact));
+            EntityCollection<eDexContact> contacts = eDexContact.LoadAllByCategoryID(ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.EmergencyContacts));
             this.ContactsWelvavelList.ClearObjects();
             // Unless Show All is checked, only contacts with a family link for this patient and
             // guarantor are kept. The loop walks backwards so RemoveAt does not shift indices it

@@ -254,7 +254,7 @@ namespace HealthHistory.Forms
         private void PopulatePharmacyContacts()
         {
             this.PharmacyWelvavelCtrl.ClearObjects();
-            EntityCollection<eDexContact> contacts = eDexContact.LoadAllByCategoryID(ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.Pharmacy));
+            EntityCollection<eDexContact> contacts = eDexContact.LoadAllByCategoryID(ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.Pharmacies));
             this.PharmacyWelvavelCtrl.AddObjects(contacts);
             eDexContact selContact = null;
             int _selID = 0;

@@ -486,32 +486,30 @@ namespace Rallato.Questionnaire.Conversions
                     return AmountHTML;
                 case EQResponseType.BodyText:
                     return BodyTextHTML;
-                case EQResponseType.CheckBoxes:
+                case EQResponseType.CheckboxList:
                     return CheckBoxesHTML;
                 case EQResponseType.CondensedText:
                     return CondensedTextHTML;
-                case EQResponseType.Confirm:
+                case EQResponseType.Confirmation:
                     return ConfirmHTML;
-                case EQResponseType.Date:
+                case EQResponseType.DateText:
                     return DateTextHTML;
                 case EQResponseType.Employer:
                     return EmployerHTML;
                 case EQResponseType.HeaderText:
                     return HeaderTextHTML;
-                case EQResponseType.TreatmentConsiderations:
-                case EQResponseType.MedicalAlert:
+                case EQResponseType.HealthHistoryYesNo:
+                case EQResponseType.MedicalAlerts:
                     return MedicalAlertsHTML;
-                case EQResponseType.Note:
+                case EQResponseType.NoteText:
                     return NoteTextHTML;
                 case EQResponseType.Number:
                     return NumberHTML;
                 case EQResponseType.OneChoiceList:
                     return OneChoiceListHTML;
-                case EQResponseType.PatientDemographicsAll:
-                case EQResponseType.PatientInformation:
+                case EQResponseType.PatientAll:
                     return PatientAllHTML;
-                case EQResponseType.PatientInformationBrief:
-                case EQResponseType.PatientDemographicsBrief:
+                case EQResponseType.PatientBrief:
                     return PatientBriefHTML;
                 case EQResponseType.PatientName:
                     return PatientNameHTML;
@@ -519,31 +517,29 @@ namespace Rallato.Questionnaire.Conversions
                     return PatientPhoneHTML;
                 case EQResponseType.PatientAddress:
                     return PatientAddressHTML;
-                case EQResponseType.PrimaryDentalInsurance:
+                case EQResponseType.PriDentInsAll:
                     return PriDentalInsAllHTML;
-                case EQResponseType.PrimaryDentalInsuranceInfoBrief:
+                case EQResponseType.PriDentInsBrief:
                     return PriDentalInsBriefHTML;
-                case EQResponseType.PrimaryMedicalInsurance:
+                case EQResponseType.PriMedInsAll:
                     return PriMedInsAllHTML;
-                case EQResponseType.PrimaryMedicalInsuranceInfoBrief:
+                case EQResponseType.PriMedInsBrief:
                     return PriMedInsBriefHTML;
                 case EQResponseType.Referral:
                     return ReferralHTML;
-                case EQResponseType.ResponsiblePartyAll:
-                case EQResponseType.ResponsiblePartyInformation:
+                case EQResponseType.RespPartyAll:
                     return RespPartyAllHTML;
-                case EQResponseType.ResponsiblePartyBrief:
-                case EQResponseType.ResponsiblePartyInformationBrief:
+                case EQResponseType.RespPartyBrief:
                     return RespPartyBriefHTML;
-                case EQResponseType.ResponsiblePartyName:
+                case EQResponseType.RespPartyName:
                     return RespPartyNameHTML;
-                case EQResponseType.SecondaryDentalInsurance:
+                case EQResponseType.SecDentInsAll:
                     return SecDentInsAllHTML;
-                case EQResponseType.SecondaryDentalInsuranceInfoBrief:
+                case EQResponseType.SecDentInsBrief:
                     return SecDentInsBriefHTML;
-                case EQResponseType.SecondaryMedicalInsurance:
+                case EQResponseType.SecMedInsAll:
                     return SecMedInsAllHTML;
-                case EQResponseType.SecondaryMedicalInsuranceInfoBrief:
+                case EQResponseType.SecMedInsBrief:
                     return SecMedInsBriefHTML;
                 case EQResponseType.ShortText:
                     return ShortTextHTML;

@@ -113,7 +113,7 @@ namespace Rallato.Questionnaire.Conversions
         /// Renders an empty copy of the form: a blank response set with no signatures, where only
         /// defaults are shown.
         /// </summary>
-        public string BuildXml(Rallato.Questionnaire.Questions.Questionnaire questionnaire)
+        public string BuildXml(Rallato.Questionnaire.Questionnaire questionnaire)
         {
             ResponseSet blankResponseSet = ResponseSet.CreateBlankResponseSet(questionnaire);
             return BuildXml(blankResponseSet, false, true);
@@ -384,29 +384,29 @@ namespace Rallato.Questionnaire.Conversions
                     WriteNumberQuestion(xmlWriter, (QuestionNumber)question, isBlank);
                     break;
 
-                case EQResponseType.SignPatient:
-                case EQResponseType.SignProvider:
-                case EQResponseType.SignWitness:
-                case EQResponseType.Image:
+                case EQResponseType.SignatureAndDate:
+                case EQResponseType.BodyText:
+                case EQResponseType.HeaderText:
+                case EQResponseType.SubHeaderText:
+                case EQResponseType.CondensedText:
                     WriteNoResponseQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionNoResponse)question);
                     break;
 
-                case EQResponseType.Group:
-                case EQResponseType.SubGroup:
-                case EQResponseType.EndGroup:
+                case EQResponseType.BlankLine:
+                case EQResponseType.PageBreak:
+                case EQResponseType.Separator:
                     WriteEmptyQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionNoResponse)question);
                     break;
 
-                case EQResponseType.Note:
+                case EQResponseType.NoteText:
                     WriteNoteQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionNote)question, isBlank);
                     break;
 
-                case EQResponseType.String:
-                case EQResponseType.Memo:
+                case EQResponseType.ShortText:
                     WriteSimpleQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionSimple)question, isBlank);
                     break;
 
-                case EQResponseType.Confirm:
+                case EQResponseType.Confirmation:
                     WriteConfirmQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionConfirm)question, isBlank);
                     break;
 
@@ -414,36 +414,29 @@ namespace Rallato.Questionnaire.Conversions
                     WriteYesNoQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionYesNo)question, isBlank);
                     break;
 
-                case EQResponseType.Date:
+                case EQResponseType.DateText:
                     WriteDateQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionDate)question, isBlank);
                     break;
 
-                case EQResponseType.MultipleChoice:
-                case EQResponseType.Scale:
+                case EQResponseType.CheckboxList:
+                case EQResponseType.OneChoiceList:
                     WriteChoiceQuestion(xmlWriter, (QuestionChoice)question, isBlank);
                     break;
 
                 case EQResponseType.MedicalAlerts:
-                case EQResponseType.MedicalHistory:
+                case EQResponseType.HealthHistoryYesNo:
                     WriteMedicalAlertsQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionHealthHistory)question, isBlank);
                     break;
 
-                case EQResponseType.MedicationHistory:
+                case EQResponseType.Medications:
                     WriteMedicationsQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionMedications)question, isBlank);
                     break;
 
-                case EQResponseType.GenPatInfo:
-                case EQResponseType.ChngPatInfo:
-                case EQResponseType.NewPatInfo:
-                case EQResponseType.LimPatInfo:
-                case EQResponseType.FinPatInfo:
-                case EQResponseType.GenRespPartyInfo:
-                case EQResponseType.LimRespPartyInfo:
-                case EQResponseType.FinRespPartyInfo:
-                case EQResponseType.GenPatInsInfo:
-                case EQResponseType.LimPatInsInfo:
-                case EQResponseType.GenRespPartyInsInfo:
-                case EQResponseType.LimRespPartyInsInfo:
+                case EQResponseType.PatientAll:
+                case EQResponseType.PatientBrief:
+                case EQResponseType.RespPartyAll:
+                case EQResponseType.RespPartyBrief:
+                case EQResponseType.RespPartyAllOtherGender:
                     WritePatientQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionPatient)question, isBlank);
                     break;
 
@@ -451,18 +444,18 @@ namespace Rallato.Questionnaire.Conversions
                     WriteReferralQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionReferral)question, isBlank);
                     break;
 
-                case EQResponseType.Employment:
+                case EQResponseType.Employer:
                     WriteEmploymentQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionEmployer)question, isBlank);
                     break;
 
-                case EQResponseType.NewPatInsInfo:
-                case EQResponseType.ChngPatInsInfo:
-                case EQResponseType.FinPatInsInfo:
-                case EQResponseType.NewRespPartyInsInfo:
-                case EQResponseType.ChngRespPartyInsInfo:
-                case EQResponseType.FinRespPartyInsInfo:
-                case EQResponseType.PrimaryInsInfo:
-                case EQResponseType.SecondaryInsInfo:
+                case EQResponseType.PriDentInsAll:
+                case EQResponseType.PriDentInsBrief:
+                case EQResponseType.SecDentInsAll:
+                case EQResponseType.SecDentInsBrief:
+                case EQResponseType.PriMedInsAll:
+                case EQResponseType.PriMedInsBrief:
+                case EQResponseType.SecMedInsAll:
+                case EQResponseType.SecMedInsBrief:
                     WriteInsuranceQuestion(xmlWriter, (Rallato.Questionnaire.Questions.QuestionInsurance)question, isBlank);
                     break;
             }
@@ -865,16 +858,16 @@ namespace Rallato.Questionnaire.Conversions
                 // GenRespPartyInfo get almost everything, while ChngPatInfo only gets phones and
                 // NewPatInfo only gets the address. Adding a field group means deciding type by
                 // type which lists to join.
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.LimPatInfo ||
-                    question.Type == EQResponseType.FinPatInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.LimPatInsInfo ||
-                    question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.LimRespPartyInfo ||
-                    question.Type == EQResponseType.FinRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo ||
-                    question.Type == EQResponseType.LimRespPartyInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief ||
+                    question.Type == EQResponseType.RespPartyAllOtherGender ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief)
                 {
                     WriteResponseString(xmlWriter, "first", question.FirstName);
                     WriteResponseString(xmlWriter, "mi", question.MI);
@@ -882,14 +875,14 @@ namespace Rallato.Questionnaire.Conversions
                     WriteResponseString(xmlWriter, "preferred", question.PrefName);
                 }
 
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.LimPatInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.LimPatInsInfo ||
-                    question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.LimRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo ||
-                    question.Type == EQResponseType.LimRespPartyInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief)
                 {
                     WriteResponseString(xmlWriter, "title", question.Title);
                     WriteResponseInt(xmlWriter, "gender", question.Gender);
@@ -898,15 +891,15 @@ namespace Rallato.Questionnaire.Conversions
                     WriteResponseString(xmlWriter, "email", question.EMail);
                 }
 
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.LimPatInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.LimPatInsInfo ||
-                    question.Type == EQResponseType.NewPatInfo ||
-                    question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo ||
-                    question.Type == EQResponseType.LimRespPartyInfo ||
-                    question.Type == EQResponseType.LimRespPartyInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief ||
+                    question.Type == EQResponseType.RespPartyBrief)
                 {
                     WriteResponseString(xmlWriter, "street1", question.Street1);
                     WriteResponseString(xmlWriter, "street2", question.Street2);
@@ -915,15 +908,15 @@ namespace Rallato.Questionnaire.Conversions
                     WriteResponseZip(xmlWriter, "zip", question.Zip);
                 }
 
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.LimPatInfo ||
-                    question.Type == EQResponseType.LimPatInsInfo ||
-                    question.Type == EQResponseType.ChngPatInfo ||
-                    question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo ||
-                    question.Type == EQResponseType.LimRespPartyInfo ||
-                    question.Type == EQResponseType.LimRespPartyInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief ||
+                    question.Type == EQResponseType.RespPartyBrief)
                 {
                     WriteResponsePhone(xmlWriter, "home", question.HomePhone);
                     WriteResponsePhone(xmlWriter, "work", question.WorkPhone);
@@ -934,30 +927,30 @@ namespace Rallato.Questionnaire.Conversions
 
                 // The social security number is written only for the four "Gen" variants, and it
                 // passes through WriteResponseSSN so the masking setting applies.
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.RespPartyAll)
                 {
                     WriteResponseSSN(xmlWriter, "ssn", question.SSN);
                     WriteResponsePhone(xmlWriter, "fax", question.Fax);
                     WriteResponsePhone(xmlWriter, "other", question.OtherPhone);
                 }
 
-                if (question.Type == EQResponseType.GenPatInfo ||
-                    question.Type == EQResponseType.GenPatInsInfo ||
-                    question.Type == EQResponseType.LimPatInfo ||
-                    question.Type == EQResponseType.LimPatInsInfo)
+                if (question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientAll ||
+                    question.Type == EQResponseType.PatientBrief ||
+                    question.Type == EQResponseType.PatientBrief)
                 {
                     WriteResponseString(xmlWriter, "chart", question.ChartNum);
                     WriteResponseDate(xmlWriter, "prevvisit", question.PrevVisit);
                 }
 
-                if (question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.LimRespPartyInfo ||
-                    question.Type == EQResponseType.FinRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo ||
-                    question.Type == EQResponseType.LimRespPartyInsInfo)
+                if (question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief ||
+                    question.Type == EQResponseType.RespPartyAllOtherGender ||
+                    question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyBrief)
                 {
                     // This cast relies on every responsible-party type being built as
                     // QuestionResponsibleParty; a QuestionPatient of one of these types throws
@@ -965,8 +958,8 @@ namespace Rallato.Questionnaire.Conversions
                     WriteResponseShort(xmlWriter, "headofhouse", ((QuestionResponsibleParty)question).HeadOfHouse);
                 }
 
-                if (question.Type == EQResponseType.GenRespPartyInfo ||
-                    question.Type == EQResponseType.GenRespPartyInsInfo)
+                if (question.Type == EQResponseType.RespPartyAll ||
+                    question.Type == EQResponseType.RespPartyAll)
                 {
                     WriteResponseString(xmlWriter, "license", question.License);
                 }

@@ -11,7 +11,6 @@ using Rallato.Questionnaire.Responses;
 using Rallato.PORep.Signature;
 using System.IO.Compression;
 using Rallato.Common;
-using Rallato.Common.OCR;
 using Rallato.Common.Questionaire;
 
 namespace Rallato.Questionnaire.Conversions
@@ -350,7 +349,7 @@ namespace Rallato.Questionnaire.Conversions
 													else if (QuestionnaireToXml.IMAGE_ELEMENT_TEXT.Equals(elementName, StringComparison.CurrentCultureIgnoreCase) )
 													{
 														string imageString = elementValue;
-														sig.DataType = ESignatureDataType.IMAGE;
+														sig.DataType = ESignatureDataType.Bitmap;
 
 														// Invalid base64, or bytes that are not an image,
 														// throw here. The signature is then left unmarked
@@ -501,8 +500,8 @@ namespace Rallato.Questionnaire.Conversions
                                             // cast relies on both being created as health-history
                                             // questions.
                                             if ( 
-                                                   (question.Type == EQResponseType.HealthAlerts)
-                                                || (question.Type == EQResponseType.HealthHistoryAndSurgeries))
+                                                   (question.Type == EQResponseType.MedicalAlerts)
+                                                || (question.Type == EQResponseType.HealthHistoryYesNo))
                                             {
                                                 (question as QuestionHealthHistory).YesNo = isYesNo;
                                             }
@@ -609,74 +608,66 @@ namespace Rallato.Questionnaire.Conversions
 					// Nothing;
 					break;
 
-				case EQResponseType.Instructional:
-				case EQResponseType.Section:
-				case EQResponseType.Division:
-				case EQResponseType.Part:
-				case EQResponseType.Area:
-				case EQResponseType.Alert:
-				case EQResponseType.Surgeon:
+				case EQResponseType.BodyText:
+				case EQResponseType.HeaderText:
+				case EQResponseType.SubHeaderText:
+				case EQResponseType.CondensedText:
+				case EQResponseType.BlankLine:
+				case EQResponseType.Separator:
+				case EQResponseType.PageBreak:
 					AddQuestionData(xmlReader, (QuestionNoResponse)question);
 					break;
 				case EQResponseType.Amount:
 					AddQuestionData(xmlReader, (QuestionAmount)question);
 					break;
-				case EQResponseType.Count:
+				case EQResponseType.Number:
 					AddQuestionData(xmlReader, (QuestionNumber)question);
 					break;
-				case EQResponseType.Notes:
+				case EQResponseType.NoteText:
 					AddQuestionData(xmlReader, (QuestionNote)question);
 					break;
 				case EQResponseType.Referral:
 					AddQuestionData(xmlReader, (QuestionReferral)question);
 					break;
-				case EQResponseType.Simple:
-				case EQResponseType.Preformatted:
+				case EQResponseType.ShortText:
 					AddQuestionData(xmlReader, (QuestionSimple)question);
 					break;
-				case EQResponseType.Confirm:
+				case EQResponseType.Confirmation:
 					AddQuestionData(xmlReader, (QuestionConfirm)question);
 					break;
-				case EQResponseType.YESNO:
+				case EQResponseType.YesNo:
 					AddQuestionData(xmlReader, (QuestionYesNo)question);
 					break;
-				case EQResponseType.Date:
+				case EQResponseType.DateText:
 					AddQuestionData(xmlReader, (QuestionDate)question);
 					break;
-				case EQResponseType.Choice:
-				case EQResponseType.SignChoice:
+				case EQResponseType.CheckboxList:
+				case EQResponseType.OneChoiceList:
 					AddQuestionData(xmlReader, (QuestionChoice)question);
 					break;
-				case EQResponseType.HealthAlerts:
-				case EQResponseType.HealthHistoryAndSurgeries:
+				case EQResponseType.MedicalAlerts:
+				case EQResponseType.HealthHistoryYesNo:
 					AddQuestionData(xmlReader, (QuestionHealthHistory)question);
 					break;
 				case EQResponseType.Medications:
-				case EQResponseType.Allergies:
 					AddQuestionData(xmlReader, (QuestionMedications)question);
 					break;
-				case EQResponseType.PatName:
-				case EQResponseType.PatBday:
-				case EQResponseType.PatSSN:
-				case EQResponseType.PatPhones:
-				case EQResponseType.PatAddress:
-				case EQResponseType.SpouseName:
-				case EQResponseType.SpouseAddress:
+				case EQResponseType.PatientName:
+				case EQResponseType.PatientAll:
+				case EQResponseType.PatientPhone:
+				case EQResponseType.PatientAddress:
 					AddQuestionData(xmlReader, (QuestionPatient)question);
 					break;
-				case EQResponseType.HeadOfHouse:
-				case EQResponseType.HOHName:
-				case EQResponseType.HOHBday:
-				case EQResponseType.HOHSSN:
-				case EQResponseType.HOHAddress:
+				case EQResponseType.RespPartyAll:
+				case EQResponseType.RespPartyName:
 					AddQuestionData(xmlReader, (QuestionResponsibleParty)question);
 					break;
-				case EQResponseType.PatEmployer:
+				case EQResponseType.Employer:
 					AddQuestionData(xmlReader, (QuestionEmployer)question);
 					break;
-				case EQResponseType.Ins1:
-				case EQResponseType.Ins2:
-				case EQResponseType.Ins3:
+				case EQResponseType.PriDentInsAll:
+				case EQResponseType.SecDentInsAll:
+				case EQResponseType.PriMedInsAll:
 					AddQuestionData(xmlReader, (QuestionInsurance)question);
 					break;
 			}
@@ -809,7 +800,7 @@ namespace Rallato.Questionnaire.Conversions
 								// The yes/no answer is stored as a number, and its response type
 								// is set afterwards because this constructor takes no type.
 								question.Response = new ResponseShort(Int16.Parse(response));
-								question.Response.ResponseType = (int)EQResponseType.YESNO;
+								question.Response.ResponseType = (int)EQResponseType.YesNo;
 							}
 							catch (Exception e)
 							{

@@ -39,7 +39,7 @@ namespace Rallato.Questionnaire.Questions
         /// </summary>
         public QuestionHealthHistory(QQuestionRecord record) : base(record)
         {
-            if (record.QuestionType == EQResponseType.YESNO)
+            if (record.QuestionType == EQResponseType.HealthHistoryYesNo)
             {
                 this.YesNo = true;
                 this.IsRequired = true;
@@ -188,7 +188,7 @@ namespace Rallato.Questionnaire.Questions
             if (this.YesNo)
             {
                 // The Type must be set to YesNo for it to save to the database correctly.
-                Type = EQResponseType.YESNO;
+                Type = EQResponseType.HealthHistoryYesNo;
             }
             return base.Save(con);
         }
@@ -234,7 +234,7 @@ namespace Rallato.Questionnaire.Questions
             List<HealthHistItemRecord> records = (List<HealthHistItemRecord>)HealthHistItemRecord.LoadByShowInQuestionaire(con, true);
 
             // exclude medication records, they are asked for in their own question
-            Predicate<HealthHistItemRecord> exclusionPred = (HealthHistItemRecord p) => { return p.Hhtype == HHTYPE.HHMEDS; };
+            Predicate<HealthHistItemRecord> exclusionPred = (HealthHistItemRecord p) => { return p.Hhtype == HHTYPE.Medication; };
             records.RemoveAll(exclusionPred);
 
             records.Sort(HealthHistItemRecord.CompareByDescription);
@@ -263,7 +263,7 @@ namespace Rallato.Questionnaire.Questions
         {
             if (_responses == null)
             {
-                _responses = new ResponseList((short)EQResponseType.MEDALERT);
+                _responses = new ResponseList((short)EQResponseType.MedicalAlerts);
             }
             // Only the currently selected ids are written, so deselected alerts disappear from the
             // saved set.
@@ -315,7 +315,7 @@ namespace Rallato.Questionnaire.Questions
             {
                 if (this.YesNo)
                 {
-                    return EQResponseType.MEDALERT;
+                    return EQResponseType.MedicalAlerts;
                 }
                 return base.Type;
             }
@@ -341,7 +341,7 @@ namespace Rallato.Questionnaire.Questions
             {
                 if (this.YesNo)
                 {
-                    return QuestionaireExtHelper.StringValue(EQResponseType.YESNO);
+                    return QuestionaireExtHelper.StringValue(EQResponseType.HealthHistoryYesNo);
                 }
                 return QuestionaireExtHelper.StringValue(Type);
             }
@@ -356,7 +356,7 @@ namespace Rallato.Questionnaire.Questions
             List<HealthHistLinkRecord> records = (List<HealthHistLinkRecord>)HealthHistLinkRecord.LoadByPat(patient.PatientId);
             foreach(HealthHistLinkRecord record in records)
             {
-                if(record.Status && record.Type != HHTYPE.HHMEDS)
+                if(record.Status && record.Type != HHTYPE.Medication)
                 {
                     AddSelectedAlert(record.Hhitemid);
                 }

@@ -83,7 +83,7 @@ namespace Rallato.Questionnaire.Questions
             List<HealthHistLinkRecord> records = (List<HealthHistLinkRecord>)HealthHistLinkRecord.LoadByPat(patient.PatientId);
             foreach (HealthHistLinkRecord record in records)
             {
-                if (record.Status && record.Type == HHTYPE.HHMEDS)
+                if (record.Status && record.Type == HHTYPE.Medication)
                 {
                     // Each active medication is appended on its own line, so calling this twice
                     // duplicates the entries.

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using Rallato.Questionnaire.Responses;
 using Rallato.Persist.Core;
-using Rallato.Questionnaire.Helpers;
 using Rallato.Common.Misc;
 using Rallato.PORep.Questionaire;
 

@@ -31,7 +31,7 @@ namespace Rallato.Questionnaire.Questions
         /// These labels are read once, when the object is built, so a region change later on does
         /// not alter the headings on the State and Zip grid rows.
         /// </summary>
-        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailSortString();
+        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailString();
         private readonly string _stateLabel = RegionSpecificStringGetter.GetLocationString();
 
         /// <summary>

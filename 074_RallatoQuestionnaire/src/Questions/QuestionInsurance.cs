@@ -9,8 +9,8 @@ using Rallato.Common.Questionaire;
 using Rallato.PORep;
 using Rallato.PORep.Misc.Guestimate;
 using Rallato.Questionnaire.Responses;
-using Rallato.POAssist.Insurance;
 using Employer = Rallato.POAssist.Employer;
+using InsCarrierRecord = Rallato.PORep.InsCarrierRecord;
 using Rallato.Persist.Core;
 
 
@@ -42,7 +42,7 @@ namespace Rallato.Questionnaire.Questions
         /// Set only by AddDefaultPatientValues; the relationship derivation depends on it.
         /// </summary>
         private Patient selectedpatient;
-        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailSortString();
+        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailString();
         private readonly string _stateLabel = RegionSpecificStringGetter.GetLocationString();
         protected ResponseShort _Insured_Relationship;
         protected ResponseString _Insured_ID;
@@ -680,8 +680,8 @@ namespace Rallato.Questionnaire.Questions
             // even when no insurance is found.
             selectedpatient = patient;
 
-            if (this.Type == EQResponseType.InsuredDentalPri
-                || this.Type == EQResponseType.InsuredDentalPriEst)
+            if (this.Type == EQResponseType.PriDentInsAll
+                || this.Type == EQResponseType.PriDentInsBrief)
             {
                 // Without that insurance nothing is filled, and earlier answers stay in place.
                 if (patient.HasPrimaryDentalIns)
@@ -695,8 +695,8 @@ namespace Rallato.Questionnaire.Questions
                     FillInsuredEmployerData(patient.PrimaryDentalInsuranceSubscriber.PatientEmployer);
                 }
             }
-            else if (this.Type == EQResponseType.InsuredDentalSec
-                || this.Type == EQResponseType.InsuredDentalSecEst)
+            else if (this.Type == EQResponseType.SecDentInsAll
+                || this.Type == EQResponseType.SecDentInsBrief)
             {
                 if (patient.HasSecondaryDentalIns)
                 {
@@ -707,8 +707,8 @@ namespace Rallato.Questionnaire.Questions
                     FillInsuredEmployerData(patient.SecondaryDentalInsuranceSubscriber.PatientEmployer);
                 }
             }
-            else if (this.Type == EQResponseType.InsuredMedicalPri
-                || this.Type == EQResponseType.InsuredMedicalPriEst)
+            else if (this.Type == EQResponseType.PriMedInsAll
+                || this.Type == EQResponseType.PriMedInsBrief)
             {
                 if (patient.HasPrimaryMedicalInsurance)
                 {
@@ -719,8 +719,8 @@ namespace Rallato.Questionnaire.Questions
                     FillInsuredEmployerData(patient.PrimaryMedicalInsuranceSubscriber.PatientEmployer);
                 }
             }
-            else if (this.Type == EQResponseType.InsuredMedicalSec
-                || this.Type == EQResponseType.InsuredMedicalSecEst)
+            else if (this.Type == EQResponseType.SecMedInsAll
+                || this.Type == EQResponseType.SecMedInsBrief)
             {
                 if (patient.HasSecondaryMedicalInsurance)
                 {
@@ -843,26 +843,26 @@ namespace Rallato.Questionnaire.Questions
             #region Set insurance id
             // For the estimate types the ID branches are entered but never assign, so the insured
             // ID keeps its earlier value.
-            if (this.Type == EQResponseType.InsuredDentalPri || this.Type == EQResponseType.InsuredDentalPriEst)
+            if (this.Type == EQResponseType.PriDentInsAll || this.Type == EQResponseType.PriDentInsBrief)
             {
-                if (this.Type == EQResponseType.InsuredDentalPri)
+                if (this.Type == EQResponseType.PriDentInsAll)
                     if (insSubscriber.PrimaryDentalInsuranceIDNum != null)
                         Insured_ID = new ResponseString(insSubscriber.PrimaryDentalInsuranceIDNum, 86);
             }
-            else if (this.Type == EQResponseType.InsuredDentalSec || this.Type == EQResponseType.InsuredDentalSecEst)
+            else if (this.Type == EQResponseType.SecDentInsAll || this.Type == EQResponseType.SecDentInsBrief)
             {
-                if (this.Type == EQResponseType.InsuredDentalSec && insSubscriber.SecondaryDentalInsuranceIDNum != null)
+                if (this.Type == EQResponseType.SecDentInsAll && insSubscriber.SecondaryDentalInsuranceIDNum != null)
                     Insured_ID = new ResponseString(insSubscriber.SecondaryDentalInsuranceIDNum, 86);
             }
-            else if (this.Type == EQResponseType.InsuredMedicalPri || this.Type == EQResponseType.InsuredMedicalPriEst)
+            else if (this.Type == EQResponseType.PriMedInsAll || this.Type == EQResponseType.PriMedInsBrief)
             {
-                if (this.Type == EQResponseType.InsuredMedicalPri)
+                if (this.Type == EQResponseType.PriMedInsAll)
                     if (insSubscriber.PrimaryMedicalInsuranceIDNum != null)
                         Insured_ID = new ResponseString(insSubscriber.PrimaryMedicalInsuranceIDNum, 86);
             }
-            else if (this.Type == EQResponseType.InsuredMedicalSec || this.Type == EQResponseType.InsuredMedicalSecEst)
+            else if (this.Type == EQResponseType.SecMedInsAll || this.Type == EQResponseType.SecMedInsBrief)
             {
-                if (this.Type == EQResponseType.InsuredMedicalSec)
+                if (this.Type == EQResponseType.SecMedInsAll)
                     if (insSubscriber.SecondaryMedicalInsuranceIDNum != null)
                         Insured_ID = new ResponseString(insSubscriber.SecondaryMedicalInsuranceIDNum, 86);
             }
@@ -874,10 +874,10 @@ namespace Rallato.Questionnaire.Questions
 
             // Birth date and address are filled only for the four non-estimate types; estimate
             // questions keep whatever they held.
-            if (this.Type == EQResponseType.InsuredDentalPri ||
-                this.Type == EQResponseType.InsuredDentalSec ||
-                this.Type == EQResponseType.InsuredMedicalPri ||
-                this.Type == EQResponseType.InsuredMedicalSec)
+            if (this.Type == EQResponseType.PriDentInsAll ||
+                this.Type == EQResponseType.SecDentInsAll ||
+                this.Type == EQResponseType.PriMedInsAll ||
+                this.Type == EQResponseType.SecMedInsAll)
             {
                 // A DateTime.MinValue birth date is treated as unknown and leaves BDay unchanged.
                 if (insSubscriber.BirthDate != DateTime.MinValue)
@@ -905,10 +905,10 @@ namespace Rallato.Questionnaire.Questions
             {
                 Insurance_Name = new ResponseString(insCarrier.CompanyName, 89);
 
-                if (this.Type == EQResponseType.InsuredDentalPri ||
-                    this.Type == EQResponseType.InsuredDentalSec ||
-                    this.Type == EQResponseType.InsuredMedicalPri ||
-                    this.Type == EQResponseType.InsuredMedicalSec)
+                if (this.Type == EQResponseType.PriDentInsAll ||
+                    this.Type == EQResponseType.SecDentInsAll ||
+                    this.Type == EQResponseType.PriMedInsAll ||
+                    this.Type == EQResponseType.SecMedInsAll)
                 {
 
                     Insurance_Group = new ResponseString(insCarrier.GroupNum, 87);
@@ -929,35 +929,35 @@ namespace Rallato.Questionnaire.Questions
         {
             if (insSubscriber != null && insSubscriber.IsValid)
             {
-                if (this.Type == EQResponseType.InsuredDentalPri || this.Type == EQResponseType.InsuredDentalPriEst)
+                if (this.Type == EQResponseType.PriDentInsAll || this.Type == EQResponseType.PriDentInsBrief)
                 {
                     // The stored relation value is cast straight to the short code, so its
                     // numbering must match the 1 to 4 codes read by Insured_RelationshipString.
                     Insured_Relationship = new ResponseShort((short)patient.PriInsRelationship);
                     // Only the non-estimate type takes the ID; the estimate type fills the
                     // relationship alone.
-                    if (this.Type == EQResponseType.InsuredDentalPri)
+                    if (this.Type == EQResponseType.PriDentInsAll)
                         if (patient.PrimaryDentalInsuranceIDNum != null)
                             Insured_ID = new ResponseString(patient.PrimaryDentalInsuranceIDNum, 86);
                 }
-                else if (this.Type == EQResponseType.InsuredDentalSec || this.Type == EQResponseType.InsuredDentalSecEst)
+                else if (this.Type == EQResponseType.SecDentInsAll || this.Type == EQResponseType.SecDentInsBrief)
                 {
                     Insured_Relationship = new ResponseShort((short)patient.SecInsRelationship);
-                    if (this.Type == EQResponseType.InsuredDentalSec)
+                    if (this.Type == EQResponseType.SecDentInsAll)
                         if (patient.SecondaryDentalInsuranceIDNum != null)
                             Insured_ID = new ResponseString(patient.SecondaryDentalInsuranceIDNum, 86);
                 }
-                else if (this.Type == EQResponseType.InsuredMedicalPri || this.Type == EQResponseType.InsuredMedicalPriEst)
+                else if (this.Type == EQResponseType.PriMedInsAll || this.Type == EQResponseType.PriMedInsBrief)
                 {
                     Insured_Relationship = new ResponseShort((short)patient.PriMedInsRelationship);
-                    if (this.Type == EQResponseType.InsuredMedicalPri)
+                    if (this.Type == EQResponseType.PriMedInsAll)
                         if (patient.PrimaryMedicalInsuranceIDNum != null)
                             Insured_ID = new ResponseString(patient.PrimaryMedicalInsuranceIDNum, 86);
                 }
-                else if (this.Type == EQResponseType.InsuredMedicalSec || this.Type == EQResponseType.InsuredMedicalSecEst)
+                else if (this.Type == EQResponseType.SecMedInsAll || this.Type == EQResponseType.SecMedInsBrief)
                 {
                     Insured_Relationship = new ResponseShort((short)patient.SecMedInsRelationship, 88);
-                    if (this.Type == EQResponseType.InsuredMedicalSec)
+                    if (this.Type == EQResponseType.SecMedInsAll)
                         if (patient.SecondaryMedicalInsuranceIDNum != null)
                             Insured_ID = new ResponseString(patient.SecondaryMedicalInsuranceIDNum, 86);
                 }
@@ -965,10 +965,10 @@ namespace Rallato.Questionnaire.Questions
                 LastName = new ResponseString(insSubscriber.LastName, 51);
                 MI = new ResponseString(insSubscriber.MiddleName, 53);
 
-                if (this.Type == EQResponseType.InsuredDentalPri ||
-                    this.Type == EQResponseType.InsuredDentalSec ||
-                    this.Type == EQResponseType.InsuredMedicalPri ||
-                    this.Type == EQResponseType.InsuredMedicalSec)
+                if (this.Type == EQResponseType.PriDentInsAll ||
+                    this.Type == EQResponseType.SecDentInsAll ||
+                    this.Type == EQResponseType.PriMedInsAll ||
+                    this.Type == EQResponseType.SecMedInsAll)
                 {
                     if (insSubscriber.BirthDate != DateTime.MinValue)
                         BDay = new ResponseDate(insSubscriber.BirthDate, 59);
@@ -990,8 +990,8 @@ namespace Rallato.Questionnaire.Questions
         /// </summary>
         public void FillInsuredEmployerData(Employer employer)
         {
-            if (this.Type == EQResponseType.InsuredDentalPri || this.Type == EQResponseType.InsuredDentalSec ||
-                this.Type == EQResponseType.InsuredMedicalPri || this.Type == EQResponseType.InsuredMedicalSec)
+            if (this.Type == EQResponseType.PriDentInsAll || this.Type == EQResponseType.SecDentInsAll ||
+                this.Type == EQResponseType.PriMedInsAll || this.Type == EQResponseType.SecMedInsAll)
             {
                 if (employer != null && employer.IsValid)
                 {
@@ -1009,13 +1009,13 @@ namespace Rallato.Questionnaire.Questions
         /// The company name is filled for estimate types too, while group and address are filled
         /// only for the non-estimate types.
         /// </summary>
-        public void FillInsuredPlanData(InsuranceCarrier insCarrier)
+        public void FillInsuredPlanData(Rallato.POAssist.InsurancePlan insCarrier)
         {
             if (insCarrier != null && insCarrier.IsValid)
             {
                 Insurance_Name = new ResponseString(insCarrier.CompanyName, 89);
-                if (this.Type == EQResponseType.InsuredDentalPri || this.Type == EQResponseType.InsuredDentalSec ||
-                    this.Type == EQResponseType.InsuredMedicalPri || this.Type == EQResponseType.InsuredMedicalSec)
+                if (this.Type == EQResponseType.PriDentInsAll || this.Type == EQResponseType.SecDentInsAll ||
+                    this.Type == EQResponseType.PriMedInsAll || this.Type == EQResponseType.SecMedInsAll)
                 {
 
                     Insurance_Group = new ResponseString(insCarrier.GroupNum, 87);

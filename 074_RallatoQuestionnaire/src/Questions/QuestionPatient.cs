@@ -6,9 +6,7 @@ using Rallato.Common.Patient;
 using Rallato.Common.Questionaire;
 using Rallato.POAssist;
 using Rallato.PORep.Questionaire;
-using Rallato.Questionnaire.Controls.ResponseControls;
 using Rallato.Questionnaire.Responses;
-using Rallato.Questionnaire.Codes;
 using Rallato.Persist.Core;
 
 
@@ -187,7 +185,7 @@ namespace Rallato.Questionnaire.Questions
         /// These labels are read once per instance, when the field initializers run. A regional
         /// setting changed later does not update an existing question.
         /// </summary>
-        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailSortString();
+        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailString();
         private readonly string _stateLabel = RegionSpecificStringGetter.GetLocationString();
         private readonly string _ssnLabel = RegionSpecificStringGetter.GetTINString(false);
 
@@ -1108,16 +1106,16 @@ namespace Rallato.Questionnaire.Questions
             // assigned before the failure stay filled and the rest keep their earlier values.
             try
             {
-                if (this.Type == EQResponseType.FamInfo ||
-                    this.Type == EQResponseType.FamInfoSpouse ||
-                    this.Type == EQResponseType.FamInfoChild ||
-                    this.Type == EQResponseType.PatientInfo ||
-                    this.Type == EQResponseType.PatientInfoSpouse ||
-                    this.Type == EQResponseType.PatientInfoChild ||
-                    this.Type == EQResponseType.FamInfoRelative ||
-                    this.Type == EQResponseType.FamInfoRelativeSpouse ||
-                    this.Type == EQResponseType.PatientInfoRelative ||
-                    this.Type == EQResponseType.PatientInfoRelativeSpouse)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender)
                 {
                     // Name fields are filled for every variant in this list, including the Child
                     // variants, which get no other blocks except the ones below.
@@ -1127,14 +1125,14 @@ namespace Rallato.Questionnaire.Questions
                     this.PrefName = new ResponseString(patient.PreferredName, (short)QuestionPatient.ResponseType.Preferred);
                 }
 
-                if (this.Type == EQResponseType.FamInfo ||
-                   this.Type == EQResponseType.FamInfoSpouse ||
-                   this.Type == EQResponseType.PatientInfo ||
-                   this.Type == EQResponseType.PatientInfoSpouse ||
-                   this.Type == EQResponseType.FamInfoRelative ||
-                   this.Type == EQResponseType.FamInfoRelativeSpouse ||
-                   this.Type == EQResponseType.PatientInfoRelative ||
-                   this.Type == EQResponseType.PatientInfoRelativeSpouse)
+                if (this.Type == EQResponseType.PatientAll ||
+                   this.Type == EQResponseType.PatientBrief ||
+                   this.Type == EQResponseType.PatientAll ||
+                   this.Type == EQResponseType.PatientBrief ||
+                   this.Type == EQResponseType.PatientAllOtherGender ||
+                   this.Type == EQResponseType.PatientBriefOtherGender ||
+                   this.Type == EQResponseType.PatientAllOtherGender ||
+                   this.Type == EQResponseType.PatientBriefOtherGender)
                 {
                     this.Title = new ResponseString(patient.Title, (short)QuestionPatient.ResponseType.Title);
                     // The patient's gender and family position are stored as raw integers. They
@@ -1146,15 +1144,15 @@ namespace Rallato.Questionnaire.Questions
                     this.EMail = new ResponseString(patient.Email_Address, (short)QuestionPatient.ResponseType.Email);
                 }
 
-                if (this.Type == EQResponseType.FamInfo ||
-                    this.Type == EQResponseType.FamInfoSpouse ||
-                    this.Type == EQResponseType.PatientInfo ||
-                    this.Type == EQResponseType.PatientInfoSpouse ||
-                    this.Type == EQResponseType.PatientInfoAddress ||
-                    this.Type == EQResponseType.FamInfoRelative ||
-                    this.Type == EQResponseType.FamInfoRelativeSpouse ||
-                    this.Type == EQResponseType.PatientInfoRelative ||
-                    this.Type == EQResponseType.PatientInfoRelativeSpouse)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAddress ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender)
                 {
                     // Without an address on the patient, the address answers keep their previous
                     // values instead of being cleared.
@@ -1171,15 +1169,15 @@ namespace Rallato.Questionnaire.Questions
                     }
                 }
 
-                if (this.Type == EQResponseType.FamInfo ||
-                    this.Type == EQResponseType.FamInfoSpouse ||
-                    this.Type == EQResponseType.PatientInfo ||
-                    this.Type == EQResponseType.PatientInfoSpouse ||
-                    this.Type == EQResponseType.PatientInfoPhone ||
-                    this.Type == EQResponseType.FamInfoRelative ||
-                    this.Type == EQResponseType.FamInfoRelativeSpouse ||
-                    this.Type == EQResponseType.PatientInfoRelative ||
-                    this.Type == EQResponseType.PatientInfoRelativeSpouse)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientPhone ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientBriefOtherGender)
                 {
                     this.HomePhone = new ResponseString(patient.HomePhone, (short)QuestionPatient.ResponseType.HomePhone);
                     this.WorkPhone = new ResponseString(patient.WorkPhone, (short)QuestionPatient.ResponseType.WorkPhone);
@@ -1190,10 +1188,10 @@ namespace Rallato.Questionnaire.Questions
 
                 // SSN, fax and other phone are filled only for the primary-person variants. Spouse
                 // and child variants leave them untouched.
-                if (this.Type == EQResponseType.FamInfo ||
-                    this.Type == EQResponseType.PatientInfo ||
-                    this.Type == EQResponseType.FamInfoRelative ||
-                    this.Type == EQResponseType.PatientInfoRelative)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientAllOtherGender)
                 {
                     //don't note ssn for spouse
                     this.SSN = new ResponseString(patient.ActualSSN, (short)QuestionPatient.ResponseType.SSN);
@@ -1203,10 +1201,10 @@ namespace Rallato.Questionnaire.Questions
 
                 // Chart number and last visit come from the patient for this set of variants,
                 // which includes FamInfoSpouse but not PatientInfo.
-                if (this.Type == EQResponseType.FamInfo ||
-                    this.Type == EQResponseType.FamInfoSpouse ||
-                    this.Type == EQResponseType.FamInfoRelative ||
-                    this.Type == EQResponseType.PatientInfoRelative)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientBrief ||
+                    this.Type == EQResponseType.PatientAllOtherGender ||
+                    this.Type == EQResponseType.PatientAllOtherGender)
                 {
                     this.ChartNum = new ResponseString(patient.ChartNum, (short)QuestionPatient.ResponseType.Chart);
                     this.PrevVisit = new ResponseDate(patient.LastVisit, (short)QuestionPatient.ResponseType.Prevvisit);
@@ -1214,8 +1212,8 @@ namespace Rallato.Questionnaire.Questions
 
                 // The driver's license is filled only for the PatientInfo and PatientInfoRelative
                 // variants.
-                if (this.Type == EQResponseType.PatientInfo ||
-                    this.Type == EQResponseType.PatientInfoRelative)
+                if (this.Type == EQResponseType.PatientAll ||
+                    this.Type == EQResponseType.PatientAllOtherGender)
                 {
                     this.License = new ResponseString(patient.DriversLicense, (short)QuestionPatient.ResponseType.License);
                 }

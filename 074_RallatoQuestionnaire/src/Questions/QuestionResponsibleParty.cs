@@ -25,7 +25,7 @@ namespace Rallato.Questionnaire.Questions
         /// Labels for postal code, state and tax id depend on region and are read once when the
         /// question is built.
         /// </summary>
-        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailSortString();
+        private readonly string _zipLabel = RegionSpecificStringGetter.GetMailString();
         private readonly string _stateLabel = RegionSpecificStringGetter.GetLocationString();
         private readonly string _ssnLabel = RegionSpecificStringGetter.GetTINString(false);
 
@@ -176,7 +176,7 @@ namespace Rallato.Questionnaire.Questions
                 else
                 {
                     //This is from Spouse's page
-                    if (this.Type == EQResponseType.Spouse || this.Type == EQResponseType.Guarantor || this.Type == EQResponseType.Guarantor1 || this.Type == EQResponseType.Guarantor2 || this.Type == EQResponseType.Guarantor3)
+                    if (this.Type == EQResponseType.RespPartyAll || this.Type == EQResponseType.RespPartyAll || this.Type == EQResponseType.RespPartyBrief || this.Type == EQResponseType.RespPartyAllOtherGender || this.Type == EQResponseType.RespPartyBriefOtherGender)
                     {
                         QuestionaireHeadOfHouseStatus hohStatus = QuestionaireHeadOfHouseStatus.Neither;
                         Patient tempPatient = null;
@@ -219,7 +219,7 @@ namespace Rallato.Questionnaire.Questions
 
                         // The head-of-household answer is set unless the related person is
                         // deceased. It is still set when there is no related person at all.
-                        if ((tempPatient == null) || (tempPatient.Status != EPatientStatus.Deceased))
+                        if ((tempPatient == null) || (tempPatient.Status != EPatientStatus.Inactive))
                         {
                             HeadOfHouse = new ResponseShort((short)hohStatus, (short)EQNewPatientInfoTypes.HeadOfHouse);
                         }
@@ -251,9 +251,9 @@ namespace Rallato.Questionnaire.Questions
         public override BindingSource LoadDataGridViewBindingSourceAll1()
         {
             bindingSourceAll1.Clear();
-            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.L_Name, LastName.hasChanged, "Last Name", LastName));
-            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.F_Name, FirstName.hasChanged, "First Name", FirstName));
-            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.M_Init, MI.hasChanged, "Middle Initial", MI));
+            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.last, LastName.hasChanged, "Last Name", LastName));
+            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.first, FirstName.hasChanged, "First Name", FirstName));
+            bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.mi, MI.hasChanged, "Middle Initial", MI));
             bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.PrefName, PrefName.hasChanged, "Preferred", PrefName));
             bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.Title, Title.hasChanged, "Title", Title));
             bindingSourceAll1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.Gender, Gender.hasChanged, "Gender", GenderString));
@@ -289,9 +289,9 @@ namespace Rallato.Questionnaire.Questions
         public override BindingSource LoadDataGridViewBindingSourceBrief1()
         {
             bindingSourceBrief1.Clear();
-            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.L_Name, LastName.hasChanged, "Last Name", LastName));
-            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.F_Name, FirstName.hasChanged, "First Name", FirstName));
-            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.M_Init, MI.hasChanged, "Middle Initial", MI));
+            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.last, LastName.hasChanged, "Last Name", LastName));
+            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.first, FirstName.hasChanged, "First Name", FirstName));
+            bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.mi, MI.hasChanged, "Middle Initial", MI));
             bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.PrefName, PrefName.hasChanged, "Preferred", PrefName));
             bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.Title, Title.hasChanged, "Title", Title));
             bindingSourceBrief1.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.Gender, Gender.hasChanged, "Gender", GenderString));
@@ -320,9 +320,9 @@ namespace Rallato.Questionnaire.Questions
         public override BindingSource LoadDataGridViewBindingSourceName()
         {
             bindingSourceName.Clear();
-            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.L_Name, LastName.hasChanged, "Last Name", LastName));
-            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.F_Name, FirstName.hasChanged, "First Name", FirstName));
-            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.M_Init, MI.hasChanged, "Middle Initial", MI));
+            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.last, LastName.hasChanged, "Last Name", LastName));
+            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.first, FirstName.hasChanged, "First Name", FirstName));
+            bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.mi, MI.hasChanged, "Middle Initial", MI));
             bindingSourceName.Add(new UpdatePatientInfoData((short)EQNewPatientInfoTypes.PrefName, PrefName.hasChanged, "Preferred", PrefName));
             return bindingSourceName;
         }

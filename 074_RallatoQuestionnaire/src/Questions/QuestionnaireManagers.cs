@@ -227,64 +227,61 @@ public class Question
     {
         switch (record.QuestionType)
         {
-            case EQResponseType.Amount2:
+            case EQResponseType.Amount:
                 return (Question) new QuestionAmount(record);
-            case EQResponseType.Number1:
+            case EQResponseType.Number:
                 return (Question) new QuestionNumber(record);
-            case EQResponseType.BlockNoResponse1:
-            case EQResponseType.BlockNoResponse2:
-            case EQResponseType.BlockNoResponse3:
-            case EQResponseType.BlockNote1:
-            case EQResponseType.BlockNote2:
-            case EQResponseType.Signature:
-            case EQResponseType.SignatureList1:
+            case EQResponseType.BlankLine:
+            case EQResponseType.Separator:
+            case EQResponseType.PageBreak:
+            case EQResponseType.BodyText:
+            case EQResponseType.CondensedText:
+            case EQResponseType.HeaderText:
+            case EQResponseType.SubHeaderText:
+            case EQResponseType.SignatureAndDate:
                 return (Question) new QuestionNoResponse(record);
-            case EQResponseType.Note1:
+            case EQResponseType.NoteText:
                 return (Question) new QuestionNote(record);
             case EQResponseType.Medications:
                 return (Question) new QuestionMedications(record);
-            case EQResponseType.Date2:
-            case EQResponseType.FileSelect:
+            case EQResponseType.ShortText:
                 return (Question) new QuestionSimple(record);
-            case EQResponseType.Confirm:
+            case EQResponseType.Confirmation:
                 return (Question) new QuestionConfirm(record);
-            case EQResponseType.YesNo1:
+            case EQResponseType.YesNo:
                 return (Question) new QuestionYesNo(record);
-            case EQResponseType.Date1:
+            case EQResponseType.DateText:
                 return (Question) new QuestionDate(record);
-            case EQResponseType.OneChoice:
+            case EQResponseType.OneChoiceList:
                 return (Question) new QuestionOneChoice(record);
-            case EQResponseType.CheckList:
+            case EQResponseType.CheckboxList:
                 return (Question) new QuestionChoice(record);
-            case EQResponseType.HealthHistory:
-            case EQResponseType.HealthHistory2:
+            case EQResponseType.MedicalAlerts:
+            case EQResponseType.HealthHistoryYesNo:
                 return (Question) new QuestionHealthHistory(record);
             case EQResponseType.PatientName:
-            case EQResponseType.PatientSSN:
-            case EQResponseType.PatientSex:
+            case EQResponseType.PatientAll:
             case EQResponseType.PatientAddress:
             case EQResponseType.PatientPhone:
-            case EQResponseType.PatientHeight:
-            case EQResponseType.PatientWeight:
                 return (Question) new QuestionPatient(record);
             case EQResponseType.RespPartyName:
-            case EQResponseType.RespPartyPhone:
-            case EQResponseType.RespPartyAddress:
-            case EQResponseType.RespPartySSN:
-            case EQResponseType.RespPartyRelation:
+            case EQResponseType.RespPartyAll:
+            case EQResponseType.RespPartyBrief:
+            case EQResponseType.RespPartyAllOtherGender:
+            case EQResponseType.RespPartyBriefOtherGender:
                 return (Question) new QuestionResponsibleParty(record);
-            case EQResponseType.ReferringName:
+            case EQResponseType.Referral:
                 return (Question) new QuestionReferral(record);
-            case EQResponseType.EmployerName:
+            case EQResponseType.Employer:
                 return (Question) new QuestionEmployer(record);
-            case EQResponseType.InsuranceName:
-            case EQResponseType.InsuranceGroup:
-            case EQResponseType.InsurancePolicy:
-            case EQResponseType.InsurancePhone:
-            case EQResponseType.InsuranceAddress:
-            case EQResponseType.InsuranceCOB:
-            case EQResponseType.InsuranceSubscriberName:
-            case EQResponseType.InsuranceSubscriberRelate:
+            case EQResponseType.PriDentInsAll:
+            case EQResponseType.PriDentInsBrief:
+            case EQResponseType.SecDentInsAll:
+            case EQResponseType.SecDentInsBrief:
+            case EQResponseType.PriMedInsAll:
+            case EQResponseType.PriMedInsBrief:
+            case EQResponseType.SecMedInsAll:
+            case EQResponseType.SecMedInsBrief:
                 return (Question) new QuestionInsurance(record);
             default:
                 // Types without a case yield null, so callers of CreateQuestion and

@@ -13,7 +13,7 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 	{
 		protected override void Configure()
 		{
-			Kernel.Bind<IQuickBillSettingsService>().To<QuickBillSettingsService>();
+			Kernel.Bind<Rallato.Common.QuickBill.IQuickBillSettingsService>().To<Rallato.OptionProvider.Services.QuickBillSettingsService>();
 			Kernel.Bind<IOptionsProviderService>().To<DBOptionsProviderService>();
 		}
 	}

@@ -3,7 +3,6 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 	using Pelnero.BillingStatements.Settings;
 	using Pelnero.Common.DataAccess;
 	using Pelnero.Common.Main.Factories.Bindings;
-	using Pelnero.Common.Main.Factories.WorldpaySettings;
 	using Rallato.Common.Mvvm;
 	using Pelnero.Common.Services;
 	using Pelnero.DataAccess.Faircom;

@@ -7,7 +7,6 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 	using Pelnero.Common.Entities;
 	using Pelnero.Common.Entities.Worldpay;
 	using Pelnero.Common.Main.Factories.Bindings;
-	using Pelnero.Common.Main.Factories.WorldpaySettings;
 	using Pelnero.Common.Services;
 	using Pelnero.Common.Services.Url;
 	using Pelnero.DorroRix.DataAccess.Worldpay;

@@ -4,7 +4,6 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 	using Pelnero.Common.DataAccess;
 	using Pelnero.Common.Entities.Worldpay;
 	using Pelnero.Common.Main.Factories.Bindings;
-	using Pelnero.Common.Main.Factories.WorldpaySettings;
 	using Pelnero.DorroRix.DataAccess;
 	using Pelnero.DorroRix.DataAccess.Worldpay;
 	using Rallato.Common.Security;

@@ -65,7 +65,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             Kernel.Bind<IPostImportedPaymentsUseCase>().To<PostImportedPaymentsUseCase>();
             Kernel.Bind<IOnlinePaymentDao>().To<OnlinePaymentDao>();
             Kernel.Bind<ICredentialSourcesService>().To<CredentialSourcesService>();
-            Kernel.Bind<IQuickBillAccountSettingsDao>().To<BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
+            Kernel.Bind<IQuickBillAccountSettingsDao>().To<Pelnero.BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
             Kernel.Bind<IPaymentTypeService>().To<PaymentTypeService>();
             Kernel.Bind<IPaymentTypeDao>().To<PaymentTypeDao>();
             Kernel.Bind<IDataServicesCredentialsDao>().To<DataServicesCredentialsDao>();
@@ -73,7 +73,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             // In this factory the registration service is always the Practice Pay one, unlike the
             // Worldpay factory, which picks it per screen.
             Kernel.Bind<IRegisterWorldpayCredentialsService>().To<PracticePayRegistrationService>();
-            Kernel.Bind<BillingStatements.Settings.IEncrypt>().To<EncryptRsa>();
+            Kernel.Bind<Pelnero.BillingStatements.Settings.IEncrypt>().To<EncryptRsa>();
             Kernel.Bind<Brivino.TriPos.Api.Express.IExpressService>().To<Brivino.TriPos.Api.Express.ExpressService>();
             Kernel.Bind<Brivino.TriPos.Api.ITriPosHeaderData>().To<DorroRix.DataAccess.Worldpay.TriPosHeaderData>();
             Kernel.Bind<IOptionsDao>().To<OptionsDao>();
@@ -84,7 +84,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             Kernel.Bind<IDataIdDao>().To<DataServicesCredentialsDao>();
             Kernel.Bind<IDataServicesDao>().To<DataServicesDao>();
             Kernel.Bind<Pelnero.Common.Services.Url.IUrlService>().To<UrlService>();
-            Kernel.Bind<BillingStatements.Settings.IUserInfoDao>().To<BillingStatements.DataAccess.Daos.UserInfoDao>();
+            Kernel.Bind<Pelnero.BillingStatements.Settings.IUserInfoDao>().To<Pelnero.BillingStatements.DataAccess.Daos.UserInfoDao>();
             Kernel.Bind<IOnlinePaymentSettingsUseCase>().To<OnlinePaymentSettingsUseCase>();
 
             Kernel.Load(new MessagePresenterBindings());
@@ -102,7 +102,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             PrepareFactory();
             var generalSettingsDao = Kernel.Get<IGeneralSettingsDao>();
             var paymentTypeService = Kernel.Get<IPaymentTypeService>();
-            var userInfo = Kernel.Get<BillingStatements.Settings.IUserInfoDao>();
+            var userInfo = Kernel.Get<Pelnero.BillingStatements.Settings.IUserInfoDao>();
 
             // A new CommandFactoryWpf is created here rather than resolved, and this factory never
             // binds ICommandFactory itself.

@@ -25,7 +25,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             // One settings DAO instance is passed to the posting use case, the import-posting use
             // case and the processing use case, so all three read settings through the same
             // object.
-            var generalSettingsDao = new GeneralSettingsDao(new Rallato.BridaTo.BraroTix.Daos.WebSyncOptionsDao());
+            var generalSettingsDao = new GeneralSettingsDao();
             // The same patient DAO serves both the import-posting step and the processing use
             // case.
             var patientDao = new PatientDao();
@@ -46,7 +46,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
                         new PaymentDao(),
                         generalSettingsDao),
                     generalSettingsDao,
-                    new DataServicesDao(new DataServicesCredentialsDao(), new UrlService()),
+                    new DataServicesDao(),
                     patientDao));
         }
     }

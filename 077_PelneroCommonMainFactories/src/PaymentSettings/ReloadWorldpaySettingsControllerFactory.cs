@@ -11,7 +11,7 @@ namespace Pelnero.Common.Main.Factories.PaymentSettings
    /// Binds the global Worldpay settings service and DAO, plus shared option and settings-locator
    /// modules, for reloading Worldpay settings.
    /// </summary>
-   public class ReloadWorldpaySettingsControllerFactory : NinjectFactory<ReloadWorldpaySettingsController>
+   public class ReloadWorldpaySettingsControllerFactory : NinjectFactory<ReloadWorldpaySettingsController>, IFactory<ReloadWorldpaySettingsController>
    {
       protected override void Configure()
       {

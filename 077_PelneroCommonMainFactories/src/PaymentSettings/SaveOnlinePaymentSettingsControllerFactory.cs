@@ -20,7 +20,7 @@ namespace Pelnero.Common.Main.Factories.PaymentSettings
     /// Wires up the online payment import settings: payment types, web sync options, the feature
     /// flipper and the settings user control.
     /// </summary>
-    public class SaveOnlinePaymentSettingsControllerFactory: NinjectFactory<SaveOnlinePaymentSettingsController>
+    public class SaveOnlinePaymentSettingsControllerFactory: NinjectFactory<SaveOnlinePaymentSettingsController>, IFactory<SaveOnlinePaymentSettingsController>
     {
         protected override void Configure()
         {

@@ -65,14 +65,14 @@ namespace Pelnero.Common.Main.Factories.PaymentSettings
             Kernel.Bind<IPostImportedPaymentsUseCase>().To<PostImportedPaymentsUseCase>();
             Kernel.Bind<IOnlinePaymentDao>().To<OnlinePaymentDao>();
             Kernel.Bind<ICredentialSourcesService>().To<CredentialSourcesService>();
-            Kernel.Bind<IQuickBillAccountSettingsDao>().To<BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
+            Kernel.Bind<IQuickBillAccountSettingsDao>().To<Pelnero.BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
             Kernel.Bind<IPaymentTypeDao>().To<PaymentTypeDao>();
             Kernel.Bind<IDataServicesCredentialsDao>().To<DataServicesCredentialsDao>();
             Kernel.Bind<IPracticePaySettingsDao>().To<PracticePaySettingsDao>();
             // This default registration service is only resolved for the Quick Bill screen and for
             // unknown screens; Practice Pay and Request to Pay get services built by hand in Make.
             Kernel.Bind<IRegisterWorldpayCredentialsService>().To<QuickBillService>();
-            Kernel.Bind<BillingStatements.Settings.IEncrypt>().To<EncryptRsa>();
+            Kernel.Bind<Pelnero.BillingStatements.Settings.IEncrypt>().To<EncryptRsa>();
             Kernel.Bind<IExpressService>().To<ExpressService>();
             Kernel.Bind<ITriPosHeaderData>().To<TriPosHeaderData>();
             Kernel.Bind<IOptionsProviderService>().To<DBOptionsProviderService>();

@@ -63,7 +63,7 @@ namespace Rallato.PaymentImport.ImportSettings
                 PaymentTypes = paymentTypes,
                 SelectedPaymentDefinitionTypeId = onlinePaymentSettings.SelectedPaymentDefinitionTypeId,
                 AsPostedDate = onlinePaymentSettings.ApplyAsPostedDate,
-                ShowEtransWarningMessage = userInfoDao.Load((short)EUserInfoGroup.ETrans).Count <= 0,
+                ShowEtransWarningMessage = userInfoDao.Load((short)Rallato.PORep.Misc.EServicesUserType.eTransLogon).Count <= 0,
                 DisplayOnlinePaymentsNotificationOnThisMachine = onlinePaymentSettings.DisplayOnlinePaymentsNotificationOnThisMachine
             };
         }

@@ -327,7 +327,7 @@ namespace Rallato.PaymentImport.ImportSettings
         private void LaunchEtransSetup(IClosable view)
         {
             var permissionService = PermissionsService.Factory.Make();
-            var hasPermission = permissionService.CheckPermissions(Rallato.Common.Security.EPermission.ConfigureETransProviders);
+            var hasPermission = permissionService.CheckPermissions(Rallato.Common.Security.EPermission.ElectronicClaimsSubmission);
 
             if (hasPermission)
             {

@@ -65,7 +65,7 @@ namespace Rallato.PaymentImport.PostPayment
 				var wrapper = payment as OnlinePaymentWithPatientDataWrapper;
 				if (wrapper != null)
 				{
-					isPaymentalreadyImported = wrapper.ImportStatus == ImportStatus.AlreadyImported;
+					isPaymentalreadyImported = wrapper.ImportStatus == ImportStatus.Imported;
 				}
 				// Matches on both transaction id and reference number unless the wrapper already
 				// flags the payment as imported.
@@ -225,7 +225,7 @@ namespace Rallato.PaymentImport.PostPayment
 						SubmissionId = int.Parse(payment.QuickBillSubmissionId),
 						StatementRefNum = long.Parse(payment.QuickBillReferenceId),
 						Message = $"{payment.SourceField} payment",
-						StatusCode = AccountSubmissionStatusCode.SentToProvider_Financial_OnlinePaymentComplete,
+						StatusCode = AccountSubmissionStatusCode.PaymentPosted,
 						StatusType = AccountSubmissionStatusType.OnlinePayment,
 						StatusDate = System.DateTime.Now.ToUniversalTime()
 					});
@@ -277,7 +277,7 @@ namespace Rallato.PaymentImport.PostPayment
 
 			cardReceipt.TransactionNumber = payment.TransactionId;
 			// Zero or negative amounts are recorded as a Return; only positive amounts are a Sale.
-			cardReceipt.TransactionType = payment.TransactionAmount > 0 ? CreditCardTransactionType.Sale : CreditCardTransactionType.Refund;
+			cardReceipt.TransactionType = payment.TransactionAmount > 0 ? CreditCardTransactionType.Payment : CreditCardTransactionType.Refund;
 			cardReceipt.PosProvider = payment.PosProvider;
 			cardReceipt.DataId = GetQuickBillAccountId(payment);
 			cardReceipt.Source = payment.SourceField;
@@ -287,8 +287,8 @@ namespace Rallato.PaymentImport.PostPayment
 			cardReceipt.AddTagsData("Approval Number", payment.ApprovalNumber);
 
 			cardReceipt.AddValue(ReceiptTypes.EntryMethod, "Manual");
-			cardReceipt.AddValue(ReceiptTypes.Message, "APPROVED - THANK YOU");
-			cardReceipt.AddValue(ReceiptTypes.CustomField1, payment.TransactionId);
+			cardReceipt.AddValue(ReceiptTypes.ResultMessage, "APPROVED - THANK YOU");
+			cardReceipt.AddValue(ReceiptTypes.TransactionId, payment.TransactionId);
 			cardReceipt.AddValue(ReceiptTypes.CardHolderPresentCode, "None");
 
 			return cardReceipt;

@@ -88,7 +88,7 @@ namespace eDex.Controls
                 // Third address line, for example "Springfield, IL 62701".
                 AddressLB.Items.Add(_data.Address.City + ", " + _data.Address.State + " " + _data.Address.Zip);
             }
-            CustomNotes.SetSource(ENoteSource.ContactGeneric, (long) dataItem.DBID, true);
+            CustomNotes.SetSource(ENoteSource.Custom, (long) dataItem.DBID, true);
             var customCategory = (ContactCategory) _data.CType;
             if (customCategory.ImageIndex <= -1)
                 return true;
@@ -136,7 +136,7 @@ namespace eDex.Controls
                 return;
             try
             {
-                new EmailSender(EPelneroModule.OfficeVisit).SendEmail(EmailTB.Text.Trim(), null, null);
+                new EmailSender(Rallato.Common.EPelneroModule.EDex).SendEmail(EmailTB.Text.Trim(), null, null);
             }
             catch (Exception ex)
             {

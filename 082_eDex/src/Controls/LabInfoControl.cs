@@ -128,7 +128,7 @@ namespace eDex.Controls
 
                 try
                 {
-                    new EmailSender(Rallato.Common.EPelneroModule.ContactsList).SendEmail(EmailTB.Text.Trim(), null, null);
+                    new EmailSender(Rallato.Common.EPelneroModule.EDex).SendEmail(EmailTB.Text.Trim(), null, null);
                 }
                 catch (Exception f)
                 {

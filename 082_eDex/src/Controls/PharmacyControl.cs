@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Rallato.Common.eDexEntities;
 using Rallato.POAssist.eDexEntities;
-using Rallato.Shared.EntityHelpers;
 using eDex.Common;
 using eDex.DataRecords;
 using System;
@@ -65,7 +64,7 @@ namespace eDex.Controls
             LabImageBox.Image = img.SetOpacity(0.5F);
             img.Dispose();
 
-            CustomNotes.SetSource(ENoteSource.ContactListItem, Convert.ToInt64(dataItem.DBID), true);
+            CustomNotes.SetSource(ENoteSource.Pharmacy, Convert.ToInt64(dataItem.DBID), true);
 
             return true;
         }
@@ -82,7 +81,7 @@ namespace eDex.Controls
 
         public bool isType(IRoloListDisplayable item)
         {
-            if (item is PelneroEDexContact && item.CType.ReserveType == ECategoryReservedType.PharmacyContact)
+            if (item is PelneroEDexContact && item.CType.ReserveType == ECategoryReservedType.Pharmacies)
             {
                 return true;
             }

@@ -65,7 +65,7 @@ namespace eDex.Controls
             LabImageBox.Image = img.SetOpacity(0.5F);
             img.Dispose();
 
-            CustomNotes.SetSource(ENoteSource.ContactListItem, Convert.ToInt64(dataItem.DBID), true);
+            CustomNotes.SetSource(ENoteSource.PrimaryCarePhys, Convert.ToInt64(dataItem.DBID), true);
             return true;
         }
 
@@ -81,7 +81,7 @@ namespace eDex.Controls
 
         public bool isType(IRoloListDisplayable item)
         {
-            if (item is PelneroEDexContact && item.CType.ReserveType == ECategoryReservedType.PrimaryCareContact)
+            if (item is PelneroEDexContact && item.CType.ReserveType == ECategoryReservedType.PrimaryCarePhysicians)
             {
                 return true;
             }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Pelnero.Common.Entities;
 using Rallato.Common.Controls.Core;
 using Rallato.Common.Interfaces.Settings;
-using Rallato.Common.Settings;
 
 namespace Rallato.Security.Management
 {

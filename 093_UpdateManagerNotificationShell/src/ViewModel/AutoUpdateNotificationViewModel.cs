@@ -5,6 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.Windows.Input;
 using System.Windows.Threading;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using UpdateManager.Core.Communication;
 using UpdateManager.Core.Communication.Envelopes;
@@ -344,7 +345,7 @@ namespace UpdateManager.Notification.Shell.ViewModel
             // postpone.
             _countdownTimer.Stop();
             RegistryHelper.RemoveRegistryKey("Install", "PendingServerUpgrade");
-            SendMessage(EUpdateProgressStatus.UpdatesDelayed);
+            SendMessage(EUpdateProgressStatus.Postpone);
         }
 
         protected virtual void RaisePropertyChanged([CallerMemberName] String propertyName = null)

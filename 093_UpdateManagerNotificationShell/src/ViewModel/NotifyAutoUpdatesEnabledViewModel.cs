@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using UpdateManager.Core.Logging;
 using UpdateManager.Core.Utils;

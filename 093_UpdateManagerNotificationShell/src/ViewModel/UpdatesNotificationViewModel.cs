@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Input;
 using Rallato.Updater;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using UpdateManager.Core.Communication;
 using UpdateManager.Core.Communication.Envelopes;

@@ -74,13 +74,13 @@ namespace Rallato.ApptBook.API.HelperForms
                     case EBreakDelConfirmationType.Delete:
                         // Each flavor checks a different permission; an unlisted flavor leaves
                         // confirm false and shows nothing.
-                        confirm = Password.CheckRights(EPermission.AppointmentsPreviouslyCompletedDeleteRow);
+                        confirm = Password.CheckRights(EPermission.DeleteAppointment);
                         break;
                     case EBreakDelConfirmationType.Break:
-                        confirm = Password.CheckRights(EPermission.AppointmentsPreviouslyCompletedBreakApptPasswordRequired);
+                        confirm = Password.CheckRights(EPermission.BreakAppointment);
                         break;
                     case EBreakDelConfirmationType.Pinboard:
-                        confirm = Password.CheckRights(EPermission.AppointmentsPreviouslyCompletedPinboard);
+                        confirm = Password.CheckRights(EPermission.EditAppointments);
                         break;
                 }
 				// Short-circuit order matters: the rights check runs before the item check, and
@@ -130,7 +130,7 @@ namespace Rallato.ApptBook.API.HelperForms
             //*
             //* Time to restore FLW.
             //*
-            SettingsEngine.ApplySettingFile(this, "ApptConfirm", ESettingFileType.User, "");
+            Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(this, "ApptConfirm", ESettingFileType.User, "");
         }
 
         private void BrkDelConfirmForm_FormClosed(object sender, FormClosedEventArgs e)
@@ -140,7 +140,7 @@ namespace Rallato.ApptBook.API.HelperForms
             //*
             if (DialogResult == DialogResult.OK)
             {
-                SettingsEngine.GenerateSettingFile(this, "ApptConfirm", ESettingFileType.User, "");
+                Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(this, "ApptConfirm", ESettingFileType.User, "");
             }
         }
 

@@ -35,10 +35,10 @@ namespace Rallato.ApptBook.API.HelperForms
         private IContainer components = null;
         private Button btnOK;
         private Button btnCancel;
-        private Controls.Core.Text.RichTextEditor richEditorMedAlertNotes;
-        private Controls.Core.Text.RichTextEditor _apptNoteTextBox;
-        private Controls.Core.Text.RichTextEditor _patientNoteTextBox;
-        private Controls.Core.Text.RichTextEditor _guarNoteTextBox;
+        private RichTextEditor richEditorMedAlertNotes;
+        private RichTextEditor _apptNoteTextBox;
+        private RichTextEditor _patientNoteTextBox;
+        private RichTextEditor _guarNoteTextBox;
         private GroupBox HealthHistoryGroupBox;
         private WelvavelControl HealthHistoryWelvavelCtrl;
         private OLVColumn HHLinkDescriptionCol;
@@ -114,7 +114,7 @@ namespace Rallato.ApptBook.API.HelperForms
             //healthHistoryNote modify/view rights check
             if (!Password.DoesUserHaveRight(
                 userId, 
-                Rallato.Common.Security.EPermission.HEALTHHISTORY_VIEW))
+                Rallato.Common.Security.EPermission.HealthHistoryOpen))
             {
                 richEditorMedAlertNotes.ReadOnly = true;
                 richEditorMedAlertNotes.ReadOnly = true;
@@ -128,21 +128,21 @@ namespace Rallato.ApptBook.API.HelperForms
             }
             else if (!Password.DoesUserHaveRight(
                          userId, 
-                         Rallato.Common.Security.EPermission.HEALTHHISTORY_MODIFY_NOTE))
+                         Rallato.Common.Security.EPermission.HealthHistoryEdit))
             {
                 richEditorMedAlertNotes.ReadOnly = true;
             }
 
             if (!Password.DoesUserHaveRight(
                 userId,
-                Rallato.Common.Security.EPermission.APPTBOOK_NOTE_MODIFY))
+                Rallato.Common.Security.EPermission.EditAppointments))
             {
                 _apptNoteTextBox.ReadOnly = true;
             }
 
             if (!Password.DoesUserHaveRight(
                 userId,
-                Rallato.Common.Security.EPermission.PATIENT_NOTE_MODIFY))
+                Rallato.Common.Security.EPermission.PatientNotesModify))
             {
                 _patientNoteTextBox.ReadOnly = true;
             }
@@ -151,7 +151,7 @@ namespace Rallato.ApptBook.API.HelperForms
             // masked text even if modify was granted.
             if (!Password.DoesUserHaveRight(
                 userId,
-                Rallato.Common.Security.EPermission.PATIENT_GENERAL_NOTE_VIEW))
+                Rallato.Common.Security.EPermission.PatientNotesView))
             {
                 _patientNoteTextBox.ReadOnly = true;
                 _patientNoteTextBox.Text = INVALIDRIGHTS;
@@ -159,7 +159,7 @@ namespace Rallato.ApptBook.API.HelperForms
 
             if (!Password.DoesUserHaveRight(
                 userId,
-                Rallato.Common.Security.EPermission.PAYMENT_GUARANTOR_MODIFYGUARANTOR))
+                Rallato.Common.Security.EPermission.EditGuarantorNotes))
             {
                 _guarNoteTextBox.ReadOnly = true;
                 _guarNoteTextBox.Text = INVALIDRIGHTS;
@@ -307,10 +307,10 @@ namespace Rallato.ApptBook.API.HelperForms
         {
             btnOK = new Button();
             btnCancel = new Button();
-            richEditorMedAlertNotes = new Controls.Core.Text.RichTextEditor();
-            _apptNoteTextBox = new Controls.Core.Text.RichTextEditor();
-            _patientNoteTextBox = new Controls.Core.Text.RichTextEditor();
-            _guarNoteTextBox = new Controls.Core.Text.RichTextEditor();
+            richEditorMedAlertNotes = new RichTextEditor();
+            _apptNoteTextBox = new RichTextEditor();
+            _patientNoteTextBox = new RichTextEditor();
+            _guarNoteTextBox = new RichTextEditor();
             HealthHistoryGroupBox = new GroupBox();
             DisabledNoteTB2 = new TextBox();
             HealthHistoryWelvavelCtrl = new WelvavelControl();

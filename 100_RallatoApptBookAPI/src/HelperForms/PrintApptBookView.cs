@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ThemeEO;
 using Rallato.Common;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Common.WinInvoke;
@@ -175,7 +174,7 @@ namespace Rallato.ApptBook.API.HelperForms
 
 		public EThemeManagerFlavor Flavor
 		{
-			get { return EThemeManagerFlavor.PrintApptBookViewOptions; }
+			get { return EThemeManagerFlavor.GlobalThemeManager; }
 		}
 
 		public Type ThemeClassType
@@ -414,7 +413,7 @@ namespace Rallato.ApptBook.API.HelperForms
 			cb.Items.Add(new Tuple<string, byte>("Provider", 4));
 			cb.Items.Add(new Tuple<string, byte>("Referred By", 13));
 			// Code 9 is the same field in both regions; only its label differs.
-			if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CA)
+			if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
 			{
 				cb.Items.Add(new Tuple<string, byte>("SIN #", 9));
 			}
@@ -433,7 +432,7 @@ namespace Rallato.ApptBook.API.HelperForms
 			List<ProviderRecord> providerList = (List<ProviderRecord>)Persist.EntityCollection<ProviderRecord>.LoadAll();
 			foreach (ProviderRecord providerInfo in providerList)
 			{
-				if ((!providerInfo.Inactive) && ((providerInfo.ProviderType == EProviderType.Doctor) || (providerInfo.ProviderType == EProviderType.Hygienist)))
+				if ((!providerInfo.Inactive) && ((providerInfo.ProviderType == EProviderType.Dentist) || (providerInfo.ProviderType == EProviderType.Hygenist)))
 				{
 					listBoxProviders.Items.Add(providerInfo.ProviderId);
 				}
@@ -460,7 +459,7 @@ namespace Rallato.ApptBook.API.HelperForms
 										short reportStatus)
 		{
 			short c_mins_per_unit = 5;
-			int stationId = LegacyFuncs.GetStationID(EStationIDType.Global8);
+			int stationId = LegacyFuncs.GetStationID(EStationIDType.StationIDForProgram);
 			
 			int tmpVal = 0;
 			ApptDodaRec dodarec = reportRec.GetCopyOfDodaRec();
@@ -744,12 +743,12 @@ namespace Rallato.ApptBook.API.HelperForms
 
         private void PrintApptBookView_Load(object sender, EventArgs e)
         {
-            Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(this, "PrintApptView", ESettingFileType.Client, "");
+            Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(this, "PrintApptView", ESettingFileType.Startup, "");
         }
 
         private void PrintApptBookView_FormClosed(object sender, FormClosedEventArgs e)
         {
-            Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(this, "PrintApptView", ESettingFileType.Client, "");
+            Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(this, "PrintApptView", ESettingFileType.Startup, "");
         }
 
 		#endregion
@@ -1178,7 +1177,7 @@ namespace Rallato.ApptBook.API.HelperForms
 				{
 					// The station id goes in the high byte and the status in the low byte: station
 					// 3 gives 3 * 256 + 7 = 775.
-					int stationId = LegacyFuncs.GetStationID(EStationIDType.Global8) * 256;
+					int stationId = LegacyFuncs.GetStationID(EStationIDType.StationIDForProgram) * 256;
 					short reportStatus = 7;
 					reportStatus += (short)stationId;
 
@@ -1235,7 +1234,7 @@ namespace Rallato.ApptBook.API.HelperForms
 			
 			settings.AddFormInfo(this, true, false);
 			// The start-up theme is written only when it is not a user theme.
-			if ((CurrentTheme != null) && (CurrentTheme.ThemeType != EThemeType.User))
+			if ((CurrentTheme != null) && (CurrentTheme.ThemeType != EThemeType.Shared))
 			{
 				settings.AddItem("StartUpTheme", gen.ToXML(CurrentTheme), false);				
 			}		
@@ -1256,11 +1255,11 @@ namespace Rallato.ApptBook.API.HelperForms
 				CurrentTheme = prbo;
 			}
 			bool boolVal = false;
-			if (settings.TryGetItem<bool>("DoNotClosePrintApptBookView", out boolVal))
+			if (settings.TryGetItem<bool>("DoNotClosePrintApptBookView", ref boolVal))
 			{
 				checkBoxDoNotClose.Checked = boolVal;
 			}
-			if (settings.TryGetItem<bool>("DisplayDlgPrintApptBookView", out boolVal))
+			if (settings.TryGetItem<bool>("DisplayDlgPrintApptBookView", ref boolVal))
 			{
 				checkBoxDisplayPrintDlg.Checked = boolVal;
 			}

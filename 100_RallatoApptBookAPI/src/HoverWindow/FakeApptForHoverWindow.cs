@@ -1,18 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Rallato.ApptBook.API.Settings;
 using Rallato.Common;
 using Rallato.Common.Appointment;
 using Rallato.Common.Helpers;
-using Rallato.Controls.UI.DateTime;
-using Rallato.Controls.UI.NumberTextBox;
 using Rallato.POAssist;
-using Rallato.POAssist.Address.AddressManager;
-using Rallato.POAssist.Attributes;
-using Rallato.POAssist.Guarantor;
-using Rallato.POAssist.Insurance;
-using Rallato.POAssist.Prescriptions;
 
 namespace Rallato.ApptBook.API.HoverWindow
 {
@@ -27,7 +19,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "Doe, Chris";
                 }
@@ -52,7 +44,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "Recall, Scale2u, Polish1u";
                 }
@@ -71,7 +63,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "JHY1";
                 }
@@ -84,7 +76,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "JHY1";
                 }
@@ -97,7 +89,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "ST01";
                 }
@@ -112,7 +104,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return 160.91M;
                 }
@@ -139,7 +131,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "1ChrDoe@mail.example";
                 }
@@ -154,7 +146,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     // The Canada sample uses a single space instead of an empty string for
                     // eligibility status, and MinValue for the eligibility date.
@@ -169,7 +161,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return DateTime.MinValue;
                 }
@@ -182,7 +174,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "Great West Life";
                 }
@@ -195,7 +187,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "Jordan Reed";
                 }
@@ -221,7 +213,7 @@ namespace Rallato.ApptBook.API.HoverWindow
                 // This checks for UsOnly, while the other properties check for CanadaOnly. Any
                 // region that is neither one gets the non-Canada sample values, but eligibility is
                 // false.
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.UsOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA)
                 {
                     return true;
                 }
@@ -247,7 +239,7 @@ namespace Rallato.ApptBook.API.HoverWindow
         {
             get
             {
-                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.CanadaOnly)
+                if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
                 {
                     return "000-000-005";
                 }

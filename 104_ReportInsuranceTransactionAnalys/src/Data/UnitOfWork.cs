@@ -12,7 +12,7 @@ namespace Report.InsuranceTransactionAnalysis.Data
     /// Unit of work that gives the filter its provider, billing type and carrier repositories plus
     /// transactions mapped to Transaction.
     /// </summary>
-    internal sealed class UnitOfWork : PersistentUnitOfWork, IFilterUnitOfWork
+    internal sealed class UnitOfWork : PersistentUnitOfWork, IFilterUnitOfWork, IProviderRepositoryAware, IBillingTypeRepositoryAware, IInsuranceCarrierRepositoryAware
     {
         public UnitOfWork()
             : this(Manager.GetNewConnection())

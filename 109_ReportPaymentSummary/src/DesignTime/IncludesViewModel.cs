@@ -1,7 +1,4 @@
 using System.Windows;
-using Controls.WPF.Models;
-using Rallato.Common.Interfaces.Business.Providers;
-using Rallato.Common.Models;
 using Ninject;
 using Ninject.Parameters;
 using Report.Common;

@@ -17,7 +17,7 @@ namespace Report.PaymentSummary.Models
         /// <summary>
         /// The default date range to use for generating the report.
         /// </summary>
-        const FilterDateRange DefaultDateRange = FilterDateRange.PrevMonth;
+        const FilterDateRange DefaultDateRange = FilterDateRange.PreviousMonth;
 
         /// <summary>
         /// A func used to expose the default start date for the report date range
@@ -173,7 +173,7 @@ namespace Report.PaymentSummary.Models
             // The dates themselves are marked JsonIgnore/IgnoreDataMember and are not serialized.
             if (UseManualRange)
             {
-                DateRange = FilterDateRange.PrevMonth;
+                DateRange = FilterDateRange.PreviousMonth;
                 return;
             }
 

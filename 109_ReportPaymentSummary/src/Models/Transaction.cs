@@ -168,9 +168,9 @@ namespace Report.PaymentSummary.Models
             // values.
             ArrayList @params = new ArrayList()
             {
-                EChartStatus.NotPosted, //Pit.ChartStatus = @p1
-                EProcLogClass.Emergency, //Pit.ProcedureClass IN (@p2, @p3) 
-                EProcLogClass.Procedure, //Pit.ProcedureClass IN (@p2, @p3)
+                EChartStatus.Financial, //Pit.ChartStatus = @p1
+                EProcLogClass.Payment, //Pit.ProcedureClass IN (@p2, @p3) 
+                EProcLogClass.Insurance, //Pit.ProcedureClass IN (@p2, @p3)
                 rangeStart, //Pit.CreateDate >= @p4
                 rangeEnd //Pit.CreateDate <= @p5
             };
@@ -189,9 +189,9 @@ namespace Report.PaymentSummary.Models
         /// <returns>The description.</returns>
         private string GetDescription()
         {
-            // Only posted-less Procedure rows (NotPosted) get a payment-method label; every other
+            // Only insurance payments (Insurance, Financial) get a payment-method label; every other
             // row keeps its stored description.
-            if (ProcedureClass != EProcLogClass.Procedure || ChartStatus != EChartStatus.NotPosted) return _description;
+            if (ProcedureClass != EProcLogClass.Insurance || ChartStatus != EChartStatus.Financial) return _description;
 
             switch (AuthStatus)
             {

@@ -14,13 +14,13 @@ namespace Updater_OnWorkComplete.BL
             // publish goes up to the caller.
             var pendoService = trackingEventServiceFactory.CreatePendoTrackingEventService(Rallato.Common.EPelneroModule.UpdateManager);
             var newEvent = pendoService.GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.UpdateManagerError.GetDescription())
-                .AddProperty(PendoTrackingEventPropertyEnum.DateCurrent.GetDescription(), DateTime.Now.ToString("MM/dd/yyyy"))
-                .AddProperty(PendoTrackingEventPropertyEnum.CurrentVersion.GetDescription(), currentVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.TargetVersion.GetDescription(), targetVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.MachineName.GetDescription(), computerName)
-                .AddProperty(PendoTrackingEventPropertyEnum.PackageId.GetDescription(), packageId)
-                .AddProperty(PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription(), errorMessage)
+                .SetEventName(PendoTrackingEventEnum.UpdateManager_AutoUpdate_Error.GetDescription())
+                .AddProperty(PendoTrackingEventPropertyEnum.Date.GetDescription(), DateTime.Now.ToString("MM/dd/yyyy"))
+                .AddProperty(PendoTrackingEventPropertyEnum.Current_Version.GetDescription(), currentVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Target_Version.GetDescription(), targetVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Computer_Name.GetDescription(), computerName)
+                .AddProperty(PendoTrackingEventPropertyEnum.PackageID.GetDescription(), packageId)
+                .AddProperty(PendoTrackingEventPropertyEnum.Error_Message.GetDescription(), errorMessage)
                 .Build();
             pendoService.Publish(newEvent);
         }

@@ -18,7 +18,7 @@ namespace Report.AdjustmentSummary.Models
         /// Defaults are previous-month values. If today is 15 March, the range runs from the start
         /// of February to the end of February.
         /// </summary>
-        const FilterDateRange DefaultDateRange = FilterDateRange.LastMonth;
+        const FilterDateRange DefaultDateRange = FilterDateRange.PreviousMonth;
         /// <summary>
         /// Held as delegates so each call reads DateTime.Today at that moment rather than when the
         /// theme was built.

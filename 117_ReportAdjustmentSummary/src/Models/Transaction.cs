@@ -137,7 +137,7 @@ namespace Report.AdjustmentSummary.Models
             // three classes, the start and end dates, then billing types, then providers.
             var parameters = new ArrayList
             {
-                EChartStatus.Posted,
+                EChartStatus.Financial,
                 EProcLogClass.Adjustment,
                 EProcLogClass.FinanceCharge,
                 EProcLogClass.LateCharge,

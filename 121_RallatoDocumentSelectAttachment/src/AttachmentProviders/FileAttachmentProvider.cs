@@ -29,7 +29,7 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
 			var patient = GetPatient();
 			var res = _acquisitionManager.CreateNewDocuments(deviceName, acquiredDocument, patient, new DocumentManager());
 			// A user cancel is not an error, but it still goes on to check MostRecentAttachment.
-			if (res != EDocumentAcquisitionResult.Success && res != EDocumentAcquisitionResult.CanceledByUser)
+			if (res != EDocumentAcquisitionResult.Success && res != EDocumentAcquisitionResult.UserCanceled)
 			{
 				Console.WriteLine("[E]Error importing file to document center");
 				MessageBox.Show("Error importing file to document center.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Hand);

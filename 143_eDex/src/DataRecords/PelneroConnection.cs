@@ -506,7 +506,7 @@ namespace eDex.DataRecords
                     IRallatoPatient pat = _rallatoManager.GetPatientByGuid(patGUID);
 
                     pat.AddOfficeJournalEntry(
-                                    (Rallato.Common.Misc.MiscEnums.EJournalContactType)contactType,
+                                    (Rallato.Common.Contacts.EOfficeJournalTypes)contactType,
                                     providerId,
                                     contactDate,
                                     contactDescription,
@@ -642,7 +642,7 @@ namespace eDex.DataRecords
                 {
                     switch (ct.ReserveType)
                     {
-                        case ECategoryReservedType.None:                        
+                        case ECategoryReservedType.CustomContact:                        
                         {
                             // For plain categories the category id selects contacts. For the
                             // patient types the same id is passed as a patient status.
@@ -655,10 +655,10 @@ namespace eDex.DataRecords
 
                             break;
                         }
-                        case ECategoryReservedType.Patient:
-                        case ECategoryReservedType.Patient2:
-                        case ECategoryReservedType.Patient3:
-                        case ECategoryReservedType.Patient4:
+                        case ECategoryReservedType.ActivePatient:
+                        case ECategoryReservedType.NonPatientPatient:
+                        case ECategoryReservedType.InactivePatient:
+                        case ECategoryReservedType.ArchivedPatient:
                         {
                             foreach (IRallatoPatient pdx in _rallatoManager.GetAllPatientsByStatus(ct.ContactCategoryId))
                             {
@@ -669,7 +669,7 @@ namespace eDex.DataRecords
 
                             break;
                         }
-                        case ECategoryReservedType.Employer:
+                        case ECategoryReservedType.Employers:
                         {
                             foreach (IRallatoEmployer edx in _rallatoManager.LoadAll<IRallatoEmployer>())
                             {
@@ -680,7 +680,7 @@ namespace eDex.DataRecords
 
                             break;
                         }
-                        case ECategoryReservedType.Insurance:
+                        case ECategoryReservedType.InsuranceCarriers:
                         {
                             foreach (IRallatoInsurance idx in _rallatoManager.LoadAll<IRallatoInsurance>())
                             {
@@ -702,7 +702,7 @@ namespace eDex.DataRecords
 
                             break;
                         }
-                        case ECategoryReservedType.Employee:
+                        case ECategoryReservedType.Staff:
                         {
                             foreach (IRallatoStaff stdx in _rallatoManager.LoadAll<IRallatoStaff>())
                             {
@@ -726,7 +726,7 @@ namespace eDex.DataRecords
                         }
                         case ECategoryReservedType.ReferredTo:
                         case ECategoryReservedType.ReferredFrom:
-                        case ECategoryReservedType.eService:
+                        case ECategoryReservedType.ReferredByPatient:
                         {
                             // Maps ReferredTo to 2, ReferredFrom to 1 and eService to 0. These are
                             // compared against the numeric value of each referral's ReferralType.
@@ -740,7 +740,7 @@ namespace eDex.DataRecords
                                     // record is included.
                                     switch (rdx.ReferralType)
                                     {
-                                        case Rallato.Common.Referral.EReferralType.From:
+                                        case Rallato.Common.Referral.EReferralType.ByOther:
                                         {
                                             PelneroReferredFrom refby = new PelneroReferredFrom(rdx); // we don't care which object it is
                                             refby.CType = ct;
@@ -754,7 +754,7 @@ namespace eDex.DataRecords
                                             retlist.Add(refby);
                                             break;
                                         }
-                                        case Rallato.Common.Referral.EReferralType.Both:
+                                        case Rallato.Common.Referral.EReferralType.ByPatient:
                                         {
                                             PelneroReferredFrom refby = new PelneroReferredFrom(rdx); // we don't care which object it is
                                             refby.CType = ct;
@@ -911,8 +911,7 @@ namespace eDex.DataRecords
 
         public static IRallatoExtendedNote GetExtendedNote(int AttachedToID, int AttachedToType)
         {
-            // The arguments are passed to the provider in the reverse order: type first, then id.
-            return _rallatoManager.GetExtendedNote(AttachedToType, AttachedToID);
+            return _rallatoManager.GetExtendedNote(AttachedToID, AttachedToType);
         }
 
         public static IRallatoExtendedNote GetExtendedNoteByID(int NoteID)

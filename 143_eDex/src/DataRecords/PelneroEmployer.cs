@@ -96,7 +96,7 @@ namespace eDex.DataRecords
             PhoneNumbers = new List<IPhoneDisplayable>();
             // Employer records carry no phone type, so the single number is filed as a home phone.
             if (string.IsNullOrWhiteSpace(emp.Phone) == false)
-                PhoneNumbers.Add(new PhoneData(PhoneType.PhHome, emp.Phone));//no known type, default to home
+                PhoneNumbers.Add(new PhoneData(PhoneType.Home, emp.Phone));//no known type, default to home
             DBID = emp.ID;
 
             // The search string is name, address, then digits-only phone numbers, all upper-cased

@@ -209,7 +209,7 @@ namespace eDex.DataRecords
             PhoneNumbers = new List<IPhoneDisplayable>();
             if (string.IsNullOrWhiteSpace(_carrier.Phone) == false)
             {
-                PhoneData PhNumber = new PhoneData(PhoneType.PhHome, _carrier.Phone);
+                PhoneData PhNumber = new PhoneData(PhoneType.Home, _carrier.Phone);
                 if (string.IsNullOrWhiteSpace(_carrier.PhoneExt) == false)
                     PhNumber.Number += " x" + _carrier.PhoneExt;
                 PhoneNumbers.Add(PhNumber);

@@ -93,13 +93,13 @@ namespace eDex.DataRecords
             PhoneNumbers = new List<IPhoneDisplayable>();
             if (string.IsNullOrWhiteSpace(_lab.Phone) == false)
             {
-                PhoneData phone = new PhoneData(PhoneType.PhHome, _lab.Phone);
+                PhoneData phone = new PhoneData(PhoneType.Home, _lab.Phone);
                 if (string.IsNullOrWhiteSpace(_lab.PhoneExt) == false)
                     phone.Number = string.Format("{0} x{1}", phone.Number, _lab.PhoneExt);
                 PhoneNumbers.Add(phone);
             }
             if (string.IsNullOrWhiteSpace(_lab.Fax) == false)
-                PhoneNumbers.Add(new PhoneData(PhoneType.PhFax, _lab.Fax));
+                PhoneNumbers.Add(new PhoneData(PhoneType.Fax, _lab.Fax));
 
             // SearchNameString is still null here on the API path, so the format starts the string
             // with a space. Unlike Populate, this path puts no phone digits in the search string.
@@ -149,7 +149,7 @@ namespace eDex.DataRecords
             PhoneData pd = null;
             if (reader["phone"].ToString().TrimEnd() != "")
             {
-                pd = new PhoneData(PhoneType.PhHome, reader["phone"].ToString().TrimEnd());
+                pd = new PhoneData(PhoneType.Home, reader["phone"].ToString().TrimEnd());
                 if (reader["Phone_Ext"].ToString().TrimEnd() != "")
                     pd.Number += " x" + reader["Phone_Ext"].ToString().TrimEnd();
                 pdlist.Add(pd);
@@ -157,7 +157,7 @@ namespace eDex.DataRecords
             }
             if (reader["fax"].ToString().TrimEnd() != "")
             {
-                pd = new PhoneData(PhoneType.PhFax, reader["fax"].ToString().TrimEnd());
+                pd = new PhoneData(PhoneType.Fax, reader["fax"].ToString().TrimEnd());
                 pdlist.Add(pd);
                 SearchNameString = SearchNameString + " " + pd.digits();
             }

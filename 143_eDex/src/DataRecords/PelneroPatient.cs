@@ -144,7 +144,7 @@ namespace eDex.DataRecords
         /// </summary>
         public string SSN
         {
-            get { return (_ssn == null || _ssn == string.Empty) ? string.Empty : PatientEnumExtensionHelper.MaskSSN(EShowSSN.All, _ssn); }
+            get { return (_ssn == null || _ssn == string.Empty) ? string.Empty : PatientEnumExtensionHelper.MaskSSN(EShowSSN.MaskCompletely, _ssn); }
             set { _ssn = value; }
         }
 
@@ -237,20 +237,20 @@ namespace eDex.DataRecords
 
             PhoneNumbers = new List<IPhoneDisplayable>();
             if (string.IsNullOrWhiteSpace(pat.HomePhone) == false)
-                PhoneNumbers.Add(new PhoneData(PhoneType.PhHome, pat.HomePhone));
+                PhoneNumbers.Add(new PhoneData(PhoneType.Home, pat.HomePhone));
             if (string.IsNullOrWhiteSpace(pat.WorkPhone) == false)
             {
-                PhoneData PhNumber = new PhoneData(PhoneType.PhWork, pat.WorkPhone);
+                PhoneData PhNumber = new PhoneData(PhoneType.Work, pat.WorkPhone);
                 if (string.IsNullOrWhiteSpace(pat.WorkExt) == false)
                     PhNumber.Number += " x" + pat.WorkExt;
                 PhoneNumbers.Add(PhNumber);
             }
             if (string.IsNullOrWhiteSpace(pat.MobilePhone) == false)
-                PhoneNumbers.Add(new PhoneData(PhoneType.PhCell, pat.MobilePhone));
+                PhoneNumbers.Add(new PhoneData(PhoneType.Mobile, pat.MobilePhone));
 
             //other is a fax number, so it will never be a misc phone nbr
             if (string.IsNullOrWhiteSpace(pat.OtherPhone) == false)
-                PhoneNumbers.Add(new PhoneData(PhoneType.PhFax, pat.OtherPhone));
+                PhoneNumbers.Add(new PhoneData(PhoneType.Fax, pat.OtherPhone));
             // Phone digits lead the patient search string, each followed by a space, followed by
             // the first name, the full name, the address and the email.
             SearchNameString = string.Empty;

@@ -114,7 +114,7 @@ namespace eDex.DataRecords
             PhoneNumbers = new List<IPhoneDisplayable>();
             if (string.IsNullOrWhiteSpace(_provider.Phone) == false)
             {
-                PhoneData phone = new PhoneData(PhoneType.PhHome, _provider.Phone);
+                PhoneData phone = new PhoneData(PhoneType.Home, _provider.Phone);
                 if (string.IsNullOrWhiteSpace(_provider.PhoneExt) == false)
                     phone.Number += " x" + _provider.PhoneExt;
                 PhoneNumbers.Add(phone);
@@ -175,7 +175,7 @@ namespace eDex.DataRecords
             // with ToString directly.
             if (reader["Phone"] != DBNull.Value && reader["Phone"].ToString().TrimEnd() != "")
             {
-                PhoneData pd = new PhoneData(PhoneType.PhHome, reader["Phone"].ToString().TrimEnd());
+                PhoneData pd = new PhoneData(PhoneType.Home, reader["Phone"].ToString().TrimEnd());
                 if (reader["Ext"] != DBNull.Value && reader["Ext"].ToString().TrimEnd() != "")
                     pd.Number += " x" + reader["Ext"].ToString().TrimEnd();
                 pdlist.Add(pd);

@@ -1,4 +1,3 @@
-using Pelnero.Common.Utilities;
 using Rallato.Common.Finance;
 using Rallato.Common.Progress;
 using System.Collections.Generic;
@@ -39,17 +38,17 @@ namespace Rallato.AccountAPI.Calculators
 
             foreach (var transaction in transactions)
             {
-                if (transaction.ChartStatus == EChartStatus.FinancialTransaction)
+                if (transaction.ChartStatus == EChartStatus.Financial)
                 {
                     // Check if the patient is not an insurance payment from another patient
-                    if ((transaction.ProcLogClass != EProcLogClass.InsurancePayment || transaction.PatientId == patientId)
-                        && (transaction.ProcLogClass == EProcLogClass.InsurancePayment || transaction.LinkedToPatientID == patientId)
+                    if ((transaction.ProcLogClass != EProcLogClass.Insurance || transaction.PatientId == patientId)
+                        && (transaction.ProcLogClass == EProcLogClass.Insurance || transaction.LinkedToPatientID == patientId)
                         && (transaction.ProcLogClass != EProcLogClass.DownPayment || transaction.ProcLogOrder != 0))
                     { 
                         totalBalance += transaction.Amount;
                     }
                 }
-                else if (transaction.ChartStatus == EChartStatus.PatientLedgerTransaction && transaction.PatientId == patientId)
+                else if (transaction.ChartStatus == EChartStatus.Completed && transaction.PatientId == patientId)
                 {
                     totalBalance += transaction.Amount;
                 }
@@ -99,15 +98,15 @@ namespace Rallato.AccountAPI.Calculators
 
             foreach (var transaction in transactions)
             {
-                if (transaction.ChartStatus == EChartStatus.FinancialTransaction)
+                if (transaction.ChartStatus == EChartStatus.Financial)
                 {
-                    if ((includeInsurancePayments || transaction.ProcLogClass != EProcLogClass.InsurancePayment)
+                    if ((includeInsurancePayments || transaction.ProcLogClass != EProcLogClass.Insurance)
                         && (transaction.ProcLogClass != EProcLogClass.DownPayment || transaction.ProcLogOrder != 0))
                     {
                         totalBalance += transaction.Amount;
                     }
                 }
-                else if (transaction.ChartStatus == EChartStatus.PatientLedgerTransaction)
+                else if (transaction.ChartStatus == EChartStatus.Completed)
                 {
                     totalBalance += transaction.Amount;
                 }
@@ -195,13 +194,13 @@ namespace Rallato.AccountAPI.Calculators
         {
             // A LinkedToPatientID of 0 marks an entry as belonging to the family rather than to a
             // single patient.
-            return transaction.ChartStatus == EChartStatus.FinancialTransaction && transaction.LinkedToPatientID == 0;
+            return transaction.ChartStatus == EChartStatus.Financial && transaction.LinkedToPatientID == 0;
         }
 
         private static bool IsPatientFinancialTransaction(ITransactionEntry transaction, int patientId)
         {
             // If it is a patient level entry, LinkedPatientId or PatientId
-            if (transaction.ChartStatus == EChartStatus.FinancialTransaction && transaction.LinkedToPatientID != 0)
+            if (transaction.ChartStatus == EChartStatus.Financial && transaction.LinkedToPatientID != 0)
             {
                 return transaction.LinkedToPatientID == patientId;
             }
@@ -224,7 +223,7 @@ namespace Rallato.AccountAPI.Calculators
         private static int GetPatientId(ITransactionEntry transaction)
         {
             // If pt-pt transaction put it on the linked patient
-            if (transaction.ChartStatus == EChartStatus.FinancialTransaction && transaction.LinkedToPatientID != 0)
+            if (transaction.ChartStatus == EChartStatus.Financial && transaction.LinkedToPatientID != 0)
             {
                 return transaction.LinkedToPatientID;
             }

@@ -137,7 +137,7 @@ namespace Rallato.AccountAPI.CloseTransactions
 
 		public bool CheckUserRights()
 		{
-			return(Password.CheckRights(EPermission.Admin));
+			return(Password.CheckRights(EPermission.Administrator));
 		}
 
 		/// <summary>

@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using Rallato.PORep.Finance;
 using Rallato.PORep.ViewBasedClasses;
 using Rallato.PORep.FamilyFile;
+using AdjustmentRecord = Rallato.PORep.Finance.AdjustmentRecord;
 
 namespace Rallato.AccountAPI.Data
 {
@@ -161,7 +162,7 @@ namespace Rallato.AccountAPI.Data
             {
                 using (var conn = Manager.GetNewConnection())
                 {
-                    foreach (var item in EntityLinkRecord.GetByItemIdAndLinkType(adjRec.AdjustmentId, EntityLinkType.ELT_LEDGER))
+                    foreach (var item in EntityLinkRecord.GetByItemIdAndLinkType(adjRec.AdjustmentId, EntityLinkType.OffsettingAdjustments))
                     {
                         item.Delete(conn);
                     }

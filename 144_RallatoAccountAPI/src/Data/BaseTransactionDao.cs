@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Rallato.AccountAPI.Payments;
-using Rallato.Common.Exceptions;
 using Rallato.Persist.Core;
 using Rallato.POAssist;
 using IConnection = Rallato.Persist.Common.IConnection;
@@ -133,7 +132,7 @@ namespace Rallato.AccountAPI.Data
                 if (!cachedValues || _providers == null)
                 {
                     _providers = from p in RallatoSysCache.Users.All
-                                 where p.Type == EProviderType.Dentist || p.Type == EProviderType.Hygienist
+                                 where p.Type == EProviderType.PrimaryProvider || p.Type == EProviderType.SecondaryProvider
                                  select p;
                 }
 

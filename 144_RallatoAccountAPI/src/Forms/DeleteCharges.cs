@@ -3,7 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Controls.Core;
+using Rallato.Controls.Core;
 using Rallato.Common.Progress;
 using Rallato.PORep.Finance;
 
@@ -71,19 +71,19 @@ namespace Rallato.AccountAPI.Forms {
 			string messageOkCancel="Delete all", messageOkCancelButton="Delete", messageAfterDelete="";
 			// Starts as Finance, so an unrecognized option falls through to deleting finance
 			// charges.
-			EProcLogClass procLogClass = EProcLogClass.Finance;
+			EProcLogClass procLogClass = EProcLogClass.FinanceCharge;
 			switch (eDeleteChargesOptions) {
 				case (EDeleteChargesOptions.Late):
 				messageOkCancel += " late charges ";
 				messageOkCancelButton += " Late Charges";
 				messageAfterDelete += " Late Charges have been deleted";
-				procLogClass = EProcLogClass.Late;
+				procLogClass = EProcLogClass.LateCharge;
 				break;
 				case (EDeleteChargesOptions.Finance):
 				messageOkCancel += " finance charges ";
 				messageOkCancelButton += " Finance Charges";
 				messageAfterDelete += " Finance Charges have been deleted";
-				procLogClass = EProcLogClass.Finance;
+				procLogClass = EProcLogClass.FinanceCharge;
 				break;
 			}
 			messageOkCancel += "for the displayed date?";

@@ -15,7 +15,7 @@ using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Common;
 using InsEstimator;
-using InsEstimator.GuesEnums;
+using static InsEstimator.GuesEnums;
 using Rallato.Common.Claims;
 
 namespace Rallato.AccountAPI.PaymentPlan
@@ -274,7 +274,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 				if(string.Compare(provider.ProviderId, provId) == 0)
 				{
 					found = true;
-					if(provider.ProviderType == EProviderType.provPrimary)
+					if(provider.ProviderType == EProviderType.PrimaryProvider)
 					{
 						isPrimary = true;
 					}

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Pelnero.Common.Entities;
 using Rallato.AccountAPI.Data;
-using Rallato.AccountAPI.Payments.Business.PostAdjustment.DorroRixPostAdjustment;
-using Rallato.AccountAPI.Payments.EntityLookups;
+using static Rallato.AccountAPI.Payments.Business.PostAdjustment.DorroRixPostAdjustment;
 using Rallato.Common.Finance;
 using Rallato.POAssist.Account;
 using Brivino.Pos.Entities;
+using IAdjustmentType = Rallato.Common.Finance.IAdjustmentType;
 
 namespace Rallato.AccountAPI.Payments
 {

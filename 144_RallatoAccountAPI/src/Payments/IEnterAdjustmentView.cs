@@ -30,7 +30,8 @@ namespace Rallato.AccountAPI.Payments
     public enum TransactionViewButtons
     {
         OkCancel,
-        Close
+        Close,
+        SaveCloseDelete
     }
 
     /// <summary>

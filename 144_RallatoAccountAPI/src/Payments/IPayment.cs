@@ -1,5 +1,4 @@
 using Rallato.POAssist;
-using Rallato.PORep.Payments;
 using Rallato.PORep.Practice;
 
 namespace Rallato.AccountAPI.Payments

@@ -8,6 +8,7 @@ using Brivino.Pos.Entities;
 
 namespace Rallato.AccountAPI.Payments
 {
+    using PaymentAgreement = Rallato.POAssist.Finance.PaymentAgreement;
 	/// <summary>
 	/// Contract for entering, splitting and writing a patient payment, including card, online,
 	/// financing and payment agreement details.

@@ -74,11 +74,11 @@ namespace Document.Presentation.ViewModels
         }
 
         /// <summary>
-        /// EDocumentFormat.None counts as "no content", even when a stream is present.
+        /// EDocumentFormat.Undefined counts as "no content", even when a stream is present.
         /// </summary>
         private bool IsContentSetup()
         {
-            return Content != null && Format != EDocumentFormat.None;
+            return Content != null && Format != EDocumentFormat.Undefined;
         }
     }
 }

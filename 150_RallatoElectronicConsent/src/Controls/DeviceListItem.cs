@@ -12,7 +12,7 @@ namespace Rallato.ElectronicConsent.Controls {
         /// means no driver is loaded.
         /// </summary>
         public DeviceListItem (string Desc, string DeviceId, string DllPath) {
-            m_device = new SignatureDevice.DeviceInfo(Desc, DeviceId, DllPath);
+            m_device = new SignatureDevice.DeviceInfo { Description = Desc, DeviceId = DeviceId, DriverPath = DllPath };
         }
 
         public DeviceListItem (SignatureDevice.DeviceInfo Device) {

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Rallato.Shared.Nondb;
-using MELSADEX.MELSADEXTo3rdParty.Interfaces.Signature;
+using PMTS.PMTSTo3rdParty.Interfaces.Signature;
 
 namespace Rallato.ElectronicConsent.Controls {
     /// <summary>

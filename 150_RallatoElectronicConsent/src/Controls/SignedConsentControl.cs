@@ -626,7 +626,7 @@ namespace Rallato.ElectronicConsent.Controls
 
                if (this._electricConsent.IsNew)
                {
-                  if (this._electricConsent.DbAdd(conn).Result == EDBResult.Ok)
+                  if (this._electricConsent.DbAdd(conn).Result == EDBResult.Success)
                   {
                      allOk = true;
                   }
@@ -634,7 +634,7 @@ namespace Rallato.ElectronicConsent.Controls
                else
                {
                   // Update Electronic consent object.
-                  if (this._electricConsent.DbUpdate(conn).Result == EDBResult.Ok)
+                  if (this._electricConsent.DbUpdate(conn).Result == EDBResult.Success)
                   {
                      allOk = true;
                   }
@@ -733,12 +733,12 @@ namespace Rallato.ElectronicConsent.Controls
          if (this._IESignatureDevice == null ||
              signControl.SignatureData is InkData)
          {
-            sigRecord.DataType = ESignatureDataType.Ink;
+            sigRecord.DataType = ESignatureDataType.InkStrokes;
             ink = (InkData)signControl.SignatureData;
          }
          else
          {
-            sigRecord.DataType = ESignatureDataType.Pixel;
+            sigRecord.DataType = ESignatureDataType.Bitmap;
 
             Bitmap bmp;
             try
@@ -792,7 +792,7 @@ namespace Rallato.ElectronicConsent.Controls
             signedDateControl.Text = signRecord.SignedDate.ToShortDateString();
             signerNameControl.Text = signRecord.SignerName;
 
-            if (signRecord.DataType == ESignatureDataType.Ink)
+            if (signRecord.DataType == ESignatureDataType.InkStrokes)
             {
                InkData inkData = new InkData(new Size(signRecord.Width, signRecord.Height), signRecord.Data);
                signControl.SignatureData = inkData;

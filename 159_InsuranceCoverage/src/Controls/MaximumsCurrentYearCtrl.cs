@@ -8,7 +8,6 @@ using InsuranceCoverage.Helper;
 using Rallato.Controls.Core.Buttons;
 using Rallato.Controls.Core;
 using InsuranceCoverage.ViewModels;
-using InsuranceCoverage.Dto;
 using Rallato.Common;
 
 namespace InsuranceCoverage.Controls

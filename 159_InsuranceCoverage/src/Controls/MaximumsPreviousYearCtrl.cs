@@ -6,7 +6,6 @@ using InsuranceCoverage.Interfaces;
 using InsuranceCoverage.Helper;
 using Rallato.Controls.Welvavel;
 using InsuranceCoverage.ViewModels;
-using InsuranceCoverage.Dto;
 
 namespace InsuranceCoverage.Controls
 {

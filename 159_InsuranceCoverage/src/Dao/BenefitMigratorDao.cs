@@ -271,7 +271,7 @@ namespace InsuranceCoverage.Dao
             // DescriptionId 0 marks the plan's own standard rows rather than a custom definition.
             // The General entity row holds the maximum and the Patient entity row holds the
             // deductible, each matched on year and network flag.
-            var maximum = overallDeductible.FirstOrDefault(r => r.DescriptionId == 0 && r.EntityFlag == EEntityFlag.General &&
+            var maximum = overallDeductible.FirstOrDefault(r => r.DescriptionId == 0 && r.EntityFlag == EEntityFlag.Promary &&
                                                                 r.YearFlag == saveMe.YearFlag && r.OutOfNetworkFlag == saveMe.OutOfNetworkFlag);
             var deductible = overallDeductible.FirstOrDefault(r => r.DescriptionId == 0 && r.EntityFlag == EEntityFlag.Patient &&
                                                                   r.YearFlag == saveMe.YearFlag && r.OutOfNetworkFlag == saveMe.OutOfNetworkFlag);
@@ -297,7 +297,7 @@ namespace InsuranceCoverage.Dao
                 // amounts and the default year flag.
                 var newdeductible = new InsPlanCustomDedMaxAmountsRecord();
                 newdeductible.EntityFlag = EEntityFlag.Patient;
-                newdeductible.OutOfNetworkFlag = EInsOutOfNetworkFlag.Onetwork;
+                newdeductible.OutOfNetworkFlag = EInsOutOfNetworkFlag.False;
                 newdeductible.Planid = destPlanId;
                 con.InsertEntity(newdeductible);
             }

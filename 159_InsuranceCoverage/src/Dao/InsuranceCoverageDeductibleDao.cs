@@ -42,7 +42,7 @@ namespace InsuranceCoverage.Dao
 
             // Plan-level amounts, with entity flag None, are loaded first. Insured-specific
             // amounts are appended when an insured id is given.
-            var customAmounts = con.GetEntities<InsPlanCustomDedMaxAmountsRecord>("DedMaxAmountsByPlanIdAndEntityFlag", new object[] { deductiblesConditions.CarrierId, EEntityFlag.None });
+            var customAmounts = con.GetEntities<InsPlanCustomDedMaxAmountsRecord>("DedMaxAmountsByPlanIdAndEntityFlag", new object[] { deductiblesConditions.CarrierId, EEntityFlag.Promary });
 
             if (deductiblesConditions.InsuredId != 0)
             {
@@ -52,16 +52,16 @@ namespace InsuranceCoverage.Dao
 
             customAmounts.Where(rec =>
                 customDedIds.Any(customRec => rec.DescriptionId == customRec.DescriptionId) &&
-                (rec.EntityFlag == EEntityFlag.None ||
+                (rec.EntityFlag == EEntityFlag.Promary ||
                  (deductiblesConditions.InsuredId != 0
                      ? rec.InsuredId == deductiblesConditions.InsuredId
                      : deductiblesConditions.PatientId == 0 || rec.PatientId == deductiblesConditions.PatientId))
             ).ToList();
 
-            var oonFlag = deductiblesConditions.IsOutOfNetwork ? EInsOutOfNetworkFlag.Out : EInsOutOfNetworkFlag.In;
+            var oonFlag = deductiblesConditions.IsOutOfNetwork ? EInsOutOfNetworkFlag.True : EInsOutOfNetworkFlag.False;
             // Loop order gives, for each year, the three built-in types in this order, followed by
             // one row per custom definition.
-            var yearFlags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.Last };
+            var yearFlags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear };
             var deductibleTypes = new[] { EDeductibleType.Standard, EDeductibleType.Preventive, EDeductibleType.Other };
 
             foreach (var yearFlag in yearFlags)
@@ -200,8 +200,8 @@ namespace InsuranceCoverage.Dao
                 // Met rows are written only when a patient is given. The PatIns row carries the
                 // patient id and individual amounts. The FamilyIns row has patient id 0 and only
                 // the family amount. Both rows get zero amounts for prior-year records.
-                InsertDeductibleMetColumns(deductiblesConditions, con, record, dedMaxDefId, EEntityFlag.PatIns);
-                InsertDeductibleMetColumns(deductiblesConditions, con, record, dedMaxDefId, EEntityFlag.FamilyIns);
+                InsertDeductibleMetColumns(deductiblesConditions, con, record, dedMaxDefId, EEntityFlag.Patient);
+                InsertDeductibleMetColumns(deductiblesConditions, con, record, dedMaxDefId, EEntityFlag.Family);
             }
         }
 
@@ -220,11 +220,11 @@ namespace InsuranceCoverage.Dao
                 new SPParamTuple("dedmaxdefid", dedMaxDefId),
                 new SPParamTuple("entityflag", (int)entityFlag),
                 new SPParamTuple("inspartyid", deductiblesConditions.InsuredId),
-                new SPParamTuple("patientid", entityFlag == EEntityFlag.PatIns ? deductiblesConditions.PatientId : 0),
+                new SPParamTuple("patientid", entityFlag == EEntityFlag.Patient ? deductiblesConditions.PatientId : 0),
                 new SPParamTuple("yearflag", record.IsCurrentYear ? 1 : 0),
-                new SPParamTuple("indvannualamount", entityFlag == EEntityFlag.PatIns && record.IsCurrentYear ? record.IndividualAnnualMet : decimal.Zero),
-                new SPParamTuple("indvlifetimeamount", entityFlag == EEntityFlag.PatIns && record.IsCurrentYear ? record.IndividualLifetimeMet : decimal.Zero),
-                new SPParamTuple("familyannualamount", entityFlag == EEntityFlag.FamilyIns && record.IsCurrentYear ? record.FamilyAnnualMet : decimal.Zero),
+                new SPParamTuple("indvannualamount", entityFlag == EEntityFlag.Patient && record.IsCurrentYear ? record.IndividualAnnualMet : decimal.Zero),
+                new SPParamTuple("indvlifetimeamount", entityFlag == EEntityFlag.Patient && record.IsCurrentYear ? record.IndividualLifetimeMet : decimal.Zero),
+                new SPParamTuple("familyannualamount", entityFlag == EEntityFlag.Family && record.IsCurrentYear ? record.FamilyAnnualMet : decimal.Zero),
                 new SPParamTuple("outofnetworkflag", 0)
             };
 
@@ -239,7 +239,7 @@ namespace InsuranceCoverage.Dao
             {
                 new SPParamTuple("planid", deductiblesConditions.CarrierId),
                 new SPParamTuple("dedmaxdefid", dedMaxDefId),
-                new SPParamTuple("entityflag", (int)EEntityFlag.None),
+                new SPParamTuple("entityflag", (int)EEntityFlag.Promary),
                 new SPParamTuple("inspartyid", 0),
                 new SPParamTuple("patientid", 0),
 
@@ -382,7 +382,7 @@ namespace InsuranceCoverage.Dao
                     new SPParamTuple("familyannualamount", 0),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", record.DedMaxDefId),
-                    new SPParamTuple("entityflag", (int)EEntityFlag.PatIns),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Patient),
                     new SPParamTuple("inspartyid", deductiblesConditions.InsuredId),
                     new SPParamTuple("patientid", deductiblesConditions.PatientId),
                     new SPParamTuple("yearflag", record.IsCurrentYear),
@@ -391,7 +391,7 @@ namespace InsuranceCoverage.Dao
 
                 // Each met row is inserted if absent and updated otherwise. The existence check
                 // ignores the network flag, while the update matches flag 0 only.
-                if (ArePatMetColumnsMissing(deductiblesConditions, con, planId, record.DedMaxDefId, record.IsCurrentYear)) InsertDeductibleMetColumns(deductiblesConditions, con, record, record.DedMaxDefId, EEntityFlag.PatIns);
+                if (ArePatMetColumnsMissing(deductiblesConditions, con, planId, record.DedMaxDefId, record.IsCurrentYear)) InsertDeductibleMetColumns(deductiblesConditions, con, record, record.DedMaxDefId, EEntityFlag.Patient);
                 else
                     con.ExecuteSQLNonQuery(
                         @"UPDATE admin.ins_dedmaxamts 
@@ -406,13 +406,13 @@ namespace InsuranceCoverage.Dao
                     new SPParamTuple("familyannualamount", record.FamilyAnnualMet),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", record.DedMaxDefId),
-                    new SPParamTuple("entityflag", (int)EEntityFlag.FamilyIns),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Family),
                     new SPParamTuple("inspartyid", deductiblesConditions.InsuredId),
                     new SPParamTuple("patientid", 0),
                     new SPParamTuple("yearflag", record.IsCurrentYear),
                     new SPParamTuple("outofnetworkflag", 0)
                 };
-                if (AreFamilyColumnsMissing(deductiblesConditions, con, planId, record.DedMaxDefId, record.IsCurrentYear)) InsertDeductibleMetColumns(deductiblesConditions, con, record, record.DedMaxDefId, EEntityFlag.FamilyIns);
+                if (AreFamilyColumnsMissing(deductiblesConditions, con, planId, record.DedMaxDefId, record.IsCurrentYear)) InsertDeductibleMetColumns(deductiblesConditions, con, record, record.DedMaxDefId, EEntityFlag.Family);
                 else
                     con.ExecuteSQLNonQuery(
                         @"UPDATE admin.ins_dedmaxamts 
@@ -431,7 +431,7 @@ namespace InsuranceCoverage.Dao
                 new SPParamTuple("familyannualamount", record.FamilyAnnualRequired),
                 new SPParamTuple("planid", planId),
                 new SPParamTuple("dedmaxdefid", record.DedMaxDefId),
-                new SPParamTuple("entityflag", (int)EEntityFlag.None),
+                new SPParamTuple("entityflag", (int)EEntityFlag.Promary),
                 new SPParamTuple("inspartyid", 0),
                 new SPParamTuple("patientid", 0),
                 new SPParamTuple("yearflag", record.IsCurrentYear),
@@ -453,7 +453,7 @@ namespace InsuranceCoverage.Dao
         {
             if (record.IsLegacy)
             {
-                var patRecord = new PatientRecordDeductibles(deductiblesConditions.PatientId, con);
+                var patRecord = new PatRecord(deductiblesConditions.PatientId, con);
                 var secondaryIns = false;
                 InsuredRecord insuredRecord = null;
 
@@ -513,7 +513,7 @@ namespace InsuranceCoverage.Dao
         {
             var parameters = new[]
            {
-                    new SPParamTuple("entityflag", (int)EEntityFlag.PatIns),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Patient),
                     new SPParamTuple("inspartyid", deductiblesConditions.InsuredId),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", dedMaxDefId),
@@ -530,7 +530,7 @@ namespace InsuranceCoverage.Dao
         {
             var parameters = new[]
            {
-                    new SPParamTuple("entityflag", (int)EEntityFlag.FamilyIns),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Family),
                     new SPParamTuple("inspartyid", deductiblesConditions.InsuredId),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", dedMaxDefId),
@@ -547,13 +547,13 @@ namespace InsuranceCoverage.Dao
             // Every value in this query is an integer or enum constant formatted into the text, so
             // no parameters are passed.
             var result = (int)con.ExecuteSQLScalarQuery(@"SELECT COUNT(planid) FROM admin.ins_dedmaxamts " +
-                                                        $"WHERE entityflag = {(int)EEntityFlag.None} " +
+                                                        $"WHERE entityflag = {(int)EEntityFlag.Promary} " +
                                                         "AND inspartyid = 0 " +
                                                         $"AND planid = {planid} " +
                                                         $"AND dedmaxdefid = {defId} " +
                                                         "AND patientid = 0 " +
                                                         $"AND yearflag = {(int)EInsYearFlag.CurrentYear} " +
-                                                        $"AND outofNetworkFlag = {(int)EInsOutOfNetworkFlag.Out}", null);
+                                                        $"AND outofNetworkFlag = {(int)EInsOutOfNetworkFlag.True}", null);
 
             return result != 0;
         }
@@ -616,14 +616,14 @@ namespace InsuranceCoverage.Dao
                     new[] {
                         new SPParamTuple("@planid", carrierRecord.CarrierId),
                         new SPParamTuple("@dedmaxdefid", record.DedMaxDefId),
-                        new SPParamTuple("@entityflag", (int)EEntityFlag.None),
+                        new SPParamTuple("@entityflag", (int)EEntityFlag.Promary),
                         new SPParamTuple("@inspartyid",0),
                         new SPParamTuple("@patientid",0),
                         new SPParamTuple("@yearflag",(int)EInsYearFlag.CurrentYear),
                         new SPParamTuple("@indvannualamount" , record.IndividualAnnualRequired),
                         new SPParamTuple("@indvlifetimeamount" , record.IndividualLifetimeRequired),
                         new SPParamTuple("@familyannualamount" , record.FamilyAnnualRequired),
-                        new SPParamTuple("@outofnetworkflag" , (int)EInsOutOfNetworkFlag.Out)
+                        new SPParamTuple("@outofnetworkflag" , (int)EInsOutOfNetworkFlag.True)
                     });
             }
             else
@@ -635,11 +635,11 @@ namespace InsuranceCoverage.Dao
                         new SPParamTuple("@familyannualamount" , record.FamilyAnnualRequired),
                         new SPParamTuple("@planid", carrierRecord.CarrierId),
                         new SPParamTuple("@dedmaxdefid", record.DedMaxDefId),
-                        new SPParamTuple("@entityflag", (int)EEntityFlag.None),
+                        new SPParamTuple("@entityflag", (int)EEntityFlag.Promary),
                         new SPParamTuple("@inspartyid",0),
                         new SPParamTuple("@patientid",0),
                         new SPParamTuple("@yearflag",(int)EInsYearFlag.CurrentYear),
-                        new SPParamTuple("@outofnetworkflag", (int)EInsOutOfNetworkFlag.Out)
+                        new SPParamTuple("@outofnetworkflag", (int)EInsOutOfNetworkFlag.True)
                     });
             }
         }
@@ -684,7 +684,7 @@ namespace InsuranceCoverage.Dao
         /// The lifetime met field is shared between the current-year and prior-year branches, so
         /// saving either year overwrites the same lifetime value.
         /// </summary>
-        private void UpdatePatientRecord(bool isCurrentYear, bool isSecondary, InsPlanCoverageDeductibleAmounts record, PatientRecordDeductibles patRecord)
+        private void UpdatePatientRecord(bool isCurrentYear, bool isSecondary, InsPlanCoverageDeductibleAmounts record, PatRecord patRecord)
         {
             if (isCurrentYear && isSecondary)
             {

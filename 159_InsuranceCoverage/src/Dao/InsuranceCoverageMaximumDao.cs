@@ -130,7 +130,7 @@ namespace InsuranceCoverage.Dao
                 InsertMaximumMetColumns(maximumConditions, con, record, insertedDedMaxDefId,
                                         EEntityFlag.Patient);
                 InsertMaximumMetColumns(maximumConditions, con, record, insertedDedMaxDefId,
-                                        EEntityFlag.Insured);
+                                        EEntityFlag.Subscriber);
             }
         }
 
@@ -245,7 +245,7 @@ namespace InsuranceCoverage.Dao
                                      : decimal.Zero),
                 new SPParamTuple("familyannualamount",
                                  entityFlag ==
-                                 EEntityFlag.Insured && record.IsCurrentYear
+                                 EEntityFlag.Subscriber && record.IsCurrentYear
                                      ? record.FamilyAnnualMet
                                      : decimal.Zero),
                 new SPParamTuple("indvlifetimeamount",
@@ -419,7 +419,7 @@ namespace InsuranceCoverage.Dao
             // an insured is given.
             var customMaxAmountsRecords = con.GetEntities<InsPlanCustomDedMaxAmountsRecord>("DedMaxAmountsByPlanIdAndEntityFlag",
                                                                                             maximumConditions.CarrierId,
-                                                                                            EEntityFlag.InsCarrier);
+                                                                                            EEntityFlag.Insurance);
 
             if (maximumConditions.InsuredId != 0)
             {
@@ -443,7 +443,7 @@ namespace InsuranceCoverage.Dao
                                                                     rec =>
                                                                     {
                                                                         if (rec.EntityFlag ==
-                                                                            EEntityFlag.InsCarrier)
+                                                                            EEntityFlag.Insurance)
                                                                             return true;
 
                                                                         if (maximumConditions.InsuredId == 0)
@@ -462,12 +462,12 @@ namespace InsuranceCoverage.Dao
 
             //Create maximums for each combination of year and network flags for legacy maximums.
             EInsOutOfNetworkFlag outOfNetworkFlag = maximumConditions.IsOutOfNetwork
-                                                        ? EInsOutOfNetworkFlag.OutOfNetwork
+                                                        ? EInsOutOfNetworkFlag.True
                                                         : EInsOutOfNetworkFlag.False;
 
             // Each maximum is produced once per year flag. The result therefore holds two entries
             // per definition, later split by IsCurrentYear.
-            EInsYearFlag[] yearFlags = { EInsYearFlag.CurrentYear, EInsYearFlag.PrevYear };
+            EInsYearFlag[] yearFlags = { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear };
             foreach (EInsYearFlag yearFlag in yearFlags)
             {
                 // Rows with definition id 0 belong to the legacy maximum.
@@ -598,7 +598,7 @@ namespace InsuranceCoverage.Dao
         {
             if (record.IsLegacy)
             {
-                PatientRecordMaximums patientRecord = new PatientRecordMaximums(maximumConditions.PatientId, con);
+                PatRecord patientRecord = new PatRecord(maximumConditions.PatientId, con);
                 bool isSecondary = false;
 
                 InsuredRecord insuredRecord = new InsuredRecord(patientRecord.PrInsuredId, con);
@@ -840,7 +840,7 @@ namespace InsuranceCoverage.Dao
             if (rowCountIsZero)
             {
                 InsertMaximumMetColumns(maximumConditions, con, record,
-                                        record.DedMaxDefId, EEntityFlag.Insured);
+                                        record.DedMaxDefId, EEntityFlag.Subscriber);
             }
             else
             {
@@ -899,23 +899,23 @@ namespace InsuranceCoverage.Dao
         private void
             UpdatePatientRecord(InsPlanCoverageMaximumAmounts record,
                                 bool isSecondary,
-                                PatientRecordMaximums patRecord)
+                                PatRecord patRecord)
         {
             if (record.IsCurrentYear && isSecondary)
             {
-                patRecord.SecBenefits = record.IndividualAnnualMet;
+                patRecord.ScBenefits = record.IndividualAnnualMet;
             }
             else if (record.IsCurrentYear && !isSecondary)
             {
-                patRecord.PrimBenefits = record.IndividualAnnualMet;
+                patRecord.PrBenefits = record.IndividualAnnualMet;
             }
             else if (!record.IsCurrentYear && isSecondary)
             {
-                patRecord.SecBenefitsLastYr = record.IndividualAnnualMet;
+                patRecord.ScBenefitsLastYr = record.IndividualAnnualMet;
             }
             else
             {
-                patRecord.PrimBenefitsLastYr = record.IndividualAnnualMet;
+                patRecord.PrBenefitsLastYr = record.IndividualAnnualMet;
             }
         }
 

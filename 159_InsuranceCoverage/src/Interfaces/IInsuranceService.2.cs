@@ -10,7 +10,7 @@ namespace InsuranceCoverage.Interfaces {
     /// Single entry point the screens use for insurance data. Reads and writes can be grouped under
     /// StartTransaction, then CommitTransaction or AbortTransaction.
     /// </summary>
-    public interface IInsuranceService : IProcedureCodeDao {
+    public interface IInsuranceService : Pelnero.Common.DataAccess.IProcedureCodeDao {
         void StartTransaction();
         void CommitTransaction();
         void AbortTransaction();

@@ -1,5 +1,5 @@
 using Rallato.Persist.Common;
-using InsEstimator.GuesEnums;
+using Rallato.Common.Insurance;
 using InsuranceCoverage.Models;
 
 using System.Collections.Generic;

@@ -12,8 +12,8 @@ namespace InsuranceCoverage.Models
     /// <summary>
     /// Only the ESMMedical and PECOSMedical insurance types count as medical.
     /// </summary>
-    public bool IsMedical => InsType == EClaimInsType.ESMMedical || InsType == EClaimInsType.PECOSMedical;
-    public bool IsPreAuth => ClaimType == EClaimType.PreAuthorization;
+    public bool IsMedical => InsType == EClaimInsType.PrimaryMedicalClaim || InsType == EClaimInsType.SecondaryMedicalClaim;
+    public bool IsPreAuth => ClaimType == EClaimType.Preauthorize;
     public EClaimType ClaimType { get; set; }
     public EClaimInsType InsType { get; set; }
     public int InsuredId { get; set; }

@@ -43,7 +43,7 @@ namespace InsuranceCoverage.Presenters
     {
       // The id passed is 0 and permissions are null, so the view model works from the claim alone.
       // ClaimDetailView is set after construction.
-      return new DentalInsuranceBenefitViewModel(view, insuranceService, 0, claimId, editMode, null, EInsurancePage.Deductible) { ClaimDetailView = true };
+      return new DentalInsuranceBenefitViewModel(view, insuranceService, 0, claimId, editMode, null, EInsurancePage.Deductibles) { ClaimDetailView = true };
     }
   }
 }

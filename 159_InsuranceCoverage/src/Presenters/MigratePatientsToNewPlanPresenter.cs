@@ -74,7 +74,7 @@ namespace InsuranceCoverage.Presenters
 
       if(filteredResults.Any())
       {
-        if (mode == EInsuranceMigrateMode.PlanChange)
+        if (mode == EInsuranceMigrateMode.CarrierChange)
           return true;
 
         foreach (var result in filteredResults)

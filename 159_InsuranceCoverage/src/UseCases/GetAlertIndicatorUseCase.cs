@@ -17,9 +17,9 @@ namespace InsuranceCoverage.UseCases
     {
       switch(insurancePosition)
       {
-        case EInsurancePosition.Carrier1:
+        case EInsurancePosition.Primary:
           return patientInsurance != null && patientInsurance.PrimaryCarrierId != 0;
-        case EInsurancePosition.Carrier2:
+        case EInsurancePosition.Secondary:
           return patientInsurance != null && patientInsurance.SecondaryCarrierId != 0;
         default:
           return false;
@@ -47,14 +47,14 @@ namespace InsuranceCoverage.UseCases
         if (patData == null || !IsPatientInsured(patData, insurancePosition))
           return 0;
 
-        var carrierResults = (insurancePosition == EInsurancePosition.Carrier2)
+        var carrierResults = (insurancePosition == EInsurancePosition.Secondary)
           ? _insuranceService.LoadCarrier(patData.SecondaryCarrierId)
           : _insuranceService.LoadCarrier(patData.PrimaryCarrierId);
 
         bool hasNote = carrierResults?.Note?.Length > 0;
         bool hasMissingTooth = carrierResults?.MissingToothClause == BlankYesNo.Yes;
         
-        int carrierId = (insurancePosition == EInsurancePosition.Carrier2)
+        int carrierId = (insurancePosition == EInsurancePosition.Secondary)
           ? patData.SecondaryCarrierId
           : patData.PrimaryCarrierId;
         
@@ -81,8 +81,8 @@ namespace InsuranceCoverage.UseCases
       {
         _insuranceService.StartTransaction();
         var patData = _insuranceService.LoadPatient(patientId);
-        if (patData == null || (!IsPatientInsured(patData, EInsurancePosition.Carrier1)
-         && !IsPatientInsured(patData, EInsurancePosition.Carrier2)))
+        if (patData == null || (!IsPatientInsured(patData, EInsurancePosition.Primary)
+         && !IsPatientInsured(patData, EInsurancePosition.Secondary)))
           return 0;
 
         var carrier1Data = _insuranceService.LoadCarrier(patData.PrimaryCarrierId);

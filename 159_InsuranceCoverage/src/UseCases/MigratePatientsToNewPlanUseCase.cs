@@ -11,7 +11,6 @@ using Rallato.Persist.Common;
 using InsuranceCoverage.Interfaces;
 using InsuranceCoverage.Models;
 using InsuranceCoverage.ViewModels;
-using Constants = Rallato.Persist.Common.Constants;
 // ReSharper disable TooManyChainedReferences
 // ReSharper disable CognitiveComplexity
 
@@ -146,7 +145,7 @@ namespace InsuranceCoverage.UseCases
 
             string title = "The following patients have been changed from being associated with Insurance\r"+
                             $"Plan[{originPlan.CarrierName}] to Insurance Plan[{destinationPlan.CarrierName}].";
-            con.WriteAuditLog(Constants.EAuditType.INSURANCE_PLAN, title, sb.ToString(), false);
+            con.WriteAuditLog((int)Rallato.Common.EAuditType.AuditTypeInsEmpJoin, title, sb.ToString(), false);
         }
 
         /// <summary>
@@ -354,7 +353,7 @@ namespace InsuranceCoverage.UseCases
             {
                 var currentRecords = benefitMigratorDao.GetDexMaxDefinitions(con, oldCarrierId);
                 var destinationRecords = benefitMigratorDao.GetDexMaxDefinitions(con, newSubscriber.CarrierId);
-                var mode = oldInsuredId == newInsuredId && oldCarrierId != newSubscriber.CarrierId ? EInsuranceMigrateMode.SubscriberChange : EInsuranceMigrateMode.InsuredChange;
+                var mode = oldInsuredId == newInsuredId && oldCarrierId != newSubscriber.CarrierId ? EInsuranceMigrateMode.SubscriberChange : EInsuranceMigrateMode.SubscriberChange;
 
                 // When the subscriber changes, only this patient's own records move; dependants'
                 // amounts stay with the old party.

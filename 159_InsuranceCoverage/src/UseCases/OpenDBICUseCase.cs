@@ -34,9 +34,9 @@ namespace InsuranceCoverage.UseCases
         // Without the right the dialog still opens, but read-only. When the user has the right and
         // CheckPermissions still fails, nothing is shown at all.
         if (isEditMode && !_permissionUseCase.DoesUserHaveRight(_permissionUseCase.GetLoggedInUser(),
-          EPermission.CPerPlanSetupWorksheet))
+          EPermission.InsurancePlanAddEdit))
           isEditMode = false;
-        else if (isEditMode && !_permissionUseCase.CheckPermissions(EPermission.CPerPlanSetupWorksheet))
+        else if (isEditMode && !_permissionUseCase.CheckPermissions(EPermission.InsurancePlanAddEdit))
           return;
 
         _insurancePresenter.Display(patientId, position, isEditMode, defaultPage, _permissionUseCase);
@@ -61,9 +61,9 @@ namespace InsuranceCoverage.UseCases
         // Same permission rule as the patient overload, applied here to a carrier and claim
         // without a patient.
         if (isEditMode && !_permissionUseCase.DoesUserHaveRight(_permissionUseCase.GetLoggedInUser(),
-          EPermission.CPerPlanSetupWorksheet))
+          EPermission.InsurancePlanAddEdit))
           isEditMode = false;
-        else if (isEditMode && !_permissionUseCase.CheckPermissions(EPermission.CPerPlanSetupWorksheet))
+        else if (isEditMode && !_permissionUseCase.CheckPermissions(EPermission.InsurancePlanAddEdit))
           return;
 
         _insurancePresenter.Display(carrierId, claimId, isEditMode, _permissionUseCase);

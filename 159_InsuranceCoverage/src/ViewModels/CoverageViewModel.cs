@@ -6,7 +6,6 @@ using Pelnero.Common.Entities;
 using Rallato.Common.Insurance;
 using Brivino.Gui.Mvvm;
 using InsuranceCoverage.Controllers;
-using InsuranceCoverage.Enums;
 using InsuranceCoverage.Helper;
 using InsuranceCoverage.Interfaces;
 using InsuranceCoverage.Models;

@@ -2,15 +2,12 @@ using System;
 using System.Windows.Input;
 using Rallato.Common;
 using Rallato.Common.Claims;
-using Rallato.Common.Controls.KeyboardHelper;
 using Rallato.Common.Data;
-using Rallato.Common.Dispatcher;
 using Rallato.Common.Insurance;
 using Rallato.Common.Security;
 using Brivino.Gui.Mvvm;
 using InsuranceCoverage.Controllers;
 using InsuranceCoverage.Interfaces;
-using InsuranceCoverage.MediatR.Queries;
 using InsuranceCoverage.Models;
 using InsuranceCoverage.Presenters;
 
@@ -515,10 +512,10 @@ namespace InsuranceCoverage.ViewModels
         {
             switch (CurrentPage)
             {
-                case EInsurancePage.PlanDetails:
+                case EInsurancePage.PlanDetail:
                     MakePlanDetailViewModel();
                     break;
-                case EInsurancePage.Deductables:
+                case EInsurancePage.Deductibles:
                     GetInsuredDetails(out var patientId, out var insuredId);
                     DeductiblesViewModel = MakeDeductibleViewModel(patientId, insuredId, false);
                     break;
@@ -534,14 +531,14 @@ namespace InsuranceCoverage.ViewModels
                 case EInsurancePage.Notes:
                     MakeNotesViewModel();
                     break;
-                case EInsurancePage.OutOfNetworkDeductables:
+                case EInsurancePage.OutOfNetwork:
                     GetInsuredDetails(out var outPatientId, out var outInsuredId);
                     DeductiblesOutOfNetworkViewModel = MakeDeductibleViewModel(outPatientId, outInsuredId, true);
                     break;
-                case EInsurancePage.Payments:
+                case EInsurancePage.PayTable:
                     MakePaymentTableViewModel();
                     break;
-                case EInsurancePage.OutOfNetworkPayments:
+                case EInsurancePage.OutOfNetworkPayTable:
                     MakeOutOfNetworkPaymentTableViewModel();
                     break;
                 case EInsurancePage.OutOfNetworkCoverages:
@@ -645,10 +642,10 @@ namespace InsuranceCoverage.ViewModels
             IDirtySupportViewModel activeModel = null;
             switch (CurrentPage)
             {
-                case EInsurancePage.PlanDetails:
+                case EInsurancePage.PlanDetail:
                     activeModel = PlanDetailViewModel;
                     break;
-                case EInsurancePage.Deductables:
+                case EInsurancePage.Deductibles:
                     activeModel = DeductiblesViewModel;
                     break;
                 case EInsurancePage.Exceptions:
@@ -663,13 +660,13 @@ namespace InsuranceCoverage.ViewModels
                 case EInsurancePage.Notes:
                     activeModel = NotesViewModel;
                     break;
-                case EInsurancePage.OutOfNetworkDeductables:
+                case EInsurancePage.OutOfNetwork:
                     activeModel = DeductiblesOutOfNetworkViewModel;
                     break;
-                case EInsurancePage.Payments:
+                case EInsurancePage.PayTable:
                     activeModel = PaymentTableViewModel;
                     break;
-                case EInsurancePage.OutOfNetworkPayments:
+                case EInsurancePage.OutOfNetworkPayTable:
                     activeModel = PaymentTableOutOfNetworkViewModel;
                     break;
                 case EInsurancePage.OutOfNetworkCoverages:
@@ -851,7 +848,7 @@ namespace InsuranceCoverage.ViewModels
         {
             // Editing is unlocked only for users with the insurance maintenance permission.
             // Otherwise nothing changes.
-            if (permissionsUseCase.CheckPermissions(EPermission.PelneroInsuLinkMaintenance))
+            if (permissionsUseCase.CheckPermissions(EPermission.InsurancePlanAddEdit))
             {
                 IsEditMode = true;
                 // Pages already built are switched to edit mode here. Pages built later pick up
@@ -1180,12 +1177,12 @@ namespace InsuranceCoverage.ViewModels
             {
                 switch (CurrentPage)
                 {
-                    case EInsurancePage.PlanDetails:
+                    case EInsurancePage.PlanDetail:
                         return WithoutPatient
                                ? "reference utilities/insurance maintenance/Editing_plan_benefits_and_coverages.htm"
                                : "Insurance Information/Working with Dental Insurance/Editing_plan_benefits_and_coverages.htm";
 
-                    case EInsurancePage.Deductables:
+                    case EInsurancePage.Deductibles:
                         return WithoutPatient
                                ? "reference utilities/insurance maintenance/Editing_deductibles_and_maximums.htm"
                                : "Insurance Information/Working with Dental Insurance/Editing_deductibles_and_maximums.htm";
@@ -1205,12 +1202,12 @@ namespace InsuranceCoverage.ViewModels
                                ? "reference utilities/insurance maintenance/Creating_insurance_plan_notes.htm"
                                : "Insurance Information/Working with Dental Insurance/Creating_insurance_plan_notes.htm";
 
-                    case EInsurancePage.Payments:
+                    case EInsurancePage.PayTable:
                         return WithoutPatient
                                ? "reference utilities/insurance maintenance/Adding_procedures_to_payment_tables.htm"
                                : "Insurance Information/Working with Dental Insurance/Adding_procedures_to_payment_tables.htm";
 
-                    case EInsurancePage.OutOfNetworkDeductables:
+                    case EInsurancePage.OutOfNetwork:
                         return WithoutPatient
                                ? "reference utilities/insurance maintenance/Adding_out-of-network_deductibles.htm"
                                : "Insurance Information/Working with Dental Insurance/Adding_out-of-network_deductibles.htm";
@@ -1225,7 +1222,7 @@ namespace InsuranceCoverage.ViewModels
                                ? "reference utilities/insurance maintenance/Creating_out-of-network_exceptions_tables.htm"
                                : "Insurance Information/Working with Dental Insurance/Creating_out-of-network_exceptions_tables.htm";
 
-                    case EInsurancePage.OutOfNetworkPayments:
+                    case EInsurancePage.OutOfNetworkPayTable:
                         return WithoutPatient
                                ? "reference utilities/insurance maintenance/Editing_out-of-network_payment_tables.htm"
                                : "Insurance Information/Working with Dental Insurance/Editing_out-of-network_payment_tables.htm";

@@ -347,7 +347,7 @@ namespace InsuranceCoverage.ViewModels
         /// gets "-" or "+" added so the pieces sort next to the original row. For example, a row
         /// with SortValue "D2" yields "D2-" and "D2+".
         /// </summary>
-        public List<InsException> SplitSelectedException(bool splitInto3)
+        public List<InsException> SplitSelectedException(bool splitInto3 = false)
         {
             var insExceptions = new List<InsException>();
             // Selected[0] assumes exactly one selected row, which Split3WayEnabled ensures.
@@ -528,7 +528,7 @@ namespace InsuranceCoverage.ViewModels
                 EndingProc = "D1351",
                 ServiceDescription = "Sealants",
                 AgeMax = "18",
-                ConversOnlyFlags = ToothType.Molar,
+                ConversOnlyFlags = ToothType.Molars,
                 FrequencyVal = 1,
                 FrequencyType = 2,
                 FrequencyPerVal = 5,

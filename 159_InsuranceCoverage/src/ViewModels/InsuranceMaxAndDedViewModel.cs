@@ -286,6 +286,16 @@ namespace InsuranceCoverage.ViewModels
                 IsDirty = true;
             }
         }
+        private ICommand _saveCommand;
+        private ICommand _refreshCommand;
+        public ICommand SaveCommand
+        {
+            get { return _saveCommand ?? (_saveCommand = CommandFactory.Make(() => { Save(); })); }
+        }
+        public ICommand RefreshCommand
+        {
+            get { return _refreshCommand ?? (_refreshCommand = CommandFactory.Make(Refresh)); }
+        }
         private ICommand _loadInsuranceCoverageDeductiblesCommand;
         public ICommand LoadInsuranceCoverageDeductiblesCommand
         {

@@ -397,16 +397,16 @@ namespace InsuranceCoverage.Views
 							case ToothType.Posterior:
 								exception.DowngradePosterior = true;
 								break;
-							case ToothType.Incisor:
+							case ToothType.Incisors:
 								exception.DowngradeIncisors = true;
 								break;
-							case ToothType.Canine:
+							case ToothType.Canines:
 								exception.DowngradeCanines = true;
 								break;
-							case ToothType.Premolar:
+							case ToothType.Premolars:
 								exception.DowngradePremolars = true;
 								break;
-							case ToothType.Molar:
+							case ToothType.Molars:
 								exception.DowngradeMolars = true;
 								break;
 						}

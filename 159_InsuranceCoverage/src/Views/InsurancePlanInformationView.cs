@@ -1,30 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using InsuranceCoverage.Commands;
 using InsuranceCoverage.ViewModels;
-using Common.Helpers;
 using Rallato.Common.Insurance;
-using Rallato.Controls.DataForm;
-using Rallato.Controls.PelneroForm;
-using Rallato.Common.Enums;
 using Rallato.Common.Helpers;
-using Rallato.Common.Notifications;
-using Rallato.Common.UserManagement;
-using Rallato.DataAccess;
 using Rallato.Gui.Core.Attributes;
-using Rallato.Gui.Mvvm.Core.Events;
-using Rallato.BRIVINO.Services.Security;
-using Rallato.SharedRepresentation;
-using Rallato.SharedRepresentation.CoverageRepository;
-using Rallato.SharedRepresentation.PlanRepository;
 using Brivino.Gui.Mvvm;
 using Brivino.Gui.Mvvm.WinForms;
-using Rallato.POAssist.LT4;
 using System.Drawing;
-using Pelnero.Common.DataAccess.Controllers;
-using Pelnero.DataAccess.InsManagement.DbModel;
-using Ins.Common.Condition;
 
 namespace InsuranceCoverage.Views
 {
@@ -47,7 +30,7 @@ namespace InsuranceCoverage.Views
 		private Button UndoAllBtn;
 		private Label label1;
 		private Button CloseBtn;
-		private InsuranceMaxAndDedTab deductiblesCtrl;
+		private DeductibleMaxControl deductiblesCtrl;
 		private InsPlanNotePageControl insPlanNotePageControl1;
 		private Button buttonPlanDetail;
 		private Panel panelNavigate;
@@ -397,11 +380,11 @@ namespace InsuranceCoverage.Views
 			panel1 = new System.Windows.Forms.Panel();
 			subscriberInfoCtrl = new InsuranceCoverage.Views.SubscriberInfoCtrl();
 			panel2 = new System.Windows.Forms.Panel();
-			paymentTableControl = new InsuranceCoverage.PaymentTableControl();
+			paymentTableControl = new InsuranceCoverage.Views.PaymentTableControl();
 			coveragesTableCtrl = new InsuranceCoverage.Views.CoverageTableControl();
 			insPlanNotePageControl1 = new InsuranceCoverage.Views.InsPlanNotePageControl();
 			exceptionsTableCtrl = new InsuranceCoverage.Views.ExceptionsTableCtrl();
-			deductiblesCtrl = new InsuranceCoverage.Views.InsuranceMaxAndDedTab();
+			deductiblesCtrl = new InsuranceCoverage.Views.DeductibleMaxControl();
 			carrierInfoCtrl = new InsuranceCoverage.Views.CarrierInfoCtrl();
 			SaveBtn = new System.Windows.Forms.Button();
 			UndoAllBtn = new System.Windows.Forms.Button();

@@ -140,7 +140,7 @@ namespace InsuranceCoverage.Views
             participatingWelvavelControl.SubTotalTextDefault = (string)null;
             participatingWelvavelControl.TabIndex = 9;
             participatingWelvavelControl.TileSize = new Size(0, 0);
-            participatingWelvavelControl.View = View.Details;
+            participatingWelvavelControl.View = System.Windows.Forms.View.Details;
             participatingWelvavelControl.SelectedIndexChanged += new EventHandler(participatingWelvavelControl_SelectedIndexChanged);
             IdColumn2.AspectName = "ProviderId";
             IdColumn2.MinimumWidth = 3;
@@ -202,7 +202,7 @@ namespace InsuranceCoverage.Views
             nonParticipatingWelvavelControl.SubTotalTextDefault = (string)null;
             nonParticipatingWelvavelControl.TabIndex = 3;
             nonParticipatingWelvavelControl.TileSize = new Size(0, 0);
-            nonParticipatingWelvavelControl.View = View.Details;
+            nonParticipatingWelvavelControl.View = System.Windows.Forms.View.Details;
             nonParticipatingWelvavelControl.SelectedIndexChanged += new EventHandler(nonParticipatingWelvavelControl_SelectedIndexChanged);
             IdColumn.AspectName = "ProviderId";
             IdColumn.MinimumWidth = 3;

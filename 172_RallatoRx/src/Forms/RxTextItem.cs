@@ -50,6 +50,15 @@ namespace Rallato.Rx.Forms
 			DrawRectBottomLine = drawRectBottom;
 		}
 
+		/// <summary>
+		/// Takes the format as TextFormatFlags, as the patient portion passes it; its number is the stored
+		/// format code (VerticalCenter, 4, is left-aligned and vertically centred).
+		/// </summary>
+		public RxTextItem(string name, bool showOnPreprinted, Rectangle r, Font font, bool visible, bool drawBoxes, Color color, System.Windows.Forms.TextFormatFlags strFormat, string text, bool drawRectTop, bool drawRectBottom)
+			: this(name, showOnPreprinted, r, font, visible, drawBoxes, color, (int)strFormat, text, drawRectTop, drawRectBottom)
+		{
+		}
+
 		#region Design stuff
 		/// <summary>
 		/// Gets or sets the Name property value.

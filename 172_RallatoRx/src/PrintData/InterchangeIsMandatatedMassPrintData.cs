@@ -41,7 +41,7 @@ namespace Rallato.Rx.PrintData
 				string info = "Disp: " + _data.Disp;
 				if (_data.PrintNum)
 				{
-					info += " (" + RxData.NumberToWords(_data.DispInt) + " )";
+					info += " (" + NumberToWords(_data.DispInt) + " )";
 				}
 				return info;
 			}

@@ -73,7 +73,7 @@ namespace Rallato.Rx.PrintData
                 string retval = "Disp: " + _data.Disp;
                 if (_data.PrintNum)
                 {
-                    retval += " (" + RxData.NumberToWords(_data.DispInt) + " )";
+                    retval += " (" + NumberToWords(_data.DispInt) + " )";
                 }
                 return retval;
             }

@@ -64,7 +64,7 @@ namespace Pelnero.Family.Data
 
             // Only Appointment entries from the same day in the window [seconds, seconds + 15)
             // count as collisions. For example, at 3600 s, entries from 3600 to 3614 match.
-            var matchingEntries = LoadOfficeJournalEntries(officeJournalEntry.PatId, officeJournalEntry.Date, EOfficeJournalTypes.Appointment)
+            var matchingEntries = LoadOfficeJournalEntries(officeJournalEntry.PatId, officeJournalEntry.Date, EOfficeJournalTypes.ArchiveAppt)
                                              .Where(oj => oj.TimeOfDay.TotalSeconds >= seconds && oj.TimeOfDay.TotalSeconds < seconds + 15);
 
             // matchingEntries is lazy, so the query runs here and again in Max.

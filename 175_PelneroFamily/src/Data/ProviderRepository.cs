@@ -22,7 +22,7 @@ namespace Pelnero.Family.Data
         {
             // Only doctors and hygienists are returned, taken from the cache instead of the
             // database.
-            var providers = RallatoSysCache.Users.All.Where(p => p.Type == EProviderType.Doctor || p.Type == EProviderType.Hygienist);
+            var providers = RallatoSysCache.Users.All.Where(p => p.Type == EProviderType.PrimaryProvider || p.Type == EProviderType.SecondaryProvider);
             foreach (var provider in providers)
              {
                  var p = provider as Rallato.POAssist.Repository.IPersistentWrapper<Rallato.PORep.Practice.ProviderRecord>;

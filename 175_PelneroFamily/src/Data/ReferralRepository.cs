@@ -46,7 +46,7 @@ namespace Pelnero.Family.Data
                     int addressId = referralRecord.AddressId;
                     // For a patient referral, AddressId holds a patient id, so the real address
                     // comes from that patient's record.
-                    if (referralRecord.Type == EReferralType.PatientReferral)
+                    if (referralRecord.Type == EReferralType.ByPatient)
                     {
                         PatientRecord patRec = new PatientRecord(referralRecord.AddressId, Connection);
                         addressId = patRec.AddressId;

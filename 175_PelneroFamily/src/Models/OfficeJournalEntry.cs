@@ -26,7 +26,7 @@ namespace Pelnero.Family.Models
             this.TimeOfDay = TimeSpan.FromSeconds(timeInSeconds == -1 ? appointment.TimeInSeconds : timeInSeconds);
             // Data type 0 is always written here.
             this.DataType = 0;
-            this.ContactType = EOfficeJournalTypes.ArchivedAppointment;
+            this.ContactType = EOfficeJournalTypes.ArchiveAppt;
             // The title records whether the appointment was scheduled or unscheduled.
             this.Title = !appointment.IsUnscheduled ? "Archived Patient Appt" : "Archived Unscheduled Patient Appt";
             this.PatId = appointment.PatientId;

@@ -12,7 +12,7 @@ namespace Rallato.Controls.WPF.Extensions
     {
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return RegionSpecificStringGetter.GetTwoDigitDateFormat();
+            return RegionSpecificStringGetter.GetSmallDateFormat();
         }
     }
 }

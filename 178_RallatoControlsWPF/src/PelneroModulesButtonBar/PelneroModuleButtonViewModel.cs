@@ -50,42 +50,42 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
             new ()
             {
                 {
-                    EPelneroModule.OMTreatPlanPt,
+                    EPelneroModule.TxPlanner,
                     "Treatment Planner"
                 },
 
                 {
-                    EPelneroModule.PerioChart,
+                    EPelneroModule.Perio,
                     "Perio Chart"
                 },
 
                 {
-                    EPelneroModule.ApptBook,
+                    EPelneroModule.AppointmentBook,
                     "Appointments"
                 },
 
                 {
-                    EPelneroModule.OMPatients,
+                    EPelneroModule.Office,
                     "Office Manager"
                 },
 
                 {
-                    EPelneroModule.DigFromQuestion,
+                    EPelneroModule.PatientQuestionnaire,
                     "Questionnaires"
                 },
 
                 {
-                    EPelneroModule.CollectionsMgr,
+                    EPelneroModule.CollectionManager,
                     "Collections Manager"
                 },
 
                 {
-                    EPelneroModule.PaymentAgreements,
+                    EPelneroModule.PaymentAgreementManager,
                     "Pmt Agreement Manager"
                 },
 
                 {
-                    EPelneroModule.FetchCareCenter,
+                    EPelneroModule.ResourceCenter,
                     "Resource Center"
                 }
             };
@@ -99,42 +99,42 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
             new ()
             {
                 {
-                    EPelneroModule.OMOdontogram,
+                    EPelneroModule.Chart,
                     "./Resources/icon_tooth.png"
                 },
 
                 {
-                    EPelneroModule.OMFamily,
+                    EPelneroModule.FamilyFile,
                     "./Resources/icon_family.png"
                 },
 
                 {
-                    EPelneroModule.PerioChart,
+                    EPelneroModule.Perio,
                     "./Resources/icon_perio.png"
                 },
 
                 {
-                    EPelneroModule.OMAccounts,
+                    EPelneroModule.Ledger,
                     "./Resources/icon_ledger.png "
                 },
 
                 {
-                    EPelneroModule.FetchCommunication,
+                    EPelneroModule.ContinuingCare,
                     "./Resources/icon_continue care.png"
                 },
 
                 {
-                    EPelneroModule.ApptBook,
+                    EPelneroModule.AppointmentBook,
                     "./Resources/icon_appointment.png"
                 },
 
                 {
-                    EPelneroModule.LabCaseMgr,
+                    EPelneroModule.LabCaseManager,
                     "./Resources/icon_lab.png"
                 },
 
                 {
-                    EPelneroModule.OMMedHistory,
+                    EPelneroModule.HealthHistory,
                     "./Resources/icon_health history.png"
                 },
 
@@ -144,43 +144,43 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
                 },
 
                 {
-                    EPelneroModule.OMTreatPlanPt,
+                    EPelneroModule.TxPlanner,
                     "./Resources/icon_treatment.png"
                 },
 
                 {
-                    EPelneroModule.AccessOfficeJournal,
+                    EPelneroModule.OfficeJournal,
                     "./Resources/icon_office journal.png"
                 },
 
                 {
-                    EPelneroModule.OMPatients,
+                    EPelneroModule.Office,
                     "./Resources/icon_office manager.png"
                 },
 
                 {
-                    EPelneroModule.DocCenter,
+                    EPelneroModule.DocumentCenter,
                     "./Resources/icon_doc center.png"
                 },
 
                 {
-                    EPelneroModule.DigFromQuestion,
+                    EPelneroModule.PatientQuestionnaire,
                     "./Resources/icon_questionaire.png"
                 },
                 {
-                    EPelneroModule.OMGuarantorNotes,
+                    EPelneroModule.GuarantorNotes,
                     "./Resources/icon_guarantor note.png"
                 },
                 {
-                    EPelneroModule.CollectionsMgr,
+                    EPelneroModule.CollectionManager,
                     "./Resources/icon_collections_mgr.png"
                 },
                 {
-                    EPelneroModule.PaymentAgreements,
+                    EPelneroModule.PaymentAgreementManager,
                     "./Resources/icon_pmt_agr_mgr.png"
                 },
                 {
-                    EPelneroModule.FetchCareCenter,
+                    EPelneroModule.ResourceCenter,
                     "./Resources/icon_resource_center.png"
                 }
             };
@@ -263,22 +263,22 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
 
         return module switch
         {
-            EPelneroModule.CollectionsMgr =>
+            EPelneroModule.CollectionManager =>
                 commandFactory.Make (LaunchCollectionManager),
 
-            EPelneroModule.FetchCommunication =>
+            EPelneroModule.ContinuingCare =>
                 commandFactory.Make (LaunchContinuingCare),
 
-            EPelneroModule.OMGuarantorNotes =>
+            EPelneroModule.GuarantorNotes =>
                 commandFactory.Make (
                     LaunchGuarantorNotes,
                     CanExecuteRequiresPatient),
-            EPelneroModule.LabCaseMgr =>
+            EPelneroModule.LabCaseManager =>
                 commandFactory.Make (LaunchLabCaseManager),
 
-            EPelneroModule.AccessOfficeJournal =>
+            EPelneroModule.OfficeJournal =>
                 commandFactory.Make (LaunchOfficeJournal),
-            EPelneroModule.PerioChart =>
+            EPelneroModule.Perio =>
                 commandFactory.Make (
                     LaunchPelneroModule,
                     CanExecuteRequiresPatient),
@@ -288,10 +288,10 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
                     LaunchPrescriptions,
                     CanExecuteRequiresPatient),
 
-            EPelneroModule.FetchCareCenter =>
+            EPelneroModule.ResourceCenter =>
                 commandFactory.Make (LaunchResourceCenter),
 
-            EPelneroModule.OMAccounts =>
+            EPelneroModule.Ledger =>
                 commandFactory.Make (LaunchLedger),
 
             _ =>
@@ -373,7 +373,7 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
         var optionalArgs = "/k=RallatoCM";
 
         if (!RallatoLauncherFuncs.LaunchPelneroApp (
-                EPelneroModule.CollectionsMgr,
+                EPelneroModule.CollectionManager,
                 optionalArgs))
         {
             Log.Warn ("Could not launch application: " +
@@ -388,7 +388,7 @@ public class PelneroModuleButtonViewModel : ButtonBarButtonViewModel
             $"/s{_getPatientId ()}";
 
         RallatoLauncherFuncs.LaunchPelneroApp (
-            EPelneroModule.LabCaseMgr,
+            EPelneroModule.LabCaseManager,
             specifiedPatId);
     }
 

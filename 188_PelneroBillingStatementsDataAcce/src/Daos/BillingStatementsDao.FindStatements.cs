@@ -146,7 +146,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                 "          amt initial_bf,  " +
                 "          fullproclog.guarid" +
                 "     FROM admin.fullproclog "
-                + string.Format("   WHERE chartstatus = {0:D} ", EChartStatus.Normal) +
+                + string.Format("   WHERE chartstatus = {0:D} ", EChartStatus.Financial) +
                 "        AND proclogclass = 0 " +
                 "        AND proclogorder = 1) aging_table_bf ON aging_table_bf.guarid = patient.famid " +
                 "LEFT JOIN admin.address ON patient.addrid = address.addrid " +
@@ -208,12 +208,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                 "CASE " +
                 "    WHEN " + ProcDateIsIncludedInReport +
                 "        AND procdate > '" + balanceForwardDate + "' " +
-                string.Format("       AND (chartstatus = {0:D} ", EChartStatus.Normal) +
+                string.Format("       AND (chartstatus = {0:D} ", EChartStatus.Financial) +
                 string.Format("       AND (('{0}' = 'False' AND proclogclass = {1:D} ",
-                    request.IsItemizeAllocAdjEnabled, EProcLogClass.Adj) +
+                    request.IsItemizeAllocAdjEnabled, EProcLogClass.Adjustment) +
                 string.Format("           AND (proclogorder IN ({0},{1}) OR surfm = 1)) ",
                     request.PrePayCreditAdjId, request.PrePayDebitAdjId) +
-                string.Format("       OR proclogclass = {0:D})) ", EProcLogClass.AdjAllocation) +
+                string.Format("       OR proclogclass = {0:D})) ", EProcLogClass.SpecialAdjustment) +
                 "    THEN amt " +
                 "    ELSE 0 END ";
         }
@@ -379,24 +379,24 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         private static string CalculateBalanceForward => "IFNULL(bf, 0) - IFNULL(bf_claim, 0) + IFNULL(initial_bf, 0) + IFNULL(itemizedOffsettingAdjustmentsAmount, 0) ";
 
         /// <summary>
-        /// Over-90 bucket. Positive amounts count from normal non-debit rows and from deleted rows.
-        /// Zero or negative amounts count only when they are normal offsetting adjustments. The
+        /// Over-90 bucket. Positive amounts count from financial rows other than balance forward entries and from completed procedures.
+        /// Zero or negative amounts count only when they are financial offsetting adjustments. The
         /// same rule is used for every ongoing bucket below.
         /// </summary>
         private static string TotalAgingOver90(string ProcDateIsOlderThan91DaysAgo, string AnOffsettingAdjustment, BillingStatementsRequest request)
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.Debit) +
-                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.BalanceForward) +
+                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0" +
                 "        AND " + ProcDateIsOlderThan91DaysAgo + "  THEN amt " +
                 "    ELSE CASE " +
                 "              WHEN amt <= 0 " +
                 "                 AND " + ProcDateIsOlderThan91DaysAgo + " " +
-                string.Format("                AND chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("                AND proclogclass = {0:D} ", EProcLogClass.Adj) +
+                string.Format("                AND chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("                AND proclogclass = {0:D} ", EProcLogClass.Adjustment) +
                 "                AND " + AnOffsettingAdjustment + " THEN amt" +
                 "              ELSE 0" +
                 "          END " +
@@ -407,9 +407,9 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.Debit) +
-                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.BalanceForward) +
+                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0" +
                 "        AND " + ProcDateIsOlderThan61DaysAgo +
                 "        AND " + ProcDateIsNewerThan90DaysAgo + " THEN amt " +
@@ -417,8 +417,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                 "              WHEN amt <= 0 " +
                 "                   AND " + ProcDateIsOlderThan61DaysAgo +
                 "                   AND " + ProcDateIsNewerThan90DaysAgo + " " +
-                string.Format("                  AND chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("                  AND proclogclass = {0:D} ", EProcLogClass.Adj) +
+                string.Format("                  AND chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("                  AND proclogclass = {0:D} ", EProcLogClass.Adjustment) +
                 "                  AND " + AnOffsettingAdjustment + " THEN amt" +
                 "              ELSE 0" +
                 "          END " +
@@ -429,9 +429,9 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.Debit) +
-                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.BalanceForward) +
+                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0" +
                 "        AND " + ProcDateIsOlderThan31DaysAgo +
                 "        AND " + ProcDateIsNewerThan60DaysAgo + "  THEN amt " +
@@ -439,8 +439,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                 "              WHEN amt <= 0 " +
                 "                 AND " + ProcDateIsOlderThan31DaysAgo +
                 "                 AND " + ProcDateIsNewerThan60DaysAgo + " " +
-                string.Format("                AND chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("                AND proclogclass = {0:D} ", EProcLogClass.Adj) +
+                string.Format("                AND chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("                AND proclogclass = {0:D} ", EProcLogClass.Adjustment) +
                 "                AND " + AnOffsettingAdjustment + " THEN amt" +
                 "              ELSE 0" +
                 "          END " +
@@ -454,9 +454,9 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.Debit) +
-                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND proclogclass != {0:D}) ", EProcLogClass.BalanceForward) +
+                string.Format("       OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0" +
                 "        AND " + ProcDateIsIncludedInReport +
                 "        AND " + ProcDateInTheLast30Days + "  THEN amt " +
@@ -464,8 +464,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                 "              WHEN amt <= 0 " +
                 "                   AND " + ProcDateIsIncludedInReport +
                 "                   AND " + ProcDateInTheLast30Days + " " +
-                string.Format("                  AND chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("                  AND proclogclass = {0:D} ", EProcLogClass.Adj) +
+                string.Format("                  AND chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("                  AND proclogclass = {0:D} ", EProcLogClass.Adjustment) +
                 "                  AND " + AnOffsettingAdjustment + " THEN amt" +
                 "              ELSE 0" +
                 "          END " +
@@ -473,7 +473,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         }
 
         /// <summary>
-        /// Everything on or before the balance forward date, normal non-debit or deleted, positive
+        /// Everything on or before the balance forward date, financial rows other than balance forward entries, or completed procedures, positive
         /// or negative.
         /// </summary>
         private static string TotalBalanceForward(string balanceForwardDate)
@@ -481,9 +481,9 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return
                 "CASE " +
                 "   WHEN (procdate <= '" + balanceForwardDate + "') " +
-                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("             AND proclogclass != {0:D}) ", EProcLogClass.Debit) +
-                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("             AND proclogclass != {0:D}) ", EProcLogClass.BalanceForward) +
+                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "                 THEN amt" +
                 "    ELSE 0 END ";
         }
@@ -498,12 +498,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND (proclogclass != {0:D} ", EProcLogClass.Debit) +
-                string.Format("               AND proclogclass != {0:D}) ", EProcLogClass.AdjAllocation) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND (proclogclass != {0:D} ", EProcLogClass.BalanceForward) +
+                string.Format("               AND proclogclass != {0:D}) ", EProcLogClass.SpecialAdjustment) +
                 BillingStatementsSqlUtilityFunctions.AddAdjustmentCheck(" AND NOT ", request.IsItemizeAllocAdjEnabled, request.PrePayCreditAdjId, request.PrePayDebitAdjId) +
                 "         ) " +
-                string.Format("          OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("          OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0" +
                 "        AND ((" + ProcDateIsIncludedInReport +
                 "              AND procdate > '" + balanceForwardDate + "') " +
@@ -521,12 +521,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         {
             return
                 "CASE " +
-                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("          AND proclogclass != {0:D} ", EProcLogClass.Debit) +
-                string.Format("          AND proclogclass != {0:D} ", EProcLogClass.AdjAllocation) +
+                string.Format("   WHEN ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("          AND proclogclass != {0:D} ", EProcLogClass.BalanceForward) +
+                string.Format("          AND proclogclass != {0:D} ", EProcLogClass.SpecialAdjustment) +
                 BillingStatementsSqlUtilityFunctions.AddAdjustmentCheck(" AND NOT ", request.IsItemizeAllocAdjEnabled, request.PrePayCreditAdjId, request.PrePayDebitAdjId) +
                 "           ) " +
-                string.Format("          OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("          OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "         AND amt < 0" +
                 "         AND ((" + ProcDateIsIncludedInReport +
                 "               AND procdate > '" + balanceForwardDate + "') " +
@@ -545,11 +545,11 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return
                 "CASE " +
                 "    WHEN " + ProcDateIsIncludedInReport + " " +
-                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("             AND (proclogclass != {0:D} ", EProcLogClass.Debit) +
+                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("             AND (proclogclass != {0:D} ", EProcLogClass.BalanceForward) +
                 string.Format("                  OR proclogorder != {0:D})) ",
                     (int)Order.BalanceForward) +
-                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt > 0 " +
                 "            THEN amt" +
                 "    ELSE 0 END ";
@@ -565,19 +565,19 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return
                 "CASE " +
                 "    WHEN " + ProcDateIsIncludedInReport + " " +
-                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("             AND ((proclogclass != {0:D} ", EProcLogClass.Debit) +
+                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("             AND ((proclogclass != {0:D} ", EProcLogClass.BalanceForward) +
                 string.Format("                   OR proclogorder != {0:D}) ", (int)Order.BalanceForward) +
-                string.Format("                  AND (proclogclass != {0:D} ", EProcLogClass.Adj) +
+                string.Format("                  AND (proclogclass != {0:D} ", EProcLogClass.Adjustment) +
                 "                       OR " + NotAnOffsettingAdjustment + "))) " +
-                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        AND amt < 0 " +
                 "            THEN amt" +
                 "    ELSE 0 END ";
         }
 
         /// <summary>
-        /// Net of every row through the report date except balance forward debit rows. Deleted rows
+        /// Net of every row through the report date except balance forward debit rows. Completed procedures
         /// still count.
         /// </summary>
         private static string TotalAllButBalanceForward(string ProcDateIsIncludedInReport, BillingStatementsRequest request)
@@ -585,10 +585,10 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return
                 "CASE " +
                 "    WHEN " + ProcDateIsIncludedInReport + " " +
-                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Normal) +
-                string.Format("             AND (proclogclass != {0:D} ", EProcLogClass.Debit) +
+                string.Format("       AND ((chartstatus = {0:D} ", EChartStatus.Financial) +
+                string.Format("             AND (proclogclass != {0:D} ", EProcLogClass.BalanceForward) +
                 string.Format("                  OR proclogorder != {0:D})) ", (int)Order.BalanceForward) +
-                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.NormalDeleted) +
+                string.Format("            OR chartstatus = {0:D}) ", EChartStatus.Completed) +
                 "        THEN amt" +
                 "    ELSE 0 END ";
         }

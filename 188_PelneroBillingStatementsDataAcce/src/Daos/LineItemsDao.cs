@@ -192,15 +192,15 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                         // Do not show completed 
                         string.Format(
                         "AND NOT(chartstatus = {0:D} ",
-                        EChartStatus.Complete) +
+                        EChartStatus.Financial) +
                         string.Format(
-                        "        AND proclogclass = {0:D}) ", EProcLogClass.Fee) +
+                        "        AND proclogclass = {0:D}) ", EProcLogClass.Procedure) +
                         // Do not Show Complete fee transfers
                         string.Format(
                         "AND NOT(chartstatus = {0:D} ",
-                        EChartStatus.Complete) +
+                        EChartStatus.Financial) +
                         string.Format(
-                        "        AND proclogclass = {0:D}) ", EProcLogClass.FeeTransfer) +
+                        "        AND proclogclass = {0:D}) ", EProcLogClass.BalanceForward) +
 
                         // Always exclude additional record types
                         "AND NOT(chartstatus IN (" + GetChartStatusValuesToExclude() + "))" +
@@ -232,7 +232,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         }
         
         /// <summary>
-        /// Builds a comma list of every EChartStatus value except Complete and Existing. Any value
+        /// Builds a comma list of every EChartStatus value except Financial and Completed. Any value
         /// added to the enum later is excluded automatically.
         /// </summary>
         private static string GetChartStatusValuesToExclude()
@@ -241,7 +241,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 
             foreach (EChartStatus chartStatus in Enum.GetValues(typeof(EChartStatus)))
             {
-                if (EChartStatus.Complete.Equals(chartStatus) || EChartStatus.Existing.Equals(chartStatus))
+                if (EChartStatus.Financial.Equals(chartStatus) || EChartStatus.Completed.Equals(chartStatus))
                 {
                     continue;
                 }
@@ -307,15 +307,15 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return  "CASE " +
                         string.Format(
                         "   WHEN chartstatus = {0:D} ",
-                        EChartStatus.Complete) +
+                        EChartStatus.Financial) +
                         // in pelnero you can post a collected fee it comes in as payment, but 
                         // can also be collected using pay refund
                         string.Format(
                         "       AND (proclogclass = {0:D} ",
-                        EProcLogClass.PaymentOrRefund) +
+                        EProcLogClass.Payment) +
                         string.Format(
                         "       OR proclogclass = {0:D}) ",
-                        EProcLogClass.CollectedFee) +
+                        EProcLogClass.Insurance) +
                         "           THEN 1 " +
                     "    ELSE 0 END ";
         }
@@ -330,12 +330,12 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return "CASE " +
                         string.Format(
                         "    WHEN chartstatus = {0:D} ",
-                        EChartStatus.Complete) +
+                        EChartStatus.Financial) +
                         string.Format(
                         "        AND proclogclass IN ({0:D},{1:D},{2:D}) ",
-                        EProcLogClass.PaymentOrRefund,
+                        EProcLogClass.Payment,
                         EProcLogClass.Adjustment,
-                        EProcLogClass.CollectedFee) +
+                        EProcLogClass.Insurance) +
                         "         AND fullproclog.proccodeid <> 0 " +
                             "THEN fullproclog.proccodeid " +
                     "ELSE fullproclog.patid END ";
@@ -343,7 +343,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 
         /// <summary>
         /// The result is 1 for dental claims, 2 for medical and 0 when there is no claim or the row
-        /// is not Existing. An Existing row whose claim is of another type gets NULL from the inner
+        /// is not a completed procedure. A completed procedure row whose claim is of another type gets NULL from the inner
         /// CASE.
         /// </summary>
         private static string GetInsuranceBilledFlag()
@@ -352,7 +352,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                         "    WHEN fullproclog.claimid <> 0 " +
                         string.Format(
                         "       AND chartstatus = {0:D} ",
-                        EChartStatus.Existing) +
+                        EChartStatus.Completed) +
                         "           THEN CASE " +
                                        string.Format(
                                        "                   WHEN primaryClaim.instype = {0:D}",
@@ -375,8 +375,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         }
 
         /// <summary>
-        /// Completed rows get a description by log class: payment, adjustment, insurance payment,
-        /// finance charge or late charge. Existing rows take the procedure code text; anything else
+        /// Financial rows get a description by log class: payment, adjustment, insurance payment,
+        /// finance charge or late charge. Completed procedure rows take the procedure code text; anything else
         /// falls through to 'Not found'.
         /// </summary>
         private string GetDescription(LoadLineItemsRequest lineItemRequest)
@@ -384,11 +384,11 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             return "CASE " +
                         string.Format(
                         "   WHEN chartstatus = {0:D} ",
-                        EChartStatus.Complete) +
+                        EChartStatus.Financial) +
                              "THEN CASE " +
                                     string.Format(
                                     "           WHEN proclogclass = {0:D} ",
-                                    EProcLogClass.PaymentOrRefund) +
+                                    EProcLogClass.Payment) +
                                          "THEN " + AppendCheckNumberToDescription((int)EDefTypes.Payment) +
                                     "      ELSE CASE " +
                                         string.Format(
@@ -398,17 +398,17 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                                         "          ELSE CASE " +
                                             string.Format(
                                             "                             WHEN proclogclass = {0:D} ",
-                                            EProcLogClass.CollectedFee) +
+                                            EProcLogClass.Insurance) +
                                                  "THEN " + AppendInsuranceInformationToDescription() +
                                             "              ELSE CASE " +
                                                 string.Format(
                                                 "                                      WHEN proclogclass = {0:D} ",
-                                                EProcLogClass.Charge) +
+                                                EProcLogClass.FinanceCharge) +
                                                      "THEN 'Finance Charge'" +
                                                 "               ELSE CASE " +
                                                     string.Format(
                                                     "                                               WHEN proclogclass = {0:D} ",
-                                                    EProcLogClass.LateFee) +
+                                                    EProcLogClass.LateCharge) +
                                                          "THEN 'Late Charge'" +
                                                     "            ELSE 'Not Found'" +
                                                 "        END" +
@@ -419,7 +419,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                     "    ELSE CASE " +
                             string.Format(
                             "            WHEN chartstatus = {0:D} THEN ",
-                            EChartStatus.Existing) +
+                            EChartStatus.Completed) +
                                 InsertADAAndOrProviderId(lineItemRequest.ShowAdaCodeInDescription, lineItemRequest.ShowProviderIdInDescription) + 
                                 // Order and Order Fin Transfers are proc logs with no proc code and will not join.
                                 "             ELSE 'Not found'" +
@@ -486,7 +486,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
         public string Description { get; set; }
 
         [ColumnMapping("chartstatus")]
-        public string ChartStatus { get; set; }
+        public EChartStatus ChartStatus { get; set; }
 
         [ColumnMapping("firstname")]
         public string FirstName { get; set; }

@@ -8,6 +8,7 @@ using Report.Common.Models;
 using Report.NewPatientSummary.Data;
 using Report.NewPatientSummary.Models;
 using Patient = Report.NewPatientSummary.Models.Patient;
+using Referral = Report.NewPatientSummary.Models.Referral;
 
 namespace Report.NewPatientSummary.Data
 {

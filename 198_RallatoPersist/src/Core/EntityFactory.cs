@@ -531,6 +531,12 @@ namespace Rallato.Persist.Core
                                                                                                                         0]
                         .Statement;
             }
+            else if (t.IsDefined(typeof(Rallato.Persist.Attributes.TableLevelAttributes.DynamicQueryStatementAttribute), true))
+            {
+                // The statement comes from the class's public static method of that name.
+                var builderName = ((Rallato.Persist.Attributes.TableLevelAttributes.DynamicQueryStatementAttribute[])t.GetCustomAttributes(typeof(Rallato.Persist.Attributes.TableLevelAttributes.DynamicQueryStatementAttribute), true))[0].QueryBuilderName;
+                returnStr = (string)t.GetMethod(builderName, BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Invoke(null, null);
+            }
 
             return returnStr;
         }

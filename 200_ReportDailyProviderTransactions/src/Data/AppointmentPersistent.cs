@@ -6,6 +6,7 @@ namespace Report.DailyProviderTransactions.Data
     using System.Linq;
 
     using Rallato.Common.Patient;
+    using Rallato.Persist;
     using Rallato.Persist.Attributes;
     using Rallato.Persist.Attributes.TableLevelAttributes;
     using Rallato.POAssist.Repository;

@@ -9,6 +9,7 @@ namespace Report.DailyProviderTransactions.Data
     using Rallato.Common.Mouth;
     using Rallato.Common.Patient;
     using Rallato.Common.Progress;
+    using Rallato.Persist;
     using Rallato.Persist.Attributes;
     using Rallato.Persist.Attributes.TableLevelAttributes;
     using Rallato.POAssist.Repository;

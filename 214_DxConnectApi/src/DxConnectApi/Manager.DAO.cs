@@ -1,12 +1,8 @@
 using Rallato.Common;
 using Rallato.POAssist;
-using Rallato.POAssist.DAOs.Entities;
 using Rallato.POAssist.Documents;
-using Rallato.POAssist.Patients;
 using Rallato.POAssist.Progress.Items;
 using Rallato.Questionnaire;
-using Rallato.Questionnaire.DAOs;
-using Rallato.Schedule.DAO;
 using Rallato.Shared.Legacy;
 
 namespace DxConnectApi

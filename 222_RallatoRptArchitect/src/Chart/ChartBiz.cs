@@ -5,9 +5,7 @@ using Rallato.Common.Reports;
 using Rallato.Common.Security;
 using Rallato.Controls;
 using Rallato.POAssist;
-using Rallato.POAssist.Appoint;
 using Rallato.POAssist.Progress;
-using Rallato.RptTreatmentCase;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
@@ -33,7 +31,7 @@ namespace Rallato.RptArchitect.Chart
 		/// </summary>
 		public void RunReport(Patient pat, byte[] notationsStrokes)
 		{
-			if (!Password.CheckRights(EPermission.PatientChartPrint))
+			if (!Password.CheckRights(EPermission.PrintCharts_ProgressNotes))
 				return;
 
 			try

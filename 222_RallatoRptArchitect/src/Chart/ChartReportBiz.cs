@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using CrystalDecisions.CrystalReports.Engine;
 
-using Rallato.RptArchitect.Reporting;
 using Rallato.Shared.Nondb;
 
 using Rallato.POAssist;
@@ -30,12 +29,8 @@ using RallatoShared = Rallato.Shared;
 using RallatoCommon = Rallato.Common;
 using RallatoSharedEnum = Rallato.Shared;
 
-using RallatoSharedLegacySettings = Rallato.Shared.Settings.LegacySettings;
-using RallatoCommonLegacySettings = Rallato.Common.Settings.LegacySettings;
-using RallatoRTFReporting = Rallato.RptArchitect.Reporting;
 
 using RallatoSettingsEngineChart = Rallato.Shared.Settings.Chart;
-using RallatoSettingsEngineLegacy = Rallato.Shared.Settings.Legacy;
 #endregion
 
 namespace Rallato.RptArchitect.Chart
@@ -61,7 +56,7 @@ namespace Rallato.RptArchitect.Chart
 		private System.Drawing.Bitmap		_chartBitmap		= null;
 		private byte[]						_bitmapData			= null;
 		private ProgressFilter				_pFilter			= null;
-		private RallatoCommon.Reports.EPrintStatus _printStatus		= RallatoCommon.Reports.EPrintStatus.APPLICATION_ERROR;
+		private RallatoCommon.Reports.EPrintStatus _printStatus		= RallatoCommon.Reports.EPrintStatus.Error;
 		private Microsoft.Ink.Ink           _notationsInk       = null;
 
 		#endregion
@@ -84,7 +79,7 @@ namespace Rallato.RptArchitect.Chart
 				// The status starts as an error and is only overwritten once the report reaches
 				// preview or print. If an exception is thrown earlier, the caller sees
 				// APPLICATION_ERROR.
-				_printStatus = RallatoCommon.Reports.EPrintStatus.APPLICATION_ERROR;
+				_printStatus = RallatoCommon.Reports.EPrintStatus.Error;
 
 				_patientChartDlg	= patientChartDlg;
 				_pat				= pat;
@@ -124,12 +119,12 @@ namespace Rallato.RptArchitect.Chart
 
 				if(_patientChartDlg.PrintPreview)
 				{
-					_printStatus = RallatoCommon.Reports.EPrintStatus.PRINT_PREVIEW;
+					_printStatus = RallatoCommon.Reports.EPrintStatus.Displayed;
 					_printDlg.ShowDialog();
 				}
 				else
 				{
-					_printStatus = RallatoCommon.Reports.EPrintStatus.DIRECT_PRINTED;
+					_printStatus = RallatoCommon.Reports.EPrintStatus.Printed;
 					_printDlg.PrintToPrinter(0,0,0);
 				}
 				
@@ -230,7 +225,7 @@ namespace Rallato.RptArchitect.Chart
 				patDataRow["SSNumber"]		= _pat.SSN;
 				_patientDataTable.Rows.Add(patDataRow);
 
-				insuranceEstimatior = new InsEstimator.EstimateHelper(_pat.PatientId, 0, InsEstimator.GuesEnums.GuestimateOptions.NORMARL);
+				insuranceEstimatior = new InsEstimator.EstimateHelper(_pat.PatientId, 0, InsEstimator.GuesEnums.GuestimateOptions.Default);
 
 				/// Now fill in the Procedure Table in the Dataset
 				_procedureDataTable = _chartReportDataset.Tables["ProcedureData"];
@@ -245,12 +240,12 @@ namespace Rallato.RptArchitect.Chart
 						DateTime dtProcDate				= pContainer.Date;
                         bool isWorkedToday = VerifyDateTime.IsSameDate(dtProcDate, DateTime.Today);
 						//if this procedure was completed today, or in the past and is in the treatment plan, add it to the table
-						if((pContainer.ChartStatus == EChartStatus.COMPLETED && _patientChartDlg.PrintTodaysWork && isWorkedToday) || (pContainer.ChartStatus == EChartStatus.TREATMENT_PLAN && _patientChartDlg.PrintTreatmentPlan))
+						if((pContainer.ChartStatus == EChartStatus.Completed && _patientChartDlg.PrintTodaysWork && isWorkedToday) || (pContainer.ChartStatus == EChartStatus.TreatmentPlanA && _patientChartDlg.PrintTreatmentPlan))
 						{
 							InsEstimator.ProcedureEstData procedureEstimateData = insuranceEstimatior.GetProcedureEstData(pContainer.ProcedureId);
 
 
-							decimal pri_and_sec = procedureEstimateData.GetInsuranceEstimate( EInsurancePosition.PRIMARY ) + procedureEstimateData.GetInsuranceEstimate( EInsurancePosition.SECONDARY );
+							decimal pri_and_sec = procedureEstimateData.GetInsuranceEstimate( EInsurancePosition.Primary ) + procedureEstimateData.GetInsuranceEstimate( EInsurancePosition.Secondary );
 
 							DataRow procDataRow							= _procedureDataTable.NewRow();
 							procDataRow["Tooth"]		= pContainer.ToothString;
@@ -271,11 +266,11 @@ namespace Rallato.RptArchitect.Chart
 
 
 							procDataRow["PatAmount"]	= patAmount;
-							procDataRow["InsAmount"]	= procedureEstimateData.GetInsuranceEstimate(EInsurancePosition.PRIMARY);
-							procDataRow["SecInsAmount"]= procedureEstimateData.GetInsuranceEstimate(EInsurancePosition.SECONDARY);
+							procDataRow["InsAmount"]	= procedureEstimateData.GetInsuranceEstimate(EInsurancePosition.Primary);
+							procDataRow["SecInsAmount"]= procedureEstimateData.GetInsuranceEstimate(EInsurancePosition.Secondary);
 							
 
-							if (pContainer.ChartStatus == EChartStatus.TREATMENT_PLAN)
+							if (pContainer.ChartStatus == EChartStatus.TreatmentPlanA)
 							{
 								procDataRow["ProcType"]= "Treatment Plan Estimate";
 							}
@@ -320,7 +315,7 @@ namespace Rallato.RptArchitect.Chart
 				reportDataRow["HideSSN"]		= _patientChartDlg.HidePatSSN;
 				reportDataRow["HideChartNum"]	= _patientChartDlg.HidePatChartNum;
 				reportDataRow["HideBirthdate"]	= _patientChartDlg.HidePatBirthdate;
-				reportDataRow["SSNtext"]		= Rallato.Common.RegionSpecificStringGetter.GetTINStringForReports(true);
+				reportDataRow["SSNtext"]		= Rallato.Common.RegionSpecificStringGetter.GetTINString(true);
 
 				_displayColumnDataTable = _chartReportDataset.Tables["DisplayColumnData"];
 				DataRow displayDataRow = _displayColumnDataTable.NewRow();
@@ -469,7 +464,7 @@ namespace Rallato.RptArchitect.Chart
 				_printDlg.InternalReport = _report;
 				// Once a rebuild has happened, the status becomes DIRECT_PRINTED. This can
 				// overwrite the PRINT_PREVIEW status set before the dialog opened.
-				_printStatus = RallatoCommon.Reports.EPrintStatus.DIRECT_PRINTED;
+				_printStatus = RallatoCommon.Reports.EPrintStatus.Printed;
 			}
 		}
 		#endregion
@@ -479,7 +474,7 @@ namespace Rallato.RptArchitect.Chart
             try
             {
                 //use a graphic chart instead of a windows controls chart
-                RallatoShared.IChartEngine chart = new global::Rallato.Chart.Engine2D.Rallato2DTeethControl();
+                global::Rallato.Chart.Engine2D.Rallato2DTeethControl chart = new global::Rallato.Chart.Engine2D.Rallato2DTeethControl();
 
 
                 // The bitmap is drawn at a fixed size, and the report scales it to fit the image

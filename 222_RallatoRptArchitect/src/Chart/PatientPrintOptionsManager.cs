@@ -22,7 +22,7 @@ namespace Rallato.RptArchitect.Chart
 		/// A theme built from PatientChartOptions keeps this user-defined type. Only the
 		/// parameterless constructor switches it to built-in.
 		/// </summary>
-		private EThemeType _eType = EThemeType.ThemeTypeUserDefined;
+		private EThemeType _eType = EThemeType.Modified;
 		private double _TopMargin;
 		private bool _ProgressNotes = true;
 		private bool _AllDisplayedNotes = true;
@@ -67,7 +67,7 @@ namespace Rallato.RptArchitect.Chart
 		public XMLPatientChartOptions()
 		{
 			this.ThemeName = "Default";
-			this._eType = EThemeType.ThemeTypeBuiltIn;
+			this._eType = EThemeType.StandardTheme;
 			this._MetaDataString = string.Empty;
 		}
 
@@ -537,7 +537,7 @@ namespace Rallato.RptArchitect.Chart
 		{
 			// The parameterless constructor already marks the theme as built-in. Each call returns
 			// a new instance.
-			return new XMLPatientChartOptions() { ThemeType = EThemeType.ThemeTypeBuiltIn, };
+			return new XMLPatientChartOptions() { ThemeType = EThemeType.StandardTheme, };
 		}
 
 		/// <summary>

@@ -389,7 +389,7 @@ namespace Rallato.RptArchitect.Chart
 			// The full type name of this form names the saved settings file, so renaming the class
 			// or its namespace leaves earlier defaults behind. This runs after the constructor, so
 			// saved values replace the 0.00 margin and the designer defaults.
-			Rallato.SettingsEngine.SettingsEngine.ApplySettingFile( this, this.GetType().ToString(), Rallato.SettingsEngine.ESettingFileType.Configuration, "");
+			Rallato.SettingsEngine.SettingsEngine.ApplySettingFile( this, this.GetType().ToString(), Rallato.SettingsEngine.ESettingFileType.User, "");
 		}
 
 		private void PrintChartOptions_Closed(object sender, System.EventArgs e)
@@ -400,7 +400,7 @@ namespace Rallato.RptArchitect.Chart
 				// Closed fires after both OK and Cancel, and the dialog result is not checked
 				// here, so defaults are written whenever Save as Default is ticked. That check box
 				// is not itself part of the saved state.
-				Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile( this, this.GetType().ToString(), Rallato.SettingsEngine.ESettingFileType.Configuration, "");
+				Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile( this, this.GetType().ToString(), Rallato.SettingsEngine.ESettingFileType.User, "");
 			}
 		}
 		#endregion Event handlers
@@ -442,7 +442,7 @@ namespace Rallato.RptArchitect.Chart
 			// try and retrieve the top margin setting
 			double topMargin = 0.0D;
 			// Without a stored margin the editor keeps the 0.00 set in the constructor.
-			if ( settings.TryGetItem("TOP_MARGIN", out topMargin) )
+			if ( settings.TryGetItem("TOP_MARGIN", ref topMargin) )
 			{
 				this.numericTopMargin.Value = topMargin;
 			}
@@ -457,15 +457,15 @@ namespace Rallato.RptArchitect.Chart
 			// A key missing from the settings leaves that column flag as the column dialog already
 			// holds it.
 			bool pref = false;
-			if (settings.TryGetItem ("TOOTH", out pref)) this._selColumnsDlg.showTooth = pref;
-			if (settings.TryGetItem ("SURFACE", out pref)) this._selColumnsDlg.showSurface = pref;
-			if (settings.TryGetItem ("PROCCODE", out pref)) this._selColumnsDlg.showProcCode = pref;
-			if (settings.TryGetItem ("PROVIDER", out pref)) this._selColumnsDlg.showProvider = pref;
-			if (settings.TryGetItem ("DESCRIPTION", out pref)) this._selColumnsDlg.showDescription = pref;
-			if (settings.TryGetItem ("AMOUNT", out pref)) this._selColumnsDlg.showAmount = pref;
-			if (settings.TryGetItem ("PORTION", out pref)) this._selColumnsDlg.showPatPortion = pref;
-			if (settings.TryGetItem ("PRIMARYINS", out pref)) this._selColumnsDlg.showPrimaryIns = pref;
-			if (settings.TryGetItem ("SECONDARYINS", out pref)) this._selColumnsDlg.showSecondaryIns = pref;
+			if (settings.TryGetItem ("TOOTH", ref pref)) this._selColumnsDlg.showTooth = pref;
+			if (settings.TryGetItem ("SURFACE", ref pref)) this._selColumnsDlg.showSurface = pref;
+			if (settings.TryGetItem ("PROCCODE", ref pref)) this._selColumnsDlg.showProcCode = pref;
+			if (settings.TryGetItem ("PROVIDER", ref pref)) this._selColumnsDlg.showProvider = pref;
+			if (settings.TryGetItem ("DESCRIPTION", ref pref)) this._selColumnsDlg.showDescription = pref;
+			if (settings.TryGetItem ("AMOUNT", ref pref)) this._selColumnsDlg.showAmount = pref;
+			if (settings.TryGetItem ("PORTION", ref pref)) this._selColumnsDlg.showPatPortion = pref;
+			if (settings.TryGetItem ("PRIMARYINS", ref pref)) this._selColumnsDlg.showPrimaryIns = pref;
+			if (settings.TryGetItem ("SECONDARYINS", ref pref)) this._selColumnsDlg.showSecondaryIns = pref;
 		}
 		#endregion Rallato.SettingsEngine.ISettingEngineAware implementation
 

@@ -14,7 +14,6 @@ using Rallato.Shared.Settings.Chart;
 using Rallato.XMLEngine;
 using Rallato.SettingsEngine;
 using Rallato.SettingsEngine.Themes;
-using Rallato.Common.Interfaces.Segments;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Shared.Nondb;
 using Rallato.PORep;
@@ -62,7 +61,7 @@ namespace Rallato.RptArchitect.Chart
 		private DUGMetaData _defaultProgNotesMetaData;
 
 		public PrintPatientChart(PatientPrintOptionsManager ppom)
-			: base("PatientChartOptions", typeof(XMLPatientChartOptions), ppom, EThemeManagerFlavor.PatientChartPrinting)
+			: base("PatientChartOptions", typeof(XMLPatientChartOptions), ppom, EThemeManagerFlavor.ModuleColorScheme)
 		{
 			InitializeComponent();
 			InitializeVoice ();
@@ -76,9 +75,6 @@ namespace Rallato.RptArchitect.Chart
 				case EBusinessRuleRegion.Canada:
 					CheckBoxHidePatSSN.Text = "Hide Patient SIN";
 					break;
-				case EBusinessRuleRegion.VA:
-					CheckBoxHidePatSSN.Text = "Hide Patient Vet";
-					break;
 			}
 
 			radioProgressNotes.Checked = true;
@@ -88,14 +84,14 @@ namespace Rallato.RptArchitect.Chart
 			numericTopMargin.Update();
 
 			_progNotesMetaData = new DUGMetaData();
-			_progNotesMetaData.Add(new DUGMetaDataElement("Date", StringManager.GetString("Date"), EDefaultColumnState.Shown, 0, 90));
-			_progNotesMetaData.Add(new DUGMetaDataElement("ToothString", StringManager.GetString("Tooth"), EDefaultColumnState.Shown, 1, 90));
-			_progNotesMetaData.Add(new DUGMetaDataElement("Surface", StringManager.GetString("Surface"), EDefaultColumnState.Shown, 2, 12));
-			_progNotesMetaData.Add(new DUGMetaDataElement("ProcCode", StringManager.GetString("Procedure Code"), EDefaultColumnState.Shown, 3, 12));
-			_progNotesMetaData.Add(new DUGMetaDataElement("ProviderId", StringManager.GetString("Provider"), EDefaultColumnState.Shown, 4, 90));
-			_progNotesMetaData.Add(new DUGMetaDataElement("Description", StringManager.GetString("Description"), EDefaultColumnState.Shown, 5, 80));
-			_progNotesMetaData.Add(new DUGMetaDataElement("StatusString", StringManager.GetString("Status"), EDefaultColumnState.Shown, 6, 40));
-			_progNotesMetaData.Add(new DUGMetaDataElement("Amount", StringManager.GetString("Amount"), EDefaultColumnState.Shown, 7, 80));
+			_progNotesMetaData.Add(new DUGMetaDataElement("Date", StringManager.GetString("Date"), EDefaultColumnState.Undefined, 0, 90));
+			_progNotesMetaData.Add(new DUGMetaDataElement("ToothString", StringManager.GetString("Tooth"), EDefaultColumnState.Undefined, 1, 90));
+			_progNotesMetaData.Add(new DUGMetaDataElement("Surface", StringManager.GetString("Surface"), EDefaultColumnState.Undefined, 2, 12));
+			_progNotesMetaData.Add(new DUGMetaDataElement("ProcCode", StringManager.GetString("Procedure Code"), EDefaultColumnState.Undefined, 3, 12));
+			_progNotesMetaData.Add(new DUGMetaDataElement("ProviderId", StringManager.GetString("Provider"), EDefaultColumnState.Undefined, 4, 90));
+			_progNotesMetaData.Add(new DUGMetaDataElement("Description", StringManager.GetString("Description"), EDefaultColumnState.Undefined, 5, 80));
+			_progNotesMetaData.Add(new DUGMetaDataElement("StatusString", StringManager.GetString("Status"), EDefaultColumnState.Undefined, 6, 40));
+			_progNotesMetaData.Add(new DUGMetaDataElement("Amount", StringManager.GetString("Amount"), EDefaultColumnState.Undefined, 7, 80));
 			// This is a snapshot of the columns as built here; it is used when a theme carries no
 			// stored column layout.
 			_defaultProgNotesMetaData = _progNotesMetaData.SmartClone();
@@ -946,7 +942,7 @@ namespace Rallato.RptArchitect.Chart
 
 		private void PrintPatientChart_Load(object sender, System.EventArgs e)
 		{
-			SettingsEngine.SettingsEngine.ApplySettingFile(this, "LocalPatientChartOptions", ESettingFileType.Eesf_LOCAL_PREFERENCE, "");
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, "LocalPatientChartOptions", ESettingFileType.User, "");
 			int initialTheme = -1;
 			if (_previousSettingsClass != null)
 			{
@@ -992,7 +988,7 @@ namespace Rallato.RptArchitect.Chart
 				// The settings file is written only on OK, and it stores the current options under
 				// "Last Guy" through GetSaveSettings, so the next instance of the dialog opens
 				// with them.
-				SettingsEngine.SettingsEngine.GenerateSettingFile(this, "LocalPatientChartOptions", ESettingFileType.Eesf_LOCAL_PREFERENCE, "");
+				SettingsEngine.SettingsEngine.GenerateSettingFile(this, "LocalPatientChartOptions", ESettingFileType.User, "");
 			}
 		}
 

@@ -461,7 +461,7 @@ namespace Rallato.RptArchitect.Chart
             // keyed by the full type name, so renaming the class leaves earlier saved files
             // unused.
             SettingsEngine.SettingsEngine.ApplySettingFile((ISettingEngineAware)this, this.GetType().ToString(),
-                ESettingFileType.EClass, "");
+                ESettingFileType.User, "");
         }
 
         private void PrintProgNotesOptions_Closed(object sender, EventArgs e)
@@ -471,7 +471,7 @@ namespace Rallato.RptArchitect.Chart
             if (checkBoxSaveAsDefault.Checked)
             {
                 SettingsEngine.SettingsEngine.GenerateSettingFile((ISettingEngineAware)this, this.GetType().ToString(),
-                    ESettingFileType.EClass, "");
+                    ESettingFileType.User, "");
 
             }
         }

@@ -15,7 +15,6 @@ using Rallato.POAssist.Progress.Mouth;
 
 using Rallato.Chart.Engine2D;
 using Rallato.Shared;
-using Rallato.Shared.Utility;
 using Rallato.Shared.Settings.Chart;
 
 using Rallato.PORep;
@@ -63,7 +62,7 @@ namespace Rallato.RptArchitect.Chart
 			_printDlg				= null;
 			_report					= null;
 			_patientChartDlg		= null;
-			_printStatus			= EPrintStatus.Cancel;
+			_printStatus			= EPrintStatus.UnPrinted;
 		}
 
 		#endregion //Ctor
@@ -82,7 +81,7 @@ namespace Rallato.RptArchitect.Chart
 			try
 			{
 				// Reset on every call so a status left over from an earlier run is never returned.
-				this._printStatus		= EPrintStatus.Cancel;
+				this._printStatus		= EPrintStatus.UnPrinted;
 				this._patientChartDlg	= patientChartDlg;
 				this._pat				= pat;
 				this._notationsInk		= notationsInk;
@@ -132,13 +131,13 @@ namespace Rallato.RptArchitect.Chart
 				{
 					// Preview counts as success once it is shown, whatever the user does inside
 					// the dialog.
-					_printStatus	= EPrintStatus.Success;
+					_printStatus	= EPrintStatus.Displayed;
 					_printDlg.ShowDialog();
 				}
 				else
 				{
 					this._printDlg.PrintToPrinter(0, 0, 0, true, false, strPrinter);
-					_printStatus	= EPrintStatus.PrintedSilently;
+					_printStatus	= EPrintStatus.Printed;
 				}
 				
 				_printDlg.OnRebuildReport -= new RebuildReport(printDlg_OnRebuildReport);
@@ -234,7 +233,7 @@ namespace Rallato.RptArchitect.Chart
 			
 			// the text above SSN, typically 'SSN' except for Japan where it is 'Social Ins.'
 			// need this because the report is unable to determine the correct TIN string when exported to Excel
-			dr["SSNtext"] = RegionSpecificStringGetter.GetTINStringForReports( true );
+			dr["SSNtext"] = RegionSpecificStringGetter.GetTINString( true );
 
 			// Add ReportData row to dataset.
 			_reportDataTable.Rows.Add(dr);
@@ -360,7 +359,7 @@ namespace Rallato.RptArchitect.Chart
 			foreach(DUGMetaDataElement dugMetaDataElement in this._patientChartDlg.ProgNotesMetaData)
 			{
 				bool displayColumn = false;
-				if(dugMetaDataElement.ColumnState == EDefaultColumnState.Used)
+				if(dugMetaDataElement.ColumnState == EDefaultColumnState.Undefined)
 					displayColumn = true;
 
 				if(dugMetaDataElement.DataColumnName == "Date")
@@ -482,7 +481,7 @@ namespace Rallato.RptArchitect.Chart
 				// Names not in the switch keep 0, so they are treated as the Date object.
 				int reportObjNum = 0;
 				bool hide = false;
-				if(dugMetaDataElement.ColumnState != EDefaultColumnState.Used)
+				if(dugMetaDataElement.ColumnState != EDefaultColumnState.Undefined)
 					hide = true;
 
 				switch(dugMetaDataElement.DataColumnName)
@@ -541,7 +540,7 @@ namespace Rallato.RptArchitect.Chart
 							= (DUGMetaDataElement)_patientChartDlg.ProgNotesMetaData[j];
 						int reportObjNum = objIndex[j];
 						bool displayColumn = false;
-						if(dugMetaDataElement.ColumnState == EDefaultColumnState.Used)
+						if(dugMetaDataElement.ColumnState == EDefaultColumnState.Undefined)
 							displayColumn = true;
 
 						// If a column to be displayed then layout the column.
@@ -592,7 +591,7 @@ namespace Rallato.RptArchitect.Chart
 				// Binds the already filled dataset to the new report object.
 				_report.SetDataSource(_progNotesDataset);
 				_printDlg.InternalReport		= _report;
-				_printStatus					= EPrintStatus.PrintedSilently;
+				_printStatus					= EPrintStatus.Printed;
 			}
 		}
 
@@ -604,7 +603,7 @@ namespace Rallato.RptArchitect.Chart
 		/// </summary>
 		public void GetChartImage()
 		{
-			IChartEngine imageEngine  = new Rallato2DTeethControl();
+			Rallato2DTeethControl imageEngine  = new Rallato2DTeethControl();
 
 			int _width		= 2496;
 			int _height		= 1648;

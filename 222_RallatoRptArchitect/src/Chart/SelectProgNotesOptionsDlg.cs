@@ -38,7 +38,7 @@ namespace Rallato.RptArchitect.Chart
 
 			// The dialog starts from the default progress-notes columns. A caller can replace them
 			// through MetaData.
-			selectColumns.MetaData=(Rallato.PORep.DUGMetaData)QueryMetaData(Rallato.PORep.EMetaDataType.ProgNotes);
+			selectColumns.MetaData=(Rallato.PORep.DUGMetaData)QueryMetaData(Rallato.PORep.EMetaDataType.UserSelectableRTF);
 		}
 		/// <summary>
 		/// Hands a new column set to the control for redisplay.
@@ -240,7 +240,7 @@ namespace Rallato.RptArchitect.Chart
 		public object QueryMetaData(Rallato.PORep.EMetaDataType type)
 		{
 			object metadata=null;
-			if(type==Rallato.PORep.EMetaDataType.ProgNotes)
+			if(type==Rallato.PORep.EMetaDataType.UserSelectableRTF)
 			{
 				Rallato.PORep.DUGMetaData md=new Rallato.PORep.DUGMetaData();
 				md.Add(new Rallato.PORep.DUGMetaDataElement("Date","Date",Rallato.PORep.EDefaultColumnState.Undefined,0,90));

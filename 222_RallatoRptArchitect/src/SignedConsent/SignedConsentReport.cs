@@ -93,7 +93,7 @@ namespace Rallato.RptArchitect.SignedConsent
 			if (_patSign == null || _pracSign == null || _consentForm == null)
 			{
 				MessageBox.Show("Unable to Print Report", "Data Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
-				return EPrintStatus.HadError;
+				return EPrintStatus.Error;
 			}
 
 			try
@@ -114,14 +114,14 @@ namespace Rallato.RptArchitect.SignedConsent
 				_printDlg.OnRebuildReport -= new RebuildReport(printDlg_OnRebuildReport);
 
 				_report.Dispose();
-				return EPrintStatus.Completed;
+				return EPrintStatus.Printed;
 			}
 			catch (Exception ex)
 			{
 				string Message = ex.ToString();
 				string Title   = "Error";
 				MessageBox.Show(Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				return EPrintStatus.Completed;
+				return EPrintStatus.Printed;
 			}
 			finally
 			{
@@ -161,7 +161,7 @@ namespace Rallato.RptArchitect.SignedConsent
 
 			// ShowPatSig follows the signature type, not whether bytes exist, so data with type
 			// None stays hidden.
-			if (_patSign.DataType != ESignatureDataType.None)
+			if (_patSign.DataType != ESignatureDataType.Undefined)
 				reportRow["ShowPatSig"] = true;
 			else
 				reportRow["ShowPatSig"] = false;
@@ -177,7 +177,7 @@ namespace Rallato.RptArchitect.SignedConsent
 			_provBitmapData = GetSignatureBytes(_pracSign);
 			reportRow["ProvSignature"] = _provBitmapData;
 
-			if (_pracSign.DataType != ESignatureDataType.None)
+			if (_pracSign.DataType != ESignatureDataType.Undefined)
 				reportRow["ShowProvSig"] = true;
 			else
 				reportRow["ShowProvSig"] = false;
@@ -247,7 +247,7 @@ namespace Rallato.RptArchitect.SignedConsent
 				ImageConverter converter = new ImageConverter();
 				retBytes = (byte[])converter.ConvertTo(img, retBytes.GetType());
 			}
-			else if (sigRec.DataType == ESignatureDataType.Alif)
+			else if (sigRec.DataType == ESignatureDataType.InkStrokes)
 			{
 				Ink inkImage = new Ink();
 				inkImage.Load(sigRec.Data);
@@ -258,7 +258,7 @@ namespace Rallato.RptArchitect.SignedConsent
 				RallatoInk dInk = new RallatoInk(inkImage, img);
 				retBytes = dInk.GetOverlayImageBytes(false);
 			}
-			else if (sigRec.DataType == ESignatureDataType.PNG)
+			else if (sigRec.DataType == ESignatureDataType.Bitmap)
 			{
 				retBytes = sigRec.Data;
 			}

@@ -621,7 +621,7 @@ namespace ValtaNix.Common.Classes
         /// Adds an office journal entry through seven positional parameters; the date and time are
         /// sent as separate strings.
         /// </summary>
-        public bool AddOfficeJournalEntry(Rallato.Common.Misc.MiscEnums.EJournalContactType type, string providerId, System.DateTime contactDate, string contactDescription, string noteText)
+        public bool AddOfficeJournalEntry(Rallato.Common.Contacts.EOfficeJournalTypes type, string providerId, System.DateTime contactDate, string contactDescription, string noteText)
         {
             int intType = (int)type;
             bool worked = false;

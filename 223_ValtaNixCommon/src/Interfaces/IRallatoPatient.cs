@@ -97,6 +97,6 @@ namespace ValtaNix.Common.Interfaces
 		/// <summary>
 		/// The providerId is a string, the same type as provider IDs elsewhere.
 		/// </summary>
-		bool AddOfficeJournalEntry(MiscEnums.EJournalContactType type, string providerId, DateTime contactDate, string contactDescription, string noteText);
+		bool AddOfficeJournalEntry(Rallato.Common.Contacts.EOfficeJournalTypes type, string providerId, DateTime contactDate, string contactDescription, string noteText);
 	}
 }

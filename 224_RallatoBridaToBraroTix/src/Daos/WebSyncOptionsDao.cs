@@ -1,6 +1,5 @@
 using Rallato.BridaTo.BraroTix;
 using Rallato.BridaTo.BraroTix.Daos;
-using Rallato.Shared.BridaTo;
 using RegFuncs = Rallato.Shared.Nondb.RegFuncs;
 
 namespace Rallato.BridaTo.BraroTix.Daos

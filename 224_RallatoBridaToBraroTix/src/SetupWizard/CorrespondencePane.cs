@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Diagnostics;
-using Rallato.WizCom;
-using Rallato.DxConnectApi;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Rallato.PORep.Misc;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using Rallato.Controls;
 using Rallato.BridaTo.BraroTix.Properties;
-using Rallato.BridaTo.BraroTix.SetupWizard.DAL;
 using Rallato.BridaTo.BraroTix.Util;
 using Rallato.PORep.Misc;
 using Rallato.PORep.Practice;

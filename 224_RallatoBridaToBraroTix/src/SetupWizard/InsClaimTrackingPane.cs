@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Rallato.Controls.Core.Themes;
 using Rallato.BridaTo.BraroTix.Properties;
-using PORep;
 
 namespace Rallato.BridaTo.BraroTix.SetupWizard
 {

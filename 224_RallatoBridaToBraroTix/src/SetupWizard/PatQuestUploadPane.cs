@@ -156,7 +156,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			List<QFormRecord> activeForms = QFormRecord.LoadActiveForms(null);
 			foreach (QFormRecord record in activeForms)
 			{
-				if(Rallato.Common.Questionaire.EQFormRespondentTypes.E_QFormRespondent_Patient == record.FormRespondentType)
+				if(Rallato.Common.Questionaire.EQFormRespondentTypes.Patient == record.FormRespondentType)
 				{
 					ListViewItem li = new ListViewItem(record.FormName);
 
@@ -195,7 +195,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 
 		private void PopulateProviderListBox()
 		{
-			List<ProviderRecord> records = ProviderRecord.LoadByType(Rallato.Common.Progress.EResourceType.E_ResType_Dentist);
+			List<ProviderRecord> records = ProviderRecord.LoadByType(Rallato.Common.Progress.EResourceType.Provider);
 			foreach (ProviderRecord record in records)
 			{
 				// Inactive dentists are left out of both lists. Only admin-class providers can be
@@ -203,7 +203,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 				// provider.
 				if(!record.Inactive)
 				{
-					if(record.Class == Rallato.Common.Users.EUserClass.E_Class_Admin)
+					if(record.Class == Rallato.Common.Progress.ProviderClass.Primary)
 						lbPrimaryProv.Items.Add(record.ProviderId);
 					lbApptProv.Items.Add(record.ProviderId);
 				}

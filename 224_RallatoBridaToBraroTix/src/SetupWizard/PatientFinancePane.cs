@@ -272,7 +272,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			bttnBack.Size = new Size(76, 23);
 			bttnBack.TabIndex = 3;
 			bttnBack.Text = "Back";
-			bttnBack.TextAlignment = ButtonBase.Alignments.Center;
+			bttnBack.TextAlignment = ButtonXP.Alignments.Center;
 			bttnBack.Click += new EventHandler(bttnBack_Click);
 			// 
 			// bttnNext
@@ -287,7 +287,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			bttnNext.Size = new Size(76, 23);
 			bttnNext.TabIndex = 2;
 			bttnNext.Text = "Next";
-			bttnNext.TextAlignment = ButtonBase.Alignments.Center;
+			bttnNext.TextAlignment = ButtonXP.Alignments.Center;
 			bttnNext.Click += new EventHandler(bttnNext_Click);
 			// 
 			// bttnCancel
@@ -302,7 +302,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			bttnCancel.Size = new Size(76, 23);
 			bttnCancel.TabIndex = 4;
 			bttnCancel.Text = "Cancel";
-			bttnCancel.TextAlignment = ButtonBase.Alignments.Center;
+			bttnCancel.TextAlignment = ButtonXP.Alignments.Center;
 			bttnCancel.Click += new EventHandler(bttnCancel_Click);
 			// 
 			// rallatoGroupBox1

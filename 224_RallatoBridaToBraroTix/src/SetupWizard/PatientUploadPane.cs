@@ -7,9 +7,7 @@ using Rallato.PORep;
 using Rallato.Persist;
 using Rallato.Common;
 using Rallato.BridaTo;
-using Rallato.BridaTo.BraroTix.BillingStatement;
 using Rallato.PORep.Misc;
-using Dtc.Subpatch;
 
 namespace Rallato.BridaTo.BraroTix.SetupWizard
 {

@@ -83,7 +83,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			EntityCollection<ProviderRecord> allProviders = EntityCollection<ProviderRecord>.LoadAll();
 			foreach (ProviderRecord p in allProviders)
 			{
-				if (p.Class == PracticeProviderType.HealthCareProvider && !p.Inactive)
+				if (p.Class == Rallato.Common.Progress.ProviderClass.Primary && !p.Inactive)
 					cmbUseProv.Items.Add(p.ProviderId);
 			}
 

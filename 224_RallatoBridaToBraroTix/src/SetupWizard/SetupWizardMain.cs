@@ -36,7 +36,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 				public SetupWizardMain()
 				{
 				  InitializeComponent();
-				  isCanadianLocalization = BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canadian;
+				  isCanadianLocalization = BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada;
 				  // label1 is reparented onto pictureBox1 so its transparent background shows the
 				  // picture; its location is mapped through screen coordinates first so it keeps
 				  // the same on-screen position after the parent changes.

@@ -41,7 +41,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			string introText;
 			// Only the United States region lists Patient Financing and Insurance Claim Tracking;
 			// every other region gets the shorter feature list.
-			if(BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.UnitedStates)
+			if(BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA)
 			{
 				// The leading line break leaves a blank line at the top of the bordered label.
 				introText = "\r\nThe WebSync Wizard helps you set up the WebSync.  This wizard will take you through steps to set up the WebSync options and these features of the WebSync: Correspondence, Patient Uploads, Patient Questionnaire, Patient Financing, Referral Uploads, and Insurance Claim Tracking.";

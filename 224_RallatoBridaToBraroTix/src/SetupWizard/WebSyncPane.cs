@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 
 using Rallato.Common;
 using Rallato.Controls;
-using Rallato.Shared.Misc;
 using Rallato.CustomControl.PinkieControls;
 using Rallato.Shared.Nondb;
 using Rallato.Shared.Legacy;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Rallato.Shared.Nondb;
 using Pelnero.Common.Entities;
 using Pelnero.Common.DataAccess;
-using CustControl;
 
 namespace Rallato.BridaTo.BraroTix.SetupWizard
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Rallato.Shared.Core;
 using System.IO.Compression;
 using System.Text;
 using Rallato.Shared.Nondb;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Rallato.Shared.Core;
 using System.IO.Compression;
 using System.Text;
 using Rallato.Shared.Nondb;
@@ -8,8 +7,8 @@ using Rallato.PORep.Misc.SelectPatient;
 using Rallato.POAssist;
 using Rallato.PORep.Finance;
 using Rallato.PORep.FamilyFile;
-using Rallato.BridaTo.BraroTix.DxConnectApi;
 using Rallato.PORep.Questionaire;
+using Rallato.BridaTo.BraroTix.DxConnectApi;
 using System.Collections.Generic;
 
 namespace Rallato.BridaTo.BraroTix.UploadFuncs

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using Rallato.Persist;
-using Pelnero.Update;
 
 
 namespace Rallato.BridaTo.BraroTix.WebDataClasses

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Rallato.Persist;
-using Pelnero.Update;
 using Brivino.Pos.Entities;
 
 

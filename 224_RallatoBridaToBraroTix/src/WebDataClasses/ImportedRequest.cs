@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using Rallato.Persist;
-using Pelnero.Update;
 
 
 namespace Rallato.BridaTo.BraroTix.WebDataClasses

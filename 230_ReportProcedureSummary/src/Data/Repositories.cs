@@ -147,7 +147,7 @@ namespace Report.ProcedureSummary.Data
         private static object[] BuildTransactionParams(ReportOptionsData options, bool isYTD)
         {
             // Only transactions whose chart status is Complete are matched.
-            var list = new ArrayList { EChartStatus.Complete };
+            var list = new ArrayList { EChartStatus.Completed };
             list.AddRange(options.Providers);
             list.AddRange(options.BillingTypes);
             list.AddRange(options.Categories);

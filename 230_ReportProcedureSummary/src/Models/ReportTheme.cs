@@ -32,7 +32,7 @@ namespace Report.ProcedureSummary.Models
 
             // DateRange and the two range dates start out consistent: last month, taken from the
             // current date when the theme is built.
-            DateRange = FilterDateRange.LastMonth;
+            DateRange = FilterDateRange.PreviousMonth;
             RangeStartDate = DateTimeExtensions.PrevMonthStart(DateTime.Today);
             RangeEndDate = DateTimeExtensions.PrevMonthEnd(DateTime.Today);
 
@@ -111,11 +111,11 @@ namespace Report.ProcedureSummary.Models
         /// </summary>
         public override void OnSave()
         {
-            // With a manual range the stored preset is reset to LastMonth and the typed dates stay
+            // With a manual range the stored preset is reset to PreviousMonth and the typed dates stay
             // in memory; they are not persisted.
             if (UseManualRange)
             {
-                DateRange = FilterDateRange.LastMonth;
+                DateRange = FilterDateRange.PreviousMonth;
             }
             else
             {

@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using Rallato.Common.Helpers;
-using Rallato.Persist.Core.Models;
 
 namespace Report.ProcedureSummary.ViewModels
 {

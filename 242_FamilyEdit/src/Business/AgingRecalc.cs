@@ -516,7 +516,7 @@ namespace FamilyEdit.Business
             {
                 // Only completed procedures are counted. Positive charges go into buckets, and
                 // negative amounts are summed into the paid totals for later netting.
-                if (ledgerImage.ChartStatus == EChartStatus.ProcStatusComplete)
+                if (ledgerImage.ChartStatus == EChartStatus.Completed)
                 {
                     pmTotalPaid += UpdateAgingBuckets(ledgerImage, pAgingRec, d30, d60, d90);
                     if (ledgerImage.History)

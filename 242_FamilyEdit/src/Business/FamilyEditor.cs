@@ -1111,10 +1111,10 @@ namespace FamilyEdit.Business
 
             if (apptSymbol != 0)
             {
-                return EPatientAlert.Appointment;
+                return EPatientAlert.ApptBookAlert;
             }
 
-            return alertType != EPatientAlert.Appointment ? EPatientAlert.PatientAlert : alertType;
+            return alertType != EPatientAlert.ApptBookAlert ? EPatientAlert.GeneralAlert : alertType;
         }
         private void SetAlertType(EPatientAlert alertType)
         {
@@ -1124,10 +1124,10 @@ namespace FamilyEdit.Business
         {
             var patRec = _unitOfWork.GetNewPatientRecord(patId, _unitOfWork.Connection);
 
-            if (_alertType != EPatientAlert.None)
+            if (_alertType != EPatientAlert.NoAlert)
             {
                 patRec.PatientAlert = _alertType;
-                _alertType = EPatientAlert.None;
+                _alertType = EPatientAlert.NoAlert;
             }
             else
             {
@@ -1143,16 +1143,16 @@ namespace FamilyEdit.Business
         /// </summary>
         private EPatientAlert GetAlertFlag(int lGuarId, int lPatId)
         {
-            EPatientAlert lRetVal = EPatientAlert.None;
+            EPatientAlert lRetVal = EPatientAlert.NoAlert;
             List<IPatientAlertsRecordDao> lPatAlertsRec = _unitOfWork.PatientAlertsRecordDao.LoadPatientAlertRecords(lGuarId);
             foreach (var patAlertsRec in lPatAlertsRec)
             {
                 if ((patAlertsRec.PatId == lPatId) && (patAlertsRec.AlertType == EPatientAlertType.Patient))
                 {
-                    lRetVal = EPatientAlert.PatientAlert;
+                    lRetVal = EPatientAlert.GeneralAlert;
                     if (patAlertsRec.Apptsymbol > 0)
                     {
-                        lRetVal = EPatientAlert.Appointment;
+                        lRetVal = EPatientAlert.ApptBookAlert;
                         break;
                     }
                 }

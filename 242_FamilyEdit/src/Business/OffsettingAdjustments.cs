@@ -15,7 +15,7 @@ namespace FamilyEdit.Business
 	/// </summary>
 	public class OffsettingAdjustments
 	{
-		private readonly EPatientEditFlavor _eEditFlavor = EPatientEditFlavor.keUnknownPatientEdit;
+		private readonly EPatientEditFlavor _eEditFlavor = EPatientEditFlavor.keUndefinedPatientEditFlavor;
 		private FamilyEdit.Data.IFamilyEditUnitOfWork _unitOfWork;
 
 		private AdjustmentEditor _provAmounts = null;
@@ -226,8 +226,8 @@ namespace FamilyEdit.Business
 			// Other edit flavors get a note with empty text.
 			switch (_eEditFlavor)
 			{
-				case EPatientEditFlavor.keFamilyChangeAccountPatientEdit:
-				case EPatientEditFlavor.keFamilyChangePatientEdit:
+				case EPatientEditFlavor.keTwoFamilyMixPatientEdit:
+				case EPatientEditFlavor.keFamilySplitPatientEdit:
 
 					String name1 = patient.MI.Trim().Length > 0 ? patient.LastName + ", " + patient.FirstName + " " + patient.MI
 						: patient.LastName + ", " + patient.FirstName;
@@ -240,7 +240,7 @@ namespace FamilyEdit.Business
 								+ " family. This adjustment can not be edited. If deleted, it will delete all offsetting adjustments created at the same time.";
 					break;
 				case EPatientEditFlavor.keDeletePatient:
-				case EPatientEditFlavor.keDeleteLastPatient:
+				case EPatientEditFlavor.keDeleteFamily:
 					noteText = "Deleted patient ";
 					noteText += patient.Name_LFM;
 					break;

@@ -59,9 +59,9 @@ namespace FamilyEdit.Business
                     PINSRElinked = true;
                 }
 
-                if (pPatient.PrInsRel != ERelationToPatient.keRelationSelf)
+                if (pPatient.PrInsRel != ERelationToPatient.Self)
                 {
-                    pPatient.PrInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.PrInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }
@@ -75,9 +75,9 @@ namespace FamilyEdit.Business
                     somethingToSave = true;
                 }
 
-                if (pPatient.ScInsRel != ERelationToPatient.keRelationSelf)
+                if (pPatient.ScInsRel != ERelationToPatient.Self)
                 {
-                    pPatient.ScInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.ScInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }
@@ -90,7 +90,7 @@ namespace FamilyEdit.Business
                     pPatient.PrInsID = pPatient.ScInsID;
                     pPatient.PrInsRel = pPatient.ScInsRel;
                     pPatient.ScInsID = 0;
-                    pPatient.ScInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.ScInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }
@@ -106,9 +106,9 @@ namespace FamilyEdit.Business
                     MINSRElinked = true;
                 }
 
-                if (pPatient.PrMedInsRel != ERelationToPatient.keRelationSelf)
+                if (pPatient.PrMedInsRel != ERelationToPatient.Self)
                 {
-                    pPatient.PrMedInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.PrMedInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }
@@ -122,9 +122,9 @@ namespace FamilyEdit.Business
                     somethingToSave = true;
                 }
 
-                if (pPatient.ScMedInsRel != ERelationToPatient.keRelationSelf)
+                if (pPatient.ScMedInsRel != ERelationToPatient.Self)
                 {
-                    pPatient.ScMedInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.ScMedInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }
@@ -135,7 +135,7 @@ namespace FamilyEdit.Business
                     pPatient.PrMedInsID = pPatient.ScMedInsID;
                     pPatient.PrMedInsRel = pPatient.ScMedInsRel;
                     pPatient.ScMedInsID = 0;
-                    pPatient.ScMedInsRel = ERelationToPatient.keRelationSelf;
+                    pPatient.ScMedInsRel = ERelationToPatient.Self;
                     somethingToSave = true;
                 }
             }

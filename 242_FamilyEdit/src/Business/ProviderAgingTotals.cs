@@ -73,7 +73,7 @@ namespace FamilyEdit.Business
 				{
 				switch (Procedure.ChartStatus)
 					{
-					case Rallato.Common.Progress.EChartStatus.keCompleted:
+					case Rallato.Common.Progress.EChartStatus.Completed:
 						// Among completed items, only provider adjustments and payments tied to a
 						// patient (Pay_Adj_PatientID not 0) count; other completed classes are
 						// ignored.

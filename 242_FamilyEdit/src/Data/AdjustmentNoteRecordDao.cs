@@ -1,4 +1,4 @@
-using Rallato.PORep.Finance.AdjustmentRecord;
+using static Rallato.PORep.Finance.AdjustmentRecord;
 
 namespace FamilyEdit.Data
 {

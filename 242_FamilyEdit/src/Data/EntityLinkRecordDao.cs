@@ -31,7 +31,7 @@ namespace FamilyEdit.Data
             {
                 ItemId = itemId,
                 OtherId = 0,
-                LinkType = EntityLinkType.EntityAdjustment,
+                LinkType = EntityLinkType.FamilyEditAdjustment,
                 Entityid = entityId,
                 Relationship = string.Empty
             }.Insert(con);
@@ -61,7 +61,7 @@ namespace FamilyEdit.Data
         {
             //get an item ID and find an offsettingAdjust
             bool offsetAdjRecordExtFound = false;
-            EntityLinkRecord currentEntityLink = EntityLinkRecord.GetContactForPatientid(null, adjId, (int)EntityLinkType.EntityAdjustment);
+            EntityLinkRecord currentEntityLink = EntityLinkRecord.GetContactForPatientid(null, adjId, (int)EntityLinkType.FamilyEditAdjustment);
 
             // A link whose Entityid is 0 counts as no offsetting adjustment.
             if (currentEntityLink != null && currentEntityLink.Entityid != 0)

@@ -38,7 +38,7 @@ namespace FamilyEdit.Data {
         /// </summary>
         public List<int> GetInsuredIds(int patId) {
             List<int> list = new List<int>();
-            PatRecord patRecord = new PatRecord(patId);
+            PatRecord patRecord = new PatRecord(patId, null);
             if (patRecord.PrInsuredId != 0)
                 list.Add(patRecord.PrInsuredId);
             if (patRecord.ScInsuredId != 0)

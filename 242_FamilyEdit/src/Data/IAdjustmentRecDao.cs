@@ -99,7 +99,7 @@ namespace FamilyEdit.Data {
 		/// <summary>
 		/// Get the Adjustment records based on a List of Adjustment Ids, passed as an argument.
 		/// </summary>
-		List<IAdjustmentRecDao> GetByAdjustmentIdList(List<int> adjustmentIdList, IConnection con);
+		List<IAdjustmentRecDao> GetByAdjustmentIdList(List<int> adjustmentIdList, IConnection con = null);
 
 		#endregion
 

@@ -15,7 +15,7 @@ namespace FamilyEdit.Data
 		/// </summary>
 		/// <param name="guarId"></param>
 		/// <param name="con"></param>
-		void LoadFamilyBalance(int guarId, IConnection con);
+		void LoadFamilyBalance(int guarId, IConnection con = null);
 
 		/// <summary>
 		/// A list of the IProcLogRecordFamEdit objects that are contained within the FamilyBalance business object.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Rallato.Common.Patient;
 using FamilyEdit.Business;
+using EPatientEditFlavor = Rallato.Common.Patient.EPatientEditFlavor;
 
 namespace FamilyEdit.Data
 {

@@ -133,7 +133,7 @@ namespace FamilyEdit.Data
             {
                 // Only the UnPaidClaims bit of the returned flags is tested. Other flags set by
                 // the check are ignored here.
-                return _poAssistPatient != null && (_familyEditWarning.HasUnPaidClaim(EPatientEditFlavor.DeleteAdd,_poAssistPatient.PatientId) & EFamEditErrorFlags.UnPaidClaims) == EFamEditErrorFlags.UnPaidClaims;
+                return _poAssistPatient != null && (_familyEditWarning.HasUnPaidClaim(EPatientEditFlavor.DeleteAdd,_poAssistPatient.PatientId) & EPendingLedgerItems.PendingLedgerClaims) == EPendingLedgerItems.PendingLedgerClaims;
             }
         }
 

@@ -14,7 +14,7 @@ namespace FamilyEdit.Interfaces
     /// <summary>
     /// Writes text into the label at labelIndex, with column choosing which column.
     /// </summary>
-    void SetLabel(int labelIndex, string text, bool isBold, int column = 0);
+    void SetLabel(int labelIndex, string text, bool isBold = false, int column = 0);
   }
 
   internal interface IWarningsCtlPresenter

@@ -1,4 +1,5 @@
 using Rallato.Common;
+using Rallato.Common.Patient;
 using Rallato.POAssist.Repository;
 using Rallato.PORep.FamilyFile;
 

@@ -66,7 +66,7 @@ namespace FamilyEdit.Presenters
 
             // Family 1 must have a head of household; First throws otherwise.
             var Family1HofH = _Family1InfoList.First(pat => pat.IsHofH);
-            IFamilyBalance Family1OrigBalanceInfo = new FamilyBalance();
+            IFamilyBalance Family1OrigBalanceInfo = new FamilyEdit.Data.FamilyBalance();
             Family1OrigBalanceInfo.LoadFamilyBalance(Family1HofH.GuarId);
 
             // Family 2 patients moving in are looked up in Family 1's ledger, and the Family 1
@@ -77,7 +77,7 @@ namespace FamilyEdit.Presenters
             if (_Family2InfoList.Count() > 0)
             {
                 var Family2HofH = _Family2InfoList.First(pat => pat.IsHofH);
-                IFamilyBalance Family2OrigBalanceInfo = new FamilyBalance();
+                IFamilyBalance Family2OrigBalanceInfo = new FamilyEdit.Data.FamilyBalance();
                 Family2OrigBalanceInfo.LoadFamilyBalance(Family2HofH.GuarId);
 
                 SetFamilyInfo(Family1MovedPatients, Family2OrigBalanceInfo, ref MovedPatientsCurrentTransactionsList, ref F2OrigFamBalBeforeMerge, ref F2ModFamBalSplitAmt,"Family 2");
@@ -115,7 +115,7 @@ namespace FamilyEdit.Presenters
                     transactionDto = new TransactionDto();
                     // Completed, non-history procedures of the moved patient are taken first, and
                     // continue keeps them from also matching the payment checks.
-                    if (ellenia.Patid.Equals(rec.PatId) && rec.ChartStatus.Equals(EChartStatus.iCompleted) && rec.History.Equals(false))
+                    if (ellenia.Patid.Equals(rec.PatId) && rec.ChartStatus.Equals(EChartStatus.Completed) && rec.History.Equals(false))
                     {
                         MovedPatBalance = SetCompletedProcedures(MovedPatTransCur, MovedPatBalance, family, ellenia, transactionDto, rec);
                         continue;
@@ -153,7 +153,7 @@ namespace FamilyEdit.Presenters
                 // The payment type is looked up by the record's ProcLogOrder among payment-type
                 // definitions, with a fixed text when none matches.
                 transactionDto.Description = _DefinitionsDto
-                                               .FirstOrDefault(def => def.Deftype.Equals((int)EDefinitionTypes.PaymentType) && def.Defid.Equals((int)rec.ProcLogOrder))
+                                               .FirstOrDefault(def => def.Deftype.Equals((int)Rallato.Common.EDefTypes.Payment) && def.Defid.Equals((int)rec.ProcLogOrder))
                                                ?.Descript 
                                                ?? "Unknown Payment Type";
                 transactionDto.Code = "Pay";
@@ -161,7 +161,7 @@ namespace FamilyEdit.Presenters
             else
             {
                 transactionDto.Description = _DefinitionsDto
-                                               .FirstOrDefault(def => def.Deftype.Equals((int)EDefinitionTypes.AdjustmentType) && def.Defid.Equals((int)rec.ProcLogOrder))
+                                               .FirstOrDefault(def => def.Deftype.Equals((int)Rallato.Common.EDefTypes.Adjustment) && def.Defid.Equals((int)rec.ProcLogOrder))
                                                ?.Descript 
                                                ?? "Unknown Adjustment Type";
                 transactionDto.Code = "Adj";
@@ -225,7 +225,7 @@ namespace FamilyEdit.Presenters
                     if (rec.ProcLogClass == 0 || rec.ProcLogOrder == 0) continue;
                     balance += rec.Amount;
                 }
-                else if (rec.ChartStatus == EChartStatus.iCompleted)
+                else if (rec.ChartStatus == EChartStatus.Completed)
                 {
                     balance += rec.Amount;
                 }
@@ -237,7 +237,7 @@ namespace FamilyEdit.Presenters
         {
             // Any history row that is completed or a payment or adjustment counts; the middle
             // condition is covered by the last one.
-            var balance = AllFamilyLedgerItems.Where(rec => rec.ChartStatus.Equals(EChartStatus.iCompleted) && rec.History.Equals(true) 
+            var balance = AllFamilyLedgerItems.Where(rec => rec.ChartStatus.Equals(EChartStatus.Completed) && rec.History.Equals(true) 
             || (rec.ChartStatus.Equals(EChartStatus.iPayAdj) && (!(rec.ProcLogClass.Equals(0) && rec.ProcLogOrder.Equals(0)) && rec.ProcCodeId.Equals(0) && rec.History.Equals(true))) 
             || (rec.ChartStatus.Equals(EChartStatus.iPayAdj) && rec.History.Equals(true)))
                 

@@ -57,7 +57,7 @@ namespace Rallato.PaymentSettings.PracticePaySettings
                 ParentUserControl = practicePaySettingsUserControl
             });
 
-            return viewModel.WorldpayRegistrationStatus == RegistrationStatus.Succeeded;
+            return viewModel.WorldpayRegistrationStatus == RegistrationStatus.Success;
         }
     }
 }

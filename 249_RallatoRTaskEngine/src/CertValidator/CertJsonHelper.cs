@@ -9,7 +9,7 @@ namespace CertValidator
         /// </summary>
         static JavaScriptSerializer serializer = new JavaScriptSerializer();
 
-        internal static T FromString<T>(string jsonText)
+        internal static T FromString<T>(this string jsonText)
         {
             var result = serializer.Deserialize<T>(jsonText);
 

@@ -70,7 +70,7 @@ namespace Rallato.RTask.Engine.Controls
         {
             // The form layout is restored from the local UpcommingTasks setting file, and
             // FormClosing saves it back to the same file.
-            SettingsEngine.SettingsEngine.ApplySettingFile(this, "UpcommingTasks", ESettingFileType.Local, "");
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, "UpcommingTasks", ESettingFileType.User, "");
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace Rallato.RTask.Engine.Controls
         /// <param name="e">The <see cref="System.Windows.Forms.FormClosingEventArgs"/> instance containing the event data.</param>
         private void UpcommingTasksForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            SettingsEngine.SettingsEngine.GenerateSettingFile(this, "UpcommingTasks", ESettingFileType.Local, "");
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, "UpcommingTasks", ESettingFileType.User, "");
         }
         #endregion
     }

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Rallato.Controls.Welvavel;
-using Rallato.Controls.Welvavel.ObjectListView;
+
 using Rallato.SettingsEngine;
 
 

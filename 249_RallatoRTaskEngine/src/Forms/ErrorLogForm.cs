@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Rallato.SettingsEngine;
 
 using Rallato.Controls.Welvavel;
-using Rallato.Controls.Welvavel.ObjectListView;
+
 
 using Rallato.RTask.Engine.Managers;
 
@@ -267,7 +267,7 @@ namespace Rallato.RTask.Engine.Forms
 		{
 			// Clearing needs full access; without it the click does nothing and no message is
 			// shown.
-			if(Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.FULL_ACCESS))
+			if(Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.Administrator))
 			{
 				// Button2 makes No the default, so pressing Enter does not clear the log.
 				if(MessageBox.Show("Are you sure you want to clear the Reports and Tasks Log?", "Reports and Tasks Log", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
@@ -289,7 +289,7 @@ namespace Rallato.RTask.Engine.Forms
 		{
 			// Saved layout is applied before the rows are loaded; the key must match the one
 			// written in FormClosed.
-			SettingsEngine.SettingsEngine.ApplySettingFile(this, "RTaskLogForm", ESettingFileType.USER_RESTORED_SETTINGS, "");
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, "RTaskLogForm", ESettingFileType.User, "");
 
 			_welvavelControl.SetObjects(_manager.GetLogEntries());
 		}
@@ -297,7 +297,7 @@ namespace Rallato.RTask.Engine.Forms
 		private void ErrorLogForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
 			// Same key as in Load, so the layout saved here is the one restored next time.
-			SettingsEngine.SettingsEngine.GenerateSettingFile(this, "RTaskLogForm", ESettingFileType.USER_RESTORED_SETTINGS, "");
+			SettingsEngine.SettingsEngine.GenerateSettingFile(this, "RTaskLogForm", ESettingFileType.User, "");
 		}
 
 		private void WelvavelControl_CellEditStarting(object sender, Rallato.Controls.Welvavel.CellEditEventArgs e)

@@ -168,7 +168,7 @@ namespace Rallato.RTask.Engine.Forms
 		{
 			// A weekly pattern with no weekdays is rejected and the form stays open with the queue
 			// untouched.
-			if(_recurranceControl.CurrentPatternData.WeekArray.Count == 0 && _recurranceControl.CurrentPatternData.RecurrencePattern == Rallato.Common.RecurringTasks.ERecurrancePattern.WEEKLY)
+			if(_recurranceControl.CurrentPatternData.WeekArray.Count == 0 && _recurranceControl.CurrentPatternData.RecurrencePattern == Rallato.Common.RecurringTasks.ERecurrancePattern.Weekly)
 			{
 				MessageBox.Show("You must select at least one day of the week to run on.", "Practice Manager");
 			}

@@ -80,10 +80,10 @@ namespace Rallato.RTask.Engine.Forms
 
 
 	        _broker = new RecurringTaskBroker();
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Singleton, EOperationType.LoadStaticCache, EEntityType.None), Manager_OnCachesLoaded);
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Singleton, EOperationType.Delete, EEntityType.None), Manager_OnDelete);
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Singleton, EOperationType.Add, EEntityType.None), Manager_OnAdded);            
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Singleton, EOperationType.Update, EEntityType.None), Manager_OnUpdate);
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.CacheLoadComplete, EEntityType.Unknown), Manager_OnCachesLoaded);
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Deleted, EEntityType.Unknown), Manager_OnDelete);
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Added, EEntityType.Unknown), Manager_OnAdded);            
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed, EEntityType.Unknown), Manager_OnUpdate);
 
             // The constructor calls the cache-loaded handler itself so both lists, the start time
             // and the last-closed month are filled before the form is shown. Later reloads arrive
@@ -214,7 +214,7 @@ namespace Rallato.RTask.Engine.Forms
             if (addedItem is IRTaskQueue && allItems.Length == 1) //there are no tasks
             {
                 List<IScheduledTaskData> taskQueues = new List<IScheduledTaskData>();
-                taskQueues.AddRange(_scheduledTaskWelvavel.Objects);
+                taskQueues.AddRange(_scheduledTaskWelvavel.Objects.Cast<IScheduledTaskData>());
 
                 IScheduledTaskData queueTask = taskQueues.Find(n => n.QueueId == (addedItem as IRTaskQueue).QueueId);
                 return _scheduledTaskWelvavel.IndexOfObject(queueTask);
@@ -307,7 +307,7 @@ namespace Rallato.RTask.Engine.Forms
         public static void Launch()
         {
             // Without the scheduler permission the form is never created.
-            if (Password.CheckRights(EPermission.RecTaskScheduler))
+            if (Password.CheckRights(EPermission.LaunchScheduledTasks))
             {
                 Application.EnableVisualStyles();
                 RecurringTaskForm frm = new RecurringTaskForm();
@@ -357,7 +357,7 @@ namespace Rallato.RTask.Engine.Forms
             }
 
             // Saves window layout and group collapse flags to HKCU under SettingsKey.
-            SettingsEngine.SettingsEngine.GenerateSettingFile(this, SettingsKey, ESettingFileType.Hkcu);
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, SettingsKey, ESettingFileType.User);
 
             this.Close();
         }
@@ -1061,7 +1061,7 @@ namespace Rallato.RTask.Engine.Forms
 
             // Settings are applied after the flag check so saved sizes still pass through the min
             // and max limits just set.
-            SettingsEngine.SettingsEngine.ApplySettingFile(this, SettingsKey, ESettingFileType.Hkcu);
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, SettingsKey, ESettingFileType.User);
 
             this.UpdateLogErrorProvider();
 
@@ -1179,7 +1179,7 @@ namespace Rallato.RTask.Engine.Forms
             {
                 bool collapsed = false;
                 // Groups absent from the saved settings keep their current state.
-                if (savedSettings.TryGetItem<bool>(key + "_" + item.Header, out collapsed))
+                if (savedSettings.TryGetItem<bool>(key + "_" + item.Header, ref collapsed))
                 {
                     item.Collapsed = collapsed;
                 }

@@ -1,4 +1,5 @@
 using Rallato.Common;
+using Misc = Rallato.Common.Misc;
 using Rallato.Common.RecurringTasks;
 using Rallato.Controls.Welvavel;
 using Rallato.RTask.Engine.Properties;

@@ -277,7 +277,7 @@ namespace Rallato.RTask.Engine.Managers
 					if (success)
 					{
 						con.Commit();
-						this.Execute(new SubscriptionKey(EViewOperationType.TaskList, EOperationType.Edit, EEntityType.None), me, swapMe);
+						this.Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed, EEntityType.Unknown), me, swapMe);
 					}
 					else
 					{
@@ -400,7 +400,7 @@ namespace Rallato.RTask.Engine.Managers
 							{
 								con.Commit();
 								success = true;
-								this.Execute(new SubscriptionKey(EViewOperationType.TaskList, EOperationType.Add, EEntityType.None), newQueue, taskToBeSaved);
+								this.Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Added, EEntityType.Unknown), newQueue, taskToBeSaved);
 
 							}
 						}
@@ -489,7 +489,7 @@ namespace Rallato.RTask.Engine.Managers
 				if (result)
 				{
 					con.Commit();
-					this.Execute(new SubscriptionKey(EViewOperationType.TaskList, EOperationType.Edit, EEntityType.None), tasks.ToArray());
+					this.Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed, EEntityType.Unknown), tasks.ToArray());
 				}
 				else
 				{
@@ -585,7 +585,7 @@ namespace Rallato.RTask.Engine.Managers
 
 				if (notRun.Count > 0)
 				{
-					this.Execute(new SubscriptionKey(EViewOperationType.TaskList, EOperationType.Delete, EEntityType.None), new object[] { notRun.ToArray() });
+					this.Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Deleted, EEntityType.Unknown), new object[] { notRun.ToArray() });
 				}
 			}
 

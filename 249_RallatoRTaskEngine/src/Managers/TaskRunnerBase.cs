@@ -69,9 +69,9 @@ namespace Rallato.RTask.Engine.Managers
         protected void InitializeLog(string description)
         {
             _logger.Clear();
-            // Hidden tasks write their heading at Verbose level and template tasks at Message
+            // Hidden tasks write their heading at the finest trace level and template tasks at info
             // level, so hidden runs can be filtered out.
-            ELogLevel tasksLogLevel = this is HiddenTaskRunner ? ELogLevel.Verbose : ELogLevel.Message;
+            ELogLevel tasksLogLevel = this is HiddenTaskRunner ? ELogLevel.Trace5 : ELogLevel.InfoDetail;
             _logger.AddLogEntry(tasksLogLevel, description);
         }
 

@@ -34,8 +34,8 @@ closing all modules and trying again."; }
 
         public void OpenTaskScheduler()
         {
-            // Opens the WorkTable module with an empty argument string.
-            RallatoLauncherFuncs.LaunchPelneroApp(Common.EPelneroModule.WorkTable, string.Empty);
+            // Opens the recurring task manager module with an empty argument string.
+            RallatoLauncherFuncs.LaunchPelneroApp(Common.EPelneroModule.RecurringTaskManager, string.Empty);
         }
     }
 }

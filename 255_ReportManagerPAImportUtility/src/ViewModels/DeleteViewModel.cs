@@ -50,7 +50,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         {
             // Written through the default options provider, not the registry provider that
             // Postpone uses.
-            _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityDeferActivation, false);
+            _optionsProvider.SetOptionValue(OptionKey.PAImportPostponeDate, false);
             Environment.Exit(0);
         }
 

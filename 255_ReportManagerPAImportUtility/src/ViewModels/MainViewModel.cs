@@ -147,7 +147,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         {
             IsCheckingRights = true;
 
-            bool hasRights = _passwordCheckService.CheckRights(EPermission.PAImportUtility);
+            bool hasRights = _passwordCheckService.CheckRights(EPermission.PrintPAReports);
 
             IsCheckingRights = false;
 
@@ -162,9 +162,9 @@ namespace ReportManager.PAImportUtility.ViewModels
             // Server time is used, not local time, so machines with skewed clocks judge the
             // heartbeat the same way.
             var serverTime = _connection.GetServerTime();
-            var last5MinutesString = _optionsProvider.GetOptionValue(OptionKey.PAImportUtilityLast5Minutes, string.Empty);
+            var last5MinutesString = _optionsProvider.GetOptionValue(OptionKey.PALastRunning5Minutes, string.Empty);
             var importStatus = EnumHelper.ToEnum<PAImportStatus>(
-                _optionsProvider.GetOptionValue(OptionKey.PAImportUtilityStatus, EnumHelper.ToInt32(PAImportStatus.Idle)));
+                _optionsProvider.GetOptionValue(OptionKey.PAHistoryImportStatus, EnumHelper.ToInt32(PAImportStatus.None)));
 
             // An empty heartbeat parses to DateTime.MinValue, so the difference is huge and a
             // stale Running status does not block.
@@ -176,7 +176,7 @@ namespace ReportManager.PAImportUtility.ViewModels
             // Six minutes gives one minute of grace over the five-minute heartbeat. Example:
             // heartbeat at 10:00, check at 10:05:30 gives 5.5 minutes, so the run counts as live;
             // at 10:07 it is stale.
-            if (diff.TotalMinutes <= 6 && importStatus == PAImportStatus.Running)
+            if (diff.TotalMinutes <= 6 && importStatus == PAImportStatus.InProgress)
             {
                 _environmentService.ShowMessage(Resources.AlreadyRunning, MessageBoxButton.OK,
                     MessageBoxImage.Exclamation);
@@ -195,12 +195,12 @@ namespace ReportManager.PAImportUtility.ViewModels
             // another machine wrote later, the value differs and this one backs off, so only the
             // last writer proceeds.
             var guid = Guid.NewGuid().ToString();
-            _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityMachinesQueue, guid);
+            _optionsProvider.SetOptionValue(OptionKey.PALastRunningGUID, guid);
             foreach (var i in Enumerable.Range(0, 2))
             {
                 await Task.Delay(Delay);
 
-                var optionValue = _optionsProvider.GetOptionValue(OptionKey.PAImportUtilityMachinesQueue, string.Empty);
+                var optionValue = _optionsProvider.GetOptionValue(OptionKey.PALastRunningGUID, string.Empty);
                 if (guid == optionValue)
                 {
                     continue;
@@ -221,7 +221,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         private void SetThisMachineRun()
         {
             // The range is stored so a cancelled or crashed run can reselect it on the next start.
-            _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityDateRange, EnumHelper.ToInt32(_startData.SelectedDateRange));
+            _optionsProvider.SetOptionValue(OptionKey.PAImportOption, EnumHelper.ToInt32(_startData.SelectedDateRange));
 
             _timer = new DispatcherTimer
             {
@@ -239,7 +239,7 @@ namespace ReportManager.PAImportUtility.ViewModels
             var serverTime = _connection.GetServerTime().ToUniversalTime();
             // Stored as UTC in the "u" format, which DateTime.Parse reads back in
             // CanThisInstanceProceed and PreviousRunHandle.
-            _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityLast5Minutes, serverTime.ToString("u"));
+            _optionsProvider.SetOptionValue(OptionKey.PALastRunning5Minutes, serverTime.ToString("u"));
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace ReportManager.PAImportUtility.ViewModels
                 MessageBoxImage.Exclamation);
             if (result == MessageBoxResult.Yes)
             {
-                _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityStatus,
+                _optionsProvider.SetOptionValue(OptionKey.PAHistoryImportStatus,
                     EnumHelper.ToInt32(PAImportStatus.Canceled));
 
                 _timer?.Stop();
@@ -277,16 +277,17 @@ namespace ReportManager.PAImportUtility.ViewModels
         {
             try
             {
-                _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityStatus,
-                    EnumHelper.ToInt32(PAImportStatus.Running));
+                _optionsProvider.SetOptionValue(OptionKey.PAHistoryImportStatus,
+                    EnumHelper.ToInt32(PAImportStatus.InProgress));
 
                 var timePeriod = _startData.GetDateRange();
                 var from = timePeriod.Item1;
                 var to = timePeriod.Item2;
 
-                // Materialised once so the total count and the parallel loop see the same list of
+                // PAReportsInfo takes the older bound first. Materialised once so the total count
+                // and the parallel loop see the same list of
                 // files.
-                var rptFiles = _paInfo.EnumeratePAReportsFiles(from, to).ToList();
+                var rptFiles = _paInfo.EnumeratePAReportsFiles(to, from).ToList();
 
                 // Captures the UI context here, on the UI thread, so workers can marshal log and
                 // count updates back. A bare context is the fallback outside WPF, such as in
@@ -317,8 +318,8 @@ namespace ReportManager.PAImportUtility.ViewModels
 
                 // After a full run the status becomes NoReports, which PreviousRunHandle treats as
                 // nothing to resume.
-                _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityStatus,
-                    EnumHelper.ToInt32(PAImportStatus.NoReports));
+                _optionsProvider.SetOptionValue(OptionKey.PAHistoryImportStatus,
+                    EnumHelper.ToInt32(PAImportStatus.Finished));
 
                 _progressData.LogItems.Add(string.Empty);
                 _progressData.LogItems.Add("PA history import completed.");
@@ -401,8 +402,8 @@ namespace ReportManager.PAImportUtility.ViewModels
 
             _log?.Info("Import PA History utility is closed using Do Not Import option by " + _passwordCheckService.GetLoggedUserId() + " user.");
             _log?.Info("PA History reports import was not performed.");
-            _optionsProvider.SetOptionValue(OptionKey.PAImportUtilityStatus,
-                EnumHelper.ToInt32(PAImportStatus.NoReports));
+            _optionsProvider.SetOptionValue(OptionKey.PAHistoryImportStatus,
+                EnumHelper.ToInt32(PAImportStatus.Finished));
             _environmentService.Exit(EnumHelper.ToInt32(ImportResult.DoNotImport));
         }
 
@@ -416,7 +417,7 @@ namespace ReportManager.PAImportUtility.ViewModels
             {
                 DateTimeFormat =
                 {
-                    ShortDatePattern = RegionSpecificStringGetter.GetTwoDigitDateFormat(),
+                    ShortDatePattern = RegionSpecificStringGetter.GetSmallDateFormat(),
                     DateSeparator = "/"
                 }
             };

@@ -114,7 +114,7 @@ namespace ReportManager.PAImportUtility.ViewModels
                 var from = timePeriod.Item1;
                 var to = timePeriod.Item2;
                 // Recomputed on every range change; ApplyPreviousDateRange relies on this too.
-                IsNoReportsWarningShown = !_paInfo.GetIsAnyPAReports(from, to);
+                IsNoReportsWarningShown = !_paInfo.GetIsAnyPAReports(to, from);
             }
         }
 
@@ -177,7 +177,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         private void PreviousRunHandle()
         {
             var importStatus = EnumHelper.ToEnum<PAImportStatus>(
-                _optionsProvider.GetOptionValue(OptionKey.PAImportUtilityStatus, EnumHelper.ToInt32(PAImportStatus.Idle)));
+                _optionsProvider.GetOptionValue(OptionKey.PAHistoryImportStatus, EnumHelper.ToInt32(PAImportStatus.None)));
 
             switch (importStatus)
             {
@@ -185,11 +185,11 @@ namespace ReportManager.PAImportUtility.ViewModels
                     PreviousRunText = Resources.PreviousCanceledMessage;
                     ApplyPreviousDateRange();
                     break;
-                case PAImportStatus.Running:
+                case PAImportStatus.InProgress:
                     {
                         var serverTime = _connection.GetServerTime();
                         var last5MinutesString = _optionsProvider.GetOptionValue(
-                            OptionKey.PAImportUtilityLast5Minutes, string.Empty);
+                            OptionKey.PALastRunning5Minutes, string.Empty);
 
                         var last5Minutes = !string.IsNullOrWhiteSpace(last5MinutesString)
                             ? DateTime.Parse(last5MinutesString)
@@ -216,8 +216,8 @@ namespace ReportManager.PAImportUtility.ViewModels
 
                         break;
                     }
-                case PAImportStatus.Idle:
-                case PAImportStatus.NoReports:
+                case PAImportStatus.None:
+                case PAImportStatus.Finished:
                     return;
                 default:
                     // A stored status outside the known values is treated as corrupt.
@@ -228,7 +228,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         private void ApplyPreviousDateRange()
         {
             var dateRange = _optionsProvider.GetOptionValue(
-                OptionKey.PAImportUtilityDateRange, EnumHelper.ToInt32(ImportRange.All));
+                OptionKey.PAImportOption, EnumHelper.ToInt32(ImportRange.All));
 
             SelectedDateRange = EnumHelper.ToEnum<ImportRange>(dateRange);
         }
@@ -239,7 +239,7 @@ namespace ReportManager.PAImportUtility.ViewModels
         /// </summary>
         private void Postpone()
         {
-            _registryOptionsProvider.SetOptionValue(OptionKey.PAImportUtilityDeferActivation,
+            _registryOptionsProvider.SetOptionValue(OptionKey.PAImportPostponeDate,
                 GetToday().ToShortDateString());
 
             _log.Info("PA History import utility is closed using Import Later option by " + _passwordCheckService.GetLoggedUserId() + " user.");

@@ -1,7 +1,7 @@
 namespace Rallato.POAssist.Progress.Items
 {
     /// <summary>A procedure of the patient's chart progress.</summary>
-    public class ProcedureContainer
+    public partial class ProcedureContainer
     {
         /// <summary>The procedure's row (FullProcLog's ProcId).</summary>
         public int ProcedureId { get; set; }

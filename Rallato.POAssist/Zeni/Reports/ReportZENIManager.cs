@@ -83,5 +83,39 @@ namespace Rallato.POAssist.Zeni.Reports
             }
             return !File.Exists(name);
         }
+
+        /// <summary>
+        /// Unpacks the report's data into fileName; false when the report has no packed file.
+        /// </summary>
+        public bool UnpackToFile(int reportId, string fileName)
+        {
+            if (!UnpackToStream(reportId, out var bytes))
+            {
+                return false;
+            }
+            File.WriteAllBytes(fileName, bytes);
+            return true;
+        }
+
+        /// <summary>
+        /// Unpacks the report's data as bytes; false (and null) when the report has no packed file.
+        /// </summary>
+        public bool UnpackToStream(int reportId, out byte[] stream)
+        {
+            stream = null;
+            var name = GetZeniFileName(reportId);
+            if (!File.Exists(name))
+            {
+                return false;
+            }
+            using (var file = File.OpenRead(name))
+            using (var zip = new GZipStream(file, CompressionMode.Decompress))
+            using (var memory = new MemoryStream())
+            {
+                zip.CopyTo(memory);
+                stream = memory.ToArray();
+            }
+            return true;
+        }
     }
 }

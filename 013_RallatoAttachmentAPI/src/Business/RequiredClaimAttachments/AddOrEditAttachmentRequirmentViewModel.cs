@@ -187,7 +187,7 @@ namespace Rallato.AttachmentAPI.Business.RequiredClaimAttachments
 
         public List<string> GetRequirementList()
         {
-            var requirementDescriptions = EnumHelper.GetEnumDescriptions(EAttachmentRequirement.All);
+            var requirementDescriptions = EnumHelper.GetEnumDescriptions(EAttachmentRequirement.None);
             return requirementDescriptions;
         }
 

@@ -29,7 +29,7 @@ namespace Rallato.AttachmentAPI.Business.RequiredClaimAttachments
         /// </summary>
         List<RequiredAttachment> attachments;
         List<object> selected;
-        private EX12AttachmentClaimRestrictor eDentalMedical = EX12AttachmentClaimRestrictor.DENTAL;
+        private EX12AttachmentClaimRestrictor eDentalMedical = EX12AttachmentClaimRestrictor.Dental;
 
         private readonly IRequiredAttachmentDao attachmentDao;
 
@@ -93,13 +93,13 @@ namespace Rallato.AttachmentAPI.Business.RequiredClaimAttachments
         {
             get
             {
-                return this.eDentalMedical == EX12AttachmentClaimRestrictor.DENTAL;
+                return this.eDentalMedical == EX12AttachmentClaimRestrictor.Dental;
             }
             set
             {
                 // ShowDental and ShowMedical share one field, so setting one false switches to the
                 // other view.
-                var newRestrictor = value ? EX12AttachmentClaimRestrictor.DENTAL : EX12AttachmentClaimRestrictor.MEDICAL;
+                var newRestrictor = value ? EX12AttachmentClaimRestrictor.Dental : EX12AttachmentClaimRestrictor.Medical;
                 if (newRestrictor != this.eDentalMedical)
                 {
                     this.eDentalMedical = newRestrictor;
@@ -115,11 +115,11 @@ namespace Rallato.AttachmentAPI.Business.RequiredClaimAttachments
         {
             get
             {
-                return this.eDentalMedical == EX12AttachmentClaimRestrictor.MEDICAL;
+                return this.eDentalMedical == EX12AttachmentClaimRestrictor.Medical;
             }
             set
             {
-                var newRestrictor = value ? EX12AttachmentClaimRestrictor.MEDICAL : EX12AttachmentClaimRestrictor.DENTAL;
+                var newRestrictor = value ? EX12AttachmentClaimRestrictor.Medical : EX12AttachmentClaimRestrictor.Dental;
                 if (newRestrictor != this.eDentalMedical)
                 {
                     this.eDentalMedical = newRestrictor;

@@ -70,7 +70,7 @@ namespace Rallato.AttachmentAPI.Business.RequiredClaimAttachments
                 {
                     // 100 KB buffer, i.e. 102400 bytes, over the file stream.
                     reader = new StreamReader(new BufferedStream(File.Open(reqAttachmentPath, FileMode.Open), 100 * 1024));
-                    connection = Manager.GetNewConnection();
+                    connection = Rallato.Persist.Core.Manager.GetNewConnection();
                     connection.Open();
                     connection.BeginTransaction();
                     ProcessReqClaimAttachFile(connection, reader);

@@ -113,7 +113,7 @@ namespace Rallato.Updater.Core.Proxy
             {
                 //next 2 statements are just to make our InfoActionListState equal the .net implementation of
                 //ActionListState
-                InfoObj.ActionListState = InfoActionListState = ActionListStates.INSTALL_TRANSFERED;
+                InfoObj.ActionListState = InfoActionListState = ActionListStates.INSTALL;
                 InfoObj.DialogExit = DialogExitType.SUCCESS;
                 InfoObj.Feature = UpdaterFeature.ProcessActionList;
 
@@ -169,7 +169,7 @@ namespace Rallato.Updater.Core.Proxy
 
             //next 2 statements are just to make our InfoActionListState equal the .net implementation of
             //ActionListState
-            InfoObj.ActionListState = InfoActionListState = ActionListStates.DL_TRANSFERED;
+            InfoObj.ActionListState = InfoActionListState = ActionListStates.DOWNLOAD;
             InfoObj.DialogExit = DialogExitType.SUCCESS;
             InfoObj.Feature = UpdaterFeature.ProcessActionList;
 
@@ -212,7 +212,7 @@ namespace Rallato.Updater.Core.Proxy
 
             try
             {
-                if( InfoObj.Feature == UpdaterFeature.NONE )
+                if( InfoObj.Feature == UpdaterFeature.CheckUpdateList )
                 {
                     BusinessLogicObj.QueryUpdatesAvailable();
                 }
@@ -587,7 +587,7 @@ namespace Rallato.Updater.Core.Proxy
 
             var item = new UpdateItem
             {
-                Status = lui.Downloaded ? EItemStatus.Available : EItemStatus.Unavailable ,
+                Status = lui.Downloaded ? EItemStatus.Downloaded : EItemStatus.AvailableForDownload ,
                 ServerReq = lui.ServerReq ,
                 IsInstalled = lui.Installed ,
                 Icon = lui.GetImageKey() ,
@@ -606,7 +606,7 @@ namespace Rallato.Updater.Core.Proxy
                                        item.IsInstalled == false;
             // Critical updates are never offered for download here, and neither are updates
             // already downloaded.
-            item.IsDownloadable = item.Severity != ESeverity.Critical && item.Status != EItemStatus.Available;
+            item.IsDownloadable = item.Severity != ESeverity.Critical && item.Status != EItemStatus.Downloaded;
 
             //check service plan required first
             if( item.IsAvailable == false )

@@ -12,6 +12,12 @@ namespace Rallato.Updater.Core.Proxy
         [Description("Suspended")]
         Suspended,
         [Description("Installed")]
-        Installed
+        Installed,
+        [Description("In Progress")]
+        InProgress,
+        [Description("Mandatory")]
+        Mandatory,
+        [Description("Hotfix")]
+        Hotfix
     }
 }

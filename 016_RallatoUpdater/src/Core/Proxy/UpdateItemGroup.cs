@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Rallato.Controls.WPF.MVVM;
 
 namespace Rallato.Updater.Core.Proxy
 {

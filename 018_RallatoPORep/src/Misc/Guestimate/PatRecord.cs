@@ -10,7 +10,7 @@ namespace Rallato.PORep.Misc.Guestimate
     /// as the estimates read them from the Patient table.
     /// </summary>
     [TableMapping("Patient")]
-    public class PatRecord : Persistent
+    public partial class PatRecord : Persistent
     {
         public PatRecord() { }
 

@@ -99,7 +99,7 @@ namespace ProviderCreditBalancesManager.Business.ProviderBalances
         /// </summary>
         public static IProviderCreditBalancesSettings LoadFilter(IOptionsProviderService optionsProvider)
         {
-            var settingsString = optionsProvider.GetOptionValue(OptionKey.LocalWkCreditBalanceFilter, string.Empty);
+            var settingsString = optionsProvider.GetOptionValue(OptionKey.ProviderCreditBalancesManagerFilter, string.Empty);
             try
             {
                 // Reverses SaveSettings: the stored text is turned back into bytes, decompressed,
@@ -131,7 +131,7 @@ namespace ProviderCreditBalancesManager.Business.ProviderBalances
 
             // BitConverter.ToString writes hyphen-separated hex pairs, e.g. bytes 1F 8B become
             // "1F-8B"; LoadFilter relies on ConvertBitString reading that form.
-            optionsProvider.SetOptionValue(OptionKey.LocalWkCreditBalanceFilter, BitConverter.ToString(compressed));
+            optionsProvider.SetOptionValue(OptionKey.ProviderCreditBalancesManagerFilter, BitConverter.ToString(compressed));
         }
     }
 }

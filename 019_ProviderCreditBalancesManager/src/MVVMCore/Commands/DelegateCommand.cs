@@ -8,7 +8,7 @@ namespace ProviderCreditBalancesManager.MVVMCore.Commands {
     /// Command wrapper, based on more generic class from .NET 4.5 Prism framework
     /// This class enables WPF command pattern to be used in implementing MVVM pattern
     /// </summary>
-    public class DelegateCommand : DelegateCommandBase {
+    public class DelegateCommand : DelegateCommandBase, ICommand {
 
         /// <summary>
         /// Creates a new <see cref="DelegateCommand"/> instance by wrapping an existing command object.

@@ -4,6 +4,7 @@ namespace Rallato.Insurance
   using System.Collections.Generic;
   using System.Linq;
   using Rallato.Common.Insurance;
+  using Rallato.Common.PORep;
   using Rallato.PORep.Misc.Guestimate;
   using Rallato.Persist;
 
@@ -99,7 +100,7 @@ ON ip.patientid = patient.patid";
     /// <param name="pos">Position of subscription.</param>
     /// <param name="carrierType">Type of carrier.</param>
     /// <param name="insuredRecords">List of insureds.</param>
-    public PatInsuredLink(PatRecord pat, EInsurancePosition pos, EInsCarrierType carrierType, List<InsuredRecord> insuredRecords)
+    public PatInsuredLink(PatRecord pat, EInsurancePosition pos, EInsCarrierFlag carrierType, List<InsuredRecord> insuredRecords)
     {
       // pat and insuredRecords are dereferenced here and in the lookup below, so passing null
       // throws.
@@ -157,6 +158,6 @@ ON ip.patientid = patient.patid";
     /// Gets or sets type of insurance.
     /// </summary>
     [ColumnMapping("Instype")]
-    public EInsCarrierType InsType { get; set; }
+    public EInsCarrierFlag InsType { get; set; }
   }
 }

@@ -63,7 +63,7 @@ namespace Rallato.UpdaterEXE
                     mutex.ReleaseMutex();
                     return -3;
                 }
-                if (info.InitializeExit == DialogExitType.SilentUpdateCancel)
+                if (info.InitializeExit == DialogExitType.ABORT)
                 {
                     mutex.ReleaseMutex();
                     return 0;
@@ -128,28 +128,28 @@ namespace Rallato.UpdaterEXE
             {
                 BL.SendFileToTracker(TrackerEventType, FileToSend);
             }
-            else if (info.Mode == InstallationInfoMode.Settings)
+            else if (info.Mode == InstallationInfoMode.SettingsDialog)
             {
                 BL.ProcessDownloads();
                 exitCode = BL.SettingsDialog();
             }
-            else if (info.Mode == InstallationInfoMode.Standard || info.Mode == InstallationInfoMode.Rallato_CD)
+            else if (info.Mode == InstallationInfoMode.UiMode || info.Mode == InstallationInfoMode.UiModeFromCd)
             {
                 BL.ProcessDownloads();
             }
-            else if (info.Mode == InstallationInfoMode.CheckForInstall)
+            else if (info.Mode == InstallationInfoMode.CheckForMustInstallOnly)
             {
                 exitCode = BL.CheckForUpdatesThatNeedToBeInstalledNow();
             }
-            else if (info.Mode == InstallationInfoMode.MustInstall)
+            else if (info.Mode == InstallationInfoMode.DoMustInstallOnly)
             {
                 exitCode = BL.LaunchUpdatesThatNeedToBeInstalledNow();
             }
-            else if (info.Mode == InstallationInfoMode.ServiceMustInstall)
+            else if (info.Mode == InstallationInfoMode.MustInstallFromService)
             {
                 exitCode = BL.ProcessCheckForMustInstallUpdatesByService();
             }
-            else if (info.Mode == InstallationInfoMode.ServiceAutoInstall)
+            else if (info.Mode == InstallationInfoMode.AutoInstallFromService)
             {
                 bool criticalOnly = args.Any(x => x.Contains("/critical_only"));
                 BL.ProcessInstallAutoUpdates(criticalOnly);
@@ -163,7 +163,7 @@ namespace Rallato.UpdaterEXE
             bool automaticFlag = args.Any(x => x.Contains("/automatic"));
             bool restartingServiceFlag = args.Any(x => x.Contains("/restarting"));
 
-            InstallationInfoMode mode = InstallationInfoMode.Standard;
+            InstallationInfoMode mode = InstallationInfoMode.UiMode;
             string packageLocation = string.Empty;
 
             foreach (string arg in args)
@@ -172,31 +172,31 @@ namespace Rallato.UpdaterEXE
                 // "/sendFileToTracker:" parses its value but leaves the mode unchanged.
                 if (arg.Contains("/settings"))
                 {
-                    mode = InstallationInfoMode.Settings;
+                    mode = InstallationInfoMode.SettingsDialog;
                 }
                 else if (arg.Contains("/mustinstall"))
                 {
-                    mode = InstallationInfoMode.MustInstall;
+                    mode = InstallationInfoMode.DoMustInstallOnly;
                 }
                 else if (arg.Contains("/service_mustinstall"))
                 {
-                    mode = InstallationInfoMode.ServiceMustInstall;
+                    mode = InstallationInfoMode.MustInstallFromService;
                 }
                 else if (arg.Contains("/checkforinstall"))
                 {
-                    mode = InstallationInfoMode.CheckForInstall;
+                    mode = InstallationInfoMode.CheckForMustInstallOnly;
                 }
                 else if (arg.Contains("/downloads"))
                 {
-                    mode = InstallationInfoMode.Downloads;
+                    mode = InstallationInfoMode.DoDownloadsOnly;
                 }
                 else if (arg.Contains("/all"))
                 {
-                    mode = InstallationInfoMode.All;
+                    mode = InstallationInfoMode.DoDownloadsAndInstalls;
                 }
                 else if (arg.Contains("/service_autoinstall"))
                 {
-                    mode = InstallationInfoMode.ServiceAutoInstall;
+                    mode = InstallationInfoMode.AutoInstallFromService;
                 }
                 else if (arg.Contains("/from_CD"))
                 {
@@ -213,7 +213,7 @@ namespace Rallato.UpdaterEXE
 
         private static InstallationInfoMode ProcessFromCDParameter(ref string packageLocation, string cmdLineParam)
         {
-            InstallationInfoMode result = InstallationInfoMode.Rallato_CD;
+            InstallationInfoMode result = InstallationInfoMode.UiModeFromCd;
 
             try
             {
@@ -267,7 +267,7 @@ namespace Rallato.UpdaterEXE
                     var fileSystemHelper = container.ResolveFileSystemHelper();
 
                     updaterServiceClient.UploadLogFile(
-                        new UpdaterServiceClient.UploadLogFileMessage(
+                        new Updater.UpdaterServiceClient.UploadLogFileMessage(
                             settingsProvider.WSName,
                             fileSystemHelper.FileOpenRead(logger.LogFileName)
                         )

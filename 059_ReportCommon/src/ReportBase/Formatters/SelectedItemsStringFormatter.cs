@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Report.Common.Models;
 
 namespace Report.Common.ReportBase.Formatters
@@ -30,6 +31,29 @@ namespace Report.Common.ReportBase.Formatters
             : this(allItemsSelectedString, notAllItemsIncludedString, singleItemIncludedString, false)
         {
 
+        }
+
+        /// <summary>
+        /// "all ..." when every item is selected, "&lt;single&gt; X" for one item, else "&lt;plural&gt; X, Y and Z"
+        /// (commas only when asked for).
+        /// </summary>
+        public virtual string Format(IEnumerable<string> selectedItems, IEnumerable<string> allItems)
+        {
+            var selected = selectedItems.ToList();
+            if (allItems.All(selected.Contains))
+            {
+                return _allItemsSelectedString;
+            }
+
+            if (selected.Count == 1)
+            {
+                return $"{_singleItemIncludedString} {selected[0]}";
+            }
+
+            var list = _isCommaOnly || selected.Count < 2
+                ? string.Join(", ", selected)
+                : string.Join(", ", selected.Take(selected.Count - 1)) + " and " + selected.Last();
+            return $"{_notAllItemsIncludedString} {list}";
         }
 
         public static SelectedItemsStringFormatter Providers(IEnumerable<Provider> providers)

@@ -123,7 +123,7 @@ namespace Report.Common.ViewModels
 				ITheme prevTheme = e.PrevTheme as ITheme;
 				// When leaving a named theme for a theme based on a different one, the values are
 				// kept instead of being reloaded.
-				if ( prevTheme?.ThemeType == EThemeType.Named
+				if ( prevTheme?.ThemeType == EThemeType.StandardTheme
 					 && e.Theme is IBasedOnTheme theme
 					 && theme.BasedOn != null && theme.BasedOn != e.PrevTheme )
 				{

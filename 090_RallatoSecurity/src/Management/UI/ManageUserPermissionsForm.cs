@@ -1,13 +1,8 @@
 using Pelnero.Common.Entities;
 using Rallato.Common.Security;
-using Rallato.Common.Security.UI;
 using Rallato.Controls.Welvavel;
-using Rallato.Data;
-using Rallato.Security.Controls;
-using Rallato.Security.Management.ActiveDirectoryManagement;
 using Rallato.Security.Management.UI;
 using Rallato.SettingsEngine;
-using Entities;
 using Brivino.Gui.Mvvm;
 using Brivino.Gui.Mvvm.WinForms;
 using System;
@@ -43,7 +38,7 @@ namespace Rallato.Security.Management.UI
         {
             // Saved layout is applied before Bind, so binding and the first selection run against
             // the restored form size.
-            SettingsEngine.ApplySettingFile(this, "ManageUserPerms", ESettingFileType.User, "");
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, "ManageUserPerms", ESettingFileType.User, "");
             this.Bind();
         }
 
@@ -91,7 +86,7 @@ namespace Rallato.Security.Management.UI
             // Save is enabled only while the view model reports unsaved changes.
             this.buttonSave.DataBindings.Add(new Binding("Enabled", this.ViewModel, "IsDirty"));
 
-            this.ButtonExternalStaffState.DataBindings.CreateBinding("Visible",
+            BindingHelper.CreateBinding(this.ButtonExternalStaffState.DataBindings, "Visible",
                 this.ViewModel, "StaffLimitFeatureFlipperEnabled");
 
             this.labelProvider.DataBindings.Clear();
@@ -249,7 +244,7 @@ namespace Rallato.Security.Management.UI
                 e.Cancel = true;
             }
 
-            SettingsEngine.GenerateSettingFile(this, "ManageUserPerms", ESettingFileType.User, "");
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, "ManageUserPerms", ESettingFileType.User, "");
         }
         
         /// <summary>

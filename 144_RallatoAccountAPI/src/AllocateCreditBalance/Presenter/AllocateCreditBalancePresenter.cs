@@ -11,8 +11,8 @@ using Rallato.PORep.Misc;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Brivino.Pos.Core.TransactionDetails;
 using Rallato.Common.Helpers;
-using Pelnero.Common.Utilities;
 using Rallato.Shared.Legacy;
 using Pelnero.Finance.Core;
 
@@ -52,7 +52,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Presenter
             IProvidersModel _providers,
             IPatientsModel _patients,
             List<IAdjustmentModel> deletedAdjustments,
-            EPaymentAllocationType AllocationType = EPaymentAllocationType.NewPaymentCreate)
+            EPaymentAllocationType AllocationType = EPaymentAllocationType.Undefined)
         {
             BalanceForm = _form;
             PracticeProviders = _providers;
@@ -76,21 +76,21 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Presenter
             SetFamilyProviderBalanceWelvavelControl(_form, AllocationType);
         }
 
-        private void SetFamilyProviderBalanceWelvavelControl(AllocateCreditBalanceForm _form, EPaymentAllocationType passedInAllocationType = EPaymentAllocationType.NewPaymentCreate)
+        private void SetFamilyProviderBalanceWelvavelControl(AllocateCreditBalanceForm _form, EPaymentAllocationType passedInAllocationType = EPaymentAllocationType.Undefined)
         {
             EPaymentAllocationType pref_allocationpreftype = passedInAllocationType;
             // NewPaymentCreate means "no override" and makes the saved preference apply. The
             // default preference is the selected patient's own account.
-            if (passedInAllocationType == EPaymentAllocationType.NewPaymentCreate)
+            if (passedInAllocationType == EPaymentAllocationType.Undefined)
             {
-                pref_allocationpreftype = (EPaymentAllocationType)OptionsRecord.GetOptionsValue(PREF_SECTION_KEY, PREF_OPTION_ALLOCATETYPE, (int)EPaymentAllocationType.AllocateToPatientAccount);
+                pref_allocationpreftype = (EPaymentAllocationType)OptionsRecord.GetOptionsValue(PREF_SECTION_KEY, PREF_OPTION_ALLOCATETYPE, (int)EPaymentAllocationType.BySpecificPatient);
             }
 
-            if (pref_allocationpreftype == EPaymentAllocationType.AllocateToFamily)
+            if (pref_allocationpreftype == EPaymentAllocationType.ByAccount)
             {
                 _form.SetPatientComboBox(FAMILY_MEMBERS, Patients.PatientDisplayStrings);
             }
-            else if (pref_allocationpreftype == EPaymentAllocationType.AllocateToUsesAllocatedAccount || pref_allocationpreftype == EPaymentAllocationType.UsesSelectedProvider)
+            else if (pref_allocationpreftype == EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount || pref_allocationpreftype == EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount)
             {
                 _form.SetPatientComboBox(FAMILY_ACCOUNT, Patients.PatientDisplayStrings);
             }
@@ -143,22 +143,22 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Presenter
         private void HandlePatientSelectedEvent(int selectedIndex, string patientDisplayString)
         {
             var activeFamilyPatientId = 0;
-            var allocationType = EPaymentAllocationType.AllocateToUsesAllocatedAccount;
+            var allocationType = EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount;
             // Indexes above 1 map to ActiveFamilyMembers[selectedIndex - 2], offset by the two
             // fixed entries.
             if (selectedIndex > FAMILY_ACCOUNT)
             {
-                allocationType = EPaymentAllocationType.AllocateToPatientAccount;
+                allocationType = EPaymentAllocationType.BySpecificPatient;
                 activeFamilyPatientId = Patients.Family.ActiveFamilyMembers[selectedIndex - 2].PatientId;
             }
             else if (selectedIndex == FAMILY_MEMBERS)
             {
-                allocationType = EPaymentAllocationType.AllocateToFamily;
+                allocationType = EPaymentAllocationType.ByAccount;
                 activeFamilyPatientId = Patients.Family.GuarantorId;
             }
             else if (selectedIndex == FAMILY_ACCOUNT)
             {
-                allocationType = EPaymentAllocationType.AllocateToUsesAllocatedAccount;
+                allocationType = EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount;
                 activeFamilyPatientId = Patients.Family.GuarantorId;
             }
 
@@ -209,7 +209,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Presenter
         /// </summary>
         private int ShowAllocateBalancesSettingsDialog()
         {
-            if (Password.CheckRights(EPermission.AccessBalanceStatementSetup))
+            if (Password.CheckRights(EPermission.BillingStatements))
             {
                 return AllocateBalancesSettingsPresenter.Launch(BalanceForm.Handle, false);
             }

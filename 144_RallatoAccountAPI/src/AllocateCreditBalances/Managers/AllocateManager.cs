@@ -114,7 +114,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
         /// </summary>
         public string SelectProvider()
         {
-            var selectProvider = SelectProviderStaffForm.Launch(EUserFilter.AllProv, false, null, false);
+            var selectProvider = SelectProviderStaffForm.Launch(EUserFilter.PrimaryAndSecondary, false, null, false);
             if (!string.IsNullOrWhiteSpace(selectProvider))
             {
                 return RallatoSysCache.Users.FindById(selectProvider).ProviderId;

@@ -10,6 +10,7 @@ using Rallato.Common.Patient;
 using Rallato.POAssist;
 using Rallato.PORep.Finance;
 using Rallato.PORep.FamilyFile;
+using AdjustmentRecord = Rallato.PORep.Finance.AdjustmentRecord;
 using Rallato.PORep.Misc.SelectPatient;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -104,7 +105,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             var itemsForDistribution = _splitLogic.GetPayments();
             var selectedPaymentItems = _splitLogic.GetPayments();
             var totalPayment = 0.0M;
-            var paymentSplitMethod = EPaymentSplitMethod.Priority;
+            var paymentSplitMethod = EPaymentSplitMethod.FIFO;
             _splitLogic.SetSplitPayAmounts(paymentSplitMethod, totalPayment, itemsForDistribution, selectedPaymentItems);
             var items = _splitLogic.GetPayments();
 
@@ -216,7 +217,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             decimal totalPrePayBalanceToAllocate = GetPrePayCreditBalance(items, totalBalanceToAllocate);
             // Priority order is used here, so credits are spent on providers in the order the
             // split logic ranks them.
-            this.CalculateCreditBalData(EPaymentSplitMethod.Priority, items, totalPrePayBalanceToAllocate, providersModel);
+            this.CalculateCreditBalData(EPaymentSplitMethod.FIFO, items, totalPrePayBalanceToAllocate, providersModel);
             return _credidBalList;
         }
 
@@ -341,7 +342,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             decimal totalGuarEstPrePayBalanceToAllocate = GetPrePayCreditBalance(items, totalGuarEstToAllocate);
             // Equal distribution spreads the estimate across providers instead of following
             // priority order.
-            this.CalculateCreditBalData(EPaymentSplitMethod.EqualDistribution, items, totalGuarEstPrePayBalanceToAllocate, providersModel);
+            this.CalculateCreditBalData(EPaymentSplitMethod.Equal, items, totalGuarEstPrePayBalanceToAllocate, providersModel);
             return _credidBalList;
         }
 
@@ -448,7 +449,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
                     decimal allocationAmount = _splitLogic.GetProviderAmount(item.ProviderId, item.PatientId);
                     model.Adjustment = -allocationAmount;
                 }
-                else if (PaymentSplitMethod == EPaymentSplitMethod.EqualDistribution)
+                else if (PaymentSplitMethod == EPaymentSplitMethod.Equal)
                 {
                     decimal guarEstAdjustment = _splitLogic.GetGuarEstPaymentAdjustment(item.ProviderId, item.PatientId);
                     model.Adjustment = guarEstAdjustment;
@@ -525,7 +526,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
                     if (adjustmentView.Adjustment != 0.0M)
                     {
                         AdjustmentRecord adjRec = new AdjustmentRecord();
-                        adjRec.AdjustmentClass = EAdjustmentClass.Normal;
+                        adjRec.AdjustmentClass = EAdjustmentClass.StandardAdj;
                         adjRec.Amount = adjustmentView.Adjustment;
                         adjRec.CreateDate = conn.GetServerTime().Date;
                         adjRec.Date = adjustmentDate;
@@ -558,7 +559,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
 
                             var entityLinkRecord = new EntityLinkRecord();
                             entityLinkRecord.Entityid = linkId;
-                            entityLinkRecord.LinkType = EntityLinkType.MultiPayment;
+                            entityLinkRecord.LinkType = EntityLinkType.OffsettingAdjustments;
                             entityLinkRecord.ItemId = adjRec.AdjustmentId;
                             // The link insert result is not checked, so a failed link does not
                             // roll back the transaction.

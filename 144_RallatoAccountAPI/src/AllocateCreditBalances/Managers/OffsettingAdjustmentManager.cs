@@ -85,11 +85,11 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
         {
             if (_adjModelToDelete != null && _adjModelToDelete.AdjustmentId != 0)
             {
-                var allRecordsTiedToId = EntityLinkRecord.LoadAllRecordsTiedToEntityId(_adjModelToDelete.AdjustmentId, EntityLinkType.MultiPayment);
+                var allRecordsTiedToId = EntityLinkRecord.LoadAllRecordsTiedToEntityId(_adjModelToDelete.AdjustmentId, EntityLinkType.OffsettingAdjustments);
                 // Multi-payment links are tried first; provider-payment links are only a fallback.
                 if (allRecordsTiedToId.Count == 0)
                 {
-                    allRecordsTiedToId = EntityLinkRecord.LoadAllRecordsTiedToEntityId(_adjModelToDelete.AdjustmentId, EntityLinkType.ProvPayment);
+                    allRecordsTiedToId = EntityLinkRecord.LoadAllRecordsTiedToEntityId(_adjModelToDelete.AdjustmentId, EntityLinkType.OffsettingAdjustments);
                 }
 
                 foreach (var record in allRecordsTiedToId)

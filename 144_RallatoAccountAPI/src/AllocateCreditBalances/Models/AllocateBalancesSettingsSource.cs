@@ -53,17 +53,17 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Models
         {
             // Passes 1 (or false below) as the default value. Each property is read from the same
             // key that Save writes, and the pairs must stay matched.
-            ChargeAdjustmentTypeId              = OptionsProviderService.GetOptionValue(OptionKey.AllocateBalancesAdjustmentType, 1);
-            CreditAdjustmentTypeId              = OptionsProviderService.GetOptionValue(OptionKey.AllocateBalancesUnAllocatedAdjustmentType, 1);
-            IsItemizeAllocationOffsettingEnabled = OptionsProviderService.GetOptionValue(OptionKey.ItemizeOffsettingAdjustments, false);
+            ChargeAdjustmentTypeId              = OptionsProviderService.GetOptionValue(OptionKey.DefaultAllocationChargeAdjustmentTypeId, 1);
+            CreditAdjustmentTypeId              = OptionsProviderService.GetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, 1);
+            IsItemizeAllocationOffsettingEnabled = OptionsProviderService.GetOptionValue(OptionKey.IsItemizeAllocationOffsettingEnabled, false);
         }
 
         public override void Save()
         {
             // Writes all three values every time, including ones that did not change.
-            OptionsProviderService.SetOptionValue(OptionKey.AllocateBalancesAdjustmentType, ChargeAdjustmentTypeId);
-            OptionsProviderService.SetOptionValue(OptionKey.AllocateBalancesUnAllocatedAdjustmentType, CreditAdjustmentTypeId);
-            OptionsProviderService.SetOptionValue(OptionKey.ItemizeOffsettingAdjustments, IsItemizeAllocationOffsettingEnabled);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultAllocationChargeAdjustmentTypeId, ChargeAdjustmentTypeId);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, CreditAdjustmentTypeId);
+            OptionsProviderService.SetOptionValue(OptionKey.IsItemizeAllocationOffsettingEnabled, IsItemizeAllocationOffsettingEnabled);
         }
     }
 }

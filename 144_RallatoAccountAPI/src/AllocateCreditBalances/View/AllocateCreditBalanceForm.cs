@@ -17,24 +17,6 @@ using System.Windows.Forms;
 
 namespace Rallato.AccountAPI.AllocateCreditBalances.View
 {
-    public delegate void PatientSelectedDelegate(int pindex, string text);
-    public delegate void GuarantorEstimateDelegate();
-
-    public delegate void FifoDelegate();
-
-    public delegate void PriorityToSelectedItemDelegate();
-
-    public delegate void HelpDelegate();
-
-    public delegate void OKPostDelegate();
-
-    public delegate void ClearAllAdjustmentsDelegate();
-
-    public delegate void ListViewChangedDelegate();
-
-    public delegate void OffsettingAdjTotalChangedDelegate(string text);
-
-
     public partial class AllocateCreditBalanceForm : Form, IAllocateCreditBalanceForm
     {
 
@@ -120,7 +102,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.View
                 IPatientsModel patientModels = new PatientsModel(patid);
                 AllocateCreditBalanceForm theView = new AllocateCreditBalanceForm(patid);
                 AllocateCreditBalancePresenter acbPresenter = new AllocateCreditBalancePresenter();
-                acbPresenter.SetPresenter(patid, theView, providersModel, patientModels);
+                acbPresenter.SetPresenter(patid, theView, providersModel, patientModels, new List<IAdjustmentModel>());
                 theView.ShowDialog();
             }
         }
@@ -134,7 +116,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.View
                 PatientsModel patientModels = new PatientsModel(patientId);
                 AllocateCreditBalanceForm theView = new AllocateCreditBalanceForm(patientId);
                 AllocateCreditBalancePresenter acbPresenter = new AllocateCreditBalancePresenter();
-                acbPresenter.SetPresenter(patientId, theView, providersModel, patientModels);
+                acbPresenter.SetPresenter(patientId, theView, providersModel, patientModels, new List<IAdjustmentModel>());
                 // When a parent is given, the dialog is kept out of the taskbar and owned by the
                 // parent.
                 if (parent != null)

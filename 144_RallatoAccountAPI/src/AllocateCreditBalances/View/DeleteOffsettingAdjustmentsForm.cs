@@ -26,7 +26,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.View
                 var form = new ZeroSumAdjustmentsWarningForm();
 
                 if (manager.OffsettingAdjustmentsHaveSameGuar
-                    && manager.AdjustmentLinkType == Common.EntityLinkType.OffsettingAdjustment)
+                    && manager.AdjustmentLinkType == Common.EntityLinkType.OffsettingAdjustments)
                 {
                     form.SetLablesToAllocateCreditBalances();
                     form.FillAdjustmentListView(manager.AdjustmentsToDeleteView);

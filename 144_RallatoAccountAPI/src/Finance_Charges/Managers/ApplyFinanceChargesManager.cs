@@ -88,7 +88,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
         #endregion
 		/// <summary> INHERITED: Validates the user. </summary>
 		public bool CheckUserRights() {
-			return Password.CheckRights( EPermission.FinanceChargeApplication );
+			return Password.CheckRights( EPermission.Finance_LateChargeAdd );
 		}
 
 		/// <summary> Check if finance charge has been applied on same day before </summary>
@@ -285,7 +285,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 				}
 
 				// Skip if Inactive pat.
-				if ( theRec.Status == EPatientStatus.INACTIVE ) {
+				if ( theRec.Status == EPatientStatus.Inactive ) {
 					continue;
 				}
 
@@ -329,9 +329,9 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 						GuarantorId = theGuy.Balance.PatientId,
 						PatientId = theGuy.Balance.PatientId,
 						ChargeDate = dtServerTime,
-						ChargeClass = EProcLogClass.CHRGTYPE_FIN,
+						ChargeClass = EProcLogClass.FinanceCharge,
 						Order = ORDER_NOTHING,
-						Chart_Status = EChartStatus.CHRGCHRT_YRLYFIN,
+						Chart_Status = EChartStatus.Financial,
 						History = false,
 						Amount = ChargeAmount,
 						ProviderId = theGuy.ProvID
@@ -367,10 +367,10 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 			// too.
 			if ( chargeRecords.Count > 0 ) {
 				// Check for same day finance charges (yearly finance charges, late fees and payment agreement finance charges.)
-				foreach ( ChargesRecord charge in chargeRecords.Where( rec => rec.ChargeDate == DateTime.Today && rec.ChargeClass == EProcLogClass.CHRGTYPE_FIN ) ) {
+				foreach ( ChargesRecord charge in chargeRecords.Where( rec => rec.ChargeDate == DateTime.Today && rec.ChargeClass == EProcLogClass.FinanceCharge ) ) {
 					amountDeleted += charge.Amount;
 					success = charge.Delete( con );
-					_logger.AddLog( ELogLevel.INFO, string.Format( "Duplicate Finance Charge Deleted for guarid = {0} amount = {1}", guy.Guarid, charge.Amount ) );
+					_logger.AddLog( ELogLevel.InfoDetail, string.Format( "Duplicate Finance Charge Deleted for guarid = {0} amount = {1}", guy.Guarid, charge.Amount ) );
 				}
 			}
 			return success;
@@ -441,7 +441,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 				skip = true;
 			}
 			if ( skip ) {
-				_logger.AddLog( ELogLevel.INFO, string.Format( "Skipped because of qualified pending claim : {0} [patient portion = {1}", guarId, actualPatBalance ) );
+				_logger.AddLog( ELogLevel.InfoDetail, string.Format( "Skipped because of qualified pending claim : {0} [patient portion = {1}", guarId, actualPatBalance ) );
 			}
 			return skip;
 		}

@@ -240,7 +240,7 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
     /// if they are not</returns>
     public bool CheckUserRights()
     {
-      return Password.CheckRights(EPermission.Claims_UtilitiesTab);
+      return Password.CheckRights(EPermission.InsClaimsEdit);
     }
 
     public void AbortHandler(object sender, EventArgs e)
@@ -474,7 +474,7 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
       {
         // if the patient record is not found, delete the insured record that references that id
         insured.Delete(con);
-        _logger.AddLog(ELogLevel.Normal, "Patient not found, insured record for guarantor with id " +
+        _logger.AddLog(ELogLevel.InfoDetail, "Patient not found, insured record for guarantor with id " +
           insured.InsPartyId + " deleted");
       }
 
@@ -669,7 +669,7 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
         _wasRunFromOutsideTaskScheduler = true;
         // The log level is read from the RTASKS app setting, and Normal is the default when it is
         // missing.
-        ELogLevel logLevel = (ELogLevel)RegFuncs.GetAppSettingsInt("RTASKS", "LogLevel", (UInt32)ELogLevel.Normal);
+        ELogLevel logLevel = (ELogLevel)RegFuncs.GetAppSettingsInt("RTASKS", "LogLevel", (UInt32)ELogLevel.InfoDetail);
 
         _detailLogger = new DetailLogger(logLevel);
 

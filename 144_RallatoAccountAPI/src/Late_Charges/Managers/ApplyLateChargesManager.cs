@@ -73,7 +73,7 @@ namespace Rallato.AccountAPI.Late_Charges.Managers
       Boolean result = false;
       settingsData = null;
       lineDescription = String.Empty;
-      if (Password.CheckRights(EPermission.AppLateCharges))
+      if (Password.CheckRights(EPermission.Finance_LateChargeAdd))
       {
         try
         {
@@ -120,7 +120,7 @@ namespace Rallato.AccountAPI.Late_Charges.Managers
 
     public Boolean CheckUserRights()
     {
-      return Password.CheckRights(EPermission.AppLateCharges);
+      return Password.CheckRights(EPermission.Finance_LateChargeAdd);
     }
 
     /// <summary>
@@ -314,8 +314,8 @@ namespace Rallato.AccountAPI.Late_Charges.Managers
                   newCharge.ChargeId = p.GuarId;
                   newCharge.GuarantorId = p.GuarId;
                   newCharge.ChargeDate = whatIfDate.Date;
-                  newCharge.ChargeClass = EProcLogClass.LateChargeRecord;
-                  newCharge.Chart_Status = EChartStatus.LateChargeRecord;
+                  newCharge.ChargeClass = EProcLogClass.LateCharge;
+                  newCharge.Chart_Status = EChartStatus.Financial;
                   newCharge.History = false;
                   newCharge.Amount = chargeAmount;
                   newCharge.ProviderId = guarFinanceData.ProviderId;
@@ -332,7 +332,7 @@ namespace Rallato.AccountAPI.Late_Charges.Managers
                   }
                   else
                   {
-                    _logger.AddLog(ELogLevel.lgLevel3, String.Format("Charge Added : guarid = {0}, provid = {1}, amount  = {2}", newCharge.GuarantorId, newCharge.ProviderId, newCharge.Amount));
+                    _logger.AddLog(ELogLevel.Trace3, String.Format("Charge Added : guarid = {0}, provid = {1}, amount  = {2}", newCharge.GuarantorId, newCharge.ProviderId, newCharge.Amount));
                   }
                 }
               }

@@ -200,8 +200,8 @@ namespace Rallato.AccountAPI.PaymentAgreements.Controls
             // user.
             if (!textLimitExceeded)
             {
-                text = TextboxCorrection.FixCrLf(NotesTB.Text, ref hasCrOnlys);
-                text = TextboxCorrection.TruncateText(text, NotesTB.MaxLength, ref textLimitExceeded);
+                text = TextboxCorrection.FixCrLf(NotesTB.Text, out hasCrOnlys);
+                text = TextboxCorrection.TruncateText(text, NotesTB.MaxLength, out textLimitExceeded);
                 if (hasCrOnlys | textLimitExceeded)
                 { //clear fixed/truncated flags and re-assign
                     NotesTB.Text = text;

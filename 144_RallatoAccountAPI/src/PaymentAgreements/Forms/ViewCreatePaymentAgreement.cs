@@ -215,7 +215,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 			// Popup a patient alert
 			LegacyFuncs.PopupPatientAlert(parent.Handle, GuarId, EPatientAlertDisplayAreas.BillingPaymentAgreement);
 						
-			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentAgreementsModify))
+			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentPlanAdd))
 				return DialogResult.Abort;
 
 			// we are now specifying the guarantor (the 'root' patient record in the guarantor list) as the key to the payment agreement.
@@ -232,7 +232,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 			// Popup a patient alert
 			LegacyFuncs.PopupPatientAlert(parent.Handle, patient.PatientId, EPatientAlertDisplayAreas.BillingPaymentAgreement);
 						
-			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentAgreementsModify))
+			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentPlanAdd))
 				return DialogResult.Abort;
 
 			// we are now specifying the guarantor (the 'root' patient record in the guarantor list) as the key to the payment agreement.
@@ -633,7 +633,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 					case EPaymentAgreementInterval.Weekly:			
 						IntervalCB.SelectedIndex = 1;
 						break;
-					case EPaymentAgreementInterval.Biweekly:			
+					case EPaymentAgreementInterval.BiWeekly:			
 						IntervalCB.SelectedIndex = 2;
 						break;
 					case EPaymentAgreementInterval.Monthly:			
@@ -1347,7 +1347,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 
 			try
 			{
-				if (Password.CheckRights(EPermission.PaymentAgreementsPrint))
+				if (Password.CheckRights(EPermission.PrintPmtAgreements))
 				{
 					PaymentAgreementPrintInfo	info = new PaymentAgreementPrintInfo();
 					

@@ -170,7 +170,7 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
 
         public bool CheckUserRights()
         {
-              return  Password.CheckRights(Common.Security.EPermission.DXProcessRecurringTasksEditTask);
+              return  Password.CheckRights(Common.Security.EPermission.LaunchScheduledTasks);
         }
 
         #endregion
@@ -250,7 +250,7 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
 
                 if (_payPlanRecords != null && _payPlanRecords.Count > 0)
                 {
-                    Persist.EntityCollection<ProviderRecord> providerRecordList = ProviderRecord.LoadByType(Common.Progress.EResourceType.Doctor, con);
+                    Persist.EntityCollection<ProviderRecord> providerRecordList = ProviderRecord.LoadByType(Common.Progress.EResourceType.Provider, con);
                     Persist.EntityCollection<DefClaimFormatRecord> definitionRecList = Persist.EntityCollection<DefClaimFormatRecord>.LoadAll(con);
 
                     // Provider and claim-format lists are loaded once per run and reused for every

@@ -118,17 +118,17 @@ namespace Rallato.AccountAPI.Payments.Batch
                 switch (value)
                 {
                     case BatchPaymentEnums.CheckPayment:
-                        this.CurrentPaymentType = EPaymentType.Check;
+                        this.CurrentPaymentType = EPaymentType.CheckPayment;
                         break;
                     case BatchPaymentEnums.ElectronicPayment:
-                        this.CurrentPaymentType = EPaymentType.EFT;
+                        this.CurrentPaymentType = EPaymentType.InsurancePayment;
                         break;
                     case BatchPaymentEnums.CreditCardPayment:
                         // The integrated card type is chosen only when the Process Card button is
                         // shown, which needs the database feature flag, the activated pay option
                         // and an available pay feature. Otherwise the card is recorded as a plain
                         // credit card payment.
-                        this.CurrentPaymentType = this.ProcessCardVisible ? EPaymentType.Pelnero : EPaymentType.CreditCard;
+                        this.CurrentPaymentType = this.ProcessCardVisible ? EPaymentType.InsurancePayCreditCardPayment : EPaymentType.CreditCardPayment;
                         break;
                 }
             }
@@ -229,7 +229,7 @@ namespace Rallato.AccountAPI.Payments.Batch
                         {
                             Amount = this.TotalPaymentAmount,
                             DoManualCardEntry = true,
-                            TransactionType = TransactionType.Sale,
+                            TransactionType = TransactionType.Charge,
                             NamedReceiptEntityData = new InsuranceCarrierData
                                                          {
                                                              InsuranceCarrierName = this.InsuranceCarrier.CompanyName
@@ -297,6 +297,6 @@ namespace Rallato.AccountAPI.Payments.Batch
         /// <summary>
         /// Gets or sets the current insurance.
         /// </summary>
-        public Rallato.POAssist.Insurance.InsuranceCarrier CurrentInsurance { get; set; }
+        public Rallato.POAssist.InsuranceCarrier CurrentInsurance { get; set; }
     }
 }

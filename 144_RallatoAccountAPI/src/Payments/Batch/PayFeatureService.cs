@@ -34,7 +34,7 @@ namespace Rallato.AccountAPI.Payments.Batch
             // Only the insurance pay data id is recognised. Any other id type reports unavailable
             // without reading the option, and a missing option also reads as false.
             return payFeature is InsurancePayDataId &&
-                   this.optionsProviderService.GetOptionValue(OptionSection.Payment, OptionKey.DorroRixInsurancePayFeatureAvailable, false);
+                   this.optionsProviderService.GetOptionValue(OptionSection.DorroRix, OptionKey.InsurancePayEnabled, false);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace Rallato.AccountAPI.Payments.Batch
             // leaves the option unchanged.
             if (payFeature is InsurancePayDataId)
             {
-                this.optionsProviderService.SetOptionValue(OptionSection.Payment, OptionKey.DorroRixInsurancePayFeatureAvailable, setEnabled);
+                this.optionsProviderService.SetOptionValue(OptionSection.DorroRix, OptionKey.InsurancePayEnabled, setEnabled);
             }
         }
     }

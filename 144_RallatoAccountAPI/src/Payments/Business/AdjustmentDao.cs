@@ -11,6 +11,7 @@ using Rallato.Persist.Core;
 using Rallato.PORep.Finance;
 using Rallato.PORep.Misc;
 using Brivino.Pos.Entities;
+using IAdjustmentType = Rallato.Common.Finance.IAdjustmentType;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,7 +84,7 @@ namespace Rallato.AccountAPI.Payments.Business
         DateTime date = adjustments.First<AdjustmentsRecord>().Date;
         // The header audit line is written before any part is saved, with no provider, because it
         // covers all parts.
-        if (!this.WriteAuditLog(AdjustmentDao.BuildAuditLine(logData.Amount, date, logData.Data, logData.GuarantorName, (string) null, true), string.Empty, false, (IConnection) connection))
+        if (!this.WriteAuditLog(this.BuildAuditLine(logData.Amount, date, logData.Data, logData.GuarantorName, (string) null, true), string.Empty, false, (IConnection) connection))
           throw new InvalidOperationException("Cannot write SPLIT audit message.");
         foreach (AdjustmentsRecord adjustment in adjustments)
           this.WriteSplitAdjustmentPart(adjustment, logData, date, (IConnection) connection);
@@ -129,7 +130,7 @@ namespace Rallato.AccountAPI.Payments.Business
         // parts never do.
         if (!(adjustmentDate.Date != ServerTime.Date.Date))
           return;
-        if (!this.WriteAuditLog(AdjustmentDao.BuildAuditLine(adjustment.Amount, adjustmentDate, logData.Data, logData.GuarantorName, adjustment.ProviderId, false), AdjustmentDao.ChangedDateAuditLine, true, connection))
+        if (!this.WriteAuditLog(this.BuildAuditLine(adjustment.Amount, adjustmentDate, logData.Data, logData.GuarantorName, adjustment.ProviderId, false), AdjustmentDao.ChangedDateAuditLine, true, connection))
           throw new InvalidOperationException("Cannot write INITIAL DATE CHANGED audit message.");
       }
     }
@@ -146,7 +147,7 @@ namespace Rallato.AccountAPI.Payments.Business
           throw new InvalidOperationException("Cannot add new adjustment record.");
         // Back-dating is detected from the record's date, but the audit line uses the dates and
         // provider from logData.
-        if (!(adjustment.Date != ServerTime.Date.Date) || this.WriteAuditLog(AdjustmentDao.BuildAuditLine(logData.Amount, logData.Date, logData.Data, logData.GuarantorName, logData.ProviderId, false), AdjustmentDao.ChangedDateAuditLine, true, (IConnection) connection))
+        if (!(adjustment.Date != ServerTime.Date.Date) || this.WriteAuditLog(this.BuildAuditLine(logData.Amount, logData.Date, logData.Data, logData.GuarantorName, logData.ProviderId, false), AdjustmentDao.ChangedDateAuditLine, true, (IConnection) connection))
           return true;
         throw new InvalidOperationException("Cannot write INITIAL DATE CHANGED audit message.");
       }
@@ -179,8 +180,8 @@ namespace Rallato.AccountAPI.Payments.Business
         {
           // First line holds the old values and second line the new ones, so the entry shows the
           // change.
-          string outputLine1 = AdjustmentDao.BuildAuditLine(logData.InitialAmount, logData.InitialDate, logData.InitialData, logData.GuarantorName, logData.InitialProviderId, false);
-          string outputLine2 = AdjustmentDao.BuildAuditLine(logData.Amount, logData.Date, logData.Data, logData.GuarantorName, logData.ProviderId, false);
+          string outputLine1 = this.BuildAuditLine(logData.InitialAmount, logData.InitialDate, logData.InitialData, logData.GuarantorName, logData.InitialProviderId, false);
+          string outputLine2 = this.BuildAuditLine(logData.Amount, logData.Date, logData.Data, logData.GuarantorName, logData.ProviderId, false);
           if (!this.WriteAuditLog(outputLine1, outputLine2, false, (IConnection) connection))
             throw new InvalidOperationException("Cannot write UPDATE audit message.");
         }
@@ -210,7 +211,7 @@ namespace Rallato.AccountAPI.Payments.Business
           throw new InvalidOperationException("Cannot delete the adjustment.");
         // Audited with the initial values because the record is gone and the current values may
         // have been edited.
-        if (!this.WriteAuditLog(AdjustmentDao.BuildAuditLine(logData.InitialAmount, logData.InitialDate, logData.InitialData, logData.GuarantorName, logData.InitialProviderId, false), AdjustmentDao.DeletedAuditLine, true, (IConnection) connection))
+        if (!this.WriteAuditLog(this.BuildAuditLine(logData.InitialAmount, logData.InitialDate, logData.InitialData, logData.GuarantorName, logData.InitialProviderId, false), AdjustmentDao.DeletedAuditLine, true, (IConnection) connection))
           throw new InvalidOperationException("Cannot write DELETE audit message.");
         return true;
       }

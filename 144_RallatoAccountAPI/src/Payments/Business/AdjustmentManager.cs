@@ -8,13 +8,12 @@ using Rallato.Common.Finance;
 using Rallato.POAssist;
 using Rallato.POAssist.Account;
 using Rallato.PORep.Finance;
-using Rallato.Shared.Nondb.SettingsEngine;
 using Rallato.Persist.Core;
 using Brivino.Pos.Entities;
+using IAdjustmentType = Rallato.Common.Finance.IAdjustmentType;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CareCredit = Rallato.POAssist.CareCredit;
 
 namespace Rallato.AccountAPI.Payments.Business
 {
@@ -80,7 +79,7 @@ namespace Rallato.AccountAPI.Payments.Business
             IsOffsettingAdjustment = adjustmentEntry.IsOffsetting;
             // A linked patient id of 0 means the adjustment belongs to the whole family. Any other
             // id means it is tied to that one patient.
-            PaymentAllocationType = adjustmentEntry.LinkedToId == 0 ? EPaymentAllocationType.Family : EPaymentAllocationType.SinglePatient;
+            PaymentAllocationType = adjustmentEntry.LinkedToId == 0 ? EPaymentAllocationType.ByAccount : EPaymentAllocationType.BySpecificPatient;
 
             // RemainingAmount is only non-zero for split types. It is computed here so
             // ValidateAmount sees a consistent value even if RedistributeAmounts is never called.
@@ -199,7 +198,7 @@ namespace Rallato.AccountAPI.Payments.Business
                     return _creditCardReceipt.TransactionType;
                 }
 
-                return CreditCardTransactionType.None;
+                return CreditCardTransactionType.Unknown;
             }
         }
 
@@ -320,7 +319,7 @@ namespace Rallato.AccountAPI.Payments.Business
             var features = new DefaultPaymentOptionsManager();
             var logic = new SplitPayBusinessLogic(patient.FamilyList) { AutoAllocateToInactiveProvider = !features.IsAutoAllocateToInactiveProviderDisabled };
 
-            EPaymentAllocationType allocationType = EPaymentAllocationType.SinglePatient;
+            EPaymentAllocationType allocationType = EPaymentAllocationType.BySpecificPatient;
 
             // Credit adjustments follow the configured allocation type. Charge adjustments default
             // to a single patient unless family view is on or the configured type is a family
@@ -333,7 +332,7 @@ namespace Rallato.AccountAPI.Payments.Business
             else if (isFamilyView || features.AllocationType.IsFamilyAccountAllocation())
             {
                 // Charge adjustments use Family allocation in Family View mode or when Family allocationType feature is ON
-                allocationType = EPaymentAllocationType.Family;
+                allocationType = EPaymentAllocationType.ByAccount;
             }
 
             return new AdjustmentManager(
@@ -362,7 +361,7 @@ namespace Rallato.AccountAPI.Payments.Business
             adjustmentManager.ClaimId = claimId;
             // Inside a claim, any split allocation becomes SplitAndAllocate and everything else
             // becomes SinglePatient.
-            adjustmentManager.PaymentAllocationType = adjustmentManager.PaymentAllocationType.IsSplitType() ?  EPaymentAllocationType.SplitAndAllocate : EPaymentAllocationType.SinglePatient;
+            adjustmentManager.PaymentAllocationType = adjustmentManager.PaymentAllocationType.IsSplitType() ?  EPaymentAllocationType.ByMultiPatient : EPaymentAllocationType.BySpecificPatient;
             return adjustmentManager;
         }
 
@@ -398,7 +397,7 @@ namespace Rallato.AccountAPI.Payments.Business
         {
             // History patients are flagged to the DAO so the delete is handled for a history
             // account. A false result from the DAO becomes a ledger exception.
-            var isHistory = _patient.Status == Rallato.Common.Patient.EPatientStatus.History;
+            var isHistory = _patient.Status == Rallato.Common.Patient.EPatientStatus.Archived;
             if (!AdjustmentManagerDao.DeleteAdjustment(_adjustmentEntryInitial, BuildLogData(), isHistory))
             {
                 throw new LedgerTransactionException(FinanceAction.Delete);
@@ -474,7 +473,7 @@ namespace Rallato.AccountAPI.Payments.Business
                 // types reset the patient to the stored one. The provider is always reset.
                 if (IsSplitLogicReinitializeRequired())
                 {
-                    if (PaymentAllocationType != EPaymentAllocationType.SplitAndAllocate)
+                    if (PaymentAllocationType != EPaymentAllocationType.ByMultiPatient)
                     {
                         PatientId = _adjustmentEntryInitial.PatientId;
                     }
@@ -518,7 +517,7 @@ namespace Rallato.AccountAPI.Payments.Business
             // PaymentAllocationType has been changed after previous redistribution.
             return _splitPaymentLogic.PaymentAllocationType != this.PaymentAllocationType 
                 // or allocation type is "SplitAndAllocate" and the patient has been changed after previous redistribution.
-                || (_splitPaymentLogic.PaymentAllocationType == EPaymentAllocationType.SplitAndAllocate && _splitPaymentLogic.LastUsedPatientId != PatientId);
+                || (_splitPaymentLogic.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient && _splitPaymentLogic.LastUsedPatientId != PatientId);
         }
 
         /// <summary>
@@ -636,7 +635,7 @@ namespace Rallato.AccountAPI.Payments.Business
             _adjustmentEntryInitial.TypeId = (short)AdjustmentType.Id;
             // Family allocation is stored as LinkedToId 0. When the adjustment is loaded again, 0
             // maps back to Family in the constructor.
-            _adjustmentEntryInitial.LinkedToId = PaymentAllocationType == EPaymentAllocationType.Family ? 0 : PatientId;
+            _adjustmentEntryInitial.LinkedToId = PaymentAllocationType == EPaymentAllocationType.ByAccount ? 0 : PatientId;
             _adjustmentEntryInitial.ProviderId = ProviderId;
             _adjustmentEntryInitial.GuarantorId = _patient.GuarantorId;
             _adjustmentEntryInitial.ClaimId = ClaimId;
@@ -718,7 +717,7 @@ namespace Rallato.AccountAPI.Payments.Business
                 throw new InvalidOperationException("Adjustment type is not set.");
             }
 
-            if (PaymentAllocationType == EPaymentAllocationType.None)
+            if (PaymentAllocationType == EPaymentAllocationType.Undefined)
             {
                 throw new InvalidOperationException("Allocation Type is undefined.");
             }
@@ -763,7 +762,7 @@ namespace Rallato.AccountAPI.Payments.Business
             {
                 // Patient id 0 is accepted only for Family allocation, where it means the whole
                 // family. Any other non-zero id must belong to a family member.
-                if (PatientId == 0 && PaymentAllocationType == EPaymentAllocationType.SinglePatient)
+                if (PatientId == 0 && PaymentAllocationType == EPaymentAllocationType.BySpecificPatient)
                 {
                     throw new InvalidOperationException("0 Id is not valid in current context.");
                 }

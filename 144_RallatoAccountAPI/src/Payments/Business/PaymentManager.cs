@@ -1,7 +1,6 @@
 using Pelnero.Common;
 using Pelnero.Common.DataAccess;
 using Pelnero.Common.Entities;
-using Pelnero.DorroRix.Core.Entities;
 using Pelnero.DorroRix.DataAccess;
 using Rallato.AccountAPI.Payments.Business.SplitPayment;
 using Rallato.Common;
@@ -27,6 +26,7 @@ using System.Windows.Forms;
 
 namespace Rallato.AccountAPI.Payments.Business
 {
+    using PaymentAgreement = Rallato.POAssist.Finance.PaymentAgreement;
     public class PaymentManager : IPaymentManager, IAllocationExtendedElement, IPaymentAllocationElement, IFamilyMembersProvider, ISplitPaymentManager, IDisposable
     {
         private readonly ILog log = Logging.MakeLogger(typeof(PaymentManager));
@@ -139,13 +139,13 @@ namespace Rallato.AccountAPI.Payments.Business
         {
             if (existingPayment.PatientPaymentLink == 0)
             {
-                if (defaultPaymentOptions.AllocationType == EPaymentAllocationType.FamilyAccount || defaultPaymentOptions.AllocationType == EPaymentAllocationType.FamilyAccountNoPrompt)
+                if (defaultPaymentOptions.AllocationType == EPaymentAllocationType.ByAccount || defaultPaymentOptions.AllocationType == EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount)
                 {
-                    return EPaymentAllocationType.FamilyAccount;
+                    return EPaymentAllocationType.ByAccount;
                 }
             }
 
-            return EPaymentAllocationType.OnePatient;
+            return EPaymentAllocationType.BySpecificPatient;
         }
 
         private PaymentManager(int paymentTargetId, IAccountSubmissionDao accountSubmissionDao = null) : this(accountSubmissionDao)
@@ -678,7 +678,7 @@ namespace Rallato.AccountAPI.Payments.Business
             {
                 PaymentSplitMethod = newPaymentSplitMethod;
 
-                if (PaymentAllocationType != EPaymentAllocationType.None && PaymentAllocationType.IsSplitType())
+                if (PaymentAllocationType != EPaymentAllocationType.Undefined && PaymentAllocationType.IsSplitType())
                 {
                     RedistributeAmounts(GetPayments(), GetPaymentAmount());
                 }
@@ -764,7 +764,7 @@ namespace Rallato.AccountAPI.Payments.Business
         /// </summary>
         private List<IPaymentDisplayData> GetPayments()
         {
-            if (!PaymentAllocationType.IsSplitType() || PaymentAllocationType == EPaymentAllocationType.None)
+            if (!PaymentAllocationType.IsSplitType() || PaymentAllocationType == EPaymentAllocationType.Undefined)
             {
                 return new List<IPaymentDisplayData>();
             }
@@ -960,7 +960,7 @@ namespace Rallato.AccountAPI.Payments.Business
                     paymentType.PadRight(32),
                     -1 * GetPaymentAmount());
 
-                success = con.WriteAuditLog(Rallato.Shared.AuditEventType.Finance, auditString, " ", false); // Finance audit
+                success = con.WriteAuditLog((int)Rallato.Common.EAuditType.AuditTypePayment, auditString, " ", false); // Finance audit
             }
             catch (Exception e)
             {
@@ -1138,9 +1138,9 @@ namespace Rallato.AccountAPI.Payments.Business
         {
             try
             {
-                // Only these card sources get a submission-to-payment link. Other sources are
-                // silently skipped.
-                var linkTypes = new[] { SourceFieldType.CNP, SourceFieldType.CNP_East, SourceFieldType.Moneris, SourceFieldType.USAePay };
+                // Only statement (QuickBill) payments get a submission-to-payment link. Other
+                // sources are silently skipped.
+                var linkTypes = new[] { SourceFieldType.QuickBill, SourceFieldType.QuickBillEmail, SourceFieldType.QuickBillText, SourceFieldType.QuickBillMail };
                 if (linkTypes.Contains(sourceFieldType) && !string.IsNullOrWhiteSpace(submissionId) && !string.IsNullOrWhiteSpace(referenceId))
                 {
                     accountSubmissionsDao.CreatePaymentLink(submissionId, referenceId, _basePayment.PaymentId);

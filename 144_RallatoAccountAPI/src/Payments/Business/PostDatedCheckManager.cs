@@ -98,7 +98,7 @@ namespace Rallato.AccountAPI.Payments.Business
 
         // A new cheque starts as a single payment with no repeat interval. IsValid rejects a count
         // of 1 paired with any other interval.
-        manager.Occurance = EPaymentAgreementInterval.None;
+        manager.Occurance = EPaymentAgreementInterval.Once;
         manager.NumberOccurances = 1;
 
         manager.PaymentType = manager._paymentTypeManager.GetDefaultPaymentTypeId();
@@ -278,7 +278,7 @@ namespace Rallato.AccountAPI.Payments.Business
       // In order for this to be a futer specific post dated check we need to have a 
       // payment agreement manager
       manager.LoadPaymentAgreeRecord();
-      manager.Occurance = EPaymentAgreementInterval.None;
+      manager.Occurance = EPaymentAgreementInterval.Once;
       manager.NumberOccurances = 1;
       // Existing cheques are also forced to a single occurrence, so BuildPostDatedList never
       // expands them.
@@ -348,7 +348,7 @@ namespace Rallato.AccountAPI.Payments.Business
           nextDate = nextDate.AddDays(7);
           break;
 
-        case EPaymentAgreementInterval.None:
+        case EPaymentAgreementInterval.Once:
           break;
       }
 
@@ -394,7 +394,7 @@ namespace Rallato.AccountAPI.Payments.Business
           // Passing number minus 1 and the None interval makes the first record keep the entered
           // number and date exactly. For example, an entered 100 gives 100, then 101, 102 and so
           // on.
-          postDatedList.Add(GenerateRecord(EPaymentAgreementInterval.None, this.ChequeDate, nChequeNum - 1, this.ChequeDate));
+          postDatedList.Add(GenerateRecord(EPaymentAgreementInterval.Once, this.ChequeDate, nChequeNum - 1, this.ChequeDate));
         }
         else
         {
@@ -509,7 +509,7 @@ namespace Rallato.AccountAPI.Payments.Business
       bool fValid = true;
 
       // validate the number and occurances
-      if (this.NumberOccurances == 1 && this.Occurance != EPaymentAgreementInterval.None)
+      if (this.NumberOccurances == 1 && this.Occurance != EPaymentAgreementInterval.Once)
       {
         fValid = false;
       }

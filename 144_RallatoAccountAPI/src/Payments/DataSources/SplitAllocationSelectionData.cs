@@ -4,6 +4,7 @@ using System.Linq;
 using Rallato.POAssist;
 using Rallato.POAssist.Account;
 using Rallato.Common.Finance;
+using Rallato.Common.Patient;
 
 namespace Rallato.AccountAPI.Payments.DataSources
 {
@@ -133,8 +134,8 @@ namespace Rallato.AccountAPI.Payments.DataSources
             // Only production providers, or those that are both types, can receive allocations.
             foreach (var prov in RallatoSysCache.Users.All)
             {
-                if (prov.Type == Common.Progress.EProviderType.Production ||
-                        prov.Type == Common.Progress.EProviderType.Both)
+                if (prov.Type == Common.Progress.EProviderType.PrimaryProvider ||
+                        prov.Type == Common.Progress.EProviderType.SecondaryProvider)
                 {
                     res.Add(new ProviderDisplayData(prov.ProviderId, prov.Inactive));
                 }
@@ -161,7 +162,7 @@ namespace Rallato.AccountAPI.Payments.DataSources
             {
                 equal = false;
             }
-            else if ((newData.PaymentAllocationType == EPaymentAllocationType.SpecificPatientBySplitProvider) &&
+            else if ((newData.PaymentAllocationType == EPaymentAllocationType.BySpecificPatient) &&
                         (newData.ApplyToSpecificPatient != _originalData.ApplyToSpecificPatient))
             {
                 equal = false;

@@ -1,4 +1,4 @@
-using Rallato.Controls.Welvavel.ObjectListView;
+using static Rallato.Controls.Welvavel.ObjectListView;
 
 namespace Rallato.AccountAPI.Payments.Forms
 {

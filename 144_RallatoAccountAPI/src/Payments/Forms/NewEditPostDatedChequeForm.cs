@@ -104,11 +104,11 @@ namespace Rallato.AccountAPI.Payments.Forms
 					_paymentDatePicker.Value = dt.AddDays(7);
 					break;
 
-				case EPaymentAgreementInterval.BiMonthly:
+				case EPaymentAgreementInterval.BiWeekly:
 					_paymentDatePicker.Value = dt.AddDays(14);
 					break;
 
-				case EPaymentAgreementInterval.TwiceMonthly:
+				case EPaymentAgreementInterval.SemiMonthly:
 					_paymentDatePicker.Value = dt.AddDays(14);
 					break;
 
@@ -169,10 +169,10 @@ namespace Rallato.AccountAPI.Payments.Forms
 
 		private void PopulateSeriesOccuranceComboBox()
 		{
-			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.NoRecurance.StringValue());
+			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.Once.StringValue());
 			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.Weekly.StringValue());
-			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.BiMonthly.StringValue());
-			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.TwiceMonthly.StringValue());
+			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.BiWeekly.StringValue());
+			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.SemiMonthly.StringValue());
 			_seriesOccuranceComboBox.Items.Add(EPaymentAgreementInterval.Monthly.StringValue());
 			_seriesOccuranceComboBox.SelectedIndex = 0;
 		}
@@ -206,7 +206,7 @@ namespace Rallato.AccountAPI.Payments.Forms
 			}
 			else
 			{
-				_manager.Occurance = EPaymentAgreementInterval.None;
+				_manager.Occurance = EPaymentAgreementInterval.Once;
 			}
 
 			_manager.ChequeDate = _paymentDatePicker.Value;
@@ -361,7 +361,7 @@ namespace Rallato.AccountAPI.Payments.Forms
         /// </summary>
         private void SeriesOccuranceComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_seriesOccuranceComboBox.Text == EPaymentAgreementInterval.NoRecurance.StringValue())
+            if (_seriesOccuranceComboBox.Text == EPaymentAgreementInterval.Once.StringValue())
             {
                 if (_numericUpDownCount.Value > 1)
                 {
@@ -497,7 +497,7 @@ namespace Rallato.AccountAPI.Payments.Forms
             if (_seriesOccuranceComboBox.SelectedIndex > 0)
             {
                 var sv = PaymentExtensionHelper.ParseString((string) _seriesOccuranceComboBox.SelectedItem);
-                if (sv != EPaymentAgreementInterval.None && sv != EPaymentAgreementInterval.NoRecurance)
+                if (sv != EPaymentAgreementInterval.Once && sv != EPaymentAgreementInterval.Once)
                 {
                     _lastSeriesInterval = sv;
                 }

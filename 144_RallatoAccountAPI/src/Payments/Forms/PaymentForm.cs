@@ -19,7 +19,6 @@ using Rallato.Controls.Core.Buttons;
 using Rallato.Controls.Core.Misc;
 using Rallato.Controls.Core.Text;
 using Rallato.Controls.Welvavel;
-using Rallato.Finance.Business.ObjectPopulator;
 using Rallato.SettingsEngine;
 using Brivino.Core.Entities;
 using Brivino.Core.UI;
@@ -33,11 +32,11 @@ using Brivino.Pos.Gui.WinForms.Controls;
 using Rallato.Controls;
 using Rallato.Controls.Core.Panels;
 using Rallato.POAssist.Account;
-using Rallato.Shared.Nondb.Enums;
 using Pelnero.Finance.Presentation;
 using System.ComponentModel;
 using System.Data;
 using Pelnero.Common.Entities;
+using IPaymentType = Brivino.Pos.Entities.IPaymentType;
 
 namespace Rallato.AccountAPI.Payments.Forms
 {
@@ -152,7 +151,7 @@ namespace Rallato.AccountAPI.Payments.Forms
            _splitAllocationSelectionPresenter = new SplitAllocationSelectionPresenter(_splitAllocationControl,
                                                                                      _splitAllocationSelectionData);
 
-           if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Brazil)
+           if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.Canada)
            {
               // We need to manipulate the locations of controls on the Payment dialog.
               // "Check/Payment #" label is changed to "Cheque/Payment #" label.
@@ -276,7 +275,7 @@ namespace Rallato.AccountAPI.Payments.Forms
          SetupPaymentAgreementControls();
          HandleIinitalFormTweaks();
          HandleHistoryInitialization();
-         this.ApplySettingFile(SETTINGS_FILE_NAME, ESettingFileType.User);
+         Rallato.SettingsEngine.SettingsEngine.ApplySettingFile(this, SETTINGS_FILE_NAME, ESettingFileType.User);
          InitializePaymentTypes();
 
          if (_viewModel.ShowSavedCards)
@@ -310,7 +309,7 @@ namespace Rallato.AccountAPI.Payments.Forms
          base.OnClosing(e);
          if (DialogResult == DialogResult.OK)
          {
-            this.GenerateSettingFile(SETTINGS_FILE_NAME, ESettingFileType.User);
+            Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile(this, SETTINGS_FILE_NAME, ESettingFileType.User);
          }
          if (_manager != null)
          {
@@ -345,11 +344,11 @@ namespace Rallato.AccountAPI.Payments.Forms
       {
           // For family-wide allocations the title shows the guarantor of the first family member
           // with a suffix. If there are no family members, only the suffix is shown.
-          if(_splitAllocationSelectionData.PaymentAllocationType== EPaymentAllocationType.SplitFamilyMembers)
+          if(_splitAllocationSelectionData.PaymentAllocationType== EPaymentAllocationType.ByMultiPatient)
           {
             _viewModel.PatientOrGuarantorName = _manager.FamilyMembers.FirstOrDefault()?.Guarantor.Name_LFM + " [Split by Family Members]";
           }
-          else if(_splitAllocationSelectionData.PaymentAllocationType== EPaymentAllocationType.FamilyAccount)
+          else if(_splitAllocationSelectionData.PaymentAllocationType== EPaymentAllocationType.ByAccount)
           {
              _viewModel.PatientOrGuarantorName = _manager.FamilyMembers.FirstOrDefault()?.Guarantor.Name_LFM + " [Family Account]";
           }
@@ -409,7 +408,7 @@ namespace Rallato.AccountAPI.Payments.Forms
          // Context menu items
          _settingsContextMenuStrip.Items.Add(defaultSettingsMenuItem);
          // The Pelnero Pay setup entry is left out of the menu in the Brazil region.
-         if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.Brazil)
+         if (BussinessRegionGetter.BusinessRuleRegion != EBusinessRuleRegion.Canada)
          {
             _settingsContextMenuStrip.Items.Add(dorroRixMenuItem);
          }
@@ -966,7 +965,7 @@ namespace Rallato.AccountAPI.Payments.Forms
          }
       }
 
-      private void CreateOrUpdatePaymentThroughCareCredit(CareCreditAPI.LandingPage operationType = CareCreditAPI.LandingPage.PROCESS_SALE_PAYMENT)
+      private void CreateOrUpdatePaymentThroughCareCredit(CareCreditAPI.LandingPage operationType = CareCreditAPI.LandingPage.Purchase)
       {
          _manager.NoteText = _noteTextBox.Text;
 
@@ -980,7 +979,7 @@ namespace Rallato.AccountAPI.Payments.Forms
 
       private void RefundCareCreditPayment()
       {
-         CreateOrUpdatePaymentThroughCareCredit(CareCreditAPI.LandingPage.PROCESS_REFUND);
+         CreateOrUpdatePaymentThroughCareCredit(CareCreditAPI.LandingPage.Refund);
       }
 
       private void CreateOrUpdatePayment()
@@ -1216,25 +1215,25 @@ namespace Rallato.AccountAPI.Payments.Forms
          // A provider is applied only for non-split allocations that name one.
          if (!splitData.PaymentAllocationType.IsSplitType() && splitData.ProviderId != null)
          {
-            _manager.ProviderId = (long)splitData.ProviderId;
+            _manager.ProviderId = splitData.ProviderId;
          }
 
          // only run the SetPaymentAllocationType method if the PaymentAllocationType is different than what our manager's PaymentAllocationType has saved
          // AND that the new PaymentAllocationType is not equal to unassigned - as there is no need to reset the same value to itself or that 
          // if the passed in PaymentAllocationType is unassigned, we will handle that case in the manager / unit of work
-         if (_manager.PaymentAllocationType != splitData.PaymentAllocationType && splitData.PaymentAllocationType != EPaymentAllocationType.Unassigned)
+         if (_manager.PaymentAllocationType != splitData.PaymentAllocationType && splitData.PaymentAllocationType != EPaymentAllocationType.Undefined)
          {
             _manager.SetPaymentAllocationType(splitData.PaymentAllocationType);
          }
 
-            if (!splitData.PaymentAllocationType.IsFamilyAccountAllocation() && splitData.PaymentAllocationType != EPaymentAllocationType.SplitFamilyMembers)
+            if (!splitData.PaymentAllocationType.IsFamilyAccountAllocation() && splitData.PaymentAllocationType != EPaymentAllocationType.ByMultiPatient)
             {
                // Initialize the new patient choice in the Unit Of Work
                _manager.SetApplyToSpecificPatient(splitData.ApplyToSpecificPatient);
             }
 
             // Initialize the new split method in the Unit Of Work
-            if (_manager.PaymentSplitMethod != splitData.PaymentSplitMethod && splitData.PaymentSplitMethod != EPaymentSplitMethod.Unassigned)
+            if (_manager.PaymentSplitMethod != splitData.PaymentSplitMethod && splitData.PaymentSplitMethod != EPaymentSplitMethod.Undefined)
             {
                _manager.SetPaymentSplitMethod(splitData.PaymentSplitMethod);
             }
@@ -1273,7 +1272,7 @@ namespace Rallato.AccountAPI.Payments.Forms
          ClearNonCreditCardFields();
 
          var postCreditCardTransactionUseCase = new PostCreditCardTransactionUseCase(_manager);
-         IProcessCreditCardPaymentController processCreditCardPaymentController = ProcessCreditCardPaymentController.Factory.Make(postCreditCardTransactionUseCase, this);
+         IProcessCreditCardPaymentController processCreditCardPaymentController = Standard_and_Split.Business.PostPayment.ProcessCreditCardPaymentController.Factory.Make(postCreditCardTransactionUseCase, this);
 
 
          var patientData = GetPatientData();
@@ -1284,12 +1283,12 @@ namespace Rallato.AccountAPI.Payments.Forms
          {
             Amount = _paymentAmountControl.Value,
             DoManualCardEntry = this._manualCCPaymentCKB.Checked,
-            TransactionType = TransactionType.Purchase,
+            TransactionType = TransactionType.Charge,
             NamedReceiptEntityData = patientData,
             DataId = new DorroRixDataId() { PatientId = patientData.PatientId },
-            IsGuarantor = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.SplitFamilyMembers || _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.FamilyAccount,
-            IsFamilyAccount = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.FamilyAccount,
-            IsSplit = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.SplitFamilyMembers
+            IsGuarantor = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient || _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.ByAccount,
+            IsFamilyAccount = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.ByAccount,
+            IsSplit = _splitAllocationSelectionData.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient
          };
          processCreditCardPaymentController.Execute(trans);
       }

@@ -3,7 +3,6 @@ using System.Linq;
 using Rallato.Common;
 using Rallato.Common.Finance;
 using Rallato.Common.MVPCore;
-using Rallato.Common.Universal.PaymentType;
 using Rallato.AccountAPI.Calculators;
 using Rallato.AccountAPI.Payments.DataSources;
 using Rallato.AccountAPI.Payments.Views;
@@ -64,7 +63,7 @@ namespace Rallato.AccountAPI.Payments.Presenters
 
             // With allocation type None the split selection view is ignored and the manager keeps
             // its provider, patient and split settings.
-            if (_splitAllocationSelectionView.PaymentAllocationType != EPaymentAllocationType.None)
+            if (_splitAllocationSelectionView.PaymentAllocationType != EPaymentAllocationType.Undefined)
             {
                 _adjustmentManager.ProviderId = _splitAllocationSelectionView.SelectedProvider?.ID;
                 _adjustmentManager.PatientId = _splitAllocationSelectionView.SelectedFamilyMember.ID;
@@ -142,14 +141,14 @@ namespace Rallato.AccountAPI.Payments.Presenters
                 return;
             }
 
-            if (_adjustmentManager.ExistingDorroRixTransactionType == CreditCardTransactionType.RefundVoid)
+            if (_adjustmentManager.ExistingDorroRixTransactionType == CreditCardTransactionType.Void)
             {
                 View.Title = TransactionViewTitle.EditDorroRixVoid;
                 return;
             }
 
             if (_adjustmentManager.HasExistingDorroRixAdjustmentWithReceipt &&
-                _adjustmentManager.ExistingDorroRixTransactionType != CreditCardTransactionType.Undefined)
+                _adjustmentManager.ExistingDorroRixTransactionType != CreditCardTransactionType.Unknown)
             {
                 View.Title = TransactionViewTitle.EditDorroRixRefund;
                 return;

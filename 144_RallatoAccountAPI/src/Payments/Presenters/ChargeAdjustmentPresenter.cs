@@ -1,6 +1,5 @@
 using System.Linq;
 using Rallato.Common;
-using Rallato.Common.CareCredit;
 using Rallato.Common.Finance;
 using Rallato.Common.MVPCore;
 using Rallato.AccountAPI.Payments.Views;
@@ -100,7 +99,7 @@ namespace Rallato.AccountAPI.Payments.Presenters
             var processRefundResult = _adjustmentManager.ProcessRefund(View.IsManualCreditCardEntry);
             // The dialog closes only on approval or cancellation; any other result leaves it open
             // for another try.
-            if (processRefundResult == ProcessRefundResult.RefundIsApprovedOrCanceled)
+            if (processRefundResult == Rallato.AccountAPI.Payments.Business.PostAdjustment.DorroRixPostAdjustment.DorroRixTransactionResult.Approved)
             {
                 View.CloseView();
             }

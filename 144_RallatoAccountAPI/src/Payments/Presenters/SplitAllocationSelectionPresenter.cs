@@ -5,7 +5,6 @@ using Rallato.AccountAPI.Payments.DataSources;
 using Rallato.AccountAPI.Payments.Views;
 using Rallato.Common.MVPCore;
 using Rallato.Common.Finance;
-using Rallato.POPresenter;
 
 namespace Rallato.AccountAPI.Payments.Presenters
 {
@@ -132,7 +131,7 @@ namespace Rallato.AccountAPI.Payments.Presenters
 
             View.CanChangeSplitMethod = _dataSource.PaymentAllocationType.IsSplitType();
 
-            if (_dataSource.PaymentAllocationType == EPaymentAllocationType.FamilyAccountBySplitProvider)
+            if (_dataSource.PaymentAllocationType == EPaymentAllocationType.ByAccount)
             {
                 View.CanSelectProvider = false;
             }
@@ -259,7 +258,7 @@ namespace Rallato.AccountAPI.Payments.Presenters
             // Family Account is offered when the stored type already uses it, or for any dialog
             // other than Payment or InterestCharge.
             if (allocType.IsFamilyAccountAllocation() || 
-                (View.DialogType != TransactionDialogType.Payment && View.DialogType != TransactionDialogType.InterestCharge))
+                (View.DialogType != TransactionDialogType.Payments && View.DialogType != TransactionDialogType.InterestCharge))
             {
                 resList.Add(_splitByFamilyAccountItem);
             }
@@ -280,7 +279,7 @@ namespace Rallato.AccountAPI.Payments.Presenters
             // For a new whole-family transaction the provider defaults to the guarantor's primary
             // provider. If there is no guarantor or no matching provider, the result is null.
             if (!_dataSource.IsExistingTransaction && 
-                    _dataSource.PaymentAllocationType == EPaymentAllocationType.WholeFamilyBySpecificProvider)
+                    _dataSource.PaymentAllocationType == EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount)
             {
                 var guarId = _dataSource.GetFamilyMembers().Where(m => m.IsGuarantor).
                     Select(m => m.PrimaryProviderId).FirstOrDefault();
@@ -289,9 +288,9 @@ namespace Rallato.AccountAPI.Payments.Presenters
             }
             
             // another bizarery
-            if ((_dataSource.PaymentAllocationType == EPaymentAllocationType.WholeFamilyBySplitProvider) ||
-                    (_dataSource.PaymentAllocationType == EPaymentAllocationType.FamilyAccountBySplitProvider) ||
-                    (_dataSource.PaymentAllocationType == EPaymentAllocationType.SpecificPatientBySplitProvider))
+            if ((_dataSource.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient) ||
+                    (_dataSource.PaymentAllocationType == EPaymentAllocationType.ByAccount) ||
+                    (_dataSource.PaymentAllocationType == EPaymentAllocationType.BySpecificPatient))
             {
                 // All split-provider types map to the split entry, overriding any stored provider
                 // ID.
@@ -313,12 +312,12 @@ namespace Rallato.AccountAPI.Payments.Presenters
             EPaymentAllocationType evalue = _dataSource.PaymentAllocationType;
             // FamilyAccountBySplitProvider is shown as "Split By Family Members", matching the
             // reverse mapping in SetPaymentAllocationType.
-            if (evalue == EPaymentAllocationType.FamilyAccountBySplitProvider)
+            if (evalue == EPaymentAllocationType.ByAccount)
             {
                 selectedFamilyMember = _splitByFamilyMembersItem;
             }
-            else if (evalue == EPaymentAllocationType.WholeFamilyBySpecificProvider ||
-                        evalue == EPaymentAllocationType.WholeFamilyBySplitProvider)
+            else if (evalue == EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount ||
+                        evalue == EPaymentAllocationType.ByMultiPatient)
             {
                 // this one can be the backup of another backup 
                 // attempt to convert old payment from backup state to xml
@@ -342,28 +341,28 @@ namespace Rallato.AccountAPI.Payments.Presenters
             EPaymentAllocationType allocType;
             if (selectedPatient == _splitByFamilyMembersItem)
             {
-                allocType = EPaymentAllocationType.FamilyAccountBySplitProvider;
+                allocType = EPaymentAllocationType.ByAccount;
             }
             else if (selectedPatient == _splitByFamilyAccountItem)
             {
                 if (selectedProvider == _splitByProviderItem)
                 {
-                    allocType = EPaymentAllocationType.WholeFamilyBySplitProvider;
+                    allocType = EPaymentAllocationType.ByMultiPatient;
                 }
                 else
                 {
-                    allocType = EPaymentAllocationType.WholeFamilyBySpecificProvider;
+                    allocType = EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount;
                 }
             }
             else
             {
                 if (selectedProvider == _splitByProviderItem)
                 {
-                    allocType = EPaymentAllocationType.SpecificPatientBySplitProvider;
+                    allocType = EPaymentAllocationType.BySpecificPatient;
                 }
                 else
                 {
-                    allocType = EPaymentAllocationType.SpecificPatientBySpecificProvider;
+                    allocType = EPaymentAllocationType.DoNotSplit_AttachToSpecificPatient;
                 }
             }
 

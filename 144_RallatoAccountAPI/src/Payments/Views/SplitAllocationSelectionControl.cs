@@ -92,7 +92,7 @@ namespace Rallato.AccountAPI.Payments.Views
         [Browsable(true),
          DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
          EditorBrowsable(EditorBrowsableState.Always),
-         DefaultValue(TransactionDialogType.None),
+         DefaultValue(TransactionDialogType.Payments),
          Bindable(true)]
         public TransactionDialogType DialogType
         {
@@ -301,7 +301,7 @@ namespace Rallato.AccountAPI.Payments.Views
             settings.ApplyControlState(_includeInactiveProvidersRB);
 
             bool include = false;
-            settings.TryGetItem(CheckInactiveSettingsKey, out include);
+            settings.TryGetItem(CheckInactiveSettingsKey, ref include);
             // Only a stored true is applied. False or a missing key leaves the current state
             // unchanged.
             if (include)

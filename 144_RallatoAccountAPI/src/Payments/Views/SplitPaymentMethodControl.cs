@@ -13,11 +13,11 @@ namespace Rallato.AccountAPI.Payments.Views
         public SplitPaymentMethodControl()
         {
             InitializeComponent();
-            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Monetary);
-            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Percentage);
-            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Even);
-            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Custom);
-            this.PaymentSplitMethod = EPaymentSplitMethod.Even;
+            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.FIFO);
+            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Percent);
+            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.Equal);
+            this._splitPayMethodCB.Items.Add(EPaymentSplitMethod.GuarEstimate);
+            this.PaymentSplitMethod = EPaymentSplitMethod.Equal;
             this._splitPayMethodCB.SelectionChangeCommitted += SplitPayMethodCB_SelectionChangeCommitted;
         }
 
@@ -30,7 +30,7 @@ namespace Rallato.AccountAPI.Payments.Views
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         [EditorBrowsable(EditorBrowsableState.Always)]
         [Bindable(true)]
-        [DefaultValue(TransactionDialogType.None)]
+        [DefaultValue(TransactionDialogType.Payments)]
         public TransactionDialogType DialogType { get; set; }
 
         [Browsable(true)]
@@ -56,14 +56,14 @@ namespace Rallato.AccountAPI.Payments.Views
         {
             get
             {
-                return this._splitPayMethodCB.SelectedItem == null? EPaymentSplitMethod.None :
+                return this._splitPayMethodCB.SelectedItem == null? EPaymentSplitMethod.Undefined :
                     (EPaymentSplitMethod)this._splitPayMethodCB.SelectedItem;
             }
             set
             {
                 // None is not among the items, so setting null is what empties the selection. The
                 // getter reads an empty selection back as None.
-                if(value == EPaymentSplitMethod.None)
+                if(value == EPaymentSplitMethod.Undefined)
                 {
                     this._splitPayMethodCB.SelectedItem = null;
                 }

@@ -178,6 +178,7 @@ namespace Rallato.AccountAPI.Payments.Views
     public IEnumerable<IPaymentDisplayData> Payments
     {
       get { return _paymentsList.Objects as IEnumerable<IPaymentDisplayData>; }
+      set { _paymentsList.SetObjects(value); }
     }
 
     [Browsable(false)]
@@ -185,6 +186,7 @@ namespace Rallato.AccountAPI.Payments.Views
     public IEnumerable<IProviderBalanceData> Providers
     {
       get { return _providersList.Objects as IEnumerable<IProviderBalanceData>; }
+      set { _providersList.SetObjects(value); }
     }
     #endregion
     #region Methods
@@ -194,7 +196,7 @@ namespace Rallato.AccountAPI.Payments.Views
       Provider provider = new Provider();
 
       // With an empty or whitespace id, a blank Provider is returned instead of null.
-      string id = SelectProviderStaffForm.Launch(EUserFilter.OfficeProvidersOnly, false);
+      string id = SelectProviderStaffForm.Launch(EUserFilter.PrimaryAndSecondary, false);
       
       if (!string.IsNullOrWhiteSpace(id))
       {

@@ -60,9 +60,9 @@ namespace Rallato.AccountAPI.Settings.Models
         public override void Load()
         {
             ChargeAdjustmentTypeId = 
-                OptionsProviderService.GetOptionValue( OptionKey.DefaultChargeAllocationAdjustment, 0 );
+                OptionsProviderService.GetOptionValue( OptionKey.DefaultAllocationChargeAdjustmentTypeId, 0 );
             CreditAdjustmentTypeId =
-                OptionsProviderService.GetOptionValue( OptionKey.DefaultCreditAllocationAdjustment, 0 );
+                OptionsProviderService.GetOptionValue( OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0 );
             IsItemizeAllocationOffsettingEnabled =
                 OptionsProviderService.GetOptionValue( OptionKey.IsItemizeAllocationOffsettingEnabled, false );
         }
@@ -73,9 +73,9 @@ namespace Rallato.AccountAPI.Settings.Models
         public override void Save()
         {
             OptionsProviderService.SetOptionValue(
-                OptionKey.DefaultChargeAllocationAdjustment, ChargeAdjustmentTypeId );
+                OptionKey.DefaultAllocationChargeAdjustmentTypeId, ChargeAdjustmentTypeId );
             OptionsProviderService.SetOptionValue(
-                OptionKey.DefaultCreditAllocationAdjustment, CreditAdjustmentTypeId );
+                OptionKey.DefaultAllocationCreditAdjustmentTypeId, CreditAdjustmentTypeId );
             OptionsProviderService.SetOptionValue(
                 OptionKey.IsItemizeAllocationOffsettingEnabled, IsItemizeAllocationOffsettingEnabled );
         }

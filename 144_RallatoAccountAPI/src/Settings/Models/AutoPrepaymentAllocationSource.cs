@@ -31,7 +31,7 @@ namespace Rallato.AccountAPI.Settings.Models
             LoadProviders();
 
             string providerId = OptionsProviderService.GetOptionValue(
-                OptionKey.AutoPPAllocationDefaultPILProvider, string.Empty );
+                OptionKey.AutoPrePaymentAllocationProvider, string.Empty );
 
             // Null when nothing is stored or the stored id no longer matches any provider; the
             // comparison is exact and case-sensitive.
@@ -40,7 +40,7 @@ namespace Rallato.AccountAPI.Settings.Models
 
             IsPrepaymentAllocationEnabled =
                 OptionsProviderService.GetOptionValue(
-                    OptionKey.IsAutoPPAllocationAlwaysOn, false );
+                    OptionKey.IsPrePaymentAllocationEnabled, false );
         }
 
         #endregion Constructors
@@ -64,11 +64,11 @@ namespace Rallato.AccountAPI.Settings.Models
         public override void Save()
         {
             OptionsProviderService.SetOptionValue(
-                OptionKey.IsAutoPPAllocationAlwaysOn, IsPrepaymentAllocationEnabled );
+                OptionKey.IsPrePaymentAllocationEnabled, IsPrepaymentAllocationEnabled );
             // Dereferences the provider, so Save needs AutoPrepaymentAllocationProvider to be set,
             // even when allocation is disabled.
             OptionsProviderService.SetOptionValue(
-                OptionKey.AutoPPAllocationDefaultPILProvider,
+                OptionKey.AutoPrePaymentAllocationProvider,
                 AutoPrepaymentAllocationProvider.ProviderId );
         }
 
@@ -80,7 +80,7 @@ namespace Rallato.AccountAPI.Settings.Models
         {
             // Copies only the name, initial, id and title fields of each user matching the
             // provider filter into a fresh list.
-            Providers = RallatoSysCache.Users.LoadByFilter( Common.Progress.EUserFilter.Providers )
+            Providers = RallatoSysCache.Users.LoadByFilter( Common.Progress.EUserFilter.PrimaryAndSecondary )
                 .Select( prov => new ProviderModel {
                     FirstName = prov.FirstName,
                     LastName = prov.LastName,

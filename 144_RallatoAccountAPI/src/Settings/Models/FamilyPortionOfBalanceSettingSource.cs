@@ -38,13 +38,13 @@ namespace Rallato.AccountAPI.Settings.Models
         {
             // Defaults to false when the option was never saved, so 0.00 is shown.
             IsDisplayCreditAmountEnabled = OptionsProviderService.GetOptionValue(
-                OptionKey.ShowFamilyPortionOfBalanceAsCredit, false );
+                OptionKey.DisplayCreditAmount, false );
         }
 
         public override void Save()
         {
             OptionsProviderService.SetOptionValue(
-                OptionKey.ShowFamilyPortionOfBalanceAsCredit, IsDisplayCreditAmountEnabled );
+                OptionKey.DisplayCreditAmount, IsDisplayCreditAmountEnabled );
         }
 
         #endregion Public Methods

@@ -356,7 +356,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Views
 			// remembered location.
 			if (this.DialogResult == DialogResult.OK)
 			{
-				SettingsEngine.GenerateSettingFile(this, nameof(TaxDiscountForm), ESettingFileType.UserAndMachine);
+				SettingsEngine.GenerateSettingFile(this, nameof(TaxDiscountForm), ESettingFileType.User);
 			}
 		}
 
@@ -364,7 +364,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Views
 		{
 			base.OnLoad(e);
 
-			SettingsEngine.ApplySettingFile(this, nameof(TaxDiscountForm), ESettingFileType.UserAndMachine);
+			SettingsEngine.ApplySettingFile(this, nameof(TaxDiscountForm), ESettingFileType.User);
 		}
 
 		#endregion

@@ -26,10 +26,10 @@ namespace Rallato.AccountAPI.eEobSettings.Dao
 
             // With a refund option of 0 and a LEDGER DefRefundAdjID of 7, the refund default
             // becomes 7. With a refund option of 3, it stays 3.
-            int templatePaymentWriteOffAdjTypeId         = OptionsProviderService.GetOptionValue(OptionKey.TemplatePaymentWriteOffAdjTypeId, 0);
-            int templatePaymentRefundAdjTypeId           = OptionsProviderService.GetOptionValue(OptionKey.TemplatePaymentRefundAdjTypeId, 0);
-            int templatePaymentWriteOffOverpaymentAdjTypeId = OptionsProviderService.GetOptionValue(OptionKey.TemplatePaymentWriteOffOverpaymentAdjTypeId, 0);
-            int templatePaymentWriteOffUnderpaymentAdjTypeId = OptionsProviderService.GetOptionValue(OptionKey.TemplatePaymentWriteOffUnderpaymentAdjTypeId, 0);
+            int templatePaymentWriteOffAdjTypeId         = OptionsProviderService.GetOptionValue(OptionKey.DefaultInsWriteOffAdjType, 0);
+            int templatePaymentRefundAdjTypeId           = OptionsProviderService.GetOptionValue(OptionKey.DefaultInsRefundAdjType, 0);
+            int templatePaymentWriteOffOverpaymentAdjTypeId = OptionsProviderService.GetOptionValue(OptionKey.DefaultInsOverpaymentAdjType, 0);
+            int templatePaymentWriteOffUnderpaymentAdjTypeId = OptionsProviderService.GetOptionValue(OptionKey.DefaultInsUnderpaymentAdjType, 0);
 
             // Boolean options are stored as integers, and any nonzero value counts as true.
             // Copying to the document center defaults to on when the option is absent, while the
@@ -38,8 +38,8 @@ namespace Rallato.AccountAPI.eEobSettings.Dao
             {
                 EnableAutomaticWriteOff              = OptionsProviderService.GetOptionValue(OptionKey.EnableAutomaticWriteOff, 0) == 0 ? false : true,
                 UpdatePaymentTable                   = OptionsProviderService.GetOptionValue(OptionKey.UpdatePaymentTable, 0) == 0 ? false : true,
-                EnableAutomaticInsuranceCorrection   = OptionsProviderService.GetOptionValue(OptionKey.EnableAutomaticInsuranceCorrection, 0) == 0 ? false : true,
-                CopyeEobToDocCenter                  = OptionsProviderService.GetOptionValue(OptionKey.CopyEObToDocCenter, 1) == 0 ? false : true,
+                EnableAutomaticInsuranceCorrection   = OptionsProviderService.GetOptionValue(OptionKey.EnableAutomaticInsCorrection, 0) == 0 ? false : true,
+                CopyeEobToDocCenter                  = OptionsProviderService.GetOptionValue(OptionKey.CopyeEobToDocCenter, 1) == 0 ? false : true,
                 DefaultInsuranceRefundAdjustmentType = templatePaymentRefundAdjTypeId != 0 ? templatePaymentRefundAdjTypeId : vDefRefundAdjId,
                 DefaultInsuranceWriteOffAdjustmentType = templatePaymentWriteOffAdjTypeId != 0 ? templatePaymentWriteOffAdjTypeId : vDefWriteOffAdjID,
                 DefaultInsuranceOverpaymentAdjustmentType = templatePaymentWriteOffOverpaymentAdjTypeId,
@@ -56,12 +56,12 @@ namespace Rallato.AccountAPI.eEobSettings.Dao
         {
             OptionsProviderService.SetOptionValue(OptionKey.EnableAutomaticWriteOff, EobSettings.EnableAutomaticWriteOff);
             OptionsProviderService.SetOptionValue(OptionKey.UpdatePaymentTable, EobSettings.UpdatePaymentTable);
-            OptionsProviderService.SetOptionValue(OptionKey.EnableAutomaticInsuranceCorrection, EobSettings.EnableAutomaticInsuranceCorrection);
-            OptionsProviderService.SetOptionValue(OptionKey.CopyEObToDocCenter, EobSettings.CopyeEobToDocCenter);
-            OptionsProviderService.SetOptionValue(OptionKey.TemplatePaymentRefundAdjTypeId, EobSettings.DefaultInsuranceRefundAdjustmentType);
-            OptionsProviderService.SetOptionValue(OptionKey.TemplatePaymentWriteOffAdjTypeId, EobSettings.DefaultInsuranceWriteOffAdjustmentType);
-            OptionsProviderService.SetOptionValue(OptionKey.TemplatePaymentWriteOffOverpaymentAdjTypeId, EobSettings.DefaultInsuranceOverpaymentAdjustmentType);
-            OptionsProviderService.SetOptionValue(OptionKey.TemplatePaymentWriteOffUnderpaymentAdjTypeId, EobSettings.DefaultInsuranceUnderpaymentAdjustmentType);
+            OptionsProviderService.SetOptionValue(OptionKey.EnableAutomaticInsCorrection, EobSettings.EnableAutomaticInsuranceCorrection);
+            OptionsProviderService.SetOptionValue(OptionKey.CopyeEobToDocCenter, EobSettings.CopyeEobToDocCenter);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultInsRefundAdjType, EobSettings.DefaultInsuranceRefundAdjustmentType);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultInsWriteOffAdjType, EobSettings.DefaultInsuranceWriteOffAdjustmentType);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultInsOverpaymentAdjType, EobSettings.DefaultInsuranceOverpaymentAdjustmentType);
+            OptionsProviderService.SetOptionValue(OptionKey.DefaultInsUnderpaymentAdjType, EobSettings.DefaultInsuranceUnderpaymentAdjustmentType);
             OptionsProviderService.SetOptionValue(OptionKey.HowToGetAdjustments, (int)EobSettings.HowToGetAdjustments);
         }
 

@@ -7,7 +7,8 @@ using Pelnero.Family.Models;
 using Rallato.AccountAPI.Calculators;
 using Rallato.Common;
 using Rallato.Common.Finance;
-using Rallato.POAssist;
+using RallatoSysCache = Rallato.POAssist.RallatoSysCache;
+using AdjustmentType = Pelnero.Family.Models.AdjustmentType;
 
 namespace Pelnero.Family.Business.PatientArchive
 {
@@ -167,11 +168,11 @@ namespace Pelnero.Family.Business.PatientArchive
         {
             // Falls back to the prepayment debit option when the offset option is 0. Using the
             // fallback forces the options to be saved, so the offset key gets written.
-            int optionValue = _optionsProvider.GetOptionValue( OptionKey.Ser_OffsetChargeAdjType, default( int ) );
+            int optionValue = _optionsProvider.GetOptionValue( OptionKey.DefaultArchiveOffsettingChargeAdjustmentTypeId, default( int ) );
             if ( optionValue == 0 )
             {
                 _forceOffsettingOptionsToSave = true;
-                optionValue = _optionsProvider.GetOptionValue( OptionKey.Ser_OffsetPPDebitAdjType, default( int ) );
+                optionValue = _optionsProvider.GetOptionValue( OptionKey.DefaultAllocationChargeAdjustmentTypeId, default( int ) );
                 if ( optionValue == 0 )
                     return null;
             }
@@ -188,11 +189,11 @@ namespace Pelnero.Family.Business.PatientArchive
 
         private IAdjustmentType LoadDefaultOffsettingCreditAdjustmentType()
         {
-            int optionValue = _optionsProvider.GetOptionValue( OptionKey.Ser_OffsetCreditAdjType, default( int ) );
+            int optionValue = _optionsProvider.GetOptionValue( OptionKey.DefaultArchiveOffsettingCreditAdjustmentTypeId, default( int ) );
             if ( optionValue == 0 )
             {
                 _forceOffsettingOptionsToSave = true;
-                optionValue = _optionsProvider.GetOptionValue( OptionKey.Ser_OffsetPPCreditAdjType, default( int ) );
+                optionValue = _optionsProvider.GetOptionValue( OptionKey.DefaultAllocationCreditAdjustmentTypeId, default( int ) );
                 if ( optionValue == 0 )
                     return null;
             }

@@ -12,6 +12,17 @@ public class ColumnNaturalComparer : NaturalComparer
 {
     private readonly DataGridColumn _column;
 
+    /// <summary>
+    /// Sorts by the column's SortMemberPath in the column's current sort direction.
+    /// </summary>
+    public ColumnNaturalComparer(DataGridColumn column)
+        : base(column.SortDirection == System.ComponentModel.ListSortDirection.Descending
+            ? System.Windows.Forms.SortOrder.Descending
+            : System.Windows.Forms.SortOrder.Ascending)
+    {
+        _column = column;
+    }
+
     public override int Compare(object? x, object? y)
     {
         if (ReflectionPropertiesHelper.TryGetProperty(x, _column.SortMemberPath, out object? valueX)

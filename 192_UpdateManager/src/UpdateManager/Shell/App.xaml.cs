@@ -267,7 +267,7 @@ namespace UpdateManager.Shell
         {
             switch (e.FormID)
             {
-                case EFormIDs.Updates:
+                case EFormIDs.PelneroUpdater:
                     try
                     {
                         // The toolbar receives the count of updates not yet installed, as text.
@@ -307,7 +307,7 @@ namespace UpdateManager.Shell
                     // The Updated and Failed states take the path with a progress display. Only
                     // this path subscribes to progress events, so the other branches show no
                     // progress bar.
-                    if (CoreUpdateManagerProxy.Inst.InfoActionListState == Rallato.Updater.Enums.ActionListStates.Updated || CoreUpdateManagerProxy.Inst.InfoActionListState == Rallato.Updater.Enums.ActionListStates.Failed)
+                    if (CoreUpdateManagerProxy.Inst.InfoActionListState == Rallato.Updater.Enums.ActionListStates.INSTALL || CoreUpdateManagerProxy.Inst.InfoActionListState == Rallato.Updater.Enums.ActionListStates.DOWNLOAD)
                     {
                         MessageManager.Inst.Send(new InternalMessageEnvelope(
                                  new CommandMessage("StatusBarShowTextWithLoading", ProcessingUpdate),
@@ -338,7 +338,7 @@ namespace UpdateManager.Shell
                     else
                     {
                         LogExt.TraceLog(this, "FormShowDialogFired with - ProcessUpdates with Mode " + CoreUpdateManagerProxy.Inst.InfoObj.Mode);
-                        if (CoreUpdateManagerProxy.Inst.InfoObj.Mode == Rallato.Updater.Enums.InstallationInfoMode.Update)
+                        if (CoreUpdateManagerProxy.Inst.InfoObj.Mode == Rallato.Updater.Enums.InstallationInfoMode.DoMustInstallOnly)
                         {
                             MessageManager.Inst.Send(new InternalMessageEnvelope(
                                  new CommandMessage("StatusBarShowText", ProcessingUpdate),
@@ -356,7 +356,7 @@ namespace UpdateManager.Shell
                         }
                         else
                         {
-                            if (CoreUpdateManagerProxy.Inst.InfoObj.Feature == Rallato.Updater.Enums.UpdaterFeature.BreakGlass)
+                            if (CoreUpdateManagerProxy.Inst.InfoObj.Feature == Rallato.Updater.Enums.UpdaterFeature.BuildVerifyFilesList)
                             {
                                 MessageManager.Inst.Send(new InternalMessageEnvelope(
                                      new CommandMessage("StatusBarShowText", "Build and process verify files."),
@@ -419,7 +419,7 @@ namespace UpdateManager.Shell
             // feature does nothing here.
             switch (CoreUpdateManagerProxy.Inst.InfoObj.Feature)
             {
-                case Rallato.Updater.Enums.UpdaterFeature.Updates:
+                case Rallato.Updater.Enums.UpdaterFeature.CheckUpdateList:
                     MessageManager.Inst.Send(new InternalMessageEnvelope(
                                        new CommandMessage("StatusBarShowTextWithLoading", CheckingUpdate),
                                        typeof(CommandMessage)));
@@ -429,7 +429,7 @@ typeof(TextMessage)));
                     // normally the pool thread running CoreUpdater_Main.
                     CoreUpdateManagerProxy.Inst.CheckUpdates();
                     break;
-                case Rallato.Updater.Enums.UpdaterFeature.Eligibility:
+                case Rallato.Updater.Enums.UpdaterFeature.ValidateEligibility:
                     MessageManager.Inst.Send(new InternalMessageEnvelope(
                                        new CommandMessage("StatusBarShowTextWithLoading", CheckingEligibility),
                                        typeof(CommandMessage)));

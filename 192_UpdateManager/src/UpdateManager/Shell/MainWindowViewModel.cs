@@ -8,6 +8,7 @@ using System.Windows.Data;
 using System.Windows.Threading;
 using Rallato.Common.Security;
 using Rallato.Shared.Legacy;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using UpdateManager.Core.Communication;
 using UpdateManager.Core.Communication.Channels;
@@ -87,8 +88,8 @@ namespace UpdateManager.Shell
             if (ArePasswordsEnabled && !string.IsNullOrEmpty(UserId))
             {
                 UserId = PermissionsUseCase.GetLoggedInUser();
-                HasAdminUtilitiesPermission = PermissionsUseCase.DoesUserHaveRight(UserId, EPermission.ApplicationUpdates);
-                HasLauchScheduleTasksPermission = PermissionsUseCase.DoesUserHaveRight(UserId, EPermission.SchedulerLaunch);
+                HasAdminUtilitiesPermission = PermissionsUseCase.DoesUserHaveRight(UserId, EPermission.AdminUtilities);
+                HasLauchScheduleTasksPermission = PermissionsUseCase.DoesUserHaveRight(UserId, EPermission.LaunchScheduledTasks);
             }
             else
             {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Threading;
 
-using Rallato.Updater.Interfaces;
+using IFileSystemHelper = Rallato.Updater.Interfaces.IFileSystemHelper;
 
 using TallaZa.Interfaces;
 
@@ -115,7 +115,7 @@ namespace TallaZa.BusinessLogic
                     string todeleteFile = Path.GetRandomFileName() + ".tmplock";
                     fileSystemHelper.FileMove(lockFullName, Path.Combine(todeleteFolder, todeleteFile));
 
-                    string[] allTmpLockFilesInFolder = fileSystemHelper.GetDirectoryFiles(todeleteFolder, "*.tmplock", SearchOption.TopDirectoryOnly);
+                    var allTmpLockFilesInFolder = fileSystemHelper.GetDirectoryFiles(todeleteFolder, "*.tmplock", SearchOption.TopDirectoryOnly);
                     foreach (string tmpLockFileName in allTmpLockFilesInFolder)
                     {
                         fileSystemHelper.DeleteFile(tmpLockFileName);

@@ -3,7 +3,11 @@ using System.Diagnostics;
 using System.Threading;
 using TallaZa.Interfaces;
 using Rallato.Updater;
-using Rallato.Updater.Interfaces;
+using IDbAccessHelper = Rallato.Updater.Interfaces.IDbAccessHelper;
+using IFileSystemHelper = Rallato.Updater.Interfaces.IFileSystemHelper;
+using IObfuscationService = Rallato.Updater.Interfaces.IObfuscationService;
+using IScheduledUpdatesTimeValidator = Rallato.Updater.Interfaces.IScheduledUpdatesTimeValidator;
+using IZipArchiver = Rallato.Updater.Interfaces.IZipArchiver;
 using TallaZa.WcfService;
 
 namespace TallaZa.BusinessLogic
@@ -149,7 +153,7 @@ namespace TallaZa.BusinessLogic
 
         public IZipArchiver ResolveZipArchiver()
         {
-            return new ChilkatZipArchiver();
+            return new ZipArchiver();
         }
 
         public IServicesHelper ResolveServicesHelper()

@@ -1,4 +1,5 @@
-using Rallato.Updater.Interfaces;
+using IFileSystemHelper = Rallato.Updater.Interfaces.IFileSystemHelper;
+using IObfuscationService = Rallato.Updater.Interfaces.IObfuscationService;
 
 using TallaZa.Interfaces;
 

@@ -1,7 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
 
-using Rallato.Updater.Interfaces;
+using IDbAccessHelper = Rallato.Updater.Interfaces.IDbAccessHelper;
+using IObfuscationService = Rallato.Updater.Interfaces.IObfuscationService;
 
 using TallaZa.Interfaces;
 

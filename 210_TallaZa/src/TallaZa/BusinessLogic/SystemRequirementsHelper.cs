@@ -20,11 +20,11 @@ namespace TallaZa.BusinessLogic
 
             if (SettingsProvider.IsRallatoServer)
             {
-                RequirementsComplianceHelper.GenerateSystemRequirementsInformation(SystemRequirementsModes.ServerComputer);
+                RequirementsComplianceHelper.GenerateSystemRequirementsInformation(SystemRequirementsModes.ServerMode);
             }
             else
             {
-                RequirementsComplianceHelper.GenerateSystemRequirementsInformation(SystemRequirementsModes.WorkstationComputer);
+                RequirementsComplianceHelper.GenerateSystemRequirementsInformation(SystemRequirementsModes.WkstnMode);
             }
         }
 

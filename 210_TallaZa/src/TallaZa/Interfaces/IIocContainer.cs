@@ -1,4 +1,8 @@
-using Rallato.Updater.Interfaces;
+using IDbAccessHelper = Rallato.Updater.Interfaces.IDbAccessHelper;
+using IFileSystemHelper = Rallato.Updater.Interfaces.IFileSystemHelper;
+using IObfuscationService = Rallato.Updater.Interfaces.IObfuscationService;
+using IScheduledUpdatesTimeValidator = Rallato.Updater.Interfaces.IScheduledUpdatesTimeValidator;
+using IZipArchiver = Rallato.Updater.Interfaces.IZipArchiver;
 using TallaZa.BusinessLogic;
 using System;
 using System.Diagnostics;

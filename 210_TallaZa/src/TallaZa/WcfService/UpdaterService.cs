@@ -1,6 +1,6 @@
 using TallaZa.Interfaces;
-using Rallato.Updater.Interfaces;
-using Rallato.Updater.Util;
+using IFileSystemHelper = Rallato.Updater.Interfaces.IFileSystemHelper;
+using IZipArchiver = Rallato.Updater.Interfaces.IZipArchiver;
 using System;
 using System.Diagnostics;
 using System.Globalization;

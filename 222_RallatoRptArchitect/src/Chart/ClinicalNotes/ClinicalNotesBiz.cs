@@ -41,7 +41,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
 			_notesDataTable = null;
 			_patientDataTable = null;
 			_clinicalNotesDlg = null;
-			_printStatus = EPrintStatus.eOKToCommitEstimate;
+			_printStatus = EPrintStatus.Undefined;
 		}
 
 		public static void RunClinicalNotesReport(Patient pat)
@@ -51,12 +51,12 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
 		}
 
 		/// <summary>
-		/// Returns eOKToCommitEstimate, with ePrinted added once printing runs; a cancelled dialog
+		/// Returns Undefined, with Printed added once printing runs; a cancelled dialog
 		/// or an empty note table leaves the status unchanged.
 		/// </summary>
 		public EPrintStatus RunReport(Patient pat)
 		{
-			_printStatus = EPrintStatus.eOKToCommitEstimate;
+			_printStatus = EPrintStatus.Undefined;
 
 			// Any exception ends the run without a message, and the finally block still closes the
 			// report so it is not left open.
@@ -78,7 +78,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
 						_printDlg.OnRebuildReport += new RebuildReport(printDlg_OnRebuildReport);
 						_report.PrintOptions.PrinterName = RegFuncs.GetAppSettingsString("CHART", "Printer", "");
 						_printDlg.PrintToPrinter(0,0,0);								
-						_printStatus |= EPrintStatus.ePrinted;
+						_printStatus |= EPrintStatus.Printed;
 						// The handler is detached right after printing so a later rebuild cannot
 						// touch this report, which the finally block closes.
 						_printDlg.OnRebuildReport -= new RebuildReport(printDlg_OnRebuildReport);
@@ -230,17 +230,15 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
 			// Only Canada labels the number "SIN:"; every other region uses "SS #:".
 			switch(RallatoSysCache.Practice.BusinessRegion)
 			{
-				case EBusinessRuleRegion.eSECanada:
+				case EBusinessRuleRegion.Canada:
 					optionsRow["SSNtext"] = "SIN:";
 					break;
-				case EBusinessRuleRegion.eSEU:
+				case EBusinessRuleRegion.UnitedKingdom:
 					optionsRow["SSNtext"] = "SS #:";
 					break;
-				case EBusinessRuleRegion.eSEUS:
+				case EBusinessRuleRegion.USA:
 					optionsRow["SSNtext"] = "SS #:";
 					break;
-				case EBusinessRuleRegion.eReserved2:
-				case EBusinessRuleRegion.eReserved:
 				default:
 					optionsRow["SSNtext"] = "SS #:";
 					break;
@@ -387,7 +385,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
 				_report = new ClinicalNotesReport();
 				_report.SetDataSource(_clinicalNotesDataset);
 				_printDlg.InternalReport = _report;
-				_printStatus |= EPrintStatus.ePrinted;
+				_printStatus |= EPrintStatus.Printed;
 			}
 		}
 	}

@@ -15,9 +15,10 @@ using Rallato.Controls.Core;
 using CrystalDecisions.Shared;
 using CrystalDecisions.CrystalReports.Engine;
 using Rallato.Controls.Core.Buttons;
-using Rallato.CrystalReports;
 using Rallato.POAssist;
 using Rallato.RptArchitect;
+using Rallato.Common;
+using Pelnero.Common.Helpers;
 
 namespace Rallato.RptArchitect.Chart.ClinicalNotes
 {
@@ -72,10 +73,10 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
                 case EBusinessRuleRegion.USA:
                     CheckBoxPatientSSN.Text = "Hide Patient Vet";
                     break;
-                case EBusinessRuleRegion.Canadian:
+                case EBusinessRuleRegion.Canada:
                     CheckBoxPatientSSN.Text = "Hide Patient SIN";
                     break;
-                case EBusinessRuleRegion.Unknown:                    
+                case EBusinessRuleRegion.Undefined:                    
                 default:
                     break;
             }

@@ -23,7 +23,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
             eCancel = _CmdLst.Add(new Command(new VocabItem((long)VoiceRC.Cancel, "Cancel"), nameof(Voice_Cancel)));
             // Both branches register the same return code and handler. Only the spoken phrase
             // differs by region.
-            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.Taiwan)
+            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.Canada)
             {
                 eHidePatientSSN = _CmdLst.Add(new Command(new VocabItem((long)VoiceRC.HidePatientSSN, 
                 "Hide Patient SIN", 
@@ -115,7 +115,7 @@ namespace Rallato.RptArchitect.Chart.ClinicalNotes
             // Toggles first and then speaks the new state. If the flag ends up true, this says
             // "Hide ..."; if false, "Show ...".
             _ViewForm.HidePatientSSN = !_ViewForm.HidePatientSSN;
-            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.Taiwan)
+            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.Canada)
             {
                 _vp.Voice.Speak((_ViewForm.HidePatientSSN ? "Hide" : "Show") + " Patient Social Insurance Number");
             }

@@ -16,17 +16,17 @@ namespace OnReboot.BL
 
         public static void PublishUpdateManagerErrorToPendo(string currentVersion, string targetVersion, string computerName, string packageId, string errorMessage)
         {
-            var service = trackingEventServiceFactory.CreatePendoTrackingEventService(Rallato.Common.EPelneroModule.OnReboot);
+            var service = trackingEventServiceFactory.CreatePendoTrackingEventService(Rallato.Common.EPelneroModule.UpdateManager);
 
             // The error date carries only the day, with no time, formatted as MM/dd/yyyy.
             var trackingEvent = service.GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.UpdateManagerAutoUpdateError.GetDescription())
-                .AddProperty(PendoTrackingEventPropertyEnum.ErrorDateTime.GetDescription(), DateTime.Now.ToString("MM/dd/yyyy"))
-                .AddProperty(PendoTrackingEventPropertyEnum.CurrentVersion.GetDescription(), currentVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.TargetVersion.GetDescription(), targetVersion)
-                .AddProperty(PendoTrackingEventPropertyEnum.ComputerName.GetDescription(), computerName)
-                .AddProperty(PendoTrackingEventPropertyEnum.PackageId.GetDescription(), packageId)
-                .AddProperty(PendoTrackingEventPropertyEnum.ErrorMessage.GetDescription(), errorMessage)
+                .SetEventName(PendoTrackingEventEnum.UpdateManager_AutoUpdate_Error.GetDescription())
+                .AddProperty(PendoTrackingEventPropertyEnum.Date.GetDescription(), DateTime.Now.ToString("MM/dd/yyyy"))
+                .AddProperty(PendoTrackingEventPropertyEnum.Current_Version.GetDescription(), currentVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Target_Version.GetDescription(), targetVersion)
+                .AddProperty(PendoTrackingEventPropertyEnum.Computer_Name.GetDescription(), computerName)
+                .AddProperty(PendoTrackingEventPropertyEnum.PackageID.GetDescription(), packageId)
+                .AddProperty(PendoTrackingEventPropertyEnum.Error_Message.GetDescription(), errorMessage)
                 .Build();
 
             service.Publish(trackingEvent);

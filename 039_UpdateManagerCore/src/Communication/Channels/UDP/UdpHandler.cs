@@ -1,4 +1,3 @@
-using UpdateManager.Core.Communication.Channels.UDP.Helpers;
 using UpdateManager.Core.Communication.Envelopes;
 using UpdateManager.Core.Communication.Messages;
 using UpdateManager.Core.Logging;

@@ -14,7 +14,6 @@ using Brivino.Core.Entities;
 using Pelnero.Finance.Core;
 using Rallato.AccountAPI.Payments.Forms;
 using Rallato.AccountAPI.Payments.Business;
-using Rallato.AccountAPI.Payments.Extensions;
 using Pelnero.Common.Entities;
 using System.Windows.Forms;
 
@@ -41,7 +40,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
             // callers as a cancelled dialog.
             int result = NO_CHANGES;        // 0
 
-            if (Password.CheckRights(EPermission.ADM_PostPayment))     // 162
+            if (Password.CheckRights(EPermission.GuarPmtsAdd))     // 162
             {
                 try
                 {
@@ -73,7 +72,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
         {
             int result = NO_CHANGES;        // 0
 
-            if (Password.CheckRights(EPermission.ADM_PostPayment))     // 162
+            if (Password.CheckRights(EPermission.GuarPmtsAdd))     // 162
             {
                 try
                 {
@@ -111,7 +110,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
         {
             int result = NO_CHANGES;
 
-            if (Password.CheckRights(EPermission.ADM_PostPayment))
+            if (Password.CheckRights(EPermission.GuarPmtsAdd))
             {
                 try
                 {
@@ -168,7 +167,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
         {
             int result = NO_CHANGES;
             // Editing needs the edit permission, not the post permission that new payments check.
-            if (Password.CheckRights(EPermission.ADM_EditPayment))      // 166
+            if (Password.CheckRights(EPermission.GuarPmtsEdit))      // 166
             {
                 try
                 {
@@ -205,7 +204,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
             {
                 // The operation type is dropped; callers of a new batch get only the list of
                 // payments.
-                return DoBatchPaymentLaunch(manager, EPermission.ADM_PostPayment, out _);
+                return DoBatchPaymentLaunch(manager, EPermission.GuarPmtsAdd, out _);
             }
         }
 
@@ -215,7 +214,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
             // reaches the caller.
             using (PaymentManager manager = new PaymentManager(LoadExistingPayment(paymentId), new DefaultPaymentOptionsManager()))
             {
-                return DoBatchPaymentLaunch(manager, EPermission.ADM_EditPayment, out result);
+                return DoBatchPaymentLaunch(manager, EPermission.GuarPmtsEdit, out result);
             }
         }
 

@@ -4,8 +4,6 @@ using System.Linq;
 using Pelnero.Common.Entities;
 using Pelnero.DorroRix.DataAccess;
 using Pelnero.Finance.Core;
-using Rallato.AccountAPI.Payments.Extensions;
-using Rallato.AccountAPI.Payments.Json;
 using Rallato.Common;
 using Rallato.Common.Data;
 using Rallato.POAssist;
@@ -187,6 +185,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
                 if (receiptRecord != null)
                 {
                     payment.CreditCardReceipt = CreditCardReceiptRecordConverter.Convert(receiptRecord);
+                    ((DorroRixDataId)payment.CreditCardReceipt.DataId).PaymentRecordId = paymentId;
                 }
             }
 

@@ -74,9 +74,9 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
             }
 
             existingPayment = paymentDao.LoadDorroRixment(paymentDataId.PaymentRecordId);
-            // A payment with no card receipt is treated as PosProvider.None when the flag check
+            // A payment with no card receipt is treated as PosProvider.Unassigned when the flag check
             // for the provider runs.
-            var posProvider = existingPayment.CreditCardReceipt?.PosProvider ?? PosProvider.None;
+            var posProvider = existingPayment.CreditCardReceipt?.PosProvider ?? PosProvider.Unassigned;
 
             return BuildViewModel(new PaymentModel(existingPayment, GetIsDorroRixEnabled(), featureFlipperService.IsDorroRixVoidFeatureAvailable()
                 , featureFlipperService.IsDorroRixRefundFeatureAvailable()

@@ -52,7 +52,7 @@ namespace Rallato.AccountAPI.Payments.Business.PostAdjustment
             // The receipt service takes the credit card receipt, adjustment and payment agreement
             // payment stores, so one approved refund can be recorded against all three.
             var creditCardReceiptDao = new CreditCardReceiptDao();
-            var adjustmentDao = new AdjustmentDao();
+            var adjustmentDao = new Pelnero.DorroRix.DataAccess.AdjustmentDao();
             var paymentAgreementPaymentDao = new PaymentAgreementPaymentDao();
             ISaveRefundCreditCardReceiptService saveRefundCcReceiptService = new SaveRefundCreditCardReceiptService(creditCardReceiptDao, adjustmentDao, paymentAgreementPaymentDao);
 
@@ -72,7 +72,7 @@ namespace Rallato.AccountAPI.Payments.Business.PostAdjustment
         {
             // The processor's result is mapped straight through. Any outcome other than approved
             // or not approved comes back as Error.
-            return ConvertToDorroRixResult(ProcessIndependentRefundController.Factory.Make(postTransactionUseCase).Execute(transactionRequest));
+            return ConvertToDorroRixResult(Pelnero.DorroRix.Core.IndependentRefund.ProcessIndependentRefundController.Factory.Make(postTransactionUseCase).Execute(transactionRequest));
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
 		{
 			switch (eSplitPayMethod)
 			{
-				case EPaymentSplitMethod.Fifo:
+				case EPaymentSplitMethod.FIFO:
 					{
 						// Only Fifo is given an amount, the base payment's Balance; every other
 						// method leaves the list as it came in.

@@ -1,5 +1,4 @@
 using Rallato.AccountAPI.Payments.DataSources;
-using Rallato.AccountAPI.Payments.Entities;
 using Rallato.AccountAPI.Payments.Standard_and_Split.Business.SplitPayment;
 using Rallato.Common.Finance;
 using Rallato.Common.Progress;
@@ -294,14 +293,14 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             // The helper is built only when some procedure is that recent, which is the same
             // condition as its use below.
             var estHelper = this._completedProcedures.Count(x => x.Date > twoYearsAgo) > 0
-                ? new EstimateHelper(guarId, 0, GuesEnums.GuestimateOptions.GestimateAccountReceivable, con)
+                ? new EstimateHelper(guarId, 0, GuesEnums.GuestimateOptions.DontCalculateTreatmentPlan, con, null)
                 : null;
 
             foreach (ProcLogRecord procData in this._completedProcedures)
             {
                 int patientId = procData.PatId;
                 bool isPatientInAllocationsList = true;
-                if ((allocationType == EPaymentAllocationType.ByPatient) && (paymentPatID != patientId))
+                if ((allocationType == EPaymentAllocationType.BySpecificPatient) && (paymentPatID != patientId))
                 {
                     isPatientInAllocationsList = false;
                 }
@@ -346,7 +345,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             int lastProc = 0;
             if (this._payments == null)
             {
-                this._payments = ProcLogRecord.ByChartStatusAndGuarIdNoZero(EChartStatus.Receivable, guarId, con);
+                this._payments = ProcLogRecord.ByChartStatusAndGuarIdNoZero(EChartStatus.Financial, guarId, con);
             }
             this._paymentList.Clear();
 
@@ -369,7 +368,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                     PatId = procData.ProcCodeId;
                 }
 
-                if (allocationType == EPaymentAllocationType.ByPatient)
+                if (allocationType == EPaymentAllocationType.BySpecificPatient)
                 {
                     if (procData.ProcLogClass == EProcLogClass.Payment)
                     {
@@ -390,7 +389,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
 
                 if (procData.ProcedureId != originalPayRecId)
                 {
-                    if ((procData.ProcLogClass != EProcLogClass.Ledger) || (procData.ProcLogOrder != lastProc))
+                    if ((procData.ProcLogClass != EProcLogClass.Procedure) || (procData.ProcLogOrder != lastProc))
                     {
                         decimal adjAmount = new decimal();
                         if (procData.Amount > 0)
@@ -408,11 +407,11 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                             // Only these classes add their positive amount to the guarantor
                             // estimate. Other positive entries count toward the totals but not the
                             // estimate.
-                            if (procData.ProcLogClass == EProcLogClass.Ledger ||
+                            if (procData.ProcLogClass == EProcLogClass.Procedure ||
                                 procData.ProcLogClass == EProcLogClass.Insurance ||
                                 procData.ProcLogClass == EProcLogClass.QuickEntry ||
                                 procData.ProcLogClass == EProcLogClass.QuickEntryIns ||
-                                procData.ProcLogClass == EProcLogClass.PreDeclaration)
+                                procData.ProcLogClass == EProcLogClass.Preauthor)
                             {
                                 adjAmount = procData.Amount;
                             }
@@ -460,7 +459,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             foreach (ProviderInfo provider in this._providerInfo.ToList())
             {
                 bool shouldDelete = !this._isDefaultPaymentProviderAvailable ||
-                    (this.PaymentAllocationType == EPaymentAllocationType.FamilyOrder && this.OriginalPatId != provider.PatientId ||
+                    (this.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient && this.OriginalPatId != provider.PatientId ||
                     !provider.ProviderId.Equals(this._defaultPaymentProviderId, StringComparison.OrdinalIgnoreCase));
 
                 if (shouldDelete && provider.Balance == decimal.Zero &&
@@ -493,12 +492,12 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             {
                 switch (allocationType)
                 {
-                    case EPaymentAllocationType.ByPatient:
+                    case EPaymentAllocationType.BySpecificPatient:
                         szProvPrePay = new POAssist.Patient(lPaymentPatID)?.PrimaryProviderId;
                         break;
 
-                    case EPaymentAllocationType.Family:
-                    case EPaymentAllocationType.FamilyOrder:
+                    case EPaymentAllocationType.ByAccount:
+                    case EPaymentAllocationType.ByMultiPatient:
                         szProvPrePay = new POAssist.Patient(lPaymentPatID)?.Guarantor?.PrimaryProviderId;
                         break;
                     default:
@@ -579,7 +578,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
         private bool ProviderIsActive(string ProviderId)
         {
             bool b = false;
-            Provider provider = RallatoSysCache.Users.FindById(ProviderId);
+            Rallato.POAssist.Provider provider = RallatoSysCache.Users.FindById(ProviderId);
             if (provider != null)
             {
                 b = !provider.Inactive;
@@ -678,11 +677,11 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                     this.SetAmounts_Equal(paymentAmount, this._defaultPaymentProviderId);
                     break;
 
-                case EPaymentSplitMethod.FirstInFirstOut:
+                case EPaymentSplitMethod.FIFO:
                     this.SetAmounts_FIFO(paymentAmount);
                     break;
 
-                case EPaymentSplitMethod.GuarantorEstimate:
+                case EPaymentSplitMethod.GuarEstimate:
                     this.SetAmounts_GuarEst(paymentAmount);
                     break;
 
@@ -733,7 +732,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                 {
                     foreach (ProviderInfo pi in this._providerInfo)
                     {
-                        if (this.PaymentAllocationType == EPaymentAllocationType.FamilyOrder)
+                        if (this.PaymentAllocationType == EPaymentAllocationType.ByMultiPatient)
                         {
                             if (this.OriginalPatId != pi.PatientId)
                             {
@@ -890,7 +889,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
 
             foreach (PaymentAllocCreditBal pac in this._paymentGuarEstList)
             {
-                if (pac.PatientId == this.OriginalPatId || this.PaymentAllocationType != EPaymentAllocationType.ByPatient)
+                if (pac.PatientId == this.OriginalPatId || this.PaymentAllocationType != EPaymentAllocationType.BySpecificPatient)
                 {
                     if (prevPaymentDate == DateTime.MinValue)
                     {
@@ -924,7 +923,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
         private bool isProvInList(string provId, int patId)
         {
             bool provInList = false;
-            if (this.PaymentAllocationType == EPaymentAllocationType.Family)
+            if (this.PaymentAllocationType == EPaymentAllocationType.ByAccount)
             {
                 return true;
             }
@@ -1027,7 +1026,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             {
                 if (string.Compare(pac.szProv, provId) == 0)
                 {
-                    if (patId == 0 || pac.PatientId == patId || this.PaymentAllocationType == EPaymentAllocationType.Family)
+                    if (patId == 0 || pac.PatientId == patId || this.PaymentAllocationType == EPaymentAllocationType.ByAccount)
                     {
                         guarEstAdjustment += pac.mTempAmount;
                     }
@@ -1059,7 +1058,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             {
                 if (string.Compare(pac.szProv, provId) == 0)
                 {
-                    if (pac.PatientId == patId || this.PaymentAllocationType == EPaymentAllocationType.Family)
+                    if (pac.PatientId == patId || this.PaymentAllocationType == EPaymentAllocationType.ByAccount)
                     {
                         pac.mAmount += procAmount;
                         procAmount = 0;
@@ -1266,7 +1265,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                     {
                         if (Prov.Include)
                         {
-                            if (this.PaymentAllocationType != EPaymentAllocationType.FamilyOrder || Prov.PatientId == tProcInfo.PatientId)
+                            if (this.PaymentAllocationType != EPaymentAllocationType.ByMultiPatient || Prov.PatientId == tProcInfo.PatientId)
                             {
                                 if (Prov.ProviderId == tProcInfo.ProviderId)
                                 {
@@ -1590,7 +1589,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
             {
                 foreach (ProviderInfo Prov in this._providerInfo)
                 {
-                    if (this.PaymentAllocationType != EPaymentAllocationType.FamilyOrder || Prov.PatientId == pProc.PatientId)
+                    if (this.PaymentAllocationType != EPaymentAllocationType.ByMultiPatient || Prov.PatientId == pProc.PatientId)
                     {
                         if (string.Compare(Prov.ProviderId, pProc.ProviderId) == 0)
                         {

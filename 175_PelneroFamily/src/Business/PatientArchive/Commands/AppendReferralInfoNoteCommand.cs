@@ -43,8 +43,8 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
 			foreach(var referral in context.Referrals.OrderBy(r => r.Type))
 			{
 				sb.AppendLine();
-				// Approval referrals read "Referred To"; every other type reads "Referred By".
-				sb.Append((referral.Type == EReferralType.Approval) ? ReferedToHeader : ReferedByHeader);
+				// Referrals to a doctor read "Referred To"; every other type reads "Referred By".
+				sb.Append((referral.Type == EReferralType.To) ? ReferedToHeader : ReferedByHeader);
 				sb.AppendFormat("{0} {1}", referral.FirstName, referral.LastName);
 				// Blank or whitespace-only specialities are skipped; leading spaces are trimmed
 				// from the rest.

@@ -33,19 +33,19 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
 				{
 					if(patient.PrimaryInsuredId == insurance.InsuredId)
 					{
-						patient.PrimaryInsuredId = 0L;
+						patient.PrimaryInsuredId = 0;
 					}
 					if(patient.SecondaryInsuredId == insurance.InsuredId)
 					{
-						patient.SecondaryInsuredId = 0L;
+						patient.SecondaryInsuredId = 0;
 					}
 					if(patient.PrimaryMedicalInsuredId == insurance.InsuredId)
 					{
-						patient.PrimaryMedicalInsuredId = 0L;
+						patient.PrimaryMedicalInsuredId = 0;
 					}
 					if(patient.SecondaryMedicalInsuredId == insurance.InsuredId)
 					{
-						patient.SecondaryMedicalInsuredId = 0L;
+						patient.SecondaryMedicalInsuredId = 0;
 					}
 				}
 				// Each patient is saved even if nothing changed; the first failed update stops the

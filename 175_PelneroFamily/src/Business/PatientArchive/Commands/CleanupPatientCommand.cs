@@ -21,11 +21,11 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
 		public override void Execute(IPatientArchiveContext context)
 		{
 			context.Patient.Status = EPatientStatus.Archived;
-			context.Patient.EmployerId = 0L;
-			context.Patient.PrimaryInsuredId = 0L;
-			context.Patient.SecondaryInsuredId = 0L;
-			context.Patient.PrimaryMedicalInsuredId = 0L;
-			context.Patient.SecondaryMedicalInsuredId = 0L;
+			context.Patient.EmployerId = 0;
+			context.Patient.PrimaryInsuredId = 0;
+			context.Patient.SecondaryInsuredId = 0;
+			context.Patient.PrimaryMedicalInsuredId = 0;
+			context.Patient.SecondaryMedicalInsuredId = 0;
 			context.Patient.IsInsuranceSubscriber = false;
 			if(!_unitOfWork.Patients.UpdatePatientOnArchive(context.Patient))
 			{

@@ -27,7 +27,7 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
 					if(appointment.IsOnPinboard)
 					{
 						// Zero removes it from the pinboard while keeping the appointment.
-						appointment.PBoard = 0L;
+						appointment.PBoard = 0;
 						if(!_unitOfWork.Appointments.Update(appointment))
 						{
 							throw new PatientArchiveException(this, null);

@@ -30,8 +30,8 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
         {
             // Both types must be non-null here. A null type would throw, and because this step
             // runs without a transaction, the error is reported as non-critical.
-            _optionsProvider.SetOptionValue( OptionKey.Ser_OffsetChargeAdjType, (int) context.OffsettingChargeAdjustmentType.Id );
-            _optionsProvider.SetOptionValue( OptionKey.Ser_OffsetCreditAdjType, (int) context.OffsettingCreditAdjustmentType.Id );
+            _optionsProvider.SetOptionValue( OptionKey.DefaultArchiveOffsettingChargeAdjustmentTypeId, (int) context.OffsettingChargeAdjustmentType.Id );
+            _optionsProvider.SetOptionValue( OptionKey.DefaultArchiveOffsettingCreditAdjustmentTypeId, (int) context.OffsettingCreditAdjustmentType.Id );
         }
     }
 }

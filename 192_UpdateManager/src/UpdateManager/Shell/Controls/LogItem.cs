@@ -1,3 +1,4 @@
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using System.Diagnostics;
 using System.IO;

@@ -42,7 +42,7 @@ namespace UpdateManager.Shell.Controls
             NodeObject = nodeObject;
             // A remote node stays Disconnected until a matching reply arrives or the timer in
             // StartCheck expires.
-            Status = ConnectionStatus.Disconnected;
+            Status = ConnectionStatus.Offline;
             // The current computer never subscribes and never times out, so its status stays
             // Disconnected.
             if (!IsCurrentComputer)
@@ -182,7 +182,7 @@ namespace UpdateManager.Shell.Controls
                     {
                         LogExt.TraceLog(this, "NetworkTreeNode Inst_NetworkMessageReceived from ComputerID - " + computerExtraInfo.Data.ComputerId);
                         MessageManager.Inst.NetworkMessageReceived -= Inst_NetworkMessageReceived;
-                        Status = ConnectionStatus.Connected;
+                        Status = ConnectionStatus.Online;
                         // Assumes StartCheck has run, since the timer is created only there.
                         _checkUpdatesTimer.Stop();
                     }

@@ -79,8 +79,8 @@ namespace UpdateManager.Shell.Controls
         private static void WebBrowser_Navigating(object sender, NavigatingCancelEventArgs e)
         {
             WebBrowser browser = sender as WebBrowser;
-            string requestedUri = DrataLin.Resources.Parameters.WHATSNEW_URL;
-            string requestedCanadaUri = DrataLin.Resources.Parameters.WHATSNEW_CANADA_URL;
+            string requestedUri = WhatsNew.Resources.Parameters.WHATSNEW_URL;
+            string requestedCanadaUri = WhatsNew.Resources.Parameters.WHATSNEW_CANADA_URL;
             string source = browser?.Source?.AbsoluteUri ?? "";
 
             if (source.Equals(requestedUri) || source.Equals(requestedCanadaUri))

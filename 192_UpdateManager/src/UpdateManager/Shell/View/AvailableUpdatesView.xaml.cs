@@ -2,13 +2,10 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using UpdateManager.Core.Communication.Models.Messages;
 using UpdateManager.Core.Logging;
-using UpdateManager.Shell.Services;
 using UpdateManager.Shell.Utils;
 using UpdateManager.Shell.ViewModel;
 using UpdateManager.Core.Settings;
-using UpdateManager.Core.Cache;
 
 namespace UpdateManager.Shell.View
 {

@@ -2,6 +2,7 @@ using Pelnero.Tracing.EventTracking;
 using Pelnero.Tracing.EventTracking.Pendo;
 using Pelnero.Tracing.EventTracking.Pendo.Enums;
 using Rallato.Updater;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using Rallato.Updater.Interfaces;
 using Rallato.Updater.UpdaterServiceClient;
@@ -44,9 +45,9 @@ namespace UpdateManager.Shell.ViewModel
     private readonly LaunchApplicationService _launchApplicationService = null;
     private readonly ISettingsProvider _settingsProvider = null;
 
-    private readonly string _dataSaved = Resources.IDS_DATASAVED;
+    private readonly string _dataSaved = Properties.Resources.IDS_DATASAVED;
     private readonly string _dataSavingError = "Error Updating the auto update time";
-    private readonly string _suspendWriteFailMsgFormat = Resources.IDS_SUSPENDERROR;
+    private readonly string _suspendWriteFailMsgFormat = Properties.Resources.IDS_SUSPENDERROR;
     private ICommand _autoDownloadMinorCommand;
     private ICommand _autoDownloadMajorCommand;
     private ICommand _autoDownloadMajorMinorCommand;
@@ -105,7 +106,7 @@ namespace UpdateManager.Shell.ViewModel
         var autoDownloadSettingsFile = CoreUpdateManagerProxy.Inst.InfoSettingsFile;
         _autoDownloadSettingsProvider = new AutoDownloadSettingsProvider(autoDownloadSettingsFile, CoreUpdateManagerProxy.Inst.InfoObj.IocContainer);
         _scheduledUpdatesTimeValidator = new ScheduledUpdatesTimeValidator();
-        _launchApplicationService = new LaunchApplicationService(CoreUpdateManagerProxy.Inst.InfoObj.IocContainer);
+        _launchApplicationService = new LaunchApplicationService();
         _settingsProvider = CoreUpdateManagerProxy.Inst.InfoObj.IocContainer.ResolveSettingsProvider();
 
         Times = new List<TimeViewModel>(JsonConvert.DeserializeObject<ObservableCollection<TimeViewModel>>(LoadTimesFromJson()));
@@ -1065,7 +1066,7 @@ namespace UpdateManager.Shell.ViewModel
     {
       var trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService();
       // The event name follows the combined flag, not the major flag alone.
-      var eventName = IsAutoDownloadMajorMinorEnabled ? ((PendoTrackingEventEnum.SoftwareUpdateNew_AutomaticUpdates_TurnsAutomaticUpdatesOn).GetDescription()) : PendoTrackingEventEnum.SoftwareUpdateNew_AutomaticUpdates_TurnsAutomaticUpdatesOff.GetDescription();
+      var eventName = IsAutoDownloadMajorMinorEnabled ? ((PendoTrackingEventEnum.UpdateManager_AutoUpdate_ChangeTracking_On).GetDescription()) : PendoTrackingEventEnum.UpdateManager_AutoUpdate_ChangeTracking_Off.GetDescription();
 
       TrackingEvent eventData = trackingEventService.GetEventBuilder()
                                             .SetEventId(Guid.NewGuid().ToString())
@@ -1223,7 +1224,7 @@ namespace UpdateManager.Shell.ViewModel
     private void SetInitialState()
     {
       IsEditEnabled = false;
-      Periods = new List<Period>() { new Period("Never", PostponePeriod.Never), new Period("Week", PostponePeriod.Week), new Period("Month", PostponePeriod.Month) };
+      Periods = new List<Period>() { new Period("Never", PostponePeriod.None), new Period("Week", PostponePeriod.Week), new Period("Month", PostponePeriod.Month) };
       IsAutoUpdateCheckPostponed = _autoDownloadSettingsProvider.IsAutoCheckForUpdatesPostponed();
       ResumeDateString = IsAutoUpdateCheckPostponed ? _autoDownloadSettingsProvider.GetResumeDateString() : DateTime.Now.ToShortDateString();
       SelectedPeriod = Periods.FirstOrDefault();

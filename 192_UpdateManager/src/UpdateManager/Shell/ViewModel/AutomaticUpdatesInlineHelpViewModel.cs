@@ -4,6 +4,7 @@ namespace UpdateManager.Shell.ViewModel
     using System.Windows.Input;
     using System.Windows.Media.Imaging;
 
+    using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
     using Rallato.Updater.Core.Proxy;
     using Rallato.Updater.Interfaces;
 

@@ -14,6 +14,7 @@ using UpdateManager.Core.Utils;
 using UpdateManager.Shell.Controls;
 using UpdateManager.Shell.Utils;
 using UpdateManager.Shell.ViewModel.BaseClasses;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 
 namespace UpdateManager.Shell.ViewModel

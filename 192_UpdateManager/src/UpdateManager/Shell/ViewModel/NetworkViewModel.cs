@@ -8,6 +8,7 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Input;
 using System.Xml.Serialization;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 using Rallato.InstallHelper.Classes.DataObjects;
 using UpdateManager.Core.Communication;
@@ -38,7 +39,7 @@ namespace UpdateManager.Shell.ViewModel
             if (!IsDesignMode)
             {
                 ShowLoading(true);
-                MachineStatus = ConnectionStatus.Checking;
+                MachineStatus = ConnectionStatus.Connecting;
                 // This id is compared with each entry's ComputerId to mark the local machine in
                 // the tree.
                 _currentComputerId = ComputerInformationHelper.GetUniqueID();
@@ -60,7 +61,7 @@ namespace UpdateManager.Shell.ViewModel
         {
             ShowLoading(true);
             IsDrawingError = false;
-            MachineStatus = ConnectionStatus.Checking;
+            MachineStatus = ConnectionStatus.Connecting;
             ThreadPool.QueueUserWorkItem(s => PopulateNetworkData());
         }
 

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using RelayCommand = Rallato.Controls.WPF.MVVM.RelayCommand;
 using Rallato.Updater.Core.Proxy;
 
 namespace UpdateManager.Shell.ViewModel

@@ -41,7 +41,7 @@ namespace UpdateManager.Shell.ViewModel
                 WWW_BASE_WHATSNEW = Parameters.WHATSNEW_URL;
                 WWW_BASE_CANADA_WHATSNEW = Parameters.WHATSNEW_CANADA_URL;
 
-                DisplayName = Resources.IDS_LOADING;
+                DisplayName = Properties.Resources.IDS_LOADING;
                 IsServerFirst = false;
                 IsAboutTextLoaded = true;
                 ShowLoading(true);
@@ -140,7 +140,7 @@ namespace UpdateManager.Shell.ViewModel
                 {
                     // The header is reset to the loading text before the lookup, so the previous
                     // update's name is not left showing.
-                    DisplayName = Resources.IDS_LOADING;
+                    DisplayName = Properties.Resources.IDS_LOADING;
                     IsServerFirst = false;
                     ShowLoading(true);
                     UpdateItem item = message.ExtaObject as UpdateItem;

@@ -413,6 +413,11 @@ namespace Rallato.Persist.Core.Generators.Base
             {
                 return objectValue.ToString();
             }
+            // An enum constant (the record classes' definition types) is written as its number.
+            if (objectValue is Enum)
+            {
+                return Convert.ChangeType(objectValue, Enum.GetUnderlyingType(objectValue.GetType())).ToString();
+            }
             // Any other type, including long and null, makes command generation throw.
             throw new NotSupportedException("Unsupported object type encountered in function GetSqlLiteralValue.");
         }

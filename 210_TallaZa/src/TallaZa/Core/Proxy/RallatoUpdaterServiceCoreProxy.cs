@@ -1,5 +1,4 @@
 using CertValidator;
-using Rallato.Updater.Interfaces;
 using TallaZa.BusinessLogic;
 using TallaZa.Interfaces;
 using TallaZa.WcfService;

@@ -1,6 +1,5 @@
 using System;
 using System.ServiceProcess;
-using Updater;
 using System.IO;
 using System.Reflection;
 using System.Diagnostics;

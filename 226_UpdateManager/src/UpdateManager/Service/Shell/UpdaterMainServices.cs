@@ -246,7 +246,7 @@ namespace UpdateManager.Service.Shell
                 string updateManagerFullPath = Path.Combine(exePath, "updatemanager.exe");
                 string message;
                 bool warning;
-                if (!CertValidator.CertificateChecker.EnsureFileIsProperlySigned(updateManagerFullPath, checkForChildProcess: false, errorMessageStatus: out message, warning: out warning))
+                if (!CertValidator.CertificateChecker.EnsureFileIsProperlySigned(updateManagerFullPath, false, out message, out warning))
                 {
                     LogExt.ErrorLog(this, "Update Manager assembly is not trusted!");
                 }

@@ -1,6 +1,5 @@
 namespace OnReboot.Core.Proxy
 {
-    using Rallato.Common.EntityClasses;
 
     public enum EFormIDs
     {

@@ -1,5 +1,3 @@
-using Rallato.Common.Mask;
-using Brivino.Core.Extensions;
 using Brivino.Logging;
 using Brivino.Pos.Core.Json;
 using Newtonsoft.Json;

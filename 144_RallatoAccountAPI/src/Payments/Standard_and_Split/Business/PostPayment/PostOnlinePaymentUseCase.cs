@@ -69,7 +69,7 @@ namespace Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment
         {
             // Switches allocation to the guarantor on the same manager, so the defaults and note
             // set for the first attempt are kept for the retry.
-            this.paymentManager.SetPaymentAllocationType(EPaymentAllocationType.GUARANTOR, true);
+            this.paymentManager.SetPaymentAllocationType(EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount, true);
               
             if (this.paymentManager.WriteOnlinePayments(creditCardReceipt, patient, submissionId, referenceId))
             {

@@ -1,4 +1,3 @@
-using Pelnero.Common.DataAccess.Daos;
 using Pelnero.Common.Entities;
 using Pelnero.Finance.Core;
 using Rallato.Common;

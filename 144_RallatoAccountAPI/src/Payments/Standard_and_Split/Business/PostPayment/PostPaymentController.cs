@@ -1,7 +1,6 @@
 namespace Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment
 {
     using Pelnero.Common.Entities;
-    using Pelnero.Common.DataAccess.Daos;
     using PaymentImport.Entities.Daos;
     using Pelnero.Finance.Core;
     using Brivino.Pos.Core.Main;

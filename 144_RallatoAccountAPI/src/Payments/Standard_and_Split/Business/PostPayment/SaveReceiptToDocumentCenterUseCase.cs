@@ -17,7 +17,7 @@ namespace Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment
         /// </summary>
         internal void Execute(string receipt, int insuranceCompanyId)
         {
-            saveReceiptToDocumentCenterDao.Save(receipt, insuranceCompanyId, EAttachmentEntityType.INSURANCE_CARRIER);
+            saveReceiptToDocumentCenterDao.Save(receipt, insuranceCompanyId, EAttachmentEntityType.DentalCarrier);
         }
     }
 }

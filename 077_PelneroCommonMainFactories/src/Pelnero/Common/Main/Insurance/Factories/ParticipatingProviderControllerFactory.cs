@@ -29,7 +29,7 @@ namespace Pelnero.Common.Main.Insurance.Factories
             Kernel.Bind<IInsuranceExceptionsDao>().To<InsuranceExceptionsDao>();
             Kernel.Bind<IInsuranceCoverageDeductibleDao>().To<InsuranceCoverageDeductibleDao>();
             Kernel.Bind<IInsuranceCoverageMaximumsDao>().To<InsuranceCoverageMaximumDao>();
-            Kernel.Bind<IProcedureCodeDao>().To<ProcedureCodeDao>();
+            Kernel.Bind<Pelnero.Common.DataAccess.IProcedureCodeDao>().To<ProcedureCodeDao>();
             Kernel.Bind<IConnectionDao>().To<ConnectionDao>();
             Kernel.Bind<IInsuranceService>().To<InsuranceService>();
             // ICoveragesTableDao is served by InsuranceCoverageDao, whose name does not match the

@@ -25,7 +25,7 @@ namespace Pelnero.Common.Main.Insurance.Factories
             Kernel.Bind<IInsuranceExceptionsDao>().To<InsuranceExceptionsDao>();
             Kernel.Bind<IInsuranceCoverageDeductibleDao>().To<InsuranceCoverageDeductibleDao>();
             Kernel.Bind<IInsuranceCoverageMaximumsDao>().To<InsuranceCoverageMaximumDao>();
-            Kernel.Bind<IProcedureCodeDao>().To<ProcedureCodeDao>();
+            Kernel.Bind<Pelnero.Common.DataAccess.IProcedureCodeDao>().To<ProcedureCodeDao>();
             Kernel.Bind<IConnectionDao>().To<ConnectionDao>();
             Kernel.Bind<IInsuranceService>().To<InsuranceService>();
             Kernel.Bind<ICoveragesTableDao>().To<InsuranceCoverageDao>();

@@ -1,0 +1,25 @@
+namespace ValtaNix
+{
+	/// <summary>
+	/// The modules a partner may start (Launcher.LaunchPelneroApp), in the order the launcher lists them.
+	/// </summary>
+	public enum EModules
+	{
+		LEDGER_MODULE,
+		OFFICE_SETTINGS_MODULE,
+		FAM_FILE_MODULE,
+		APPTS_MODULE,
+		CHARTING_MODULE,
+		BILLING_MODULE,
+		USER_NOTES_MODULE,
+		CONDITION_ALERT_MODULE,
+		RX_MODULE,
+		LAB_TRACK_MODULE,
+		TREATMENT_PLANNER_MODULE,
+		PERIO_CHART_MODULE,
+		PATIENT_CONVERSATION_MODULE,
+		DOCUMENTCENTER_MODULE,
+		T4C_ANALYTICS_MODULE,
+		QUESTIONNAIRE_MODULE
+	}
+}

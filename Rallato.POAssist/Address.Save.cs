@@ -1,0 +1,71 @@
+using System;
+using Rallato.Persist.Common;
+using Rallato.PORep.FamilyFile;
+
+namespace Rallato.POAssist
+{
+    /// <summary>
+    /// Saving an address as a new admin.address row (the WebSync imports, 224): DbAdd gives the row's id in
+    /// AddressId, and DbUpdate writes the parts back to that row.
+    /// </summary>
+    public partial class Address
+    {
+        /// <summary>The admin.address row this address was saved as (0 while it is not saved).</summary>
+        public int AddressId { get; set; }
+
+        /// <summary>An address stands for a saved row once it has its id.</summary>
+        public bool IsValid
+        {
+            get { return AddressId != 0; }
+        }
+
+        public DBOpResult DbAdd()
+        {
+            return DbAdd(null);
+        }
+
+        public DBOpResult DbAdd(IConnection connection)
+        {
+            try
+            {
+                AddressRecord record = new AddressRecord();
+                CopyTo(record);
+                record.Count = 1;
+                if (!record.Insert(connection))
+                    return new DBOpResult(EDBResult.Failed);
+                AddressId = record.AddressId;
+                return new DBOpResult(EDBResult.Success);
+            }
+            catch (Exception)
+            {
+                return new DBOpResult(EDBResult.Failed);
+            }
+        }
+
+        public DBOpResult DbUpdate(IConnection connection)
+        {
+            try
+            {
+                if (AddressId == 0)
+                    return new DBOpResult(EDBResult.Failed);
+                AddressRecord record = new AddressRecord(AddressId, connection);
+                CopyTo(record);
+                return new DBOpResult(record.Update(connection) ? EDBResult.Success : EDBResult.Failed);
+            }
+            catch (Exception)
+            {
+                return new DBOpResult(EDBResult.Failed);
+            }
+        }
+
+        private void CopyTo(AddressRecord record)
+        {
+            record.Street = Street;
+            record.Street2 = Street2;
+            record.City = City;
+            record.State = State;
+            record.Zip = Zip;
+            record.Phone = Phone;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using Rallato.POAssist.Progress.Items;
+using Rallato.POAssist.Progress.TxCases;
+
+namespace Rallato.POAssist.Progress
+{
+    /// <summary>A patient's progress read from the database: procedures and treatment cases.</summary>
+    public partial class PatientProgress
+    {
+        private int _patientId;
+        private bool _loaded;
+        private TreatmentCases _treatmentCases;
+
+        /// <summary>The patient whose progress this is; a new patient reads the progress again.</summary>
+        public int PatientId
+        {
+            get { return _patientId; }
+            set
+            {
+                if (_patientId == value)
+                    return;
+                _patientId = value;
+                _loaded = false;
+                _treatmentCases = null;
+            }
+        }
+
+        /// <summary>The patient's treatment cases, each with its procedures.</summary>
+        public TreatmentCases TreatmentCases
+        {
+            get { return _treatmentCases ?? (_treatmentCases = TreatmentCases.LoadByPatientId(_patientId, Items, this)); }
+        }
+
+        private void LoadFromDatabase()
+        {
+            if (_loaded || _patientId == 0)
+                return;
+            _loaded = true;
+            _items.Clear();
+            _items.AddRange(ProgressItems.LoadByPatientId(_patientId));
+        }
+    }
+}

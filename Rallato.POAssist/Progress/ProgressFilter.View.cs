@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using Rallato.Common.Mouth;
+using Rallato.Common.Progress;
+using Rallato.POAssist.Progress.Items;
+using Rallato.POAssist.Progress.Mouth;
+
+namespace Rallato.POAssist.Progress
+{
+    /// <summary>
+    /// Which kinds of progress items a view shows (treatment plan, existing and completed work,
+    /// conditions, notes, exams) up to <see cref="ToDate"/>, and the mouth that they paint.
+    /// </summary>
+    public partial class ProgressFilter
+    {
+        private readonly IEnumerable<ProcedureContainer> _filterItems;
+
+        public event EventHandler<POAEventArgs> FilterModified;
+
+        public DateTime FromDate { get; set; } = DateTime.MinValue;
+        public bool ViewTreatementPlan { get; set; }
+        public bool ViewProgressNotes { get; set; }
+        public bool ViewExistingWork { get; set; }
+        public bool ViewExams { get; set; }
+        public bool ViewConditions { get; set; }
+        public bool ViewCompletedWork { get; set; }
+        public bool ViewClinicalNotes { get; set; }
+
+        /// <summary>The chart's own view: every kind of item, to today.</summary>
+        public void SetToDefaultChartingState()
+        {
+            ViewTreatementPlan = true;
+            ViewProgressNotes = true;
+            ViewExistingWork = true;
+            ViewExams = true;
+            ViewConditions = true;
+            ViewCompletedWork = true;
+            ViewClinicalNotes = true;
+            FromDate = DateTime.MinValue;
+            ToDate = DateTime.Now;
+        }
+
+        protected virtual void OnFilterModified(POAEventArgs e)
+        {
+            FilterModified?.Invoke(this, e);
+        }
+
+        protected bool DateIsInRange(DateTime date)
+        {
+            return date >= FromDate && date <= ToDate;
+        }
+
+        /// <summary>Whether the view shows the procedure: its kind is shown, it is in range and valid.</summary>
+        protected virtual bool IsValidProcedure(ProcedureContainer item)
+        {
+            if (item.IsInvalidated || !DateIsInRange(item.Date))
+                return false;
+            switch (item.ChartStatus)
+            {
+                case EChartStatus.TreatmentPlanA:
+                case EChartStatus.TreatmentPlanB:
+                case EChartStatus.TreatmentPlanC:
+                    return ViewTreatementPlan;
+                case EChartStatus.Existing:
+                case EChartStatus.ExistingOther:
+                    return ViewExistingWork;
+                case EChartStatus.Completed:
+                    return ViewCompletedWork;
+                case EChartStatus.Condition:
+                    return ViewConditions;
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>The procedures that the view shows.</summary>
+        public List<ProcedureContainer> FilteredProcedures
+        {
+            get
+            {
+                List<ProcedureContainer> shown = new List<ProcedureContainer>();
+                if (_filterItems != null)
+                {
+                    foreach (ProcedureContainer item in _filterItems)
+                    {
+                        if (IsValidProcedure(item))
+                            shown.Add(item);
+                    }
+                }
+                return shown;
+            }
+        }
+
+        /// <summary>The 32 tooth positions with the paint of the procedures that the view shows.</summary>
+        public ChartMouthFilter MouthFilter
+        {
+            get
+            {
+                ChartMouthFilter mouth = new ChartMouthFilter();
+                foreach (ProcedureContainer item in FilteredProcedures)
+                {
+                    if (item.ToothNumber < 1 || item.ToothNumber > 32)
+                        continue;
+                    string surface = (item.Surface ?? string.Empty).ToUpperInvariant();
+                    PaintInformation paint = new PaintInformation
+                    {
+                        PaintType = item.GetProcedureCode().PaintId,
+                        ChartStatus = item.ChartStatus,
+                        Mesial = surface.Contains("M"),
+                        Occulsal = surface.Contains("O") || surface.Contains("I"),
+                        Distal = surface.Contains("D"),
+                        Lingual = surface.Contains("L"),
+                        Facial = surface.Contains("F") || surface.Contains("B"),
+                        Classfive = surface.Contains("5"),
+                    };
+                    DisplayTooth tooth = mouth[(EToothPosition)item.ToothNumber];
+                    List<PaintInformation> codes = new List<PaintInformation>(tooth.PaintCodes);
+                    codes.Add(paint);
+                    tooth.PaintCodes = codes.ToArray();
+                }
+                return mouth;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Rallato.Persist;
+using Rallato.Persist.Common;
+
+namespace Rallato.POAssist.Repository
+{
+    /// <summary>
+    /// A repository whose entities are the records themselves: loads, ad hoc loads through the record's
+    /// <see cref="AdHocFilterBuilderAttribute"/> methods, and saves of a <see cref="Persistent"/> record type.
+    /// </summary>
+    public class BasicRallatoRepository<T> : PersistentRepository<T, T>
+        where T : Persistent, new()
+    {
+        public BasicRallatoRepository(IConnection connection)
+            : base(connection, record => record)
+        {
+        }
+
+        protected override T ConvertBack(T entity)
+        {
+            return entity;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Rallato.PORep.Misc.SelectPatient;
+
+namespace Rallato.Shared.Forms
+{
+    /// <summary>
+    /// The "More Information" window of a patient picked in a patient list: name, chart number, birth date,
+    /// status, head of house, provider and phone numbers, read only.
+    /// </summary>
+    public class MoreInformationForm : Form
+    {
+        private MoreInformationForm(SelectPatientRecord patient)
+        {
+            Text = "More Information";
+            ClientSize = new Size(380, 320);
+            StartPosition = FormStartPosition.CenterScreen;
+            MinimizeBox = MaximizeBox = false;
+            var list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.None };
+            list.Columns.Add(string.Empty, 120);
+            list.Columns.Add(string.Empty, 240);
+            Add(list, "Name", patient.LastName + ", " + patient.FirstName + " " + patient.MiddleName);
+            Add(list, "Preferred name", patient.PreferredName);
+            Add(list, "Patient ID", patient.ChartNumber);
+            Add(list, "Birth date", patient.BirthDateFormatted);
+            Add(list, "Status", patient.StatusString);
+            Add(list, "Head of house", patient.HeadOfHouseString);
+            Add(list, "Provider", patient.Provider);
+            Add(list, "Home phone", patient.Phone);
+            Add(list, "Work phone", patient.WorkPhone);
+            Add(list, "Other phone", patient.OtherPhone);
+            Add(list, "SSN", patient.GetMaskedSSN);
+            var close = new Button { Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            Controls.Add(list);
+            Controls.Add(close);
+            CancelButton = close;
+        }
+
+        private static void Add(ListView list, string label, string value)
+        {
+            list.Items.Add(new ListViewItem(new[] { label, (value ?? string.Empty).Trim() }));
+        }
+
+        /// <summary>
+        /// Shows the patient's details until closed.
+        /// </summary>
+        public static void Launch(SelectPatientRecord patient)
+        {
+            using (var form = new MoreInformationForm(patient))
+                form.ShowDialog();
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace Rallato.Shared.Settings.Chart
+{
+	/// <summary>
+	/// One set of chart display settings (colours, background, tooth set), as the chart saves it
+	/// in its layout (XML).
+	/// </summary>
+	public class XMLDisplayTheme
+	{
+		public XMLDisplayTheme()
+		{
+			TreatmentPlanColor = Color.Red;
+			CompletedWorkColor = Color.Blue;
+			ExistingWorkColor = Color.Green;
+			ExistingOtherWorkColor = Color.DarkGoldenrod;
+			ConditionColor = Color.Purple;
+			InnerColor = Color.White;
+			GingivaColor = Color.MistyRose;
+			SelectionColor = Color.LightSkyBlue;
+			NumberColor = Color.Black;
+			ShowGingivaLines = true;
+			BackgroundStyle = EBackgroundStyle.Radial;
+			ShowLandRLegend = true;
+			TeethSet = EToothSets.Shaded;
+		}
+
+		[XmlIgnore] public Color TreatmentPlanColor { get; set; }
+		[XmlIgnore] public Color CompletedWorkColor { get; set; }
+		[XmlIgnore] public Color ExistingWorkColor { get; set; }
+		[XmlIgnore] public Color ExistingOtherWorkColor { get; set; }
+		[XmlIgnore] public Color ConditionColor { get; set; }
+		[XmlIgnore] public Color InnerColor { get; set; }
+		[XmlIgnore] public Color GingivaColor { get; set; }
+		[XmlIgnore] public Color SelectionColor { get; set; }
+		[XmlIgnore] public Color NumberColor { get; set; }
+
+		// Colours go to XML as ARGB numbers.
+		public int TreatmentPlanArgb { get { return TreatmentPlanColor.ToArgb(); } set { TreatmentPlanColor = Color.FromArgb(value); } }
+		public int CompletedWorkArgb { get { return CompletedWorkColor.ToArgb(); } set { CompletedWorkColor = Color.FromArgb(value); } }
+		public int ExistingWorkArgb { get { return ExistingWorkColor.ToArgb(); } set { ExistingWorkColor = Color.FromArgb(value); } }
+		public int ExistingOtherWorkArgb { get { return ExistingOtherWorkColor.ToArgb(); } set { ExistingOtherWorkColor = Color.FromArgb(value); } }
+		public int ConditionArgb { get { return ConditionColor.ToArgb(); } set { ConditionColor = Color.FromArgb(value); } }
+		public int InnerArgb { get { return InnerColor.ToArgb(); } set { InnerColor = Color.FromArgb(value); } }
+		public int GingivaArgb { get { return GingivaColor.ToArgb(); } set { GingivaColor = Color.FromArgb(value); } }
+		public int SelectionArgb { get { return SelectionColor.ToArgb(); } set { SelectionColor = Color.FromArgb(value); } }
+		public int NumberArgb { get { return NumberColor.ToArgb(); } set { NumberColor = Color.FromArgb(value); } }
+
+		public bool ShowGingivaLines { get; set; }
+		public EBackgroundStyle BackgroundStyle { get; set; }
+		public bool ShowLandRLegend { get; set; }
+		public EToothSets TeethSet { get; set; }
+
+		/// <summary>The flags of every setting in which this theme differs from <paramref name="other"/>.</summary>
+		public EChangedSettingsFlag Differences(XMLDisplayTheme other)
+		{
+			EChangedSettingsFlag flags = EChangedSettingsFlag.None;
+			if (TreatmentPlanColor != other.TreatmentPlanColor) flags |= EChangedSettingsFlag.TreatmentPlanColor;
+			if (CompletedWorkColor != other.CompletedWorkColor) flags |= EChangedSettingsFlag.CompletedWorkColor;
+			if (ExistingWorkColor != other.ExistingWorkColor) flags |= EChangedSettingsFlag.ExistingWorkColor;
+			if (ExistingOtherWorkColor != other.ExistingOtherWorkColor) flags |= EChangedSettingsFlag.ExistingOtherWorkColor;
+			if (ConditionColor != other.ConditionColor) flags |= EChangedSettingsFlag.ConditionColor;
+			if (InnerColor != other.InnerColor) flags |= EChangedSettingsFlag.InnerColor;
+			if (GingivaColor != other.GingivaColor) flags |= EChangedSettingsFlag.GingivaColor;
+			if (SelectionColor != other.SelectionColor) flags |= EChangedSettingsFlag.SelectionColor;
+			if (NumberColor != other.NumberColor) flags |= EChangedSettingsFlag.NumberColor;
+			if (ShowGingivaLines != other.ShowGingivaLines) flags |= EChangedSettingsFlag.ShowGingivaLines;
+			if (BackgroundStyle != other.BackgroundStyle) flags |= EChangedSettingsFlag.BackgroundStyle;
+			if (ShowLandRLegend != other.ShowLandRLegend) flags |= EChangedSettingsFlag.LandRLegends;
+			if (TeethSet != other.TeethSet) flags |= EChangedSettingsFlag.TeethSet;
+			return flags;
+		}
+	}
+}

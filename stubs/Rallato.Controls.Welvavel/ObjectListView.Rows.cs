@@ -1,0 +1,186 @@
+// Stand-in for Welvavel's ObjectListView: the row format event, the events around a sort (a handler may
+// sort by another column), the last sort column and order, the tooltip's standard icons, rows found by
+// model or position, objects inserted at a position, and the header and right-click menu switches.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Rallato.Controls.Welvavel
+{
+	public class FormatRowEventArgs : EventArgs
+	{
+		public object Model { get; set; }
+		public ListViewItem Item { get; set; }
+		public int RowIndex { get; set; }
+	}
+
+	public class BeforeSortingEventArgs : EventArgs
+	{
+		public OLVColumn ColumnToSort { get; set; }
+		public SortOrder SortOrder { get; set; }
+		public bool Canceled { get; set; }
+	}
+
+	public class AfterSortingEventArgs : EventArgs
+	{
+		public OLVColumn ColumnToSort { get; set; }
+		public SortOrder SortOrder { get; set; }
+	}
+
+	/// <summary>The tooltip that a cell's CellToolTipShowing handler fills in.</summary>
+	public class ToolTipControl
+	{
+		public enum StandardIcons
+		{
+			None = 0,
+			Info = 1,
+			Warning = 2,
+			Error = 3
+		}
+	}
+
+	public partial class ToolTipShowingEventArgs
+	{
+		public string Title { get; set; }
+		public ToolTipControl.StandardIcons StandardIcon { get; set; }
+	}
+
+	public partial class CellEditEventArgs
+	{
+		/// <summary>When false the list does not dispose the editor after the edit (its owner reuses it).</summary>
+		public bool AutoDispose { get; set; } = true;
+	}
+
+	public partial class OLVColumn
+	{
+		/// <summary>Whether the column offers a filter menu; the stand-in list has none.</summary>
+		public bool UseFiltering { get; set; }
+	}
+
+	public static class OLVListItemExtensions
+	{
+		public static OLVListSubItem GetSubItem(this OLVListItem item, int index)
+		{
+			return index >= 0 && index < item.SubItems.Count ? item.SubItems[index] as OLVListSubItem : null;
+		}
+	}
+
+	public partial class SearchBar
+	{
+		private readonly List<ObjectListView> _additionalBoundControls = new List<ObjectListView>();
+
+		/// <summary>Another list that the search text filters as well.</summary>
+		public void AddAdditionalBoundControl(ObjectListView list)
+		{
+			if (list != null && !_additionalBoundControls.Contains(list))
+				_additionalBoundControls.Add(list);
+		}
+
+		private void SearchAdditionalBoundControls()
+		{
+			_additionalBoundControls.ForEach(list => list.FilterByText(Text));
+		}
+	}
+
+	public partial class ObjectListView
+	{
+		public enum ColumnSelectBehaviour
+		{
+			None,
+			InlineMenu,
+			Submenu,
+			ModelDialog
+		}
+
+		public event EventHandler Load;
+		public event EventHandler<FormatRowEventArgs> FormatRow;
+		public event EventHandler<BeforeSortingEventArgs> BeforeSorting;
+		public event EventHandler<AfterSortingEventArgs> AfterSorting;
+
+		public OLVColumn LastSortColumn { get; set; }
+		public SortOrder LastSortOrder { get; set; }
+
+		public bool HeaderWordWrap { get; set; }
+		public bool ShowFilterMenuOnRightClick { get; set; }
+		public bool SelectColumnsOnRightClick { get; set; }
+		public ColumnSelectBehaviour SelectColumnsOnRightClickBehaviour { get; set; }
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			Load?.Invoke(this, EventArgs.Empty);
+		}
+
+		/// <summary>The row at the position in display order.</summary>
+		public OLVListItem GetItemAt(int index)
+		{
+			return index >= 0 && index < Items.Count ? Items[index] as OLVListItem : null;
+		}
+
+		public OLVListItem GetItemFromObject(object model)
+		{
+			return Items.Cast<ListViewItem>().FirstOrDefault(i => Equals(i.Tag, model)) as OLVListItem;
+		}
+
+		public OLVListItem GetLastItemInDisplayOrder()
+		{
+			return Items.Count == 0 ? null : Items[Items.Count - 1] as OLVListItem;
+		}
+
+		public OLVListItem GetPreviousItem(ListViewItem item)
+		{
+			int index = item == null ? Items.Count : item.Index;
+			return index > 0 ? Items[index - 1] as OLVListItem : null;
+		}
+
+		/// <summary>The model's position among the list's objects; -1 when it is not there.</summary>
+		public int IndexOfObject(object model)
+		{
+			return _objects.IndexOf(model);
+		}
+
+		public void InsertObjectsAt(int index, ICollection modelObjects)
+		{
+			int oldCount = _objects.Count;
+			_objects.InsertRange(Math.Max(0, Math.Min(index, _objects.Count)), modelObjects.Cast<object>());
+			BuildList(true);
+			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+		}
+
+		/// <summary>Shows the row (or the row of the model) again as its model is now.</summary>
+		public void RefreshItem(object itemOrModel)
+		{
+			object model = itemOrModel is ListViewItem item ? item.Tag : itemOrModel;
+			if (model != null)
+				UpdateObject(model);
+		}
+
+		/// <summary>Ends the open cell edit: canceled drops the edited value, otherwise it is kept.</summary>
+		public void FinishCellEdit(bool canceled = false)
+		{
+			CloseCellEditor(!canceled);
+		}
+
+		private void OnFormatRow(ListViewItem item, object model)
+		{
+			FormatRow?.Invoke(this, new FormatRowEventArgs { Model = model, Item = item, RowIndex = Items.Count });
+		}
+
+		/// <summary>Sorts by the column, or by the one that a BeforeSorting handler puts in its place.</summary>
+		private void SortWithEvents(OLVColumn columnToSort, SortOrder order)
+		{
+			var before = new BeforeSortingEventArgs { ColumnToSort = columnToSort, SortOrder = order };
+			BeforeSorting?.Invoke(this, before);
+			if (before.Canceled)
+				return;
+			PrimarySortColumn = before.ColumnToSort;
+			PrimarySortOrder = before.SortOrder;
+			LastSortColumn = before.ColumnToSort;
+			LastSortOrder = before.SortOrder;
+			Sort();
+			AfterSorting?.Invoke(this, new AfterSortingEventArgs { ColumnToSort = before.ColumnToSort, SortOrder = before.SortOrder });
+		}
+	}
+}

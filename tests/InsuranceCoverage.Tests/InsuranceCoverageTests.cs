@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Rallato.Common.Claims;
+using Rallato.Common.Insurance;
+using Rallato.Persist.Core;
+using InsuranceCoverage;
+using InsuranceCoverage.Controllers.Factories;
+using InsuranceCoverage.Dao;
+using InsuranceCoverage.Models;
+using InsuranceCoverage.Presenters;
+using InsuranceCoverage.Services;
+using InsuranceCoverage.UseCases;
+using InsuranceCoverage.Views;
+using Rallato.Common.Forms;
+using Xunit;
+
+namespace InsuranceCoverage.Tests
+{
+    /// <summary>
+    /// Patients, insureds and carriers numbered 915900-915999 in the practice database stand-in; the
+    /// insurance plan jobs run as their controllers' factories join them (one service over the DAOs).
+    /// </summary>
+    public class InsuranceCoverageTests : IDisposable
+    {
+        const int Pat = 915910, PlainPat = 915911, NoInsPat = 915912, Carrier = 915920, NoteCarrier = 915921, Provider = 915950;
+
+        static void Sql(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        static void Clean()
+        {
+            foreach (var t in new[] { "patient:patid", "insured:insuredid", "inscarrier:insid", "ins_exceptions:planid", "ins_coverages:planid",
+                                      "ins_networkproviders:planid", "provider_view:uniquerscid" })
+                Sql($"DELETE FROM admin.{t.Split(':')[0]} WHERE {t.Split(':')[1]} BETWEEN 915900 AND 915999");
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 5 AND noteid BETWEEN 915900 AND 915999");
+        }
+
+        public InsuranceCoverageTests()
+        {
+            Clean();
+            Sql($@"INSERT INTO admin.inscarrier (insid, insconame, groupname, missingtoothclause, timelimit, renewmon, insflag, providerparticipation, lastupdate)
+                   VALUES ({Carrier}, 'Test Dental', 'Acme', 1, 90, 1, 0, 0, now()), ({NoteCarrier}, 'Noted Dental', 'Other', 2, 0, 0, 0, 0, now())");
+            Sql($"INSERT INTO admin.fullnotes (noteid, notetype, notetext, notedate) VALUES ({NoteCarrier}, 5, 'Call before crowns', now())");
+            Sql($"INSERT INTO admin.ins_exceptions (planid, outofnetworkflag, beginproc, endproc, servicedescription) VALUES ({Carrier}, 0, 'D1110', 'D1110', 'Prophylaxis')");
+            Sql($@"INSERT INTO admin.insured (insuredid, insplanid, inspartyid, idnum, benefitbegindate)
+                   VALUES (915930, {Carrier}, {Pat}, 'SUB-1', '2026-01-01'), (915931, {NoteCarrier}, {PlainPat}, 'SUB-2', '2026-01-01')");
+            Sql($@"INSERT INTO admin.patient (patid, guarid, famid, lastname, firstname, priminsuredid, secinsuredid)
+                   VALUES ({Pat}, {Pat}, {Pat}, 'Tester', 'Ina', 915930, 915931), ({PlainPat}, {PlainPat}, {PlainPat}, 'Plain', 'Pat', 915931, 0),
+                          ({NoInsPat}, {NoInsPat}, {NoInsPat}, 'None', 'Nia', 0, 0)");
+        }
+
+        public void Dispose() => Clean();
+
+        static InsuranceService Service() => new InsuranceService(new InsuranceWithPatientDao(), new InsuranceExceptionsDao(),
+            new InsuranceCoverageDeductibleDao(), new InsuranceCoverageMaximumDao(), new ParticipatingProvidersDao(),
+            new Pelnero.DataAccess.Faircom.ProcedureCodeDao(), new Pelnero.DataAccess.Faircom.ConnectionDao(), new InsuranceCoverageDao(),
+            new PaymentTableDao(), new ClaimDao());
+
+        [Fact]
+        public void AlertIndicatorFlagsTheCarriersExceptionsNoteAndMissingToothClause()
+        {
+            var alerts = new InsuranceAlertControllerFactory().Make();
+            // Primary: exceptions (4, which hides the note flag) and the missing tooth clause (8), over the base flag 1.
+            Assert.Equal(1 | 4 | 8, alerts.GetInsuranceAlertDetail(Pat, EInsurancePosition.Primary));
+            // Secondary: only the carrier's note.
+            Assert.Equal(1 | 2, alerts.GetInsuranceAlertDetail(Pat, EInsurancePosition.Secondary));
+            // Both positions merged: the secondary's note is hidden by the primary's exceptions.
+            Assert.Equal(1 | 4 | 8, alerts.GetInsuranceAlertDetail(Pat, EInsurancePosition.None));
+            Assert.Equal(0, alerts.GetInsuranceAlertDetail(NoInsPat, EInsurancePosition.None));
+            Assert.Equal(0, alerts.GetInsuranceAlertDetail(PlainPat, EInsurancePosition.Secondary));
+        }
+
+        class Messages : IMessageProvider
+        {
+            public readonly List<string> Shown = new List<string>();
+            public System.Windows.Forms.DialogResult Show(MessageDetails details) { Shown.Add(details.Text); return System.Windows.Forms.DialogResult.OK; }
+        }
+
+        static MigratePatientsToNewPlanUseCase Migration(Messages messages) => new MigratePatientsToNewPlanUseCase(
+            new Pelnero.DataAccess.Faircom.ConnectionDao(), new BenefitMigratorDao(),
+            new MigratePatientsToNewPlanPresenter(new MigrateInsurancePlanPatientsForm(), new InsuranceNewDefintionPresenter(new AddNewMaximumDeductibleNameForm())),
+            messages);
+
+        static int PlanOf(int insuredId)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                return con.GetEntity<Rallato.PORep.Misc.Guestimate.InsuredRecord>(insuredId).CarrierId;
+        }
+
+        [Fact]
+        public void PlanJoinMovesTheSubscribersToTheDestinationPlan()
+        {
+            var messages = new Messages();
+            // The move is committed before the audit line, which only the native core writes: that
+            // write is refused here (Rallato.Persist), so the join ends in an exception after the move.
+            Record.Exception(() => Migration(messages).ExecutePlanJoin(Carrier, NoteCarrier, false));
+            Assert.Equal(NoteCarrier, PlanOf(915930));
+            Assert.Contains(messages.Shown, m => m.Contains("successfully joined"));
+
+            // The origin plan has no subscribers left: nothing changes and the user is told so.
+            Migration(messages).ExecutePlanJoin(Carrier, NoteCarrier, false);
+            Assert.Contains(messages.Shown, m => m.StartsWith("No subscribers are currently associated"));
+            Assert.Equal(NoteCarrier, PlanOf(915931));
+        }
+
+        [Fact]
+        public void ExceptionsAreWrittenPerNetworkAndReadBack()
+        {
+            var service = Service();
+            var frequency = new InsException { BeginningProc = "D0120", EndingProc = "D0120", ServiceDescription = "Periodic exam",
+                                               FrequencyVal = 2, FrequencyType = 1, FrequencyPerVal = 1, FrequencyPerType = 4, AgeMax = "18" };
+            service.WriteExceptionsForCarrier(Carrier, new List<InsException> { frequency }, true);
+
+            var outOfNetwork = service.GetExceptions(Carrier, true);
+            Assert.Equal("2 per patient per 1 year/s", Assert.Single(outOfNetwork).FrequencyStr);
+            Assert.Equal("18", outOfNetwork[0].AgeMax);
+            // The in-network set keeps its own row.
+            Assert.Equal("Prophylaxis", Assert.Single(service.GetExceptions(Carrier, false)).ServiceDescription);
+            Assert.False(service.CarrierHasExceptions(NoteCarrier, true));
+        }
+
+        [Fact]
+        public void CoverageTableSaveReplacesTheNetworksRows()
+        {
+            var service = Service();
+            var preventive = new CoverageModel { BeginProc = "D1000", EndProc = "D1999", Category = "Preventive", CoveragePercent = 100, DeductibleType = (EDeductibleType)1 };
+            var basic = new CoverageModel { BeginProc = "D2000", EndProc = "D2999", Category = "Basic", CoveragePercent = 80, CoPay = 10m };
+            service.SaveCoverageTableEntries(Carrier, new List<CoverageModel> { preventive, basic }, DateTime.Now, false);
+            service.SaveCoverageTableEntries(Carrier, new List<CoverageModel> { basic }, DateTime.Now, true);
+            service.SaveCoverageTableEntries(Carrier, new List<CoverageModel> { basic, preventive }, DateTime.Now, false);
+
+            var inNetwork = service.GetCoverageTableEntries(Carrier, false);
+            Assert.Equal(new[] { "D1000", "D2000" }, inNetwork.Select(c => c.BeginProc));
+            Assert.Equal(80, inNetwork[1].CoveragePercent);
+            Assert.Equal(10m, inNetwork[1].CoPay);
+            Assert.Equal("Basic", Assert.Single(service.GetCoverageTableEntries(Carrier, true)).Category);
+        }
+
+        [Fact]
+        public void ParticipatingProvidersAreSavedWithTheCarriersFlag()
+        {
+            Sql($"INSERT INTO admin.provider_view (provid, lastname, firstname, provtype, inactive, uniquerscid) VALUES ('TST1', 'Dent', 'Ada', 1, false, {Provider}), ('TST2', 'Other', 'Bo', 1, false, {Provider + 1})");
+            var service = Service();
+            Assert.False(service.LoadInsurance(Carrier));
+            var ada = service.GetAllProvidersList().Single(p => p.UniqueProvId == Provider);
+
+            Assert.True(service.Save(Carrier, true, new List<ParticipatingProvider> { ada }));
+
+            var reloaded = Service();
+            Assert.True(reloaded.LoadInsurance(Carrier));
+            Assert.Equal("TST1", Assert.Single(reloaded.GetParticipatingProvidersList()).ProviderId);
+            Assert.Contains(reloaded.GetNonParticipatingProvidersList(), p => p.UniqueProvId == Provider + 1);
+        }
+    }
+}

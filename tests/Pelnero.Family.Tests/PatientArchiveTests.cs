@@ -1,0 +1,57 @@
+using System;
+using Pelnero.Family.Business.PatientArchive;
+using Rallato.Persist.Core;
+using Xunit;
+
+namespace Pelnero.Family.Tests
+{
+    /// <summary>
+    /// The archive that the wizard runs once the user confirms (PatientArchiveWizard.Launch), against the practice
+    /// database stand-in (db/setup.sh).
+    /// </summary>
+    public class PatientArchiveTests
+    {
+        const int Guar = 917501, Child = 917502;
+
+        static void Sql(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        static object Scalar(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                return con.ExecuteSQLScalarQuery(sql);
+        }
+
+        static void Clean()
+        {
+            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Child})");
+            Sql($"DELETE FROM admin.dbo_webpatient WHERE idpatient = {Child}");
+            Sql($"DELETE FROM admin.dbo_webpatientguarantor WHERE idpatient = {Child}");
+        }
+
+        [Fact]
+        public void ArchivingAPatientWithoutBalancesMarksItAndItsWebRecordArchived()
+        {
+            Clean();
+            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Archer', 'Ada', 'DDS9'), ({Child}, {Guar}, {Guar}, false, 1, 'Archer', 'Ben', 'DDS9')");
+            Sql($"INSERT INTO admin.dbo_webpatient (idpatient) VALUES ({Child})");
+            try
+            {
+                var archivator = new PatientArchivator(Child);
+                var context = archivator.GetArchivationContext();
+                Assert.False(context.HasPatientProviderBalances());
+                archivator.Archive();
+                Assert.Equal(4, Convert.ToInt32(Scalar($"SELECT status FROM admin.patient WHERE patid = {Child}")));
+                Assert.Equal(1, Convert.ToInt32(Scalar($"SELECT status FROM admin.patient WHERE patid = {Guar}")));
+                Assert.NotEqual(DBNull.Value, Scalar($"SELECT archivedate FROM admin.dbo_webpatient WHERE idpatient = {Child}"));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+    }
+}

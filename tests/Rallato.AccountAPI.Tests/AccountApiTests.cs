@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using Brivino.Pos.Entities;
+using Pelnero.DataAccess.Faircom;
+using Pelnero.DorroRix.DataAccess;
+using Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment;
+using Rallato.PaymentImport.DataAccess;
+using Rallato.Persist.Core;
+using Xunit;
+
+namespace Rallato.AccountAPI.Tests
+{
+    /// <summary>
+    /// The ledger account jobs against the practice database stand-in (db/setup.sh).
+    /// </summary>
+    public class AccountApiTests
+    {
+        const int Guar = 944101, Child = 944102;
+        const byte PayType = 104;
+
+        static void Sql(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        static object Scalar(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                return con.ExecuteSQLScalarQuery(sql);
+        }
+
+        /// <summary>
+        /// A family as the practice database holds it: the patients (and their view rows), the
+        /// guarantor's aging and the current totals of its provider.
+        /// </summary>
+        static void Family()
+        {
+            Clean();
+            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, {PayType}, 'Online Card Payment')");
+            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 100, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T144', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
+            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, 1, 1, 'Ledgerton', 'Gus', 'T144'), ({Child}, {Guar}, {Guar}, 0, 1, 'Ledgerton', 'Kit', 'T144')");
+            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Ledgerton', 'Gus', 'T144', 'T144'), ({Child}, {Guar}, 1, 'Ledgerton', 'Kit', 'T144', 'T144')");
+        }
+
+        static void Clean()
+        {
+            Sql($"DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child}))");
+            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child})");
+            Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
+            Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
+            Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
+            Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
+            Sql("DELETE FROM admin.options WHERE optionsection = 'OnlinePaymentSettings'");
+            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Child})");
+            Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({Guar}, {Child})");
+        }
+
+        static PostOnlinePaymentController Controller()
+        {
+            return new PostOnlinePaymentController(new PostOnlinePaymentUseCase(new GeneralSettingsDao(), new PaymentAgreementForPatient(),
+                new SaveRefundCreditCardReceiptService(new CreditCardReceiptDao(), new AdjustmentDao(), new PaymentAgreementPaymentDao())));
+        }
+
+        static PaymentResponse PostOnlinePayment(decimal amount)
+        {
+            var controller = Controller();
+            var receipt = new CreditCardReceipt { Amount = amount, TransactionDateTime = DateTime.Today, TransactionType = CreditCardTransactionType.Payment, TransactionNumber = "QB-7731" };
+            receipt.AddValue(ReceiptTypes.TransactionId, "QB-7731");
+            var patient = new PatientData { PatientId = Guar, GuarantorId = Guar, GuarantorName = "Ledgerton, Gus", PatientName = "Ledgerton, Gus" };
+            return controller.Execute(receipt, patient, "T144", SourceFieldType.QuickBill, null, null, "web");
+        }
+
+        [Fact]
+        public void FamilyCreditBalanceIsListedPerProviderForAllocation()
+        {
+            Family();
+            try
+            {
+                // A completed procedure of provider T145 and a payment that went to provider T144.
+                Sql($"INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate) VALUES ({Guar}, {Guar}, 'T145', 40, 102, 9, current_date - 10, current_date - 10), ({Guar}, {Guar}, 'T144', -40, 90, 1, current_date - 5, current_date - 5)");
+                var manager = new Rallato.AccountAPI.AllocateCreditBalances.Managers.CreditBalanceManager(
+                    new Rallato.AccountAPI.AllocateCreditBalance.Models.PatientsModel(Guar), new Rallato.AccountAPI.AllocateCreditBalance.Models.ProvidersModel());
+                var balances = manager.GetCreditBalanceList().ToDictionary(b => b.ProviderId, b => b.Balance);
+                Assert.Equal(-40m, balances["T144"]);
+                Assert.Equal(40m, balances["T145"]);
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void PostedOnlinePaymentIsDeletedWithItsCardReceipt()
+        {
+            Family();
+            new GeneralSettingsDao().SaveSettings(new Rallato.PaymentImport.Entities.GeneralSettings { SelectedPaymentDefinitionTypeId = PayType });
+            try
+            {
+                PaymentResponse posted = PostOnlinePayment(25m);
+                Assert.True(posted.Status);
+                var paymentDao = new Rallato.AccountAPI.Payment.Standard_and_Split.Business.PaymentDao();
+                var payment = paymentDao.LoadDorroRixment(posted.PaymentRecordId);
+                Assert.NotNull(payment.CreditCardReceipt);
+
+                new Pelnero.Finance.DataAccess.DeletePaymentService(paymentDao, new CreditCardReceiptDao()).DeletePayment(payment);
+
+                // The ledger row itself is removed by the native core (DTXUTILS_DeletePayment), which
+                // is not here; the service's own part is the card receipt and its link.
+                Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.creditcardreceiptlink WHERE procedurelinkid = {posted.PaymentRecordId}")));
+                Assert.Null(Rallato.PORep.Finance.CreditCardReceiptRecord.LoadFromPaymentId(posted.PaymentRecordId));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void ImportedOnlinePaymentIsPostedToTheGuarantorsLedger()
+        {
+            Family();
+            // The practice's online payment settings name the payment type that imported payments get.
+            new GeneralSettingsDao().SaveSettings(new Rallato.PaymentImport.Entities.GeneralSettings { SelectedPaymentDefinitionTypeId = PayType, AdjustmentPaymentType = 4 });
+            try
+            {
+                // 079 posts an imported payment through the ledger's online payment controller, as 077's factories join them.
+                var useCase = new Rallato.PaymentImport.PostPayment.PostImportedPaymentsUseCase(new PatientDao(), Controller(), new Pelnero.Common.DataAccess.StatementStatusDao(),
+                    new AccountSubmissionDao(), new Rallato.AccountAPI.Payment.Standard_and_Split.Business.PaymentDao(), new GeneralSettingsDao());
+                var payment = new Rallato.PaymentImport.Entities.OnlinePayment
+                {
+                    PatientGuid = Child.ToString(), PatientName = "Ledgerton, Kit", TransactionAmount = 40m, TransactionDate = DateTime.Today,
+                    TransactionId = "QB-7731", ReferenceNumber = "118-000417", ApprovalNumber = "A1", SourceField = SourceFieldType.PracticePay
+                };
+                var posted = useCase.Execute(payment);
+                Assert.True(posted.Result, posted.MessageDetails?.Message);
+                Assert.Equal(-40m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+                // The family's balance as the ledger tools (allocation, archive) compute it from the posted entries.
+                using (Connection con = Manager.GetNewConnection())
+                    Assert.Equal(-40m, Rallato.AccountAPI.Calculators.TransactionBalanceCalculator.CalculateForFamily(
+                        Rallato.PORep.Production.ProcLogRecord.ByGuarIdNoZeroForProvider(Guar, "T144", con).Cast<Rallato.Common.Finance.ITransactionEntry>()));
+                // The same payment sent again is recognised and not posted twice.
+                Assert.True(useCase.Execute(payment).Result);
+                Assert.Equal(-40m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+    }
+}

@@ -1,0 +1,269 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Rallato.ApptBook.API;
+using Rallato.ApptBook.API.Dao;
+using Rallato.ApptBook.API.HelperForms;
+using Rallato.Common.RecurringTasks;
+using Rallato.Persist;
+using Rallato.Persist.Core;
+using Rallato.POAssist.Appointments;
+using Rallato.PORep;
+using Rallato.PORep.Misc;
+using Xunit;
+
+namespace Rallato.ApptBook.API.Tests
+{
+    /// <summary>
+    /// The appointment book's managed jobs over the practice database stand-in (db/setup.sh must have run;
+    /// the forms need a display). Each test makes its own rows under ids of its own and removes them.
+    /// </summary>
+    public class ApptBookApiTests
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly int _id = new Random().Next(300000, 900000) * 10;
+
+        private static void Sql(string statement)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(statement, null);
+        }
+
+        private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
+
+        /// <summary>Runs the action on the modal form once it is open (a modal dialog blocks the test's thread).</summary>
+        private static void WhenOpen<TForm>(Action<TForm> action) where TForm : Form
+        {
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
+                if (form == null)
+                    return;
+                timer.Stop();
+                action(form);
+            };
+            timer.Start();
+        }
+
+        private void InsertListRow(int apptId, int patId)
+        {
+            Sql($"INSERT INTO admin.v_apptlist (apptid, timehr, timemin, apptlen, apptdate, statusid, status, provid, opid, staffid, apptreason, amt, patid, lastname, firstname, guarid, eligibility) "
+                + $"VALUES ({apptId}, 9, 30, 60, '2026-12-14', 0, 'xFIRM', 'DDS1', 'OP1', 'ST01', 'Prophy', 185.50, {patId}, 'Hoverton', 'Dana', {patId}, 1)");
+        }
+
+        [Fact]
+        public void NativeDialogsAreNotOpenedForAMissingAppointmentOrPatient()
+        {
+            Assert.False(Appt_PInvoker.Launch_EditAppointment_Dlg(0, 5));
+            Assert.False(Appt_PInvoker.Launch_CompleteAppointment_Dlg(0));
+            Assert.False(Appt_PInvoker.Launch_InsuranceInfo_Dlg(0));
+            int apptId = 17;
+            Appt_PInvoker.Launch_AddNewAppointment_Dlg(ref apptId, 5);
+            Assert.Equal(17, apptId);
+            // The status colour comes back as a COLORREF, red in the low byte.
+            var white = Appt_PInvoker.GetApptStatusColor(1);
+            Assert.Equal(new[] { 255, 255, 255 }, new int[] { white.R, white.G, white.B });
+        }
+
+        [Fact]
+        public void HoverWindowShowsTheAppointmentAndClosesWhenTheCursorLeaves()
+        {
+            InsertListRow(_id, _id + 1);
+            Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, {_id}, '2026-12-01', 'Bring x-rays')");
+            string name = null, time = null, note = null;
+            try
+            {
+                WhenOpen<HoverWindow.HoverWindow>(form =>
+                {
+                    object preview = Field<object>(form, "_apptListViewPreview");
+                    name = Field<Label>(preview, "_patientNameLabel").Text;
+                    time = Field<Controls.HoverDetailElement>(preview, "_timeHoverDetail").ElementValue;
+                    note = Field<Label>(preview, "_apptNoteLabel").Text;
+                    Cursor.Position = new System.Drawing.Point(form.Right + 50, form.Bottom + 50);
+                });
+                HoverWindow.HoverWindow.LaunchHoverWindow(_id);
+                Assert.Equal("Hoverton, Dana", name);
+                Assert.Equal(DateTime.Today.AddHours(9.5).ToShortTimeString() + " - " + DateTime.Today.AddHours(10.5).ToShortTimeString(), time);
+                Assert.Equal("Bring x-rays", note);
+
+                // An appointment that the list does not hold shows no window at all.
+                HoverWindow.HoverWindow.LaunchHoverWindow(_id + 9);
+                Assert.Empty(Application.OpenForms.OfType<HoverWindow.HoverWindow>());
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {_id}");
+                Sql($"DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = {_id}");
+            }
+        }
+
+        [Fact]
+        public void HealthHistoryNotesShowTheItemsAndSaveAnEditedNote()
+        {
+            int pat = _id + 1;
+            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES ({pat}, 'Noted', 'Nia', {pat}, 'G{pat}')");
+            Sql($"INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES ({pat}, 'G{pat}', 'Noted', 'Nia', {pat}, 'G{pat}')");
+            Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (3, {pat}, '2026-12-01', 'Old note')");
+            Sql($"INSERT INTO admin.hhitem (itemid, hhtype, status, description) VALUES ({_id}, 1, true, 'Heart murmur')");
+            Sql($"INSERT INTO admin.hhlinkpat_item (linkid, patid, hhitemid, status, reporteddate) VALUES ({_id}, {pat}, {_id}, true, '2026-11-02')");
+            string[] items = null;
+            string shownNote = null;
+            try
+            {
+                WhenOpen<HealthHistoryNotesForm>(form =>
+                {
+                    items = Field<Rallato.Controls.Welvavel.WelvavelControl>(form, "HealthHistoryWelvavelCtrl").Objects.Cast<Rallato.PORep.HealthHistory.HealthHistLinkRecord>().Select(r => r.Description).ToArray();
+                    var patientNote = Field<Rallato.Controls.Core.Text.RichTextEditor>(form, "_patientNoteTextBox");
+                    shownNote = patientNote.Text;
+                    patientNote.Text = "New note";
+                    Field<Button>(form, "btnOK").PerformClick();
+                });
+                HealthHistoryNotesForm.Launch(pat, _id);
+                Assert.Equal(new[] { "Heart murmur" }, items);
+                Assert.Equal("Old note", shownNote);
+                Assert.Equal("New note", new Rallato.PORep.FamilyFile.PatientRecord(pat).PatientNote);
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.patient WHERE patid = {pat}");
+                Sql($"DELETE FROM admin.v_patient WHERE patient_id = {pat}");
+                Sql($"DELETE FROM admin.fullnotes WHERE noteid = {pat}");
+                Sql($"DELETE FROM admin.hhitem WHERE itemid = {_id}");
+                Sql($"DELETE FROM admin.hhlinkpat_item WHERE linkid = {_id}");
+            }
+        }
+
+        [Fact]
+        public void PurgeTakesTheAppointmentsOlderThanTheThreshold()
+        {
+            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES ({_id}, 1, '{DateTime.Today.AddYears(-30):yyyy-MM-dd}', 0)");
+            var log = new System.Collections.Generic.List<string>();
+            try
+            {
+                var manager = new PurgeAppointmentManager();
+                // Nothing is older than 200 years: nothing to purge.
+                Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 200, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
+                // The 30-year-old appointment is purged through c-tree's p_sp_DeleteAppointmentEx,
+                // which the stand-in lacks: the purge stops there and is rolled back.
+                Assert.False(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
+                Assert.Contains(log, m => m.IndexOf("p_sp_deleteappointmentex", StringComparison.OrdinalIgnoreCase) >= 0);
+
+                Assert.True(manager.GetMonthEndRunSettingsString(DateTime.Today.AddDays(-40), out byte[] data, out string line));
+                Assert.Equal(40, PurgeApptData.Reconstitute(data).UnitValue);
+                Assert.StartsWith("Purge  appointments older than 40", line);
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.appt WHERE apptid = {_id}");
+            }
+        }
+
+        [Fact]
+        public void BatchQueuesTheAppointmentBookViewForTheBatchProcessor()
+        {
+            int last = EntityCollection<ReportApptRecord>.LoadAll().Select(r => r.RptId).DefaultIfEmpty(0).Max();
+            try
+            {
+                WhenOpen<PrintApptBookView>(form =>
+                {
+                    Field<TextBox>(form, "textBoxStartHr").Text = "7";
+                    Field<CheckBox>(form, "checkBoxWeekView").Checked = true;
+                    typeof(PrintApptBookView).GetMethod("ultraButtonBatch_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty });
+                });
+                PrintApptBookView.Launch();
+                var queued = EntityCollection<ReportApptRecord>.LoadAll().Where(r => r.RptId > last && r.RptName == "ApptBook").OrderBy(r => r.RptId).ToList();
+                Assert.Equal(2, queued.Count);
+                Assert.All(queued, r => Assert.Equal(0, r.RptStatus));
+                ApptDodaRec day = queued[0].GetCopyOfDodaRec(), week = queued[1].GetCopyOfDodaRec();
+                Assert.Equal(1, day.bDayView);
+                Assert.Equal(1, week.bWeekView);
+                Assert.Equal(7 * 60, day.wStartTime);
+                Assert.Equal(DayOfWeek.Sunday, RALLATODateConverter.ToDateTime(week.dStartDate).DayOfWeek);
+                Assert.Equal(6, (RALLATODateConverter.ToDateTime(week.dEndDate) - RALLATODateConverter.ToDateTime(week.dStartDate)).Days);
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.reports WHERE rptid > {last} AND rptname = 'ApptBook'");
+            }
+        }
+
+        [Fact]
+        public void BreakIsConfirmedOnlyWithTheRightAndTheUsersYes()
+        {
+            InsertListRow(_id, _id + 1);
+            try
+            {
+                var items = new ArrayList { new ApptListPreviewRecord(new ApptListViewRecord(_id)) };
+                int shown = 0;
+                WhenOpen<BrkDelConfirmForm>(form => { shown = Field<Rallato.Controls.Welvavel.WelvavelControl>(form, "_olvSelectedAppts").GetItemCount(); Field<Button>(form, "btnYes").PerformClick(); });
+                Assert.True(BrkDelConfirmForm.Launch(items, BrkDelConfirmForm.EBreakDelConfirmationType.Break));
+                Assert.Equal(1, shown);
+
+                // Without the right to break appointments the dialog is not shown.
+                Environment.SetEnvironmentVariable("RALLATO_DENIED_RIGHTS", ((int)Rallato.Common.Security.EPermission.BreakAppointment).ToString());
+                try
+                {
+                    Assert.False(BrkDelConfirmForm.Launch(items, BrkDelConfirmForm.EBreakDelConfirmationType.Break));
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("RALLATO_DENIED_RIGHTS", null);
+                }
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {_id}");
+            }
+        }
+
+        [Fact]
+        public void ClinicalNoteCountsTakeMissingAndBlankNotesOfTheDay()
+        {
+            int pat = _id + 1;
+            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid) VALUES ({pat}, 'Counted', 'Cy', {pat})");
+            Sql($"INSERT INTO admin.appt (apptid, patid, provid, addlprov, apptdate, apptbrokenclass) VALUES ({_id}, {pat}, 'Z{_id % 1000}', 'Y{_id % 1000}', '1999-02-03', 0)");
+            Sql($"INSERT INTO admin.clinicalnote (cnotesid, patid, provid, entrydatetime, signatureid, notetext) VALUES ({_id}, {pat}, 'Z{_id % 1000}', '1999-02-03 10:00', 0, 'Seen'), ({_id + 1}, {pat}, 'X{_id % 1000}', '1999-02-03 11:00', 0, ' ')");
+            try
+            {
+                var service = new MissingAndUnsignedClinicalNoteCountService();
+                // The additional provider has no note, and the blank note counts as missing.
+                Assert.Equal(2, service.GetMissingClinicalNoteCountForDate("02/03/1999"));
+                Assert.Equal(1, service.GetUnsignedClinicalNoteCountForDate("02/03/1999"));
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.patient WHERE patid = {pat}");
+                Sql($"DELETE FROM admin.appt WHERE apptid = {_id}");
+                Sql($"DELETE FROM admin.clinicalnote WHERE cnotesid IN ({_id}, {_id + 1})");
+            }
+        }
+
+        [Fact]
+        public void PendingContinuingCareListsThePatientsDueRecallsAndTheTypes()
+        {
+            int pat = _id + 1;
+            short type = (short)(_id % 30000);
+            Sql($"INSERT INTO admin.recallpending (recallid, patid, duedate, status) VALUES ({type}, {pat}, '2027-03-01', 0)");
+            Sql($"INSERT INTO admin.recalltype (recallid, patid, name) VALUES ({type}, 0, 'Six-month prophy')");
+            try
+            {
+                var dao = new ContinuingCarePendingDao();
+                using (Connection con = Manager.GetNewConnection())
+                {
+                    var pending = dao.GetContinuingCareForPatient(con, pat).Single();
+                    Assert.Equal(type, pending.CCTypeId);
+                    Assert.Equal(new DateTime(2027, 3, 1), pending.DueDate);
+                    Assert.Equal("Six-month prophy", dao.GetContinuingCareTypes(con).Single(t => t.TypeId == type).Name);
+                }
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.recallpending WHERE patid = {pat}");
+                Sql($"DELETE FROM admin.recalltype WHERE recallid = {type} AND patid = 0");
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using Rallato.Document.Unfiled;
+using Rallato.Persist.Common;
+using Rallato.Persist.Core;
+using Xunit;
+
+namespace Rallato.Document.Unfiled.Tests
+{
+    public class DocumentCreatorTests
+    {
+        /// <summary>
+        /// A printed file with its XML sidecar is filed under the patient that the sidecar names,
+        /// in the stand-in database (db/setup.sh must have run); a missing file is refused.
+        /// </summary>
+        [Fact]
+        public void CreateUnfiledFilesTheDocumentUnderTheSidecarsPatient()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "unfiled" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "scan.txt");
+            File.WriteAllText(file, "printed letter");
+            int patientId = new Random().Next(1000000, 2000000);
+            var info = new FilingInfo(new FilingInfoAttachment { TypeString = "patient", IdKey = patientId })
+            {
+                Description = "A letter about the treatment plan and its costs, page 1",
+                Category = "no such category",
+                DocumentTypeString = "SIMPLETEXT"
+            };
+            FilingInfo.WriteToFile(info, Path.Combine(dir, "scan.XML"));
+
+            Assert.False(DocumentCreator.CreateUnfiled(Path.Combine(dir, "missing.txt"), false));
+            Assert.True(DocumentCreator.CreateUnfiled(file, true));
+            Assert.False(File.Exists(file));
+            Assert.False(File.Exists(Path.Combine(dir, "scan.XML")));
+
+            using (Connection con = Manager.GetNewConnection())
+            {
+                var p = new[] { new SPParamTuple("@id", patientId) };
+                object docId = con.ExecuteSQLScalarQuery("SELECT docid FROM admin.docattach WHERE attachtotype = 1 AND attachtoentityid = ?", p);
+                Assert.NotNull(docId);
+                var d = new[] { new SPParamTuple("@doc", Convert.ToInt32(docId)) };
+                Assert.Equal("A letter about the treatment plan and it", Convert.ToString(con.ExecuteSQLScalarQuery("SELECT descript FROM admin.document WHERE docid = ?", d)));
+                string page = Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetDocPath(), "DocCenter", docId + ".txt");
+                Assert.Equal("printed letter", File.ReadAllText(page));
+                File.Delete(page);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid = ?", d);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE docid = ?", new[] { new SPParamTuple("@doc", Convert.ToInt32(docId)) });
+            }
+            Directory.Delete(dir, true);
+        }
+    }
+}

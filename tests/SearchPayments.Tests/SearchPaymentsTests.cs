@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Rallato.Persist.Core;
+using Xunit;
+
+namespace SearchPayments.Tests
+{
+    /// <summary>
+    /// The search on the practice database stand-in: three check payments of one patient written as
+    /// procedure-log rows (read back through payment_view) and their payment type, as the test's own
+    /// rows (removed again).
+    /// </summary>
+    public class SearchPaymentsTests : IDisposable
+    {
+        public SearchPaymentsTests()
+        {
+            Dispose();
+            Run("INSERT INTO admin.patient (patid, lastname, firstname, mi, guarid, isguar, status) VALUES (9301, 'Lee', 'Ann', '', 9301, true, 1)");
+            Run("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, 121, 'Check payment')");
+            Run("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, proclogorder, provid, history, amt, createdate, checknum, surfacestring, proclogclass, chartstatus) VALUES " +
+                "(9301, 9301, 9301, '2026-12-01', 0, 121, 'DDS1', false, 50, '2026-12-02', '1234', '0001-22', 1, 90), " +
+                "(9302, 9301, 9301, '2026-12-03', 0, 121, 'DDS1', false, 75.25, '2026-12-03', '5678', '0001-22', 1, 90), " +
+                "(9303, 9301, 9301, '2026-11-20', 0, 121, 'DDS1', false, 20, '2026-11-20', '1234', '0009-99', 1, 90)");
+        }
+
+        public void Dispose()
+        {
+            Run("DELETE FROM admin.fullproclog WHERE procid IN (9301, 9302, 9303)");
+            Run("DELETE FROM admin.patient WHERE patid = 9301");
+            Run("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = 121");
+        }
+
+        private static void Run(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        [Fact]
+        public void ACheckAndBankNumberFindOnlyThatPaymentWithItsPatientAndType()
+        {
+            var form = new SearchPaymentsForm();
+            var rows = new System.Collections.Generic.List<string>();
+            form.Shown += (s, e) =>
+            {
+                ((CheckBox)form.Controls.Find("checkAllDatesFrom", true).Single()).Checked = true;
+                ((CheckBox)form.Controls.Find("checkAllDatesTo", true).Single()).Checked = true;
+                form.Controls.Find("textCheckNum", true).Single().Text = "1234";
+                form.Controls.Find("textBankNum", true).Single().Text = "0001-22";
+                ((Button)form.Controls.Find("buttonSearch", true).Single()).PerformClick();
+                var list = (ListView)form.Controls.Find("listPayments", true).Single();
+                rows.AddRange(list.Items.Cast<ListViewItem>().Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Select(c => c.Text))));
+                form.Close();
+            };
+
+            Application.Run(form);
+
+            Assert.Equal(new[] { "Lee, Ann||Check payment||0001-22|1234|50.00|DDS1" }, rows);
+        }
+    }
+}
