@@ -874,3 +874,19 @@ DO $$ BEGIN IF (SELECT data_type FROM information_schema.columns WHERE table_sch
 -- A patient's preferred name is empty, not NULL, unless written so (223's FormatName_LFMP reads its length).
 ALTER TABLE admin.v_patient ALTER COLUMN preferred_name SET DEFAULT '';
 ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';
+-- c-tree's appointment delete (018's AppointmentRecord.Delete/Purge: mode 1 a delete, 0 a purge): the appointment,
+-- its appointment-list row and its note go; both modes alike here.
+-- A function, as the ODBC driver turns its call into a SELECT.
+DROP PROCEDURE IF EXISTS admin.p_sp_deleteappointmentex(integer, varchar, integer);
+CREATE OR REPLACE FUNCTION admin.p_sp_deleteappointmentex(_apptid integer, _userid varchar, _mode integer) RETURNS void LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _apptid;
+  DELETE FROM admin.v_apptlist WHERE apptid = _apptid;
+  DELETE FROM admin.appt WHERE apptid = _apptid $$;
+-- c-tree's patient balance (018's PatientBalanceRecord.GetBalance, by the guarantor's GUID): the guarantor's aging row.
+CREATE OR REPLACE FUNCTION admin.sp_getpatientbalance(_patientguid varchar)
+  RETURNS TABLE (patient_id integer, patient_guid varchar, balance_0_30_days numeric, balance_31_60_days numeric,
+                 balance_61_90_days numeric, balance_91_plus_days numeric, last_payment_date timestamp, last_payment_amount numeric)
+  LANGUAGE sql AS $$
+  SELECT p.patid, p.patguid::varchar, COALESCE(a.aging0to30, 0), COALESCE(a.aging31to60, 0), COALESCE(a.aging61to90, 0),
+         COALESCE(a.aging91plus, 0), COALESCE(a.lastpaydate, '0001-01-01')::timestamp, COALESCE(a.lastpayamt, 0)
+  FROM admin.patient p JOIN admin.aging a ON a.guarid = p.patid WHERE p.patguid = _patientguid $$;

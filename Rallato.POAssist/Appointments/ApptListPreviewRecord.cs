@@ -89,7 +89,7 @@ namespace Rallato.POAssist.Appointments
 
         /// <summary>
         /// The guarantor's balance (admin.sp_getpatientbalance); none for a name-only appointment or
-        /// a guarantor the practice does not know, and none when the balance can't be read.
+        /// a guarantor the practice does not know.
         /// </summary>
         public decimal GetAccountBalance
         {
@@ -98,16 +98,8 @@ namespace Rallato.POAssist.Appointments
                 string guarantorGuid = HasPatientRecord ? new v_Patient(GuarId != 0 ? GuarId : PatientId).Patient_guid : null;
                 if (string.IsNullOrEmpty(guarantorGuid))
                     return 0;
-                try
-                {
-                    var balance = PatientBalanceRecord.GetBalance(guarantorGuid);
-                    return balance == null ? 0 : balance.TotalBalance;
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine("Unable to read the account balance: " + ex.Message);
-                    return 0;
-                }
+                var balance = PatientBalanceRecord.GetBalance(guarantorGuid);
+                return balance == null ? 0 : balance.TotalBalance;
             }
         }
 

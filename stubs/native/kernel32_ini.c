@@ -11,10 +11,11 @@ static char *trim(char *s) { char *e; while (isspace((unsigned char)*s)) s++; e 
 static int copy_out(char *dst, unsigned size, const char *src)
 { unsigned n = (unsigned)strlen(src); if (!size) return 0; if (n > size - 1) n = size - 1; memcpy(dst, src, n); dst[n] = 0; return (int)n; }
 
-/* A Windows path as the code writes it ("C:\\dir\\file.ini", "/dir/\\file.ini"): backslashes become slashes,
-   as MONO_IOMAP does for the managed file calls. */
+/* A path that the code joins from a folder of this machine and a Windows tail ("/dir/\\file.ini"): backslashes
+   become slashes, as MONO_IOMAP does for the managed file calls. A path on a drive ("C:\\Windows\\x.ini") has no
+   folder here: it stays one file name in the current folder, as before. */
 static const char *unix_path(const char *file, char *buf, size_t size)
-{ size_t i; if (!file) return file; for (i = 0; file[i] && i < size - 1; i++) buf[i] = file[i] == '\\' ? '/' : file[i]; buf[i] = 0; return buf; }
+{ size_t i; if (!file || (file[0] && file[1] == ':')) return file; for (i = 0; file[i] && i < size - 1; i++) buf[i] = file[i] == '\\' ? '/' : file[i]; buf[i] = 0; return buf; }
 
 /* Appends one name to a double-null-terminated list, as the Windows call fills it. */
 static int add_name(char *out, unsigned size, int n, const char *name)

@@ -73,7 +73,11 @@ namespace Rallato.ApptBook.API.Tests
         {
             InsertListRow(_id, _id + 1);
             Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, {_id}, '2026-12-01', 'Bring x-rays')");
-            string name = null, time = null, note = null;
+            // The guarantor's balance is its aging (c-tree's sp_getpatientbalance).
+            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES ({_id + 1}, 'Hoverton', 'Dana', {_id + 1}, 'H{_id + 1}')");
+            Sql($"INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES ({_id + 1}, 'H{_id + 1}', 'Hoverton', 'Dana', {_id + 1}, 'H{_id + 1}')");
+            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus) VALUES ({_id + 1}, 10, 20, 0, 5.5)");
+            string name = null, time = null, note = null, balance = null;
             try
             {
                 WhenOpen<HoverWindow.HoverWindow>(form =>
@@ -82,12 +86,14 @@ namespace Rallato.ApptBook.API.Tests
                     name = Field<Label>(preview, "_patientNameLabel").Text;
                     time = Field<Controls.HoverDetailElement>(preview, "_timeHoverDetail").ElementValue;
                     note = Field<Label>(preview, "_apptNoteLabel").Text;
+                    balance = Field<Controls.HoverDetailElement>(preview, "_accountBalanceHD").ElementValue;
                     Cursor.Position = new System.Drawing.Point(form.Right + 50, form.Bottom + 50);
                 });
                 HoverWindow.HoverWindow.LaunchHoverWindow(_id);
                 Assert.Equal("Hoverton, Dana", name);
                 Assert.Equal(DateTime.Today.AddHours(9.5).ToShortTimeString() + " - " + DateTime.Today.AddHours(10.5).ToShortTimeString(), time);
                 Assert.Equal("Bring x-rays", note);
+                Assert.Equal(35.5m.ToString("c"), balance);
 
                 // An appointment that the list does not hold shows no window at all.
                 HoverWindow.HoverWindow.LaunchHoverWindow(_id + 9);
@@ -97,6 +103,9 @@ namespace Rallato.ApptBook.API.Tests
             {
                 Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {_id}");
                 Sql($"DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = {_id}");
+                Sql($"DELETE FROM admin.patient WHERE patid = {_id + 1}");
+                Sql($"DELETE FROM admin.v_patient WHERE patient_id = {_id + 1}");
+                Sql($"DELETE FROM admin.aging WHERE guarid = {_id + 1}");
             }
         }
 
@@ -146,10 +155,10 @@ namespace Rallato.ApptBook.API.Tests
                 var manager = new PurgeAppointmentManager();
                 // Nothing is older than 200 years: nothing to purge.
                 Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 200, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
-                // The 30-year-old appointment is purged through c-tree's p_sp_DeleteAppointmentEx,
-                // which the stand-in lacks: the purge stops there and is rolled back.
-                Assert.False(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
-                Assert.Contains(log, m => m.IndexOf("p_sp_deleteappointmentex", StringComparison.OrdinalIgnoreCase) >= 0);
+                // The 30-year-old appointment is purged through c-tree's p_sp_DeleteAppointmentEx.
+                Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
+                using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
+                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.appt WHERE apptid = {_id}")));
 
                 Assert.True(manager.GetMonthEndRunSettingsString(DateTime.Today.AddDays(-40), out byte[] data, out string line));
                 Assert.Equal(40, PurgeApptData.Reconstitute(data).UnitValue);

@@ -36,7 +36,9 @@ namespace Rallato.Snapshot.Tests
                 key.SetValue("CommonPath", Path.Combine(Root, "common"));
                 key.SetValue("ServerMachineName", "localhost");
             }
-            // The database's version file, which the client reads when it starts (a missing one is an error box).
+            // The database's version file, which the client reads when it starts (a missing one is an error box),
+            // in the database's data folder.
+            Directory.CreateDirectory(Path.Combine(Root, "common", "PelneroSQL"));
             var serverInfo = new InstallationInfo(false);
             serverInfo.WriteIniString("GENERAL", "Data_Version", "19.2.7", Path.Combine(serverInfo.DATAPathCOMMON, "RallatoData.inf"));
             DataPath = serverInfo.ServerDATAPath.Replace('\\', '/');
