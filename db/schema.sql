@@ -877,7 +877,6 @@ ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';
 -- c-tree's appointment delete (018's AppointmentRecord.Delete/Purge: mode 1 a delete, 0 a purge): the appointment,
 -- its appointment-list row and its note go; both modes alike here.
 -- A function, as the ODBC driver turns its call into a SELECT.
-DROP PROCEDURE IF EXISTS admin.p_sp_deleteappointmentex(integer, varchar, integer);
 CREATE OR REPLACE FUNCTION admin.p_sp_deleteappointmentex(_apptid integer, _userid varchar, _mode integer) RETURNS void LANGUAGE sql AS $$
   DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _apptid;
   DELETE FROM admin.v_apptlist WHERE apptid = _apptid;
