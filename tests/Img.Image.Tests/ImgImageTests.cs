@@ -25,8 +25,12 @@ public class ImagingInstall : IDisposable
     public readonly int PatientId = 900000 + new Random().Next(90000);
     public readonly string ProviderId = "P" + new Random().Next(100000);
 
+    private readonly string _oldExePath = RegFuncs.GetAppSettingsString("GENERAL", "ExePath", null);
+
     public ImagingInstall()
     {
+        // The suite's folder, as its install records it: these tests' own.
+        RegFuncs.WriteAppSettings("GENERAL", "ExePath", AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/");
         RegFuncs.WriteAppSettings("GENERAL", "DXIMAGE", 1);
         RegFuncs.WriteAppSettings("IMAGE", "VERSION", "5.0");
         Sql("INSERT INTO admin.patient (patid, lastname, firstname, mi, ssn) VALUES (?, 'Imaging', 'Ida', 'q', '123-45-6789')", PatientId);
@@ -43,6 +47,12 @@ public class ImagingInstall : IDisposable
         Sql("DELETE FROM admin.v_provider WHERE provider_id = ?", ProviderId);
         const string root = "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\";
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(root + "GENERAL", true)) key?.DeleteValue("DXIMAGE", false);
+        if (_oldExePath == null)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(root + "GENERAL", true)) key?.DeleteValue("ExePath", false);
+        }
+        else
+            RegFuncs.WriteAppSettings("GENERAL", "ExePath", _oldExePath);
         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(root + "IMAGE", true)) key?.DeleteValue("VERSION", false);
     }
 

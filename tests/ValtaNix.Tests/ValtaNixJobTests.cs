@@ -68,7 +68,11 @@ public class ValtaNixJobTests : IDisposable
         }
         finally
         {
-            RegFuncs.WriteAppSettings("General", "ExePath", old ?? AppDomain.CurrentDomain.BaseDirectory);
+            if (old != null)
+                RegFuncs.WriteAppSettings("General", "ExePath", old);
+            else
+                using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Pelnero Dental Systems, Inc.\Pelnero\General", true))
+                    key?.DeleteValue("ExePath", false);
             Directory.Delete(folder, true);
         }
     }
