@@ -3,13 +3,20 @@ namespace Rallato.POAssist
     public enum EDBResult
     {
         Success,
-        Failed
+        Failed,
+        // Saved while the connection runs without a transaction: callers count it as a success
+        SuccessTransactionDisabled,
+        // The values were refused before anything was written (AdditionalInfoText: "code:message")
+        ValidationError,
+        NoAction,
+        // Done, with something the user is told about (e.g. merged, but a source could not be deleted)
+        SuccessWithMessage
     }
 
     /// <summary>
     /// The outcome of a database operation of a POAssist object.
     /// </summary>
-    public class DBOpResult
+    public partial class DBOpResult
     {
         public DBOpResult(EDBResult result)
         {
@@ -17,6 +24,9 @@ namespace Rallato.POAssist
         }
 
         public EDBResult Result { get; }
+
+        /// <summary>What went wrong, where the operation tells.</summary>
+        public string AdditionalInfoText { get; set; }
 
         public bool OperationSuccessful
         {

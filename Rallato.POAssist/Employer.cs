@@ -3,7 +3,7 @@ using Rallato.PORep;
 namespace Rallato.POAssist
 {
     /// <summary>A patient's employer (admin.employer); not valid when the employer id is 0 or the row is missing.</summary>
-    public class Employer
+    public partial class Employer
     {
         private readonly EmployerRecord record;
 

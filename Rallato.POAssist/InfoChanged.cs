@@ -8,10 +8,16 @@ namespace Rallato.POAssist
         profile,
         newPatient,
         changePatient,
-        FilterModified
+        FilterModified,
+        // The Document Center manager's changes: a document's attachments or the document itself were changed,
+        // attachments were added or removed, or an action (Specifics: insert, delete, update) was done.
+        AttachmentChanged,
+        DocumentChanged,
+        AttachmentsModified,
+        Action
     }
 
-    public class POAEventArgs : EventArgs
+    public partial class POAEventArgs : EventArgs
     {
         public POAEventArgs(EInfoChangedReason reason)
         {

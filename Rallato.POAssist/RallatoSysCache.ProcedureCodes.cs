@@ -45,5 +45,11 @@ namespace Rallato.POAssist
         {
             return All.FirstOrDefault(p => string.Equals(p.ADACode, adaCode, StringComparison.OrdinalIgnoreCase));
         }
+
+        /// <summary>The code with this id; null where there is none.</summary>
+        public ProcedureCodeRecord LookUpById(int codeId)
+        {
+            return All.FirstOrDefault(p => p.CodeId == codeId);
+        }
     }
 }

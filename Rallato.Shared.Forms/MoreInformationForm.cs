@@ -49,5 +49,20 @@ namespace Rallato.Shared.Forms
             using (var form = new MoreInformationForm(patient))
                 form.ShowDialog();
         }
+
+        /// <summary>
+        /// Shows the details of the patient with this id and gives the id of the patient to go on
+        /// with (the one shown), or 0 for an id that no patient holds. The two flags of the
+        /// modules' calls (all pass true) are not acted on here.
+        /// </summary>
+        public static int Launch(int patientId, bool showFamily, bool modal)
+        {
+            foreach (SelectPatientRecord patient in SelectPatientRecord.LoadByPatientId(patientId))
+            {
+                Launch(patient);
+                return patientId;
+            }
+            return 0;
+        }
     }
 }

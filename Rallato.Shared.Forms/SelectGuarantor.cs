@@ -10,29 +10,13 @@ namespace Rallato.Shared.Forms
     /// Picks a guarantor (a patient who is his own account's guarantor) whose last name starts with the text
     /// typed, listed as "Last, First (id)", starting on the account of the patient passed in.
     /// </summary>
-    public class SelectGuarantor : Form
+    public class SelectGuarantor : PickListForm
     {
-        private readonly TextBox _search = new TextBox { Dock = DockStyle.Top };
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 
         private SelectGuarantor(int startGuarantorId)
+            : base("Select Guarantor", new Size(340, 380), true)
         {
-            Text = "Select Guarantor";
-            ClientSize = new Size(340, 380);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(_search);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
             _search.TextChanged += delegate { Fill(_search.Text, 0); };
-            _list.DoubleClick += delegate { if (_list.SelectedItem != null) DialogResult = DialogResult.OK; };
             Fill(string.Empty, startGuarantorId);
         }
 

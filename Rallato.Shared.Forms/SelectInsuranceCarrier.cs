@@ -13,32 +13,16 @@ namespace Rallato.Shared.Forms
     /// The insurance carrier finder: lists the practice's dental or medical carriers whose company name
     /// starts with the search text; the one picked fills the carrier handed in.
     /// </summary>
-    public class SelectInsuranceCarrier : Form
+    public class SelectInsuranceCarrier : PickListForm
     {
-        private readonly TextBox _search = new TextBox { Dock = DockStyle.Top };
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
         private readonly bool _dental;
 
         private SelectInsuranceCarrier(bool dental, string search)
+            : base(dental ? "Select Dental Insurance Carrier" : "Select Medical Insurance Carrier", new Size(420, 360), true)
         {
             _dental = dental;
-            Text = dental ? "Select Dental Insurance Carrier" : "Select Medical Insurance Carrier";
-            ClientSize = new Size(420, 360);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(_search);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
             _search.Text = search ?? string.Empty;
             _search.TextChanged += delegate { Find(); };
-            _list.DoubleClick += delegate { if (_list.SelectedItem != null) DialogResult = DialogResult.OK; };
             Find();
         }
 

@@ -11,29 +11,13 @@ namespace Rallato.Shared.Forms
     /// Picks one patient of the practice: the patients whose last name starts with the text typed, as
     /// "Last, First M." with their id.
     /// </summary>
-    public partial class SelectPatientForm : Form
+    public partial class SelectPatientForm : PickListForm
     {
-        private readonly TextBox _search = new TextBox { Dock = DockStyle.Top };
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 
         private SelectPatientForm()
+            : base("Select Patient", new Size(340, 380), true)
         {
-            Text = "Select Patient";
-            ClientSize = new Size(340, 380);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(_search);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
             _search.TextChanged += delegate { Fill(_search.Text); };
-            _list.DoubleClick += delegate { if (_list.SelectedItem != null) DialogResult = DialogResult.OK; };
             Fill(string.Empty);
         }
 

@@ -5,7 +5,7 @@ namespace Rallato.Shared.Nondb
     /// <summary>
     /// Date text for reports and screens.
     /// </summary>
-    public static class DateUtilities
+    public static partial class DateUtilities
     {
         /// <summary>
         /// The date in the given .NET format, e.g. "MM/dd/yyyy" or "dddd, MMMM dd, yyyy".

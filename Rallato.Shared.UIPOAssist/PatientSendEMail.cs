@@ -27,6 +27,26 @@ namespace Rallato.Shared.UIPOAssist
             var uri = "mailto:" + Uri.EscapeDataString(address);
             if (referralId != 0)
                 uri += "?subject=" + Uri.EscapeDataString("Referral " + referralId);
+            return OpenMail(uri);
+        }
+
+        /// <summary>
+        /// The same for a new patient, who has no patient record yet: a message to the address that the
+        /// appointment holds.
+        /// </summary>
+        public static bool SendNewPatientEMail(string emailAddress, EPelneroModule module)
+        {
+            var address = emailAddress?.Trim();
+            if (string.IsNullOrEmpty(address))
+            {
+                MessageBox.Show("This patient has no e-mail address.", "Send Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return false;
+            }
+            return OpenMail("mailto:" + Uri.EscapeDataString(address));
+        }
+
+        private static bool OpenMail(string uri)
+        {
             try
             {
                 Process.Start(new ProcessStartInfo(uri) { UseShellExecute = true });

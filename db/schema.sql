@@ -889,3 +889,78 @@ CREATE OR REPLACE FUNCTION admin.sp_getpatientbalance(_patientguid varchar)
   SELECT p.patid, p.patguid::varchar, COALESCE(a.aging0to30, 0), COALESCE(a.aging31to60, 0), COALESCE(a.aging61to90, 0),
          COALESCE(a.aging91plus, 0), COALESCE(a.lastpaydate, '0001-01-01')::timestamp, COALESCE(a.lastpayamt, 0)
   FROM admin.patient p JOIN admin.aging a ON a.guarid = p.patid WHERE p.patguid = _patientguid $$;
+
+-- ---- issue 29: 202 (Continuing Care Statistics) compares provider ids by c-tree's LEN (length of a string). ----
+CREATE OR REPLACE FUNCTION admin.len(s varchar) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT length(s) $$;
+
+-- ---- issue 29: 234 (Insurance Payment Summary) compares c-tree BIT columns with a number by != as well. ----
+CREATE OR REPLACE FUNCTION admin.bit_ne(boolean, integer) RETURNS boolean LANGUAGE sql AS 'SELECT $1 <> ($2 <> 0)';
+DO $$ BEGIN CREATE OPERATOR admin.<> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = admin.bit_ne); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
+
+-- ---- issue 28: 185 (Provider Aging) masks a patient's phone when the patient asked for no phone calls (EPrivacyFlag). ----
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS privacyflags smallint;
+
+-- ---- issue 29: the practice's default office hours (PracticeSchedule.GetDefaultPracticeSchedule: "call admin.sp_getPracticeSchedule( )"; 257, 261 and
+-- the other schedule reports read them): one row, three open ranges a day; it starts as the code's own default week, Monday to Friday
+-- 08:00-12:00 and 13:00-17:00. A CALL answers one row of the procedure's INOUT parameters. ----
+CREATE TABLE IF NOT EXISTS admin.practiceschedule (practice_name varchar(64), sunday_start_time1 time, sunday_end_time1 time, sunday_start_time2 time, sunday_end_time2 time, sunday_start_time3 time, sunday_end_time3 time, monday_start_time1 time, monday_end_time1 time, monday_start_time2 time, monday_end_time2 time, monday_start_time3 time, monday_end_time3 time, tuesday_start_time1 time, tuesday_end_time1 time, tuesday_start_time2 time, tuesday_end_time2 time, tuesday_start_time3 time, tuesday_end_time3 time, wednesday_start_time1 time, wednesday_end_time1 time, wednesday_start_time2 time, wednesday_end_time2 time, wednesday_start_time3 time, wednesday_end_time3 time, thursday_start_time1 time, thursday_end_time1 time, thursday_start_time2 time, thursday_end_time2 time, thursday_start_time3 time, thursday_end_time3 time, friday_start_time1 time, friday_end_time1 time, friday_start_time2 time, friday_end_time2 time, friday_start_time3 time, friday_end_time3 time, saturday_start_time1 time, saturday_end_time1 time, saturday_start_time2 time, saturday_end_time2 time, saturday_start_time3 time, saturday_end_time3 time);
+INSERT INTO admin.practiceschedule SELECT '', '00:00', '00:00', '00:00', '00:00', '00:00', '00:00', '08:00', '12:00', '13:00', '17:00', '00:00', '00:00', '08:00', '12:00', '13:00', '17:00', '00:00', '00:00', '08:00', '12:00', '13:00', '17:00', '00:00', '00:00', '08:00', '12:00', '13:00', '17:00', '00:00', '00:00', '08:00', '12:00', '13:00', '17:00', '00:00', '00:00', '00:00', '00:00', '00:00', '00:00', '00:00', '00:00' WHERE NOT EXISTS (SELECT 1 FROM admin.practiceschedule);
+CREATE OR REPLACE PROCEDURE admin.sp_getpracticeschedule(INOUT practice_name varchar DEFAULT NULL, INOUT sunday_start_time1 time DEFAULT NULL, INOUT sunday_end_time1 time DEFAULT NULL, INOUT sunday_start_time2 time DEFAULT NULL, INOUT sunday_end_time2 time DEFAULT NULL, INOUT sunday_start_time3 time DEFAULT NULL, INOUT sunday_end_time3 time DEFAULT NULL, INOUT monday_start_time1 time DEFAULT NULL, INOUT monday_end_time1 time DEFAULT NULL, INOUT monday_start_time2 time DEFAULT NULL, INOUT monday_end_time2 time DEFAULT NULL, INOUT monday_start_time3 time DEFAULT NULL, INOUT monday_end_time3 time DEFAULT NULL, INOUT tuesday_start_time1 time DEFAULT NULL, INOUT tuesday_end_time1 time DEFAULT NULL, INOUT tuesday_start_time2 time DEFAULT NULL, INOUT tuesday_end_time2 time DEFAULT NULL, INOUT tuesday_start_time3 time DEFAULT NULL, INOUT tuesday_end_time3 time DEFAULT NULL, INOUT wednesday_start_time1 time DEFAULT NULL, INOUT wednesday_end_time1 time DEFAULT NULL, INOUT wednesday_start_time2 time DEFAULT NULL, INOUT wednesday_end_time2 time DEFAULT NULL, INOUT wednesday_start_time3 time DEFAULT NULL, INOUT wednesday_end_time3 time DEFAULT NULL, INOUT thursday_start_time1 time DEFAULT NULL, INOUT thursday_end_time1 time DEFAULT NULL, INOUT thursday_start_time2 time DEFAULT NULL, INOUT thursday_end_time2 time DEFAULT NULL, INOUT thursday_start_time3 time DEFAULT NULL, INOUT thursday_end_time3 time DEFAULT NULL, INOUT friday_start_time1 time DEFAULT NULL, INOUT friday_end_time1 time DEFAULT NULL, INOUT friday_start_time2 time DEFAULT NULL, INOUT friday_end_time2 time DEFAULT NULL, INOUT friday_start_time3 time DEFAULT NULL, INOUT friday_end_time3 time DEFAULT NULL, INOUT saturday_start_time1 time DEFAULT NULL, INOUT saturday_end_time1 time DEFAULT NULL, INOUT saturday_start_time2 time DEFAULT NULL, INOUT saturday_end_time2 time DEFAULT NULL, INOUT saturday_start_time3 time DEFAULT NULL, INOUT saturday_end_time3 time DEFAULT NULL)
+  LANGUAGE plpgsql AS $$ BEGIN SELECT s.practice_name, s.sunday_start_time1, s.sunday_end_time1, s.sunday_start_time2, s.sunday_end_time2, s.sunday_start_time3, s.sunday_end_time3, s.monday_start_time1, s.monday_end_time1, s.monday_start_time2, s.monday_end_time2, s.monday_start_time3, s.monday_end_time3, s.tuesday_start_time1, s.tuesday_end_time1, s.tuesday_start_time2, s.tuesday_end_time2, s.tuesday_start_time3, s.tuesday_end_time3, s.wednesday_start_time1, s.wednesday_end_time1, s.wednesday_start_time2, s.wednesday_end_time2, s.wednesday_start_time3, s.wednesday_end_time3, s.thursday_start_time1, s.thursday_end_time1, s.thursday_start_time2, s.thursday_end_time2, s.thursday_start_time3, s.thursday_end_time3, s.friday_start_time1, s.friday_end_time1, s.friday_start_time2, s.friday_end_time2, s.friday_start_time3, s.friday_end_time3, s.saturday_start_time1, s.saturday_end_time1, s.saturday_start_time2, s.saturday_end_time2, s.saturday_start_time3, s.saturday_end_time3 INTO practice_name, sunday_start_time1, sunday_end_time1, sunday_start_time2, sunday_end_time2, sunday_start_time3, sunday_end_time3, monday_start_time1, monday_end_time1, monday_start_time2, monday_end_time2, monday_start_time3, monday_end_time3, tuesday_start_time1, tuesday_end_time1, tuesday_start_time2, tuesday_end_time2, tuesday_start_time3, tuesday_end_time3, wednesday_start_time1, wednesday_end_time1, wednesday_start_time2, wednesday_end_time2, wednesday_start_time3, wednesday_end_time3, thursday_start_time1, thursday_end_time1, thursday_start_time2, thursday_end_time2, thursday_start_time3, thursday_end_time3, friday_start_time1, friday_end_time1, friday_start_time2, friday_end_time2, friday_start_time3, friday_end_time3, saturday_start_time1, saturday_end_time1, saturday_start_time2, saturday_end_time2, saturday_start_time3, saturday_end_time3 FROM admin.practiceschedule s LIMIT 1; END $$;
+
+-- ---- issue 28: 190 (New Patient Summary) filters the new patients' ledger on the joined patient's FirstVisitDate, the first visit (firstvisit) under the name that its given SQL uses. ----
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS firstvisitdate timestamp GENERATED ALWAYS AS (firstvisit) STORED;
+
+-- ---- issue 33: 161 (Appointment List) deletes, breaks, pinboards and sets the status of appointments through these
+-- stored procedures (functions, as the ODBC driver turns their calls into SELECTs): the appointment and its
+-- list row. Broken is isbroken with status 100 (018's ApptListViewRecord type rules); the status's name is its
+-- RsStatus definition (admin.fulldef deftype 7), '^' first, as the list row keeps it. ----
+CREATE OR REPLACE FUNCTION admin.sp_deleteappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _apptid;
+  DELETE FROM admin.v_apptlist WHERE apptid = _apptid;
+  DELETE FROM admin.appt WHERE apptid = _apptid $$;
+CREATE OR REPLACE FUNCTION admin.sp_breakappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.v_apptlist SET isbroken = true, onpinboard = false, statusid = 100, brokendate = LOCALTIMESTAMP WHERE apptid = _apptid $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_pinboardappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.v_apptlist SET onpinboard = true WHERE apptid = _apptid $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_editpatientappointment(_data varchar, _apptnote varchar, _isnewappt boolean) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.v_apptlist l SET statusid = s.id,
+         status = COALESCE((SELECT d.descript FROM admin.fulldef d WHERE d.deftype = 7 AND d.defid = s.id), l.status)
+  FROM (SELECT (xpath('/Appt_Rec/ApptId/text()', _data::xml))[1]::text::integer AS apptid,
+               (xpath('/Appt_Rec/Status/text()', _data::xml))[1]::text::integer AS id) s
+  WHERE l.apptid = s.apptid $$;
+-- 242 FamilyEdit: the queue of imported online payments whose patient reference a family edit points at the new guarantor.
+CREATE TABLE IF NOT EXISTS admin.onlinepaymentqueue (patientid varchar(64), patientname varchar(64));
+-- 242 FamilyEdit: admin.v_patient stands in for the view over the patients, so a patient moved to another family
+-- (admin.patient.guarid) is listed under that family there too.
+CREATE OR REPLACE FUNCTION admin.v_patient_follow_guarantor() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN UPDATE admin.v_patient SET guar_id = NEW.guarid WHERE patient_id = NEW.patid; RETURN NEW; END $$;
+CREATE OR REPLACE TRIGGER v_patient_follow_guarantor AFTER UPDATE OF guarid ON admin.patient FOR EACH ROW EXECUTE FUNCTION admin.v_patient_follow_guarantor();
+
+-- ---- issue 29: 058 (Daily Huddle): a provider's default week and dated exceptions (Rallato.PORep.Practice.ProviderSchedule,
+-- ProviderScheduleException), the practice's dated exceptions (PracticeScheduleException: "call admin.sp_getpracticeschedexceptions(?, ?)";
+-- a CALL answers one row of the procedure's INOUT parameters, the first exception in the range, NULLs for none), the appointment
+-- book's day notes (AppointmentDayNote), and the patient's work extension, consent date and missed appointments. ----
+CREATE TABLE IF NOT EXISTS admin.providerschedule (provider_id varchar(10), practice_name varchar(64), sunday_start_time1 time, sunday_end_time1 time, sunday_start_time2 time, sunday_end_time2 time, sunday_start_time3 time, sunday_end_time3 time, monday_start_time1 time, monday_end_time1 time, monday_start_time2 time, monday_end_time2 time, monday_start_time3 time, monday_end_time3 time, tuesday_start_time1 time, tuesday_end_time1 time, tuesday_start_time2 time, tuesday_end_time2 time, tuesday_start_time3 time, tuesday_end_time3 time, wednesday_start_time1 time, wednesday_end_time1 time, wednesday_start_time2 time, wednesday_end_time2 time, wednesday_start_time3 time, wednesday_end_time3 time, thursday_start_time1 time, thursday_end_time1 time, thursday_start_time2 time, thursday_end_time2 time, thursday_start_time3 time, thursday_end_time3 time, friday_start_time1 time, friday_end_time1 time, friday_start_time2 time, friday_end_time2 time, friday_start_time3 time, friday_end_time3 time, saturday_start_time1 time, saturday_end_time1 time, saturday_start_time2 time, saturday_end_time2 time, saturday_start_time3 time, saturday_end_time3 time);
+CREATE TABLE IF NOT EXISTS admin.providerschedexception (provider_id varchar(10), practice_name varchar(64), sched_exception_date timestamp, closed_flag smallint, start_time1 time, end_time1 time, start_time2 time, end_time2 time, start_time3 time, end_time3 time);
+CREATE TABLE IF NOT EXISTS admin.practiceschedexception (practice_name varchar(64), sched_exception_date timestamp, closed_flag smallint, start_time1 time, end_time1 time, start_time2 time, end_time2 time, start_time3 time, end_time3 time);
+CREATE OR REPLACE PROCEDURE admin.sp_getpracticeschedexceptions(_startdate timestamp, _enddate timestamp, INOUT practice_name varchar DEFAULT NULL, INOUT sched_exception_date timestamp DEFAULT NULL, INOUT closed_flag smallint DEFAULT NULL, INOUT start_time1 time DEFAULT NULL, INOUT end_time1 time DEFAULT NULL, INOUT start_time2 time DEFAULT NULL, INOUT end_time2 time DEFAULT NULL, INOUT start_time3 time DEFAULT NULL, INOUT end_time3 time DEFAULT NULL)
+  LANGUAGE plpgsql AS $$ BEGIN SELECT e.practice_name, e.sched_exception_date, e.closed_flag, e.start_time1, e.end_time1, e.start_time2, e.end_time2, e.start_time3, e.end_time3 INTO practice_name, sched_exception_date, closed_flag, start_time1, end_time1, start_time2, end_time2, start_time3, end_time3 FROM admin.practiceschedexception e
+  WHERE e.sched_exception_date BETWEEN _startdate AND _enddate ORDER BY e.sched_exception_date LIMIT 1; END $$;
+CREATE TABLE IF NOT EXISTS admin.apptdaynote (notedate timestamp, notetext varchar);
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS workext varchar(10), ADD COLUMN IF NOT EXISTS consentdate timestamp, ADD COLUMN IF NOT EXISTS missedappt smallint, ADD COLUMN IF NOT EXISTS lastmissedappt timestamp;
+
+-- ---- issue 29: c-tree's LAST_DAY(date), the last day of the date's month (058's production data, 018's
+-- PostDatedChequeRecord: "proc.procdate > (SELECT LAST_DAY(proc.InvalidAsOfFlagsTpDate))"). ----
+CREATE OR REPLACE FUNCTION admin.last_day(d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
+  SELECT (date_trunc('month', d) + interval '1 month - 1 day')::date::timestamp $$;
+
+-- admin.add_definition (the server's stored procedure behind PORep's DefSaver): adds a definition (admin.fulldef) of a
+-- type with the next free id of that type and hands the id back (questionnaire categories, 277's category setup).
+CREATE OR REPLACE FUNCTION admin.add_definition(def_type smallint, descript varchar, OUT newid integer) LANGUAGE plpgsql AS $$
+BEGIN
+  newid := COALESCE((SELECT max(d.defid) FROM admin.fulldef d WHERE d.deftype = def_type), 0) + 1;
+  INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (def_type, newid, descript);
+END $$;
+-- The appointment reasons' procedure code (262's CDT update: PORep's DefAppointmentReasonRecord, FullDef deftype 5). ----
+ALTER TABLE admin.fulldef ADD COLUMN IF NOT EXISTS adacode varchar;

@@ -13,6 +13,11 @@ namespace Rallato.Common
 		// The Patient Visit form (182) hides the medical insurance choices for this region.
 		UnitedKingdom = 5,
 		// The treatment case report (215) names the patient's id SIN for this region.
-		Korea = 6
+		Korea = 6,
+		// The Appointment List (161) drops BridaTo and VALDETIA from its toolbars for Denmark, gives Banner
+		// practices their own support number and DentalTeamSolutions practices their own help topic.
+		Denmark = 7,
+		Banner = 8,
+		DentalTeamSolutions = 9
 	}
 }

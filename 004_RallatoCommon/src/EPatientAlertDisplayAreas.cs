@@ -47,10 +47,14 @@ namespace Rallato.Common
 		Image               = (long)0x80000000,
 	    /// <summary>
 	    /// Bits 32 and above exist only because the enum is 64-bit. The next free bit is
-	    /// 0x0800000000.
+	    /// 0x4000000000.
 	    /// </summary>
 	    Perio               = (long)0x0100000000,
 	    Questionnaire       = (long)0x0200000000,
-	    HealthHistory       = (long)0x0400000000
+	    HealthHistory       = (long)0x0400000000,
+	    // The areas that 214's new patient alerts show in, besides the chart and Document Center
+	    ModifyEligibility   = (long)0x0800000000,
+	    CheckIn             = (long)0x1000000000,
+	    EReferral           = (long)0x2000000000
 	}
 }

@@ -63,6 +63,11 @@ namespace Rallato.Common
 		PatientInformation = 55,
 		ClinicalNotesContactNotes = 56,
 		PatientReferrals = 57,
-		eServicesSignUpAndPrefs = 58
+		eServicesSignUpAndPrefs = 58,
+		// The Appointment List's (161) launcher: patient modules started with /ID<patient>, and two it does not start.
+		Cashiering = 59,
+		CreateInvoice = 60,
+		FixedTreatmentPlanning = 61,
+		PatientVisit = 62
     }
 }

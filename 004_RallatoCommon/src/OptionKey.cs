@@ -351,6 +351,10 @@ namespace Rallato.Common
         [OptionInfo(OptionSection.General)]
         _RetailProduct,
         [OptionInfo(OptionSection.General)]
-        _CommonProvider
+        _CommonProvider,
+
+        // 214: a received electronic EOB is also filed in Document Center, 1/0 (default 1)
+        [OptionInfo(OptionSection.General)]
+        EOBInDocumentCenter
     }
 }

@@ -1255,7 +1255,7 @@ namespace Rallato.PORep
 		/// Balance, charging interest once per month. The result is zero when the balance or
 		/// payment is zero, and Int32.MaxValue when the balance cannot be paid off.
 		/// </summary>
-		Int32 CalcPmtCount(
+		public Int32 CalcPmtCount(
 			decimal Balance,
 			DateTime FirstPmtDate,
 			Int32 Interval,

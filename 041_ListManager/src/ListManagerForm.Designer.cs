@@ -124,7 +124,7 @@ namespace ListManager
             this.aboutPelneroMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.objectListView1 = new Rallato.Controls.Welvavel.ObjectListView();
             this.BirthDate = new Rallato.Controls.Welvavel.OLVColumn();
-            this.listViewPrinter1 = new BrightIdeasSoftware.ListViewPrinter();
+            this.listViewPrinter1 = new Rallato.Controls.Welvavel.Printing.ListViewPrinter();
             this.pelneroResourceCenterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuStrip1.SuspendLayout();
             this.toolStrip1.SuspendLayout();
@@ -1138,7 +1138,7 @@ namespace ListManager
         #endregion
 
         private Rallato.Controls.Welvavel.ObjectListView objectListView1;
-        private BrightIdeasSoftware.ListViewPrinter listViewPrinter1;
+        private Rallato.Controls.Welvavel.Printing.ListViewPrinter listViewPrinter1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem moreInformationToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolStrip1;

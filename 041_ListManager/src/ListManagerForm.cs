@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using Rallato.Common;
 using Rallato.Common.WinInvoke;
-using BrightIdeasSoftware;
+using Rallato.Controls.Welvavel.Printing;
 using Rallato.Controls.Welvavel;
 using Rallato.Shared.UIPOAssist;
 using Rallato.Shared.Forms;
@@ -1145,10 +1145,10 @@ namespace ListManager
                     SwitchToModule("apptbook.exe");
                     break;
                 case "Office Manager":
-                    RallatoLauncherFuncs.LaunchPelneroApp("office.exe");
+                    RallatoLauncherFuncs.LaunchPelneroApp("office.exe", string.Empty);
                     break;
                 case "eDex":
-                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.PatientEdex, _selectedPatientId);
+                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.EDex, _selectedPatientId);
                     break;
                 case "BridaTo":
                     SwitchToModule("BridaTo.exe");
@@ -1162,10 +1162,10 @@ namespace ListManager
                 case "Quick Labels":
                     // Several cases below run even when no patient is selected and pass id 0 to
                     // the called module.
-                    LegacyFuncs.PrintQuickLabel(Handle, _selectedPatientId, EPelneroModule.Appointment);
+                    LegacyFuncs.PrintQuickLabel(Handle, _selectedPatientId, EPelneroModule.AppointmentBook);
                     break;
                 case "Send Message":
-                    PatientSendEMail.SendPatientEMail(thisPatient, EPelneroModule.Appointment, false, 0);
+                    PatientSendEMail.SendPatientEMail(thisPatient, EPelneroModule.AppointmentBook, false, 0);
                     break;
                 case "Continuing Care":
                     LegacyFuncs.CreateRecallDisplay(Handle, thisPatient.GuarantorId);
@@ -1348,7 +1348,7 @@ namespace ListManager
                     Application.Exit();
                     break;
                 case "Pelnero Help":
-                    if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.DE)
+                    if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.DentalTeamSolutions)
                     {
                         ContextSensitiveHelpController.OpenHelp(HelpTopic.ListManHelpDEUID17);
                     }
@@ -1365,15 +1365,15 @@ namespace ListManager
                     }
                     else
                     {
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.Support);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.onlineSupport);
                     }
                     
                     break;
                 case "Remote Assistance":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.TrainingOnDemand);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.remoteAssist);
                     break;
                 case "Enhancement Request":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.UserStory);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.enhanceRequest);
                     break;
                 case "About Pelnero…":
                     HelpAboutForm.Launch(this);
@@ -1516,7 +1516,7 @@ namespace ListManager
 
         private void pelneroResourceCenterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.ResourceCenter);
+            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.resourceCenter);
         }
         #endregion
 

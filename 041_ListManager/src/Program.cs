@@ -4,6 +4,7 @@ using System.Threading;
 using Rallato.Shared.Nondb;
 using Rallato.Common.WinInvoke;
 using Rallato.Splash;
+using Rallato.TcDiagnostics;
 
 namespace ListManager
 {

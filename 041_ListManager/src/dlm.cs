@@ -12,7 +12,6 @@ using Rallato.Data.QuickReport;
 using eDentalBilling;
 using Rallato.Common;
 using System.Security.Cryptography;
-using Entity = Rallato.Shared.Db.Entity;
 using Rallato.Shared.Forms;
 using Splash; 
 using Splash.Database;

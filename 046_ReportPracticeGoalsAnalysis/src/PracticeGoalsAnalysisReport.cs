@@ -92,7 +92,7 @@ namespace Report.PracticeGoalsAnalysis
         private ReportOptionsData BuildOptionsForSearch() {
             var options = _options.Clone();
             if (_options.IsProductionAdjustmentsIncluded) {
-                var adjustmentsString = _optionsService.GetOptionValue(OptionKey.ProductionAdjustments);
+                var adjustmentsString = _optionsService.GetOptionValue(OptionKey.AdjustmentProduction);
                 // A blank option value gives an empty adjustment list. Otherwise the value must be
                 // comma-separated integers, because int.Parse throws on any other entry.
                 options.Adjustments = string.IsNullOrWhiteSpace(adjustmentsString)

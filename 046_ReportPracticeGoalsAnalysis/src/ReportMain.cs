@@ -29,7 +29,7 @@ namespace Report.PracticeGoalsAnalysis
 
         public decimal Version => 1;
 
-        public EPermission ESecurityPermission => EPermission.Reports | EPermission.Analysis_Services;
+        public EPermission ESecurityPermission => EPermission.ReportsOpen | EPermission.PracticeAnalysis;
 
         public override string Title => "Practice Goals Analysis";
 

@@ -105,7 +105,7 @@ namespace RptDailyHuddle
       m_patientDataCollection = new List<PatientData>();
       // The active patient query runs once, in the constructor, so m_databaseData and its earliest
       // production date have to be set before construction.
-      m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit(EPatientStatus.Active, m_databaseData.m_earliestProductionDate);
+      m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit(EPatientStatus.Patient, m_databaseData.m_earliestProductionDate);
     }
 
     //get all patients with an appt. Fill each patient with data on appts for patient/dentist for Huddle Dt
@@ -416,7 +416,7 @@ namespace RptDailyHuddle
         if (patData.m_IsNewPatient || patData.m_patientRecord.FirstVisit == DateTime.MinValue)
         {
           //get the data that is in database for Referared By Acts using Pats Id
-          ReferralByActs = ReferralActsRec.LoadAllForPatientByType( patData.m_patientRecord.PatientId, EProviderReferralType.ReferredBy);
+          ReferralByActs = ReferralActsRec.LoadAllForPatientByType( patData.m_patientRecord.PatientId, EProviderReferralType.By);
 
           //MTD and First Visit is this month - add to this provider
           if (patData.m_patientRecord != null && m_databaseData.m_filterOptions.IsProviderSelected(patData.m_patientRecord.PrimProviderId))
@@ -428,12 +428,12 @@ namespace RptDailyHuddle
               // patient and All. An Institution type splits into person or marketing.
               if (patData.m_hasApptMTD && GetReferralByAct(ReferralByActs, patData.m_patientRecord.FirstVisit, out refActRec, out recordByPerson) && refActRec != null)
               {
-                if (refActRec.ByType == EReferralType.Patient)
+                if (refActRec.ByType == EReferralType.ByPatient)
                 {
                   provData.MTD_providerNewPatientsReferredBYPatient++;
                   provData.MTD_providerNewPatientsReferredBYAll++;
                 }
-                else if (refActRec.ByType == EReferralType.Institution)
+                else if (refActRec.ByType == EReferralType.ByOther)
                 {
                   provData.MTD_providerNewPatientsReferredBYAll++;
 
@@ -454,12 +454,12 @@ namespace RptDailyHuddle
             {
               if (patData.m_hasScheduledAppt && GetReferralByAct(ReferralByActs, patData.m_patientRecord.FirstVisit, out refActRec, out recordByPerson) && refActRec != null)
               {
-                if (refActRec.ByType == EReferralType.Patient)
+                if (refActRec.ByType == EReferralType.ByPatient)
                 {
                   provData.scheduledProviderNewPatientsReferredBYPatient++;
                   provData.scheduledProviderNewPatientsReferredBYAll++;
                 }
-                else if (refActRec.ByType == EReferralType.Institution)
+                else if (refActRec.ByType == EReferralType.ByOther)
                 {
                   provData.scheduledProviderNewPatientsReferredBYAll++;
                   if (recordByPerson)
@@ -479,12 +479,12 @@ namespace RptDailyHuddle
             {
               if (GetReferralByAct(ReferralByActs, patData.m_patientRecord.FirstVisit, out refActRec, out recordByPerson) && refActRec != null)
               {
-                if (refActRec.ByType == EReferralType.Patient)
+                if (refActRec.ByType == EReferralType.ByPatient)
                 {
                   provData.prevDayProviderNewPatientsReferredBYPatient++;
                   provData.prevDayProviderNewPatientsReferredBYAll++;
                 }
-                else if (refActRec.ByType == EReferralType.Institution)
+                else if (refActRec.ByType == EReferralType.ByOther)
                 {
                   provData.prevDayProviderNewPatientsReferredBYAll++;
                   if (recordByPerson)
@@ -503,12 +503,12 @@ namespace RptDailyHuddle
             if ((patData.m_patientRecord.FirstVisit == m_databaseData.m_huddleDate  || patData.m_patientRecord.FirstVisit == DateTime.MinValue) && 
               patData.m_hasApptForToday && GetReferralByAct(ReferralByActs, patData.m_patientRecord.FirstVisit, out refActRec, out recordByPerson) && refActRec != null)
             {
-              if (refActRec.ByType == EReferralType.Patient)
+              if (refActRec.ByType == EReferralType.ByPatient)
               {
                 provData.todayProviderNewPatientsReferredBYPatient++;
                 provData.todayProviderNewPatientsReferredBYAll++;
               }
-              else if (refActRec.ByType == EReferralType.Institution)
+              else if (refActRec.ByType == EReferralType.ByOther)
               {
                 provData.todayProviderNewPatientsReferredBYAll++;
                 if (recordByPerson)
@@ -621,7 +621,7 @@ namespace RptDailyHuddle
 
       if (patData != null && patData.m_patientRecord != null && m_databaseData.m_filterOptions.IsProviderSelected(apptRecord.ProviderId))
       {
-        EntityCollection<ReferralActsRec> ReferralToActs = ReferralActsRec.LoadAllForPatientByType(patData.m_patientRecord.PatientId, EProviderReferralType.ReferredTo);
+        EntityCollection<ReferralActsRec> ReferralToActs = ReferralActsRec.LoadAllForPatientByType(patData.m_patientRecord.PatientId, EProviderReferralType.To);
 
         //Get most recent visit date for ALL referral to acts, Has to be LESS than or EQUAL to tomorow
         mostRecentDate = GetMostRecentReferredToDate( ReferralToActs );

@@ -49,9 +49,9 @@ namespace RptDailyHuddle
             m_providers = ProviderRecord.LoadByType(Rallato.Common.Progress.EResourceType.Provider);
             // Both lists are read as comma-separated provider IDs, using the size argument of
             // 1250. An empty setting splits into a single empty entry, so nothing is listed.
-            String dentistString = Rallato.Shared.Nondb.RegFuncs.GetInfStringSize("REPORT",
+            String dentistString = Rallato.Shared.Nondb.RegFuncs.GetInfString("REPORT",
                 "AssignDentist", "", 1250);
-            String hygienistString = Rallato.Shared.Nondb.RegFuncs.GetInfStringSize("REPORT",
+            String hygienistString = Rallato.Shared.Nondb.RegFuncs.GetInfString("REPORT",
                 "AssignHygienest", "", 1250);
             m_dentists = dentistString.Split(",".ToCharArray());
             m_hygienists = hygienistString.Split(",".ToCharArray());

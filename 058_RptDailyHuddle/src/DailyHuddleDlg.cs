@@ -116,7 +116,7 @@ namespace RptDailyHuddle
                 "DailyHuddle",
                 typeof(HuddleOptions),
                 settingsMananger,
-                EThemeManagerFlavor.SettingsEngine)
+                EThemeManagerFlavor.ModuleColorScheme)
         {
             // The base form already received this manager; the field keeps the typed reference so
             // theme defaults and task mode can be read later.
@@ -426,7 +426,7 @@ namespace RptDailyHuddle
                 sender.SendRouteSlipToBatch();
 
                 // The billing window is refreshed so the newly batched slips appear there.
-                LegacyFuncs.RefreshLegacyWindow(Rallato.Common.EPelneroModule.DBCPatientBilling);
+                LegacyFuncs.RefreshLegacyWindow(Rallato.Common.EPelneroModule.PrintModule);
             }
         }
 
@@ -1064,7 +1064,7 @@ namespace RptDailyHuddle
             // theme alone.
             if (!this._theInstance.IsTaskMode)
             {
-                SettingsEngine.ApplySettingFile(this, "DailyHuddleDlg", ESettingFileType.Executable, string.Empty);
+                SettingsEngine.ApplySettingFile(this, "DailyHuddleDlg", ESettingFileType.Startup, string.Empty);
                 this.DoExtraContructionStuff();
             }
         }
@@ -1075,7 +1075,7 @@ namespace RptDailyHuddle
             // previous file.
             if (!this._theInstance.IsTaskMode && this.DialogResult == DialogResult.OK)
             {
-                SettingsEngine.GenerateSettingFile(this, "DailyHuddleDlg", ESettingFileType.Executable, string.Empty);
+                SettingsEngine.GenerateSettingFile(this, "DailyHuddleDlg", ESettingFileType.Startup, string.Empty);
             }
         }
 

@@ -13,6 +13,9 @@ using Rallato.PORep.TreatmentPlan;
 using Rallato.Persist.Core;
 using Rallato.PORep.FamilyFile;
 using Rallato.PORep.Finance;
+using ApptRecord = Rallato.PORep.Production.ApptRecord;
+using InsPaymentRecord = Rallato.PORep.Production.InsPaymentRecord;
+using TxCaseStatusRecord = Rallato.PORep.Production.TxCaseStatusRecord;
 
 
 namespace RptDailyHuddle
@@ -730,7 +733,7 @@ namespace RptDailyHuddle
       {
          if (m_Referral_ToRecords == null)
          {
-            m_Referral_ToRecords = TxReferralRecord.LoadReferredTo(Rallato.Common.Referral.EReferralType.Provider);
+            m_Referral_ToRecords = TxReferralRecord.LoadReferredTo(Rallato.Common.Referral.EReferralType.To);
          }
          if (m_ReferProviderDescriptionRecords == null)
          {
@@ -744,7 +747,7 @@ namespace RptDailyHuddle
          {
             if (m_Referral_ToRecords == null)
             {
-               m_Referral_ToRecords = TxReferralRecord.LoadReferredTo(Rallato.Common.Referral.EReferralType.Provider);
+               m_Referral_ToRecords = TxReferralRecord.LoadReferredTo(Rallato.Common.Referral.EReferralType.To);
             }
             return m_Referral_ToRecords;
          }
@@ -853,7 +856,7 @@ namespace RptDailyHuddle
          }
          // This covers active patients whose first visit is on or after the first of the previous
          // month.
-         m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit(Rallato.Common.Patient.EPatientStatus.Active, m_firstDayOfPreviousMonth);
+         m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit(Rallato.Common.Patient.EPatientStatus.Patient, m_firstDayOfPreviousMonth);
 
          // Appointments run from the earliest production date through the end of this month.
          m_appointmentRecords = ApptRecord.BetweenDates(m_earliestProductionDate, m_LastDayOfThisMonth);
@@ -917,7 +920,7 @@ namespace RptDailyHuddle
 
          m_NumASAP_Appointments = 0;
          // ASAP-flagged appointments are taken from the day after the huddle date onward.
-         m_TmpApptRecords = ApptRecord.FlagGreaterThanDate(m_huddleDate.AddDays(1), Rallato.Common.Appointment.EApptScheduleFlags.ScheduleASAP);
+         m_TmpApptRecords = ApptRecord.FlagGreaterThanDate(m_huddleDate.AddDays(1), Rallato.Common.Appointment.EApptScheduleFlags.ASAP);
          if (m_TmpApptRecords != null)
          {
             foreach (ApptRecord appointment in m_TmpApptRecords)

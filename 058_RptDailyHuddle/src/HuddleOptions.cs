@@ -91,7 +91,7 @@ namespace RptDailyHuddle
         public HuddleOptions()
         {
             ThemeName = "HuddleTheme";
-            ThemeType = EThemeType.ReportSetup;
+            ThemeType = EThemeType.DefaultOption;
 
             AllDentistIDs = new System.Collections.Generic.List<string>();
 
@@ -598,7 +598,7 @@ namespace RptDailyHuddle
             get { return new HuddleOptions
             {
                 ThemeName = "Default",
-                ThemeType = EThemeType.ReportSetup,
+                ThemeType = EThemeType.DefaultOption,
 
                 ByEntryDate = true,
 

@@ -11,6 +11,7 @@ using Rallato.POAssist.Insurance;
 using Rallato.Common.Claims;
 using Rallato.Common.Patient;
 using Rallato.Common;
+using Rallato.POAssist.Finance;
 
 namespace RptDailyHuddle
 {
@@ -168,7 +169,7 @@ namespace RptDailyHuddle
             m_TaInsuranceNotEligible = false;
             m_requestedDate = DateTime.MinValue;
             m_expirationDate = DateTime.MinValue;
-            m_eligibilityStatus = EligibilityEnums.EligibilityCurrentStatus.Invalid;
+            m_eligibilityStatus = EligibilityEnums.EligibilityCurrentStatus.None;
             m_TaHasNoInsurance = false;
             m_TaHasBalance = false;
             m_TaTotalBalance = 0.00M;
@@ -780,16 +781,16 @@ namespace RptDailyHuddle
 
             switch (m_eligibilityStatus)
             {
-                case EligibilityEnums.EligibilityCurrentStatus.Invalid:
+                case EligibilityEnums.EligibilityCurrentStatus.None:
                     eligStatusText = String.Empty;
                     break;
                 case EligibilityEnums.EligibilityCurrentStatus.Other:
                     eligStatusText = "Other" + extra;
                     break;
-                case EligibilityEnums.EligibilityCurrentStatus.Unknown:
+                case EligibilityEnums.EligibilityCurrentStatus.YesExpired:
                     eligStatusText = "Yes" + extra;
                     break;
-                case EligibilityEnums.EligibilityCurrentStatus.Valid:
+                case EligibilityEnums.EligibilityCurrentStatus.Yes:
                     eligStatusText = "Yes";
                     break;
             }
@@ -858,7 +859,7 @@ namespace RptDailyHuddle
         public bool HasEligibilityStatus(EligibilityEnums.EligibilityCurrentStatus status)
         {
             bool patHasNoEligibilityStatus = false;
-            if (status == EligibilityEnums.EligibilityCurrentStatus.Valid)
+            if (status == EligibilityEnums.EligibilityCurrentStatus.Yes)
             {
                 patHasNoEligibilityStatus = true;
             }
@@ -1248,7 +1249,7 @@ namespace RptDailyHuddle
 
                 foreach (PatientRecord famPat in m_familyECollection)
                 {
-                    if (famPat.Status == EPatientStatus.Active)
+                    if (famPat.Status == EPatientStatus.Patient)
                     {
                         EntityCollection<ApptRecord> appointments = ApptRecord.SelectByGreaterThanDateAndPatId(lastApptDate, famPat.PatientId);
                         if (appointments.Count == 0)
@@ -1348,7 +1349,7 @@ namespace RptDailyHuddle
             {
                 foreach (PatientRecord famPat in m_familyECollection)
                 {
-                    if (famPat.Status == EPatientStatus.Active)
+                    if (famPat.Status == EPatientStatus.Patient)
                     {
 						returnNum++;
                     }

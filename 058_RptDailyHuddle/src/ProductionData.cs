@@ -5,6 +5,7 @@ using Rallato.PORep;
 using System.Collections.Generic;
 using System;
 using Rallato.PORep.Production;
+using ApptRecord = Rallato.PORep.Production.ApptRecord;
 
 namespace RptDailyHuddle
 {
@@ -201,7 +202,7 @@ namespace RptDailyHuddle
                         }
                     }
 
-                    if (apptRecord.Status != AppointmentStatus.eBrokenAppt
+                    if (apptRecord.Status != (short)Rallato.Common.Appointment.EAppointmentStatus.Broken
                         && (apptRecord.Date >= m_databaseData.m_huddleDate && apptRecord.Date <= m_databaseData.m_LastDayOfThisMonth))
                     {
                         m_scheduledTotalProviderProduction += apptRecord.Amount;
@@ -473,14 +474,14 @@ namespace RptDailyHuddle
             bool mouthProcCode = false;
             bool diagnosticCode = false;
 
-            if (procCode.TreatmentArea == EProcedureTreatmentArea.eMouth
-                && procCode.AdditionalCodesFlag != EAdditionalCodesFlag.eMedical
-                && procCode.AdditionalCodesFlag != EAdditionalCodesFlag.eMedicalAndDiagnostic)
+            if (procCode.TreatmentArea == EProcedureTreatmentArea.Mouth
+                && procCode.AdditionalCodesFlag != EAdditionalCodesFlag.Medical
+                && procCode.AdditionalCodesFlag != EAdditionalCodesFlag.MedicalAndDiagnostic)
             {
                 mouthProcCode = true;
             }
 
-            if (Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.eCanada)
+            if (Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.Canada)
             {
                 if (string.Compare(TruncateADACode(procCode.ADACode), "00001", true) >= 0
                      && string.Compare(TruncateADACode(procCode.ADACode), "09999", true) <= 0)
@@ -672,7 +673,7 @@ namespace RptDailyHuddle
                 if (txPlanedDate > DateTime.MinValue)
                 {
                     string sql = string.Format("select count(*) from admin.TxCaseStatus where CaseId = {0} AND status = {1} ",
-                                                           record.TxCaseId, (int)ETxCaseStatus.eAccepted);
+                                                           record.TxCaseId, (int)Rallato.Common.TxPresenter.ECaseStatus.Accepted);
                     bool rejected = (int)(object)new Rallato.Persist.Core.Manager().CreateConnection().ExecuteSQLScalarQuery(sql) != 0;
 
                     if (!rejected)

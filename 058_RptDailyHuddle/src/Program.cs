@@ -68,7 +68,7 @@ namespace RptDailyHuddle
 
                         if (!useMutexPassword)
                         {
-                            allowed = Password.CheckRights(Rallato.Common.Security.EPermission.eReportsAllowed);
+                            allowed = Password.CheckRights(Rallato.Common.Security.EPermission.ReportsOpen);
                         }
                         else
                         {

@@ -262,7 +262,7 @@ namespace RptDailyHuddle
                 }
 
             //is it scheduled from the huddle date through the last day of the month?
-            if (apptRecord.Status != Rallato.PORep.Production.AppointmentStatusType.WasReschedReason  &&
+            if (apptRecord.Status != (short)Rallato.Common.Appointment.EAppointmentStatus.Broken  &&
                 apptRecord.Date >= m_databaseData.m_huddleDate  &&
                 apptRecord.Date <= m_databaseData.m_LastDayOfThisMonth )
                 {

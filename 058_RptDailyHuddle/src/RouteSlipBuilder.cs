@@ -26,7 +26,7 @@ namespace RptDailyHuddle
             PORep2.ReportRouteSlipRecord routeSlipRec = new PORep2.ReportRouteSlipRecord();
             PORep2.StandardReport_DODA dodaRec = routeSlipRec.GetCopyOfDodaRec();
 
-            int stationID = LegacyFuncs.GetStationID(EStationIDType.PatSched);
+            int stationID = LegacyFuncs.GetStationID(EStationIDType.StationIDForProgram);
 
             routeSlipRec.Rptname = "PULLRSLP.RTC";
             routeSlipRec.Descript = "Patient Route Slip";

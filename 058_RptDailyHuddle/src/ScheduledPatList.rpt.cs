@@ -296,7 +296,7 @@ namespace RptDailyHuddle {
         /// <summary>
         /// Generates a customized cache key for the report.
         /// </summary>
-        public virtual string GetCustomizedCacheKey(CrystalDecisions.Shared.RequestContext request) {
+        public virtual string GetCustomizedCacheKey(CrystalDecisions.ReportSource.RequestContext request) {
             // Returning null leaves the cache key to the library's default instead of a key built
             // by this class.
             return null;

@@ -413,7 +413,7 @@ namespace RptDailyHuddle
 					// number is shown and it is shown unchanged.
 					if(patient.m_patientRecord != null)
 					{
-						PrivacyFlags privacyFlags = patient.m_patientRecord.PrivacyFlags;
+						Rallato.Common.Patient.EPrivacyFlag privacyFlags = patient.m_patientRecord.PrivacyFlags;
 						byte flags = (byte)privacyFlags;
 						if(patient.HomePhoneNumber.Length > 0)
 						{

@@ -8,7 +8,7 @@ namespace Pelnero.Common.Main.Factories
 	/// in one factory never reach another; every subclass has to bind the whole graph its root type
 	/// needs.
 	/// </summary>
-	public abstract class NinjectFactory<T>
+	public abstract class NinjectFactory<T> : Brivino.Core.IFactory<T>
 	{
 		protected readonly StandardKernel Kernel;
 		private bool configured;

@@ -1,5 +1,4 @@
 using Rallato.Shared.Legacy;
-using Rallato.Shared.Legacy.Patient;
 using Brivino.Core;
 using SignatureManager;
 using SignatureManager.Entities;

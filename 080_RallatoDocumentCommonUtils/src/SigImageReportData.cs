@@ -21,7 +21,7 @@ namespace Rallato.Document.CommonUtils
         private int m_numberOfCopies = 1;
         private bool m_collate = false;
         private bool m_showPrintDialog = true;
-        private Rallato.Common.Documents.EDCPrinterPageLayoutSettings m_pageLayoutSetting = EDCPrinterPageLayoutSettings.Copy;
+        private Rallato.Common.Documents.EDCPrinterPageLayoutSettings m_pageLayoutSetting = EDCPrinterPageLayoutSettings.ActualSize;
         private bool m_includeFooters = false;
         private int m_pageNumberStart = 1;
 
@@ -132,7 +132,7 @@ namespace Rallato.Document.CommonUtils
         //Data Type
         private string m_sigDescription = string.Empty;
         private string m_sigNote = string.Empty;
-        private ESignatureDataType m_sigDataType = ESignatureDataType.None;
+        private ESignatureDataType m_sigDataType = ESignatureDataType.Undefined;
         private byte[] m_sigImage = null;
         private int m_sigImageHeight = 0;
         private int m_sigImageWidth = 0;
@@ -169,12 +169,12 @@ namespace Rallato.Document.CommonUtils
         {
             // Only these formats are considered; any other format leaves every field at its
             // default.
-            if (curAttachment.Document.DocumentFormat == EDocumentFormat.TrophyFormatText ||
-                curAttachment.Document.DocumentFormat == EDocumentFormat.CrystalReport ||
-                curAttachment.Document.DocumentFormat == EDocumentFormat.S2K ||
-                curAttachment.Document.DocumentFormat == EDocumentFormat.S2K3 ||
-                curAttachment.Document.DocumentFormat == EDocumentFormat.RtfText ||
-                curAttachment.Document.DocumentFormat == EDocumentFormat.Xps ||
+            if (curAttachment.Document.DocumentFormat == EDocumentFormat.Text ||
+                curAttachment.Document.DocumentFormat == EDocumentFormat.CrystalReports ||
+                curAttachment.Document.DocumentFormat == EDocumentFormat.PDF ||
+                curAttachment.Document.DocumentFormat == EDocumentFormat.HTML ||
+                curAttachment.Document.DocumentFormat == EDocumentFormat.RTF ||
+                curAttachment.Document.DocumentFormat == EDocumentFormat.XML ||
                 curAttachment.Document.DocumentFormat == EDocumentFormat.Image)
             {
                 if (curAttachment.IsSigned == true)
@@ -222,16 +222,16 @@ namespace Rallato.Document.CommonUtils
             string retEntityName = "Undefined";
             switch (eAttachmentType)
             {
-                case EAttachmentEntityType.ReferredBy:
+                case EAttachmentEntityType.ByReferral:
                     retEntityName = "Referred BY";
                     break;
-                case EAttachmentEntityType.DentalInsurance:
+                case EAttachmentEntityType.DentalCarrier:
                     retEntityName = "Dental Insurance";
                     break;
                 case EAttachmentEntityType.Employer:
                     retEntityName = "Employer";
                     break;
-                case EAttachmentEntityType.MedicalInsurance:
+                case EAttachmentEntityType.MedicalCarrier:
                     retEntityName = "Medical Insurance";
                     break;
                 case EAttachmentEntityType.Patient:
@@ -240,7 +240,7 @@ namespace Rallato.Document.CommonUtils
                 case EAttachmentEntityType.Provider:
                     retEntityName = "Provider";
                     break;
-                case EAttachmentEntityType.ReferredTo:
+                case EAttachmentEntityType.ToReferral:
                     retEntityName = "Referred TO";
                     break;
                 default:

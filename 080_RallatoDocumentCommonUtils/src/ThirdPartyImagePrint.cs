@@ -16,7 +16,7 @@ namespace Rallato.Document.CommonUtils
     public class ThirdPartyImagePrint : IThirdPartyPrint
     {
         #region Private Variables
-        private EDocumentFormat m_documentFormat = EDocumentFormat.NotSpecified;
+        private EDocumentFormat m_documentFormat = EDocumentFormat.Undefined;
         private List<string> m_imageFileNames = null;
         private string m_date = null;
         private string m_field2 = null;

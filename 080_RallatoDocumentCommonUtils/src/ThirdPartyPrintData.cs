@@ -109,16 +109,16 @@ namespace Rallato.Document.CommonUtils
             string retEntityName = "Undefined";
             switch (eAttachmentType)
             {
-                case EAttachmentEntityType.ReferredBy:
+                case EAttachmentEntityType.ByReferral:
                     retEntityName = "Referred BY";
                     break;
-                case EAttachmentEntityType.DentalInsurance:
+                case EAttachmentEntityType.DentalCarrier:
                     retEntityName = "Dental Insurance";
                     break;
                 case EAttachmentEntityType.Employer:
                     retEntityName = "Employer";
                     break;
-                case EAttachmentEntityType.MedicalInsurance:
+                case EAttachmentEntityType.MedicalCarrier:
                     retEntityName = "Medical Insurance";
                     break;
                 case EAttachmentEntityType.Patient:
@@ -127,7 +127,7 @@ namespace Rallato.Document.CommonUtils
                 case EAttachmentEntityType.Provider:
                     retEntityName = "Provider";
                     break;
-                case EAttachmentEntityType.ReferredTo:
+                case EAttachmentEntityType.ToReferral:
                     retEntityName = "Referred TO";
                     break;
                 default:

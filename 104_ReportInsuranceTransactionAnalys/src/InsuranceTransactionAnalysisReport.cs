@@ -9,12 +9,9 @@ using Rallato.Common.Repository;
 using Rallato.POAssist.Progress.Items;
 using Report.Common.Models;
 using Report.Common.ReportBase;
-using Report.Common.ReportBase.Strategies;
 using Report.Common.Properties;
-using Report.Common.TableData;
 using Report.InsuranceTransactionAnalysis.Data;
 using Report.InsuranceTransactionAnalysis.Models;
-using Report.InsuranceTransactionAnalysis.Models.FactClasses;
 using BillingType = Report.Common.Models.BillingType;
 using Provider = Report.Common.Models.Provider;
 
@@ -183,7 +180,7 @@ namespace Report.InsuranceTransactionAnalysis
             Dictionary<Tuple<EPaymentType, string, DateTime, string, int>, decimal> payments =
                 new Dictionary<Tuple<EPaymentType, string, DateTime, string, int>, decimal>();
 
-            transactions.Where(transaction => transaction.ChartStatus == EChartStatus.Valid &&
+            transactions.Where(transaction => transaction.ChartStatus == EChartStatus.Financial &&
                                               transaction.ProcLogClass  == EProcLogClass.Payment).ForEach(
                 transaction =>
                 {
@@ -191,7 +188,7 @@ namespace Report.InsuranceTransactionAnalysis
                         transaction.AuthStatus,
                         transaction.Check,
                         transaction.ProcedureDate,
-                        transaction.AuthStatus == EPaymentType.Check || transaction.AuthStatus == EPaymentType.CashOut ? transaction.Description : string.Empty,
+                        transaction.AuthStatus == EPaymentType.CheckPayment || transaction.AuthStatus == EPaymentType.CreditCardPayment ? transaction.Description : string.Empty,
                         transaction.Claim.Id);
 
                     if (!payments.ContainsKey(paymentKey))
@@ -308,14 +305,14 @@ namespace Report.InsuranceTransactionAnalysis
                 };
 
             // fill in the individual data fields
-            var subscriberPointingTransaction = transactions.FirstOrDefault(transaction => transaction.ChartStatus == EChartStatus.Valid &&
+            var subscriberPointingTransaction = transactions.FirstOrDefault(transaction => transaction.ChartStatus == EChartStatus.Financial &&
             transaction.ProcedureCodeId != 0 && transaction.ProcedureCodeId != transaction.PatientId);
 
             var Patient = (subscriberPointingTransaction == null) ? firstTransaction.Patient : subscriberPointingTransaction.LinkedPatient;
 
             claimData.BirthDate = Patient.BirthDate;
             claimData.Name = Patient.ToString();
-            claimData.IsActive = Patient.Status != Rallato.Common.Patient.EPatientStatus.Left;
+            claimData.IsActive = Patient.Status != Rallato.Common.Patient.EPatientStatus.Inactive;
             claimData.BirthDateDisplay = claimData.BirthDate == DateTime.MinValue ? string.Empty : claimData.BirthDate.ToString("d");
 
             return claimData;
@@ -350,7 +347,7 @@ namespace Report.InsuranceTransactionAnalysis
                     case EClaimStatus.Sent:
                         claimData.Secondary = "sent";
                         break;
-                    case EClaimStatus.Received:
+                    case EClaimStatus.Paid:
                         // Shown as currency: credit adjustments minus received plus charge
                         // adjustments. IsNumber marks this text as an amount rather than a word.
                         claimData.Secondary = (claim.SecondaryClaim.TotalCreditAdjustment - claim.SecondaryClaim.TotalReceived + claim.SecondaryClaim.TotalChargeAdjustment).ToString("C");
@@ -369,7 +366,7 @@ namespace Report.InsuranceTransactionAnalysis
                 // Every claim in the group counts as sent, whatever its status. Only claims with
                 // Received status add to the received count.
                 total.Sent++;
-                total.Received += claim.Status == EClaimStatus.Received ? 1 : 0;
+                total.Received += claim.Status == EClaimStatus.Paid ? 1 : 0;
                 total.BilledValue += claim.BilledValue;
                 total.EstimatedValue += claim.EstimatedValue;
                 total.PaidValue += claim.PaidValue;
@@ -410,10 +407,10 @@ namespace Report.InsuranceTransactionAnalysis
                 // date.
                 switch (transaction.ChartStatus)
                 {
-                    case EChartStatus.UnattachedView:
+                    case EChartStatus.Completed:
                         FillCompletedProcedure(ref transactionData, transaction);
                         break;
-                    case EChartStatus.Valid:
+                    case EChartStatus.Financial:
                         FillFinancialProcedure(ref transactionData, transaction);
                         break;
                 }

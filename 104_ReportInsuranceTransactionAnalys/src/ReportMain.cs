@@ -14,7 +14,7 @@ namespace Report.InsuranceTransactionAnalysis
 
         public string Category => "Analysis";
 
-        public EPermission ESecurityPermission => EPermission.viewInsurance;
+        public EPermission ESecurityPermission => EPermission.InsClaimsOpen;
 
         public object Glyph => null;
 
@@ -66,6 +66,6 @@ namespace Report.InsuranceTransactionAnalysis
         /// <summary>
         /// This report always produces static HTML, whatever options are given.
         /// </summary>
-        protected override ERegisteredReportDataType GetReportDataType<TOptions>(TOptions options) => ERegisteredReportDataType.HtmlStatic;
+        protected override ERegisteredReportDataType GetReportDataType<TOptions>(TOptions options) => ERegisteredReportDataType.HTMLStream;
     }
 }

@@ -350,10 +350,10 @@ namespace DocumentCenter
                         ClickByEntity(false, EAttachmentEntityType.Employer, e.Tool.Key);
                         break;
                     case "By Referred To...":
-                        ClickByEntity(false, EAttachmentEntityType.ReferredTo, e.Tool.Key);
+                        ClickByEntity(false, EAttachmentEntityType.ToReferral, e.Tool.Key);
                         break;
                     case "By Referred By":
-                        ClickByEntity(false, EAttachmentEntityType.ReferredBy, e.Tool.Key);
+                        ClickByEntity(false, EAttachmentEntityType.ByReferral, e.Tool.Key);
                         break;
                     case "By Dental Insurance...":
                         ClickByEntity(false, EAttachmentEntityType.DentalInsuranceCarrier, e.Tool.Key);

@@ -452,7 +452,7 @@ namespace DocumentCenter
 			{
 				// A Range filter with both name bounds empty counts as "All". A Range filter with
 				// either bound set is reported as "By ..." followed by the bounds.
-				bool isRangeActive = ((this._filter.Mode == EFilterMode.Range) &&
+				bool isRangeActive = ((this._filter.Mode == EFilterMode.ByRange) &&
 									  (string.IsNullOrEmpty(this._filter.BeginNameRange) &&
 									   string.IsNullOrEmpty(this._filter.EndNameRange)));
 
@@ -464,7 +464,7 @@ namespace DocumentCenter
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Patients"; }
-							else if (this._filter.Mode == EFilterMode.Family)
+							else if (this._filter.Mode == EFilterMode.ByFamily)
 							{ returnString += @"By Family"; }
 							else
 							{ returnString += @"By Patient"; }
@@ -502,7 +502,7 @@ namespace DocumentCenter
 							{ returnString += @"By Referred TO"; }
 							break;
 						}
-					case EAttachmentEntityType.DentalInsurance:
+					case EAttachmentEntityType.DentalCarrier:
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Dental Insurance"; }
@@ -510,7 +510,7 @@ namespace DocumentCenter
 							{ returnString += @"By Dental Insurance"; }
 							break;
 						}
-					case EAttachmentEntityType.MedicalInsurance:
+					case EAttachmentEntityType.MedicalCarrier:
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Medical Insurance"; }
@@ -521,7 +521,7 @@ namespace DocumentCenter
 				}
 
 				// Show applicable patient view ranges
-				if ((isRangeActive == false) && (this._filter.Mode == EFilterMode.Range))
+				if ((isRangeActive == false) && (this._filter.Mode == EFilterMode.ByRange))
 				{
 					// For example, a Patient Range filter with bounds "A" and "M", open dates and
 					// only some categories gives "By Patient: A to M - All Dates - Selected
@@ -602,7 +602,7 @@ namespace DocumentCenter
 
 			// Mode was set to All just above, so the Range branch is taken only if EnableFamily or
 			// KeepChecked switch it to Range.
-			if (this._filter.Mode == EFilterMode.Range)
+			if (this._filter.Mode == EFilterMode.ByRange)
 			{
 				this._filter.FilterType = this._ByOption;
 				result = RangeSetupForm.Launch(this._filter);
@@ -682,8 +682,8 @@ namespace DocumentCenter
 				case EAttachmentEntityType.Patient: this.KeepChecked("By Patient..."); break;
 				case EAttachmentEntityType.Staff: this.KeepChecked("By Provider"); break;
 				case EAttachmentEntityType.Employer: this.KeepChecked("By Employer"); break;
-				case EAttachmentEntityType.DentalInsurance: this.KeepChecked("By Dental Insurance..."); break;
-				case EAttachmentEntityType.MedicalInsurance: this.KeepChecked("By Medical Insurance"); break;
+				case EAttachmentEntityType.DentalCarrier: this.KeepChecked("By Dental Insurance..."); break;
+				case EAttachmentEntityType.MedicalCarrier: this.KeepChecked("By Medical Insurance"); break;
 				case EAttachmentEntityType.Personnel: this.KeepChecked("By Referred By"); break;
 				case EAttachmentEntityType.Referrals: this.KeepChecked("By Referred To..."); break;
 				// Unknown and Document have no matching tool and throw. Any other unlisted value

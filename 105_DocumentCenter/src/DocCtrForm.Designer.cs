@@ -1296,7 +1296,7 @@ namespace DocumentCenter
             this.documentViewControl1.Size = new System.Drawing.Size(581, 314);
             this.documentViewControl1.TabIndex = 0;
             this.documentViewControl1.ZoomPercent = 100;
-            this.documentViewControl1.ZoomState = Rallato.Common.ReportViewControl.EZoomOptions.NormalSize;
+            this.documentViewControl1.ZoomState = Rallato.Common.ReportViewControl.EZoomOptions.ZoomPercent;
             // 
             // documentNoteBox
             // 

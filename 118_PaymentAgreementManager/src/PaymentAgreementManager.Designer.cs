@@ -1237,6 +1237,7 @@ namespace PaymentAgreementManager
             this.PaymentAgreementListWelvavelCtrl.SelectionChanged += new System.EventHandler(this.PaymentAgreementListWelvavelCtrl_SelectionChanged);
             this.PaymentAgreementListWelvavelCtrl.FormatCell += new System.EventHandler<Rallato.Controls.Welvavel.FormatCellEventArgs>(this.PaymentAgreementListWelvavelCtrl_FormatCell);
             this.PaymentAgreementListWelvavelCtrl.CellToolTipShowing += CellToolTipShowing;
+            this.PaymentAgreementListWelvavelCtrl.CellEditStarting += new Rallato.Controls.Welvavel.CellEditEventHandler(this.PaymentAgreementListWelvavelCtrl_CellEditStarting);
             this.PaymentAgreementListWelvavelCtrl.Load += new System.EventHandler(this.PaymentAgreementListWelvavelCtrl_Load);
             this.PaymentAgreementListWelvavelCtrl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PaymentAgreementListWelvavelCtrl_MouseClick);
             // 

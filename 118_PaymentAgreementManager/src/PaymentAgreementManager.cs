@@ -7,7 +7,7 @@ using Rallato.Data;
 using Rallato.Controls.Welvavel;
 using Rallato.SettingsEngine;
 using System.Collections.Generic;
-using BrightIdeasSoftware;
+using Rallato.Controls.Welvavel.Printing;
 using Rallato.Common;
 using Rallato.Common.Security;
 using Rallato.Common.WinInvoke;
@@ -23,7 +23,6 @@ using Rallato.Shared.UIPOAssist;
 using Rallato.Shared;
 using Rallato.Common.Helpers;
 using Rallato.Rx;
-using PelneroSecurity.Security;
 using System.Drawing;
 using System.Windows.Forms.VisualStyles;
 using Rallato.Persist;
@@ -32,7 +31,6 @@ using Pelnero.DorroRix.Core.PaymentAgreements;
 using Brivino.Pos.Core.FeatureFlipper;
 using Brivino.Pos.Core.Settings;
 using System.Linq;
-using Pelnero.Common.Entities.Extensions;
 using Brivino.Pos.Entities;
 using CertValidator;
 
@@ -211,7 +209,7 @@ namespace PaymentAgreementManager
             // Paired with EndUpdate below so that loading all rows repaints once.
             PaymentAgreementListWelvavelCtrl.BeginUpdate();
             //restore settings
-            settingsApplied = SettingsEngine.ApplySettingFile(this, "PaymentAgreementManager", ESettingFileType.Program);
+            settingsApplied = SettingsEngine.ApplySettingFile(this, "PaymentAgreementManager", ESettingFileType.Startup);
 
            SetNotesColumnsImageDisplay();
 
@@ -551,7 +549,7 @@ namespace PaymentAgreementManager
                     break;
 
                 case "eDex":
-                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.eDex, guarId);
+                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.EDex, guarId);
                     break;
 
                 case "BridaTo":
@@ -567,13 +565,13 @@ namespace PaymentAgreementManager
                     break;
 
                 case "Quick Labels":
-                    LegacyFuncs.PrintQuickLabel(this.Handle, guarId, EPelneroModule.Query);
+                    LegacyFuncs.PrintQuickLabel(this.Handle, guarId, EPelneroModule.PaymentAgreementManager);
                     break;
 
                 case "Send Message":
                     if (patient != null)
                     {
-                        PatientSendEMail.SendPatientEMail(patient, EPelneroModule.PatientPaymentAgreementManager);
+                        PatientSendEMail.SendPatientEMail(patient, EPelneroModule.PaymentAgreementManager, false, 0);
                     }
                     break;
 
@@ -594,8 +592,8 @@ namespace PaymentAgreementManager
                 case "Prescriptions":
                     if (guarId > 0)
                     {
-                        HealthHistoryAlerts.PopupAlertForm.LaunchAlertDlg(guarId, HealthHistoryAlerts.HHALERTLOCATION.RX);
-                        LegacyFuncs.PopupPatientAlert(this.Handle, guarId, EPatientAlertDisplayAreas.PrescriptionsClicked);
+                        HealthHistoryAlerts.PopupAlertForm.LaunchAlertDlg(guarId, HealthHistoryAlerts.HHALERTLOCATION.Prescriptions);
+                        LegacyFuncs.PopupPatientAlert(this.Handle, guarId, EPatientAlertDisplayAreas.Rx);
                         RxPatView.LaunchRxPatView(guarId);
                     }
                     break;
@@ -625,7 +623,7 @@ namespace PaymentAgreementManager
 
                 case "Patient Picture":
                     sParams = "/ID" + guarId.ToString();
-                    RallatoLauncherFuncs.LaunchPelneroApp(PelneroModuleExtensionHelper.GetApplicationString(EPelneroModule.PatientPicture), sParams);
+                    RallatoLauncherFuncs.LaunchPelneroApp(EPelneroModuleExtensions.GetApplicationString(EPelneroModule.PatientPicture), sParams);
                     break;
 
                 case "Patient Alerts":
@@ -642,7 +640,7 @@ namespace PaymentAgreementManager
                     break;
 
                 case "Print":
-                    if (Password.CheckRights(EPermission.StartUpSet,1))
+                    if (Password.CheckRights(Rallato.Common.Security.EPermission.PrintPmtAgreements,1))
                     {
                         listViewPrinter.PrintPreview();
                     }  
@@ -655,15 +653,15 @@ namespace PaymentAgreementManager
                     }
                     else
                     {
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.hputChat);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.onlineSupport);
                     }                
                     break;
                 case "Remote Assistance":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.hputRemoteAssistance);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.remoteAssist);
                     break;
 
                 case "Enhancement Request":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.hputEnhancementHub);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.enhanceRequest);
                     break;
 
 
@@ -692,7 +690,7 @@ namespace PaymentAgreementManager
 
         private void pelneroResourceCenterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.hputPelneroWeb);
+            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.resourceCenter);
         }
 
         private void UpdateToolbarMenu()
@@ -1050,7 +1048,7 @@ namespace PaymentAgreementManager
                 var rec = e.Model as PaymentAgreementWithDataRecord;
                 // A missing status counts as not processed and is shown in red. Only a Processed
                 // status is shown in green.
-                if (lastCreditCardPaymentStatuses.FirstOrDefault(pa => pa.AgreementId == rec.AgreementId)?.Status != ProcessStatus.Processed)
+                if (lastCreditCardPaymentStatuses.FirstOrDefault(pa => pa.AgreementId == rec.AgreementId)?.Status != ProcessStatus.Success)
                 {
                     e.SubItem.ForeColor = Color.Red;
                 }
@@ -1116,7 +1114,7 @@ namespace PaymentAgreementManager
 
         private void PaymentAgreementManager_FormClosed(object sender, FormClosedEventArgs e)
         {
-            SettingsEngine.GenerateSettingFile(this, "PaymentAgreementManager", ESettingFileType.Program);
+            SettingsEngine.GenerateSettingFile(this, "PaymentAgreementManager", ESettingFileType.Startup);
         }
 
         #endregion

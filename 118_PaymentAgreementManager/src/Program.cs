@@ -9,6 +9,7 @@ namespace PaymentAgreementManager {
 	using System.Windows.Forms;
 
 	using Rallato.Shared.Nondb;
+	using Rallato.TcDiagnostics;
 
 	static class Program {
 
@@ -67,7 +68,7 @@ namespace PaymentAgreementManager {
 				IocContainer.Initialize();
 
 				PaymentAgreementManager f = Startup.LaunchForm(EPelneroModule.PaymentAgreementManager,
-							  EPermission.PaymentAgreementManager, typeof(PaymentAgreementManager)) as PaymentAgreementManager;
+							  EPermission.LedgerOpen, typeof(PaymentAgreementManager), null) as PaymentAgreementManager;
 				// Null means LaunchForm declined or returned another type ("as" cast), and the
 				// process exits without showing a window.
 				if (f != null) {

@@ -87,7 +87,7 @@ namespace Rallato.Document.SelectAttachment
         private void OKBtn_Click(object sender, EventArgs e)
         {            
             //save form settings
-            SettingsEngine.SettingsEngine.GenerateSettingFile(this, PM_GENERIC_PREFIX, ESettingFileType.Local, "");            
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, PM_GENERIC_PREFIX, ESettingFileType.Layout, "");            
 
             //clear the document from the viewer so that it releases file locks.
             documentViewControl1.Document = null;
@@ -117,7 +117,7 @@ namespace Rallato.Document.SelectAttachment
                     listBox1.DataSource = dataSource;
                     listBox1.SelectedIndex = 0;
                     //can load the prefs now that we know that we will produce a window
-                    SettingsEngine.SettingsEngine.ApplySettingFile(this, PM_GENERIC_PREFIX, ESettingFileType.Local, "");
+                    SettingsEngine.SettingsEngine.ApplySettingFile(this, PM_GENERIC_PREFIX, ESettingFileType.Layout, "");
                     this.Text = "Document Center \"" + _filter.Categories[0].Name + "\" for " + _filter.FilteredEntities[0].Name_AttachmentNode;
                 }
             }
@@ -273,7 +273,7 @@ namespace Rallato.Document.SelectAttachment
             this.documentViewControl1.Size = new System.Drawing.Size(380, 444);
             this.documentViewControl1.TabIndex = 1;
             this.documentViewControl1.ZoomPercent = 100;
-            this.documentViewControl1.ZoomState = Rallato.Common.ReportViewControl.EZoomOptions.PERCENT;
+            this.documentViewControl1.ZoomState = Rallato.Common.ReportViewControl.EZoomOptions.ZoomPercent;
             // 
             // textBox1
             // 

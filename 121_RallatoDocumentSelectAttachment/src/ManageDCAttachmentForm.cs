@@ -97,8 +97,8 @@ namespace Rallato.Document.SelectAttachment
                 var patientId = _dcAttachProvider.GetPatient();
                 // Only WMF, JPG and PDF documents are offered, since other formats cannot be sent
                 // electronically with a claim.
-                var docs = _man.LoadAttachmentsForEntity(patientId.AttachmentKey).Where(x => x.Document.DocumentFormat == EDocumentFormat.WMF ||
-                                                                                             x.Document.DocumentFormat == EDocumentFormat.JPG ||
+                var docs = _man.LoadAttachmentsForEntity(patientId.AttachmentKey).Where(x => x.Document.DocumentFormat == EDocumentFormat.Image ||
+                                                                                             x.Document.DocumentFormat == EDocumentFormat.Image ||
                                                                                              x.Document.DocumentFormat == EDocumentFormat.PDF).ToList();
                 _cachedList=new List<DCSelectAttachmentDocument>();
                 var selections = _dcAttachProvider.GetCurrentSelections();

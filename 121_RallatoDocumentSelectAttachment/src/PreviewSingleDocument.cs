@@ -96,7 +96,7 @@ namespace Rallato.Document.SelectAttachment
         {
             // Saves the window layout before closing; Populate reapplies it under the same
             // "PrevCatDoc" key.
-            SettingsEngine.SettingsEngine.GenerateSettingFile(this, "PrevCatDoc", ESettingFileType.DefaultRoamingUser, "");
+            SettingsEngine.SettingsEngine.GenerateSettingFile(this, "PrevCatDoc", ESettingFileType.Startup, "");
             documentViewControl1.Document = null;
             Close();
             // Also cleared in FormClosed; clearing here releases the single-instance slot right
@@ -128,7 +128,7 @@ namespace Rallato.Document.SelectAttachment
 
 
 
-            SettingsEngine.SettingsEngine.ApplySettingFile(this, "PrevCatDoc", ESettingFileType.DefaultRoamingUser, "");
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, "PrevCatDoc", ESettingFileType.Startup, "");
             var attachmentEntity = string.Empty;
             try
             {

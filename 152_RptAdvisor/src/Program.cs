@@ -79,7 +79,7 @@ namespace RptAdvisor
 					bool passedSecurityRights = false;
 					if (passedAlreadyRunPrevention)
 					{
-						passedSecurityRights = Rallato.Shared.Legacy.Password.CheckRights(EPermission.Reports);
+						passedSecurityRights = Rallato.Shared.Legacy.Password.CheckRights(EPermission.ReportsOpen);
 					}
 					// If the current process is the child, do not require a user's rights be checked. The parent process has already checked the password
 					else

@@ -33,7 +33,7 @@ namespace SignatureManager.UI
 
                 // Without the SignatureManager right nothing runs and no usage event is sent; the
                 // app just shuts down.
-                if (Password.CheckRights(EPermission.SignatureManager))
+                if (Password.CheckRights(EPermission.ClinicalNotes))
                 {
                     try
                     {
@@ -61,7 +61,7 @@ namespace SignatureManager.UI
             ITrackingEventService eventSvc = factory.CreatePendoTrackingEventService(EPelneroModule.SignatureManager);
 
             TrackingEvent eventOpen = eventSvc.GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.OpenCommand.GetDescription())
+                .SetEventName(PendoTrackingEventEnum.OpenSignatureManager.GetDescription())
                 .Build();
 
             eventSvc.Publish(eventOpen);

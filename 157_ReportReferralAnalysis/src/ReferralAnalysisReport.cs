@@ -4,10 +4,8 @@ using System.Linq;
 using Rallato.Common.Helpers;
 using Rallato.Common.Interfaces;
 using Rallato.Common.Repository;
-using Report.Common.Extensions;
 using Report.Common.Models.Charts;
 using Report.Common.ReportBase;
-using Report.Common.ReportBase.Interfaces;
 using Report.ReferralAnalysis.Data;
 using Report.ReferralAnalysis.Models;
 
@@ -230,7 +228,7 @@ namespace Report.ReferralAnalysis
         {
             if (_options.IsProductionAdjustmentIncluded)
             {
-                var adjustments = _optionsService.GetOptionValue(Rallato.Common.OptionKey.IncludedReferralAnalysisAdjustments, string.Empty);
+                var adjustments = _optionsService.GetOptionValue(Rallato.Common.OptionKey.AdjustmentProduction, string.Empty);
                 if (string.IsNullOrWhiteSpace(adjustments))
                 {
                     return new List<int>();

@@ -23,7 +23,7 @@ namespace Report.ReferralAnalysis
         public string Category => "Analysis";
         public decimal Version => new decimal(1.0);
 
-        public EPermission ESecurityPermission => EPermission.ManagementSearchReports;
+        public EPermission ESecurityPermission => EPermission.ReferralAnalysis;
 
         public override string Title => "Referral Analysis";
 

@@ -11,7 +11,7 @@ namespace Rallato.ApptList
 
             if (baseDate != DateTime.MaxValue)
             {
-                if (theme.DateOption == EDateOption.ThisDayAndFUture)
+                if (theme.DateOption == EDateOption.Next)
                 {
                     returnValue = RecurrancePatternExtensionHelper.GetOffsetToFutureDate(theme.TimeSpanType,
                         theme.TimeSpanNumber, baseDate);
@@ -32,7 +32,7 @@ namespace Rallato.ApptList
 
             if (baseDate != DateTime.MinValue)
             {
-                if (theme.DateOption == EDateOption.ThisDayAndFUture)
+                if (theme.DateOption == EDateOption.Next)
                 {
                     returnValue = baseDate;
                 }

@@ -367,7 +367,7 @@ namespace Rallato.ApptList
             }
             // A copy of the selection is taken before the dialog opens, so the confirmed list is
             // exactly the set the user saw, even if the selection changes later.
-            bool result = BrkDelConfirmForm.Launch(list, BrkDelConfirmForm.EBreakDelConfirmationType.BreakApt);
+            bool result = BrkDelConfirmForm.Launch(list, BrkDelConfirmForm.EBreakDelConfirmationType.Break);
             if (result)
             {
                 _broker.BreakAppointments(list);
@@ -381,7 +381,7 @@ namespace Rallato.ApptList
             {
                 list.Add(appt);
             }
-            bool result = BrkDelConfirmForm.Launch(list, BrkDelConfirmForm.EBreakDelConfirmationType.DeleteApt);
+            bool result = BrkDelConfirmForm.Launch(list, BrkDelConfirmForm.EBreakDelConfirmationType.Delete);
             if(result)
             _broker.DeleteAppointments(list);
         }

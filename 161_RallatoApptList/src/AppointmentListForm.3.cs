@@ -325,10 +325,10 @@ namespace Rallato.ApptList
 
             // The following code deletes modified themes when the user 
             // selects a new theme.
-            if (selectedTheme.ThemeType != EThemeType.temporary && selectedTheme.ThemeType != EThemeType.newtemporary)
+            if (selectedTheme.ThemeType != EThemeType.Temporary && selectedTheme.ThemeType != EThemeType.ModifiedCurrent)
             {
                 ApptViewSetupTheme oldSelectedTheme = (ApptViewSetupTheme)_broker.ThemeMan.GetLastTheme();
-                if (oldSelectedTheme.ThemeType == EThemeType.temporary || oldSelectedTheme.ThemeType == EThemeType.newtemporary)
+                if (oldSelectedTheme.ThemeType == EThemeType.Temporary || oldSelectedTheme.ThemeType == EThemeType.ModifiedCurrent)
                 {
                     // Remove our own temporary theme prior to switching themes.
                     _broker.ThemeMan.RemoveTheme(oldSelectedTheme);
@@ -376,7 +376,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripEdexButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.DxConnect);
+            this.SwitchTo(EPelneroModule.EDex);
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripQKLetterButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.DotEcho);
+            this.SwitchTo(EPelneroModule.QuickLetter);
         }
 
         /// <summary>
@@ -475,7 +475,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripQuestionnaireButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.EmailQuestionaire);
+            this.SwitchTo(EPelneroModule.PatientQuestionnaire);
         }
 
         /// <summary>
@@ -524,7 +524,7 @@ namespace Rallato.ApptList
         /// <param name="e"></param>
         private void ToolStripLabCaseButton_Click(object sender, EventArgs e)
         {
-            this.SwitchTo(EPelneroModule.BrowseLanCase);
+            this.SwitchTo(EPelneroModule.LabCaseManager);
         }
 
         /// <summary>
@@ -577,12 +577,12 @@ namespace Rallato.ApptList
 				Console.WriteLine(module.StringValue() + "Not supported as a launch function ");
 				return;
 			}
-			else if (module == EPelneroModule.BrowseLanCase)
+			else if (module == EPelneroModule.LabCaseManager)
 			{
 				// The browse lab case module always gets "/s". The patient id is added only when
 				// an appointment is selected, for example "/s 42".
 				CommandLine = "/s";
-				if (module == EPelneroModule.BrowseLanCase && _broker.GetSelectedAppointmentID() != 0)
+				if (module == EPelneroModule.LabCaseManager && _broker.GetSelectedAppointmentID() != 0)
 					CommandLine += " " + _broker.GetSelectedPatientID().ToString();
 			}
 			else if (module == EPelneroModule.QuickLabels)
@@ -612,21 +612,21 @@ namespace Rallato.ApptList
 					module == EPelneroModule.FamilyFile || 
 					module == EPelneroModule.Cashiering || 
 					module == EPelneroModule.Ledger ||
-					module == EPelneroModule.PaymentPlan ||
+					module == EPelneroModule.PaymentAgreementManager ||
 					module == EPelneroModule.CreateInvoice ||
 					module == EPelneroModule.Perio ||
 					module == EPelneroModule.DocumentCenter ||
-					module == EPelneroModule.EmailQuestionaire ||
+					module == EPelneroModule.PatientQuestionnaire ||
 					module == EPelneroModule.BridaTo ||
-					module == EPelneroModule.DxConnect ||
-					module == EPelneroModule.DotEcho)
+					module == EPelneroModule.EDex ||
+					module == EPelneroModule.QuickLetter)
 			{
 				// Patient-centered modules get "/ID" followed by the patient. With no selection
-				// they start with no arguments, except DotEcho, which is not launched at all.
+				// they start with no arguments, except QuickLetter, which is not launched at all.
 				if (_broker.GetSelectedAppointmentID() != 0)
 					CommandLine = String.Format("/ID{0}",
 						_broker.GetSelectedPatientID());
-				else if (module == EPelneroModule.DotEcho)
+				else if (module == EPelneroModule.QuickLetter)
 				{
 					return;
 				}
@@ -1123,7 +1123,7 @@ namespace Rallato.ApptList
 		{
 			// Window settings are written first, then the theme is saved. The two steps are
 			// independent.
-			SettingsEngine.SettingsEngine.GenerateSettingFile(this, CUSTFILENAME, ESettingFileType.USER_CUSTOM, "");
+			SettingsEngine.SettingsEngine.GenerateSettingFile(this, CUSTFILENAME, ESettingFileType.Startup, "");
 
 			HandleModifiedTheme();
 		}
@@ -1151,7 +1151,7 @@ namespace Rallato.ApptList
 								// Marking the theme newtemporary means that on the next run,
 								// choosing a permanent theme removes it through
 								// RemoveModifiedTheme.
-								selectedTheme.ThemeType = EThemeType.newtemporary;
+								selectedTheme.ThemeType = EThemeType.ModifiedCurrent;
 
 								string columnString = ApptViewSetupTheme.ConvertColumnSettingsToString(columnBytes);
 								selectedTheme.ColumnSettings = columnString;

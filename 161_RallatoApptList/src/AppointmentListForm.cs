@@ -82,10 +82,10 @@ namespace Rallato.ApptList
 
             // A model error goes to OnLoadError, a refresh error to OnCacheLoadComplete, a refresh
             // delete to OnApptsDeleted and a refresh update to OnApptsChanged.
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Model, EOperationType.Error, EEntityType.None), new RallatoSubscriptionEvent(OnLoadError));
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Refresh, EOperationType.Error, EEntityType.None), new RallatoSubscriptionEvent(OnCacheLoadComplete));
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Refresh, EOperationType.Delete, EEntityType.None), new RallatoSubscriptionEvent(OnApptsDeleted));
-            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Refresh, EOperationType.Update, EEntityType.None), new RallatoSubscriptionEvent(OnApptsChanged));
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.Unknown, EOperationType.CacheLoadComplete, EEntityType.Appointment), new RallatoSubscriptionEvent(OnLoadError));
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.CacheLoadComplete, EEntityType.Appointment), new RallatoSubscriptionEvent(OnCacheLoadComplete));
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Deleted, EEntityType.Appointment), new RallatoSubscriptionEvent(OnApptsDeleted));
+            _broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed, EEntityType.Appointment), new RallatoSubscriptionEvent(OnApptsChanged));
 
             // This runs after the toolbar is set up, so the menu copies the toolbar's current
             // items, images and Enabled states.
@@ -171,7 +171,7 @@ namespace Rallato.ApptList
 
         private void ApptList_Load(object sender, System.EventArgs e)
         {
-            SettingsEngine.SettingsEngine.ApplySettingFile(this, CUSTFILENAME, ESettingFileType.Custom, "");
+            SettingsEngine.SettingsEngine.ApplySettingFile(this, CUSTFILENAME, ESettingFileType.Startup, "");
             PopulateThemesComboBox();
             // The handler is detached while the date is set from code, so loading the form does
             // not run the date-change logic. It is reattached straight after.
@@ -342,13 +342,13 @@ namespace Rallato.ApptList
 
         private void StatusMenuItemClickHandler(object sender, EventArgs e)
         {
-            // Nothing happens without a selection or without the SettingApptStatus right.
+            // Nothing happens without a selection or without the EditAppointments right.
             if(_welvavelControl.SelectedObjects == null || _welvavelControl.SelectedObjects.Count < 1)
             {
                 return;
             }
 
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.SettingApptStatus))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.EditAppointments))
             {
                 var clickedItem = sender as ToolStripMenuItem;
 

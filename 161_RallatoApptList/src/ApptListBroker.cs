@@ -201,11 +201,11 @@ namespace Rallato.ApptList
         {
             var lastTheme = (ApptViewSetupTheme)_themeManager.GetLastTheme();
 
-            if (lastTheme.DateOption == EDateOption.View_All_Dates)
+            if (lastTheme.DateOption == EDateOption.All)
             {
                 return "Viewing: All";
             }
-            if (lastTheme.DateOption == EDateOption.View_By_Day)
+            if (lastTheme.DateOption == EDateOption.On)
             {
                 return "Viewing: " + BaseDate.ToShortDateString();
             }
@@ -221,7 +221,7 @@ namespace Rallato.ApptList
 
         public bool IsAllDateTheme()
         {
-            return ((ApptViewSetupTheme)_themeManager.GetLastTheme()).DateOption == EDateOption.View_All_Dates;
+            return ((ApptViewSetupTheme)_themeManager.GetLastTheme()).DateOption == EDateOption.All;
         }
 
         public int GetApptCacheCount()
@@ -458,7 +458,7 @@ namespace Rallato.ApptList
                         );
                     }
                    );
-                    Execute(new SubscriptionKey(EViewOperationType.Other, EOperationType.Delete, EEntityType.ApptListViewRecord), appts.ToArray());
+                    Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Deleted, EEntityType.Appointment), appts.ToArray());
                 }
             }
             catch (Exception e)
@@ -697,9 +697,9 @@ namespace Rallato.ApptList
                 {
                     lastTheme = new ApptViewSetupTheme();
                     lastTheme.ThemeName = "No Lists Have been setup";
-                    lastTheme.ThemeType = EThemeType.ListView;
+                    lastTheme.ThemeType = EThemeType.StandardTheme;
                     lastTheme.TimeSpanNumber = 2;
-                    lastTheme.TimeSpanType = ERelativeDateOffset.Days_Ago;
+                    lastTheme.TimeSpanType = ERelativeDateOffset.Days;
                 }
                 return lastTheme;
             }
@@ -803,7 +803,7 @@ namespace Rallato.ApptList
 
             EntityCollection<ApptListViewRecord> viewRecords;
 
-            if (viewTheme.DateOption == EDateOption.View_By_Day)
+            if (viewTheme.DateOption == EDateOption.On)
             {
                 viewRecords = ApptListViewRecord.LoadSpecificForSingleDate(viewTheme.ProviderListString,
                                                                             viewTheme.OperatoryListString,
@@ -811,7 +811,7 @@ namespace Rallato.ApptList
                                                                             BaseDate,
                                                                             idList);
             }
-            else if (viewTheme.DateOption == EDateOption.View_All_Dates)
+            else if (viewTheme.DateOption == EDateOption.All)
             {
                 viewRecords = ApptListViewRecord.LoadSpecificByNonDateRanges(viewTheme.ProviderListString,
                                                                             viewTheme.OperatoryListString,
@@ -844,7 +844,7 @@ namespace Rallato.ApptList
 
             // Subscribers get a Select notification rather than a Load, which tells them this is a
             // partial refresh.
-            Execute(new SubscriptionKey(EViewOperationType.Other, EOperationType.Select, EEntityType.ApptListViewRecord), null);
+            Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed, EEntityType.Appointment), null);
 
         }
 
@@ -939,12 +939,12 @@ namespace Rallato.ApptList
             EntityCollection<ApptListViewRecord> viewRecords = null;
             try
             {
-                if (loadData.DateOption == EDateOption.View_By_Day)
+                if (loadData.DateOption == EDateOption.On)
                 {
                     viewRecords = ApptListViewRecord.LoadForSingleDate(loadData.ProviderListString, loadData.OperatoryListString,
                         loadData.ApptTypeListString, BaseDate, con);
                 }
-                else if (loadData.DateOption == EDateOption.View_All_Dates)
+                else if (loadData.DateOption == EDateOption.All)
                 {
                     viewRecords = ApptListViewRecord.LoadByNonDateRanges(loadData.ProviderListString, loadData.OperatoryListString,
                         loadData.ApptTypeListString, con);
@@ -999,7 +999,7 @@ namespace Rallato.ApptList
                     {
                         // A failure is announced with an Unknown view operation so subscribers can
                         // tell it apart from a normal Load.
-                        Execute(new SubscriptionKey(EViewOperationType.Unknown, EOperationType.Load, EEntityType.ApptListViewRecord), null);
+                        Execute(new SubscriptionKey(EViewOperationType.Unknown, EOperationType.CacheLoadComplete, EEntityType.Appointment), null);
                     }
 
                 }
@@ -1017,7 +1017,7 @@ namespace Rallato.ApptList
                         _cachedProduction += viewRecord.Amount;
                     }
 
-                    Execute(new SubscriptionKey(EViewOperationType.Other, EOperationType.Load, EEntityType.ApptListViewRecord), null);
+                    Execute(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.CacheLoadComplete, EEntityType.Appointment), null);
                 }
 
             }
@@ -1077,7 +1077,7 @@ namespace Rallato.ApptList
         public void PurgeUnscheduledAppointments()
         {
             var purgeData = new PurgeApptData();
-            purgeData.UnitOffset = ERelativeDateOffset.Years_Ago;
+            purgeData.UnitOffset = ERelativeDateOffset.Years;
             purgeData.UnitValue = (int)1;
 
             var data = PurgeAppointmentForm.Launch(purgeData, true);
@@ -1115,7 +1115,7 @@ namespace Rallato.ApptList
         {
             if (_logger == null)
             {
-                _logger = new DetailLogger(ELogLevel.TaskDetail);
+                _logger = new DetailLogger(ELogLevel.InfoDetail);
             }
 
             _logger.AddLogEntry(logLevel, logData);

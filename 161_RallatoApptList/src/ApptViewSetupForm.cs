@@ -42,7 +42,7 @@ namespace Rallato.ApptList
 		/// </summary>
 		public static DialogResult Launch(byte[] welvavelBytes = null)
 		{
-			if (!Password.CheckRights(EPermission.ScheduleAreaEditApptList))
+			if (!Password.CheckRights(EPermission.ApptBookApptListsMenu))
 			{
 				return DialogResult.Cancel;
 			}
@@ -82,7 +82,7 @@ namespace Rallato.ApptList
 		#region Overrides
 		private void ApptViewSetupForm_Load(object sender, EventArgs e)
 		{
-			_providerListControl.DataSourceProvider = new ProviderStaffDataProvider(EUserFilter.AllProviders);
+			_providerListControl.DataSourceProvider = new ProviderStaffDataProvider(EUserFilter.PrimarySecondaryStaff);
 			_opAllListControl.DataSourceProvider = new OperatoryDataProvider();
 			_apptTypeAllListControl.DataSourceProvider = new ApptTypeDataProvider();
 			// Opens on a seven-week span; a theme applied later overrides it.
@@ -106,7 +106,7 @@ namespace Rallato.ApptList
 		{
 			var theme = (ApptViewSetupTheme)GetThemeFromDialog();
 			theme.ThemeName = _defaultThemeName;
-			theme.ThemeType = EThemeType.Default;
+			theme.ThemeType = EThemeType.DefaultTheme;
 			return theme;
 		}
 
@@ -160,7 +160,7 @@ namespace Rallato.ApptList
 		/// </summary>
 		private void OptionalRelativeDateControl_NextPrevCombo_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (_optionalRelativeDateControl.DateOption == EDateOption.AllDates)
+			if (_optionalRelativeDateControl.DateOption == EDateOption.All)
 			{
 				_rallatoErrorProvider.SetError(_labelRelativeDate, "The All Dates Span of Search should only be used with the Broken, Wait/Will Call, or Pinboard appointment Types");
 			}

@@ -108,8 +108,8 @@ namespace Rallato.ApptList
             this.OperatoryListString = string.Empty;
             this.ApptTypeListString = string.Empty;
 
-            this.DateOption = EDateOption.ThisDayAndFUture;
-            this.TimeSpanType = ERelativeDateOffset.Day;
+            this.DateOption = EDateOption.Next;
+            this.TimeSpanType = ERelativeDateOffset.Days;
             this.TimeSpanNumber = 1;
         }
 
@@ -181,9 +181,9 @@ namespace Rallato.ApptList
             {
                 ThemeName = "No Lists Have been setup",
                 DisplayName = "No Lists Have been setup",
-                ThemeType = EThemeType.ApptList,
+                ThemeType = EThemeType.StandardTheme,
                 TimeSpanNumber = 2,
-                TimeSpanType = ERelativeDateOffset.Week
+                TimeSpanType = ERelativeDateOffset.Weeks
             };
         }
     }

@@ -8,6 +8,7 @@ using Rallato.Shared;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Nondb;
 using Rallato.XMLEngine;
+using Rallato.TcDiagnostics;
 
 using Rallato.Persist;
 using Rallato.Persist.Common;
@@ -17,6 +18,9 @@ using Rallato.PORep.Finance;
 using Rallato.PORep.Production;
 using Rallato.PORep.Production.Notes;
 using Rallato.Common.Claims;
+using AdjustmentRecord = Rallato.PORep.Production.AdjustmentRecord;
+using InsPaymentRecord = Rallato.PORep.Production.InsPaymentRecord;
+using SpecialAdjRecord = Rallato.PORep.Production.SpecialAdjRecord;
 
 namespace RptPracticeDiagnostic
 {
@@ -186,7 +190,7 @@ namespace RptPracticeDiagnostic
         // from their sent dates.
         if (m_asOfDateIsToday)
         {
-          allPendingClaims = ClaimRecord.SelectByStatus(Rallato.Common.Claims.EClaimStatus.Pending);
+          allPendingClaims = ClaimRecord.SelectByStatus(Rallato.Common.Claims.EClaimStatus.Sent);
         }
         else
         {
@@ -338,7 +342,7 @@ namespace RptPracticeDiagnostic
       DateTime startDate = new DateTime(1800, 1, 1); //minDate
       if (m_asOfDateIsToday)
       {
-        pendingClaims = ClaimRecord.SelectByGuarIdAndStatus(con, GuarId, Rallato.Common.Claims.EClaimStatus.Pending, allPendingClaims);
+        pendingClaims = ClaimRecord.SelectByGuarIdAndStatus(con, GuarId, Rallato.Common.Claims.EClaimStatus.Sent, allPendingClaims);
       }
       else
       {
@@ -356,10 +360,10 @@ namespace RptPracticeDiagnostic
       foreach (ClaimRecord record in pendingClaims)
       {
         // Patient-type claims are skipped. Only insurance claims count as pending.
-        if (record.Type != Rallato.Common.Claims.EClaimType.Patient)
+        if (record.Type != Rallato.Common.Claims.EClaimType.Preauthorize)
         {
           total = 0;
-          if (record.InsType == Rallato.Common.Claims.EClaimInsType.PrimaryDentalClaim || record.InsType == Rallato.Common.Claims.EClaimInsType.Neither)
+          if (record.InsType == Rallato.Common.Claims.EClaimInsType.PrimaryDentalClaim || record.InsType == Rallato.Common.Claims.EClaimInsType.None)
           {
             total = record.TotalBilled;
           }

@@ -7,6 +7,7 @@ using Rallato.ReportBase;
 using System;
 using System.Windows.Forms;
 using Rallato.Common.Progress;
+using AdjustmentRecord = Rallato.PORep.Production.AdjustmentRecord;
 
 namespace RptPracticeDiagnostic
 {
@@ -195,8 +196,8 @@ namespace RptPracticeDiagnostic
             // The dentist and hygienist assignments are comma-separated provider ids read from the
             // REPORT section. Each piece is kept exactly as split, with no trimming, so an id only
             // matches when it is written the same way as ProviderRecord.ProviderId.
-            string[] strDentists = RegFuncs.GetInfStringSize("REPORT", "AssignDentist", "", 1250u).Split(',');
-            string[] strHygienists = RegFuncs.GetInfStringSize("REPORT", "AssignHygienest", "", 1250u).Split(',');
+            string[] strDentists = RegFuncs.GetInfString("REPORT", "AssignDentist", "", 1250u).Split(',');
+            string[] strHygienists = RegFuncs.GetInfString("REPORT", "AssignHygienest", "", 1250u).Split(',');
             m_dentists = strDentists;
             m_hygienists = strHygienists;
 

@@ -43,7 +43,7 @@ namespace RptPracticeDiagnostic
       public AssignProviderForm()
       {
          this.InitializeComponent();
-         this.m_providers = ProviderRecord.LoadByType(EResourceType.Individual);
+         this.m_providers = ProviderRecord.LoadByType(EResourceType.Provider);
          this.lvwDentistColumnSorter = new ListViewColumnSorter();
          this.lvwHygienistColumnSorter = new ListViewColumnSorter();
          // Each list gets its own sorter so clicking a column in one list leaves the other list's
@@ -78,8 +78,8 @@ namespace RptPracticeDiagnostic
          {
             // Passing false skips the saved settings, leaving both strings empty so every provider
             // is placed by type alone; this is how Restore Defaults works.
-            str1 = RegFuncs.GetInfStringSize("REPORT", "AssignDentist", "", 1250U);
-            str2 = RegFuncs.GetInfStringSize("REPORT", "AssignHygienest", "", 1250U);
+            str1 = RegFuncs.GetInfString("REPORT", "AssignDentist", "", 1250U);
+            str2 = RegFuncs.GetInfString("REPORT", "AssignHygienest", "", 1250U);
          }
          // The designer fills both lists with sample rows, so both are cleared before real
          // providers are added.
@@ -100,7 +100,7 @@ namespace RptPracticeDiagnostic
                this.listViewDentists.Items.Add(listViewItem);
             else if (this.ProviderIsHygienists(provider.ProviderId))
                this.listViewHygienists.Items.Add(listViewItem);
-            else if (provider.ProviderType == EProviderType.DentalProvider)
+            else if (provider.ProviderType == EProviderType.Dentist)
                this.listViewDentists.Items.Add(listViewItem);
             else
                this.listViewHygienists.Items.Add(listViewItem);

@@ -19,7 +19,7 @@ namespace RptPracticeDiagnostic
         public KPIOption()
         {
             ThemeName = "KPItheme";
-            ThemeType = EThemeType.VARIABLE;
+            ThemeType = EThemeType.DefaultOption;
         }
 
         /// <summary>
@@ -705,7 +705,7 @@ namespace RptPracticeDiagnostic
                 // events.
                 KPIOption kpiOption = new KPIOption();
                 kpiOption.ThemeName = "Default";
-                kpiOption.ThemeType = EThemeType.VARIABLE;
+                kpiOption.ThemeType = EThemeType.DefaultOption;
                 kpiOption.ByEntryDate = true;
                 kpiOption.ByFiscalYear = true;
                 kpiOption.AllDentists = true;

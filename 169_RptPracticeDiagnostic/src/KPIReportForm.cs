@@ -693,11 +693,11 @@ namespace RptPracticeDiagnostic {
 		/// file type.
 		/// </summary>
 		private void KPIReportForm_FormClosed(object sender, FormClosedEventArgs e) {
-			SettingsEngine.GenerateSettingFile(this, "KPIReportForm", ESettingFileType.TheUserGroup, "");
+			SettingsEngine.GenerateSettingFile(this, "KPIReportForm", ESettingFileType.Startup, "");
 		}
 
 		private void KPIReportForm_Load(object sender, EventArgs e) {
-			SettingsEngine.ApplySettingFile(this, "KPIReportForm", ESettingFileType.TheUserGroup, "");
+			SettingsEngine.ApplySettingFile(this, "KPIReportForm", ESettingFileType.Startup, "");
 		}
 
 		private void TextBoxEmailAddresses_TextChanged(object sender, EventArgs e) {

@@ -43,7 +43,7 @@ namespace RptPracticeDiagnostic
                 if (_currentTheme == null)
                 {
                     GetDefaultThemes(); //build the defaults so when qe take the clone it exists
-                    _currentTheme = (KPIOption)_default[0].Clone();
+                    _currentTheme = (KPIOption)((ICloneable)_default[0]).Clone();
                 }
                 return _currentTheme;
             }
@@ -78,7 +78,7 @@ namespace RptPracticeDiagnostic
         /// </summary>
         public EThemeManagerFlavor Flavor
         {
-            get { return EThemeManagerFlavor.ExternalAccessible; }
+            get { return EThemeManagerFlavor.ModuleColorScheme; }
         }
 
         public Type ThemeClassType

@@ -75,7 +75,7 @@ namespace RptPracticeDiagnostic
 			m_formatter.FormatData();
 
 			m_printDlg = CR_Runner.GetPrintPreviewDlg(m_formatter.Data_Set, m_KeyPerformanceReport);
-			m_printDlg.DefaultPrinter = EReportDefaultPrinter.Local;
+			m_printDlg.DefaultPrinter = EReportDefaultPrinter.Office;
 			m_printDlg.PrintToPrinter(1, 1, -1);
 		}
 		

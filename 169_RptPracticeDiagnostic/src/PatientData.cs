@@ -264,9 +264,9 @@ namespace RptPracticeDiagnostic
                 oldestFirstVisitDate = oldestFirstVisitDate.AddMonths( -1 );
             }
 
-            m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit( EPatientStatus.ACTIVE, oldestFirstVisitDate );
+            m_UnfilteredActivePatientsByFirstVisit = PatientRecord.GetPatByStatusAndFirstVisit( EPatientStatus.Patient, oldestFirstVisitDate );
 
-            m_UnfilteredActivePatientsByLastVisit = PatientRecord.GetPatByStatusAndLastVisitInRange( EPatientStatus.ACTIVE, 
+            m_UnfilteredActivePatientsByLastVisit = PatientRecord.GetPatByStatusAndLastVisitInRange( EPatientStatus.Patient, 
                                                                                                      oldestLastVisitDate, 
                                                                                                      m_databaseData.m_asOfDate );
 
@@ -657,7 +657,7 @@ namespace RptPracticeDiagnostic
                     // These are the patient's referral acts of the patient-referred provider kind.
                     // The ByType of the act matching the first visit decides between patient and
                     // non-patient below.
-                    EntityCollection<ReferralActsRec> refByTypeActs = ReferralActsRec.LoadAllForPatientByType( patientRec.PatientId, EProviderReferralType.PATIENT_REFERRED );
+                    EntityCollection<ReferralActsRec> refByTypeActs = ReferralActsRec.LoadAllForPatientByType( patientRec.PatientId, EProviderReferralType.By );
 
 
                     if ( patientRec.FirstVisit >= m_databaseData.m_firstDayOfPreviousMonth && patientRec.FirstVisit < m_databaseData.m_firstDayOfThisMonth )
@@ -665,14 +665,14 @@ namespace RptPracticeDiagnostic
                         // A patient referral adds to All right away and sets
                         // foundAPatientReferral, so a non-patient match on the same patient does
                         // not add to All a second time.
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByPatient, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.MTD_prevProviderNewPatientsReferredBYPatient++;
                             provider.MTD_prevProviderNewPatientsReferredBYAll++;
                             foundAPatientReferral = true;
                         }
 
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.NON_PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByOther, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.MTD_prevProviderNewPatientsReferredBYDrOther++;
 
@@ -696,14 +696,14 @@ namespace RptPracticeDiagnostic
                     }
                     else if ( patientRec.FirstVisit >= m_databaseData.m_firstDayOfThisMonth && patientRec.FirstVisit <= m_databaseData.m_asOfDate )
                     {
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByPatient, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.MTD_providerNewPatientsReferredBYPatient++;
                             provider.MTD_providerNewPatientsReferredBYAll++;
                             foundAPatientReferral = true;
                         }
 
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.NON_PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByOther, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.MTD_providerNewPatientsReferredBYDrOther++;
 
@@ -729,14 +729,14 @@ namespace RptPracticeDiagnostic
 
                     if ( patientRec.FirstVisit >= m_databaseData.m_firstDayOfYear && patientRec.FirstVisit <= m_databaseData.m_asOfDate )
                     {
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByPatient, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.YTD_providerNewPatientsReferredBYPatient++;
                             provider.YTD_providerNewPatientsReferredBYAll++;
                             foundAPatientReferral = true;
                         }
 
-                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.NON_PATIENT, allReferralRecords, out referralByTypeFound ) )
+                        if ( ReferralByActInCollection( refByTypeActs, patientRec.FirstVisit, EReferralType.ByOther, allReferralRecords, out referralByTypeFound ) )
                         {
                             provider.YTD_providerNewPatientsReferredBYDrOther++;
 
@@ -836,9 +836,9 @@ namespace RptPracticeDiagnostic
 
                 foreach ( ProcTxRecord procTxRec in patientProcTxRecords )
                 {
-                    // Deleted chart entries add to neither total. Accepted needs a treatment case
+                    // Rejected chart entries add to neither total. Accepted needs a treatment case
                     // status record for the case, on top of what diagnosed needs.
-                    if ( procTxRec.ChartStatus != EChartStatus.DELETED &&
+                    if ( procTxRec.ChartStatus != EChartStatus.RejectedTxCaseStatus &&
                          m_databaseData.m_filterOptions.IsProviderSelected( procTxRec.ProviderId ) )
                     {
                         provider = m_databaseData.m_allProviders.m_providerCollection[ procTxRec.ProviderId ];

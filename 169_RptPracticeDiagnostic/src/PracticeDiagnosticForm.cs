@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Rallato.Common;
-using Rallato.Common.CertValidator;
+using CertValidator;
 using Rallato.Common.Helpers;
 
 namespace RptPracticeDiagnostic

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using AdjustmentRecord = Rallato.PORep.Production.AdjustmentRecord;
 
 namespace RptPracticeDiagnostic
 {
@@ -356,7 +357,7 @@ namespace RptPracticeDiagnostic
                 // ClosedAndStored cases.
                 if (txPlanedDate > DateTime.MinValue)
                 {
-                    if (record.TxCaseStatus != Rallato.Common.TxPresenter.ECaseStatus.ClosedAndStored)
+                    if (record.TxCaseStatus != Rallato.Common.TxPresenter.ECaseStatus.Completed)
                     {
                         if (inPrevMonth == true)
                         {
@@ -551,12 +552,12 @@ namespace RptPracticeDiagnostic
             bool procIsA_MouthProcedure = false;
             bool procRecCanBeCounted = false;
 
-            // Mouth-area codes are excluded except those flagged D7932 or D7933, which are still
+            // Mouth-area codes are excluded except those flagged with a teeth range, which are still
             // treated as countable.
             if (procCode.TreatmentArea == Rallato.Common.Progress.EProcedureTreatmentArea.Mouth)
             {
-                if ((procCode.AdditionalCodesFlag != Rallato.Common.Progress.EAdditionalCodesFlag.D7932) &&
-                     (procCode.AdditionalCodesFlag != Rallato.Common.Progress.EAdditionalCodesFlag.D7933))
+                if ((procCode.AdditionalCodesFlag != Rallato.Common.Progress.EAdditionalCodesFlag.MouthRangeTeeth) &&
+                     (procCode.AdditionalCodesFlag != Rallato.Common.Progress.EAdditionalCodesFlag.MouthRangeSelected))
                 {
                     procIsA_MouthProcedure = true;
                 }
@@ -1012,9 +1013,9 @@ namespace RptPracticeDiagnostic
             EntityCollection<DefAdjustmentRecord> defRecAdjTypes = DefAdjustmentRecord.LoadAll();
             // The setting values are comma-separated adjustment type ids. An empty setting splits
             // into one empty string, which is later mapped to type 0.
-            string filteredRecs = RegFuncs.GetInfStringSize("ADJUSTMENTS", "PRODUCTION", "", 912);
+            string filteredRecs = RegFuncs.GetInfString("ADJUSTMENTS", "PRODUCTION", "", 912);
             m_unfilteredProductionRecs = filteredRecs.Split(',');
-            filteredRecs = RegFuncs.GetInfStringSize("ADJUSTMENTS", "COLLECTIONS", "", 912);
+            filteredRecs = RegFuncs.GetInfString("ADJUSTMENTS", "COLLECTIONS", "", 912);
             m_unfilteredCollectionRecs = filteredRecs.Split(',');
 
             m_collectionRecs = new List<string>();

@@ -75,7 +75,7 @@ namespace RptPracticeDiagnostic
         {
           try
           {
-            if (Password.CheckRights(EPermission.PracticeAdvisor))
+            if (Password.CheckRights(EPermission.PrintPAReports))
             {
               Mutex mutex = new Mutex(false, "RptPracticeDiagnosticMutexPassword");
               Application.Run(new PracticeDiagnosticForm(args));

@@ -370,7 +370,7 @@ namespace RptPracticeDiagnostic
     public bool ProviderIsPrimary()
     {
       bool isPrimary = false;
-      if (m_providerRecord.Class == ProviderRecord.ProviderClass.Primary)
+      if (m_providerRecord.Class == Rallato.Common.Progress.ProviderClass.Primary)
       {
         isPrimary = true;
       }

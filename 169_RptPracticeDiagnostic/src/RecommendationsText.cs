@@ -8,7 +8,7 @@ namespace RptPracticeDiagnostic
     /// Part arrays of questions. Every array is non-null after construction, and a group whose
     /// flags are not set stays empty (length 0).
     /// </summary>
-    class RecommendationsText
+    partial class RecommendationsText
     {
         public string[] m_officeOrDrProdIsDown;
         public string[] m_officeOrDrProdIsDownPart1;

@@ -139,7 +139,7 @@ namespace RptPracticeDiagnostic
         public void LoadDialogData()
         {
             // Providers
-            m_providers = ProviderRecord.LoadByType(Rallato.Common.Progress.EResourceType.eResTreatmentRoom);
+            m_providers = ProviderRecord.LoadByType(Rallato.Common.Progress.EResourceType.Provider);
             // Billing types	
             m_billingTypes = EntityCollection<DefBillingTypeRecord>.LoadAll();
             // Continuing care types
@@ -511,7 +511,7 @@ namespace RptPracticeDiagnostic
         private void FillTxCaseStatusRecordCollection()
         {
             // Only completed cases from the earliest production date on are kept, keyed by CaseId.
-            EntityCollection<Rallato.PORep.Production.TxCaseStatusRecord> records = Rallato.PORep.Production.TxCaseStatusRecord.SelectByStatusAndDate(Rallato.Common.TxPresenter.ECaseStatus.eTxComplete, m_earliestProductionDate);
+            EntityCollection<Rallato.PORep.Production.TxCaseStatusRecord> records = Rallato.PORep.Production.TxCaseStatusRecord.SelectByStatusAndDate(Rallato.Common.TxPresenter.ECaseStatus.Completed, m_earliestProductionDate);
             m_TxCaseStatusRecordCollection = new TxCaseStatusRecordCollection();
 
 

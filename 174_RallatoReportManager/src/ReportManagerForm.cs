@@ -190,14 +190,14 @@ namespace Rallato.ReportManager
 
     private bool CanProceedDueToPreviousRun()
     {
-      int optionValue = OptionsProvider.Default.GetOptionValue(OptionKey.PAReportsParsingStatus, EnumHelper.ToInt32((Enum) PAImportStatus.None));
+      int optionValue = OptionsProvider.Default.GetOptionValue(OptionKey.PAHistoryImportStatus, EnumHelper.ToInt32((Enum) PAImportStatus.None));
       // A run still marked Running blocks any new start, whatever its age; only something outside
       // this form can clear that status.
-      if (EnumHelper.ToEnum<PAImportStatus>(optionValue) == PAImportStatus.Running)
+      if (EnumHelper.ToEnum<PAImportStatus>(optionValue) == PAImportStatus.InProgress)
         return false;
-      if (EnumHelper.ToEnum<PAImportStatus>(optionValue) == PAImportStatus.Failed)
+      if (EnumHelper.ToEnum<PAImportStatus>(optionValue) == PAImportStatus.Canceled)
       {
-        string optionValue1 = OptionsProvider.Default.GetOptionValue(OptionKey.PAReportsParsingTimestamp, string.Empty);
+        string optionValue1 = OptionsProvider.Default.GetOptionValue(OptionKey.PALastRunning5Minutes, string.Empty);
         if (string.IsNullOrWhiteSpace(optionValue1))
           return true;
         // A failed import blocks retries for the rest of the day of the failure; from the next day
@@ -216,14 +216,14 @@ namespace Rallato.ReportManager
       {
         if (!this.CanProceedDueToPreviousRun())
           return false;
-        bool optionValue = OptionsProvider.Default.GetOptionValue(OptionKey.PAReportsImportRequired, true);
+        bool optionValue = OptionsProvider.Default.GetOptionValue(OptionKey.AnyPAReportsFilesExisted, true);
         PAReportsInfo paReportsInfo = new PAReportsInfo();
         if (optionValue && paReportsInfo.GetIsPAReportDirectoryExists())
         {
           if (paReportsInfo.GetIsAnyPAReports())
           {
             IOptionsProviderService registry = OptionsProvider.Registry;
-            OptionKey optionKey = OptionKey.PAReportsLastSuccessfullyParsedTimestamp;
+            OptionKey optionKey = OptionKey.PAImportPostponeDate;
             DateTime lastParsed;
             bool parsed = DateTime.TryParse(registry.GetOptionValue(optionKey, DateTime.MinValue.ToShortDateString()), out lastParsed);
             // Runs at most once per calendar day after the last successful parse. An unreadable
@@ -242,7 +242,7 @@ namespace Rallato.ReportManager
           {
             // An existing directory with no reports turns the import off for good; later opens
             // skip it until the option is set to true again.
-            OptionsProvider.Default.SetOptionValue(OptionKey.PAReportsImportRequired, false);
+            OptionsProvider.Default.SetOptionValue(OptionKey.AnyPAReportsFilesExisted, false);
           }
         }
       }

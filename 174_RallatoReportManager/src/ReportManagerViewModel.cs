@@ -639,7 +639,7 @@ namespace Rallato.ReportManager
                     {
                         if ((template as IStandardReportTemplate).GetReportSettings(out ReportData repSettings))
                         {
-                            if (repSettings != null)
+                            if (repSettings.Settings != null)
                             {
                                 settings = new List<ReportData> { repSettings };
                             }

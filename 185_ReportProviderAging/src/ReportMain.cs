@@ -26,7 +26,7 @@ namespace Report.ProviderAging
         public IEnumerable<string> Tags => _tags;
         public string Category => "Management";
         public decimal Version => 1;
-        public EPermission ESecurityPermission => EPermission.ArReportViewing;
+        public EPermission ESecurityPermission => EPermission.AgingReport;
         public override string Title => Resources.Title;
 
         public string GUID => "EB0B72F4-A10C-4B85-944C-5549E0A27A11";
@@ -80,8 +80,8 @@ namespace Report.ProviderAging
             if (options is ReportOptionsData reportOptionsData)
             {
                 return reportOptionsData.IsCSVExport
-                    ? ERegisteredReportDataType.eCsv
-                    : ERegisteredReportDataType.eHtml;
+                    ? ERegisteredReportDataType.CSVStream
+                    : ERegisteredReportDataType.HTMLStream;
             }
 
             return base.GetReportDataType(options);

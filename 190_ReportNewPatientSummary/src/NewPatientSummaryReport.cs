@@ -251,14 +251,14 @@ namespace Report.NewPatientSummary
 		private protected decimal CalculatePatientPayment(IEnumerable<Transaction> patientData)
 		{
 			return patientData
-				.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.RECEIVED && p.ProcLogClass == EProcLogClass.PATIENTRECEIPT)
+				.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.Financial && p.ProcLogClass == EProcLogClass.Payment)
 				.DistinctBy(p => p.Id).Sum(p => p.Amount) * decimal.MinusOne;
 		}
 
 		private protected decimal? CalculateInsurancePayment(IEnumerable<Transaction> patientData)
 		{
 			var insurancePayment = patientData
-				.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.RECEIVED && p.ProcLogClass == EProcLogClass.INSURANCERECEIPT)
+				.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.Financial && p.ProcLogClass == EProcLogClass.Insurance)
 				.DistinctBy(p => p.Id);
 			// Receipts are stored as negative amounts, so the sum is negated to show a positive
 			// payment; the empty check below must stay, because an empty sum is 0 and would hide
@@ -278,13 +278,13 @@ namespace Report.NewPatientSummary
 
 		private protected decimal CalculateTreatmentPayment(IEnumerable<Transaction> patientData)
 		{
-			return patientData.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.TREATMENTPLANNED)
+			return patientData.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.TreatmentPlanA)
 				.DistinctBy(p => p.Id).Sum(t => t.Amount);
 		}
 
 		private protected decimal CalculateCompletedPayment(IEnumerable<Transaction> patientData)
 		{
-			return patientData.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.EXISTING)
+			return patientData.Where(p => p.Id != 0 && p.ChartStatus == EChartStatus.Completed)
 				.DistinctBy(p => p.Id).Sum(c => c.Amount);
 		}
 
@@ -321,9 +321,9 @@ namespace Report.NewPatientSummary
 			// of each type.
 			var orderedReferrals = referrals.Where(p => p.ReferralActId != 0).OrderBy(p => p.ReferralActDate).ThenBy(p => p.LastName, new NaturalComparer());
 
-			var referringDoctor = orderedReferrals.Where(p => p.ReferralType == EReferralType.ReferringDoctor)
+			var referringDoctor = orderedReferrals.Where(p => p.ReferralType == EReferralType.ByOther)
 				.DistinctBy(p => p.ReferralActId);
-			var referringPatient = orderedReferrals.Where(p => p.ReferralType == EReferralType.ReferringPatient)
+			var referringPatient = orderedReferrals.Where(p => p.ReferralType == EReferralType.ByPatient)
 				.DistinctBy(p => p.ReferralActId);
 
 			var doctorFirst = referringDoctor.FirstOrDefault();

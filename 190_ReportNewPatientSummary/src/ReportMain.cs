@@ -42,7 +42,7 @@ public class ReportMain : BaseHTMLReportMain<NewPatientSummaryReport>, IStandard
     /// <summary>
     /// Gets the report security permission or <see cref="Rallato.Common.Security.EPermission.None"/> if no permission is required. 
     /// </summary>
-    public EPermission ESecurityPermission => EPermission.RecordsTransactions | EPermission.RecordsTreatmentPlans | EPermission.RecordsPayments;
+    public EPermission ESecurityPermission => EPermission.ReportsOpen;
 
     /// <summary>
     /// Gets the title displayed on report.

@@ -153,7 +153,7 @@ namespace Report.DailyProviderTransactions
                 // first visit date. Patients are counted by id, so several charges for one patient
                 // count once.
                 newPatientSeenItem.Value = providerTransactions
-                    .Where(t => t.ProcLogClass == EProcLogClass.Charge &&
+                    .Where(t => t.ProcLogClass == EProcLogClass.Procedure &&
                                 t.ProcedureDate == t.Patient.FirstVisitDate)
                     .Select(t => t.Patient.Id)
                     .Distinct()
@@ -165,7 +165,7 @@ namespace Report.DailyProviderTransactions
             if (patientSeenItem != null)
             {
                 patientSeenItem.Value = providerTransactions
-                    .Where(t => t.ProcLogClass == EProcLogClass.Charge)
+                    .Where(t => t.ProcLogClass == EProcLogClass.Procedure)
                     .Select(t => t.Patient.Id)
                     .Distinct()
                     .Count();
@@ -196,7 +196,7 @@ namespace Report.DailyProviderTransactions
                     totals.General.FirstOrDefault(i => i.Name == DailyProviderTransactionsProperties.ReportTotalsChargesItemName);
                 // This divides by the number of charge transactions, not distinct patients. For
                 // example, charges of 300 over 4 charges gives 75.
-                var chargesCount = providerTransactions.Count(t => t.ProcLogClass == EProcLogClass.Charge);
+                var chargesCount = providerTransactions.Count(t => t.ProcLogClass == EProcLogClass.Procedure);
                 averageChargesPerProcedureItem.Value = chargesItem != null && chargesCount > 0
                     ? chargesItem.Value / chargesCount
                     : 0;
@@ -218,7 +218,7 @@ namespace Report.DailyProviderTransactions
             if (chargesBilledToInsurance != null)
             {
                 chargesBilledToInsurance.Value = providerTransactions
-                    .Where(t => t.ProcLogClass == EProcLogClass.Charge && t.Claim?.Id != 0)
+                    .Where(t => t.ProcLogClass == EProcLogClass.Procedure && t.Claim?.Id != 0)
                     .Sum(t => t.Amount);
             }
         }
@@ -249,7 +249,7 @@ namespace Report.DailyProviderTransactions
                 // are skipped, and so are groups that sum to zero, so no zero lines appear.
                 if (totalItemName != null && totalsValue != 0)
                 {
-                    // Several groups can map to the same name. Payment and PayAssign both map to
+                    // Several groups can map to the same name. Payment and Insurance both map to
                     // payments, and charges can appear in both the positive and the negative pass,
                     // so the amount is added to an existing item rather than replacing it. For
                     // example, charges of 100 and -20 give a single charges item of 80.
@@ -270,11 +270,11 @@ namespace Report.DailyProviderTransactions
             string totalItemName = null;
             switch (transactionGroup.Key)
             {
-                case EProcLogClass.Charge:
+                case EProcLogClass.Procedure:
                     totalItemName = DailyProviderTransactionsProperties.ReportTotalsChargesItemName;
                     break;
                 case EProcLogClass.Payment:
-                case EProcLogClass.PayAssign:
+                case EProcLogClass.Insurance:
                     totalItemName = DailyProviderTransactionsProperties.ReportTotalsPaymentsItemName;
                     break;
                 case EProcLogClass.Adjustment:
@@ -346,14 +346,10 @@ namespace Report.DailyProviderTransactions
                 case EChartStatus.Financial:
                     FillFinancialProcedure(ref report, transaction);
                     break;
-                case EChartStatus.None:
-                case EChartStatus.Note:
-                case EChartStatus.Proposed:
-                case EChartStatus.TreatmentPlan:
-                case EChartStatus.ReferredOut:
-                case EChartStatus.Deleted:
+                case EChartStatus.Undefined:
+                case EChartStatus.QUOTED:
+                case EChartStatus.TreatmentPlanA:
                 case EChartStatus.Condition:
-                case EChartStatus.ConditionResolved:
                 case EChartStatus.Existing:
                 case EChartStatus.ExistingOther:
                     break;
@@ -414,10 +410,10 @@ namespace Report.DailyProviderTransactions
                     report.IsAdjustment = true;
                     break;
 
-                case EProcLogClass.PayAssign:
+                case EProcLogClass.Insurance:
                     report.IsPayment = true;
                     report.Code = CommonProperties.PaymentShort;
-                    // Claim is dereferenced without a null check, so a PayAssign transaction is
+                    // Claim is dereferenced without a null check, so an Insurance transaction is
                     // expected to carry a claim.
                     report.Description = BuildDescriptionForClaim(transaction.Claim.PartiallyPaid, transaction.AuthStatus);
                     break;
@@ -432,11 +428,9 @@ namespace Report.DailyProviderTransactions
                     report.IsLateCharge = true;
                     break;
 
-                case EProcLogClass.Charge:
-                case EProcLogClass.Note:
-                case EProcLogClass.Claim:
-                case EProcLogClass.Estimate:
-                case EProcLogClass.Prescription:
+                case EProcLogClass.Procedure:
+                case EProcLogClass.postClaim:
+                case EProcLogClass.Preauthor:
                     break;
 
                 // Any procedure-log class not listed throws, so every class must be handled or

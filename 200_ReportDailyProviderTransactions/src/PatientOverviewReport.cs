@@ -148,7 +148,7 @@ namespace Report.DailyProviderTransactions
                     ? appointment.AppointmentPatientName + " - NP"
                     : appointment.Patient.ToString(appointment.AppointmentDate),
                 IsAppointmentPatient = appointment.IsNewPatient,
-                IsActive = appointment.Patient.Status != Rallato.Common.Patient.EPatientStatus.Deceased,
+                IsActive = appointment.Patient.Status != Rallato.Common.Patient.EPatientStatus.Inactive,
                 DisplayTime = time.ToString("t"),
                 AppointmentTime = time
             };

@@ -30,7 +30,7 @@ namespace Report.DailyProviderTransactions
         public string Category         => "Management";
         public decimal Version => 1M;
 
-        public Rallato.Common.Security.EPermission ESecurityPermission => Rallato.Common.Security.EPermission.ReportDailyTotals;
+        public Rallato.Common.Security.EPermission ESecurityPermission => Rallato.Common.Security.EPermission.DaySheetReport;
 
         public override string Title                  => Resources.DailyProviderTransactionsTitle;
         public string          PatientOverviewTitle   => Resources.PatientOverviewTitle;

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Rallato.Common.Builders.DatabaseQuery.Clauses;
 using Rallato.Common.Helpers;
 using Rallato.Common.Repository;
 using Report.Common.Models;
 using Report.Common.Models.Charts;
 using Report.Common.ReportBase;
 using Report.ContinuingCareStatistics.Models;
+using Patient = Report.ContinuingCareStatistics.Models.Patient;
 
 namespace Report.ContinuingCareStatistics
 {

@@ -6,6 +6,7 @@ using Report.ContinuingCareStatistics.Models;
 using Report.ContinuingCareStatistics.Properties;
 using Rallato.Persist.Core;
 using Ninject.Modules;
+using ReportData = Rallato.Common.Reports.ReportData;
 
 namespace Report.ContinuingCareStatistics
 {
@@ -62,7 +63,7 @@ namespace Report.ContinuingCareStatistics
         /// </summary>
         public EPermission ESecurityPermission
         {
-            get { return EPermission.ReportingManagementContinuingCareDue; }
+            get { return EPermission.ReportsOpen; }
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Threading;
 using Rallato.Shared.Nondb;
+using Rallato.TcDiagnostics;
 
 namespace CalnoVan
 {

@@ -11,6 +11,7 @@ using Report.InsurancePaymentSummary.Data;
 using Report.InsurancePaymentSummary.Models;
 using Report.InsurancePaymentSummary.Properties;
 using Report.InsurancePaymentSummary.Views;
+using ReportData = Report.InsurancePaymentSummary.Models.ReportData;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -299,7 +300,7 @@ namespace Report.InsurancePaymentSummary
 
         public decimal Version => 1;
 
-        public EPermission ESecurityPermission => EPermission.ReportViewPatient | EPermission.ReportViewProvider | EPermission.ReportViewSchedules | EPermission.ReportViewCollective;
+        public EPermission ESecurityPermission => EPermission.ReportsOpen;
 
         public override string Title => Resources.Title;
 
@@ -315,7 +316,7 @@ namespace Report.InsurancePaymentSummary
             return true;
         }
 
-        public bool GetReportSettings(out ReportData data)
+        public bool GetReportSettings(out Rallato.Common.Reports.ReportData data)
         {
             var options = GetReportOptions<ReportOptionsData>(new InsurancePaymentSummaryFilterModule(), typeof(FilterView));
             data = default;

@@ -114,7 +114,7 @@ namespace SignatureManager
         /// </summary>
         private bool GetCheckboxEnabledState(ClinicalNoteInfo clinicalNoteInfo)
         {
-            return GetStatus(clinicalNoteInfo) == ClinicalNoteStatus.NEEDS_SIGNATURE;
+            return GetStatus(clinicalNoteInfo) == ClinicalNoteStatus.Unsigned;
         }
 
         /// <summary>
@@ -124,10 +124,10 @@ namespace SignatureManager
         private ClinicalNoteStatus GetStatus(ClinicalNoteInfo clinicalNoteInfo)
         {
             if (clinicalNoteInfo.ClinicalNoteId == 0 || clinicalNoteInfo.NoteText.Length == 0)
-                return ClinicalNoteStatus.NOT_STARTED;
+                return ClinicalNoteStatus.Missing;
             if (clinicalNoteInfo.SignatureId != 0)
-                return ClinicalNoteStatus.SIGNED;
-            return ClinicalNoteStatus.NEEDS_SIGNATURE;
+                return ClinicalNoteStatus.Signed;
+            return ClinicalNoteStatus.Unsigned;
         }
 
         /// <summary>
@@ -137,8 +137,8 @@ namespace SignatureManager
         private ClinicalNoteIconStatus GetIconStatus(ClinicalNoteInfo clinicalNoteInfo)
         {
             if (clinicalNoteInfo.ClinicalNoteId == 0)
-                return ClinicalNoteIconStatus.NO_NOTES;
-            return ClinicalNoteIconStatus.NOTES_EXIST;
+                return ClinicalNoteIconStatus.AddIcon;
+            return ClinicalNoteIconStatus.EditIcon;
         }
 
         /// <summary>

@@ -175,19 +175,19 @@ namespace SignatureManager
             return new List<ButtonBarButtonViewModel>() {
                 vm.CreateVerticalButton(EPelneroModule.Chart, 60,
                         new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Billing, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Clinical, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.CreditCard, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Documents, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Email, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Eraser, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Images, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Interactive, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.OnlinePatientForms, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.PatientPayment, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.Ledger, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.ClinicalNotesContactNotes, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.PaymentAgreementManager, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.DocumentCenter, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.OfficeJournal, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.FamilyFile, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.PatientPicture, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.Presenter, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.PatientQuestionnaire, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.CollectionManager, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
                 vm.CreateHorizontalButton(EPelneroModule.Perio, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Planner, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
-                vm.CreateHorizontalButton(EPelneroModule.Portal, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.TxPlanner, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
+                vm.CreateHorizontalButton(EPelneroModule.eServicesSignUpAndPrefs, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId)),
                 vm.CreateHorizontalButton(EPelneroModule.Prescriptions, new PelneroModuleButtonViewModel.GetPatientId(GetSelectedPatientId))
             };
         }
@@ -409,9 +409,9 @@ namespace SignatureManager
                    || item.ProvId?.ToLower().Contains(lowerCaseSearchText) == true
                    || item.ProviderName?.ToLower().Contains(lowerCaseSearchText) == true
                    || item.Status.ToString().ToLower().Contains(lowerCaseSearchText)
-                   || item.AppointmentDate.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat())
+                   || item.AppointmentDate.ToString(RegionSpecificStringGetter.GetSmallDateFormat())
                        .Contains(lowerCaseSearchText)
-                   || item.NoteEntryDate.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat())
+                   || item.NoteEntryDate.ToString(RegionSpecificStringGetter.GetSmallDateFormat())
                        .Contains(lowerCaseSearchText)
                    || item.NoteText?.ToLower().Contains(lowerCaseSearchText) == true;
         }
@@ -430,7 +430,7 @@ namespace SignatureManager
             var editedNoteRecord = service.EditClinicalNote(currentRow.ClinicalNoteId, currentRow.PatientId,
                                                                       currentRow.ProvId, currentRow.AppointmentDate);
             // The icon is marked Edited even when the text comes back unchanged.
-            currentRow.IconStatus = ClinicalNoteIconStatus.Edited;
+            currentRow.IconStatus = ClinicalNoteIconStatus.EditIcon;
             // The comparison ignores case, so an edit that only changes letter case counts as
             // unmodified and leaves the row fields as they were.
             if (EditedNoteHasBeenModified(cachedNote, editedNoteRecord))
@@ -448,10 +448,10 @@ namespace SignatureManager
                 else if (editedNoteRecord.Text.Length == 0)
                 {
                     // Empty notes cannot be checked, which keeps them out of multi-sign.
-                    currentRow.Status = ClinicalNoteStatus.Empty;
+                    currentRow.Status = ClinicalNoteStatus.Missing;
                     currentRow.CheckboxIsEnabled = false;
                 }
-                else if (cachedStatus == ClinicalNoteStatus.Empty)
+                else if (cachedStatus == ClinicalNoteStatus.Missing)
                 {
                     currentRow.Status = ClinicalNoteStatus.Unsigned;
                     currentRow.CheckboxIsEnabled = true;

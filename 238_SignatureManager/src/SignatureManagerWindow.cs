@@ -3,7 +3,6 @@ using System.Printing;
 using System.Windows;
 using System.Windows.Input;
 using SignatureManager.Entities;
-using Controls.WPF;
 using Rallato.Common.Helpers;
 using Rallato.Common.Reports;
 using Rallato.Controls.WPF.PelneroModulesButtonBar;
@@ -45,7 +44,7 @@ namespace SignatureManager
         /// constructor and GenerateSettingFile on closing, or the layout is never restored.
         /// </summary>
         private const string CUSTFILENAME = "SignatureManager";
-        private string LoadingHtmlString => Resources.ReportsLoaderHtml;
+        private string LoadingHtmlString => SignatureManager.Resources.ReportsLoaderHtml;
 
         public SignatureManagerWindow()
         {

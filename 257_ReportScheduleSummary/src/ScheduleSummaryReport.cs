@@ -131,7 +131,7 @@ namespace Report.ScheduleSummary
             practiceDefault = practiceDefault ?? _dailyScheduleService.GetDefaultSchedule();
             var practiceCustomHolidays = schedules.Where(schedule => schedule.Id == PracticeScheduleId &&
                                                                schedule.Type == Rallato.Common.Progress.EResourceType.Practice &&
-                                                               schedule.ScheduleType == WeekSchedule.WeekType.Holiday);
+                                                               schedule.ScheduleType == WeekSchedule.WeekType.Custom);
 
 
             // Rows are built for every selected provider even when sections are hidden, because
@@ -355,7 +355,7 @@ namespace Report.ScheduleSummary
         {
             if (_options.IsProductionAdjustmentsIncluded)
             {
-                var adjustmentsOption = _optionsService.GetOptionValue(Options.OPT_SSUM_ADJCLASS, string.Empty);
+                var adjustmentsOption = _optionsService.GetOptionValue(Options.AdjustmentProduction, string.Empty);
                 return string.IsNullOrWhiteSpace(adjustmentsOption) ? new List<int>() : adjustmentsOption.Split(',').Select(int.Parse).ToList();
             }
             return new List<int>();

@@ -61,7 +61,7 @@ namespace Report.ScheduledProductionForecast
             // Goals are analysed only for selected providers that passed the inactive filter
             // above.
             var goalAnalyzerOptions = new PracticeGoalsAnalyzerOptions(
-                options.Providers.Where(p => reportProviders.Any(r => r.Id == p)).ToList(), options.RangeStartDate, options.RangeEndDate);
+                options.Providers.Where(p => reportProviders.Any(r => r.Id == p)).ToList(), options.RangeStartDate, options.RangeEndDate, true);
 
             var goals = _practiceGoalsAnalyzerService.AnalyzePracticeGoals(goalAnalyzerOptions, appointments, schedules);
 
@@ -131,7 +131,7 @@ namespace Report.ScheduledProductionForecast
             // the default kind of it.
             if (schedule.Type == EResourceType.Practice && schedule.Id == "-PR-")
             {
-                return schedule.ScheduleType == (isCustom ? EScheduleType.Custom : EScheduleType.Default);
+                return schedule.ScheduleType == (isCustom ? WeekSchedule.WeekType.Custom : WeekSchedule.WeekType.Default);
             }
             return false;
         }

@@ -119,7 +119,7 @@ namespace Rallato.Office.API
 
     private System.Windows.Forms.Label _practiceName;
     private System.Windows.Forms.TextBox _practiceInfoColumn1;
-    private Controls.Core.Buttons.EditButton _editPracticeInfoButton;
+    private Rallato.Controls.Core.Buttons.EditButton _editPracticeInfoButton;
     private System.Windows.Forms.TextBox _practiceInfoColumn2;
     private System.Windows.Forms.Panel panel1;
   }

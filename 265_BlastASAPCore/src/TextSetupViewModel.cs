@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DxConnectApi;
 using Rallato.POAssist;
-using Rallato.PORep.DataViews;
 using Rallato.PORep.Misc;
 using Rallato.Shared.Legacy;
 using System.Diagnostics;

@@ -56,7 +56,7 @@ namespace Rallato.Questionnaire
             QuestionsGrid.AutoGenerateColumns = false;
 
             //respondents combo box is only enabled for api or unset new form types
-            if (questionnaire.NewFormTypes == EQNewFormTypes.API || questionnaire.NewFormTypes == EQNewFormTypes.NotSet)
+            if (questionnaire.NewFormTypes == EQNewFormTypes.WithNothingSetup || questionnaire.NewFormTypes == EQNewFormTypes.BasedOnSelectedForm)
             {
                 RespondantsComboBox.Enabled = true;
             }
@@ -130,9 +130,9 @@ namespace Rallato.Questionnaire
             // Types at or above InitialsPI are patient-info items. Those, together with
             // separators, blank lines and page breaks, have no setup dialog. This check depends on
             // the order of EQResponseType.
-            if ((SelectedQuestion.Type >= EQResponseType.InitialsPI) ||
+            if ((SelectedQuestion.Type >= EQResponseType.PatientAll) ||
                 SelectedQuestion.Type == EQResponseType.Separator ||
-                SelectedQuestion.Type == EQResponseType.BreakLine ||
+                SelectedQuestion.Type == EQResponseType.BlankLine ||
                 SelectedQuestion.Type == EQResponseType.PageBreak)
                 return;
 
@@ -158,8 +158,8 @@ namespace Rallato.Questionnaire
                 Question SelectedQuestion = (Question) QuestionsGrid.CurrentRow.DataBoundItem;
                 // Only types from Text through YesNoText enable editing, which relies on those
                 // types being contiguous in EQResponseType.
-                if (SelectedQuestion.Type >= EQResponseType.Text &&
-                    SelectedQuestion.Type <= EQResponseType.YesNoText)
+                if (SelectedQuestion.Type >= EQResponseType.BodyText &&
+                    SelectedQuestion.Type <= EQResponseType.SignatureAndDate)
                     EditQuestionButton.Enabled = true;
             }
         }
@@ -223,7 +223,7 @@ namespace Rallato.Questionnaire
                     question.IsRequired = form.GetRequiredState(type);
 
                     //special handling for Health History, med alerts must be set
-                    if (type == EQResponseType.QHealthHistory || type == EQResponseType.QMedicationAlert)
+                    if (type == EQResponseType.MedicalAlerts || type == EQResponseType.HealthHistoryYesNo)
                     {
                         ((QuestionHealthHistory)question).SetAlerts(QuestionHealthHistory.GetMedAlertsFromDb());
                     }
@@ -279,7 +279,7 @@ namespace Rallato.Questionnaire
             // LoadRespondentComboBox must match the enum order.
             RespondantsComboBox.SelectedIndex = (byte)(_questionnaire.RespondentType - 1);
 
-            if (_questionnaire.RespondentType == EQFormRespondentTypes.ProviderStaff)
+            if (_questionnaire.RespondentType == EQFormRespondentTypes.Provider_Staff)
                 InsertPatInfoButton.Enabled = false;
             else
                 InsertPatInfoButton.Enabled = true;
@@ -390,7 +390,7 @@ namespace Rallato.Questionnaire
             }
             QuestionNoResponse TempQuestion = new QuestionNoResponse();
             TempQuestion.QuestionText = "    ";
-            TempQuestion.Type = EQResponseType.BreakLine;
+            TempQuestion.Type = EQResponseType.BlankLine;
             // The item is saved to the database when inserted, before the questionnaire itself is
             // saved.
             TempQuestion.Save(_connection);
@@ -444,7 +444,7 @@ namespace Rallato.Questionnaire
                 // The respondent type is set on the questionnaire before the user confirms. On
                 // "No" the combo goes back to index 0, and PopulateQuestionnaire later writes the
                 // value back from the combo.
-                _questionnaire.RespondentType = EQFormRespondentTypes.ProviderStaff;
+                _questionnaire.RespondentType = EQFormRespondentTypes.Provider_Staff;
                 if (IsPIinForm())
                 {
                     if (MessageBox.Show("The questionnaire has patient information as part of the form.\n\nIf the Provider/Staff is selected, the Patient Info Items will be removed from the form.\n\nContinue?", "Questionnaire Setup", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -479,7 +479,7 @@ namespace Rallato.Questionnaire
             {
                 // Any type at or above InitialsPI counts as patient info, the same rule used by
                 // the edit and delete paths.
-                if (q.Type >= EQResponseType.InitialsPI)
+                if (q.Type >= EQResponseType.PatientAll)
                     return true;
             }
             return false;
@@ -491,7 +491,7 @@ namespace Rallato.Questionnaire
             // Iterate backwards so RemoveAt does not shift indexes that have not been checked yet.
             for (int i = _questionnaire.Questions.Count - 1; i >= 0; i--)
             {
-                if (_questionnaire.Questions[i].Type >= EQResponseType.InitialsPI)
+                if (_questionnaire.Questions[i].Type >= EQResponseType.PatientAll)
                 {
                     _questionnaire.Questions.RemoveAt(i);
                     foundPI = true;
@@ -520,9 +520,9 @@ namespace Rallato.Questionnaire
             _questionnaire.Category = _categoryManager.CurrentCategory.ID;
             
             if (RespondantsComboBox.SelectedIndex == 0)
-                _questionnaire.RespondentType = EQFormRespondentTypes.PatientOrProvider;
+                _questionnaire.RespondentType = EQFormRespondentTypes.Patient;
             else
-                _questionnaire.RespondentType = EQFormRespondentTypes.ProviderStaff;
+                _questionnaire.RespondentType = EQFormRespondentTypes.Provider_Staff;
             
             _questionnaire.PatientSignatureFlag = PatientCheckBox.Checked;
             _questionnaire.ProviderSignatureFlag = ProviderCheckBox.Checked;
@@ -560,7 +560,7 @@ namespace Rallato.Questionnaire
 
             // API forms keep only the defaults set above, and their stored values are not loaded
             // into the controls.
-            if (_questionnaire.NewFormTypes != EQNewFormTypes.API)
+            if (_questionnaire.NewFormTypes != EQNewFormTypes.WithNothingSetup)
                 LoadQuestionnaireIntoForm();
 
             // A provider/staff respondent has no patient signature.
@@ -707,17 +707,17 @@ namespace Rallato.Questionnaire
                     Question currentQuestion = (Question)QuestionsGrid.Rows[e.RowIndex].DataBoundItem;
                     EQResponseType responseType = currentQuestion.Type;
 
-                    if (responseType == EQResponseType.QHealthHistory || responseType == EQResponseType.QMedicationAlert)
+                    if (responseType == EQResponseType.MedicalAlerts || responseType == EQResponseType.HealthHistoryYesNo)
                     {
                         //health history elements show their own yes/no state and can't be changed here
                         QuestionsGrid.Rows[e.RowIndex].Cells["RequiredColumn"].Value = (currentQuestion as QuestionHealthHistory).YesNo;
                         QuestionsGrid.Rows[e.RowIndex].Cells["RequiredColumn"].ReadOnly = true;
                         QuestionsGrid.Rows[e.RowIndex].Cells["RequiredColumn"].Style.BackColor = Color.LightGray;
                     }
-                    else if ((responseType >= EQResponseType.BreakLine && responseType <= EQResponseType.Text + 3) ||
-                             responseType == EQResponseType.YesNoText ||
+                    else if ((responseType >= EQResponseType.BlankLine && responseType <= EQResponseType.BodyText + 3) ||
+                             responseType == EQResponseType.SignatureAndDate ||
                              responseType == EQResponseType.PageBreak ||
-                             responseType == EQResponseType.AlignedLine)
+                             responseType == EQResponseType.Separator)
                     {
                         //not required for page break, separator, line break and similar elements
                         QuestionsGrid.Rows[e.RowIndex].Cells["RequiredColumn"].ReadOnly = true;

@@ -117,7 +117,7 @@ namespace Rallato.Questionnaire
         {
             // Users without questionnaire form setup rights return here silently, before the
             // single-instance mutex is taken.
-            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.QUESTIONNAIRE_FORM_SETUP, 1))
+            if (!Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PatQuestionnaireSetup, 1))
                 return;
 
             // check to see if more than one instance of this form is open.
@@ -299,10 +299,10 @@ namespace Rallato.Questionnaire
             Cursor.Current = Cursors.WaitCursor;
 
             Questionnaire Q;
-            if (OptionsFrm.ReturnType == EQNewFormTypes.Blank)
+            if (OptionsFrm.ReturnType == EQNewFormTypes.WithNothingSetup)
             {
                 Q = new Questionnaire();
-                Q.NewFormTypes = EQNewFormTypes.Blank;
+                Q.NewFormTypes = EQNewFormTypes.WithNothingSetup;
                 Q.isActive = true;
                 Q.VersionDate = Connection.GetTheServerTime();
             }
@@ -311,7 +311,7 @@ namespace Rallato.Questionnaire
                 Questionnaire qTemplate = new Questionnaire((QFormRecord)DUGQuestionnairesGrid.SelectedItem, null);
                 // The copy gets a name that differs from every stored form name, inactive ones
                 // included, so copies never clash with a retired form.
-                Q = qTemplate.MakeCopy(GenerateUniqueQuestionnaireName(qTemplate.Name), qTemplate.Category, EQNewFormTypes.Template, null);
+                Q = qTemplate.MakeCopy(GenerateUniqueQuestionnaireName(qTemplate.Name), qTemplate.Category, EQNewFormTypes.BasedOnSelectedForm, null);
             }
             else
             {
@@ -420,7 +420,7 @@ namespace Rallato.Questionnaire
                         }
                         // The copy is made inside the open transaction; if the setup dialog is
                         // cancelled, the rollback below also discards the deactivations above.
-                        Questionnaire W = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.Update, cn);
+                        Questionnaire W = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.EditInactiveNewVersion, cn);
 
                         Cursor.Current = _SavedCursor;
                         if (QFormSetupDialog.ShowFormSetupDialog(_HTTPManager, W, cn) == DialogResult.OK)
@@ -443,7 +443,7 @@ namespace Rallato.Questionnaire
                             _SavedCursor = Cursor.Current;
                             Cursor.Current = Cursors.WaitCursor;
                             Q.SetInactive(cn);
-                            Questionnaire SS = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.Edit, cn);
+                            Questionnaire SS = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.EditNewVersion, cn);
                             Cursor.Current = _SavedCursor;
                             if (QFormSetupDialog.ShowFormSetupDialog(_HTTPManager, SS, cn) == DialogResult.OK)
                             {
@@ -465,7 +465,7 @@ namespace Rallato.Questionnaire
                                 _SavedCursor = Cursor.Current;
                                 Cursor.Current = Cursors.WaitCursor;
                                 Q.SetInactive(cn);
-                                Questionnaire U = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.Edit, null);
+                                Questionnaire U = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.EditNewVersion, null);
                                 Cursor.Current = _SavedCursor;
                                 if (QFormSetupDialog.ShowFormSetupDialog(_HTTPManager, U, cn) == DialogResult.OK)
                                 {
@@ -482,7 +482,7 @@ namespace Rallato.Questionnaire
                                     // sort consistently.
                                     Q.VersionDate = cn2.GetServerTime();
                                 }
-                                Q.NewFormTypes = EQNewFormTypes.Modify;
+                                Q.NewFormTypes = EQNewFormTypes.EditSameVersion;
                                 if (QFormSetupDialog.ShowFormSetupDialog(_HTTPManager, Q, cn) == DialogResult.OK)
                                 {
                                     isOK = true;

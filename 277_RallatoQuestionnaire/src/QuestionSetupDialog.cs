@@ -111,7 +111,7 @@ namespace Rallato.Questionnaire {
 
 			switch(Question.Type)
 			{
-				case Rallato.Common.Questionaire.EQResponseType.Note:
+				case Rallato.Common.Questionaire.EQResponseType.NoteText:
 					Rallato.Questionnaire.Questions.QuestionNote questionNote = ( Rallato.Questionnaire.Questions.QuestionNote )Question;
 					if( questionNote.DefaultResponse != null )
 					{
@@ -132,7 +132,7 @@ namespace Rallato.Questionnaire {
 					numericUpDown1.Value = questionNote.NumberOfLines;
                     piNoteCHK.Checked = questionNote.isUsedToUpdatePatientInfo;
 					break;
-				case Rallato.Common.Questionaire.EQResponseType.Text:	//Short Text Response
+				case Rallato.Common.Questionaire.EQResponseType.ShortText:	//Short Text Response
 					Rallato.Questionnaire.Questions.QuestionSimple questionSimple = ( Rallato.Questionnaire.Questions.QuestionSimple )Question;
 					if( questionSimple.DefaultResponse != null )
 					{
@@ -143,7 +143,7 @@ namespace Rallato.Questionnaire {
 						ultraTextEditor3.Text = "";
 					}
 					break;
-				case Rallato.Common.Questionaire.EQResponseType.Date:	//Date Response
+				case Rallato.Common.Questionaire.EQResponseType.DateText:	//Date Response
 					Rallato.Questionnaire.Questions.QuestionDate questionDate = ( Rallato.Questionnaire.Questions.QuestionDate )Question;
 					checkBox2.Checked = questionDate.UseTodaysDate;
 					// When "Default to Today" is set, the editor shows the current date rather
@@ -219,8 +219,8 @@ namespace Rallato.Questionnaire {
 						ultraTextEditor4.Text = "";
 					}
 					break;
-				case Rallato.Common.Questionaire.EQResponseType.Choose:	//One Choice From List
-				case Rallato.Common.Questionaire.EQResponseType.Checklist:	//Checkbox List
+				case Rallato.Common.Questionaire.EQResponseType.OneChoiceList:	//One Choice From List
+				case Rallato.Common.Questionaire.EQResponseType.CheckboxList:	//Checkbox List
 					Rallato.Questionnaire.Questions.QuestionChoice questionChoice = ( Rallato.Questionnaire.Questions.QuestionChoice )Question;
 					string responses = string.Empty;
 					// The choices are rebuilt one per line, each ending in CRLF. "Yes" and "No"
@@ -1239,7 +1239,7 @@ namespace Rallato.Questionnaire {
 			PopulateResponseTypeListBox();	//Sets the index to type 0.
 			ultraNumericEditor1.Value = "";	//Blank out.
 
-			if(Question.Type == Rallato.Common.Questionaire.EQResponseType.None) //New Question
+			if(Question.Type == Rallato.Common.Questionaire.EQResponseType.Undefined) //New Question
 			{
 				// A new question (type None) starts on the Yes or No example, which is list index
 				// 7.

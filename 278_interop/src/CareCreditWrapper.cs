@@ -1,13 +1,8 @@
 using Rallato.Shared;
-using Rallato.UnmanagedFormsControlsSupport;
 using Brivino.Core.Entities;
-using Brivino.Shared.Common;
 using System.Windows.Forms;
 using Rallato.Common;
 using Rallato.Shared.VALDETIA;
-using Rallato.Shared.MultipleMonitorSupport;
-using Rallato.Shared.MSWord;
-using Rallato.Shared.DocumentCenter;
 using CareCredit;
 
 /// <summary>

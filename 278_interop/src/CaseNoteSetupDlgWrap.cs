@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Rallato.Common;
 using Rallato.Shared;
-using Rallato.Shared.Canned;
-using Rallato.UnmanagedFormsControlsSupport;
 using Rallato.Controls.TxPresenter.Factories;
 
 public class CaseNoteSetupDlgWrap

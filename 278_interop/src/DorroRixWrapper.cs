@@ -34,13 +34,13 @@ public class DorroRixWrapper
 
     public static int ProcessRefund(bool doManualCardEntry, int patientId, string patientName, Adjustment adjustment)
     {
-        // Maps the transaction result to an int: 0 for Cancelled, 1 for Success, and 2 for any
+        // Maps the transaction result to an int: 0 for NotApproved, 1 for Approved, and 2 for any
         // other result.
         switch (DorroRix.ProcessRefund(doManualCardEntry, patientId, patientName, adjustment))
         {
-            case DorroRix.DorroRixTransactionResult.Cancelled:
+            case DorroRix.DorroRixTransactionResult.NotApproved:
                 return 0;
-            case DorroRix.DorroRixTransactionResult.Success:
+            case DorroRix.DorroRixTransactionResult.Approved:
                 return 1;
         }
         return 2;

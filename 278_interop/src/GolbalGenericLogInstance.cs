@@ -1,4 +1,4 @@
-using Rallato.Shared.Nondb;
+using Rallato.TcDiagnostics;
 
 internal class GolbalGenericLogInstance
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Rallato.Shared;
-using Rallato.UnmanagedFormsControlsSupport;
 using InsEstimator;
 
 public class InsEstGetProcedureDataWrap
@@ -106,5 +105,13 @@ public class InsEstGetProcedureDataWrap
     public int GetInsEstOutput(int outputType, int inputParam)
     {
         return EstimatorSingleton.GetInsEstOutput(outputType, inputParam);
+    }
+
+    /// <summary>
+    /// The estimator's help text for one value of the procedure, copied into the caller's buffer.
+    /// </summary>
+    unsafe public void GetProcedureHelpText(int procId, int insPosition, int enumValue, sbyte* buffer, int bufferSize)
+    {
+        Module1.PopulateLPSTRFromString(buffer, bufferSize, EstimatorSingleton.GetProcedureHelpText(procId, insPosition, enumValue));
     }
 }

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Rallato.Shared;
-using Rallato.UnmanagedFormsControlsSupport;
 using Pelnero.Common.Main.Insurance;
 using Pelnero.Common;
 using Brivino.Pos.Entities;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using BlastASAP.Core.Dialogs;
 using Rallato.Shared;
-using Rallato.Shared.MultipleMonitorSupport;
 
 public class LaunchFillAppointmentWrap
 {

@@ -166,26 +166,7 @@ internal partial class Module1
 		Pelnero.BillingStatements.PracticeOptimizer.LaunchPracticeOptimizerController.Factory.Make().Execute("/pelnero/payments");
 	}
 
-	internal static void LaunchPracticeSetupForm()
-	{
-		Rallato.Office.API.PracticeSetup.PracticeSetupController.Launch();
-	}
 
-	internal static int IsLearnEdition()
-	{
-		// The Learn Edition container is initialized on every call before its service is resolved.
-		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
-		int result;
-		if (!Pelnero.Common.DataAccess.LearnEditionServices.Factory.Make().IsLearnEdition())
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result;
-	}
 
 	internal static void MigrateInsurancePlanPatients(int sourcePlanId, int destinationPlanId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool employerMatch)
 	{
@@ -198,201 +179,20 @@ internal partial class Module1
 		return InsuranceCoverage.Controllers.InsuranceMigrationController.Factory.Make().MigratePatient(patid, position, sourcePlanInsuredId, sourcePlanCarrierId, wasSubscriber, destinationInsuredId, resetBenefits);
 	}
 
-	internal unsafe static int LaunchCompleteAppointmentProcedures(int apptId, sbyte *szJson)
-	{
-		string json = new string(szJson);
-		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.CompleteApptRecProcedures(apptId, json))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int SetTxComplete(PROCEDURE* procedureRecord, int patientId)
-	{
-		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.SetTxComplete(ProcedureCompleteHelperWrapper.ParseProcedureRecord(procedureRecord, patientId)))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int CreateNewProcedures(void* recordsToSave, int recordCount, int referralIdNumType, sbyte *szReferralIdNumber)
-	{
-		Console.WriteLine("[T]CreateNewProcedures called to generate procedures");
-		int result = 0;
-		// A zero or negative count skips all work and returns 0, and no unit of work is called.
-		if (recordCount > 0)
-		{
-			List<Rallato.POAssist.Progress.Items.ProcedureContainer> list = new List<Rallato.POAssist.Progress.Items.ProcedureContainer>();
-			int created = 0;
-			if (0 < recordCount)
-			{
-				int remaining = recordCount;
-				void* ptr = recordsToSave;
-				// Native records sit back to back with a fixed stride of 186 bytes. The pointer
-				// moves forward before the current record is parsed, so each pass reads exactly
-				// one record.
-				do
-				{
-					PROCEDURE* procedureRecord = (PROCEDURE*)ptr;
-					ptr = (void*)((byte*)ptr + 186);
-					// The int at byte offset 13 of each record is passed where
-					// ParseProcedureRecord takes the patient id, so every record carries its own
-					// patient.
-					Rallato.POAssist.Progress.Items.ProcedureContainer procedureContainer = ProcedureCompleteHelperWrapper.ParseProcedureRecord(procedureRecord, *(int*)((byte*)procedureRecord + 13));
-					// Each created procedure is marked with the override flag before the whole
-					// list is handed over in a single CreateProcedures call.
-					procedureContainer.OverrideProcedureFlag = true;
-					list.Add(procedureContainer);
-					remaining--;
-				}
-				while (remaining > 0);
-			}
-			string idNumber = new string(szReferralIdNumber);
-			if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.CreateProcedures(list, referralIdNumType, idNumber))
-			{
-				created = 1;
-			}
-			result = created;
-		}
-		return result;
-	}
 
-	internal unsafe static int UpdateExistingProcedure(PROCEDURE* pProcedure, int overrideProcFlag)
-	{
-		// The patient id comes from byte offset 13 of the same record, as in CreateNewProcedures.
-		Rallato.POAssist.Progress.Items.ProcedureContainer procedureContainer = ProcedureCompleteHelperWrapper.ParseProcedureRecord(pProcedure, *(int*)((byte*)pProcedure + 13));
-		byte overrideFlag;
-		if (overrideProcFlag == 0)
-			overrideFlag = 0;
-		else
-			overrideFlag = 1;
-		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.UpdateProcedure(procedureContainer, overrideFlag != 0))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal static int DeleteProcedure(int procedureId, int byQuery)
-	{
-		byte queryFlag;
-		if (byQuery == 0)
-			queryFlag = 0;
-		else
-			queryFlag = 1;
-		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.DeleteProcedure(procedureId, queryFlag != 0))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static Rallato.POAssist.Progress.Items.ProcedureContainer[] GetPlanArray(Rallato.Persist.Core.Connection con, int* txPlanProcIds, int numOfIds)
-	{
-		Rallato.POAssist.Progress.Items.ProcedureContainer[] array = new Rallato.POAssist.Progress.Items.ProcedureContainer[numOfIds];
-		int index = 0;
-		if (0 < numOfIds)
-		{
-			do
-			{
-				Rallato.POAssist.Progress.Items.ProcedureContainerDTO procedureContainerDTO = new Rallato.POAssist.Progress.Items.ProcedureContainerDTO((Rallato.Persist.Common.IConnection)(object)con, txPlanProcIds[index]);
-				array[index] = procedureContainerDTO.BOInstance;
-				index++;
-			}
-			while (index < numOfIds);
-		}
-		return array;
-	}
 
-	internal static Rallato.POAssist.Patient GetPatientForProcs(Rallato.POAssist.Progress.Items.ProcedureContainer procContainer)
-	{
-		return new Rallato.POAssist.Patient(procContainer.PatientId);
-	}
 
-	internal unsafe static int SetTreatmentPlanProcsComplete(int* txPlanProcIds, int numOfIds)
-	{
-		int index = 0;
-		bool completed = false;
-		Rallato.Persist.Core.Connection newConnection = Rallato.Persist.Core.Manager.GetNewConnection();
-		try
-		{
-			// All procedures are loaded and completed on this one connection, so Commit or
-			// Rollback covers the whole batch.
-			newConnection.Open(true);
-			Rallato.POAssist.Progress.Items.ProcedureContainer[] plans = GetPlanArray(newConnection, txPlanProcIds, numOfIds);
-			// The patient is taken from the first procedure and used for every procedure in the
-			// batch. An empty id list throws here, and the catch rolls back and returns 0.
-			Rallato.POAssist.Patient procPatient = GetPatientForProcs(plans[0]);
-			index = 0;
-			while (index < numOfIds)
-			{
-				// The treatment-plan date is set to each procedure's current date before
-				// completion.
-				plans[index].TpDate = plans[index].Date;
-				index++;
-			}
-			Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.CompleteProcedures(plans, procPatient);
-			newConnection.Commit();
-			completed = true;
-		}
-		catch (Exception ex)
-		{
-			Console.WriteLine("Error setting treatment planned procedures complete: " + ex.Message);
-			// Any failure undoes the whole batch. The connection is closed in finally on both
-			// paths.
-			newConnection.Rollback();
-		}
-		finally
-		{
-			newConnection.Close();
-		}
-		byte resultFlag;
-		if (completed)
-			resultFlag = 1;
-		else
-			resultFlag = 0;
-		return (int)resultFlag;
-	}
 
-	internal static int _SendEClaims(int claimTypeSelection)
-	{
-		return new ProcessEClaimsWrapper().SendEClaims(claimTypeSelection);
-	}
 
-	internal static int _SendEClaimForComparison(int claimId)
-	{
-		return new ProcessEClaimsWrapper().SendEClaimForComparison(claimId);
-	}
 
-	internal unsafe static int _SaveClaimStatusNoteAndLinkForThreading(int claimid, int claimStatusType, sbyte *claimStatusNote)
-	{
-		string statusNote = new string(claimStatusNote);
-		return new SaveClaimStatusNoteAndLinkWrapper().SaveClaimStatusNoteAndLinkForThreading(claimid, claimStatusType, statusNote);
-	}
 
-	internal unsafe static int _SaveClaimStatusNoteAndLink(int claimid, int claimStatusType, sbyte *claimStatusNote)
-	{
-		string statusNote = new string(claimStatusNote);
-		return new SaveClaimStatusNoteAndLinkWrapper().SaveClaimStatusNoteAndLink(claimid, claimStatusType, statusNote);
-	}
 
-	internal static int _SavePartialPaidStatusChange(int claimid, int isPartialPaid)
-	{
-		return new SaveClaimStatusNoteAndLinkWrapper().SavePartialPaidStatusChange(claimid, isPartialPaid);
-	}
 
-	internal unsafe static int _SaveClaimPaymentStatusWithUserEnteredNote(int claimid, int isPartialPaid, sbyte *userNote)
-	{
-		string userEnteredNote = new string(userNote);
-		return new SaveClaimStatusNoteAndLinkWrapper().SaveClaimPaymentStatusWithUserNote(claimid, isPartialPaid, userEnteredNote);
-	}
 
-	internal static void ManageUserPermissions()
-	{
-		Rallato.Security.Management.SecurityManagementController.Make().ManageUserSecurityPermissions();
-	}
 
 	internal static int IsActiveDirectoryEnabled()
 	{
@@ -470,171 +270,10 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static int _WriteAppointment(APPT_REC* appt_orig, APPT_REC* appt_new, int silent, sbyte *note)
-	{
-		Rallato.Persist.Core.Connection connection = null;
-		Rallato.PORep.AppointmentRecord appointmentRecord = null;
-		int result = 0;
-		string title = "Appointment Book";
-		byte hasProvider;
-		// The byte at offset 27 of the new record is checked only by a debug assertion, and
-		// release builds carry on when it is zero.
-		if (*(sbyte*)((byte*)appt_new + 27) != 0)
-			hasProvider = 1;
-		else
-			hasProvider = 0;
-		Debug.Assert(hasProvider != 0, "Invalid Provider");
-		try
-		{
-			connection = Rallato.Persist.Core.Manager.GetNewConnection();
-			connection.Open();
-			// The insert runs inside an explicit transaction. It commits only when Insert reports
-			// success, and the new id is written back first.
-			connection.BeginTransaction();
-			appointmentRecord = EditAppointmentWrapper.BuildApptRecFromStruct(appt_new, (Rallato.Persist.Common.IConnection)connection);
-			string noteText = null;
-			if (note != null)
-			{
-				noteText = new string(note);
-			}
-			if (appointmentRecord.Insert(noteText, (Rallato.Persist.Common.IConnection)connection))
-			{
-				*(int*)((byte*)appt_new + 13) = appointmentRecord.ApptId;
-				connection.Commit();
-				result = 1;
-			}
-		}
-		catch (Exception e)
-		{
-			// Rollback is attempted only when a transaction is still open. A failure before
-			// BeginTransaction leaves nothing to undo.
-			if (connection != null && connection.IsTransactionOpened())
-			{
-				connection.Rollback();
-			}
-			// The XML dump of the failing record is shown only when the APPTBOOK Debug setting is
-			// nonzero and the record was built.
-			if (Rallato.Shared.Nondb.RegFuncs.GetAppSettingsInt("APPTBOOK", "Debug", 0u) != 0 && appointmentRecord != null)
-			{
-				MessageBox.Show("ApptXML that errored\n\n\n" + Rallato.Persist.Persistent.ToXML((object)appointmentRecord));
-			}
-			EditAppointmentWrapper.ShowFriendlyException(e, title);
-		}
-		finally
-		{
-			if (connection != null && connection.IsConnectionOpen())
-			{
-				connection.Close();
-			}
-		}
-		return result;
-	}
 
-	internal unsafe static int _BreakAppointment(APPT_REC* appt)
-	{
-		int result = 0;
-		// An appointment id of zero at offset 13 means the record was never saved. The call then
-		// returns 0 without touching the database.
-		if (*(int*)((byte*)appt + 13) != 0)
-		{
-			try
-			{
-				// No connection is passed here, so the record object handles its own persistence.
-				EditAppointmentWrapper.BuildApptRecFromStruct(appt, null).Break();
-				result = 1;
-			}
-			catch (Exception e)
-			{
-				Console.WriteLine("Error occured breaking appointment" + e.Message);
-				EditAppointmentWrapper.ShowFriendlyException(e, "Appointment Book");
-			}
-		}
-		return result;
-	}
 
-	internal unsafe static int _DeleteAppointment(APPT_REC* appt)
-	{
-		int result = 0;
-		if (*(int*)((byte*)appt + 13) != 0)
-		{
-			try
-			{
-				EditAppointmentWrapper.BuildApptRecFromStruct(appt, null).Delete((Rallato.Persist.Common.IConnection)null);
-				result = 1;
-			}
-			catch (Exception e)
-			{
-				Console.WriteLine("Error occured Deleting appointment" + e.Message);
-				EditAppointmentWrapper.ShowFriendlyException(e, "Appointment Book");
-			}
-		}
-		return result;
-	}
 
-	internal unsafe static int _BuildAppointmentReasonInfo(APPT_REC* appt, APPT_REASON_INFO* reasonstruct)
-	{
-		int result = 0;
-		Rallato.Persist.Core.Connection connection = null;
-		try
-		{
-			connection = Rallato.Persist.Core.Manager.GetNewConnection();
-			connection.Open();
-			Rallato.PORep.ResultSetOnly.ApptReasonInfo apptReasonInfo = Rallato.PORep.AppointmentRecord.BuildReasonInfo(EditAppointmentWrapper.BuildApptRecFromStruct(appt, (Rallato.Persist.Common.IConnection)connection), (Rallato.Persist.Common.IConnection)connection);
-			IntPtr reasonPtr = Marshal.StringToHGlobalAnsi(apptReasonInfo.ApptReason);
-			// The reason text fills the first 61 bytes of the struct. strncpy_s with count 61 and
-			// size 61 truncates longer text or reports an error, and it keeps the terminator
-			// inside those 61 bytes.
-			strncpy_s((sbyte*)reasonstruct, 61u, (sbyte*)reasonPtr.ToPointer(), 61u);
-			Marshal.FreeHGlobal(reasonPtr);
-			// The fields below are written at fixed byte offsets that must match the native struct
-			// layout exactly: length as a short at 61, amount at 63, type at 67, the 18-byte
-			// pattern at 68 to 85, and five ints at 86 to 105.
-			byte* reasonBytes = (byte*)reasonstruct;
-			*(short*)(reasonBytes + 61) = (short)apptReasonInfo.ApptLength;
-			*(int*)(reasonBytes + 63) = apptReasonInfo.ApptAmount;
-			*(reasonBytes + 67) = (byte)apptReasonInfo.ApptType;
-			*(int*)(reasonBytes + 86) = apptReasonInfo.ApptCC1;
-			*(int*)(reasonBytes + 90) = apptReasonInfo.ApptCC2;
-			*(int*)(reasonBytes + 94) = apptReasonInfo.ApptCC3;
-			*(int*)(reasonBytes + 98) = apptReasonInfo.ApptCC4;
-			*(int*)(reasonBytes + 102) = apptReasonInfo.ApptCC5;
-			int index = 0;
-			// Exactly 18 pattern bytes are copied, each character narrowed to a byte. ApptPattern
-			// must hold at least 18 entries or the loop throws, and the catch below then reports
-			// the error and the call returns 0.
-			while (index < 18)
-			{
-				*(reasonBytes + index + 68) = (byte)apptReasonInfo.ApptPattern[index];
-				index++;
-			}
-			result = 1;
-		}
-		catch (Exception e)
-		{
-			EditAppointmentWrapper.ShowFriendlyException(e, "Appointment Book");
-		}
-		finally
-		{
-			if (connection != null && connection.IsConnectionOpen())
-			{
-				connection.Close();
-			}
-		}
-		return result;
-	}
 
-	internal unsafe static int _ValidateEventRSC(sbyte *startTime, sbyte *endTime, int startDate, int endDate, int selectedOpIDListPtr, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bAllDayChecked, byte bCheckedDays, int oldEventID, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bPerfectEnabled, int unavailableoplistptr, int unavailablelistsize, int unavailcount)
-	{
-		// Times arrive as two bytes, hour then minute, and become 5-minute slot indexes: hour * 12
-		// + minute / 5. For 9:35 that is 9 * 12 + 35 / 5 = 108 + 7 = 115. Minutes that are not a
-		// multiple of 5 round down, so 9:39 also gives slot 115.
-		int startSlot = startTime[1] / 5 + startTime[0] * 12;
-		int endSlot = endTime[1] / 5 + endTime[0] * 12;
-		// The operatory list arrives as an int holding the address of a null-terminated ANSI
-		// string, so it is cast back to a pointer before it is read.
-		string selectedOpIds = new string((sbyte*)selectedOpIDListPtr);
-		return new EditAppointmentWrapper().ValidateEventRsc(startSlot, endSlot, startDate, endDate, selectedOpIds, bAllDayChecked, bCheckedDays, bPerfectEnabled, oldEventID, unavailableoplistptr, unavailablelistsize, unavailcount);
-	}
 
 	internal unsafe static int _WriteEvent(sbyte *startTime, sbyte *endTime, int startDate, int endDate, int selectedOpIDListPtr, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bAllDayChecked, byte bCheckedDays, int g_eventID)
 	{
@@ -693,25 +332,25 @@ internal partial class Module1
 	internal static void LaunchManageAtachmentForm(int claimId)
 	{
 		Application.EnableVisualStyles();
-		Rallato.AttachmentAPI.UI.ManageAttachmentsForm.Launch(Rallato.Common.Claims.ElectronicAttachmentTarget.CLAIM, claimId, default(Rallato.Common.Documents.EAttachmentEntityType), "");
+		Rallato.AttachmentAPI.UI.ManageAttachmentsForm.Launch(Rallato.Common.Claims.ElectronicAttachmentTarget.Claim, claimId, default(Rallato.Common.Documents.EAttachmentEntityType), "");
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
 	internal static bool HandleMoveClaimAttachment(int sourceId, int destId)
 	{
-		return new Rallato.AttachmentAPI.Business.ClaimAttachmentPlug(new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.CLAIM, sourceId)).MoveClaimAttachments(destId);
+		return new Rallato.AttachmentAPI.Business.ClaimAttachmentPlug(new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.Claim, sourceId)).MoveClaimAttachments(destId);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
 	internal static bool HandleCopyClaimAttachment(int claimId, int copyClaimId)
 	{
-		return new Rallato.AttachmentAPI.Business.ClaimAttachmentPlug(new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.CLAIM, claimId)).CopyClaimAttachments(copyClaimId);
+		return new Rallato.AttachmentAPI.Business.ClaimAttachmentPlug(new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.Claim, claimId)).CopyClaimAttachments(copyClaimId);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
 	internal static bool CreateAutoAttachmentsForClaim(int claimId)
 	{
-		new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.CLAIM, claimId).DoAutoCreate();
+		new Rallato.AttachmentAPI.Business.AttachmentBroker(Rallato.Common.Claims.ElectronicAttachmentTarget.Claim, claimId).DoAutoCreate();
 		return true;
 	}
 
@@ -941,10 +580,6 @@ internal partial class Module1
 		return new CareCreditWrapper().IsCareCreditFeatureAvailable();
 	}
 
-	internal static void LaunchCdtUpdateNotificationForm()
-	{
-		Rallato.Shared.Forms.CdtUpdateNotificationDialog.Launch();
-	}
 
 	internal static int NETW_AreDeprecatedCodesUsedInMultiCodes()
 	{
@@ -955,14 +590,6 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal static int NETW_AreDeprecatedCodesUsedInAppointmentReasons()
-	{
-		if (Rallato.PORep.Misc.DefAppointmentReasonRecord.AreDeprecatedCodesUsedInAppointmentReasons())
-		{
-			return 1;
-		}
-		return 0;
-	}
 
 	internal static void CopyContactToNewFamily(int patId, int oldGuarId, int newGuardId)
 	{
@@ -979,86 +606,17 @@ internal partial class Module1
 		new LaunchHealthHistoryAlertsWrap().LaunchHealthHistoryAlertDlg(patId, HHAlertLocation);
 	}
 
-	internal static void LaunchInsuranceBenefitsCoverage_Patient(int patId, int insPosition, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool isDental, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool isEditMode, int defaultPage)
-	{
-		new LaunchDentalInsuranceBenefitsCoverageFormWrap().LaunchDentalInsuranceBenefitsCoverageForm(patId, insPosition, isDental, isEditMode, defaultPage);
-	}
 
-	internal static void LaunchInsuranceBenefitsCoverage_CarrierClaim(int carrierId, int claimId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool isEditMode)
-	{
-		new LaunchDentalInsuranceBenefitsCoverageFormWrap().LaunchDentalInsuranceBenefitsCoverageFormWithoutPatient(carrierId, claimId, isEditMode);
-	}
 
-	internal static void LaunchClaimDetailForm(int claimId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool isEditMode)
-	{
-		Application.EnableVisualStyles();
-		Pelnero.Common.Main.Insurance.InsuranceMain.CallClaimDetail(claimId, isEditMode);
-	}
 
-	internal static void LaunchClaimStatusList(int claimId)
-	{
-		Application.EnableVisualStyles();
-		Pelnero.Common.Main.Insurance.InsuranceMain.CallClaimStatusList(claimId);
-	}
 
-	internal static void LaunchEditDefaultCoverageTable(int coverageTableId)
-	{
-		Application.EnableVisualStyles();
-		Pelnero.Common.Main.Insurance.InsuranceMain.CallEditDefaultCoverageTable(coverageTableId);
-	}
 
-	internal static int GetInsuranceAlertDetails(int patId, int insPosition)
-	{
-		return new LaunchDentalInsuranceBenefitsCoverageFormWrap().GetInsuranceAlertDetails(patId, insPosition);
-	}
 
-	internal unsafe static int NETW_UpdateRemovedProcedureCodes(HWND__* hWnd)
-	{
-		IntPtr intPtr = new IntPtr((void*)hWnd);
-		Rallato.Office.API.ProcedureCodes.ProcedureCodesUpdateController.UpdateRemovedProcedureCodes(intPtr);
-		return 1;
-	}
 
-	internal unsafe static int NETW_LaunchProcedureCodeReplacementDialog(HWND__* hWnd)
-	{
-		IntPtr intPtr = new IntPtr((void*)hWnd);
-		Rallato.Office.API.ProcedureCodes.CDTUtilLogger logger = new Rallato.Office.API.ProcedureCodes.CDTUtilLogger(intPtr);
-		// The same window handle is wrapped twice: once for the logger and once as the dialog's
-		// owner.
-		IntPtr intPtr2 = new IntPtr((void*)hWnd);
-		if (Rallato.Office.API.ProcedureCodes.MultiCodeProcedureCodeReplacementDialog.Launch(intPtr2, (Rallato.Shared.ISimpleLogger)(object)logger))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int NETW_LaunchApptReasonProcedureCodeReplacementDialog(HWND__* hWnd)
-	{
-		IntPtr intPtr = new IntPtr((void*)hWnd);
-		Rallato.Office.API.ProcedureCodes.CDTUtilLogger logger = new Rallato.Office.API.ProcedureCodes.CDTUtilLogger(intPtr);
-		IntPtr intPtr2 = new IntPtr((void*)hWnd);
-		if (Rallato.Office.API.ProcedureCodes.ApptReasonProcedureCodeReplacementDialog.Launch(intPtr2, (Rallato.Shared.ISimpleLogger)(object)logger))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int LaunchStandardAuditReport(HWND__* hWnd)
-	{
-		return Rallato.Office.API.AuditReport.AuditReportController.LaunchStandardReport();
-	}
 
-	internal unsafe static int LaunchProvStaffAuditReport(HWND__* hWnd)
-	{
-		return Rallato.Office.API.AuditReport.AuditReportController.LaunchProviderStaffReport();
-	}
 
-	internal unsafe static void CreateArchiveAuditReport(sbyte *szInactivedProviderId)
-	{
-		Rallato.Office.API.AuditReport.AuditReportController.CreateInactivedUserAuditReport(new string(szInactivedProviderId));
-	}
 
 	internal unsafe static int _LaunchPatientArchiveWizard(HWND__* hWnd, int iPatientId)
 	{
@@ -1084,10 +642,6 @@ internal partial class Module1
 		Rallato.RTask.Engine.Controllers.CloseMonthController.Factory.Make().Execute();
 	}
 
-	internal static void LaunchAutoTask()
-	{
-		Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.EPelneroModule.AUTOTASK, null);
-	}
 
 	internal static void OnToastTimerTick(object sender, EventArgs e)
 	{
@@ -1160,42 +714,12 @@ internal partial class Module1
 		}
 	}
 
-	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-	internal static bool ResetInsBenefitForMonth(int month)
-	{
-		return new Rallato.AccountAPI.Insurance_Benifits.Managers.PurgeInsBenefitsManager().PurgeForSpecificMonth(month);
-	}
 
-	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-	internal static bool ResetInsBenefitForCarrier(int carrierId)
-	{
-		return new Rallato.AccountAPI.Insurance_Benifits.Managers.PurgeInsBenefitsManager().PurgeForSpecificPlan(carrierId);
-	}
 
-	internal static void _LaunchCaseNoteTemplateSetupDlg()
-	{
-		new CaseNoteSetupDlgWrap().LaunchCaseNoteTemplateSetupDlg();
-	}
 
-	internal static int _CheckActivation()
-	{
-		return new CheckActivationWrapper().CheckActivation();
-	}
 
-	internal static int _CheckMustInstallUpdates()
-	{
-		return new CheckActivationWrapper().CheckMustInstallUpdates();
-	}
 
-	internal static int _LaunchClaimOptionsDialog(int flags, int flavor, short claimFormat)
-	{
-		return Rallato.Shared.Forms.Insurance.ClaimOptionsForm.Launch(flags, flavor, claimFormat);
-	}
 
-	internal static void _LaunchDailyHuddleDlg()
-	{
-		new DailyHuddleDlgWrap().LaunchDailyHuddleDlg();
-	}
 
 	internal static void LaunchViewLabCase(int patientID, int apptID)
 	{
@@ -1401,15 +925,7 @@ internal partial class Module1
 		return new EligibilityWrap().LaunchEligibility(patientId, provider);
 	}
 
-	internal unsafe static void _LaunchFeeScheduleMaintDialog(HWND__* hWnd)
-	{
-		new FeeScheduleDlgWrap().LaunchFeeScheduleMaintDlg(hWnd);
-	}
 
-	internal unsafe static void _LaunchFeeScheduleSetupDialog(HWND__* hWnd)
-	{
-		new FeeScheduleDlgWrap().LaunchFeeScheduleSetupDlg(hWnd);
-	}
 
 	internal unsafe static int OpenGenericErrorLog(sbyte *szModuleName, int bForceAutoLog)
 	{
@@ -1424,7 +940,7 @@ internal partial class Module1
 				forceAutoLog = 1;
 			else
 				forceAutoLog = 0;
-			GolbalGenericLogInstance.GenericLog = new Rallato.Shared.Nondb.GenericErrorLog(moduleName, forceAutoLog != 0);
+			GolbalGenericLogInstance.GenericLog = new Rallato.TcDiagnostics.GenericErrorLog(moduleName, forceAutoLog != 0);
 			result = 1;
 		}
 		return result;
@@ -1456,56 +972,26 @@ internal partial class Module1
 		Application.EnableVisualStyles();
 	}
 
-	internal unsafe static void _ShowHelpAboutForm(sbyte *serialno)
-	{
-		string serialNumber = new string(serialno);
-		Thread thread = default(Thread);
-		HelpAboutFormWrap helpAboutFormWrap = new HelpAboutFormWrap(serialNumber);
-		// Unlike the other launchers, this one does not wait for the STA thread, so it returns
-		// while the About form is still open.
-		if (Thread.CurrentThread.ApartmentState != ApartmentState.STA)
-		{
-			thread = new Thread(helpAboutFormWrap.ShowHelpAboutForm);
-			thread.ApartmentState = ApartmentState.STA;
-			thread.Start();
-		}
-		else
-		{
-			helpAboutFormWrap.ShowHelpAboutForm();
-		}
-	}
 
-	internal static void _ShowHelpAboutDocForm()
-	{
-		new HelpAboutFormWrap(null).ShowHelpAboutDocForm();
-	}
 
 	internal static void InitializeIocContainer()
 	{
 		Pelnero.Common.Main.IocContainer.Initialize();
 	}
 
-	internal static void InitializeIocContainerClaimsApi()
-	{
-		Pelnero.Common.Main.IocContainerClaimsApi.Initialize();
-	}
 
 	internal static void InitializeWebSyncIocContainer()
 	{
 		Pelnero.Common.Main.IocContainerBridaTo.Initialize();
 	}
 
-	internal static void InitializeLearnEditionIocContainer()
-	{
-		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
-	}
 
 	internal unsafe static int _InsEstGetProcedureData(int ProcId, PROCEDURE_EST_DATA* populateMe, int key)
 	{
 		return new InsEstGetProcedureDataWrap().InsEstGetProcedureData(ProcId, populateMe, key);
 	}
 
-	internal static void _SetInsEstimator(int patId, int caseId, EINSGUESOPTION guesOptions, int refresh)
+	internal static void _SetInsEstimator(int patId, int caseId, InsEstimator.GuesEnums.GuestimateOptions guesOptions, int refresh)
 	{
 		new InsEstGetProcedureDataWrap().SetInsEstimator(patId, caseId, (int)guesOptions, refresh);
 	}
@@ -1525,73 +1011,18 @@ internal partial class Module1
 		new InsEstGetProcedureDataWrap().GetProcedureHelpText(procId, insPosition, enumValue, buffer, bufferSize);
 	}
 
-	internal static int LaunchHasHealthHistory(int patId)
-	{
-		if (Rallato.Shared.Forms.MedAlertsViewer.HasHealthHistory(patId))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal static int LaunchHasCriticalHealthHistory(int patId)
-	{
-		if (Rallato.Shared.Forms.MedAlertsViewer.HasCriticalHealthHistory(patId))
-		{
-			return 1;
-		}
-		return 0;
-	}
+
 
 	internal static int LaunchMedAlertsDlg(int patId)
 	{
 		return Rallato.Shared.Forms.MedAlertsViewer.Launch(patId);
 	}
 
-	internal static int LaunchMedAlertsEditorDlg(int patId)
-	{
-		return Rallato.Shared.Forms.MedAlertsEditor.Launch(patId);
-	}
 
-	internal static int LaunchMergeMedAlertsDlg(int isCalledViaWrapper)
-	{
-		byte calledViaWrapper;
-		if (isCalledViaWrapper == 1)
-			calledViaWrapper = 1;
-		else
-			calledViaWrapper = 0;
-		Rallato.Shared.Forms.MergeMedAlertDlg.IsCalledViaWrapper = (calledViaWrapper != 0);
-		return Rallato.Shared.Forms.MergeMedAlertDlg.Launch();
-	}
 
-	internal static int _LaunchMoreInformation(int patId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showSelect, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showAddJournalEntry)
-	{
-		return new MoreInformationWrapper().LaunchMoreInformation(patId, showSelect, showAddJournalEntry);
-	}
 
-	internal unsafe static int _LaunchMoreInformationNP(sbyte *formattedPatientName, sbyte *addressStreet1, sbyte *addressStreet2, sbyte *city, sbyte *state, sbyte *zip, sbyte *formattedPhoneNumber, sbyte *formattedMobileNumber, sbyte *eMail)
-	{
-		string patientName = new string(formattedPatientName);
-		string street1 = new string(addressStreet1);
-		string street2 = new string(addressStreet2);
-		string cityText = new string(city);
-		string stateText = new string(state);
-		string zipText = new string(zip);
-		string phoneNumber = new string(formattedPhoneNumber);
-		string mobileNumber = new string(formattedMobileNumber);
-		string emailAddress = new string(eMail);
-		return new MoreInformationNPWrapper().LaunchMoreInformationNP(patientName, street1, street2, cityText, stateText, zipText, phoneNumber, mobileNumber, emailAddress);
-	}
 
-	internal unsafe static void _GenerateMyVoiceURL(sbyte* urlString, int urlSize, sbyte* szJSONText)
-	{
-		string jsonString = new string(szJSONText);
-		string url = Rallato.Shared.MVSingleSignOn.CreateURL(jsonString);
-		sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(url);
-		// strncpy leaves the URL without a terminator when its length reaches urlSize.
-		strncpy(urlString, ptr, (uint)urlSize);
-		Marshal.FreeHGlobal((IntPtr)(void*)ptr);
-	}
 
 	internal unsafe static void NETWRAP_EncryptString(sbyte *szText, sbyte *szKey, sbyte *szOutput, int nBufferSize)
 	{
@@ -1684,19 +1115,7 @@ internal partial class Module1
 		return Rallato.AccountAPI.Payment.Standard_and_Split.Business.PaymentController.LaunchForPowerPay(patientId, paymentAmount, powerPayTransactionId, paymentTypeId, autoApply != 0);
 	}
 
-	internal static int LaunchBatchPaymentDialog()
-	{
-		if (Rallato.AccountAPI.Payments.Forms.BatchPaymentForm.LaunchBatchPaymentForm() == DialogResult.OK)
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal static int _LaunchPostDatedCheques(int PatientId)
-	{
-		return new PostDatedChequesLaunchWrap().LaunchPostDatedCheques(PatientId);
-	}
 
 	internal static int ApplyOutStandingPostDatedCheques()
 	{
@@ -1716,46 +1135,14 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static int ShowPaymentAgreementForm(HWND__* hWnd, int GuarId)
-	{
-		return new PaymentAgreementWrap().ShowPaymentAgreementForm(hWnd, GuarId);
-	}
 
-	internal static void ShowPaymentAgreementSetup()
-	{
-		new PaymentAgreementWrap().ShowPaymentAgreementSetup();
-	}
 
-	internal static void ShowPaymentAgreementDefaultSettings()
-	{
-		new PaymentAgreementWrap().ShoPaymentAgreementDefaultSettings();
-	}
 
 	internal static void _LaunchPrintApptBookViewDlg()
 	{
 		new PrintApptBookViewDlgWrap().LaunchPrintApptBookViewDlg();
 	}
 
-	internal unsafe static int _DoPrintOfficeDocument(EDOCUMENTFORMAT documentType, sbyte *documentFilename)
-	{
-		Rallato.Common.Documents.EDocumentFormat documentFormat;
-		switch (documentType)
-		{
-		case EDOCUMENTFORMAT.EDT_PDF:
-		case EDOCUMENTFORMAT.EDT_XLS:
-		case EDOCUMENTFORMAT.EDT_XLSX:
-			// Only PDF, XLS and XLSX are passed on, as the same integer value in the managed enum,
-			// so the two enums must keep matching numbers. Any other format returns 0 without
-			// printing.
-			documentFormat = (Rallato.Common.Documents.EDocumentFormat)(int)documentType;
-			break;
-		default:
-			return 0;
-		}
-		PrintOfficeDocument printOfficeDocument = new PrintOfficeDocument();
-		string filePath = new string(documentFilename);
-		return printOfficeDocument.Print(documentFormat, filePath);
-	}
 
 	internal unsafe static int _LetterMerge(sbyte *_templte, sbyte *_data, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool sendToPrinter, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bAddJournalEntries, sbyte *journalTitle)
 	{
@@ -1776,77 +1163,9 @@ internal partial class Module1
 		return Rallato.Rx.RxPatView.LaunchRxPatView(patientId);
 	}
 
-	internal unsafe static int NETW_LaunchDaySheetSelectPaymentAdjustmentTypeDialog(HWND__* hWnd, sbyte *payments, int nPaymentsSize, sbyte *adjustments, int nAdjustmentsSize, int *bIsCheckDetailIncluded)
-	{
-		Rallato.Shared.Forms.SelectPaymentAdjustmentTypesResult selections = null;
-		if (Rallato.Shared.Forms.DaySheetSelectPaymentAdjustmentTypesDialog.Launch((IntPtr)(void*)hWnd, ref selections))
-		{
-			int paymentCount = selections.SelectedPayments.Count;
-			int adjustmentCount = selections.SelectedAdjustments.Count;
-			IntPtr paymentsPtr = new IntPtr((void *)payments);
-			// Copies at most nPaymentsSize selections. Extra selections are dropped, and unused
-			// slots in the buffer keep their old contents.
-			Marshal.Copy(selections.SelectedPayments.ToArray(), 0, paymentsPtr, Math.Min(paymentCount, nPaymentsSize));
-			IntPtr adjustmentsPtr = new IntPtr((void *)adjustments);
-			// Adjustments are capped by nAdjustmentsSize in the same way.
-			Marshal.Copy(selections.SelectedAdjustments.ToArray(), 0, adjustmentsPtr, Math.Min(adjustmentCount, nAdjustmentsSize));
-			*bIsCheckDetailIncluded = (selections.IsCheckDetailIncluded ? 1 : 0);
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int NETW_LaunchAssignAdjustmentsTypesDialog(HWND__* hWnd, sbyte *szNote, byte parameters)
-	{
-		IntPtr intPtr = new IntPtr((void*)hWnd);
-		if (Rallato.Shared.Forms.AssignAdjustmentsDialog.Launch(intPtr, new string(szNote), (Rallato.Shared.Forms.AssignAdjustmentsDialogOptions)parameters))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int NETW_LaunchDxPortExportSetupDialog(HWND__* hWnd)
-	{
-		if (Rallato.Shared.Forms.DxPortSetupDialog.Launch((IntPtr)(void*)hWnd))
-		{
-			return 1;
-		}
-		return 0;
-	}
 
-	internal unsafe static int SelectPatient(int *pPatId, sbyte *user, int flavor, int moduleType)
-	{
-		// A null user pointer becomes an empty string for the selector.
-		string patientSelection = null;
-		if (user != null)
-		{
-			patientSelection = new string(user);
-		}
-		else
-		{
-			patientSelection = "";
-		}
-		int result = new SelectPatientWrapper().SelectPatient(pPatId, ref patientSelection, flavor, moduleType);
-		if (result != 0)
-		{
-			int index = 0;
-			if (0 < patientSelection.Length)
-			{
-				// The chosen patient text is written back, one character narrowed to one byte at a
-				// time, into the caller's user buffer, followed by a terminator. The buffer must
-				// hold Length + 1 bytes. Nothing is written when SelectPatient returns 0.
-				do
-				{
-					*(sbyte *)(index + (nint)user) = (sbyte)patientSelection[index];
-					index++;
-				}
-				while (index < patientSelection.Length);
-			}
-			*(sbyte *)(patientSelection.Length + (nint)user) = 0;
-		}
-		return result;
-	}
 
 	internal unsafe static int SelectProcedureCode(HINSTANCE__* hInst, sbyte *code, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showDeprecatedCodes, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showMultiCodes)
 	{
@@ -1879,10 +1198,6 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static sbyte* LaunchSelectProviderStaffForm(int filter, int showAll, sbyte *intialSelectProviderId, int AlwaysOnTop)
-	{
-		return new SelProvStaffWrapper().LaunchSelectProviderStaffForm(filter, showAll, intialSelectProviderId, AlwaysOnTop);
-	}
 
 	internal static void SendEMailMessageToPatient(int PatientId, int ModuleNumber, int ReferralId)
 	{
@@ -1895,10 +1210,6 @@ internal partial class Module1
 		Rallato.Shared.UIPOAssist.PatientSendEMail.SendNewPatientEMail(emailAddress, (Rallato.Common.EPelneroModule)ModuleNumber);
 	}
 
-	internal static int StartupServer()
-	{
-		return new ServerStartupWrapper().StartupServer();
-	}
 
 	internal static void _SetSpellCheckReg()
 	{
@@ -1928,12 +1239,6 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void _ShowBatchInsurancePaymentsDialog(HINSTANCE__* hInst, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bInitForElectronic)
-	{
-		ShowBatchInsurancePaymentsWrapper showBatchInsurancePaymentsWrapper = new ShowBatchInsurancePaymentsWrapper();
-		IntPtr intPtr = new IntPtr((void*)hInst);
-		showBatchInsurancePaymentsWrapper.ShowDialog(intPtr, bInitForElectronic);
-	}
 
 	internal unsafe static void _ShowEditFamilyRelationsDialog(HINSTANCE__* hInst, int patid)
 	{
@@ -1942,31 +1247,8 @@ internal partial class Module1
 		showEditFamilyRelationsWrapper.ShowDialog(intPtr, patid);
 	}
 
-	internal static int ShowExportWarning()
-	{
-		new ShowExportWarningWrap().ShowExportWarning();
-		return 0;
-	}
 
-	internal unsafe static void _ShowDocumentForCategoriesForm(int lPatId, sbyte *documentCategoryName)
-	{
-		string categoryName;
-		// A null category name is passed on as an empty string.
-		if (documentCategoryName != null)
-		{
-			categoryName = new string(documentCategoryName);
-		}
-		else
-		{
-			categoryName = "";
-		}
-		new ShowDocumentsForCategoriesWrapper().ShowDocument(lPatId, categoryName);
-	}
 
-	internal static void _ShowHeadOfHouseChangeWarning(int oldGuarId, int newGuarId)
-	{
-		new ShowHeadOfHouseChangeWarning().Execute(oldGuarId, newGuarId);
-	}
 
 	internal unsafe static void PopulateLPSTRFromString(sbyte *buffer, int bufferSize, string stringToCopy)
 	{
@@ -1985,27 +1267,6 @@ internal partial class Module1
 		}
 	}
 
-	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ProcessDateString(sbyte *dateString, int dateStringSize, sbyte *outDateString, int outDateStringSize, int *year, int *month, int *day)
-	{
-		DateTime result = default(DateTime);
-		// The input is parsed with the current culture. On failure the output buffer and the year,
-		// month and day are left untouched and false is returned.
-		bool parsed = DateTime.TryParse(new string(dateString), out result);
-		if (parsed)
-		{
-			string twoDigitDateFormat = Rallato.Common.RegionSpecificStringGetter.GetTwoDigitDateFormat();
-			// Slashes are quoted so they stay literal. An unquoted "/" would be replaced by the
-			// culture's date separator.
-			string format = twoDigitDateFormat.Replace("/", "'/'");
-			string formattedDate = result.ToString(format);
-			*year = result.Year;
-			*month = result.Month;
-			*day = result.Day;
-			PopulateLPSTRFromString(outDateString, outDateStringSize, formattedDate);
-		}
-		return parsed;
-	}
 
 	internal static void LaunchSendPaymentRequestByTextDialog(int guarId)
 	{
@@ -2060,10 +1321,6 @@ internal partial class Module1
 		Rallato.Common.Tracker.Tracker.StopTracking();
 	}
 
-	internal static int _TxGetFutureDate(int PatId)
-	{
-		return new TxGetFutureDateWrapper().TxGetFutureDate(PatId);
-	}
 
 	internal static void _UseDorroRixEducation(int overrideShow)
 	{
@@ -2076,19 +1333,6 @@ internal partial class Module1
 		useDorroRixEducation.Execute(overrideFlag != 0);
 	}
 
-	internal unsafe static int ValidateEmailAddress(sbyte *address)
-	{
-		int result;
-		if (!Rallato.Shared.Nondb.ValidateEmailAddress.IsEmailValid(new string(address)))
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result;
-	}
 
 	internal unsafe static int IsValidEPadDevice(sbyte *deviceId)
 	{
@@ -2104,71 +1348,82 @@ internal partial class Module1
 		return result;
 	}
 
-	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool NETWRAP_Web_DownloadFile(sbyte *downloadURL, sbyte *saveFileName, int nMaxRetryCnt)
-	{
-		byte hasUrl;
-		// These checks are debug assertions only. In release builds an empty URL or file name goes
-		// straight to Download.
-		if (downloadURL != null && *downloadURL != 0)
-			hasUrl = 1;
-		else
-			hasUrl = 0;
-		Debug.Assert(hasUrl != 0, "Download URL was not supplied");
-		byte hasFileName;
-		if (saveFileName != null && *saveFileName != 0)
-			hasFileName = 1;
-		else
-			hasFileName = 0;
-		Debug.Assert(hasFileName != 0, "SaveFile location was not provided");
-		bool result = false;
-		Chilkat.Http http = new Chilkat.Http();
-		// The component must unlock before any download is tried. If it does not, the method
-		// returns false.
-		if (http != null && http.UnlockComponent("CHILKAT_UNLOCK_CODE"))
-		{
-			http.VerboseLogging = true;
-			bool downloaded = false;
-			string uriString = new string(downloadURL);
-			string filePath = new string(saveFileName);
-			downloaded = http.Download(uriString, filePath);
-			if (!downloaded)
-			{
-				// Retries happen only after a read timeout on an established connection, and each
-				// one resumes the partial file. A 404 or 407 status stops at once, and any other
-				// failure logs the status and stops.
-				while (nMaxRetryCnt > 0 && http.LastStatus != 404 && http.LastStatus != 407)
-				{
-					if (http.LastErrorText.Contains("connect successful") && http.LastErrorText.Contains("Reading response body") && http.LastErrorText.Contains("Timeout waiting to read"))
-					{
-						downloaded = http.ResumeDownload(uriString, filePath);
-						// The retry count goes down only when a resume is attempted, so
-						// nMaxRetryCnt limits resumes, not the first download.
-						nMaxRetryCnt = nMaxRetryCnt - 1;
-						if (downloaded)
-						{
-							break;
-						}
-					}
-					else
-					{
-						Console.WriteLine(string.Format("(Error {0:000})", http.LastStatus));
-						break;
-					}
-				}
-			}
-			if (downloaded)
-			{
-				// Success also requires the file to exist on disk after the download reports
-				// success.
-				result = File.Exists(filePath);
-			}
-		}
-		return result;
-	}
 
 	internal static void WinFormsEnableVisualStyle()
 	{
 		Application.EnableVisualStyles();
+	}
+
+	internal static void LaunchPracticeSetupForm()
+	{
+		Rallato.Office.API.PracticeSetup.PracticeSetupController.Launch();
+	}
+
+	internal unsafe static int NETW_UpdateRemovedProcedureCodes(HWND__* hWnd)
+	{
+		IntPtr intPtr = new IntPtr((void*)hWnd);
+		Rallato.Office.API.ProcedureCodes.ProcedureCodesUpdateController.UpdateRemovedProcedureCodes(intPtr);
+		return 1;
+	}
+
+	internal unsafe static int NETW_LaunchProcedureCodeReplacementDialog(HWND__* hWnd)
+	{
+		IntPtr intPtr = new IntPtr((void*)hWnd);
+		Rallato.Office.API.ProcedureCodes.CDTUtilLogger logger = new Rallato.Office.API.ProcedureCodes.CDTUtilLogger(intPtr);
+		// The same window handle is wrapped twice: once for the logger and once as the dialog's
+		// owner.
+		IntPtr intPtr2 = new IntPtr((void*)hWnd);
+		if (Rallato.Office.API.ProcedureCodes.MultiCodeProcedureCodeReplacementDialog.Launch(intPtr2, (Rallato.Shared.ISimpleLogger)(object)logger))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal unsafe static int NETW_LaunchApptReasonProcedureCodeReplacementDialog(HWND__* hWnd)
+	{
+		IntPtr intPtr = new IntPtr((void*)hWnd);
+		Rallato.Office.API.ProcedureCodes.CDTUtilLogger logger = new Rallato.Office.API.ProcedureCodes.CDTUtilLogger(intPtr);
+		IntPtr intPtr2 = new IntPtr((void*)hWnd);
+		if (Rallato.Office.API.ProcedureCodes.ApptReasonProcedureCodeReplacementDialog.Launch(intPtr2, (Rallato.Shared.ISimpleLogger)(object)logger))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal unsafe static int LaunchStandardAuditReport(HWND__* hWnd)
+	{
+		return Rallato.Office.API.AuditReport.AuditReportController.LaunchStandardReport();
+	}
+
+	internal unsafe static int LaunchProvStaffAuditReport(HWND__* hWnd)
+	{
+		return Rallato.Office.API.AuditReport.AuditReportController.LaunchProviderStaffReport();
+	}
+
+	internal unsafe static void CreateArchiveAuditReport(sbyte *szInactivedProviderId)
+	{
+		Rallato.Office.API.AuditReport.AuditReportController.CreateInactivedUserAuditReport(new string(szInactivedProviderId));
+	}
+
+	internal static void _LaunchDailyHuddleDlg()
+	{
+		new DailyHuddleDlgWrap().LaunchDailyHuddleDlg();
+	}
+
+	internal unsafe static void _ShowDocumentForCategoriesForm(int lPatId, sbyte *documentCategoryName)
+	{
+		string categoryName;
+		// A null category name is passed on as an empty string.
+		if (documentCategoryName != null)
+		{
+			categoryName = new string(documentCategoryName);
+		}
+		else
+		{
+			categoryName = "";
+		}
+		new ShowDocumentsForCategoriesWrapper().ShowDocument(lPatId, categoryName);
 	}
 }

@@ -2,6 +2,7 @@ using Rallato.Shared;
 using Rallato.Controls;
 using System.Windows.Forms;
 using Rallato.Shared.Forms;
+using Rallato.Common.Appointment;
 
 public class MoreInformationWrapper
 {

@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Pelnero.Family;
-using Pelnero.Shared.POAssist.Families;
 using Rallato.Shared;
-using Rallato.UnmanagedFormsControlsSupport;
-using Brivino.Shared.Common;
 
 public class PatientArchiveWizardWrapper
 {

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using Rallato.Shared;
-using Rallato.UnmanagedFormsControlsSupport;
-using Rallato.BillingStatements;
 using Rallato.AccountAPI.Payment.Standard_and_Split.Business;
 
 public class PaymentFormWrapper

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Rallato.Shared;
 using Rallato.Questionnaire;
-using Rallato.Shared.Canned;
-using Rallato.UnmanagedFormsControlsSupport;
 
 public class QuestionnaireManagerWrapper
 {

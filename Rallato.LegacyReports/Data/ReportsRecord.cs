@@ -8,7 +8,7 @@ namespace Rallato.LegacyReports.Data
     /// text report a note whose id is the report's id.
     /// </summary>
     [TableMapping("Reports")]
-    public class ReportsRecord : Persistent
+    public class ReportsRecord : Persistent, IReportsRecord
     {
         [ColumnMapping("RptId"), AutoNumber]
         public int ReportId { get; set; }

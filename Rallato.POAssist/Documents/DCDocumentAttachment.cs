@@ -23,6 +23,10 @@ namespace Rallato.POAssist.Documents
     /// </summary>
     public partial class DCDocument
     {
-        public string Note { get; set; }
+        public string Note
+        {
+            get { return record?.Note; }
+            set { if (record != null) record.Note = value; }
+        }
     }
 }

@@ -105,13 +105,13 @@ namespace Rallato.POAssist.Documents
         public DateTime ReferenceDate { get; set; }
 
         /// <summary>The entities the document is filed under.</summary>
-        public IEnumerable<DCDocumentAttachment> Attachments
+        public DCDocumentAttachment[] Attachments
         {
             get
             {
                 return DocAttachmentRecord.LoadForDocument(DocumentId)
-                    .Select(a => new DCDocumentAttachment(this) { AttachmentKey = a.AutoIncKey, DocumentAttachmentKey = a.DocumentAttachmentKey })
-                    .ToList();
+                    .Select(a => new DCDocumentAttachment(this, a))
+                    .ToArray();
             }
         }
 

@@ -54,17 +54,18 @@ namespace Rallato.POAssist.Documents
     }
 
     /// <summary>A Document Center category (DocCat).</summary>
-    public class DCDocumentCategory
+    public partial class DCDocumentCategory
     {
         public DCDocumentCategory(DocCategoryRecord record)
         {
+            this.record = record;
             Key = record.Key;
             Name = record.Name;
         }
 
-        public int Key { get; }
+        public int Key { get; private set; }
 
-        public string Name { get; }
+        public string Name { get; set; }
     }
 
     /// <summary>Where documents go that are filed under no patient or carrier yet.</summary>
@@ -81,7 +82,7 @@ namespace Rallato.POAssist.Documents
 
     public partial class DCDocument
     {
-        readonly DCDocumentRecord record;
+        DCDocumentRecord record;
 
         public DCDocument()
         {
@@ -105,7 +106,7 @@ namespace Rallato.POAssist.Documents
         public DBOpResult DbUpdate(IConnection connection)
         {
             record.Note = Note;
-            return new DBOpResult(record.Update(connection ?? Manager.GetNewConnection()) ? EDBResult.Success : EDBResult.Failed);
+            return new DBOpResult(record.Update(connection ?? Rallato.Persist.Core.Manager.GetNewConnection()) ? EDBResult.Success : EDBResult.Failed);
         }
     }
 }

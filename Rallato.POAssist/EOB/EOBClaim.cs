@@ -8,7 +8,7 @@ namespace Rallato.POAssist.EOB
     /// <summary>
     /// A claim of a received remittance (EOBClaim) with its procedures in their EOB order.
     /// </summary>
-    public class EOBClaim
+    public partial class EOBClaim
     {
         readonly EOBClaimRecord record;
 
@@ -28,7 +28,7 @@ namespace Rallato.POAssist.EOB
     }
 
     /// <summary>A procedure of a remittance's claim, matched to the practice's procedure by RallatoProcID.</summary>
-    public class EOBClaimProc
+    public partial class EOBClaimProc
     {
         readonly EOBClaimProcRecord record;
 
@@ -39,11 +39,11 @@ namespace Rallato.POAssist.EOB
 
         public int RallatoProcID { get => record.RallatoProcID; set => record.RallatoProcID = value; }
 
-        public string EOBProcCode => record.EOBProcCode;
+        public string EOBProcCode { get => record.EOBProcCode; set => record.EOBProcCode = value; }
 
-        public string EOBProcCode2 => record.EOBProcCode2;
+        public string EOBProcCode2 { get => record.EOBProcCode2; set => record.EOBProcCode2 = value; }
 
-        public decimal ProcCharge => record.ProcCharge;
+        public decimal ProcCharge { get => record.ProcCharge; set => record.ProcCharge = value; }
 
         public DBOpResult DbUpdate(IConnection connection)
         {

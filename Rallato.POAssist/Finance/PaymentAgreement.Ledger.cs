@@ -53,6 +53,9 @@ namespace Rallato.POAssist.Finance
 
         public DBOpResult DbAdd(IConnection connection = null)
         {
+            DBOpResult invalid = Validate();
+            if (invalid != null)
+                return invalid;
             return new DBOpResult(record.Insert(connection) ? EDBResult.Success : EDBResult.Failed);
         }
 
@@ -76,7 +79,7 @@ namespace Rallato.POAssist.Finance
                 SaveTodaysNote();
         }
 
-        public bool SaveTodaysNote()
+        public bool SaveTodaysNote(IConnection connection = null)
         {
             if (_todaysNote == null)
                 return true;
@@ -85,7 +88,7 @@ namespace Rallato.POAssist.Finance
             if (isNew)
                 note = new PaymentAgreementNotesRecord { Notetype = PaymentAgreementNotesRecord.PaymentAgreementNoteType, Noteid = record.GuarId, Notedate = DateTime.Today };
             note.Notetext = _todaysNote;
-            bool saved = isNew ? note.Insert() : note.Update();
+            bool saved = isNew ? note.Insert(connection) : note.Update(connection);
             if (saved)
                 _todaysNote = null;
             return saved;

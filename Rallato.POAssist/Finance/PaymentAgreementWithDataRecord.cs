@@ -14,7 +14,7 @@ namespace Rallato.POAssist.Finance
     /// charges posted since the agreement, as PmtAgreeRecord.PaymentInfo does it.
     /// </summary>
     [ViewMapping("PaymentAgreementView")]
-    public class PaymentAgreementWithDataRecord : Persistent, IPaymentAgreementWithData
+    public partial class PaymentAgreementWithDataRecord : Persistent, IPaymentAgreementWithData
     {
         private DateTime asOfDate = DateTime.Today;
         private PmtAgreeRecord.PaymentInfo paymentInfo;

@@ -6,7 +6,7 @@ namespace Rallato.POAssist.Insurance
     /// An insurance carrier of the practice (InsCarrier), dental or medical; IsValid once it stands for
     /// a stored carrier (the carrier pickers fill it with the one chosen).
     /// </summary>
-    public abstract class InsuranceCarrier
+    public abstract partial class InsuranceCarrier
     {
         protected InsuranceCarrier()
         {

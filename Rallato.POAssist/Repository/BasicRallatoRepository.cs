@@ -5,10 +5,10 @@ namespace Rallato.POAssist.Repository
 {
     /// <summary>
     /// A repository whose entities are the records themselves: loads, ad hoc loads through the record's
-    /// <see cref="AdHocFilterBuilderAttribute"/> methods, and saves of a <see cref="Persistent"/> record type.
+    /// <see cref="AdHocFilterBuilderAttribute"/> methods, and saves of a record type.
     /// </summary>
     public class BasicRallatoRepository<T> : PersistentRepository<T, T>
-        where T : Persistent, new()
+        where T : PersistData, new()
     {
         public BasicRallatoRepository(IConnection connection)
             : base(connection, record => record)

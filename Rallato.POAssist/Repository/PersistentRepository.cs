@@ -14,7 +14,7 @@ namespace Rallato.POAssist.Repository
     /// that the builder returns.
     /// </summary>
     public class PersistentRepository<TEntity, TRecord> : PersistentBaseRepository<TEntity, TRecord>
-        where TRecord : Persistent, new()
+        where TRecord : PersistData, new()
     {
         private readonly Func<TRecord, TEntity> converter;
         private readonly HashSet<string> adHocKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
@@ -25,7 +25,7 @@ namespace Rallato.POAssist.Repository
             this.converter = converter;
             // The most derived record's builder wins where a key stands in a base type too.
             var types = new List<Type>();
-            for (var t = typeof(TRecord); t != null && t != typeof(Persistent); t = t.BaseType)
+            for (var t = typeof(TRecord); t != null && t != typeof(Persistent) && t != typeof(PersistData); t = t.BaseType)
                 types.Insert(0, t);
             foreach (var type in types)
                 foreach (var method in type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.DeclaredOnly))
@@ -60,7 +60,7 @@ namespace Rallato.POAssist.Repository
             var names = values.Select((v, i) => "@p" + i).ToArray();
             var connection = Connection as Rallato.Persist.Core.Connection
                 ?? throw new NotSupportedException("Ad hoc loads need a Rallato.Persist connection.");
-            return connection.GetEntitiesAdHoc<TRecord>(filterString, names, values).Select(Convert).ToList();
+            return connection.GetEntitiesAdHoc<TRecord>(filterString, names, values).Select(ConvertJoined).ToList();
         }
     }
 }

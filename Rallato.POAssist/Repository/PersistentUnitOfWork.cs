@@ -32,12 +32,12 @@ namespace Rallato.POAssist.Repository
         }
 
         /// <summary>
-        /// A record type (Persistent) that has no repository of its own gets one over its table on first use.
+        /// A record type (PersistData) that has no repository of its own gets one over its table on first use.
         /// </summary>
         public IRepository<TEntity> GetRepository<TEntity>() where TEntity : class
         {
             IRepository repository;
-            if (!repositories.TryGetValue(typeof(TEntity), out repository) && typeof(Rallato.Persist.Persistent).IsAssignableFrom(typeof(TEntity)) && typeof(TEntity).GetConstructor(Type.EmptyTypes) != null)
+            if (!repositories.TryGetValue(typeof(TEntity), out repository) && typeof(Rallato.Persist.PersistData).IsAssignableFrom(typeof(TEntity)) && typeof(TEntity).GetConstructor(Type.EmptyTypes) != null)
             {
                 var repositoryType = typeof(PersistentRepository<,>).MakeGenericType(typeof(TEntity), typeof(TEntity));
                 repository = (IRepository)Activator.CreateInstance(repositoryType, Connection, new Func<TEntity, TEntity>(record => record));

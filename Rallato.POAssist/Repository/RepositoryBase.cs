@@ -65,6 +65,13 @@ namespace Rallato.POAssist.Repository
 
         public virtual bool CheckIsDataStale(TEntity entity) => false;
 
+        /// <summary>
+        /// True where LoadAll answers from CachedEntities (a repository over a cache of its own).
+        /// </summary>
+        public virtual bool IsAllLoaded { get; protected set; }
+
+        public virtual IReadOnlyCollection<TEntity> CachedEntities => null;
+
         public void RegisterFilterBuilder(string name, Func<object[], Tuple<string, object[]>> filterBuilder)
         {
             filterBuilders[name] = filterBuilder;

@@ -109,6 +109,27 @@ namespace Rallato.POAssist.eDexEntities
             return Load(con, "entityid = ? AND linktype = ? AND guarid = ?", contactId, linkType, guarId).FirstOrDefault();
         }
 
+        /// <summary>
+        /// A patient who moves from the family oldGuarId to newGuarId takes their contact links
+        /// (emergency contact, physician, pharmacy) along; each emergency contact is also put on
+        /// the new family's list (a family link, patient id 0) when it is not there yet. The old
+        /// family keeps its own list.
+        /// </summary>
+        public static void CopyContactToNewFamily(int patId, int oldGuarId, int newGuarId, IConnection con)
+        {
+            foreach (EntityLinkRecord link in Load(con, "patientid = ? AND guarid = ? AND linktype IN (?, ?, ?)", patId, oldGuarId,
+                (int)EntityLinkType.EmergencyContact, (int)EntityLinkType.PhysicianContact, (int)EntityLinkType.Pharmacy))
+            {
+                if (link.Linktype == (byte)EntityLinkType.EmergencyContact &&
+                    GetBaseContactForLink(con, link.Entityid, (int)EntityLinkType.PlaceHolder, newGuarId) == null)
+                {
+                    new EntityLinkRecord { Linktype = (byte)EntityLinkType.PlaceHolder, Entityid = link.Entityid, GuarId = newGuarId }.Insert(con);
+                }
+                link.GuarId = newGuarId;
+                link.Update(con);
+            }
+        }
+
         private static EntityCollection<EntityLinkRecord> Load(IConnection con, string where, params object[] values)
         {
             return EntityCollection<EntityLinkRecord>.LoadBySqlStatement(con, "SELECT * FROM admin.EntityLink WHERE " + where + " ORDER BY entitylinkid", values);

@@ -12,27 +12,15 @@ namespace Rallato.Shared.Forms.SelectFeeSchedule
     /// as "001.Standard". The selection is 1-based, so SelectedItemIndex is the schedule's number
     /// (1, the default schedule; 0 is none); FindStringInList gives the 0-based position of an entry.
     /// </summary>
-    public class SelectFeeScheduleForm : Form
+    public class SelectFeeScheduleForm : PickListForm
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
         private readonly List<FeeScheduleNamesRecord> _schedules;
 
         public SelectFeeScheduleForm()
+            : base("Select Fee Schedule", new Size(280, 320), false)
         {
-            Text = "Select Fee Schedule";
-            ClientSize = new Size(280, 320);
             StartPosition = FormStartPosition.CenterParent;
-            MinimizeBox = MaximizeBox = false;
             ShowInTaskbar = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
 
             _schedules = FeeScheduleNamesRecord.s_LoadAll(true).Values.Where(s => s.FeeScheduleId >= 1).OrderBy(s => s.FeeScheduleId).ToList();
             foreach (FeeScheduleNamesRecord schedule in _schedules)

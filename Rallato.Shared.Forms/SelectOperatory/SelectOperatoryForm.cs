@@ -8,32 +8,18 @@ using Rallato.PORep.Misc;
 namespace Rallato.Shared.Forms.SelectOperatory
 {
     /// <summary>Picks one operatory of the practice (admin.operatory_view), as "id  title".</summary>
-    public class SelectOperatoryForm : Form
+    public class SelectOperatoryForm : PickListForm
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 
         private SelectOperatoryForm(string currentId)
+            : base("Select Operatory", new Size(280, 320), false)
         {
-            Text = "Select Operatory";
-            ClientSize = new Size(280, 320);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
 
             foreach (RscOpRecord op in EntityCollection<RscOpRecord>.LoadAll().OrderBy(o => o.RscId))
                 _list.Items.Add(new Item(op));
             _list.SelectedItem = _list.Items.Cast<Item>().FirstOrDefault(i => string.Equals(i.Id, currentId, StringComparison.OrdinalIgnoreCase));
             if (_list.SelectedIndex < 0 && _list.Items.Count > 0)
                 _list.SelectedIndex = 0;
-            _list.DoubleClick += delegate { if (_list.SelectedItem != null) DialogResult = DialogResult.OK; };
         }
 
         /// <summary>Shows the operatories with the current one selected; OK gives the picked one's id.</summary>

@@ -10,25 +10,12 @@ namespace Rallato.Shared.Forms.SelectProvider
     /// <summary>
     /// Picks one user (provider or staff) of the practice from the users that a filter names.
     /// </summary>
-    public partial class SelectProviderStaffForm : Form
+    public partial class SelectProviderStaffForm : PickListForm
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
 
         private SelectProviderStaffForm(EUserFilter filter, bool includeInactive, string selectedId)
+            : base("Select Provider/Staff", new Size(320, 360), false)
         {
-            Text = "Select Provider/Staff";
-            ClientSize = new Size(320, 360);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
-            buttons.Controls.Add(cancel);
-            buttons.Controls.Add(ok);
-            Controls.Add(_list);
-            Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
 
             if (includeInactive)
                 filter |= EUserFilter.Inactive;
@@ -37,7 +24,6 @@ namespace Rallato.Shared.Forms.SelectProvider
             _list.SelectedItem = _list.Items.Cast<Item>().FirstOrDefault(i => string.Equals(i.Provider.ProviderId, selectedId, StringComparison.OrdinalIgnoreCase));
             if (_list.SelectedIndex < 0 && _list.Items.Count > 0)
                 _list.SelectedIndex = 0;
-            _list.DoubleClick += delegate { if (_list.SelectedItem != null) DialogResult = DialogResult.OK; };
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for Chilkat's PublicKey: holds the key text that it is given.
 namespace Chilkat
 {
-    public class PublicKey
+    public partial class PublicKey
     {
         internal string KeyString { get; private set; }
 

@@ -9,6 +9,5 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public virtual string ResourceName { get; set; }
 		public virtual bool NewGenerator { get; set; }
 		public virtual string FullResourceName { get; set; }
-		public ISite Site { get; set; }
 	}
 }

@@ -15,7 +15,7 @@ using CrystalDecisions.Shared;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-	public class ReportDocument : IDisposable
+	public partial class ReportDocument : IDisposable
 	{
 		private DataSet dataSource;
 		private readonly TextObject title;
@@ -69,7 +69,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 			var lines = new List<KeyValuePair<Font, string[]>>();
 			lines.Add(new KeyValuePair<Font, string[]>(title.Font, new[] { title.Text }));
 			if (dataSource == null)
-				return lines;
+				return AddSubreportLines(lines);
 			foreach (DataTable table in dataSource.Tables)
 			{
 				var fields = new List<FieldObject>();
@@ -89,7 +89,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 					lines.Add(new KeyValuePair<Font, string[]>(font, cells));
 				}
 			}
-			return lines;
+			return AddSubreportLines(lines);
 		}
 
 		/// <summary>
@@ -178,7 +178,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 				throw new InvalidOperationException("Missing parameter values: no disk file to export to.");
 			if (ExportOptions.ExportFormatType == ExportFormatType.CrystalReport)
 			{
-				(dataSource ?? new DataSet()).WriteXml(disk.DiskFileName, XmlWriteMode.WriteSchema);
+				DataWithSubreports().WriteXml(disk.DiskFileName, XmlWriteMode.WriteSchema);
 			}
 			else if (ExportOptions.ExportFormatType == ExportFormatType.PortableDocFormat)
 			{

@@ -4,13 +4,15 @@
 The code sends c-tree SQL as it is. PostgreSQL takes nearly all of it, but not SYSTIMESTAMP and
 SELECT TOP n [SKIP m], nor DATEADD's bare unit. This proxy passes PostgreSQL's wire protocol through unchanged,
 except that it rewrites those forms in the query text of simple-query ('Q') and Parse ('P') messages:
-SYSTIMESTAMP becomes LOCALTIMESTAMP, SYSDATE (or SYSDATE()) CURRENT_DATE, SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
+SYSTIMESTAMP becomes LOCALTIMESTAMP, SYSDATE (or SYSDATE()) CURRENT_DATE, CURRENT_TIMESTAMP() CURRENT_TIMESTAMP,
+CONVERT(type, expr) CAST(expr AS type), SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
 at the end of that select (before the parenthesis that closes a subquery), and DATEADD(DAY, n, d) becomes
 DATEADD('DAY', n, d), which the schema's function admin.dateadd takes; a number written against the next
 word (188's "<= 5ORDER BY", which PostgreSQL 15 refuses as trailing junk) gets a space, as does a
 parameter written against it (073's "= ?ORDER BY", which psqlODBC sends as "$1::int4ORDER"), and a select list's
 MONTH(d), YEAR(d) or DAYOFMONTH(d) without a name is named as c-tree names it, by its own text ("month(d)",
-which 026's submission history reads), where PostgreSQL would name it "month". Nothing in quotes or
+which 026's submission history reads), where PostgreSQL would name it "month"; CAST(x AS BIT) becomes
+CAST(x AS BOOLEAN), c-tree's BIT being a truth value (265's phone-privacy flag). Nothing in quotes or
 comments is touched. It refuses TLS so that it can read the messages.
 
     python3 ctree_dialect_proxy.py [listen port=6597] [PostgreSQL port=5432]
@@ -29,7 +31,7 @@ TOKEN = re.compile(r"""
 
 
 def rewrite(sql):
-    if not re.search(r"(?i)systimestamp|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(", sql):
+    if not re.search(r"(?i)systimestamp|\bcurrent_timestamp\s*\(|\bconvert\s*\(|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(|\bas\s+bit\b", sql):
         return sql
     toks = [(m.lastgroup if m.lastgroup != "tag" else "skip", m.group(), m.start(), m.end()) for m in TOKEN.finditer(sql)]
     code = [t for t in toks if t[0] != "skip"]
@@ -44,6 +46,19 @@ def rewrite(sql):
         if kind == "word" and text.upper() == "SYSDATE":
             called = i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][1] == ")"
             edits.append((start, code[i + 2][3] if called else end, "CURRENT_DATE"))
+        # CURRENT_TIMESTAMP() (174's stale-report update): PostgreSQL takes the keyword without parentheses.
+        if up(i) == "CURRENT_TIMESTAMP" and i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][1] == ")":
+            edits.append((end, code[i + 2][3], ""))
+        # CONVERT(type, expr) (174): PostgreSQL's CAST(expr AS type).
+        if up(i) == "CONVERT" and i + 3 < len(code) and code[i + 1][1] == "(" and code[i + 3][1] == "," \
+                and re.fullmatch(r"(?i)date|time|timestamp|integer|int|smallint|bigint|numeric|varchar|char", code[i + 2][1]):
+            depth = 0
+            for close in range(i + 1, len(code)):
+                depth += (code[close][1] == "(") - (code[close][1] == ")")
+                if depth == 0:
+                    edits.append((start, code[i + 3][3], "CAST("))
+                    edits.append((code[close][2], code[close][2], " AS " + code[i + 2][1]))
+                    break
         if kind == "num" and i + 1 < len(code) and code[i + 1][0] == "word" and code[i + 1][2] == end \
                 and not re.fullmatch(r"(?i)e\d*", code[i + 1][1]):
             edits.append((end, end, " "))
@@ -53,6 +68,8 @@ def rewrite(sql):
             m = re.fullmatch(r"(?i)(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)([a-z_]\w*)", code[i + 2][1])
             if m:
                 edits.append((code[i + 2][2] + len(m.group(1)), code[i + 2][2] + len(m.group(1)), " "))
+        if up(i) == "AS" and up(i + 1) == "BIT" and i + 2 < len(code) and code[i + 2][1] == ")":
+            edits.append((code[i + 1][2], code[i + 1][3], "BOOLEAN"))
         if up(i) == "DATEADD" and i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][0] == "word":
             edits.append((code[i + 2][2], code[i + 2][3], "'" + code[i + 2][1].upper() + "'"))
         if up(i) != "SELECT":

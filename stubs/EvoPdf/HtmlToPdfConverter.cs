@@ -1,5 +1,6 @@
-// Stand-in for EvoPdf's HtmlToPdfConverter. The HTML renderer is not rebuilt: ConvertUrl fetches the page and
-// writes its text (tags stripped) as lines on PDF pages of the chosen size and margins, with the footer text.
+// Stand-in for EvoPdf's HtmlToPdfConverter. The HTML renderer is not rebuilt: ConvertUrl fetches the page, ConvertHtml
+// takes the HTML text, ConvertHtmlFileToFile reads an HTML file; each writes the text (tags stripped) as lines on PDF
+// pages of the chosen size, orientation and margins, with the footer text.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,13 +14,31 @@ namespace EvoPdf
 {
     public enum TriggeringMode { Auto, Delayed, Manual }
 
-    public enum PdfPageSize { Letter, Legal }
+    public enum PdfPageOrientation { Portrait, Landscape }
+
+    /// <summary>A page size in points (1/72 inch).</summary>
+    public class PdfPageSize
+    {
+        public static readonly PdfPageSize Letter = new PdfPageSize(612, 792);
+        public static readonly PdfPageSize Legal = new PdfPageSize(612, 1008);
+
+        public PdfPageSize(float width, float height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public float Width { get; }
+        public float Height { get; }
+    }
 
     public enum HorizontalTextAlign { Left, Center, Right }
 
     public class PdfDocumentOptions
     {
-        public PdfPageSize PdfPageSize { get; set; }
+        public PdfPageSize PdfPageSize { get; set; } = PdfPageSize.Letter;
+        public PdfPageOrientation PdfPageOrientation { get; set; }
+        public bool FitHeight { get; set; }
         public float RightMargin { get; set; }
         public float LeftMargin { get; set; }
         public float TopMargin { get; set; }
@@ -56,6 +75,7 @@ namespace EvoPdf
         public int HtmlViewerWidth { get; set; }
         public TriggeringMode TriggeringMode { get; set; }
         public string MediaType { get; set; }
+        public int ConversionDelay { get; set; }
         public PdfDocumentOptions PdfDocumentOptions { get; } = new PdfDocumentOptions();
         public PdfFooterOptions PdfFooterOptions { get; } = new PdfFooterOptions();
 
@@ -67,6 +87,12 @@ namespace EvoPdf
                 client.Encoding = Encoding.UTF8;
                 html = client.DownloadString(url);
             }
+            return ConvertHtml(html, url);
+        }
+
+        /// <summary>The base URL is what relative links would resolve against; text needs none.</summary>
+        public byte[] ConvertHtml(string html, string baseUrl)
+        {
             string text = Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             text = Regex.Replace(text, "<(br|/p|/div|/tr|/h[1-6]|/li)[^>]*>", "\n", RegexOptions.IgnoreCase);
             text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]+>", " "));
@@ -79,10 +105,23 @@ namespace EvoPdf
             return WritePdf(lines);
         }
 
+        public void ConvertHtmlToFile(string html, string baseUrl, string outFile)
+        {
+            File.WriteAllBytes(outFile, ConvertHtml(html, baseUrl));
+        }
+
+        public void ConvertHtmlFileToFile(string htmlFile, string outFile)
+        {
+            File.WriteAllBytes(outFile, ConvertHtml(File.ReadAllText(htmlFile), new Uri(Path.GetFullPath(htmlFile)).AbsoluteUri));
+        }
+
         private byte[] WritePdf(List<string> lines)
         {
             PdfDocumentOptions o = PdfDocumentOptions;
-            float width = 612, height = o.PdfPageSize == PdfPageSize.Legal ? 1008 : 792;
+            PdfPageSize size = o.PdfPageSize ?? PdfPageSize.Letter;
+            bool landscape = o.PdfPageOrientation == PdfPageOrientation.Landscape;
+            float width = landscape ? size.Height : size.Width, height = landscape ? size.Width : size.Height;
+            lines = Wrap(lines, Math.Max(10, (int)((width - o.LeftMargin - o.RightMargin - 20) / 5.5f)));
             const float lineHeight = 14;
             int perPage = Math.Max(1, (int)((height - o.TopMargin - o.BottomMargin - 30) / lineHeight));
             int pages = Math.Max(1, (lines.Count + perPage - 1) / perPage);
@@ -127,6 +166,25 @@ namespace EvoPdf
             foreach (int off in offsets) pdf.Append(off.ToString("D10") + " 00000 n \n");
             pdf.Append("trailer\n<< /Size " + (objects.Count + 1) + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
             return Encoding.ASCII.GetBytes(pdf.ToString());
+        }
+
+        // Breaks lines longer than the page takes (about 5.5 points a character at 10 points) at spaces.
+        private static List<string> Wrap(List<string> lines, int perLine)
+        {
+            List<string> wrapped = new List<string>();
+            foreach (string line in lines)
+            {
+                string rest = line;
+                while (rest.Length > perLine)
+                {
+                    int cut = rest.LastIndexOf(' ', perLine);
+                    if (cut <= 0) cut = perLine;
+                    wrapped.Add(rest.Substring(0, cut).TrimEnd());
+                    rest = rest.Substring(cut).TrimStart();
+                }
+                wrapped.Add(rest);
+            }
+            return wrapped;
         }
 
         private static string Line(float x, float y, string text)

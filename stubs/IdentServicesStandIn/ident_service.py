@@ -7,13 +7,14 @@
 #       "updated_patients": [{first, last, middle_initial, preferred, title, street1, ..., patient_id, note, submit_date}, ...],
 #       "payments": [{patient_id, family_id, payment_type, response_type, payment_amount, create_date, ...}, ...],
 #       "confirmed_appointments": [{appointment_id}, ...],
+#       "questionnaire_responses": "<PatientQuestionnaires><QuestionnaireData>...</QuestionnaireData>...</PatientQuestionnaires>",
 #       "update": {"version": "<number>", "url": "<download url>"}}}}
 # A user/password that the file does not hold is refused (verifyAccount false, the downloads a SOAP fault).
 # Questionnaires and correspondence settings sent to it are written beside the data file; a GET serves the file of
 # that folder that an update's url names.
 # Usage: python3 ident_service.py <data.json> [port]   (default 8799); the setting Ident\IdentWebServiceURL
 # points WebSync at http://127.0.0.1:<port>/services2Service.
-import base64, json, os, sys
+import base64, gzip, json, os, sys
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, HTTPServer
 from xml.sax.saxutils import escape
@@ -63,7 +64,9 @@ def answer(op, args, data, folder):
         open(os.path.join(folder, args["username"] + ".commtypes.xml"), "w").write(args.get("xmlSet", ""))
         return "true"
     if op == "downloadQuestionnaireResponseSets":
-        return ""
+        # The response sets that the account's patients filled in on the portal, gzip-compressed as WebSync reads them.
+        responses = account.get("questionnaire_responses")
+        return base64.b64encode(gzip.compress(responses.encode())).decode() if responses else ""
     if op == "uploadQuestionnaires":
         raw = base64.b64decode(args.get("data", "") or "")
         open(os.path.join(folder, args["username"] + ".questionnaires.bin"), "wb").write(raw)

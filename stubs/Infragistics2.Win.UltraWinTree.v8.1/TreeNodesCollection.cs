@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinTree
 {
-	public class TreeNodesCollection : IEnumerable
+	public partial class TreeNodesCollection : IEnumerable
 	{
 		private readonly TreeNodeCollection nodes;
 

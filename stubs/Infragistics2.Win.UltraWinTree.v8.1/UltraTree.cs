@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' UltraTree: the framework's TreeView, its nodes seen as UltraTreeNodes.
 namespace Infragistics.Win.UltraWinTree
 {
-	public class UltraTree : System.Windows.Forms.TreeView
+	public partial class UltraTree : System.Windows.Forms.TreeView
 	{
 		public new TreeNodesCollection Nodes
 		{

@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' UltraTreeNode: a TreeNode of the framework's TreeView.
 namespace Infragistics.Win.UltraWinTree
 {
-	public class UltraTreeNode : System.Windows.Forms.TreeNode
+	public partial class UltraTreeNode : System.Windows.Forms.TreeNode
 	{
 		public UltraTreeNode(string key, string text) : base(text)
 		{

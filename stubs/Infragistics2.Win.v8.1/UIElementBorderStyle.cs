@@ -8,6 +8,7 @@ namespace Infragistics.Win
 		Solid = 2,
 		Inset = 3,
 		Raised = 4,
-		Dotted = 5
+		Dotted = 5,
+		RaisedSoft = 6
 	}
 }

@@ -12,21 +12,14 @@ namespace Microsoft.Office.Interop.Word
     public enum WdMailMergeComparison
     {
         wdMergeIfEqual = 0,
-        wdMergeIfNotEqual = 1,
-        wdMergeIfLessThan = 2,
-        wdMergeIfGreaterThan = 3,
-        wdMergeIfLessThanOrEqual = 4,
-        wdMergeIfGreaterThanOrEqual = 5,
-        wdMergeIfIsBlank = 6,
         wdMergeIfIsNotBlank = 7
     }
 
     public class Application
     {
-        public Application() { ActiveDocument = new Document(this); }
-        public Document ActiveDocument { get; set; }
+        public Application() { ActiveDocument = new Document(); }
+        public Document ActiveDocument { get; private set; }
         public Selection Selection { get { return ActiveDocument.Selection; } }
-        public string Clipboard { get; internal set; }
     }
 
     /// <summary>
@@ -35,12 +28,10 @@ namespace Microsoft.Office.Interop.Word
     /// </summary>
     public class Document
     {
-        internal readonly Application App;
         internal readonly StringBuilder Buffer = new StringBuilder();
 
-        public Document(Application app)
+        internal Document()
         {
-            App = app;
             Selection = new Selection(this);
             MailMerge = new MailMerge(this);
         }
@@ -48,7 +39,6 @@ namespace Microsoft.Office.Interop.Word
         public Selection Selection { get; private set; }
         public MailMerge MailMerge { get; private set; }
         public Fields Fields { get { return new Fields(this); } }
-        public Range Content { get { return new Range(this, 0, Buffer.Length); } }
 
         /// <summary>The text with each field shown as its code in braces.</summary>
         public string TextWithFieldCodes { get { return Buffer.ToString(); } }
@@ -81,7 +71,7 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>A new range over the selection each time, as Word gives.</summary>
         public Range Range { get { return new Range(_doc, _start, _end); } }
 
-        public void SetRange(int start, int end) { _start = start; _end = end; }
+        internal void SetRange(int start, int end) { _start = start; _end = end; }
     }
 
     /// <summary>A span of the document's text.</summary>
@@ -95,9 +85,8 @@ namespace Microsoft.Office.Interop.Word
             Doc = doc; Start = start; End = end;
         }
 
-        public int Start { get; set; }
-        public int End { get; set; }
-        public string Text { get { return Buffer.ToString(Start, End - Start); } }
+        internal int Start { get; set; }
+        internal int End { get; set; }
         public Find Find { get { return new Find(this); } }
 
         /// <summary>The range grows to take in the text.</summary>
@@ -109,10 +98,9 @@ namespace Microsoft.Office.Interop.Word
 
         public void Select() { Doc.Selection.SetRange(Start, End); }
 
-        /// <summary>Moves the range's text to the clipboard.</summary>
+        /// <summary>Takes the range's text out of the document.</summary>
         public void Cut()
         {
-            Doc.App.Clipboard = Text;
             Buffer.Remove(Start, End - Start);
             End = Start;
             Doc.Selection.SetRange(Start, Start);
@@ -152,7 +140,6 @@ namespace Microsoft.Office.Interop.Word
     {
         private readonly Document _doc;
         internal Fields(Document doc) { _doc = doc; }
-        public int Count { get { return List().Count; } }
         public IEnumerator GetEnumerator() { return List().GetEnumerator(); }
 
         /// <summary>The fields in the order their codes open, an outer field before those in its code.</summary>
@@ -194,24 +181,8 @@ namespace Microsoft.Office.Interop.Word
             ref object TrueAutoText, ref object TrueText, ref object FalseAutoText, ref object FalseText)
         {
             // A blank test compares with nothing: CompareTo is not used.
-            bool blankTest = Comparison == WdMailMergeComparison.wdMergeIfIsBlank || Comparison == WdMailMergeComparison.wdMergeIfIsNotBlank;
-            return _doc.AddField(Range, "IF { MERGEFIELD " + MergeField + " } " + ComparisonOperator(Comparison)
-                + (blankTest ? "" : " \"" + CompareTo + "\"") + " \"" + TrueText + "\" \"" + FalseText + "\"");
-        }
-
-        private static string ComparisonOperator(WdMailMergeComparison c)
-        {
-            switch (c)
-            {
-                case WdMailMergeComparison.wdMergeIfNotEqual: return "<>";
-                case WdMailMergeComparison.wdMergeIfLessThan: return "<";
-                case WdMailMergeComparison.wdMergeIfGreaterThan: return ">";
-                case WdMailMergeComparison.wdMergeIfLessThanOrEqual: return "<=";
-                case WdMailMergeComparison.wdMergeIfGreaterThanOrEqual: return ">=";
-                case WdMailMergeComparison.wdMergeIfIsBlank: return "= \"\"";
-                case WdMailMergeComparison.wdMergeIfIsNotBlank: return "<> \"\"";
-                default: return "=";
-            }
+            string test = Comparison == WdMailMergeComparison.wdMergeIfIsNotBlank ? "<> \"\"" : "= \"" + CompareTo + "\"";
+            return _doc.AddField(Range, "IF { MERGEFIELD " + MergeField + " } " + test + " \"" + TrueText + "\" \"" + FalseText + "\"");
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Office add-in runtime (ribbon, custom task panes), not Office itself: the host
-// program's part (loading the ribbon, a click on a ribbon control, docking a task pane) is a plain
-// call here, and a task pane is shown in a window of its own. Only the members the Word add-in (227) uses.
+// program's part (a click on a ribbon control, docking a task pane) is a plain call here, and a
+// task pane is shown in a window of its own. Only the members the Word add-in (227) uses.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,11 +27,7 @@ namespace Microsoft.Office.Tools.Ribbon
     }
 
     public class RibbonUIEventArgs : EventArgs { }
-    public class RibbonControlEventArgs : EventArgs
-    {
-        public RibbonControlEventArgs(RibbonControl control) { Control = control; }
-        public RibbonControl Control { get; private set; }
-    }
+    public class RibbonControlEventArgs : EventArgs { }
     public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
     public delegate void RibbonControlEventHandler(object sender, RibbonControlEventArgs e);
 
@@ -46,29 +42,25 @@ namespace Microsoft.Office.Tools.Ribbon
     {
         public string Name { get; set; }
         public object Tag { get; set; }
+        public string Label { get; set; }
         public void SuspendLayout() { }
         public void ResumeLayout(bool performLayout) { }
         public void PerformLayout() { }
     }
 
-    public abstract class RibbonControl : RibbonComponent
-    {
-        public string Label { get; set; }
-    }
+    public abstract class RibbonControl : RibbonComponent { }
 
     public class RibbonTab : RibbonComponent
     {
         public RibbonTab() { ControlId = new RibbonControlId(); Groups = new List<RibbonGroup>(); }
         public RibbonControlId ControlId { get; private set; }
         public IList<RibbonGroup> Groups { get; private set; }
-        public string Label { get; set; }
     }
 
     public class RibbonGroup : RibbonComponent
     {
         public RibbonGroup() { Items = new List<RibbonControl>(); }
         public IList<RibbonControl> Items { get; private set; }
-        public string Label { get; set; }
     }
 
     public class RibbonToggleButton : RibbonControl
@@ -85,26 +77,18 @@ namespace Microsoft.Office.Tools.Ribbon
         public void PerformClick()
         {
             Checked = !Checked;
-            if (Click != null) Click(this, new RibbonControlEventArgs(this));
+            if (Click != null) Click(this, new RibbonControlEventArgs());
         }
     }
 
-    public class RibbonBase : Component
+    public class RibbonBase : RibbonComponent
     {
         public RibbonBase(RibbonFactory factory) { Factory = factory; Tabs = new List<RibbonTab>(); }
         public RibbonFactory Factory { get; private set; }
-        public string Name { get; set; }
         public string RibbonType { get; set; }
         public IList<RibbonTab> Tabs { get; private set; }
+        // The host raises Load when it shows the ribbon; no host does here.
         public event RibbonUIEventHandler Load;
-        public void SuspendLayout() { }
-        public void ResumeLayout(bool performLayout) { }
-
-        /// <summary>The host's part: the ribbon is shown.</summary>
-        public void OnLoad()
-        {
-            if (Load != null) Load(this, new RibbonUIEventArgs());
-        }
     }
 
     /// <summary>The ribbons of an add-in, created once each.</summary>
@@ -131,11 +115,10 @@ namespace Microsoft.Office.Tools
     public class CustomTaskPane
     {
         private Form _host;
+        private readonly string _title;
 
-        internal CustomTaskPane(UserControl control, string title) { Control = control; Title = title; }
+        internal CustomTaskPane(UserControl control, string title) { Control = control; _title = title; }
         public UserControl Control { get; private set; }
-        public string Title { get; private set; }
-        public int Width { get; set; }
 
         public bool Visible
         {
@@ -146,7 +129,7 @@ namespace Microsoft.Office.Tools
                 {
                     if (_host == null)
                     {
-                        _host = new Form { Text = Title, Width = Width > 0 ? Width : 300, Height = 500 };
+                        _host = new Form { Text = _title, Width = 300, Height = 500 };
                         Control.Dock = DockStyle.Fill;
                         _host.Controls.Add(Control);
                     }

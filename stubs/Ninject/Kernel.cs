@@ -1,60 +1,42 @@
 // Stand-in for Ninject (not served by any registry): a small working kernel. Types are bound to
 // implementations, constants or factory methods; unbound concrete types bind to themselves; a
-// constructor is chosen by the most parameters that can be satisfied, and [Inject] properties are set.
+// constructor is chosen by [Inject] first, then by the most parameters that can be satisfied.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Ninject.Infrastructure;
 using Ninject.Modules;
 using Ninject.Parameters;
 using Ninject.Syntax;
 
 namespace Ninject
 {
-    [AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Method | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Constructor)]
     public class InjectAttribute : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Parameter)]
     public class NamedAttribute : Attribute
     {
         public NamedAttribute(string name) { Name = name; }
         public string Name { get; }
     }
 
-    public class ActivationException : Exception
-    {
-        public ActivationException(string message) : base(message) { }
-    }
-
-    public interface IResolutionRoot
-    {
-        object Get(Type service, params IParameter[] parameters);
-        object TryGet(Type service, params IParameter[] parameters);
-    }
-
-    public interface IBindingRoot
-    {
-        IBindingToSyntax<T> Bind<T>();
-        IBindingToSyntax<T> Rebind<T>();
-    }
-
-    public interface IKernel : IResolutionRoot, IBindingRoot, IDisposable
+    public interface IKernel : IDisposable
     {
         void Load(params INinjectModule[] modules);
+        IBindingToSyntax<T> Bind<T>();
+        IBindingToSyntax<T> Rebind<T>();
+        object Get(Type service, params ConstructorArgument[] arguments);
+        T Get<T>(params ConstructorArgument[] arguments);
+        T TryGet<T>();
     }
 
-    public static class ResolutionExtensions
-    {
-        public static T Get<T>(this IResolutionRoot root, params IParameter[] parameters) => (T)root.Get(typeof(T), parameters);
-        public static T Get<T>(this IResolutionRoot root, string name, params IParameter[] parameters) => (T)((KernelBase)root).Resolve(typeof(T), name, parameters, true);
-        public static T TryGet<T>(this IResolutionRoot root, params IParameter[] parameters) => (T)root.TryGet(typeof(T), parameters);
-    }
-
-    public class Binding
+    class Binding
     {
         public Type Service;
         public Type Implementation;
-        public Func<IKernel, object> Method;
+        public Func<object> Method;
         public bool HasConstant;
         public object Constant;
         public bool Singleton;
@@ -68,23 +50,22 @@ namespace Ninject
         public bool IsImplicit { get; set; }
     }
 
-    public abstract partial class KernelBase : IKernel
+    public class StandardKernel : IKernel
     {
-        readonly List<Binding> bindings = new List<Binding>();
-        readonly List<INinjectModule> modules = new List<INinjectModule>();
+        // The type being built while its constructor's parameters are resolved.
+        [ThreadStatic] internal static Type CurrentTarget;
 
-        protected KernelBase(params INinjectModule[] modules)
+        readonly List<Binding> bindings = new List<Binding>();
+
+        public StandardKernel(params INinjectModule[] modules)
         {
             Load(modules);
         }
 
-        public void Load(params INinjectModule[] toLoad)
+        public void Load(params INinjectModule[] modules)
         {
-            foreach (var module in toLoad.Where(m => m != null))
-            {
-                modules.Add(module);
+            foreach (var module in modules.Where(m => m != null))
                 module.OnLoad(this);
-            }
         }
 
         public IBindingToSyntax<T> Bind<T>()
@@ -96,7 +77,7 @@ namespace Ninject
 
         public IBindingToSyntax<T> Rebind<T>()
         {
-            bindings.RemoveAll(b => b.Service == typeof(T));
+            Unbind<T>();
             return Bind<T>();
         }
 
@@ -105,47 +86,48 @@ namespace Ninject
             bindings.RemoveAll(b => b.Service == typeof(T));
         }
 
-        public object Get(Type service, params IParameter[] parameters) => Resolve(service, null, parameters, true);
+        public object Get(Type service, params ConstructorArgument[] arguments) => Resolve(service, null, arguments, true);
 
-        public object TryGet(Type service, params IParameter[] parameters) => Resolve(service, null, parameters, false);
+        public T Get<T>(params ConstructorArgument[] arguments) => (T)Get(typeof(T), arguments);
 
-        internal object Resolve(Type service, string name, IParameter[] parameters, bool required)
+        public T TryGet<T>() => (T)Resolve(typeof(T), null, null, false);
+
+        object Resolve(Type service, string name, ConstructorArgument[] arguments, bool required)
         {
             var binding = bindings.LastOrDefault(b => b.Service == service && (name == null || b.Name == name))
                 ?? (name == null ? null : bindings.LastOrDefault(b => b.Service == service));
             if (binding == null)
             {
-                if (service == typeof(IKernel) || service == typeof(IResolutionRoot))
+                if (service == typeof(IKernel))
                     return this;
                 if (!service.IsAbstract && !service.IsInterface && !service.IsPrimitive && service != typeof(string) && !service.IsValueType)
-                    return Create(service, parameters);
+                    return Create(service, arguments);
                 if (required)
-                    throw new ActivationException($"Error activating {service.Name}: no matching bindings are available.");
+                    throw new InvalidOperationException($"Error activating {service.Name}: no matching bindings are available.");
                 return null;
             }
             if (binding.HasConstant)
                 return binding.Constant;
             if (binding.Singleton && binding.Instance != null)
                 return binding.Instance;
-            var instance = binding.Method != null ? binding.Method(this) : Create(binding.Implementation ?? service, parameters);
+            var instance = binding.Method != null ? binding.Method() : Create(binding.Implementation ?? service, arguments);
             if (binding.Singleton)
                 binding.Instance = instance;
             return instance;
         }
 
-        object Create(Type type, IParameter[] parameters)
+        object Create(Type type, ConstructorArgument[] arguments)
         {
-            parameters = parameters ?? new IParameter[0];
+            arguments = arguments ?? new ConstructorArgument[0];
             var ctors = type.GetConstructors().OrderByDescending(c => c.IsDefined(typeof(InjectAttribute), true)).ThenByDescending(c => c.GetParameters().Length);
             foreach (var ctor in ctors)
             {
                 var args = new List<object>();
                 foreach (var p in ctor.GetParameters())
                 {
-                    var given = parameters.OfType<ConstructorArgument>().FirstOrDefault(a => a.Name == p.Name);
+                    var given = arguments.FirstOrDefault(a => a.Name == p.Name);
                     if (given != null) { args.Add(given.Value); continue; }
-                    var named = p.GetCustomAttribute<NamedAttribute>();
-                    var value = CanResolve(p.ParameterType, named?.Name) ? ResolveFor(type, p.ParameterType, named?.Name) : null;
+                    var value = ResolveFor(type, p.ParameterType, p.GetCustomAttribute<NamedAttribute>()?.Name);
                     if (value == null)
                     {
                         if (p.HasDefaultValue) { args.Add(p.DefaultValue); continue; }
@@ -154,53 +136,32 @@ namespace Ninject
                     }
                     args.Add(value);
                 }
-                if (args == null)
-                    continue;
-                var instance = ctor.Invoke(args.ToArray());
-                InjectProperties(instance);
-                return instance;
+                if (args != null)
+                    return ctor.Invoke(args.ToArray());
             }
-            throw new ActivationException($"Error activating {type.Name}: no constructor whose parameters can be resolved.");
+            throw new InvalidOperationException($"Error activating {type.Name}: no constructor whose parameters can be resolved.");
         }
 
-        bool CanResolve(Type type, string name)
+        object ResolveFor(Type target, Type service, string name)
         {
-            if (bindings.Any(b => b.Service == type)) return true;
-            if (type == typeof(IKernel) || type == typeof(IResolutionRoot)) return true;
-            return !type.IsAbstract && !type.IsInterface && !type.IsPrimitive && type != typeof(string) && !type.IsValueType;
-        }
-
-        void InjectProperties(object instance)
-        {
-            foreach (var prop in instance.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                         .Where(p => p.IsDefined(typeof(InjectAttribute), true) && p.CanWrite))
-                prop.SetValue(instance, Resolve(prop.PropertyType, prop.GetCustomAttribute<NamedAttribute>()?.Name, new IParameter[0], true));
+            var outer = CurrentTarget;
+            CurrentTarget = target;
+            try { return Resolve(service, name, null, false); }
+            finally { CurrentTarget = outer; }
         }
 
         public void Dispose()
         {
-            foreach (var module in modules)
-                module.OnUnload(this);
             foreach (var b in bindings.Where(b => b.Singleton && b.Instance is IDisposable && !b.HasConstant))
                 ((IDisposable)b.Instance).Dispose();
             bindings.Clear();
         }
     }
-
-    public class StandardKernel : KernelBase
-    {
-        public StandardKernel(params INinjectModule[] modules) : base(modules) { }
-    }
 }
 
 namespace Ninject.Parameters
 {
-    public interface IParameter
-    {
-        string Name { get; }
-    }
-
-    public class ConstructorArgument : IParameter
+    public class ConstructorArgument
     {
         public ConstructorArgument(string name, object value) { Name = name; Value = value; }
         public string Name { get; }
@@ -208,48 +169,59 @@ namespace Ninject.Parameters
     }
 }
 
+namespace Ninject.Infrastructure
+{
+    public interface IHaveBindingConfiguration
+    {
+        BindingConfiguration BindingConfiguration { get; }
+    }
+}
+
 namespace Ninject.Syntax
 {
     public interface IBindingNamedWithOrOnSyntax<T>
     {
-        BindingConfiguration BindingConfiguration { get; }
         IBindingNamedWithOrOnSyntax<T> Named(string name);
         IBindingNamedWithOrOnSyntax<T> InSingletonScope();
-        IBindingNamedWithOrOnSyntax<T> InTransientScope();
     }
 
     public interface IBindingToSyntax<T> : IBindingNamedWithOrOnSyntax<T>
     {
         IBindingNamedWithOrOnSyntax<T> To<TImplementation>() where TImplementation : T;
-        IBindingNamedWithOrOnSyntax<T> To(Type implementation);
         IBindingNamedWithOrOnSyntax<T> ToSelf();
         IBindingNamedWithOrOnSyntax<T> ToConstant<TImplementation>(TImplementation value) where TImplementation : T;
         IBindingNamedWithOrOnSyntax<T> ToMethod(Func<IContext, T> method);
     }
 
-    public partial interface IContext
+    // What a factory method sees: c.Request.ParentContext.Plan.Type is the type whose constructor
+    // asked for the value (null for a request from Get); request, parent context and plan are one here.
+    public interface IContext
     {
-        IKernel Kernel { get; }
+        IContext Request { get; }
+        IContext ParentContext { get; }
+        IContext Plan { get; }
+        Type Type { get; }
     }
 
-    partial class Context : IContext
+    class Context : IContext
     {
-        public IKernel Kernel { get; set; }
+        public IContext Request => this;
+        public IContext ParentContext => this;
+        public IContext Plan => this;
+        public Type Type { get; } = StandardKernel.CurrentTarget;
     }
 
-    partial class BindingBuilder<T> : IBindingToSyntax<T>
+    class BindingBuilder<T> : IBindingToSyntax<T>, IHaveBindingConfiguration
     {
         readonly Binding binding;
         public BindingBuilder(Binding binding) { this.binding = binding; }
         public BindingConfiguration BindingConfiguration => binding.BindingConfiguration;
-        public IBindingNamedWithOrOnSyntax<T> To<TImplementation>() where TImplementation : T => To(typeof(TImplementation));
-        public IBindingNamedWithOrOnSyntax<T> To(Type implementation) { binding.Implementation = implementation; return this; }
-        public IBindingNamedWithOrOnSyntax<T> ToSelf() => To(typeof(T));
+        public IBindingNamedWithOrOnSyntax<T> To<TImplementation>() where TImplementation : T { binding.Implementation = typeof(TImplementation); return this; }
+        public IBindingNamedWithOrOnSyntax<T> ToSelf() => To<T>();
         public IBindingNamedWithOrOnSyntax<T> ToConstant<TImplementation>(TImplementation value) where TImplementation : T { binding.HasConstant = true; binding.Constant = value; return this; }
-        public IBindingNamedWithOrOnSyntax<T> ToMethod(Func<IContext, T> method) { binding.Method = k => method(new Context { Kernel = k }); return this; }
+        public IBindingNamedWithOrOnSyntax<T> ToMethod(Func<IContext, T> method) { binding.Method = () => method(new Context()); return this; }
         public IBindingNamedWithOrOnSyntax<T> Named(string name) { binding.Name = name; return this; }
         public IBindingNamedWithOrOnSyntax<T> InSingletonScope() { binding.Singleton = true; return this; }
-        public IBindingNamedWithOrOnSyntax<T> InTransientScope() { binding.Singleton = false; return this; }
     }
 }
 
@@ -258,10 +230,9 @@ namespace Ninject.Modules
     public interface INinjectModule
     {
         void OnLoad(IKernel kernel);
-        void OnUnload(IKernel kernel);
     }
 
-    public abstract class NinjectModule : INinjectModule, IBindingRoot
+    public abstract class NinjectModule : INinjectModule
     {
         public IKernel Kernel { get; private set; }
 
@@ -271,15 +242,7 @@ namespace Ninject.Modules
             Load();
         }
 
-        public void OnUnload(IKernel kernel)
-        {
-            Unload();
-            Kernel = null;
-        }
-
         public abstract void Load();
-
-        public virtual void Unload() { }
 
         public IBindingToSyntax<T> Bind<T>() => Kernel.Bind<T>();
 

@@ -27,14 +27,6 @@ namespace Rallato.Controls.Welvavel
 
 	public class ItemsChangedEventArgs : EventArgs
 	{
-		public ItemsChangedEventArgs(int oldObjectCount, int newObjectCount)
-		{
-			OldObjectCount = oldObjectCount;
-			NewObjectCount = newObjectCount;
-		}
-
-		public int OldObjectCount { get; }
-		public int NewObjectCount { get; }
 	}
 
 	/// <summary>

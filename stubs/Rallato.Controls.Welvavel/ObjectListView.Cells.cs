@@ -20,6 +20,8 @@ namespace Rallato.Controls.Welvavel
 		public object Model { get; set; }
 		public ListViewItem Item { get; set; }
 		public OLVListSubItem SubItem { get; set; }
+		/// <summary>The cell's value, as its column reads it from the model.</summary>
+		public object CellValue { get; set; }
 	}
 
 	public partial class ToolTipShowingEventArgs : EventArgs
@@ -58,7 +60,6 @@ namespace Rallato.Controls.Welvavel
 		{
 			TextBounds,
 			CellBounds,
-			FixedBounds,
 			Custom
 		}
 
@@ -160,7 +161,7 @@ namespace Rallato.Controls.Welvavel
 			item.UseItemStyleForSubItems = false;
 			for (int i = 0; i < columns.Count; i++)
 			{
-				FormatCell(this, new FormatCellEventArgs { ColumnIndex = columns[i].Index, Column = columns[i], Model = model, Item = item, SubItem = item.SubItems[i] as OLVListSubItem });
+				FormatCell(this, new FormatCellEventArgs { ColumnIndex = columns[i].Index, Column = columns[i], Model = model, Item = item, SubItem = item.SubItems[i] as OLVListSubItem, CellValue = columns[i].GetValue(model) });
 			}
 			ShowDecorations(item);
 		}

@@ -1,8 +1,6 @@
 // Stand-in for Welvavel's ObjectListView (see ObjectListView.cs): check boxes and cell images read from a
-// named property of the row's model, sorting by column index, and groups that fold (the security
-// forms of 090 set these).
+// named property of the row's model (the security forms of 090 set these).
 using System.Reflection;
-using System.Windows.Forms;
 
 namespace Rallato.Controls.Welvavel
 {
@@ -32,13 +30,6 @@ namespace Rallato.Controls.Welvavel
 			}
 		}
 
-		/// <summary>Sorts by the shown column at this index.</summary>
-		public void Sort(int columnIndex)
-		{
-			if (columnIndex >= 0 && columnIndex < Columns.Count && Columns[columnIndex] is OLVColumn column)
-				Sort(column, PrimarySortOrder == SortOrder.None ? SortOrder.Ascending : PrimarySortOrder);
-		}
-
 		internal static PropertyInfo AspectProperty(object model, string name)
 		{
 			return model?.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
@@ -59,11 +50,5 @@ namespace Rallato.Controls.Welvavel
 				ImageGetter = string.IsNullOrEmpty(value) ? null : new ImageGetterDelegate(model => ObjectListView.AspectProperty(model, value)?.GetValue(model));
 			}
 		}
-	}
-
-	public partial class OLVGroup
-	{
-		/// <summary>Whether the group's rows are folded away; kept as set (the stand-in draws every row).</summary>
-		public bool Collapsed { get; set; }
 	}
 }

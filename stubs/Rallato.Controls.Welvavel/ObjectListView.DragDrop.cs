@@ -24,22 +24,15 @@ namespace Rallato.Controls.Welvavel
 		}
 	}
 
-	public partial class OLVGroup
-	{
-		public object Tag { get; set; }
-	}
-
-	/// <summary>The dragged models and the list they come from.</summary>
+	/// <summary>The models dragged from a list.</summary>
 	public class OLVDataObject : DataObject
 	{
 		public OLVDataObject(ObjectListView listView, IList modelObjects)
 		{
-			ListView = listView;
 			ModelObjects = modelObjects;
 			SetData(typeof(OLVDataObject), this);
 		}
 
-		public ObjectListView ListView { get; }
 		public IList ModelObjects { get; }
 	}
 
@@ -47,9 +40,7 @@ namespace Rallato.Controls.Welvavel
 	{
 		public object DataObject { get; set; }
 		public object TargetModel { get; set; }
-		public OLVListItem DropTargetItem { get; set; }
 		public DragDropEffects Effect { get; set; }
-		public ObjectListView ListView { get; set; }
 	}
 
 	/// <summary>What lies under a point of the list: the row, its model and its group.</summary>
@@ -167,7 +158,7 @@ namespace Rallato.Controls.Welvavel
 		private ModelDropEventArgs RaiseModelDrop(EventHandler<ModelDropEventArgs> handler, object data, Point location, DragDropEffects effect)
 		{
 			OLVListItem target = OlvHitTest(location).Item;
-			var args = new ModelDropEventArgs { DataObject = data, DropTargetItem = target, TargetModel = target?.RowObject, Effect = effect, ListView = this };
+			var args = new ModelDropEventArgs { DataObject = data, TargetModel = target?.RowObject, Effect = effect };
 			handler?.Invoke(this, args);
 			return args;
 		}

@@ -38,16 +38,15 @@ namespace Rallato.Controls.Welvavel
 		public object Decoration { get; set; }
 	}
 
+	/// <summary>A cell's decoration text; the stand-in shows it opaque, whatever the transparency given.</summary>
 	public class TextDecoration
 	{
 		public TextDecoration(string text, int transparency)
 		{
 			Text = text;
-			Transparency = transparency;
 		}
 
 		public string Text { get; set; }
-		public int Transparency { get; set; }
 		public Color TextColor { get; set; }
 		public Font Font { get; set; }
 		public ContentAlignment Alignment { get; set; }
@@ -162,7 +161,7 @@ namespace Rallato.Controls.Welvavel
 
 		public OLVListItem GetItem(int index)
 		{
-			return index >= 0 && index < Items.Count ? Items[index] as OLVListItem : null;
+			return GetItemAt(index);
 		}
 
 		public object GetObjectAt(int index)
@@ -223,14 +222,8 @@ namespace Rallato.Controls.Welvavel
 		/// A click on a header with a check box raises HeaderCheckBoxChanging; unless a handler
 		/// cancels, the header takes the new state and every object takes it through the column.
 		/// </summary>
-		protected override void OnColumnClick(ColumnClickEventArgs e)
+		private void ToggleHeaderCheckBox(OLVColumn column)
 		{
-			base.OnColumnClick(e);
-			var column = Columns[e.Column] as OLVColumn;
-			if (column == null || !column.HeaderCheckBox)
-			{
-				return;
-			}
 			var args = new HeaderCheckBoxChangingEventArgs
 			{
 				Column = column,
@@ -256,16 +249,15 @@ namespace Rallato.Controls.Welvavel
 			{
 				return;
 			}
-			ListViewHitTestInfo hit = HitTest(e.Location);
-			int index = hit.Item != null && hit.SubItem != null ? hit.Item.SubItems.IndexOf(hit.SubItem) : -1;
+			OlvListViewHitTestInfo hit = OlvHitTest(e.Location);
 			var args = new CellRightClickEventArgs
 			{
-				Column = index >= 0 ? Columns[index] as OLVColumn : null,
-				ColumnIndex = index,
-				Model = hit.Item?.Tag,
-				Item = hit.Item as OLVListItem,
+				Column = hit.Column,
+				ColumnIndex = hit.Column?.Index ?? -1,
+				Model = hit.RowObject,
+				Item = hit.Item,
 				Location = e.Location,
-				HitTest = OlvHitTest(e.Location)
+				HitTest = hit
 			};
 			CellRightClick(this, args);
 			// The menu that the handler hands back opens where the list was clicked.

@@ -20,28 +20,30 @@ namespace Rallato.Controls.Welvavel
 		public object Key { get; }
 		public string Header { get; set; }
 		public string Task { get; set; } = string.Empty;
-		public string Footer { get; set; } = string.Empty;
 		public List<OLVListItem> Items { get; } = new List<OLVListItem>();
+		public object Tag { get; set; }
+
+		/// <summary>Whether the group's rows are folded away; kept as set (the stand-in draws every row).</summary>
+		public bool Collapsed { get; set; }
 	}
 
 	/// <summary>How a list is grouped: the column grouped by, the sort orders and the comparers a handler may hand in.</summary>
 	public class GroupingParameters
 	{
-		public GroupingParameters(ObjectListView listView, OLVColumn groupByColumn, SortOrder primarySortOrder, OLVColumn secondarySort, SortOrder secondarySortOrder)
+		public GroupingParameters(OLVColumn groupByColumn, SortOrder primarySortOrder, SortOrder secondarySortOrder)
 		{
-			ListView = listView;
 			GroupByColumn = groupByColumn;
 			PrimarySort = groupByColumn;
 			PrimarySortOrder = primarySortOrder;
-			SecondarySort = secondarySort;
+			GroupByOrder = primarySortOrder;
 			SecondarySortOrder = secondarySortOrder;
 		}
 
-		public ObjectListView ListView { get; }
 		public OLVColumn GroupByColumn { get; }
 		public OLVColumn PrimarySort { get; }
 		public SortOrder PrimarySortOrder { get; }
-		public OLVColumn SecondarySort { get; }
+		/// <summary>The order of the groups.</summary>
+		public SortOrder GroupByOrder { get; }
 		public SortOrder SecondarySortOrder { get; }
 		public IComparer<OLVGroup> GroupComparer { get; set; }
 		public IComparer<OLVListItem> ItemComparer { get; set; }
@@ -92,6 +94,26 @@ namespace Rallato.Controls.Welvavel
 			_groupieTasks = tasks;
 		}
 
+		/// <summary>
+		/// Groups the rows by ranges of this column's value: a value below values[0] goes under
+		/// descriptions[0], one from values[i] up to values[i + 1] under descriptions[i + 1].
+		/// </summary>
+		public void MakeGroupies<T>(T[] values, string[] descriptions) where T : IComparable
+		{
+			GroupKeyGetter = rowObject =>
+			{
+				object value = GetValue(rowObject);
+				int index = 0;
+				while (index < values.Length && value != null && values[index].CompareTo(Convert.ChangeType(value, typeof(T))) <= 0)
+					index++;
+				return index;
+			};
+			_groupieIndex = Enumerable.Range(0, descriptions.Length).ToDictionary(i => i.ToString(), i => i);
+			_groupieDescriptions = descriptions;
+			_groupieTasks = null;
+		}
+
+		/// <summary>The group's header and task: from the groupies, then from GroupKeyToTitleConverter, given the first row's key.</summary>
 		internal void NameGroup(OLVGroup group)
 		{
 			int index;
@@ -101,6 +123,11 @@ namespace Rallato.Controls.Welvavel
 					group.Header = _groupieDescriptions[index];
 				if (_groupieTasks != null && index < _groupieTasks.Length)
 					group.Task = _groupieTasks[index] ?? string.Empty;
+			}
+			if (GroupKeyToTitleConverter != null && group.Items.Count > 0)
+			{
+				object row = group.Items[0].RowObject;
+				group.Header = GroupKeyToTitleConverter(GroupKeyGetter != null ? GroupKeyGetter(row) : GetValue(row));
 			}
 		}
 	}
@@ -121,14 +148,6 @@ namespace Rallato.Controls.Welvavel
 		public bool CellEditTabChangesRows { get; set; }
 		public bool HighlightSelectedItemWhenDisabled { get; set; }
 
-		/// <summary>Sorts by the column with this header text.</summary>
-		public void Sort(string columnText)
-		{
-			OLVColumn column = AllColumns.Concat(Columns.OfType<OLVColumn>()).FirstOrDefault(c => c.Text == columnText);
-			if (column != null)
-				Sort(column, PrimarySortOrder == SortOrder.None ? SortOrder.Ascending : PrimarySortOrder);
-		}
-
 		/// <summary>Opens the editor of the item's cell in that column, as a click on an editable cell does.</summary>
 		public void EditSubItem(ListViewItem item, int subItemIndex)
 		{
@@ -136,14 +155,6 @@ namespace Rallato.Controls.Welvavel
 				return;
 			System.Drawing.Rectangle bounds = item.SubItems[subItemIndex].Bounds;
 			StartCellEdit(new System.Drawing.Point(bounds.Left + 2, bounds.Top + 2));
-		}
-
-		/// <summary>Raises GroupTaskClicked for the group with that header (the task link of a group).</summary>
-		public void ClickGroupTask(string header)
-		{
-			OLVGroup group = OLVGroups.FirstOrDefault(g => g.Header == header);
-			if (group != null)
-				GroupTaskClicked?.Invoke(this, new GroupTaskClickedEventArgs(group));
 		}
 
 		/// <summary>
@@ -157,7 +168,7 @@ namespace Rallato.Controls.Welvavel
 			OLVColumn column = AlwaysGroupByColumn ?? PrimarySortColumn ?? Columns.OfType<OLVColumn>().FirstOrDefault();
 			if (!ShowGroups || column == null)
 				return;
-			var args = new CreateGroupsEventArgs(new GroupingParameters(this, column, PrimarySortOrder, null, SortOrder.Ascending));
+			var args = new CreateGroupsEventArgs(new GroupingParameters(column, PrimarySortOrder, SortOrder.Ascending));
 			bool raise = !_raisingGroupEvents;
 			_raisingGroupEvents = true;
 			try

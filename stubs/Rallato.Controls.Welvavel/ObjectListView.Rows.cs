@@ -1,5 +1,4 @@
-// Stand-in for Welvavel's ObjectListView: the row format event, the events around a sort (a handler may
-// sort by another column), the last sort column and order, the tooltip's standard icons, rows found by
+// Stand-in for Welvavel's ObjectListView: the row format event, the tooltip's standard icons, rows found by
 // model or position, objects inserted at a position, and the header and right-click menu switches.
 using System;
 using System.Collections;
@@ -13,20 +12,6 @@ namespace Rallato.Controls.Welvavel
 	{
 		public object Model { get; set; }
 		public ListViewItem Item { get; set; }
-		public int RowIndex { get; set; }
-	}
-
-	public class BeforeSortingEventArgs : EventArgs
-	{
-		public OLVColumn ColumnToSort { get; set; }
-		public SortOrder SortOrder { get; set; }
-		public bool Canceled { get; set; }
-	}
-
-	public class AfterSortingEventArgs : EventArgs
-	{
-		public OLVColumn ColumnToSort { get; set; }
-		public SortOrder SortOrder { get; set; }
 	}
 
 	/// <summary>The tooltip that a cell's CellToolTipShowing handler fills in.</summary>
@@ -35,9 +20,7 @@ namespace Rallato.Controls.Welvavel
 		public enum StandardIcons
 		{
 			None = 0,
-			Info = 1,
-			Warning = 2,
-			Error = 3
+			Warning = 2
 		}
 	}
 
@@ -89,18 +72,11 @@ namespace Rallato.Controls.Welvavel
 		public enum ColumnSelectBehaviour
 		{
 			None,
-			InlineMenu,
-			Submenu,
 			ModelDialog
 		}
 
 		public event EventHandler Load;
 		public event EventHandler<FormatRowEventArgs> FormatRow;
-		public event EventHandler<BeforeSortingEventArgs> BeforeSorting;
-		public event EventHandler<AfterSortingEventArgs> AfterSorting;
-
-		public OLVColumn LastSortColumn { get; set; }
-		public SortOrder LastSortOrder { get; set; }
 
 		public bool HeaderWordWrap { get; set; }
 		public bool ShowFilterMenuOnRightClick { get; set; }
@@ -143,10 +119,7 @@ namespace Rallato.Controls.Welvavel
 
 		public void InsertObjectsAt(int index, ICollection modelObjects)
 		{
-			int oldCount = _objects.Count;
-			_objects.InsertRange(Math.Max(0, Math.Min(index, _objects.Count)), modelObjects.Cast<object>());
-			BuildList(true);
-			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+			ChangeObjects(() => _objects.InsertRange(Math.Max(0, Math.Min(index, _objects.Count)), modelObjects.Cast<object>()), true);
 		}
 
 		/// <summary>Shows the row (or the row of the model) again as its model is now.</summary>
@@ -165,22 +138,7 @@ namespace Rallato.Controls.Welvavel
 
 		private void OnFormatRow(ListViewItem item, object model)
 		{
-			FormatRow?.Invoke(this, new FormatRowEventArgs { Model = model, Item = item, RowIndex = Items.Count });
-		}
-
-		/// <summary>Sorts by the column, or by the one that a BeforeSorting handler puts in its place.</summary>
-		private void SortWithEvents(OLVColumn columnToSort, SortOrder order)
-		{
-			var before = new BeforeSortingEventArgs { ColumnToSort = columnToSort, SortOrder = order };
-			BeforeSorting?.Invoke(this, before);
-			if (before.Canceled)
-				return;
-			PrimarySortColumn = before.ColumnToSort;
-			PrimarySortOrder = before.SortOrder;
-			LastSortColumn = before.ColumnToSort;
-			LastSortOrder = before.SortOrder;
-			Sort();
-			AfterSorting?.Invoke(this, new AfterSortingEventArgs { ColumnToSort = before.ColumnToSort, SortOrder = before.SortOrder });
+			FormatRow?.Invoke(this, new FormatRowEventArgs { Model = model, Item = item });
 		}
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for Welvavel's (ObjectListView's) tile view and data list as the attachment views use them:
-// an item renderer that draws each tile itself, a preview control shown beside the list, a second sort
-// column, single-object adds, and the data-bound list (FastDataListView) that a search bar filters.
+// an item renderer that draws each tile itself, a preview control shown beside the list, single-object adds, and the data-bound list (FastDataListView) that a search bar filters.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -38,16 +37,9 @@ namespace Rallato.Controls.Welvavel
 		public static SmoothingMode SmoothingMode { get; set; } = SmoothingMode.HighQuality;
 		public static TextRenderingHint TextRenderingHint { get; set; } = TextRenderingHint.SystemDefault;
 
-		public OLVColumn SecondarySortColumn { get; set; }
 		public bool ShowPreviewPanel { get; set; }
 		public int CellEditMaxLength { get; set; }
 		public bool CellEditUseWholeCell { get; set; }
-
-		/// <summary>The selected rows' back colour: the highlight colour set, else the system's.</summary>
-		public Color SelectedBackColorOrDefault
-		{
-			get { return HighlightBackgroundColor.IsEmpty ? SystemColors.Highlight : HighlightBackgroundColor; }
-		}
 
 		/// <summary>Draws every item itself (the list is owner drawn while one is set).</summary>
 		public AbstractRenderer ItemRenderer
@@ -76,13 +68,6 @@ namespace Rallato.Controls.Welvavel
 			{
 				SelectionChanged += (s, e) => property.SetValue(preview, SelectedObject, null);
 			}
-		}
-
-		/// <summary>Sorts the rows by the column (the primary sort column from then on).</summary>
-		public void Sort(OLVColumn columnToSort)
-		{
-			PrimarySortColumn = columnToSort;
-			Sort();
 		}
 
 		public void AddObject(object modelObject)

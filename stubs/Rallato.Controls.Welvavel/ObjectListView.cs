@@ -17,7 +17,6 @@ namespace Rallato.Controls.Welvavel
 			None = 0,
 			SingleClick = 1,
 			DoubleClick = 2,
-			F2Only = 3,
 			SingleClickAlways = 4
 		}
 
@@ -112,33 +111,38 @@ namespace Rallato.Controls.Welvavel
 
 		public void SetObjects(IEnumerable collection)
 		{
-			int oldCount = _objects.Count;
-			_objects.Clear();
-			if (collection != null)
+			ChangeObjects(() =>
 			{
-				_objects.AddRange(collection.Cast<object>());
-			}
-			BuildList(false);
-			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+				_objects.Clear();
+				if (collection != null)
+				{
+					_objects.AddRange(collection.Cast<object>());
+				}
+			}, false);
 		}
 
 		public void AddObjects(ICollection modelObjects)
 		{
-			int oldCount = _objects.Count;
-			_objects.AddRange(modelObjects.Cast<object>());
-			BuildList(true);
-			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+			ChangeObjects(() => _objects.AddRange(modelObjects.Cast<object>()), true);
 		}
 
 		public void RemoveObjects(ICollection modelObjects)
 		{
-			int oldCount = _objects.Count;
-			foreach (object model in modelObjects)
+			ChangeObjects(() =>
 			{
-				_objects.Remove(model);
-			}
-			BuildList(true);
-			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs(oldCount, _objects.Count));
+				foreach (object model in modelObjects)
+				{
+					_objects.Remove(model);
+				}
+			}, true);
+		}
+
+		/// <summary>Changes the list's objects, lists them again and raises ItemsChanged.</summary>
+		private void ChangeObjects(Action change, bool keepSelection)
+		{
+			change();
+			BuildList(keepSelection);
+			ItemsChanged?.Invoke(this, new ItemsChangedEventArgs());
 		}
 
 		public int GetObjectCount()
@@ -227,20 +231,7 @@ namespace Rallato.Controls.Welvavel
 
 		public void EnsureModelVisible(object model)
 		{
-			ListViewItem item = Items.Cast<ListViewItem>().FirstOrDefault(i => Equals(i.Tag, model));
-			if (item != null)
-			{
-				item.EnsureVisible();
-			}
-		}
-
-		public void Sort()
-		{
-			if (CustomSorter != null)
-			{
-				CustomSorter(PrimarySortColumn, PrimarySortOrder);
-			}
-			BuildList(true);
+			GetItemFromObject(model)?.EnsureVisible();
 		}
 
 		/// <summary>
@@ -289,7 +280,7 @@ namespace Rallato.Controls.Welvavel
 				BuildGroups();
 				EndUpdate();
 				// The focus stays on the focused model's new row.
-				FocusedItem = focused == null ? null : Items.Cast<ListViewItem>().FirstOrDefault(item => Equals(item.Tag, focused));
+				FocusedItem = focused == null ? null : GetItemFromObject(focused);
 			});
 		}
 
@@ -357,8 +348,8 @@ namespace Rallato.Controls.Welvavel
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			base.OnMouseClick(e);
-			ListViewHitTestInfo hit = HitTest(e.Location);
-			if (hit.Item != null && hit.SubItem != null && ToggleCheckBoxCell(Columns[hit.Item.SubItems.IndexOf(hit.SubItem)] as OLVColumn, hit.Item.Tag))
+			OlvListViewHitTestInfo hit = OlvHitTest(e.Location);
+			if (hit.Item != null && ToggleCheckBoxCell(hit.Column, hit.RowObject))
 			{
 				return;
 			}
@@ -397,6 +388,7 @@ namespace Rallato.Controls.Welvavel
 					CellBounds = CellBounds(hit.Item, Math.Max(columnIndex, 0)),
 					ListViewItem = hit.Item as OLVListItem
 				};
+				args.Control = EditorRegistry.GetEditor(hit.Item.Tag, column, args.Value);
 				CellEditStarting?.Invoke(this, args);
 				OpenCellEditor(args, hit.Item, Math.Max(columnIndex, 0));
 			}
@@ -440,7 +432,7 @@ namespace Rallato.Controls.Welvavel
 	/// <summary>
 	/// Stand-in for Welvavel's list control: the ObjectListView as the suite's lists use it.
 	/// </summary>
-	public class WelvavelControl : ObjectListView
+	public partial class WelvavelControl : ObjectListView
 	{
 	}
 }

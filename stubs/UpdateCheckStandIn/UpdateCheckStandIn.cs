@@ -6,11 +6,9 @@
 //                                    folder and is sent back as this server's address of it.
 //   <folder>/<any other file>        served as it is to a GET (packages, PL lists, notes).
 // getAvailableUpdatesWithoutRegistrationCheck(productName, productVersion) sends the product's catalogue
-// ("No Updates" when it has none). validateProductRegistration(productSerial, productVersion) and
-// getAvailableUpdates(..., productSerial) stand for the service plan check: every serial is refused
-// ("Unable to validate registration"), unless a test's own call (AddServicePlan) gave it a plan.
+// ("No Updates" when it has none). validateProductRegistration(productSerial, productVersion) stands for
+// the service plan check: every serial is refused ("Unable to validate registration").
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -29,28 +27,20 @@ namespace UpdateCheckStandIn
         private static readonly string[] FileKeys = { "URL", "Selected", "PatchNoteURL" };
 
         private readonly HttpListener listener = new HttpListener();
-        private readonly HashSet<string> servicePlans = new HashSet<string>();
         private readonly string folder;
-        private readonly string baseAddress;
 
         public UpdateCheckStandIn(string folder, int port)
         {
             this.folder = Path.GetFullPath(folder);
-            baseAddress = $"http://127.0.0.1:{port}/";
-            listener.Prefixes.Add(baseAddress);
+            BaseAddress = $"http://127.0.0.1:{port}/";
+            listener.Prefixes.Add(BaseAddress);
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
-        public string BaseAddress => baseAddress;
+        public string BaseAddress { get; }
 
         public void Dispose() => listener.Close();
-
-        /// <summary>A test's own call: the office with this serial has a service plan.</summary>
-        public void AddServicePlan(string serialNumber)
-        {
-            lock (servicePlans) servicePlans.Add(serialNumber);
-        }
 
         private void Serve()
         {
@@ -109,20 +99,9 @@ namespace UpdateCheckStandIn
                 case "getAvailableUpdatesWithoutRegistrationCheck":
                     succeeded = TryGetCatalogue(arg("productName"), out data);
                     break;
-                case "getAvailableUpdates":
-                    if (HasServicePlan(arg("productSerial")))
-                    {
-                        succeeded = TryGetCatalogue(arg("productName"), out data);
-                    }
-                    else
-                    {
-                        succeeded = false;
-                        data = "Unable to validate registration for serial " + arg("productSerial");
-                    }
-                    break;
                 case "validateProductRegistration":
-                    succeeded = HasServicePlan(arg("productSerial"));
-                    data = succeeded ? "Registration valid for version " + arg("productVersion") : "Unable to validate registration for serial " + arg("productSerial");
+                    succeeded = false;
+                    data = "Unable to validate registration for serial " + arg("productSerial");
                     break;
                 default:
                     return Fault("Unknown operation " + call.Name.LocalName);
@@ -135,11 +114,6 @@ namespace UpdateCheckStandIn
                             new XElement("data", data),
                             new XElement("succeeded", succeeded ? "true" : "false"))))));
             return response.Declaration + response.ToString(SaveOptions.DisableFormatting);
-        }
-
-        private bool HasServicePlan(string serial)
-        {
-            lock (servicePlans) return servicePlans.Contains(serial);
         }
 
         private bool TryGetCatalogue(string productName, out string data)
@@ -156,7 +130,7 @@ namespace UpdateCheckStandIn
             {
                 var match = keys.Match(line);
                 return match.Success && match.Groups[2].Value.Length > 0 && !match.Groups[2].Value.Contains("://")
-                    ? match.Groups[1].Value + "=" + baseAddress + match.Groups[2].Value.Trim().Replace('\\', '/')
+                    ? match.Groups[1].Value + "=" + BaseAddress + match.Groups[2].Value.Trim().Replace('\\', '/')
                     : line;
             }));
             return true;

@@ -5,25 +5,30 @@ set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 bin="$(cd "$here/../.." && pwd)/bin"
 mkdir -p "$bin"
-gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so" "$here"/*.c
+# Built beside and moved into place, so that programs running from bin/ keep the library they loaded.
+gcc -shared -fPIC -O2 -Wall -o "$bin/librallato_native.so.new" "$here"/*.c
+mv -f "$bin/librallato_native.so.new" "$bin/librallato_native.so"
 
 # Named without a folder: Mono looks for a dllmap target beside the assembly first, so bin/ may be copied elsewhere.
 lib=librallato_native.so
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll ApptbookDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll shlwapi.dll"
+dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
 user32="RegisterWindowMessage PostMessage FindWindow GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
- DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
+ BeginPaint EndPaint DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle"
 
 tag="<!-- stubs/native -->"
 map=""
 for d in $dlls; do map="$map
   <dllmap dll=\"i:$d\" target=\"$lib\" os=\"!windows\"/> $tag"; done
+# Imports name user32 with or without ".dll" (118's Program): one element per name, as Mono matches the name as written.
+for u in user32.dll user32; do
 map="$map
-  <dllmap dll=\"i:user32.dll\" os=\"!windows\"> $tag"
+  <dllmap dll=\"i:$u\" os=\"!windows\"> $tag"
 for f in $user32; do map="$map
     <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
 map="$map
   </dllmap> $tag"
+done
 # kernel32: the INI functions and SetLastError, beside the memory functions that Mono's own config serves.
 k32=""
 for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError; do k32="$k32
@@ -36,7 +41,7 @@ k32="$k32
 cd "$bin"
 for asm in *.dll *.exe; do
   [ -f "$asm" ] || continue
-  grep -aqiE "(${dlls// /|}|user32\.dll|PrivateProfile|SetLastError)" "$asm" || continue
+  grep -aqiE "(${dlls// /|}|user32|PrivateProfile|SetLastError)" "$asm" || continue
   cfg="$asm.config"
   [ -f "$cfg" ] || printf '<?xml version="1.0" encoding="utf-8"?>\n<configuration>\n</configuration>\n' > "$cfg"
   MAP="$map" K32="$k32" TAG="$tag" python3 - "$cfg" <<'PY'

@@ -95,9 +95,7 @@ namespace InsuranceCoverage.Tests
         public void PlanJoinMovesTheSubscribersToTheDestinationPlan()
         {
             var messages = new Messages();
-            // The move is committed before the audit line, which only the native core writes: that
-            // write is refused here (Rallato.Persist), so the join ends in an exception after the move.
-            Record.Exception(() => Migration(messages).ExecutePlanJoin(Carrier, NoteCarrier, false));
+            Migration(messages).ExecutePlanJoin(Carrier, NoteCarrier, false);
             Assert.Equal(NoteCarrier, PlanOf(915930));
             Assert.Contains(messages.Shown, m => m.Contains("successfully joined"));
 

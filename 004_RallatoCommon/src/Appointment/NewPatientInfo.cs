@@ -27,5 +27,24 @@ namespace Rallato.Common.Appointment
         /// XmlSerializer requires this public parameterless constructor.
         /// </summary>
         public NewPatientInfo() { }
+
+        /// <summary>
+        /// A new patient as an appointment holds one: the name as "Last, First", the address, the
+        /// home and mobile phones and the e-mail address.
+        /// </summary>
+        public NewPatientInfo(string name, string street1, string street2, string city, string state, string zip, string homePhone, string mobilePhone, string email)
+        {
+            string[] parts = (name ?? string.Empty).Split(new[] { ',' }, 2);
+            LName = parts[0].Trim();
+            FName = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            Street1 = street1;
+            Street2 = street2;
+            City = city;
+            ST = state;
+            Zip = zip;
+            HPhone = homePhone;
+            MPhone = mobilePhone;
+            Email = email;
+        }
     }
 }

@@ -16,5 +16,7 @@ namespace Rallato.Common.Documents
         Unfiled,
         EBillReport,
         Current,
+        // An EOB filed for the claim's insurance as well as for its patient (214)
+        Subscriber,
     }
 }

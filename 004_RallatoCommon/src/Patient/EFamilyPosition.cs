@@ -11,5 +11,7 @@ namespace Rallato.Common.Patient
         Child = 3,
         Other = 4,
         Junior = 5,
+        // No position: a patient not loaded, or a row with fampos 0.
+        Unknown = 0,
     }
 }

@@ -32,6 +32,14 @@ namespace Rallato.Common.Progress
 		/// <summary>
 		/// List of teeth in the mouth
 		/// </summary>
-		ListMouthTeeth
+		ListMouthTeeth,
+		/// <summary>
+		/// Medical code (the Daily Huddle, 058, leaves it out of the mouth procedures)
+		/// </summary>
+		Medical,
+		/// <summary>
+		/// Medical and diagnostic code
+		/// </summary>
+		MedicalAndDiagnostic
 	}
 }

@@ -18,6 +18,10 @@ namespace Rallato.Common.Progress
 
 		// The names that Rallato.PORep's record classes use.
 		MISSING = 16,
-		OVERRIDE = 32
+		OVERRIDE = 32,
+
+		// An insurance payment that pays part of a claim (234's Insurance Payment Summary counts each of them
+		// with its description as a payment of its own); the next free flag.
+		PartialPayment = 64
 	}
 }

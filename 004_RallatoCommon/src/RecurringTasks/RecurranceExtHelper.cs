@@ -92,6 +92,8 @@ namespace Rallato.Common.RecurringTasks
 				// Any offset without a case, including Undefined, throws.
 				default:		    throw new Exception("invalid offset may not be used to calculate");
 				case ERelativeDateOffset.None:
+				// Today (262's day sheet default) is the day itself, whatever the units.
+				case ERelativeDateOffset.Today:
 					myReturnDate = useDate;
 					break;
 				case ERelativeDateOffset.Days:
@@ -167,10 +169,17 @@ namespace Rallato.Common.RecurringTasks
 					// passed in.
 					tmpFinalDate = DateTime.Today;
 					break;
+				// The date option combo of Rallato.Controls.Core names its choices On, Ago and After: the date
+				// itself, and the same offsets as Previous and Next.
+				case EDateOption.On:
+					tmpFinalDate = asOfDate;
+					break;
 				case EDateOption.Next:
+				case EDateOption.After:
 					tmpFinalDate = relativeDateOffset.GetOffsetToFutureDate(unitValue, asOfDate);
 					break;
 				case EDateOption.Previous:
+				case EDateOption.Ago:
 					tmpFinalDate = relativeDateOffset.GetOffsetToPriorDate(unitValue, asOfDate);
 					break;
 			}

@@ -86,8 +86,15 @@ namespace Rallato.PORep.FamilyFile
         [ColumnMapping("IsGuar")]
         public bool IsGuarantor { get; set; }
 
+        private string _primProviderId;
+
+        /// <summary>A change marks the record dirty, so that Update writes it (262's provider inactivation).</summary>
         [ColumnMapping("ProvId1")]
-        public string PrimProviderId { get; set; }
+        public string PrimProviderId
+        {
+            get { return _primProviderId; }
+            set { if (_primProviderId != value) { Dirty = true; _primProviderId = value; } }
+        }
 
         [ColumnMapping("AddrId")]
         public int AddressId { get; set; }

@@ -7,7 +7,7 @@ namespace Rallato.PORep.Misc
     /// fields that the code reads or writes.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public struct StandardReport_DODA
+    public partial struct StandardReport_DODA
     {
         public int Gender;
         public int Output_Option;
@@ -61,6 +61,19 @@ namespace Rallato.PORep.Misc
         public int Balance_Due_End;
         public byte Missed_Appointment;
 
+        // The route slips' request (the Daily Huddle, 058): the report date and the employer, patient and index ranges.
+        public int Report_Date;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 60)]
+        public byte[] Employer_Start;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 60)]
+        public byte[] Employer_End;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 60)]
+        public byte[] Patient_End;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
+        public byte[] Pat_Idx2_Start;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
+        public byte[] Pat_Idx2_End;
+
         public void SetPatient_Start(string value) { Patient_Start = Text(value, 60); }
 
         public string GetPatient_Start() { return Text(Patient_Start); }
@@ -99,7 +112,7 @@ namespace Rallato.PORep.Misc
     /// Totals report settings, written into the same RptData buffer as StandardReport_DODA.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    public struct Totals_Doda_rec
+    public partial struct Totals_Doda_rec
     {
     }
 

@@ -241,7 +241,11 @@ namespace Rallato.PORep.Misc
 		{
 			if (!this._dodaRecHasBeenMapped)
 			{
-				GCHandle dotNet = GCHandle.Alloc(this.Rptdata, GCHandleType.Pinned);
+				// A request saved with a shorter layout is read as if zero-padded to the full one.
+				byte[] data = this.Rptdata;
+				if (data.Length < Marshal.SizeOf(typeof(StandardReport_DODA)))
+					System.Array.Resize(ref data, Marshal.SizeOf(typeof(StandardReport_DODA)));
+				GCHandle dotNet = GCHandle.Alloc(data, GCHandleType.Pinned);
 				
 				this._dodaRec = (StandardReport_DODA) Marshal.PtrToStructure(dotNet.AddrOfPinnedObject(), typeof(StandardReport_DODA));
 
@@ -454,7 +458,11 @@ namespace Rallato.PORep.Misc
 		{
 			if (!this._dodaRecHasBeenMapped)
 			{
-				GCHandle dotNet = GCHandle.Alloc(this.Rptdata, GCHandleType.Pinned);
+				// A request saved with a shorter layout is read as if zero-padded to the full one.
+				byte[] data = this.Rptdata;
+				if (data.Length < Marshal.SizeOf(typeof(StandardReport_DODA)))
+					System.Array.Resize(ref data, Marshal.SizeOf(typeof(StandardReport_DODA)));
+				GCHandle dotNet = GCHandle.Alloc(data, GCHandleType.Pinned);
 				
 				this._dodaRec = (StandardReport_DODA) Marshal.PtrToStructure(dotNet.AddrOfPinnedObject(), typeof(StandardReport_DODA));
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using Rallato.PORep.Production;
 
@@ -11,8 +12,32 @@ namespace Rallato.PORep.Practice
     /// </summary>
     public static class ProviderColorRecord
     {
+        private static readonly Dictionary<string, Color> _cache = new Dictionary<string, Color>();
+
+        /// <summary>Starts a new load: each provider's colour is read again, once, and kept for the rows that follow.</summary>
+        public static void LoadProviderCaches(Rallato.Persist.Core.Connection con)
+        {
+            lock (_cache)
+                _cache.Clear();
+        }
+
         /// <summary>The provider's colour, opaque; white for a provider without a schedule row.</summary>
         public static Color FindRGBColorByProvid(string provId)
+        {
+            Color color;
+            lock (_cache)
+            {
+                if (provId != null && _cache.TryGetValue(provId, out color))
+                    return color;
+            }
+            color = ReadColor(provId);
+            if (provId != null)
+                lock (_cache)
+                    _cache[provId] = color;
+            return color;
+        }
+
+        private static Color ReadColor(string provId)
         {
             if (!string.IsNullOrEmpty(provId))
             {

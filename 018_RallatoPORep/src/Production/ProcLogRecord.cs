@@ -449,7 +449,7 @@ namespace Rallato.PORep.Production
         public bool IsOffsettingAdjustment
         {
             // Any nonzero SurfM counts as true here.
-            get { return this.ChartStatus == EChartStatus.Completed &&
+            get { return this.ChartStatus == EChartStatus.Financial &&
                          this.ProcLogClass == EProcLogClass.Adjustment &&
                          Convert.ToBoolean(this.SurfM);
             }

@@ -19,6 +19,12 @@ namespace Rallato.PORep.Production
         private const string SELBY_RSCID = "LoadByRscId";
         private const string SELBY_DEF_RSCID = "LoadDefaultByRscId";
         private const string SELBY_RSCID_DATE = "LoadByRscIdAndDate";
+
+        /// <summary>A day's use flags in DayUseType (the Daily Huddle, 058, reads a closed day).</summary>
+        public enum EDayUse : byte
+        {
+            Closed = 0x01
+        }
         #region Private Variables
         private DateTime   _date;
         private byte       _rscType;

@@ -85,14 +85,14 @@ namespace Report.PracticeGoalsAnalysis.Data
             pList.AddRange(options.SelectedProviders);
             pList.Add((object)options.RangeEnd);
             pList.Add((object)options.RangeStart);
-            pList.Add((object)Rallato.Common.Progress.EChartStatus.chgTransaction);
+            pList.Add((object)Rallato.Common.Progress.EChartStatus.Completed);
 
             if (options.IsProductionAdjustmentsIncluded)
             {
-                pList.Add((object)Rallato.Common.Progress.EChartStatus.chgAdjust); 
-                pList.Add((object)Rallato.Common.Progress.EProcLogClass.plcOtherNonStandardTran);
-                pList.Add((object)Rallato.Common.Progress.EProcLogClass.plcWriteoff);
-                pList.Add((object)Rallato.Common.Progress.EProcLogClass.plcExclusion);
+                pList.Add((object)Rallato.Common.Progress.EChartStatus.Financial); 
+                pList.Add((object)Rallato.Common.Progress.EProcLogClass.FinanceCharge);
+                pList.Add((object)Rallato.Common.Progress.EProcLogClass.LateCharge);
+                pList.Add((object)Rallato.Common.Progress.EProcLogClass.Adjustment);
                 if (options.Adjustments.Count == 0)
                 {
                     // Pattern for the LIKE clause when no adjustment ids are given.

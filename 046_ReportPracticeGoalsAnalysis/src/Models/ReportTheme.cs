@@ -21,12 +21,12 @@ namespace Report.PracticeGoalsAnalysis.Models
         bool IsComparisonChartIncluded { get; set; }
     }
 
-    public class ReportTheme : ReportThemeBase, IReportTheme
+    public class ReportTheme : ReportThemeBase, IReportTheme, ITransactionsByAwareTheme
     {
         /// <summary>
         /// The default theme uses the same resource text as both its name and its display name.
         /// </summary>
-        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.Standard)
+        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.StandardTheme)
         {
         }
 
@@ -40,7 +40,7 @@ namespace Report.PracticeGoalsAnalysis.Models
             IsAnalysisByDayIncluded         = true;
             IsComparisonChartIncluded       = true;
             IsPreviousSelected              = true;
-            CurrentDateRange         = FilterDateRangeShort.MTD;
+            CurrentDateRange         = FilterDateRangeShort.Month;
             PreviousDateRange        = FilterDateRangeLong.Month;
             RangeStart               = ( DateTime.Today );
             RangeEnd                 = ( DateTime.Today );
@@ -103,7 +103,7 @@ namespace Report.PracticeGoalsAnalysis.Models
 
             if ( IsPreviousSelected || IsRangeSelected )
             {
-                CurrentDateRange = FilterDateRangeShort.MTD;
+                CurrentDateRange = FilterDateRangeShort.Month;
             }
         }
 

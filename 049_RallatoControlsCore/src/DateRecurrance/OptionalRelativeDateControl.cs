@@ -19,7 +19,7 @@ namespace Rallato.Controls.Core.DateRecurrance
             _nextPrevCombo.SetBounds(0, 0, 68, 21);
             _relativeDateControl.Location = new System.Drawing.Point(74, 0);
             _relativeDateControl.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            _nextPrevCombo.SelectedIndexChanged += (s, e) => UpdateRelativePart();
+            _nextPrevCombo.SelectedIndexChanged += (s, e) => { UpdateRelativePart(); NextPrevCombo_SelectedIndexChanged?.Invoke(this, e); };
             Controls.Add(_nextPrevCombo);
             Controls.Add(_relativeDateControl);
             Size = new System.Drawing.Size(210, 22);
@@ -34,6 +34,11 @@ namespace Rallato.Controls.Core.DateRecurrance
         {
             get { return _nextPrevCombo; }
         }
+
+        /// <summary>
+        /// Raised when the user picks another option.
+        /// </summary>
+        public event EventHandler NextPrevCombo_SelectedIndexChanged;
 
         [Category("Data"), DefaultValue(EDateOption.On)]
         public EDateOption DateOption

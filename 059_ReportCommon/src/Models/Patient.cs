@@ -11,7 +11,7 @@ namespace Report.Common.Models
     [TableMapping("Patient")]
     [DefineFilter(NameFilterName, "LastName LIKE ?", "@LastName")]
     [DefineFilter(GurantorNameFilterName, "GuarId IN (SELECT g.PatId FROM Patient g WHERE g.LastName LIKE ?)", "@LastName")]
-    public class Patient : Persistent
+    public partial class Patient : Persistent
     {
         public const string NameFilterName = nameof(NameFilterName);
 

@@ -75,7 +75,7 @@ namespace Pelnero.Common.Main.Factories.ImportOnlinePayments
             Kernel.Bind<IRegisterWorldpayCredentialsService>().To<PracticePayRegistrationService>();
             Kernel.Bind<Pelnero.BillingStatements.Settings.IEncrypt>().To<EncryptRsa>();
             Kernel.Bind<Brivino.TriPos.Api.Express.IExpressService>().To<Brivino.TriPos.Api.Express.ExpressService>();
-            Kernel.Bind<Brivino.TriPos.Api.ITriPosHeaderData>().To<DorroRix.DataAccess.Worldpay.TriPosHeaderData>();
+            Kernel.Bind<Brivino.TriPos.Api.ITriPosHeaderData>().To<global::Pelnero.DorroRix.DataAccess.Worldpay.TriPosHeaderData>();
             Kernel.Bind<IOptionsDao>().To<OptionsDao>();
             Kernel.Bind<IOptionsProviderService>().To<DBOptionsProviderService>();
             // The same concrete DAO serves both IDataIdDao and IDataServicesCredentialsDao, but as

@@ -116,8 +116,8 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                                 couldUse = true;
                             }
                             else if (docFormat == EDocumentFormat.HTML || docFormat == EDocumentFormat.RTF ||
-                                docFormat == EDocumentFormat.SupportsAll || docFormat == EDocumentFormat.CSV ||
-                                docFormat == EDocumentFormat.Text || docFormat == EDocumentFormat.OLE ||
+                                docFormat == EDocumentFormat.XML || docFormat == EDocumentFormat.Text ||
+                                docFormat == EDocumentFormat.PowerPoint || docFormat == EDocumentFormat.Excel ||
                                 docFormat == EDocumentFormat.PDF || docFormat == EDocumentFormat.Word)
                             {
                                 if (!RestrictAcqusitionToImageType)
@@ -230,16 +230,16 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                     }
                     else if (Clipboard.ContainsText(TextDataFormat.CommaSeparatedValue))
                     {
-                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.CommaSeparatedValue), EDocumentFormat.CSV, ECapturedObjectDataFormat.DataFormatIsActualObject));
+                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.CommaSeparatedValue), EDocumentFormat.Text, ECapturedObjectDataFormat.DataFormatIsActualObject));
                     }
                     else if (Clipboard.ContainsText(TextDataFormat.UnicodeText))
                     {
                         // Plain text of either kind is filed as SupportsAll rather than Text.
-                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.UnicodeText), EDocumentFormat.SupportsAll, ECapturedObjectDataFormat.DataFormatIsActualObject));
+                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.UnicodeText), EDocumentFormat.Text, ECapturedObjectDataFormat.DataFormatIsActualObject));
                 }
                     else if (Clipboard.ContainsText(TextDataFormat.Text))
                 {
-                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.Text), EDocumentFormat.SupportsAll, ECapturedObjectDataFormat.DataFormatIsActualObject));
+                        docs.Add(new CapturedDocument(Clipboard.GetText(TextDataFormat.Text), EDocumentFormat.Text, ECapturedObjectDataFormat.DataFormatIsActualObject));
 					}
 				}
 			}

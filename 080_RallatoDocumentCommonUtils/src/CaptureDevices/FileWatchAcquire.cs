@@ -74,14 +74,14 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                         EDocumentFormat format = FromFileCapture.GetDocumentFormat(file);
                         if (format == EDocumentFormat.Image)
                         {
-                            man.CreateUnfiledImageDocument(file, out newDocument, "Stray document sent to unfiled", EImageOrientation.Unknown);
+                            man.CreateUnfiledImageDocument(file, out newDocument, "Stray document sent to unfiled", EImageOrientation.Outer);
                         }
-                        else if (format != EDocumentFormat.Unknown)
+                        else if (format != EDocumentFormat.Undefined)
                         {
                             man.CreateNewOLEDocument(file, format, out newDocument,
                                           man.FirstSelectableCategory, "Stray Scanned Document sent to unfiled");
                         }
-                        if (format != EDocumentFormat.Unknown)
+                        if (format != EDocumentFormat.Undefined)
                         {
                             // Deleted even when the create call returns without a document. An
                             // exception stops the rest of the loop.
@@ -134,7 +134,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
 							EDocumentFormat docFormat = FromFileCapture.GetDocumentFormat(fileName);
 
 							//Add the document  object if we got valid format(even WMV for now)
-							if (docFormat != EDocumentFormat.Unknown)
+							if (docFormat != EDocumentFormat.Undefined)
 							{
 								docs.Add(new CapturedDocument(fileName, docFormat, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer));
 							}

@@ -22,7 +22,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             this.AllowMultipleSelection = false;
             this.RestrictAcqusitionToImageType = true;
 
-            this.CheckRightRestriction = EPermission.Undefined;
+            this.CheckRightRestriction = EPermission.NoPasswordRequired;
         }
 
         public string MenuDescription
@@ -51,7 +51,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             {
                 // Rights are checked here and again in GetFiles, so a restricted user may be asked
                 // twice.
-                if (this.CheckRightRestriction == EPermission.Undefined || Password.CheckRights(this.CheckRightRestriction))
+                if (this.CheckRightRestriction == EPermission.NoPasswordRequired || Password.CheckRights(this.CheckRightRestriction))
                 {
                     List<CapturedDocument> docs = GetFiles();
                     // Nothing is raised when the dialog is cancelled or a file is rejected.
@@ -77,7 +77,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
         {
             List<CapturedDocument> docs = new List<CapturedDocument>();
 
-            if ((this.CheckRightRestriction == EPermission.Undefined) || Password.CheckRights( this.CheckRightRestriction ))
+            if ((this.CheckRightRestriction == EPermission.NoPasswordRequired) || Password.CheckRights( this.CheckRightRestriction ))
             {
                 string[] fileNames = GetFileNames();
                 if (fileNames.Length > 0)
@@ -131,7 +131,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             bool validFileType = true;
             foreach (string file in fileNames)
             {
-                if (GetDocumentFormat( file ) == Rallato.Common.Documents.EDocumentFormat.DocumentTypeUnknown)
+                if (GetDocumentFormat( file ) == Rallato.Common.Documents.EDocumentFormat.Undefined)
                 {
                     validFileType = false;
                 }
@@ -154,7 +154,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             {   
                 Console.WriteLine("Error getting file type from extension:" + e.Message);
             }
-            return Rallato.Common.Documents.EDocumentFormat.DocumentTypeUnknown;
+            return Rallato.Common.Documents.EDocumentFormat.Undefined;
         }
     }
 

@@ -46,7 +46,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             if (IsEnabled)
             {
                 // Undefined means no restriction; only otherwise is the user's right checked.
-                if (CheckRightRestriction == Rallato.Common.Security.EPermission.Undefined || Password.CheckRights(CheckRightRestriction))
+                if (CheckRightRestriction == Rallato.Common.Security.EPermission.NoPasswordRequired || Password.CheckRights(CheckRightRestriction))
                 {
                     try
                     {

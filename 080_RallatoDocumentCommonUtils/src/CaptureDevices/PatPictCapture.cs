@@ -34,11 +34,11 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
         {
             if (this.IsEnabled && this.DocumentsAcquiredHandler != null)
             {
-                if (this.CheckRightRestriction == EPermission.Undefined || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
+                if (this.CheckRightRestriction == EPermission.NoPasswordRequired || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
                 {
                     // Only here is the data an object instead of a path, and it is marked as JPEG
                     // whatever the stored picture's format is.
-                    CapturedDocument document = new CapturedDocument( this.CurrentPatient.GetPatientPicture(), EDocumentFormat.DocumentTypeJpeg, ECapturedObjectDataFormat.DataFormatIsActualObject );
+                    CapturedDocument document = new CapturedDocument( this.CurrentPatient.GetPatientPicture(), EDocumentFormat.Image, ECapturedObjectDataFormat.DataFormatIsActualObject );
                     List<CapturedDocument> docs = new List<CapturedDocument>();
                     docs.Add( document );
                     DocumentsAcquiredHandler( this.DeviceName, docs );

@@ -34,7 +34,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             this.IsEnabled = true;
             this.AllowMultipleSelection = true;
             this.RestrictAcqusitionToImageType = true;
-            this.CheckRightRestriction = EPermission.Undefined;
+            this.CheckRightRestriction = EPermission.NoPasswordRequired;
             this.ShowDeviceDefaultInUI = false;
         }
         public string DeviceName { get; set; }
@@ -51,7 +51,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 {
                     // The rights check is inside the try, so an exception it throws is only
                     // written to the console.
-                    if (this.CheckRightRestriction == EPermission.Undefined || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
+                    if (this.CheckRightRestriction == EPermission.NoPasswordRequired || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
                     {
                         QuickScanForm.Launch( this );
                     }
@@ -82,7 +82,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 foreach (string image in acquiredImages)
                 {
                     // Every scanned page is marked as a JPEG file path.
-                    docs.Add( new CapturedDocument( image, EDocumentFormat.DocumentTypeJpeg, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer ) );
+                    docs.Add( new CapturedDocument( image, EDocumentFormat.Image, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer ) );
                 }
 
                 this.DocumentsAcquiredHandler( this.DeviceName, docs );

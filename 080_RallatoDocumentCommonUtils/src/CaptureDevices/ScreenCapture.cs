@@ -24,7 +24,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
         {
             this.IsEnabled = true;
 
-            this.CheckRightRestriction = EPermission.Undefined;
+            this.CheckRightRestriction = EPermission.NoPasswordRequired;
             this.ShowDeviceDefaultInUI = false;
         }
 
@@ -52,7 +52,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
         {
             if (this.IsEnabled)
             {
-                if (this.CheckRightRestriction == EPermission.Undefined || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
+                if (this.CheckRightRestriction == EPermission.NoPasswordRequired || Shared.Legacy.Password.CheckRights(this.CheckRightRestriction))
                 {
                     try
                     {
@@ -160,7 +160,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
 
             // The image object is passed on directly; the handler takes it over and it is marked
             // as JPEG.
-            CapturedDocument document = new CapturedDocument( image, Rallato.Common.Documents.EDocumentFormat.DocumentTypeJpeg, ECapturedObjectDataFormat.DataFormatIsActualObject );
+            CapturedDocument document = new CapturedDocument( image, Rallato.Common.Documents.EDocumentFormat.Image, ECapturedObjectDataFormat.DataFormatIsActualObject );
             List<CapturedDocument> docs = new List<CapturedDocument>();
             docs.Add( document );
 

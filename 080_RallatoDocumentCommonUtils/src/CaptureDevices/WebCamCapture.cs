@@ -48,7 +48,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             this.DeviceName = cam.Name;
             this.MenuDescription = cam.Name;
 
-            CheckRightRestriction = EPermission.Undefined;
+            CheckRightRestriction = EPermission.NoPasswordRequired;
         }
         public string MenuDescription { get; set; }
         public string DeviceName { get; set; }
@@ -67,7 +67,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 {
                     List<CapturedDocument> docs = new List<CapturedDocument>();
                     // The document holds the path, not the image, and is always marked as JPEG.
-                    CapturedDocument document = new CapturedDocument( image, EDocumentFormat.DocumentTypeJpeg, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer );
+                    CapturedDocument document = new CapturedDocument( image, EDocumentFormat.Image, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer );
                     docs.Add( document );
                     DocumentsAcquiredHandler( this.DeviceName, docs );
                 }

@@ -126,7 +126,7 @@ namespace Rallato.Document.CommonUtils.Controls
             {
                 foreach (DCDocumentAttachment attacher in this.m_document.Attachments)
                 {
-                    if (attacher.DocumentAttachmentKey.Type != EAttachmentEntityType.REFERRALS)
+                    if (attacher.DocumentAttachmentKey.Type != EAttachmentEntityType.ByReferral)
                     {
                         this.AddAttachmentNode(attacher);
                     }
@@ -159,25 +159,25 @@ namespace Rallato.Document.CommonUtils.Controls
             string nodeKeyValue = string.Empty;           
             switch (whosMyDaddy.DocumentAttachmentKey.Type)
             {
-                case EAttachmentEntityType.REFERRALS:
+                case EAttachmentEntityType.ByReferral:
                     nodeKeyValue = "Referred BY";
                     break;
-                case EAttachmentEntityType.DENTALINSURANCEPLAN:
+                case EAttachmentEntityType.DentalCarrier:
                     nodeKeyValue = "Dental Plan";
                     break;
-                case EAttachmentEntityType.EMPLOYER:
+                case EAttachmentEntityType.Employer:
                     nodeKeyValue = "Employer";
                     break;
-                case EAttachmentEntityType.MEDICALINSURANCEPLAN:
+                case EAttachmentEntityType.MedicalCarrier:
                     nodeKeyValue = "Medical Plan";
                     break;
-                case EAttachmentEntityType.PATIENT:
+                case EAttachmentEntityType.Patient:
                     nodeKeyValue = "Patient";
                     break;
-                case EAttachmentEntityType.PROVIDERSTAFF:
+                case EAttachmentEntityType.Provider:
                     nodeKeyValue = "Provider/Staff";
                     break;
-                case EAttachmentEntityType.REFERRED:
+                case EAttachmentEntityType.ToReferral:
                     nodeKeyValue = "Referred TO";
                     break;
                 default:
@@ -193,7 +193,7 @@ namespace Rallato.Document.CommonUtils.Controls
             }
             else
             {                
-                UltraTreeNode addback = new UltraTreeNode(nodeKeyValue);
+                UltraTreeNode addback = new UltraTreeNode(nodeKeyValue, nodeKeyValue);
                 // The entity type stored in the Tag lets Compare order groups by enum value rather
                 // than by text.
                 addback.Tag = whosMyDaddy.DocumentAttachmentKey.Type;

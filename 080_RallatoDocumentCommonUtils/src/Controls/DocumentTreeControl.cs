@@ -630,7 +630,7 @@ namespace Rallato.Document.CommonUtils.Controls
                 {
                     node.Override.NodeAppearance.Image = this._ImagesSmall[4];
                 }
-                if (ent is ReferredByEntity)
+                if (ent is ReferredByOtherEntity)
                 {
                     node.Override.NodeAppearance.Image = this._ImagesSmall[5];
                 }
@@ -722,15 +722,15 @@ namespace Rallato.Document.CommonUtils.Controls
                             //Additional document for employer
                             node.Override.NodeAppearance.Image = this._ImagesSmall[12];
                             break;
-                        case EAttachmentEntityType.Attending:
+                        case EAttachmentEntityType.ByReferral:
                             //Additional document for Attending(Referred by)
                             node.Override.NodeAppearance.Image = this._ImagesSmall[13];
                             break;
-                        case EAttachmentEntityType.SecondaryInsuranceCarrier:
+                        case EAttachmentEntityType.DentalCarrier:
                             //Additional document for secondary carrier
                             node.Override.NodeAppearance.Image = this._ImagesSmall[17];
                             break;
-                        case EAttachmentEntityType.TertiaryInsuranceCarrier:
+                        case EAttachmentEntityType.MedicalCarrier:
                             //Additional document for tertiary carrier
                             node.Override.NodeAppearance.Image = this._ImagesSmall[18];
                             break;
@@ -771,7 +771,6 @@ namespace Rallato.Document.CommonUtils.Controls
 					this.Populate();
 					break;
 				case EInfoChangedReason.AttachmentsModified:
-				case EInfoChangedReason.DocumentAttachmentChanged:
 				default:
 					this.Repopulate();
 					break;
@@ -1108,18 +1107,18 @@ namespace Rallato.Document.CommonUtils.Controls
                         EDocumentFormat type = FromFileCapture.GetDocumentFormat(fileList[0]);
                         // If the first file has an unknown format, Copy is allowed only when every
                         // file is unknown. Example: [a.xyz, b.pdf] ends as None.
-                        if(type == EDocumentFormat.Unknown)
+                        if(type == EDocumentFormat.Undefined)
                         {
                             e.Effect = DragDropEffects.Copy;
                             //This filter allows us to be sure we have valid docs before we commit to importing
                             foreach(string fName in fileList)
                             {
                                 type = FromFileCapture.GetDocumentFormat(fName);
-                                if(type != EDocumentFormat.Unknown)
+                                if(type != EDocumentFormat.Undefined)
                                     e.Effect = DragDropEffects.None;
                             }
                         }
-                        else if (type >= EDocumentFormat.BMP && type <= EDocumentFormat.PDF)
+                        else if (type >= EDocumentFormat.Image && type <= EDocumentFormat.PDF)
 						{
 							//These formats only allow dropping 1 at a time...
 							if (fileList.Count == 1)
@@ -1362,7 +1361,7 @@ namespace Rallato.Document.CommonUtils.Controls
         public void DeleteDocuments()
         {
             // Without the delete permission this returns silently.
-            if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.DeleteDocument))
+            if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterDelete))
             {
                 try
                 {
@@ -1431,7 +1430,7 @@ namespace Rallato.Document.CommonUtils.Controls
                             else //more than one Attachment
                             {
                                 // Fig 10
-                                if (root.AttachmentKey.Type == EAttachmentEntityType.PrimaryInsuranceCarrier)
+                                if (root.AttachmentKey.Type == EAttachmentEntityType.DentalCarrier)
                                 {
                                     // Fig10 wording is used when the root entity is a primary
                                     // insurance carrier. Fig14 is used for any other root.
@@ -1563,7 +1562,7 @@ namespace Rallato.Document.CommonUtils.Controls
                                     if ((result.Result != EDBResult.Success) && 
                                         (result.Result != EDBResult.SuccessWithMessage))
                                     {
-                                        if ((result.Result == EDBResult.ReasonSet) &&
+                                        if ((result.Result == EDBResult.ValidationError) &&
                                             (!String.IsNullOrEmpty(result.AdditionalInfoText)))
                                         {
                                             MessageBox.Show(result.AdditionalInfoText,

@@ -270,7 +270,7 @@ namespace Rallato.Document.CommonUtils.Controls
             // Link is offered only for one image or PDF, or for a selection that can be combined.
             // Everything else can only be moved.
             if (attachmentList.Count == 1 && (attachmentList[0].Document.DocumentFormat == EDocumentFormat.Image
-                || attachmentList[0].Document.DocumentFormat == EDocumentFormat.Pdf))
+                || attachmentList[0].Document.DocumentFormat == EDocumentFormat.PDF))
             {
                 this.DoDragDrop(attachmentList, DragDropEffects.Move | DragDropEffects.Link);
             }

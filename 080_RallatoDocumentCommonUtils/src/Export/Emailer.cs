@@ -23,7 +23,7 @@ namespace Rallato.Document.CommonUtils.Export
         /// </summary>
         public static bool SendDocument(System.IntPtr hWndParent, object[] attachments)
         {
-            if (!Password.CheckRights(EPermission.UtilitiesEmailDocument))
+            if (!Password.CheckRights(EPermission.SendDocument))
             {
                 return false;
             }

@@ -232,7 +232,7 @@ namespace Rallato.Document.CommonUtils.Export
         {
             // Refuses the whole export without the export permission or with an empty list; docs
             // must not be null.
-            if (!Password.CheckRights(EPermission.AttachmentsCanExport)
+            if (!Password.CheckRights(EPermission.DocCenterExport)
                 || !docs.Any())
             {
                 return false;
@@ -270,7 +270,7 @@ namespace Rallato.Document.CommonUtils.Export
 
                     //If only one images is being exported then check if the caller
                     //wants a page(s) selection dialog to be displayed
-                    bool isImage = exporter.Document.DocumentFormat == EDocumentFormat.GenericImage;
+                    bool isImage = exporter.Document.DocumentFormat == EDocumentFormat.Image;
                     // The page picker is shown only for a single multi-page image; every other
                     // case exports all pages.
                     if (docs.Count == 1 && isImage && exporter.Document.DocumentPages.Count > 1)
@@ -298,7 +298,7 @@ namespace Rallato.Document.CommonUtils.Export
                     //In this case the caller (AttachmentNavigator UI form can either display
                     //the directory selection form exactly 1 time or we can set the exporter to use the 
                     //inital attachment specified in the 1st iteration of this loop
-                    if (exporter.OverwriteFileAction == OverwriteFileAction.SkipAll)
+                    if (exporter.OverwriteFileAction == OverwriteFileAction.Skip)
                     {
                         return true;
                     }
@@ -391,7 +391,7 @@ namespace Rallato.Document.CommonUtils.Export
             dir += "\\";
 
             ImageFormat frmt = ImageFormat.Jpeg;
-            if (EDocumentFormat.GenericImage == doc.DocumentFormat)
+            if (EDocumentFormat.Image == doc.DocumentFormat)
             {
                 int retries = 0;
 
@@ -409,16 +409,16 @@ namespace Rallato.Document.CommonUtils.Export
                     case EImageOrientation.Left:
                         orientation = "L";
                         break;
-                    case EImageOrientation.Maximum:
+                    case EImageOrientation.EntireMouth:
                         orientation = "M";
                         break;
                     case EImageOrientation.Right:
                         orientation = "R";
                         break;
-                    case EImageOrientation.SudodentiaUpsideDown:
+                    case EImageOrientation.Inner:
                         orientation = "I";
                         break;
-                    case EImageOrientation.Unknown:
+                    case EImageOrientation.Outer:
                         orientation = "O";
                         break;
                     }
@@ -464,8 +464,8 @@ namespace Rallato.Document.CommonUtils.Export
                 }
             }
             else if (EDocumentFormat.Text == doc.DocumentFormat ||
-                     EDocumentFormat.AdobePDF == doc.DocumentFormat ||
-                     EDocumentFormat.Rtf == doc.DocumentFormat)
+                     EDocumentFormat.PDF == doc.DocumentFormat ||
+                     EDocumentFormat.RTF == doc.DocumentFormat)
             {
                 string exportName = Path.Combine(dir, fileName + DocumentExtensionHelper.GetDefaultExtension(doc.DocumentFormat));
                 // Only the first page is written; a document without pages throws here rather than
@@ -542,22 +542,22 @@ namespace Rallato.Document.CommonUtils.Export
             {
                 switch (Document.DocumentFormat)
                 {
-                case EDocumentFormat.GenericImage:
+                case EDocumentFormat.Image:
                     ExportImageAttachments();
                     break;
 
                 case EDocumentFormat.Word:
                 case EDocumentFormat.Excel:
                 case EDocumentFormat.PowerPoint:
-                case EDocumentFormat.XPS:
+                case EDocumentFormat.XML:
                     ExportFileBasedAttachment();
                     break;
 
-                case EDocumentFormat.AdobePDF:
-                case EDocumentFormat.Rtf:
+                case EDocumentFormat.PDF:
+                case EDocumentFormat.RTF:
                 case EDocumentFormat.Text:
-                case EDocumentFormat.ehd:
-                case EDocumentFormat.ElectronicTxConsentForm:
+                case EDocumentFormat.HTML:
+                case EDocumentFormat.EConsent:
                     ExportTextBasedAttachments();
                     break;
 
@@ -581,7 +581,7 @@ namespace Rallato.Document.CommonUtils.Export
                 File.Copy(
                     (Document.DocumentPages.First()).PageData as string,
                     outputFileName,
-                    OverwriteFileAction == OverwriteFileAction.OverwriteSingle);
+                    OverwriteFileAction == OverwriteFileAction.Overwrite);
             }
         }
 
@@ -634,7 +634,7 @@ namespace Rallato.Document.CommonUtils.Export
                 {
                     // The user may choose SkipAll at the prompt for this very page, which ends the
                     // whole image run.
-                    if (OverwriteFileAction == OverwriteFileAction.SkipAll)
+                    if (OverwriteFileAction == OverwriteFileAction.Skip)
                     {
                         //no need to continue
                         return;
@@ -658,7 +658,7 @@ namespace Rallato.Document.CommonUtils.Export
         private void ExportTextBasedAttachments()
         {
             string dataToStream = string.Empty;
-            if (Document.DocumentFormat == EDocumentFormat.ElectronicTxConsentForm)
+            if (Document.DocumentFormat == EDocumentFormat.EConsent)
             {
                 // Consent forms hold an object, not text, and are turned into text first; a
                 // missing form leads to the error branch below.
@@ -769,7 +769,7 @@ namespace Rallato.Document.CommonUtils.Export
                 szAction = form.UserChoice;
 
                 // SkipAll is always kept for later files even without "apply to all".
-                if (form.ApplyForAll || szAction == OverwriteFileAction.SkipAll)
+                if (form.ApplyForAll || szAction == OverwriteFileAction.Skip)
                 {
                     OverwriteFileAction = form.UserChoice;  //Save file action for all subsequent files being saved.
                 }
@@ -777,16 +777,16 @@ namespace Rallato.Document.CommonUtils.Export
 
             switch (szAction)
             {
-            case OverwriteFileAction.Rename:
+            case OverwriteFileAction.KeepBoth:
                 // Rename changes the target so the existing file stays.
                 outputFileName = PathHelper.MakeFileNameUnique(outputFileName);
                 break;
-            case OverwriteFileAction.OverwriteSingle:
+            case OverwriteFileAction.Overwrite:
                 File.Delete(outputFileName);
                 break;
             case OverwriteFileAction.Cancel:
-            case OverwriteFileAction.OverwriteAll:
-            case OverwriteFileAction.SkipAll:
+            case OverwriteFileAction.Leave:
+            case OverwriteFileAction.Skip:
                 // These choices write nothing for this file; OverwriteAll also ends here because
                 // it is listed with them.
                 return false;
@@ -799,7 +799,7 @@ namespace Rallato.Document.CommonUtils.Export
         {
             SaveFileDialog dlg = new SaveFileDialog();
 
-            FileDialogFilterOptions officeFormat = FileDialogFilterOptions.None;
+            FileDialogFilterOptions officeFormat = FileDialogFilterOptions.Default;
          
 
             // Set dialog box options
@@ -814,11 +814,11 @@ namespace Rallato.Document.CommonUtils.Export
                    OriginalFileExtention.Equals(".pptx",  StringComparison.OrdinalIgnoreCase))
 
                 {
-                    officeFormat = FileDialogFilterOptions.OfficeOpenXml;
+                    officeFormat = FileDialogFilterOptions.Office2007;
                 }
                 else
                 {
-                    officeFormat = FileDialogFilterOptions.MSOffice;
+                    officeFormat = FileDialogFilterOptions.Office97_2003;
                 }
             }
           
@@ -873,14 +873,14 @@ namespace Rallato.Document.CommonUtils.Export
             string extention = string.Empty;
             switch (Document.DocumentFormat)
             {
-            case EDocumentFormat.GenericImage:
+            case EDocumentFormat.Image:
                 extention = ImageExportFormatExtensionHelper.GetFileExtension(ExportImageFormat);
                 break;
 
             case EDocumentFormat.Word:
             case EDocumentFormat.Excel:
             case EDocumentFormat.PowerPoint:
-            case EDocumentFormat.Rtf:
+            case EDocumentFormat.RTF:
                 // Office files and RTF keep the extension of the stored original file.
                 extention = OriginalFileExtention;
                 break;

@@ -30,13 +30,13 @@ namespace Rallato.Document.CommonUtils.Export
         public static void PrintSelectedDocuments(DocumentFilter filter, List<DCDocumentAttachment> attachments)
         {
             //First Make sure we have Document Print Permissions
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.DOC_PRINT_ENHANCED) == false)
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterPrint) == false)
             {
                 return;
             }
 
             ReportGenerator reportGenerator = new ReportGenerator();
-            EDocumentFormat currentPrintFormat = EDocumentFormat.UNDEFINED;
+            EDocumentFormat currentPrintFormat = EDocumentFormat.Undefined;
             List<string> imageFiles = new List<string>();
             string currentDateText = string.Empty;
             string currentAttachmentType = string.Empty;
@@ -57,7 +57,7 @@ namespace Rallato.Document.CommonUtils.Export
             bool cancelAllPrinting = false;
             foreach (DCDocumentAttachment attach in attachments)
             {
-                if (attach.Document.DocumentFormat == EDocumentFormat.RASTERIMAGE &&
+                if (attach.Document.DocumentFormat == EDocumentFormat.Image &&
                     cancelAllPrinting == false)
                 {
                     // The dialog is shown once, for the first raster attachment; later raster
@@ -111,7 +111,7 @@ namespace Rallato.Document.CommonUtils.Export
                             Exporter e = new Exporter(attach.Document);
                             e.ExportDirectory = exportTempDir.Info.FullName;
                             e.IsFolderSelectionAllowed = false;
-                            e.OverwriteFileAction = Rallato.Common.Documents.OverwriteFileAction.DELETE_EXISTING;
+                            e.OverwriteFileAction = Rallato.Common.Documents.OverwriteFileAction.Overwrite;
                             e.Export();
                             // Ordered by write time so the images keep the order in which they
                             // were exported.
@@ -120,7 +120,7 @@ namespace Rallato.Document.CommonUtils.Export
                                 // In the Three layout three images share one printed page, so the
                                 // counter advances only on the first image of each group. For
                                 // example, images 1-3 fall on page 1 and images 4-6 on page 2.
-                                if (pageLayoutForPrint == EDCPrinterPageLayoutSettings.Three)
+                                if (pageLayoutForPrint == EDCPrinterPageLayoutSettings.OneThirdPage)
                                 {
                                     if (previousPageNumber == 1)
                                     {
@@ -163,7 +163,7 @@ namespace Rallato.Document.CommonUtils.Export
                                     // the Three layout and 7 images this gives 2 + 6 / 3 = 4. With
                                     // any other layout and 5 images it gives 2 + 4 = 6.
                                     int startingSigPage = 2;
-                                    if (DCSettingsManager.Printer.PageLayoutSettings == EDCPrinterPageLayoutSettings.Three)
+                                    if (DCSettingsManager.Printer.PageLayoutSettings == EDCPrinterPageLayoutSettings.OneThirdPage)
                                     {
                                         startingSigPage = startingSigPage + ((imageFiles.Count - 1) / 3);
                                     }
@@ -190,43 +190,43 @@ namespace Rallato.Document.CommonUtils.Export
             // Second pass: non-raster formats print without the dialog and without the page range.
             foreach (DCDocumentAttachment attach in attachments)
             {
-                if (attach.Document.DocumentFormat != EDocumentFormat.RASTERIMAGE)
+                if (attach.Document.DocumentFormat != EDocumentFormat.Image)
                 {
                     ThirdPartyPrintData thirdReportData = new ThirdPartyPrintData(filter, attach, attach.Entity.Name_AttachmentNode);
                     switch (attach.Document.DocumentFormat)
                     {
-                        case EDocumentFormat.FORMLESSHTML:
+                        case EDocumentFormat.HTML:
                             reportGenerator.RunReport("ThirdPartyPrint", "", thirdReportData);                            
                             break;
-                        case EDocumentFormat.XAML:                            
-                        case EDocumentFormat.WPF_XAML:                    
-                        case EDocumentFormat.FORMLESSXAML:
+                        case EDocumentFormat.XML:                            
+                        case EDocumentFormat.Word:                    
+                        case EDocumentFormat.Excel:
                             reportGenerator.RunReport("ThirdPartyPrint", "", thirdReportData); 
                             break;
                         case EDocumentFormat.PDF:                            
                             reportGenerator.RunReport("ThirdPartyPrint", "", thirdReportData);
                             break;
-                        case EDocumentFormat.IMAGE:
-                        case EDocumentFormat.DOCUMENT:
+                        case EDocumentFormat.RTF:
+                        case EDocumentFormat.Text:
                             reportGenerator.RunReport("ThirdPartyPrint", "", thirdReportData);
                             break;
-                        case EDocumentFormat.INK:                        
+                        case EDocumentFormat.PowerPoint:                        
                             reportGenerator.RunReport("ThirdPartyPrint", "", thirdReportData);
                             break;
-                        case EDocumentFormat.ELECTRONICCONSENT:                            
+                        case EDocumentFormat.EConsent:                            
                             // Electronic consents go to the configured default printer, not to the
                             // printer chosen in the dialog.
                             string printerName = DCSettingsManager.Printer.DefaultPrinterName;
                             SignedConsentReport.PrintReport(attach.Document.DocumentPages[0].PageData as ElectronicTxConsent, printerName);
                             break;
-                        case EDocumentFormat.RASTERIMAGE:
+                        case EDocumentFormat.Image:
                             //Handled Above.
                             break;
                     }
 
                     // Electronic consents get no separate signature page; other signed attachments
                     // get one after their report.
-                    if (attach.IsSigned && attach.Document.DocumentFormat != EDocumentFormat.ELECTRONICCONSENT)
+                    if (attach.IsSigned && attach.Document.DocumentFormat != EDocumentFormat.EConsent)
                     {                        
                         SigImageReportData signab = new SigImageReportData();
                         signab.FillSignatureData(filter, attach, attach.Entity.Name_AttachmentNode);
@@ -247,9 +247,9 @@ namespace Rallato.Document.CommonUtils.Export
             EDCPrinterPageLayoutSettings layoutSetting = DCSettingsManager.Printer.PageLayoutSettings;
             foreach (DCDocumentAttachment attach in attachments)
             {
-                if (attach.Document.DocumentFormat == EDocumentFormat.RASTERIMAGE)
+                if (attach.Document.DocumentFormat == EDocumentFormat.Image)
                 {
-                    if (layoutSetting == EDCPrinterPageLayoutSettings.Three)
+                    if (layoutSetting == EDCPrinterPageLayoutSettings.OneThirdPage)
                     {
                         totalPageCount = totalPageCount + 1 + ((attach.Document.DocumentPages.Count - 1) / 3);
                     }

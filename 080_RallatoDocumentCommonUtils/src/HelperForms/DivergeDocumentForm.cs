@@ -30,7 +30,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                         DBOpResult dBOpResult = attachment.Document.DbUpdate();
                         // NoChange counts as success, so saving an unedited document is not
                         // reported as an error.
-                        if (dBOpResult.Result != EDBResult.Success && dBOpResult.Result != EDBResult.NoChange)
+                        if (dBOpResult.Result != EDBResult.Success && dBOpResult.Result != EDBResult.NoAction)
                         {
                             if (dBOpResult.AdditionalInformation == EDBAdditionalInformation.ConcurrencyException)
                             {
@@ -54,7 +54,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     {
                         // Any other choice copies the edited document for this attachment only.
                         DBOpResult dBOpResult2 = attachment.DivergeDocument();
-                        if (dBOpResult2.Result != EDBResult.Success && dBOpResult2.Result != EDBResult.NoChange)
+                        if (dBOpResult2.Result != EDBResult.Success && dBOpResult2.Result != EDBResult.NoAction)
                         {
                             MessageBox.Show("Error saving page data", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             result = EDivergeDocumentResult.SaveFailed;

@@ -67,7 +67,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
 			// This call is required by the Windows Form Designer.
 			InitializeComponent();
 
-            if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.US_Label) 
+            if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA) 
             {
                 _attachmentTypeLabel.Visible = false;
                 _x12DefComboBox.Visible = _x12DefComboBox.Enabled = false;
@@ -104,7 +104,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             }
             // A new document skips the rights check, so whoever just acquired it can always
             // describe it or discard it.
-            if (newDoc || Password.CheckRights(Rallato.Common.Security.EPermission.DOCUMENT_MANAGER_MANAGE_DOCUMENTS))
+            if (newDoc || Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterEditInfo))
             {
                 // Both conditions must hold to refuse: a locked page file is only reported as an
                 // edit in progress when the document file exists; a missing file still lets the
@@ -207,7 +207,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
         public static DialogResult LaunchForUnfiled(DCDocument document, DocumentManager man)
         {
             DialogResult launchReturn = DialogResult.Cancel;
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.DOCUMENT_MANAGER_MANAGE_DOCUMENTS))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterEditInfo))
             {
                 try
                 {
@@ -406,10 +406,10 @@ namespace Rallato.Document.CommonUtils.HelperForms
             // result other than Updated or Created is treated as a failure, and a BeingEdited
             // conflict reloads the document so the form's values are discarded in favour of the
             // stored ones.
-            if (saveResult.Result != EDBResult.Updated &&
-                saveResult.Result != EDBResult.Created)
+            if (saveResult.Result != EDBResult.Success &&
+                saveResult.Result != EDBResult.Success)
             {
-                if (saveResult.AdditionalInformation == EDBAdditionalInformation.BeingEdited)
+                if (saveResult.AdditionalInformation == EDBAdditionalInformation.ConcurrencyException)
                 {
                     MessageBox.Show(
                         "This document has been modified on another workstation. Your changes could not be applied",
@@ -612,7 +612,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             browserDialog.ShowNewFolderButton = true;
             // Export rights are checked before the folder browser is shown, so a user without them
             // sees nothing.
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.DOCUMENT_MANAGER_EXPORT_DOC)
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterExport)
                 && browserDialog.ShowDialog() == DialogResult.OK)
             {
                 string errFile;

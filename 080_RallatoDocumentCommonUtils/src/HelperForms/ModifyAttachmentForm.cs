@@ -66,7 +66,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             {
                 // Without the ManageAttachments right nothing is shown and the method simply falls
                 // through to resuming events.
-                if(Password.CheckRights(Common.Security.EPermission.ManageAttachments))
+                if(Password.CheckRights(Common.Security.EPermission.DocCenterAttachmentsEdit))
                 {
 
                     // The attachments cannot be changed while the page file is locked for editing.
@@ -164,7 +164,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
         {
             // If the sender matches no known button, NONE is what gets passed to the selection
             // form.
-            Common.Documents.EAttachmentEntityType type = Rallato.Common.Documents.EAttachmentEntityType.NONE;
+            Common.Documents.EAttachmentEntityType type = Rallato.Common.Documents.EAttachmentEntityType.Invalid;
             
             if(sender == patientCheveronButton)
             {
@@ -180,19 +180,19 @@ namespace Rallato.Document.CommonUtils.HelperForms
             }
             else if(sender == dentalCheveronButton)
             {
-                type = Rallato.Common.Documents.EAttachmentEntityType.DentalPlan;
+                type = Rallato.Common.Documents.EAttachmentEntityType.DentalCarrier;
             }
             else if(sender == medicalCheveronButton)
             {
-                type = Rallato.Common.Documents.EAttachmentEntityType.MedicalPlan;
+                type = Rallato.Common.Documents.EAttachmentEntityType.MedicalCarrier;
             }
             else if(sender == ReferredToCheveronButton)
             {
-                type = Rallato.Common.Documents.EAttachmentEntityType.ReferredTo;
+                type = Rallato.Common.Documents.EAttachmentEntityType.ToReferral;
             }
             else if(sender == referredByCheveronButton)
             {
-                type = Rallato.Common.Documents.EAttachmentEntityType.ReferredBy;
+                type = Rallato.Common.Documents.EAttachmentEntityType.ByReferral;
             }
 
             // Nothing happens if the selection form returns null or an invalid entity.
@@ -261,8 +261,8 @@ namespace Rallato.Document.CommonUtils.HelperForms
                             res = attachments[0].Document.Unfile();
 
                             //check the return code
-                            if (res.Result != POAssist.EDBResult.Successful &&
-                                res.Result != POAssist.EDBResult.Warning)
+                            if (res.Result != POAssist.EDBResult.Success &&
+                                res.Result != POAssist.EDBResult.SuccessWithMessage)
                             {
                                 MessageBox.Show("Unable to move the attachment to Unfiled", "Pelnero Document Center", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
@@ -274,8 +274,8 @@ namespace Rallato.Document.CommonUtils.HelperForms
                         {
                             res = attachments[0].DbDelete();
                             //check the return code
-                            if (res.Result != POAssist.EDBResult.Successful &&
-                                res.Result != POAssist.EDBResult.Warning)
+                            if (res.Result != POAssist.EDBResult.Success &&
+                                res.Result != POAssist.EDBResult.SuccessWithMessage)
                             {
                                 MessageBox.Show("Unable to delete the attachment", "Pelnero Document Center", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
@@ -424,7 +424,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             this.rallatoGroupBox2.Controls.Add(this.attachmentListControl1);
             this.rallatoGroupBox2.GradientColor1 = System.Drawing.Color.FromArgb(209, 209, 209);
             this.rallatoGroupBox2.GradientColor2 = System.Drawing.Color.White;
-            this.rallatoGroupBox2.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Default;
+            this.rallatoGroupBox2.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Color;
             this.rallatoGroupBox2.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.rallatoGroupBox2.Location = new System.Drawing.Point(215, 12);
             this.rallatoGroupBox2.Name = "rallatoGroupBox2";
@@ -490,7 +490,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             this.rallatoGroupBox1.Controls.Add(this.label9);
             this.rallatoGroupBox1.GradientColor1 = System.Drawing.Color.FromArgb(209, 209, 209);
             this.rallatoGroupBox1.GradientColor2 = System.Drawing.Color.White;
-            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Default;
+            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Color;
             this.rallatoGroupBox1.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.rallatoGroupBox1.Location = new System.Drawing.Point(12, 12);
             this.rallatoGroupBox1.Name = "rallatoGroupBox1";
@@ -693,7 +693,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             this.AcceptButton = this.theCloseButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.BackgroundStyle = Rallato.Controls.ERallatoBackgroundStyle.Default;
+            this.BackgroundStyle = Rallato.Controls.ERallatoBackgroundStyle.Color;
             this.ClientSize = new System.Drawing.Size(506, 286);
             this.ControlBox = false;
             this.Controls.Add(this.theCloseButton);

@@ -62,22 +62,22 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 case EAttachmentEntityType.Employer:
                     fTitle = "Employer";
                     break;
-                case EAttachmentEntityType.ReferralBy:
+                case EAttachmentEntityType.ByReferral:
                     fTitle = "BY Referral";
                     break;
-                case EAttachmentEntityType.ReferralTo:
+                case EAttachmentEntityType.ToReferral:
                     fTitle = "TO Referral";
                     break;
-                case EAttachmentEntityType.MedicalInsurance:
+                case EAttachmentEntityType.MedicalCarrier:
                     fTitle = "Medical Insurance";
                     break;
-                case EAttachmentEntityType.DentalInsurance:
+                case EAttachmentEntityType.DentalCarrier:
                     fTitle = "Dental Insurance";
                     break;
                 case EAttachmentEntityType.Unfiled:
                     fTitle = "Unfiled";
                     break;
-                case EAttachmentEntityType.None:
+                case EAttachmentEntityType.Invalid:
                     fTitle = "Invalid";
                     break;
             }
@@ -124,7 +124,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 filter.BeginNameRange = _simpleRangeBaseControl.FromValue;
                 filter.EndNameRange = _simpleRangeBaseControl.ToValue;
                 
-                filter.Mode = Rallato.POAssist.Documents.EFilterMode.ByName;
+                filter.Mode = Rallato.POAssist.Documents.EFilterMode.ByRange;
                 
             }
             catch (System.Exception execption)
@@ -177,17 +177,17 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     case EAttachmentEntityType.Provider:
                         return ((Provider)tempEntity as Provider).ProviderId;
 
-                    case EAttachmentEntityType.ReferralBy:
-                        return ((ReferredByEntity)tempEntity as ReferredByEntity).LastName;
+                    case EAttachmentEntityType.ByReferral:
+                        return ((ReferredByOtherEntity)tempEntity as ReferredByOtherEntity).LastName;
 
-                    case EAttachmentEntityType.ReferralTo:
+                    case EAttachmentEntityType.ToReferral:
                         return ((ReferredToEntity)tempEntity as ReferredToEntity).LastName;
 
 
-                    case EAttachmentEntityType.MedicalInsurance:
+                    case EAttachmentEntityType.MedicalCarrier:
                         return ((MedicalCarrier)tempEntity as MedicalCarrier).CompanyName;
 
-                    case EAttachmentEntityType.DentalInsurance:
+                    case EAttachmentEntityType.DentalCarrier:
                         return ((DentalCarrier)tempEntity as DentalCarrier).CompanyName;
 
 

@@ -57,7 +57,8 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     Patient tempPatient = new Patient();
                     // A patient counts as chosen only when the dialog returns Select; any other
                     // result leaves the entity null.
-                    if (SelectPatientForm.Launch(ref tempPatient, ref select) == SelectPatientForm.ReturnValueEnum.Select)
+                    SelectPatientForm.Launch(out tempPatient, out select, null);
+                    if (select)
                     {
                         tempEntity = tempPatient;
                     }
@@ -72,13 +73,13 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     }
                     break;
 
-                case EAttachmentEntityType.DentalInsurance:
-                case EAttachmentEntityType.MedicalInsurance:
+                case EAttachmentEntityType.DentalCarrier:
+                case EAttachmentEntityType.MedicalCarrier:
                     // The concrete carrier type decides which kind of carrier the shared picker
                     // lists.
                     Rallato.POAssist.Insurance.InsuranceCarrier carrier = null;
 
-                    if (entityType == EAttachmentEntityType.DentalInsurance)
+                    if (entityType == EAttachmentEntityType.DentalCarrier)
                     {
                         carrier = new Rallato.POAssist.Insurance.DentalCarrier();
                     }
@@ -114,20 +115,20 @@ namespace Rallato.Document.CommonUtils.HelperForms
                     }
                     break;
 
-                case EAttachmentEntityType.ReferralBy:
-                case EAttachmentEntityType.ReferralTo:
+                case EAttachmentEntityType.ByReferral:
+                case EAttachmentEntityType.ToReferral:
                     
                     // The concrete referral type decides the direction, To or By, that the picker
                     // works with.
-                    Rallato.POAssist.ReferredEntityBase tempReferredEntity = null;
+                    Rallato.POAssist.ReferralEntity tempReferredEntity = null;
 
-                    if (entityType == EAttachmentEntityType.ReferralTo)
+                    if (entityType == EAttachmentEntityType.ToReferral)
                     {
                         tempReferredEntity = new ReferredToEntity();
                     }
                     else
                     {
-                        tempReferredEntity = new ReferredByEntity();
+                        tempReferredEntity = new ReferredByOtherEntity();
                     }
 
                     Rallato.Shared.Forms.SelectReferralEntity.Launch(ref tempReferredEntity , "");

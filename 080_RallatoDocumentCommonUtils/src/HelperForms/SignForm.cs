@@ -58,7 +58,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 item.Data = signatureData.Data;
                 item.Width = signatureData.Size.Width;
                 item.Height = signatureData.Size.Height;
-                item.DataType = Rallato.Common.ESignatureDataType.Ink;
+                item.DataType = Rallato.Common.ESignatureDataType.InkStrokes;
             }
             else if (this.attachmentSignatureControl1.SignatureData is Bitmap)
             {
@@ -69,7 +69,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 item.Data = stream.ToArray();
                 item.Width = bitmap.Width;
                 item.Height = bitmap.Height;
-                item.DataType = Rallato.Common.ESignatureDataType.Image;
+                item.DataType = Rallato.Common.ESignatureDataType.Bitmap;
             }
             item.SignerName = this.attachmentSignatureControl1.SignatureName;
             // Empty or missing data skips both the insert and the attach, and the method returns
@@ -103,7 +103,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
         /// </summary>
         public static void Launch(DCDocumentAttachment attachment)
         {
-            if (Password.CheckRights(EPermission.DocMgrSignAttachment))
+            if (Password.CheckRights(EPermission.DocCenterAttachmentsEdit))
             {
                 // Signing is refused while the page file is locked for editing.
                 if (attachment.Document.PageFileIsLocked(true))

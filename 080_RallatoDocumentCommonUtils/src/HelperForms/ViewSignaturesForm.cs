@@ -108,7 +108,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             public object QueryMetaData(EMetaDataType type)
             {
                 object retVal = null;
-                if (type == EMetaDataType.DUGMetaData)
+                if (type == EMetaDataType.RallatoUtlraGrid)
                 {
                     DUGMetaData md = new DUGMetaData(this.GetType().ToString());
                     // Arguments are property name, header, default state, column order and width,
@@ -170,7 +170,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                 // Ink data is drawn from the stored width, height and bytes; bitmap data is
                 // decoded from the stored bytes. Any other type leaves the previous image in place
                 // while the time and name still change.
-                if (sar.DataType == ESignatureDataType.Ink)
+                if (sar.DataType == ESignatureDataType.InkStrokes)
                 {
                     this.attachmentSignatureControl1.SignatureData = new ESignControl.InkData(new Size(sar.Width, sar.Height), sar.Data);
                 }

@@ -200,9 +200,9 @@ namespace Rallato.Document.CommonUtils.ImageForms
 			{
 				// The first image after SetOriginalImage also reports UndoAll, because the stack
 				// was just cleared.
-				EImageStack reasonForImageUpdate = EImageStack.Imported;
+				EImageStack reasonForImageUpdate = EImageStack.ImagePushed;
 				if (m_imageStack.Count == 0)
-					reasonForImageUpdate = EImageStack.UndoAll;
+					reasonForImageUpdate = EImageStack.StackCleared;
 				ImageChangedEvent(reasonForImageUpdate);
 			}
 		}

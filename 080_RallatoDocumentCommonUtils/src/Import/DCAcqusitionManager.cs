@@ -36,7 +36,7 @@ namespace Rallato.Document.CommonUtils.Import
             {
                 this.FileWatchCaptureDevice = new FileWatchAcquire();
                 DCDeviceDefaults defaults = this.GetDeviceDefaults(FileWatchCaptureDevice.DeviceName, null);
-                FileWatchCaptureDevice.CheckRightRestriction = EPermission.AccessDC | EPermission.AccessPP | EPermission.WriteX;
+                FileWatchCaptureDevice.CheckRightRestriction = EPermission.DocCenterAcquire;
                 FileWatchCaptureDevice.AllowMultipleSelection = true;
                 FileWatchCaptureDevice.RestrictAcqusitionToImageType = false;
                 // The folder is watched only when it is set and exists; stray files already there
@@ -111,7 +111,7 @@ namespace Rallato.Document.CommonUtils.Import
             {
                 UnfiledCaptureDevice = new FromUnfiledCapture();                
                 UnfiledCaptureDevice.RestrictAcqusitionToImageType = false;
-                UnfiledCaptureDevice.CheckRightRestriction = EPermission.AccessDC | EPermission.AccessPP | EPermission.WriteX;
+                UnfiledCaptureDevice.CheckRightRestriction = EPermission.DocCenterAcquire;
                 UnfiledCaptureDevice.AllowMultipleSelection = true;
             }
         }

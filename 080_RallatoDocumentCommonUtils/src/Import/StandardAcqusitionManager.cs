@@ -33,7 +33,7 @@ namespace Rallato.Document.CommonUtils.Import
         private const int MAX_SIZE_OF_DISPLAYIMAGE = 2000;
 
         public StandardAcqusitionManager(DocumentsAcquired NotifyDelegate)
-            : base(NotifyDelegate, EPermission.AccessDC | EPermission.AccessPP | EPermission.WriteX, false, true)
+            : base(NotifyDelegate, EPermission.DocCenterAcquire, false, true)
         {
             InitializePatientPictureDevice();
             ShowDeviceDefaultsInUI(true);
@@ -48,7 +48,7 @@ namespace Rallato.Document.CommonUtils.Import
                 this.PatientPictureDevice = new PatPictCapture()
                 {
                     RestrictAcqusitionToImageType = false,
-                    CheckRightRestriction = EPermission.AccessDC | EPermission.AccessPP | EPermission.WriteX,
+                    CheckRightRestriction = EPermission.DocCenterAcquire,
                     AllowMultipleSelection = false
                 };
             }
@@ -241,7 +241,7 @@ namespace Rallato.Document.CommonUtils.Import
         {
             EDocumentAcquisitionResult result = EDocumentAcquisitionResult.Undefined;
             // A denied permission still counts as success here.
-            if (res.Result != EDBResult.Success && res.Result != EDBResult.PermissionDenied)
+            if (res.Result != EDBResult.Success && res.Result != EDBResult.NoAction)
             {
                 MostRecentAttachment = null;
                 result = EDocumentAcquisitionResult.Failure;

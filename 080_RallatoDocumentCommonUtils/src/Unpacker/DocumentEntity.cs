@@ -101,7 +101,7 @@ namespace Rallato.Document.CommonUtils.Unpacker
                             EntityName = employer.Name;
                         }
                         break;
-                    case Rallato.Common.Documents.EAttachmentEntityType.MedicalInsurance:
+                    case Rallato.Common.Documents.EAttachmentEntityType.MedicalCarrier:
                         POAssist.Insurance.MedicalCarrier med =
                             new POAssist.Insurance.MedicalCarrier(Key.ForiegnKey);
                         if (med.IsValid)
@@ -109,7 +109,7 @@ namespace Rallato.Document.CommonUtils.Unpacker
                             EntityName = med.Name_TitleBar;
                         }
                         break;
-                    case Rallato.Common.Documents.EAttachmentEntityType.DentalInsurance:
+                    case Rallato.Common.Documents.EAttachmentEntityType.DentalCarrier:
                         POAssist.Insurance.DentalCarrier dent =
                             new POAssist.Insurance.DentalCarrier(Key.ForiegnKey);
                         if (dent.IsValid)
@@ -117,16 +117,16 @@ namespace Rallato.Document.CommonUtils.Unpacker
                             EntityName = dent.Name_TitleBar;
                         }
                         break;
-                    case Rallato.Common.Documents.EAttachmentEntityType.ReferredBy:
-                        ReferredByEntity rfrBy =
-                            new ReferredByEntity(Key.ForiegnKey);
+                    case Rallato.Common.Documents.EAttachmentEntityType.ByReferral:
+                        ReferredByOtherEntity rfrBy =
+                            new ReferredByOtherEntity(Key.ForiegnKey);
                         // A referral id of 0 is taken as not found, leaving the default name.
                         if (rfrBy.ReferralId != 0)
                         {
                             EntityName = rfrBy.Name_LFM;
                         }
                         break;
-                    case Rallato.Common.Documents.EAttachmentEntityType.ReferredTo:
+                    case Rallato.Common.Documents.EAttachmentEntityType.ToReferral:
                         ReferredToEntity referredTo =
                            new ReferredToEntity(Key.ForiegnKey);
                         if (referredTo.ReferralId != 0)

@@ -36,7 +36,7 @@ namespace Rallato.Document.CommonUtils.Unpacker
         {
             // All three gates must pass in order: setting and server node, export permission, then
             // the user confirming the warning.
-            if (IsEnabled() && Password.CheckRights(EPermission.ExportToDisk) && 
+            if (IsEnabled() && Password.CheckRights(EPermission.DocCenterExport) && 
                 UnpackWarningForm.Launch() == DialogResult.Yes)
             {
                 UnpackForm dlg = new UnpackForm();
@@ -57,7 +57,7 @@ namespace Rallato.Document.CommonUtils.Unpacker
                 (string.Compare("All",
                     RegFuncs.GetAppSettingsString("DocCenter", "UnpackAll", string.Empty),
                     true, System.Globalization.CultureInfo.InvariantCulture) == 0) &&
-                RegFuncs.GetHklmAppSettingsString("General", "NodeType", "WORKSTATION")
+                System.Convert.ToString(RegFuncs.ReadAppSettings("General", "NodeType", "WORKSTATION", true))
                     .ToUpperInvariant().Contains("SERVER");
         }
 

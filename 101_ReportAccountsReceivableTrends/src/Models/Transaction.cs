@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Rallato.Common.Finance;
 using Rallato.Common.Progress;
 using Rallato.Persist;
 using Rallato.Persist.Attributes.TableLevelAttributes;
@@ -14,11 +15,11 @@ namespace Report.AccountsReceivableTrends.Models
     /// under the same key.
     /// </summary>
     [DynamicQueryStatement(SelectTransactionsByFamilyPrimaryProviderFilterKey)]
-    public class Transaction : PersistData, IAgingSourceTransaction, IAgingSourceInitialBalance
+    public class Transaction : Persistent, IAgingSourceTransaction, IAgingSourceInitialBalance
     {
         public const string SelectTransactionsByFamilyPrimaryProviderFilterKey = "LedgerTransactionsQuery";
 
-        private static string LedgerTransactionsQuery()
+        public static string LedgerTransactionsQuery()
         {
             return Properties.Resources.SelectLedgerTransactions;
         }
@@ -68,8 +69,8 @@ namespace Report.AccountsReceivableTrends.Models
 
 
         /// <summary>
-        /// Builds the filter clause. It excludes procedures that have a deleted, paid treatment
-        /// entry, keeps the two chart statuses bound below, and limits rows to the given providers.
+        /// Builds the filter clause. It excludes the balance forward rows (financial, class and order
+        /// 0), keeps completed procedures and financial rows, and limits rows to the given providers.
         /// The first parameter must be the provider ids, with one placeholder per id.
         /// </summary>
         [AdHocFilterBuilder(SelectTransactionsByFamilyPrimaryProviderFilterKey)]
@@ -82,14 +83,14 @@ namespace Report.AccountsReceivableTrends.Models
             // providers in order.
             return new Tuple<string, object[]>(
                 $@"t.procid NOT IN (SELECT procid from admin.fullproclog 
-                        WHERE chartstatus = {(byte)EChartStatus.Deleted} AND 
-                              proclogclass = {(byte)EFullProcLogClass.Treatment} AND 
-                              proclogorder = {(byte)EFullProcLogTreatmentOrder.Paid})
+                        WHERE chartstatus = {(byte)EChartStatus.Financial} AND 
+                              proclogclass = {(byte)EProcLogClass.BalanceForward} AND 
+                              proclogorder = {(byte)EBalanceClass.BalanceForward})
                    AND t.ChartStatus IN (?,?) 
                    AND t.provid IN ({string.Join(",", providers.Select(p => "?"))})",
                 new object[]
                 {
-                    EChartStatus.ToBePaid, EChartStatus.Deleted
+                    EChartStatus.Completed, EChartStatus.Financial
                 }.Union(providers).ToArray());
         }
     }

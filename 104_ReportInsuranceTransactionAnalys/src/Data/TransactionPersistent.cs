@@ -252,7 +252,7 @@ namespace Report.InsuranceTransactionAnalysis.Data
             // dates of the first date test.
             var @params = new[]
             {
-                options.UseDentalInsurancePlan ? (object) EClaimInsType.PrimaryDentalClaim : EClaimInsType.PrimaryMedicalClaim,
+                options.UseDentalInsurancePlan ? (object) EClaimInsType.SecondaryDentalClaim : EClaimInsType.SecondaryMedicalClaim,
                 options.UseDentalInsurancePlan ? (object) EInsCarrierFlag.Dental : EInsCarrierFlag.Medical,
                 options.DateEnd,
                 options.DateStart

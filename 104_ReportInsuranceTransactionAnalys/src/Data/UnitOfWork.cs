@@ -5,6 +5,7 @@ using Rallato.POAssist.Repository;
 using Report.Common.Data;
 using Report.Common.Models;
 using Report.InsuranceTransactionAnalysis.Models;
+using InsuranceCarrier = Report.Common.Data.InsuranceCarrier;
 
 namespace Report.InsuranceTransactionAnalysis.Data
 {

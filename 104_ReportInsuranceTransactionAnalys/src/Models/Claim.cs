@@ -2,6 +2,7 @@ using System;
 using Rallato.Common.Claims;
 using Report.Common.Models;
 using Report.InsuranceTransactionAnalysis.Data;
+using IClaim = Report.Common.Models.IClaim;
 
 namespace Report.InsuranceTransactionAnalysis.Models
 {

@@ -1,4 +1,3 @@
-using Rallato.Common.Transactions;
 using Report.InsuranceTransactionAnalysis.Data;
 
 namespace Report.InsuranceTransactionAnalysis.Models

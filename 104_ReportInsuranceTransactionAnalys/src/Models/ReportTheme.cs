@@ -18,7 +18,7 @@ namespace Report.InsuranceTransactionAnalysis.Models
     public class ReportTheme : ReportThemeBase, IReportTheme
     {
         public ReportTheme()
-            : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.Default)
+            : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.DefaultTheme)
         { }
 
         public ReportTheme(string name, string displayName, EThemeType type)
@@ -37,7 +37,7 @@ namespace Report.InsuranceTransactionAnalysis.Models
             // Default window is the whole previous month, matching DateRange = LastMonth below.
             RangeStartDate = DateTime.Today.PrevMonthStart();
             RangeEndDate = DateTime.Today.PrevMonthEnd();
-            DateRange = FilterDateRange.LastMonth;
+            DateRange = FilterDateRange.PreviousMonth;
             ClaimDateRange = ClaimDateRange.Sent;
         }
 
@@ -75,7 +75,7 @@ namespace Report.InsuranceTransactionAnalysis.Models
         /// </summary>
         public static ReportTheme FromOptionsData(ReportOptionsData options)
         {
-            return new ReportTheme(null, options.Theme, EThemeType.User)
+            return new ReportTheme(null, options.Theme, EThemeType.StandardTheme)
             {
                 Providers = options.SelectedProviders.Select(p => p.Id).ToList(),
                 HideInactive = options.HideInactive,
@@ -118,7 +118,7 @@ namespace Report.InsuranceTransactionAnalysis.Models
         {
             if (UseManualRange)
             {
-                DateRange = FilterDateRange.LastMonth;
+                DateRange = FilterDateRange.PreviousMonth;
                 return;
             }
 

@@ -12,7 +12,7 @@ namespace Report.InsuranceTransactionAnalysis.ViewModels
     /// Holds the claim date basis for the report and restores it from the saved theme when
     /// constructed.
     /// </summary>
-    public class ClaimDateViewModel : SettingsSelectionBaseViewModel<IReportTheme>
+    public partial class ClaimDateViewModel : SettingsSelectionBaseViewModel<IReportTheme>
     {
         private ClaimDateRange _claimDateRange;
 

@@ -1,6 +1,7 @@
 using Rallato.Common.Helpers;
 using Rallato.Common.Interfaces.Settings;
 using Report.Common.ReportBase;
+using Report.Common.Services;
 using Report.Common.Services.NonGeneric;
 using Report.Common.ViewModels;
 using Report.InsuranceTransactionAnalysis.Models;
@@ -16,7 +17,7 @@ namespace Report.InsuranceTransactionAnalysis.ViewModels
     /// Gathers the child filter view models and flattens their selections into one
     /// ReportOptionsData for the report and the saved theme.
     /// </summary>
-    public class FilterViewModel : FilterBaseViewModel
+    public partial class FilterViewModel : FilterBaseViewModel
     {
         #region Private Fields
 

@@ -10,7 +10,7 @@ namespace Report.InsuranceTransactionAnalysis.ViewModels
     /// <summary>
     /// Holds the two itemize flags and restores them from the saved theme when constructed.
     /// </summary>
-    public class ItemizeClaimsViewModel : SettingsSelectionBaseViewModel<IReportTheme>
+    public partial class ItemizeClaimsViewModel : SettingsSelectionBaseViewModel<IReportTheme>
     {
         private bool _itemizeClaims;
         private bool _includeClaimTransactions;

@@ -1,5 +1,4 @@
 using Rallato.Common.Helpers;
-using Report.Common.ReportBase.Interfaces;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;
 using Report.Common.ValidationRules;

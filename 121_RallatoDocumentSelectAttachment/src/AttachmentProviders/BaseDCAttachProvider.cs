@@ -61,9 +61,9 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
                     
                     switch (document.DocumentFormat)
                     {
-                        case EDocumentFormat.JPEG:
+                        case EDocumentFormat.Image:
                             return ImageImporter.SafeLoadImage((string)document.DocumentPages[info.Item2].PageData);
-                        case EDocumentFormat.TEXT:
+                        case EDocumentFormat.Text:
                             return ImageFilters.CreateImageFromText(document.DocumentPages[0].PageData as string, System.Drawing.SystemFonts.DefaultFont, System.Drawing.Color.Black, System.Drawing.Color.AntiqueWhite, 150, 700);
 
                         case EDocumentFormat.HTML:

@@ -119,7 +119,7 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
 		{
 			// Only for secondary dental claims, and only while the AutoCollectEOB option is on (it
 			// defaults to true). Any other case returns null.
-			if (OptionsRecord.GetOptionsValue("Ledger", "AutoCollectEOB", defaultReturnValue: true) && GetTargetData().TargetData.IsClaim && GetTargetData().TargetData.EnityInfo == "SecondaryDentalClaim")
+			if (OptionsRecord.GetOptionsValue("Ledger", "AutoCollectEOB", defaultValue: true) && GetTargetData().TargetData.IsClaim && GetTargetData().TargetData.EnityInfo == "SecondaryDentalClaim")
 			{
 				DateTime cutoffDate = GetAutoAttachDateRange();
 				// Takes the EOB-category document with the newest reference date on or after the
@@ -144,7 +144,7 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
 		{
 			DateTime cutoffDate = GetAutoAttachDateRange();
 			return (from x in new List<DCDocument>(man.LoadDocumentsForEntity(pat.AttachmentKey))
-			where x.ReferenceDate >= cutoffDate && x.X12DefId > 0 && (x.DocumentFormat == EDocumentFormat.JPG || x.DocumentFormat == EDocumentFormat.PDF || x.DocumentFormat == EDocumentFormat.TIF)
+			where x.ReferenceDate >= cutoffDate && x.X12DefId > 0 && (x.DocumentFormat == EDocumentFormat.Image || x.DocumentFormat == EDocumentFormat.PDF || x.DocumentFormat == EDocumentFormat.Image)
 			select x).ToList();
 		}
 

@@ -2,7 +2,6 @@ using Report.ReferralAnalysis.Models;
 using System;
 using System.Linq;
 using System.Text;
-using Rallato.Common.ExtensionMethods.DDMMMYYYY;
 using Rallato.Persist.Attributes.TableLevelAttributes;
 using Rallato.Persist;
 using Report.Common.Properties;
@@ -99,16 +98,16 @@ namespace Report.ReferralAnalysis.Data
         {
             var values = new System.Collections.ArrayList
             {
-                options.ReferralStartTime, options.ReferralEndTime, Rallato.Common.Referral.EProviderReferralType.Original
+                options.ReferralStartTime, options.ReferralEndTime, Rallato.Common.Referral.EProviderReferralType.By
             };
 
             if (options.IsByReferralPatientIncluded)
-                values.Add(Rallato.Common.Referral.EReferralType.Patient);
+                values.Add(Rallato.Common.Referral.EReferralType.ByPatient);
 
             // Other is added once and serves both flag tests.
             if (options.IsByReferralNonPersonIncluded || options.IsByReferralPersonIncluded)
             {
-                values.Add(Rallato.Common.Referral.EReferralType.Other);
+                values.Add(Rallato.Common.Referral.EReferralType.ByOther);
                 if (options.IsByReferralNonPersonIncluded)
                     values.Add(true);
 

@@ -171,20 +171,20 @@ namespace Report.ReferralAnalysis.Data
             {
                 options.ReferralStartTime,
                 options.ReferralEndTime,
-                EProviderReferralType.Producer
+                EProviderReferralType.By
             };
 
             if (options.IsByReferralPatientIncluded)
             {
-                parameters.Add(EReferralType.Patient);
+                parameters.Add(EReferralType.ByPatient);
             }
 
-            // The doctor type is added once for both non-person and person sources, then the flag
+            // The Dr/other type is added once for both non-person and person sources, then the flag
             // values: true for non-person, false for person, matching the shared RefByType
             // placeholder.
             if (options.IsByReferralNonPersonIncluded || options.IsByReferralPersonIncluded)
             {
-                parameters.Add(EReferralType.Doctor);
+                parameters.Add(EReferralType.ByOther);
 
                 if (options.IsByReferralNonPersonIncluded)
                 {
@@ -200,14 +200,14 @@ namespace Report.ReferralAnalysis.Data
             // End before start, because the filter compares "<= ?" before ">= ?".
             parameters.Add(options.TransactionEndTime);
             parameters.Add(options.TransactionStartTime);
-            parameters.Add(EChartStatus.Complete);
+            parameters.Add(EChartStatus.Completed);
 
             if (options.IsProductionAdjustmentIncluded)
             {
-                parameters.Add(EChartStatus.Retained);
-                parameters.Add(EProcLogClass.ProductionAdjustment);
-                parameters.Add(EProcLogClass.Refund);
-                parameters.Add(EProcLogClass.WriteOff);
+                parameters.Add(EChartStatus.Financial);
+                parameters.Add(EProcLogClass.Adjustment);
+                parameters.Add(EProcLogClass.FinanceCharge);
+                parameters.Add(EProcLogClass.LateCharge);
 
                 if (adjustments.Any())
                 {
@@ -226,14 +226,14 @@ namespace Report.ReferralAnalysis.Data
             // value.
             parameters.Add(options.TransactionEndTime);
             parameters.Add(options.TransactionStartTime);
-            parameters.Add(EChartStatus.Complete);
+            parameters.Add(EChartStatus.Completed);
 
             if (options.IsProductionAdjustmentIncluded)
             {
-                parameters.Add(EChartStatus.Retained);
-                parameters.Add(EProcLogClass.ProductionAdjustment);
-                parameters.Add(EProcLogClass.Refund);
-                parameters.Add(EProcLogClass.WriteOff);
+                parameters.Add(EChartStatus.Financial);
+                parameters.Add(EProcLogClass.Adjustment);
+                parameters.Add(EProcLogClass.FinanceCharge);
+                parameters.Add(EProcLogClass.LateCharge);
 
                 if (adjustments.Any())
                 {

@@ -2,6 +2,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Repository;
 using Rallato.Common.Repository;
+using Report.Common.Data;
 
 namespace Report.ReferralAnalysis.Data
 {

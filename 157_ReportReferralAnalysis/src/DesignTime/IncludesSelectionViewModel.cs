@@ -1,7 +1,5 @@
 #region Using Statements
 
-using Rallato.Common.ExtensionMethods.BooleanExtensions;
-using Rallato.Controls.ControlsCore;
 using Report.Common.Models;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;

@@ -79,16 +79,16 @@ namespace Report.ReferralAnalysis.Models
         {
             switch (Type)
             {
-                case EReferralType.Patient:
+                case EReferralType.ByPatient:
                     // Patient referrers are shown last name first, e.g. "Smith, John A".
                     return new NameStringFormatter("L, F M").Format(FirstName, LastName, MiddleName);
-                case EReferralType.Other:
+                case EReferralType.ByOther:
                     // Without a first name the comma part is dropped, leaving just title and last
                     // name.
                     return new NameStringFormatter(string.IsNullOrWhiteSpace(FirstName) ? "T L" : "T L, F M").Format(
                         FirstName, LastName, MiddleName, Title);
-                case EReferralType.Doctor:
-                    // Doctor referrals have no name text here.
+                case EReferralType.To:
+                    // Referrals to another provider (To) have no name text here.
                     return String.Empty;
                 default:
                   // Any new referral type must be added here or ToString throws.

@@ -1,4 +1,3 @@
-using Rallato.Common.ExtensionMethods.DDMMMYYYY;
 using Rallato.Persist;
 using Rallato.Persist.Attributes.TableLevelAttributes;
 using Rallato.Persist.Common;

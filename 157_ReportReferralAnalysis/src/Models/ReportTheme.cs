@@ -68,10 +68,10 @@ namespace Report.ReferralAnalysis.Models
         #region Default Constructor
 
         /// <summary>
-        /// The default theme is named from resources and is CustomLocked.
+        /// The default theme is named from resources and is of the DefaultTheme type.
         /// </summary>
         public ReportTheme() : this(Common.Properties.Resources.ThemeDefault, Common.Properties.Resources.ThemeDefault,
-            EThemeType.CustomLocked) { }
+            EThemeType.DefaultTheme) { }
 
         #endregion
         /// <summary>

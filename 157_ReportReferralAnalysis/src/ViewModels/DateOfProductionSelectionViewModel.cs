@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Windows.Controls;
 using Rallato.Common.Helpers;
-using Report.Common.Extensions;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;
 using Report.Common.ValidationRules;

@@ -40,19 +40,19 @@ namespace Report.ReferralAnalysis.ViewModels
         public DateOfProductionSelectionViewModel DateOfProductionData
         {
             get { return _dateOfProductionData; }
-            set { SetValue(ref _dateOfProductionData, value, () => DateOfProductionData); }
+            set { SetValue(ref _dateOfProductionData, value); }
         }
 
         public DateOfReferralSelectionViewModel DateOfReferralData
         {
             get { return _dateOfReferralData; }
-            set { SetValue(ref _dateOfReferralData, value, () => DateOfReferralData); }
+            set { SetValue(ref _dateOfReferralData, value); }
         }
 
         public IncludesSelectionViewModel IncludesSelectionData
         {
             get { return _includesSelectionData; }
-            set { SetValue(ref _includesSelectionData, value, () => IncludesSelectionData); }
+            set { SetValue(ref _includesSelectionData, value); }
         }
 
         #endregion

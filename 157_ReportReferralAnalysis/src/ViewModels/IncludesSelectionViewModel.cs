@@ -43,7 +43,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _areOtherNonPersonIncluded; }
             set
             {
-                SetValue(ref _areOtherNonPersonIncluded, value, () => AreOtherNonPersonIncluded);
+                SetValue(ref _areOtherNonPersonIncluded, value);
                 // Every setter recomputes HasErrors, although only the three source flags affect
                 // it.
                 this.HasErrors = GetHasError();
@@ -55,7 +55,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _areOtherPersonIncluded; }
             set
             {
-                SetValue(ref _areOtherPersonIncluded, value, () => AreOtherPersonIncluded);
+                SetValue(ref _areOtherPersonIncluded, value);
                 this.HasErrors = GetHasError();
             }
         }
@@ -65,7 +65,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _arePatientsIncluded; }
             set
             {
-                SetValue(ref _arePatientsIncluded, value, () => ArePatientsIncluded);
+                SetValue(ref _arePatientsIncluded, value);
                 this.HasErrors = GetHasError();
             }
         }
@@ -75,7 +75,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _areProductionAdjustmentsIncluded; }
             set
             {
-                SetValue(ref _areProductionAdjustmentsIncluded, value, () => AreProductionAdjustmentsIncluded);
+                SetValue(ref _areProductionAdjustmentsIncluded, value);
                 this.HasErrors = GetHasError();
             }
         }
@@ -85,7 +85,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _areChartsIncluded; }
             set
             {
-                SetValue(ref _areChartsIncluded, value, () => AreChartsIncluded);
+                SetValue(ref _areChartsIncluded, value);
                 this.HasErrors = GetHasError();
             }
         }
@@ -95,7 +95,7 @@ namespace Report.ReferralAnalysis.ViewModels
             get { return _referralSortBy; }
             set
             {
-                SetValue(ref _referralSortBy, value, () => ReferralSortBy);
+                SetValue(ref _referralSortBy, value);
                 this.HasErrors = GetHasError();
             }
         }

@@ -7,7 +7,7 @@ using Report.ProviderAging.Properties;
 
 namespace Report.ProviderAging.Data
 {
-    [DynamicQueryStatement(queryProviderMethodName: nameof(SelectLastPaymentInfoQuery))]
+    [DynamicQueryStatement(queryBuilderName: nameof(SelectLastPaymentInfoQuery))]
     public class LastPaymentsInfoPersistent : Rallato.Persist.Persistent
     {
         public static string SelectLastPaymentInfoQuery()

@@ -15,7 +15,7 @@ using Tuple_Params = System.Tuple<string, object[]>;
 
 namespace Report.ProviderAging.Data
 {
-    [DynamicQueryStatement(queryProviderMethodName: nameof(SelectProviderAgingQuery))]
+    [DynamicQueryStatement(queryBuilderName: nameof(SelectProviderAgingQuery))]
     public class TransactionPersistent : Persistent
     {
         #region AdHocFilterBuilders.
@@ -166,8 +166,8 @@ namespace Report.ProviderAging.Data
             var paramsToCheck = new System.Collections.ArrayList();
             paramsToCheck.AddRange(options.Providers);
             paramsToCheck.Add(options.Date);
-            paramsToCheck.Add(EChartStatus.ProposedFee);
-            paramsToCheck.Add(EChartStatus.Paid);
+            paramsToCheck.Add(EChartStatus.Financial);
+            paramsToCheck.Add(EChartStatus.Completed);
 
             // A null bound becomes an empty string, so the start matches every name, but the end,
             // apart from its LIKE match on "%", matches only empty names.

@@ -1,7 +1,6 @@
 using System;
 using Rallato.Common.Helpers;
 using Rallato.Common.Progress;
-using Persist.Common;
 using Report.ProviderAging.Data;
 
 namespace Report.ProviderAging.Models

@@ -24,7 +24,7 @@ namespace Report.ProviderAging.Models
             CloneHelper.ShallowClone(patient, this);
             IsArchived = patient.Status == EPatientStatus.Archived;
             // A private phone is masked and never formatted.
-            PhoneNumber = (patient.Privacy & EPatientPrivacy.PhonePrivate) == EPatientPrivacy.PhonePrivate
+            PhoneNumber = (patient.Privacy & EPrivacyFlag.NoPhoneCalls) == EPrivacyFlag.NoPhoneCalls
                                ? "[PRIVATE]"
                                : PatientEnumExtensionHelper.FormatPhone(patient.Phone);
             Note = patient.GuarantorNote?.Note;

@@ -71,7 +71,7 @@ namespace Report.ProviderAging.Models
             // Latest patient payment by date, then highest id on the same day.
             var lastPatientPayment =
                 lastPayments.OrderByDescending(t => t.ProcedureDate).ThenByDescending(t => t.Id).
-                    FirstOrDefault(t => t.ProcedureClass == EProcLogClass.PatientPayment);
+                    FirstOrDefault(t => t.ProcedureClass == EProcLogClass.Payment);
             if (lastPatientPayment != null && lastPatientPayment.Amount != 0)
             {
                 LastPatientPaymentDate = ConvertDateToTwoDigitYearFormat(lastPatientPayment.ProcedureDate);
@@ -83,8 +83,8 @@ namespace Report.ProviderAging.Models
             // The window is strictly after the report date minus 30 days; a payment exactly 30
             // days back is left out.
             var previous30Days = reportDate.AddDays(-30);
-            var completedPaymentTransactions = patientGroup.Where(t => t.ChartStatus == EChartStatus.Completed &&
-                                                                          t.ProcedureLogClass == EProcLogClass.PatientPayment &&
+            var completedPaymentTransactions = patientGroup.Where(t => t.ChartStatus == EChartStatus.Financial &&
+                                                                          t.ProcedureLogClass == EProcLogClass.Payment &&
                                                                           t.ProcedureDate > previous30Days).
                                                             OrderByDescending(t => t.ProcedureDate).
                 ThenByDescending(t => t.Id).ToList();
@@ -107,7 +107,7 @@ namespace Report.ProviderAging.Models
         {
             var lastInsurancePayment =
                 lastPayments.OrderByDescending(t => t.ProcedureDate).ThenByDescending(t => t.Id).
-                    FirstOrDefault(t => t.ProcedureClass == EProcLogClass.InsurancePayment);
+                    FirstOrDefault(t => t.ProcedureClass == EProcLogClass.Insurance);
 
             if (lastInsurancePayment != null && lastInsurancePayment.Amount != 0)
             {

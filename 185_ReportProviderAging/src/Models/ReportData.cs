@@ -253,13 +253,13 @@ namespace Report.ProviderAging.Models
         {
             // Every sum enumerates the agings sequence again, so a lazy source is evaluated once
             // per bucket plus once more for the balance.
-            Bank0To30Value = agings.Select(a => a[AgingBucket.Bank0To30]).Sum();
-            Bank31To60Value = agings.Select(a => a[AgingBucket.Bank31To60]).Sum();
-            Bank61To90Value = agings.Select(a => a[AgingBucket.Bank61To90]).Sum();
-            Bank91To120Value = agings.Select(a => a[AgingBucket.Bank91To120]).Sum();
-            Bank121To150Value = agings.Select(a => a[AgingBucket.Bank121To150]).Sum();
-            Bank151To180Value = agings.Select(a => a[AgingBucket.Bank151To180]).Sum();
-            Bank181PlusValue = agings.Select(a => a[AgingBucket.Bank180Plus]).Sum();
+            Bank0To30Value = agings.Select(a => a[AgingBucket.From0To30]).Sum();
+            Bank31To60Value = agings.Select(a => a[AgingBucket.From31To60]).Sum();
+            Bank61To90Value = agings.Select(a => a[AgingBucket.From61To90]).Sum();
+            Bank91To120Value = agings.Select(a => a[AgingBucket.From91To120]).Sum();
+            Bank121To150Value = agings.Select(a => a[AgingBucket.From121To150]).Sum();
+            Bank151To180Value = agings.Select(a => a[AgingBucket.From151To180]).Sum();
+            Bank181PlusValue = agings.Select(a => a[AgingBucket.From181]).Sum();
             // The balance is the total of every value in every aging, so it matches the bucket
             // sums only while each aging holds just these seven buckets.
             BalanceValue = agings.SelectMany(a => a.Values).Sum();

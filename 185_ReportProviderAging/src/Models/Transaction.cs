@@ -32,10 +32,10 @@ namespace Report.ProviderAging.Models
 
             FamilyInformation = new FamilyInformation(record.Aging);
 
-            // An offsetting adjustment needs all three together: SurfM equal to 1, a proposed-fee
+            // An offsetting adjustment needs all three together: SurfM equal to 1, a financial
             // chart status and the adjustment procedure class.
             IsOffsettingAdjustment = record.SurfM == 1
-                                     && record.ChartStatus == EChartStatus.ProposedFee
+                                     && record.ChartStatus == EChartStatus.Financial
                                      && record.ProcedureLogClass == EProcLogClass.Adjustment;
 
             // A claim id of 0 means there is no claim, so the claim stays null.
@@ -93,14 +93,14 @@ namespace Report.ProviderAging.Models
         public Claim SecondaryClaim { get; set; }
 
         /// <summary>
-        /// A paid charge counts as billed while its primary claim is not paid in full, or while a
+        /// A completed charge counts as billed while its primary claim is not paid in full, or while a
         /// secondary claim exists alongside a primary one and is not paid in full; a secondary
         /// claim without a primary never counts.
         /// </summary>
         public bool IsBilledToInsurance =>
-            ChartStatus == EChartStatus.Paid
-            && (this.PrimaryClaim != null && this.PrimaryClaim.Status != Rallato.Common.Claims.EClaimStatus.PaidInFull
+            ChartStatus == EChartStatus.Completed
+            && (this.PrimaryClaim != null && this.PrimaryClaim.Status != Rallato.Common.Claims.EClaimStatus.Paid
                 || this.PrimaryClaim != null && this.SecondaryClaim != null
-                   && this.SecondaryClaim.Status != Rallato.Common.Claims.EClaimStatus.PaidInFull);
+                   && this.SecondaryClaim.Status != Rallato.Common.Claims.EClaimStatus.Paid);
     }
 }

@@ -34,7 +34,7 @@ namespace Report.ProviderAging.ViewModels
                                .SelectMany(v => v.Value)
                                .OfType<DateFutureValidationRule>()
                                .ForEach(r => r.ErrorMessage = value);
-                SetValue(ref _futureDateErrorMessage, value, () => FutureDateErrorMessage);
+                SetValue(ref _futureDateErrorMessage, value);
             }
         }
     }

@@ -55,19 +55,19 @@ namespace Report.ProviderAging.ViewModels
         public SelectProviderViewModel SelectProviderData
         {
             get { return _selectProviderData; }
-            set { SetValue(ref _selectProviderData, value, () => SelectProviderData); }
+            set { SetValue(ref _selectProviderData, value); }
         }
 
         public SelectBillingTypeViewModel SelectBillingTypeData
         {
             get { return _selectBillingTypeData; }
-            set { SetValue(ref _selectBillingTypeData, value, () => SelectBillingTypeData); }
+            set { SetValue(ref _selectBillingTypeData, value); }
         }
 
         public IncludesViewModel IncludesData
         {
             get { return _includesData; }
-            set { SetValue(ref _includesData, value, () => IncludesData); }
+            set { SetValue(ref _includesData, value); }
         }
 
         #endregion //Properties

@@ -60,19 +60,19 @@ namespace Report.ProviderAging.ViewModels
         public PatientRangeSelectionViewModel PatientRangeSelectionData
         {
             get { return _patientRangeSelectionData; }
-            set { SetValue(ref _patientRangeSelectionData, value, () => PatientRangeSelectionData); }
+            set { SetValue(ref _patientRangeSelectionData, value); }
         }
 
         public TransactionsByViewModel TransactionsData
         {
             get { return _transactionsData; }
-            set { SetValue(ref _transactionsData, value, () => TransactionsData); }
+            set { SetValue(ref _transactionsData, value); }
         }
 
         public DateSelectionViewModel DateSeleectionData
         {
             get { return _dateSeleectionData; }
-            set { SetValue(ref _dateSeleectionData, value, () => DateSeleectionData); }
+            set { SetValue(ref _dateSeleectionData, value); }
         }
 
         /// <summary>
@@ -82,28 +82,28 @@ namespace Report.ProviderAging.ViewModels
         public bool IsGuarantorNoteIncluded
         {
             get { return _isGuarantorNoteIncluded; }
-            set { SetValue(ref _isGuarantorNoteIncluded, value, () => IsGuarantorNoteIncluded); }
+            set { SetValue(ref _isGuarantorNoteIncluded, value); }
         }
 
         [ThemeProperty]
         public bool IsDataFileGenerationRequired
         {
             get { return _isDataFileGenerationRequired; }
-            set { SetValue(ref _isDataFileGenerationRequired, value, () => IsDataFileGenerationRequired); }
+            set { SetValue(ref _isDataFileGenerationRequired, value); }
         }
 
         [ThemeProperty]
         public bool IsGroupingByProviderEnabled
         {
             get { return _isGroupingByProviderEnabled; }
-            set { SetValue(ref _isGroupingByProviderEnabled, value, () => IsGroupingByProviderEnabled); }
+            set { SetValue(ref _isGroupingByProviderEnabled, value); }
         }
 
         [ThemeProperty]
         public bool AreBalancesIncludedByPatient
         {
             get { return _areBalancesIncludedByPatient; }
-            set { SetValue(ref _areBalancesIncludedByPatient, value, () => AreBalancesIncludedByPatient); }
+            set { SetValue(ref _areBalancesIncludedByPatient, value); }
         }
 
         #endregion //Properties

@@ -13,7 +13,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			var patient = selectedGuarantorId != 0 ? new Rallato.POAssist.Patient(selectedGuarantorId) : new Rallato.POAssist.Patient();
 			var isGuarantor = false;
 
-			var returnValue = SelectPatientForm.Launch(ref patient, ref isGuarantor, "", SelectPatientForm.SelectPatientFormFlavor.ModalGuar);
+			var returnValue = SelectPatientForm.Launch(ref patient, ref isGuarantor, "", SelectPatientForm.SelectPatientFormFlavor.FlavorGuarantor);
 			var isOkOrChange = returnValue == SelectPatientForm.ReturnValueEnum.Ok ||
 								returnValue == SelectPatientForm.ReturnValueEnum.ChangePat;
 			// Returns null when the dialog is cancelled, or when the picked patient is not a

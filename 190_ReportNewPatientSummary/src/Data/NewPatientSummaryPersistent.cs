@@ -328,7 +328,7 @@ namespace Report.NewPatientSummary.Data
 
             if (options.IsReferredByOtherIncluded)
             {
-                @params.Add(EReferralType.Other);
+                @params.Add(EReferralType.ByOther);
 
                 if (!string.IsNullOrWhiteSpace(options.StartReferredBy))
                 {

@@ -67,11 +67,11 @@ namespace Report.NewPatientSummary.Data
             foreach (var grp in persistents.GroupBy(p => p.Id))
             {
                 var patient = new Patient(grp.First());
-                    // Because of operator precedence, the condition is (PlannedByPatient AND
+                    // Because of operator precedence, the condition is (Financial AND
                     // ProcedureCodeId nonzero); only then is ProcedureCodeId compared with the
                     // patient id, and every other transaction is matched on PatientId.
                     patient.Transactions = transactions.Where(t =>
-                        t.ChartStatus == Rallato.Common.Progress.EChartStatus.PlannedByPatient &&
+                        t.ChartStatus == Rallato.Common.Progress.EChartStatus.Financial &&
                         t.ProcedureCodeId != 0
                             ? t.ProcedureCodeId == patient.Id
                             : t.PatientId == patient.Id).Select(t => new Transaction(t)).ToList();

@@ -121,11 +121,11 @@ namespace Report.NewPatientSummary.Data
 
             var parameters = new ArrayList
             {
-                EChartStatus.PlannedByDentist,
-                EChartStatus.PlannedTreatment,
-                EChartStatus.PlannedByPatient,
-                EProcLogClass.Ordinary,
-                EProcLogClass.InOfficeTreatmentPlan
+                EChartStatus.Completed,
+                EChartStatus.TreatmentPlanA,
+                EChartStatus.Financial,
+                EProcLogClass.Payment,
+                EProcLogClass.Insurance
             };
             
             // Billing types are added before providers, because the Aging subquery comes before

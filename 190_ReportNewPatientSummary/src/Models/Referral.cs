@@ -76,19 +76,19 @@ public class Referral
 
     #region Public methods
     /// <summary>
-    /// Referrals of type Other render as an empty string; any type not listed throws.
+    /// Referrals to another provider (To) render as an empty string; any type not listed throws.
     /// </summary>
     public override string ToString()
     {
         switch (ReferralType)
         {
-            case EReferralType.Patient:
+            case EReferralType.ByPatient:
                 return new NameStringFormatter("L, F M").Format(FirstName, LastName, MiddleName);
-            case EReferralType.Referral:
+            case EReferralType.ByOther:
                 // The format drops the first name part when it is blank, which avoids a trailing
                 // comma after "Title Last".
                 return new NameStringFormatter(string.IsNullOrWhiteSpace(FirstName) ? "T L" : "T L, F M").Format(FirstName, LastName, MiddleName, Title);
-            case EReferralType.Other:
+            case EReferralType.To:
                 return string.Empty;
             default:
                 // An unexpected enum value is reported here rather than being shown as a blank

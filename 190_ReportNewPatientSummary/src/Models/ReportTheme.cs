@@ -18,7 +18,7 @@ namespace Report.NewPatientSummary.Models
         /// <summary>
         /// Default constructor
         /// </summary>
-        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.User) { }
+        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.StandardTheme) { }
 
         /// <summary>
         /// Initializes a new instance of <see cref="ReportTheme"/> class and creates
@@ -44,7 +44,7 @@ namespace Report.NewPatientSummary.Models
             IsSubtotalIncluded = true;
             AreChartsIncluded = true;
             IsPreviousSelected = true;
-            PreviousDateRange = FilterDateRangeLong.Previous;
+            PreviousDateRange = FilterDateRangeLong.Month;
             UseManualRange = false;
             // The default range covers the previous calendar month, computed from today, e.g. on
             // 15 March it runs from 1 February to the last day of February.
@@ -54,7 +54,7 @@ namespace Report.NewPatientSummary.Models
             // starts from sensible dates.
             ManualRangeStart = DateTimeExtensions.PrevMonthStart(DateTime.Today);
             ManualRangeEnd = DateTimeExtensions.PrevMonthEnd(DateTime.Today);
-            DateRange = FilterDateRange.DateRange;
+            DateRange = FilterDateRange.PreviousMonth;
             PatientSortRange = PatientSortRange.ReferredBy;
             IsReferredByPatientIncluded = true;
             IsReferredByOtherIncluded = true;
@@ -213,11 +213,11 @@ namespace Report.NewPatientSummary.Models
                 EndReferredBy = string.Empty;
             }
 
-            // A manual range forces the drop-down selection to the custom date range option;
+            // A manual range resets the drop-down selection to the previous month;
             // otherwise the stored dates are reset to the previous month.
             if (UseManualRange == true)
             {
-                DateRange = FilterDateRange.DateRange;
+                DateRange = FilterDateRange.PreviousMonth;
             }
             else
             {

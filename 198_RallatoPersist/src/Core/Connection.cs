@@ -254,9 +254,19 @@ namespace Rallato.Persist.Core
             return Execute(Literal(CommandType.Text, SQLStatement, paramaters), c => c.ExecuteNonQuery());
         }
 
+        /// <summary>
+        /// Output and input/output parameters hand their values back through the tuples passed in.
+        /// </summary>
         public int ExecuteStoredProc(string storedProcName, params SPParamTuple[] paramaters)
         {
-            return Execute(Literal(CommandType.StoredProcedure, storedProcName, paramaters), c => c.ExecuteNonQuery());
+            return Execute(Literal(CommandType.StoredProcedure, storedProcName, paramaters), c =>
+            {
+                int result = c.ExecuteNonQuery();
+                for (int i = 0; paramaters != null && i < paramaters.Length; i++)
+                    if (paramaters[i].Direction != ParameterDirection.Input)
+                        paramaters[i].Value = ((IDataParameter)c.Parameters[i]).Value;
+                return result;
+            });
         }
 
         public List<T> ExecuteStoredProcSelect<T>(string storedProcName, params SPParamTuple[] paramaters)
@@ -322,12 +332,19 @@ namespace Rallato.Persist.Core
         }
 
         /// <summary>
-        /// Plain audit lines are written by the native core's audit writer, which this library
-        /// does not reach.
+        /// Writes the audit lines as one row of the audit table (proclog3, as 134's AuditLogRecord maps
+        /// it) at the server's time: the first line, then the second on a line of its own. This layer
+        /// knows no logged-in user, so the row's user is empty; bold is how the audit viewer shows the
+        /// second line and is not stored.
         /// </summary>
         public bool WriteAuditLog(int auditType, string line1, string line2, bool boldLine2)
         {
-            throw new NotSupportedException("Audit lines are written by the native core (RALLATO_AuditWrite).");
+            DateTime now = GetServerTime();
+            string text = string.IsNullOrEmpty(line2) ? line1 ?? string.Empty : (line1 ?? string.Empty) + "\r\n" + line2;
+            return ExecuteSQLNonQuery("INSERT INTO admin.proclog3 (auditdate, audittime, audittype, userid, data) VALUES (?, ?, ?, ?, ?)",
+                new SPParamTuple("auditdate", now), new SPParamTuple("audittime", (int)now.TimeOfDay.TotalSeconds),
+                new SPParamTuple("audittype", auditType), new SPParamTuple("userid", new byte[0]),
+                new SPParamTuple("data", System.Text.Encoding.Default.GetBytes(text))) == 1;
         }
 
         #endregion

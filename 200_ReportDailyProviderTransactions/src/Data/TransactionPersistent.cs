@@ -298,7 +298,7 @@ namespace Report.DailyProviderTransactions.Data
             var columnName = isProcedureDate ? "ProcDate" : "CreateDate";
 
             // The fragments are joined with no separator, so each later fragment starts with "AND"
-            // and this first one must not. The two placeholders take the Closed and Completed
+            // and this first one must not. The two placeholders take the Financial and Completed
             // chart statuses.
             filter.Append("pl.ChartStatus IN (?,?)");
             filter.Append("AND pl.ProvId IN ("
@@ -328,7 +328,7 @@ namespace Report.DailyProviderTransactions.Data
             // parameters.
             var parameters = new List<object>
             {
-                EChartStatus.Closed,
+                EChartStatus.Financial,
                 EChartStatus.Completed
             };
             parameters.AddRange(providers.Select(p => p.Id).ToList());

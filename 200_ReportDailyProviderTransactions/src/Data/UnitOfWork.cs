@@ -9,6 +9,8 @@ namespace Report.DailyProviderTransactions.Data
     using Report.Common.Models;
     using Report.DailyProviderTransactions.Models;
 
+    using Appointment = Report.DailyProviderTransactions.Models.Appointment;
+
     /// <summary>
     /// Unit of works that contains repositories stated in this module.
     /// </summary>

@@ -128,7 +128,7 @@ namespace Report.ContinuingCareStatistics.Data
         private static object[] BuildPatientRecallParams(ReportOptionsData options)
         {
             // Status comes first to match the leading "p.Status = ?".
-            ArrayList paramsList = new ArrayList { EPatientStatus.Current };
+            ArrayList paramsList = new ArrayList { EPatientStatus.Patient };
             paramsList.AddRange(options.Providers);
             paramsList.AddRange(options.CCTypes);
             return paramsList.ToArray();

@@ -17,12 +17,12 @@ namespace Report.ContinuingCareStatistics.Models
             // empty name.
             switch(record.RecallProviderType)
             {
-                case RecallProviderType.None:
+                case RecallProviderType.Undefined:
                     return;
-                case RecallProviderType.Primary:
+                case RecallProviderType.Provider1:
                     FillPrimaryProvider(record);
                     break;
-                case RecallProviderType.Secondary:
+                case RecallProviderType.Provider2:
                     // A secondary recall with no second provider id falls back to the primary
                     // provider instead of showing an empty one.
                     if(string.IsNullOrWhiteSpace(record.Provider2Id))
@@ -36,7 +36,7 @@ namespace Report.ContinuingCareStatistics.Models
                     FirstName = record.Provider2FirstName;
                     MiddleName = record.Provider2MiddleName;
                     break;
-                case RecallProviderType.Special:
+                case RecallProviderType.SpecificProvider:
                     Id = record.SpecialProviderId;
                     LastName = record.SpecialProviderLastName;
                     FirstName = record.SpecialProviderFirstName;

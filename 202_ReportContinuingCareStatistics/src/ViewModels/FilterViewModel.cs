@@ -3,8 +3,6 @@ using System.Windows.Controls;
 using Rallato.Common.Helpers;
 using Rallato.Common.Interfaces.Settings;
 using Rallato.Common.Patient;
-using Report.Common.Enums;
-using Report.Common.Interfaces;
 using Report.Common.Models;
 using Report.Common.Services;
 using Report.Common.ViewModels;

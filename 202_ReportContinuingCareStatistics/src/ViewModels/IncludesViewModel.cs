@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Rallato.Common.Favorites;
 using Report.Common.Services;
 using Report.ContinuingCareStatistics.Models;
 using Report.Common.ViewModels;

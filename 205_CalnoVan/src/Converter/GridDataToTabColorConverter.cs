@@ -38,7 +38,7 @@ namespace CalnoVan.Converter
 
       EResourceType compareType = (EResourceType)parameter;
 
-      if (compareType == EResourceType.RESOURCE_TYPE_PROVIDER || compareType == EResourceType.RESOURCE_TYPE_STAFF)
+      if (compareType == EResourceType.Provider || compareType == EResourceType.Staff)
       {
         // The provider and staff tabs share one collection, so rows are filtered by type. The
         // operatory tab's collection is assumed to hold only RscOpRecordDecorator items.

@@ -141,7 +141,7 @@ namespace CalnoVan.Model
             // replacement.
             if (Action != ChangesActionEnum.MergeProviders ||
               parentRecord == null ||
-              (parentRecord.ProviderType != EProviderType.PROVIDER_REGULAR || changeProvider.ProviderType != EProviderType.PROVIDER_SPECIALIST))
+              (parentRecord.ProviderType != EProviderType.Dentist || changeProvider.ProviderType != EProviderType.Specialist))
             {
               replacements.Add(changeProvider);
             }
@@ -493,7 +493,7 @@ namespace CalnoVan.Model
         }
         else if (NewEntity != null && NewEntity.Inactive)
         {
-          if (NewEntity.Type != EResourceType.RESOURCE_TYPE_PROVIDER)
+          if (NewEntity.Type != EResourceType.Provider)
           {
             return "This staff is inactivated.";
           }

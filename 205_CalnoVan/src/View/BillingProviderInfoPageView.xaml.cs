@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using CalnoVan.ViewModel;
-using CalnoVan.Lang;
 namespace CalnoVan.View
 {
 	/// <summary>

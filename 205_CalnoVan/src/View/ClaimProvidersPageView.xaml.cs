@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Rallato.Common;
-using CalnoVan.Lang;
 using CalnoVan.ViewModel;
 namespace CalnoVan.View
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using CalnoVan.Lang;
 using CalnoVan.ViewModel;
 using CalnoVan.Model;
 

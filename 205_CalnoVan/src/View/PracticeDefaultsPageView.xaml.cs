@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using CalnoVan.ViewModel;
-using CalnoVan.Lang;
 
 namespace CalnoVan.View
 {

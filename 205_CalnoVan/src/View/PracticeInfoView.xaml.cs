@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using CalnoVan.ViewModel;
 using Rallato.Office.API;
-using CalnoVan.Lang;
 
 namespace CalnoVan.View
 {

@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 
-using Pelnero.Common.Dialog;
-using CalnoVan.Lang;
 
 namespace CalnoVan.View
 {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Rallato.Common.Progress;
-using CalnoVan.Lang;
 using CalnoVan.Model;
 
 namespace CalnoVan.View

@@ -338,7 +338,7 @@ namespace CalnoVan.ViewModel
             Pages.Add(new View.ClaimProvidersPageView(m_iCountry));
             // The billing provider page is left out for the Metric region, so page indexes differ
             // by region.
-            if(m_iCountry != EBusinessRuleRegion.Metric)
+            if(m_iCountry != EBusinessRuleRegion.Canada)
                 Pages.Add(new View.BillingProviderInfoPageView());
             Pages.Add(new View.PreferencesGeneralPageView());
             Pages.Add(new View.PreferencesPrintSetupPageView());
@@ -400,7 +400,7 @@ namespace CalnoVan.ViewModel
 
        private void CheckServerAndSetMode()
         {
-            var val = RegFuncs.GetHklmAppSettingsString("General", "NodeType", "");
+            var val = Convert.ToString(RegFuncs.ReadAppSettings("General", "NodeType", "", true));
             // Only a NodeType containing "SERVER" in any case can enter trial mode, and then only
             // when conversion settings load.
             if (!string.IsNullOrEmpty(val) && val.ToUpperInvariant().Contains("SERVER"))

@@ -64,7 +64,7 @@ namespace CalnoVan.ViewModel
             short num = (short)OFFICEDLL_AddRecallTypeWrapper(new WindowInteropHelper(Application.Current.MainWindow).Handle);
             if (num != 0)
             {
-                RecallTypeRecordDecorator record = new RecallTypeRecordDecorator(num);
+                RecallTypeRecordDecorator record = new RecallTypeRecordDecorator(num, 0);
                 GridData.Add(record);
             }
 

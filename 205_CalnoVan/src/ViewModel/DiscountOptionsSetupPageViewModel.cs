@@ -49,7 +49,7 @@ namespace CalnoVan.ViewModel
             else
             {
                 // The ID is truncated to a byte for the category lookup.
-                FullDefRecord rec = new FullDefRecord((byte)FullDefinelessTable.CATEGORIES, (byte)def_rec.Proc_Adj_ID);
+                FullDefRecord rec = new FullDefRecord((byte)Rallato.Common.EDefTypes.ProcCodeCat, (byte)def_rec.Proc_Adj_ID);
                 Code = rec.Descript;
             }
 

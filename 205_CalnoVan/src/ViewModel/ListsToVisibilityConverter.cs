@@ -1,4 +1,5 @@
 using CalnoVan.Model;
+using CalnoVan.Model.Enum;
 using System;
 using System.Globalization;
 using System.Windows;
@@ -26,7 +27,7 @@ namespace CalnoVan.ViewModel
 
                     if (!provider.Inactive)
                     {
-                        haveProvidersBeenAddedRenamedOrInactive = SpecialChangesEntity.GetExtention(provider).Action != ChangesAction.Default;
+                        haveProvidersBeenAddedRenamedOrInactive = SpecialChangesEntity.GetExtention(provider).Action != ChangesActionEnum.None;
                     }
 
                     if (haveProvidersBeenAddedRenamedOrInactive)
@@ -44,7 +45,7 @@ namespace CalnoVan.ViewModel
                 {
                     var operatory = (SpecialChangesEntity)operatoriesList[i].Extension;
 
-                    if (operatory.Action != ChangesAction.Default)
+                    if (operatory.Action != ChangesActionEnum.None)
                     {
                         return Visibility.Collapsed;
                     }

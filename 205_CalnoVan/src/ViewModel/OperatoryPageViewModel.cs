@@ -8,7 +8,6 @@ using System.Windows.Input;
 using CalnoVan.BaseClasses;
 using CalnoVan.Model;
 using CalnoVan.Model.Enum;
-using CalnoVan.UndoTraits;
 using Rallato.Persist;
 
 namespace CalnoVan.ViewModel

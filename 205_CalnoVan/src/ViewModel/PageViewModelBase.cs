@@ -80,7 +80,7 @@ namespace CalnoVan.ViewModel
 
       var providers =
         new List<ProviderRecordDecorator>(EntityCollection<ProviderRecordDecorator>.LoadByFilter("ProviderType",
-          (EResourceType)EResourceType.RESOURCE_TYPE_DOCTOR_ENUM));
+          (EResourceType)EResourceType.Provider));
 
       if (operatories.Count > 0 && providers.Count > 0)
       {

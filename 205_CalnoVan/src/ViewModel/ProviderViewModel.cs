@@ -3,13 +3,11 @@ using System.Text;
 using System.Runtime.InteropServices;
 using Rallato.PORep;
 using CalnoVan.Model.Enum;
-using Rallato.OfficeMgmt.Config;
 using Rallato.Common.Progress;
 using CalnoVan.Model;
 using System.Windows.Input;
 using CalnoVan.BaseClasses;
 using System.Windows.Controls;
-using CalnoVan.Communication;
 using Rallato.Shared.DswInfrastructure;
 using Rallato.Shared;
 using System.Windows;
@@ -231,7 +229,7 @@ namespace CalnoVan.ViewModel
             _setupModel = setupModel;
             // The filter is set before GridData is assigned because Providers is shared with the
             // staff page, which sets its own filter.
-            setupModel.Providers.Filter = EResourceType.ProviderResource;
+            setupModel.Providers.Filter = EResourceType.Provider;
             GridData = setupModel.Providers;
             base.InitData(setupModel);
         }

@@ -3,13 +3,11 @@ using System.Text;
 using System.Runtime.InteropServices;
 using Rallato.PORep;
 using CalnoVan.Model.Enum;
-using Rallato.OfficeMgmt.Config;
 using Rallato.Common.Progress;
 using CalnoVan.Model;
 using System.Windows.Input;
 using CalnoVan.BaseClasses;
 using System.Windows.Controls;
-using CalnoVan.Communication;
 using Rallato.Shared.DswInfrastructure;
 using Rallato.Shared;
 using System.Windows;
@@ -215,7 +213,7 @@ namespace CalnoVan.ViewModel
             // GridData is assigned before the filter, the reverse of the provider page; both pages
             // share setupModel.Providers, so the last filter set wins.
             GridData = (ProvidersList<ProviderRecordDecorator>)setupModel.Providers;
-            setupModel.Providers.Filter = EResourceType.StaffResource;
+            setupModel.Providers.Filter = EResourceType.Staff;
             base.InitData(setupModel);
         }
 

@@ -1,7 +1,7 @@
 using Rallato.Common;
 using BRIVINO.eServices.DigitalHighway;
 using BRIVINO.eServices.DigitalHighway.Logging;
-using BRIVINO.eServices.DigitalHighway.Statuscodes;
+using Utilities = BRIVINO.eServices.DigitalHighway.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,7 +58,7 @@ namespace DxConnectApi
             {
                 // The alert is shown in five areas at once; the flags are ORed and widened to
                 // Int64 because the native call takes the mask as a 64-bit value.
-                EPatientAlertDisplayAreas DisplayAreas = EPatientAlertDisplayAreas.Charts // ePatientAlertDisplayAreas_Charts
+                EPatientAlertDisplayAreas DisplayAreas = EPatientAlertDisplayAreas.PatientChart // ePatientAlertDisplayAreas_Charts
                     | EPatientAlertDisplayAreas.ModifyEligibility // ePatientAlertDisplayAreas_ModifyEligibility
                     | EPatientAlertDisplayAreas.DocumentCenter // ePatientAlertDisplayAreas_DocumentCenter
                     | EPatientAlertDisplayAreas.CheckIn // ePatientAlertDisplayAreas_CheckIn
@@ -261,7 +261,7 @@ namespace DxConnectApi
                         {
                             // The count covers every EOB batch still in New status, not just the
                             // ones from this transaction.
-                            Int32 eobCount = Rallato.PORep.EOB.EOBClaimBatchRecord.NumberOfEOBsWithStatus(Rallato.Common.Claims.EEOBStatusType.New, null);
+                            Int32 eobCount = Rallato.PORep.EOB.EOBClaimBatchRecord.NumberOfEOBsWithStatus(Rallato.Common.Claims.EEOBStatusType.EOBStatusUnprocessed, null);
                             dh.ShowEOBNotification(eobCount);
                         }
                     }
@@ -308,19 +308,19 @@ namespace DxConnectApi
                 switch (headerInfo.FinancialInfo.sPaymentMethodCode)
                 {
                     case "ACH":
-                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.ACH;
+                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.EOBPaymentMethodTypeACH;
                         break;
                     case "BOP":
-                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.CheckBanking;
+                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.EOBPaymentMethodTypeBOP;
                         break;
                     case "CHK":
-                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.Check;
+                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.EOBPaymentMethodTypeCHK;
                         break;
                     case "FWT":
-                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.WireTransfer;
+                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.EOBPaymentMethodTypeFWT;
                         break;
                     case "NON":
-                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.NoPayment;
+                        eClaimBatch.Method = Rallato.Common.Claims.EEOBPaymentMethodType.EOBPaymentMethodTypeNON;
                         break;
                     default:
                         break;
@@ -329,25 +329,25 @@ namespace DxConnectApi
                 switch (headerInfo.FinancialInfo.sTransactionCode)
                 {
                     case "C":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.Mailing;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeC;
                         break;
                     case "D":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.ObtainRemittance;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeD;
                         break;
                     case "H":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.HitTransaction;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeH;
                         break;
                     case "I":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.RemittanceAndPayment;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeI;
                         break;
                     case "P":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.AccountsReceivablePersonnel;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeP;
                         break;
                     case "U":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.Split;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeU;
                         break;
                     case "X":
-                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.Electronic;
+                        eClaimBatch.Transcode = Rallato.Common.Claims.EEOBTransactionHandlingType.EOBTransactionHandlingTypeX;
                         break;
                     default:
                         break;
@@ -364,7 +364,7 @@ namespace DxConnectApi
                     eClaimBatch.ProdDate = X12DateToDateTime(headerInfo.ProductDate.sDate);
                 }
 
-                eClaimBatch.Status = Rallato.Common.Claims.EEOBStatusType.New;
+                eClaimBatch.Status = Rallato.Common.Claims.EEOBStatusType.EOBStatusUnprocessed;
                 eClaimBatch.DocCenter = false; //defaulting to not documents in document center
                 eClaimBatch.DCAttachID = 0;
                 // The batch must be inserted first so its EOBID exists as the foreign key for the
@@ -522,58 +522,58 @@ namespace DxConnectApi
             switch (loop2100.ClaimPaymentInfo.sClaimStatusCode)
             {
                 case "1":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ProcessedPrimary;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusPrimary;
                     break;
                 case "2":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ProcessedSecondary;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusSecondary;
                     break;
                 case "3":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ProcessedTertiary;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusTertiary;
                     break;
                 case "4":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.Denied;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBDenied;
                     break;
                 case "5":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ClaimPended;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBPended;
                     break;
                 case "10":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ClaimReceived;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBReceivedNotInProcess;
                     break;
                 case "13":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.RequestMoreInfo;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBSuspended;
                     break;
                 case "15":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.AccountedFor;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBSuspendedInvestigationWithField;
                     break;
                 case "16":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ProcessedZeroPay;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBSuspendedReturnWithMaterials;
                     break;
                 case "17":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ReversalReversed;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBSuspendedReviewPending;
                     break;
                 case "19":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.MovedToNewerVersion;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusPrimaryForwarded;
                     break;
                 case "20":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.Unprocessable;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusSecondaryForwarded;
                     break;
                 case "21":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.ForwardedToOtherPayerMinor;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusTertiaryForwarded;
                     break;
                 case "22":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.OriginalPayment;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusReversalOfPrevPayment;
                     break;
                 case "23":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.AccountedForWithMiscalculation;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBNotOurClaim;
                     break;
                 case "25":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.PredeterminationPricingOnly;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBPreDeterminationPricingNoPayment;
                     break;
                 case "27":
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.PendingInvestigation;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBReviewed;
                     break;
                 default:
-                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.Unknown;
+                    eClaim.StatusCode = Rallato.Common.Claims.EEOBProcessStatusType.EOBProcessStatusUnknown;
                     break;
             }
             eClaim.SplitFlag = 0;
@@ -627,7 +627,7 @@ namespace DxConnectApi
             eClaim.EOBClaimAmount = Convert.ToDecimal(loop2100.ClaimPaymentInfo.sTotalClaimAmount);
             eClaim.ClaimPayAmount = Convert.ToDecimal(loop2100.ClaimPaymentInfo.sClaimPayAmount);
             eClaim.ClaimAdjFlag = 0;
-            eClaim.EStatus = Rallato.Common.Claims.EEOBeStatusType.New;
+            eClaim.EStatus = Rallato.Common.Claims.EEOBeStatusType.EOBeStatusUnprocessed;
 
 
             // The claim type comes from the first service line only; a claim without any service
@@ -636,16 +636,16 @@ namespace DxConnectApi
             switch (servicePaymentInfo.ServicePaymentInfo.sServiceIdQualifier)
             {
                 case "AD":
-                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.Dental;
+                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.EOBClaimDental;
                     break;
                 case "HC":
-                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.Hcpcs;
+                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.EOBClaimMedical;
                     break;
                 case "ID":
-                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.Hcpcs;
+                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.EOBClaimMedical;
                     break;
                 default:
-                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.Unknown;
+                    eClaim.ClaimType = Rallato.Common.Claims.EEOBClaimType.EOBClaimUnknown;
                     break;
             }
 
@@ -671,7 +671,7 @@ namespace DxConnectApi
                         // Claim-level adjustments carry procedure ID 0 because they are not tied
                         // to a service line.
                         var EOBProcedureID = 0;
-                        if (!ProcessServiceAdjustment(serviceAdjustment, eClaim.EOBClaimID, EOBProcedureID, Rallato.Common.Claims.EEOBClaimLevelType.Claim))
+                        if (!ProcessServiceAdjustment(serviceAdjustment, eClaim.EOBClaimID, EOBProcedureID, Rallato.Common.Claims.EEOBClaimLevelType.EOBClaimLevelAdjustment))
                         {
                             throw new Exception("Could not process service adjustments.");
                         }
@@ -752,7 +752,7 @@ namespace DxConnectApi
                 {
                     foreach (X12.CAS_Info serviceAdjustment in loop2110.aServiceAdjustments)
                     {
-                        if (!ProcessServiceAdjustment(serviceAdjustment, EOBClaimID, eClaimProc.EOBProcID, Rallato.Common.Claims.EEOBClaimLevelType.Procedure))
+                        if (!ProcessServiceAdjustment(serviceAdjustment, EOBClaimID, eClaimProc.EOBProcID, Rallato.Common.Claims.EEOBClaimLevelType.EOBServiceLevelAdjustment))
                         {
                             throw new Exception("Could not process service adjustments.");
                         }
@@ -783,19 +783,19 @@ namespace DxConnectApi
             switch (serviceAdjustment.sAdjGroupCode)
             {
                 case "CO":
-                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.Contractual;
+                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.EOBTransactionHandlingTypeCO;
                     break;
                 case "CR":
-                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.CorrectionsReversal;
+                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.EOBTransactionHandlingTypeCR;
                     break;
                 case "OA":
-                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.OtherAdjustment;
+                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.EOBTransactionHandlingTypeOA;
                     break;
                 case "PI":
-                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.PayorInitiated;
+                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.EOBTransactionHandlingTypePI;
                     break;
                 case "PR":
-                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.PatientResponsibility;
+                    claimAdjustment.ClaimAdjGroup = Rallato.Common.Claims.EEOBClaimAdjGroupType.EOBTransactionHandlingTypePR;
                     break;
                 default:
                     break;
@@ -1108,7 +1108,7 @@ namespace DxConnectApi
 
             // The error log object lives for the whole call and is disposed when the method
             // returns or throws.
-            using (Rallato.Shared.Nondb.GenericErrorLog elog = new Rallato.Shared.Nondb.GenericErrorLog("DxConnectSavePatQResponses", false))
+            using (Rallato.TcDiagnostics.GenericErrorLog elog = new Rallato.TcDiagnostics.GenericErrorLog("DxConnectSavePatQResponses", false))
             {
 
                 // Returns false without throwing when the legacy database cannot be initialized.
@@ -1153,7 +1153,7 @@ namespace DxConnectApi
         {
             bool bResult = false;
 
-            using (Rallato.Shared.Nondb.GenericErrorLog elog = new Rallato.Shared.Nondb.GenericErrorLog("DxConnectSaveNewPatQResponses", false))
+            using (Rallato.TcDiagnostics.GenericErrorLog elog = new Rallato.TcDiagnostics.GenericErrorLog("DxConnectSaveNewPatQResponses", false))
             {
 
                 if (Rallato.Shared.Legacy.LegacyFuncs.InitRallato32WithoutUIStartup())

@@ -5,6 +5,7 @@ using Rallato.Persist.Core;
 using Report.Common.Data;
 using Report.Common.Models;
 using Report.InsurancePaymentSummary.Models;
+using InsuranceCarrier = Report.Common.Data.InsuranceCarrier;
 
 namespace Report.InsurancePaymentSummary.Data
 {

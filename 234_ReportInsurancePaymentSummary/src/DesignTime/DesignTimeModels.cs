@@ -1,6 +1,4 @@
 using Rallato.Common.Helpers;
-using Report.Common.Controls;
-using Report.Common.DataProvider;
 using Report.Common.Models;
 using Report.Common.Services;
 using Report.Common.Services.NonGeneric;

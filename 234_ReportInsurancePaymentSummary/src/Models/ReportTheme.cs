@@ -4,7 +4,6 @@ using Rallato.Common.Interfaces.Settings;
 using Newtonsoft.Json;
 using Report.Common.Models;
 using Report.Common.Models.Charts;
-using Report.Common.Models.Charts.Series;
 using Report.Common.Properties;
 using Report.Common.Services;
 using Report.Common.ViewModels;
@@ -26,7 +25,7 @@ namespace Report.InsurancePaymentSummary.Models
         private const int _insuranceAmountLimitDefault = 500;
 
         public ReportTheme()
-            : this(Common.Properties.Resources.ThemeDefault, Common.Properties.Resources.ThemeDefault, EThemeType.System)
+            : this(Common.Properties.Resources.ThemeDefault, Common.Properties.Resources.ThemeDefault, EThemeType.DefaultTheme)
         {
         }
 
@@ -51,7 +50,7 @@ namespace Report.InsurancePaymentSummary.Models
             UseManualRange = false;
             RangeStartDate = DateTime.Today.PrevMonthStart();
             RangeEndDate = DateTime.Today.PrevMonthEnd();
-            DateRange = FilterDateRange.LastMonth;
+            DateRange = FilterDateRange.PreviousMonth;
             StartCarrier = string.Empty;
             EndCarrier = string.Empty;
         }
@@ -103,11 +102,11 @@ namespace Report.InsurancePaymentSummary.Models
 
         public override void OnSave()
         {
-            // With a manual range the preset is reset to LastMonth. Otherwise the dates are
+            // With a manual range the preset is reset to PreviousMonth. Otherwise the dates are
             // recalculated, so a saved preset always means the previous month as of today.
             if (UseManualRange)
             {
-                DateRange = FilterDateRange.LastMonth;
+                DateRange = FilterDateRange.PreviousMonth;
             }
             else
             {

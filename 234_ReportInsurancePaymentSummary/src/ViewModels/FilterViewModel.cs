@@ -1,6 +1,4 @@
-using Rallato.Common.Constants;
 using Rallato.Common.Interfaces.Settings;
-using Rallato.Common.Log;
 using Report.Common.Services;
 using Report.Common.ViewModels;
 using Report.InsurancePaymentSummary.Data;

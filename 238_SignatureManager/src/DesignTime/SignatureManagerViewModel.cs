@@ -27,15 +27,15 @@ namespace SignatureManager.DesignTime
             // prints "N/A" for the note date.
             this.ListData = new ObservableCollection<SignatureManagerListData>
                                 {
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "John Shepard", Status = ClinicalNoteStatus.NotStarted, ProviderName="DDS1", PatientIsInactive = true },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Lara Croft", Status = ClinicalNoteStatus.Finalized, ProviderName = "DDS2", ProviderIsInactive = true },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "Ezio Auditore", Status = ClinicalNoteStatus.NotStarted, ProviderName="DDS3" },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "Alan Wake", Status = ClinicalNoteStatus.NotStarted, ProviderName="DDS4" },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Niko Bellic", Status = ClinicalNoteStatus.InProgress, ProviderName="DDS1", CheckboxIsEnabled = true },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Evie Frye", Status = ClinicalNoteStatus.Finalized, ProviderName = "DDS2", ProviderIsInactive = true },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "jacob Frye", Status = ClinicalNoteStatus.NotStarted, ProviderName="DDS3" },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Max Rockatanskye", Status = ClinicalNoteStatus.InProgress, ProviderName="DDS1", CheckboxIsEnabled = true },
-                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Max Rockatansky", Status = ClinicalNoteStatus.InProgress, ProviderName = "DDS2", CheckboxIsEnabled = true, ProviderIsInactive = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "John Shepard", Status = ClinicalNoteStatus.Missing, ProviderName="DDS1", PatientIsInactive = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Lara Croft", Status = ClinicalNoteStatus.Signed, ProviderName = "DDS2", ProviderIsInactive = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "Ezio Auditore", Status = ClinicalNoteStatus.Missing, ProviderName="DDS3" },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "Alan Wake", Status = ClinicalNoteStatus.Missing, ProviderName="DDS4" },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Niko Bellic", Status = ClinicalNoteStatus.Unsigned, ProviderName="DDS1", CheckboxIsEnabled = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Evie Frye", Status = ClinicalNoteStatus.Signed, ProviderName = "DDS2", ProviderIsInactive = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, NoteEntryDate = DateTime.Today, PatientName = "jacob Frye", Status = ClinicalNoteStatus.Missing, ProviderName="DDS3" },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Max Rockatanskye", Status = ClinicalNoteStatus.Unsigned, ProviderName="DDS1", CheckboxIsEnabled = true },
+                                    new SignatureManagerListData { AppointmentDate = DateTime.Today, PatientName = "Max Rockatansky", Status = ClinicalNoteStatus.Unsigned, ProviderName = "DDS2", CheckboxIsEnabled = true, ProviderIsInactive = true },
                                 };
         }
 
@@ -59,9 +59,9 @@ namespace SignatureManager.DesignTime
     {
         public StatusesFiltersViewModel()
         {
-            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.Finalized.ToString(), true, ClinicalNoteStatus.Finalized));
-            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.NotStarted.ToString(), true, ClinicalNoteStatus.NotStarted));
-            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.InProgress.ToString(), true, ClinicalNoteStatus.InProgress));
+            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.Signed.ToString(), true, ClinicalNoteStatus.Signed));
+            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.Missing.ToString(), true, ClinicalNoteStatus.Missing));
+            this.Filters.Add(new FilterItemViewModel(ClinicalNoteStatus.Unsigned.ToString(), true, ClinicalNoteStatus.Unsigned));
         }
     }
 }

@@ -6,7 +6,6 @@ namespace SignatureManager.Reports
     using Rallato.Common;
 
     using Report.Common.ReportBase;
-    using Report.Common.Reports;
     using Report.ProcedureSummary.Models;
 
     using ReportHeaderBuilder = Report.Common.ReportBase.ReportHeaderBuilder;
@@ -69,7 +68,7 @@ namespace SignatureManager.Reports
                 return "N/A";
             }
 
-            return date.ToString(RegionSpecificStringGetter.GetTwoDigitDateFormat());
+            return date.ToString(RegionSpecificStringGetter.GetSmallDateFormat());
         }
     }
 }

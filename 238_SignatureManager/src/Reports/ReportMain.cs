@@ -29,7 +29,7 @@ namespace SignatureManager.Reports
         /// <summary>
         /// Both flags are combined into one permission value.
         /// </summary>
-        public EPermission ESecurityPermission => EPermission.Clinical | EPermission.Management;
+        public EPermission ESecurityPermission => EPermission.ClinicalNotes | EPermission.ReportsOpen;
 
         /// <summary>
         /// Fixed identity of this report template. Changing it makes the template count as a

@@ -305,7 +305,7 @@ namespace FamilyEdit.Business
                     pAgingRec.LastPayAmount = -ledgerImage.Amount;
                 }
             }
-            else if (ledgerImage.ProcLogClass == EProcLogClass.InsurancePayment)
+            else if (ledgerImage.ProcLogClass == EProcLogClass.Insurance)
             {   // Insurance payment
                 if (ledgerImage.Date == pAgingRec.LastInsPayDate)
                 {   // If the two dates are equal, add this payment amount, to the
@@ -408,7 +408,7 @@ namespace FamilyEdit.Business
             var pImage = this._unitOfWork.FamilyProcLogRecords.AllFamilyPayments(guarId, this._unitOfWork.Connection);
             foreach (var ledgerImage in pImage)
             {
-                if (ledgerImage.ChartStatus == EChartStatus.ProcStatusFinanceCategory)
+                if (ledgerImage.ChartStatus == EChartStatus.Financial)
                 {
                     // check for offsetting adjustment products - work on them last so that there is no conflict with negative income processing
                     if (ledgerImage.ProcLogClass == EProcLogClass.Adjustment
@@ -418,7 +418,7 @@ namespace FamilyEdit.Business
                         // we need to add them to list for processing
                         this._negativeOffsettingAdjustments.Add(ledgerImage);
                     }
-                    else if (ledgerImage.ProcLogClass == EProcLogClass.SplitUpIncomeEntry
+                    else if (ledgerImage.ProcLogClass == EProcLogClass.BalanceForward
                                 && ledgerImage.Amount > decimal.Zero)
                     {       // For the main income entry we use proclogorder to determine if it is the main entry
                         // Only the main income entry, order 1, is distributed. Its four fields
@@ -484,8 +484,8 @@ namespace FamilyEdit.Business
                 // The entry with ProcLogOrder 0 is the balance-forward entry. Only the first one
                 // found is rewritten, and its Amount is kept equal to the sum of the four
                 // brackets.
-                if (ledgerImage.ChartStatus == EChartStatus.ProcStatusFinanceCategory
-                        && ledgerImage.ProcLogClass == EProcLogClass.SplitUpIncomeEntry
+                if (ledgerImage.ChartStatus == EChartStatus.Financial
+                        && ledgerImage.ProcLogClass == EProcLogClass.BalanceForward
                         && ledgerImage.ProcLogOrder == 0)
                 {   // balance forward entry
                     ledgerImage.AmtPInsPaid = pAgingRec.Aging0to30;

@@ -94,8 +94,8 @@ namespace FamilyEdit.Business
 
             // Both options are read with an empty-string default and trimmed, so a missing or
             // whitespace-only setting counts as unconfigured (length 0).
-            var sAdjustingType = UnitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionSection.eAdjustment, Rallato.Common.OptionKey.keBalanceTransferAdjustmentType, "").Trim();
-            var sWriteoffType = UnitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionSection.eAdjustment, Rallato.Common.OptionKey.keBalanceTransferWriteoffType, "").Trim();
+            var sAdjustingType = UnitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionSection.Family, Rallato.Common.OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, "").Trim();
+            var sWriteoffType = UnitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionSection.Family, Rallato.Common.OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, "").Trim();
 
             var formState = new FamilyEditMainFormStateDto
             {

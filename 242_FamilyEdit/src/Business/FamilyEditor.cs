@@ -499,7 +499,7 @@ namespace FamilyEdit.Business
 
             foreach (var patAlertsRec in lPatAlertsRec)
             {
-                if (patAlertsRec.AlertType == EPatientAlertType.Insurance)
+                if (patAlertsRec.AlertType == EPatientAlertType.PartialFamily)
                 {
                     MovePartialFamilyPatAlert(patAlertsRec, lPatIds, lNewGuarId);
                     continue;
@@ -789,9 +789,9 @@ namespace FamilyEdit.Business
                 foreach (var ledgerImage in _unitOfWork.FamilyProcLogRecords.AllFamilyTransactions)
                 {
                     if ((ledgerImage.Pay_Adj_PatientID == Patient.PatId &&
-                            ledgerImage.ChartStatus == EChartStatus.Adjustment) ||
+                            ledgerImage.ChartStatus == EChartStatus.Financial) ||
                         (_eEditFlavor == EPatientEditFlavor.keNewHeadOfHousePatientEdit &&
-                            ledgerImage.ProcLogClass == EProcLogClass.ForgiveAll))
+                            ledgerImage.ProcLogClass == EProcLogClass.SpecialAdjustment))
                     {
                         GatherSpecialAdjustmentInfo(ledgerImage);
 
@@ -841,9 +841,10 @@ namespace FamilyEdit.Business
         }
 
         /// <summary>
-        /// Sums adjustment amounts per provider, and the offsetting adjustment builder reverses
-        /// them. Only history entries count; head-of-house and merge edits skip this. For deletes
-        /// every adjustment counts. ForgiveAll adjustments are skipped.
+        /// Sums the patient's history amounts (completed procedures and ledger entries) per
+        /// provider, and the offsetting adjustment builder reverses them. Only history entries
+        /// count; head-of-house and merge edits skip this. For deletes every entry counts.
+        /// ForgiveAll adjustments are skipped.
         /// </summary>
         public void GatherSpecialAdjustmentInfo(IProcLogRecFamEdit ledgerImage)
         {
@@ -854,7 +855,7 @@ namespace FamilyEdit.Business
                 return;
             }
 
-            if ((ledgerImage.ChartStatus == EChartStatus.HistoryAdjustment || ledgerImage.ChartStatus == EChartStatus.Adjustment))
+            if ((ledgerImage.ChartStatus == EChartStatus.Completed || ledgerImage.ChartStatus == EChartStatus.Financial))
             {
                 // TFS 71814
                 if (_eEditFlavor == EPatientEditFlavor.keDeletePatient ||
@@ -864,7 +865,7 @@ namespace FamilyEdit.Business
                     return;
                 }
 
-                if (ledgerImage.ChartStatus == EChartStatus.Adjustment &&
+                if (ledgerImage.ChartStatus == EChartStatus.Financial &&
                     IsASpecialAdjustment(ledgerImage))
                 {
                     return;
@@ -872,7 +873,7 @@ namespace FamilyEdit.Business
 
                 // The !History condition can never hold here, because non-history entries return
                 // above. So current offsetting adjustments are never skipped by this check.
-                if (ledgerImage.ProcLogClass == EProcLogClass.ProcedureCRPDisplay &&
+                if (ledgerImage.ProcLogClass == EProcLogClass.Adjustment &&
                     ledgerImage.AdjustmentFlag == 1 &&
                     !ledgerImage.History)
                 {
@@ -885,7 +886,7 @@ namespace FamilyEdit.Business
 
         public bool IsASpecialAdjustment(IProcLogRecFamEdit ledgerImage)
         {
-            if (ledgerImage.ProcLogClass == EProcLogClass.ForgiveAll)
+            if (ledgerImage.ProcLogClass == EProcLogClass.SpecialAdjustment)
             {
                 return true;
             }
@@ -907,21 +908,21 @@ namespace FamilyEdit.Business
             {
                 if (ledgerImage.GuarId != destGuarantorId)
                 {
-                    if (ledgerImage.ChartStatus == EChartStatus.Adjustment)
+                    if (ledgerImage.ChartStatus == EChartStatus.Financial)
                     {
                         switch (ledgerImage.ProcLogClass)
                         {
-                            case EProcLogClass.ProcedureRefund:
+                            case EProcLogClass.Procedure:
                                 break;
-                            case EProcLogClass.PayPlanPay://Payment
-                            case EProcLogClass.Refund:
+                            case EProcLogClass.PayBook://Payment
+                            case EProcLogClass.Payment:
                                 ledgerImage.Pay_Adj_PatientID = destGuarantorId;
                                 if (ledgerImage.PatId == sourceGuarantorId)
                                 {
                                     ledgerImage.PatId = destGuarantorId;
                                 }
                                 break;
-                            case EProcLogClass.None:
+                            case EProcLogClass.BalanceForward:
                                 // Balance-forward and initial-balance rows carry a payer id only
                                 // when they relate to a payment, so a zero payer id stays zero.
                                 if (ledgerImage.ProcLogOrder == ORDER_INITIAL_BAL || ledgerImage.ProcLogOrder == ORDER_BAL_FORWARD)
@@ -934,8 +935,8 @@ namespace FamilyEdit.Business
                                 }
                                 ledgerImage.PatId = destGuarantorId;
                                 break;
-                            case EProcLogClass.ProcedureCRPDisplay://Regular Adjustment
-                            case EProcLogClass.PrimaryInsToPatAmountPush://Regular Adjustmen
+                            case EProcLogClass.Adjustment://Regular Adjustment
+                            case EProcLogClass.Insurance://Regular Adjustmen
                                 if (ledgerImage.PatId == sourceGuarantorId)
                                 {
                                     ledgerImage.PatId = destGuarantorId;
@@ -967,7 +968,7 @@ namespace FamilyEdit.Business
                             // ForgiveAll entries move only in head-of-house or merge edits, and
                             // only when they belong to the source guarantor. Otherwise the method
                             // returns without writing.
-                            case EProcLogClass.ForgiveAll:
+                            case EProcLogClass.SpecialAdjustment:
                                 //Handle Spacial adjustment- new headofhouse
                                 if (_eEditFlavor != EPatientEditFlavor.keNewHeadOfHousePatientEdit &&
                                     _eEditFlavor != EPatientEditFlavor.keFamilyMergePatientEdit)
@@ -1197,6 +1198,7 @@ namespace FamilyEdit.Business
                 if (paymentPlan.GuarId != newGuarID)
                 {
                     paymentPlan.GuarId = newGuarID;
+                    hasProblem = !paymentPlan.Update(_unitOfWork.Connection);
                 }
 
                 if (hasProblem)

@@ -149,10 +149,10 @@ namespace FamilyEdit.Business
                 if (destBalanceOrderedRec.Date > DateTime.MinValue)
                     destBalanceOrderedRec.Date = sourceBalanceOrderedRec.Date > DateTime.MinValue ? sourceBalanceOrderedRec.Date : _unitOfWork.Today;
 
-                destBalanceOrderedRec.ProcLogClass = EProcLogClass.keProcClass_NA;
+                destBalanceOrderedRec.ProcLogClass = EProcLogClass.BalanceForward;
                 destBalanceOrderedRec.ProcLogOrder = (Byte)ProcedureOrder;
                 destBalanceOrderedRec.GuarId = destinationGuaratorId;
-                destBalanceOrderedRec.ChartStatus = EChartStatus.keChartStatusHistory;
+                destBalanceOrderedRec.ChartStatus = EChartStatus.Financial;
 
                 //now update the front end values.  Code copied over from delphi rather literally, 
                 //since my units of measure are apparantly different the fields were updated differently.

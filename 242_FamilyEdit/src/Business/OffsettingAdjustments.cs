@@ -182,9 +182,9 @@ namespace FamilyEdit.Business
 			// Positive amounts use the charge-adjustment order option and the rest use the payment
 			// order option. Each defaults to 1.
 			if (adjustmentRecDao.Amt > 0)
-				adjustmentRecDao.AdjustmentOrder = (Byte)(_unitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionKey.keOptionSFinCreateChargeAdjOrder, 1));
+				adjustmentRecDao.AdjustmentOrder = (Byte)(_unitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, 1));
 			else
-				adjustmentRecDao.AdjustmentOrder = (Byte)(_unitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionKey.keOptionSFinCreatePymntAdjOrder, 1));
+				adjustmentRecDao.AdjustmentOrder = (Byte)(_unitOfWork.OptionsProviderService.GetOptionValue(Rallato.Common.OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, 1));
 
 			adjustmentRecDao.Insert(_unitOfWork.Connection);
 

@@ -73,17 +73,16 @@ namespace FamilyEdit.Business
 				{
 				switch (Procedure.ChartStatus)
 					{
-					case Rallato.Common.Progress.EChartStatus.Completed:
-						// Among completed items, only provider adjustments and payments tied to a
-						// patient (Pay_Adj_PatientID not 0) count; other completed classes are
-						// ignored.
-						if (Procedure.ProcLogClass == Rallato.Common.Progress.EProcLogClass.ProviderAdj)
+					case Rallato.Common.Progress.EChartStatus.Financial:
+						// Among ledger (financial) items, only provider adjustments and payments tied
+						// to a patient (Pay_Adj_PatientID not 0) count; other classes are ignored.
+						if (Procedure.ProcLogClass == Rallato.Common.Progress.EProcLogClass.Adjustment)
 							Current = Current + Procedure.Amount;
 						else if (Procedure.ProcLogClass == Rallato.Common.Progress.EProcLogClass.Payment && Procedure.Pay_Adj_PatientID != 0)
 							Current = Current + Procedure.Amount;
 						break;
-					// Transaction items are added whatever their procedure log class.
-					case Rallato.Common.Progress.EChartStatus.keTransaction:
+					// Completed procedures are added whatever their procedure log class.
+					case Rallato.Common.Progress.EChartStatus.Completed:
 						Current = Current + Procedure.Amount;
 						break;
 					// Any other chart status leaves the totals unchanged.

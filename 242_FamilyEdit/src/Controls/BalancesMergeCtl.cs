@@ -21,6 +21,7 @@ namespace FamilyEdit.Controls
 
 		public BalancesMergeCtl()
 		{
+			Dock = DockStyle.Fill;
 			var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 3 };
 			table.Controls.Add(new Label { Text = "Family 1 Balance:", AutoSize = true }, 0, 0);
 			table.Controls.Add(_family1Balance, 1, 0);

@@ -45,6 +45,7 @@ namespace FamilyEdit.Controls
 
 		public BalancesMoveCtl()
 		{
+			Dock = DockStyle.Fill;
 			foreach (string column in new[] { "Name", "Balance", "Prov", "Family" })
 				_moved.Columns.Add(column, 120);
 			var f1 = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
@@ -61,15 +62,18 @@ namespace FamilyEdit.Controls
 			Controls.Add(_showNewFamily);
 			_showNewFamily.Dock = DockStyle.Bottom;
 
+			// The move event rebuilds the page (the wizard then takes both balances as moving), so
+			// the radio buttons' choices are reported after it.
 			_f1Move.CheckedChanged += (s, e) =>
 			{
-				MoveFamily1BalanceToNewFamily?.Invoke(this, new FamilyEditEventArgs(_f1Move.Checked));
 				Family1MoveEvent?.Invoke(this, EventArgs.Empty);
+				MoveFamily1BalanceToNewFamily?.Invoke(this, new FamilyEditEventArgs(_f1Move.Checked));
+				MoveFamily2BalanceToNewFamily?.Invoke(this, new FamilyEditEventArgs(_f2Move.Checked));
 			};
 			_f2Move.CheckedChanged += (s, e) =>
 			{
-				MoveFamily2BalanceToNewFamily?.Invoke(this, new FamilyEditEventArgs(_f2Move.Checked));
 				Family2MoveEvent?.Invoke(this, EventArgs.Empty);
+				MoveFamily2BalanceToNewFamily?.Invoke(this, new FamilyEditEventArgs(_f2Move.Checked));
 			};
 			_showNewFamily.CheckedChanged += (s, e) => LoadNewFamilyOnExitEvent?.Invoke(this, new FamilyEditEventArgs(_showNewFamily.Checked));
 			_defaults.Click += (s, e) => FamilyEditSetupEvent?.Invoke(this, EventArgs.Empty);

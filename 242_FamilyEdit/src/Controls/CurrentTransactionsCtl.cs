@@ -27,6 +27,7 @@ namespace FamilyEdit.Controls
 
 		public CurrentTransactionsCtl()
 		{
+			Dock = DockStyle.Fill;
 			foreach (string column in new[] { "Date", "Name", "Code", "Description", "Amount", "Prov", "Family" })
 				_transactions.Columns.Add(column, 90);
 			var totals = new TableLayoutPanel { Dock = DockStyle.Bottom, ColumnCount = 4, RowCount = 3, AutoSize = true };

@@ -339,7 +339,7 @@ namespace FamilyEdit.Controls
 			// 
 			// HoHErrorProvider
 			// 
-			this.HoHErrorProvider.BlinkRate = 0;
+			// No BlinkRate = 0 here: it never blinks anyway, and Mono's ErrorProvider turns the rate into a timer interval, which must be above 0.
 			this.HoHErrorProvider.BlinkStyle = System.Windows.Forms.ErrorBlinkStyle.NeverBlink;
 			this.HoHErrorProvider.ContainerControl = this;
 			this.HoHErrorProvider.Icon = ((System.Drawing.Icon)(resources.GetObject("HoHErrorProvider.Icon")));

@@ -21,6 +21,7 @@ namespace FamilyEdit.Controls
 
 		public WarningsCtl()
 		{
+			Dock = DockStyle.Fill;
 			for (int i = 0; i < ColumnCount; i++)
 				_table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
 			Controls.Add(_table);

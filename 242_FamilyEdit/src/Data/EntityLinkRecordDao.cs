@@ -44,11 +44,11 @@ namespace FamilyEdit.Data
         public List<int> GetCurrentEntityLinks(int adjId)
         {
             List<int> entityIds = new List<int>();
-            EntityLinkRecord currentEntityLink = EntityLinkRecord.GetContactForPatientid(null, adjId, (int)EntityLinkType.ItemEntity);
+            EntityLinkRecord currentEntityLink = EntityLinkRecord.GetContactForPatientid(null, adjId, (int)EntityLinkType.FamilyEditAdjustment);
 
             if (currentEntityLink != null)
             {
-                List<int> patientIds = EntityLinkRecord.GetContactsByEntityIdAndType(null, currentEntityLink.Entityid, (int)EntityLinkType.ItemEntity)
+                List<int> patientIds = EntityLinkRecord.GetContactsByEntityIdAndType(null, currentEntityLink.Entityid, (int)EntityLinkType.FamilyEditAdjustment)
                     .Select(c => c.Patientid).ToList();
 
                 entityIds = patientIds.Distinct().ToList();

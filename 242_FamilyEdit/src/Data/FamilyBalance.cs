@@ -48,7 +48,7 @@ namespace FamilyEdit.Data
                     {
                         _completedFamilyProcedures.Add(familyEditProcLogRecord);
                     }
-                    else if (proc.ChartStatus == EChartStatus.Paid)
+                    else if (proc.ChartStatus == EChartStatus.Financial)
                     {
                         _allFamilyPayments.Add(familyEditProcLogRecord);
                     }
@@ -139,8 +139,8 @@ namespace FamilyEdit.Data
             // Reads only the cached transactions, so LoadFamilyBalance must have run for the
             // guarantor. It returns 0 when no paid initial-balance row with order 1 is found, and
             // takes the first if there are several.
-            List<IProcLogRecFamEdit> listOfIBRecords = _allFamilyTransactions.FindAll(proc => proc.ProcLogClass == EProcLogClass.InitialBalance 
-                                                                                       && proc.ChartStatus == EChartStatus.Paid 
+            List<IProcLogRecFamEdit> listOfIBRecords = _allFamilyTransactions.FindAll(proc => proc.ProcLogClass == EProcLogClass.BalanceForward 
+                                                                                       && proc.ChartStatus == EChartStatus.Financial 
                                                                                        && proc.ProcLogOrder == 1);
             if (listOfIBRecords != null && listOfIBRecords.Count > 0)
             {

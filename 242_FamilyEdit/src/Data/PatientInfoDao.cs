@@ -114,7 +114,7 @@ namespace FamilyEdit.Data
         public EPatientStatus PatientStatus
         {
             // An unloaded patient reports Deleted, so status checks treat it as absent.
-            get { return _poAssistPatient == null ? EPatientStatus.Deleted : _poAssistPatient.Status; }
+            get { return _poAssistPatient == null ? EPatientStatus.Undefined : _poAssistPatient.Status; }
         }
 
         public EFamilyPosition FamilyPosition
@@ -133,7 +133,7 @@ namespace FamilyEdit.Data
             {
                 // Only the UnPaidClaims bit of the returned flags is tested. Other flags set by
                 // the check are ignored here.
-                return _poAssistPatient != null && (_familyEditWarning.HasUnPaidClaim(EPatientEditFlavor.DeleteAdd,_poAssistPatient.PatientId) & EPendingLedgerItems.PendingLedgerClaims) == EPendingLedgerItems.PendingLedgerClaims;
+                return _poAssistPatient != null && (_familyEditWarning.HasUnPaidClaim(EPatientEditFlavor.TwoFamilyMixPatientEdit,_poAssistPatient.PatientId) & EPendingLedgerItems.PendingLedgerClaims) == EPendingLedgerItems.PendingLedgerClaims;
             }
         }
 

@@ -50,15 +50,15 @@ namespace FamilyEdit.Models
         /// <inheritdoc />
         public override void Load()
         {
-            this.ChargeAdjustmentTypeId = this.OptionsProviderService.GetOptionValue(OptionSection.Ledger, OptionKey.DefaultAllocationChargeAdjustmentTypeId, 0);
-            this.CreditAdjustmentTypeId = this.OptionsProviderService.GetOptionValue(OptionSection.Ledger, OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0);
+            this.ChargeAdjustmentTypeId = this.OptionsProviderService.GetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, 0);
+            this.CreditAdjustmentTypeId = this.OptionsProviderService.GetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, 0);
         }
 
         /// <inheritdoc />
         public override void Save()
         {
-            this.OptionsProviderService.SetOptionValue(OptionSection.Ledger, OptionKey.DefaultAllocationChargeAdjustmentTypeId, this.ChargeAdjustmentTypeId);
-            this.OptionsProviderService.SetOptionValue(OptionSection.Ledger, OptionKey.DefaultAllocationCreditAdjustmentTypeId, this.CreditAdjustmentTypeId);
+            this.OptionsProviderService.SetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, this.ChargeAdjustmentTypeId);
+            this.OptionsProviderService.SetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, this.CreditAdjustmentTypeId);
         }
     }
 }

@@ -190,13 +190,13 @@ namespace FamilyEdit.Presenters
             // the guarantor. A credit that matches the middle clause also matches the last one.
             balancesDto.FamilyHistory += AllFamilyLedgerItems.Where(
                 rec => (rec.GuarId.Equals(guarantorId) &&
-                rec.ChartStatus.Equals(EChartStatus.CHARGE) &&
+                rec.ChartStatus.Equals(EChartStatus.Completed) &&
                 rec.History.Equals(true)
-                || (rec.ChartStatus.Equals(EChartStatus.CREDIT) && rec.GuarId.Equals(guarantorId) &&
-                (!rec.ProcLogClass.Equals(EProcLogClass.NONE) || 
+                || (rec.ChartStatus.Equals(EChartStatus.Financial) && rec.GuarId.Equals(guarantorId) &&
+                (!rec.ProcLogClass.Equals(EProcLogClass.BalanceForward) || 
                 !rec.ProcLogOrder.Equals((byte)0)) && rec.ProcCodeId.Equals(0) &&
                 rec.History.Equals(true)))
-                || (rec.ChartStatus.Equals(EChartStatus.CREDIT) && rec.GuarId.Equals(guarantorId) &&
+                || (rec.ChartStatus.Equals(EChartStatus.Financial) && rec.GuarId.Equals(guarantorId) &&
                 rec.History.Equals(true)))
                 .Sum(s => s.Amount);
         }
@@ -211,17 +211,17 @@ namespace FamilyEdit.Presenters
                 if (record.GuarId == guarantorId && !record.History)
                 {
                     //CHARGE and a PROCMAIN is needed, but might have an issue if the patient record is paid in full.
-                    if (record.ChartStatus.Equals(EChartStatus.CREDIT))
+                    if (record.ChartStatus.Equals(EChartStatus.Financial))
                     {
                         // A current credit counts only when it has a proc log class and a non-zero
                         // order. Other current credits are left out of the family current total.
-                        if (record.ProcLogClass != EProcLogClass.NONE && record.ProcLogOrder != 0)
+                        if (record.ProcLogClass != EProcLogClass.BalanceForward && record.ProcLogOrder != 0)
                         {
                             balancesDto.FamilyCurrent += record.Amount;
                         }
                     }
                     //CHARGE and a PROCMAIN doesn't guarantee that the patients in the database
-                    else if (record.ChartStatus == EChartStatus.CHARGE)
+                    else if (record.ChartStatus == EChartStatus.Completed)
                     {
                         balancesDto.FamilyCurrent += record.Amount;
                     }
@@ -236,10 +236,10 @@ namespace FamilyEdit.Presenters
             // with ProcCodeId 0, and current credits whose ProcCodeId equals the patient id.
             balancesDto.MovedPatientsCurrent +=
                     AllFamilyLedgerItems.Where(rec =>
-                    (rec.PatId.Equals(elleniaPatid) && rec.ChartStatus.Equals(EChartStatus.CHARGE) && rec.History.Equals(false)) ||
-                    (rec.ChartStatus.Equals(EChartStatus.CREDIT) && elleniaPatid.Equals(rec.PatId) && rec.ProcCodeId.Equals(0) &&
+                    (rec.PatId.Equals(elleniaPatid) && rec.ChartStatus.Equals(EChartStatus.Completed) && rec.History.Equals(false)) ||
+                    (rec.ChartStatus.Equals(EChartStatus.Financial) && elleniaPatid.Equals(rec.PatId) && rec.ProcCodeId.Equals(0) &&
                     rec.History.Equals(false))
-                    || (rec.ChartStatus.Equals(EChartStatus.CREDIT) && elleniaPatid.Equals(rec.ProcCodeId) && rec.History.Equals(false)))
+                    || (rec.ChartStatus.Equals(EChartStatus.Financial) && elleniaPatid.Equals(rec.ProcCodeId) && rec.History.Equals(false)))
                     .Sum(s => s.Amount);
         }
 
@@ -248,11 +248,11 @@ namespace FamilyEdit.Presenters
         {
             // This uses the same three clauses as the current total, but for historical rows.
             balancesDto.MovedPatientsHistory += AllFamilyLedgerItems.Where(
-                    rec => (rec.PatId.Equals(elleniaPatid) && rec.ChartStatus.Equals(EChartStatus.CHARGE)
+                    rec => (rec.PatId.Equals(elleniaPatid) && rec.ChartStatus.Equals(EChartStatus.Completed)
                     && rec.History.Equals(true)) ||
-                    (rec.ChartStatus.Equals(EChartStatus.CREDIT) && elleniaPatid.Equals(rec.PatId) && rec.ProcCodeId.Equals(0) &&
+                    (rec.ChartStatus.Equals(EChartStatus.Financial) && elleniaPatid.Equals(rec.PatId) && rec.ProcCodeId.Equals(0) &&
                     rec.History.Equals(true))
-                    || (rec.ChartStatus.Equals(EChartStatus.CREDIT) && elleniaPatid.Equals(rec.ProcCodeId)
+                    || (rec.ChartStatus.Equals(EChartStatus.Financial) && elleniaPatid.Equals(rec.ProcCodeId)
                     && rec.History.Equals(true))
                     ).Sum(s => s.Amount);
         }
@@ -266,7 +266,7 @@ namespace FamilyEdit.Presenters
             // formatted as text.
             balancesDto.MovedPatientsTransactions.AddRange(AllFamilyLedgerItems.Where(
                        proc => (proc.PatId.Equals(ellenia.Patid) && proc.GuarId.Equals(ellenia.Guarid)
-                       || (proc.ChartStatus.Equals(EChartStatus.CREDIT) && proc.ProcCodeId.Equals(ellenia.Patid)
+                       || (proc.ChartStatus.Equals(EChartStatus.Financial) && proc.ProcCodeId.Equals(ellenia.Patid)
                        && proc.GuarId.Equals(ellenia.Guarid))) && proc.History.Equals(true))
                       .GroupBy(t => t.ProviderId).Select(t => new ProviderBalancesByPatientDto
                       {

@@ -121,7 +121,7 @@ namespace FamilyEdit.Presenters
                         continue;
                     }
 
-                    if (rec.ChartStatus.Equals(EChartStatus.iPayAdj))
+                    if (rec.ChartStatus.Equals(EChartStatus.Financial))
                     {
                         // Insurance payments are recognised by a zero procedure code id and
                         // matched on the record's patient id.
@@ -132,7 +132,7 @@ namespace FamilyEdit.Presenters
                         }                            
                     }
 
-                    if (rec.ChartStatus.Equals(EChartStatus.iPayAdj))
+                    if (rec.ChartStatus.Equals(EChartStatus.Financial))
                     {
                         // Other payments and adjustments are matched by comparing the patient id
                         // to the record's procedure code id, not to its patient id.
@@ -220,7 +220,7 @@ namespace FamilyEdit.Presenters
             foreach (IProcLogRecFamEdit rec in AllFamilyLedgerItems)
             {
                 if (rec.History is true) continue;
-                if (rec.ChartStatus.Equals(EChartStatus.iPayAdj))
+                if (rec.ChartStatus.Equals(EChartStatus.Financial))
                 {
                     if (rec.ProcLogClass == 0 || rec.ProcLogOrder == 0) continue;
                     balance += rec.Amount;
@@ -238,8 +238,8 @@ namespace FamilyEdit.Presenters
             // Any history row that is completed or a payment or adjustment counts; the middle
             // condition is covered by the last one.
             var balance = AllFamilyLedgerItems.Where(rec => rec.ChartStatus.Equals(EChartStatus.Completed) && rec.History.Equals(true) 
-            || (rec.ChartStatus.Equals(EChartStatus.iPayAdj) && (!(rec.ProcLogClass.Equals(0) && rec.ProcLogOrder.Equals(0)) && rec.ProcCodeId.Equals(0) && rec.History.Equals(true))) 
-            || (rec.ChartStatus.Equals(EChartStatus.iPayAdj) && rec.History.Equals(true)))
+            || (rec.ChartStatus.Equals(EChartStatus.Financial) && (!(rec.ProcLogClass.Equals(0) && rec.ProcLogOrder.Equals(0)) && rec.ProcCodeId.Equals(0) && rec.History.Equals(true))) 
+            || (rec.ChartStatus.Equals(EChartStatus.Financial) && rec.History.Equals(true)))
                 
                 .Sum(s => s.Amount);
             return balance;

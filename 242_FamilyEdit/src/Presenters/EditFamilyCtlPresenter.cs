@@ -355,12 +355,12 @@ namespace FamilyEdit.Presenters
             {
                 // A historical patient marked as head of house is not put first. It is sorted with
                 // the other historical patients at the end.
-                if (patTile.Patient.IsHOH && patTile.Patient.Status != EPatientStatus.Historical)
+                if (patTile.Patient.IsHOH && patTile.Patient.Status != EPatientStatus.Archived)
                 {
                     //The head of house goes in the first position
                     hohPatTile = patTile;
                 }
-                else if (patTile.Patient.Status == EPatientStatus.Historical)
+                else if (patTile.Patient.Status == EPatientStatus.Archived)
                 {
                     //Add the historical to the end of the list
                     historicalPatTileList.Add(patTile);
@@ -369,19 +369,19 @@ namespace FamilyEdit.Presenters
                 {
                     childrenPatTileList.Add(patTile);
                 }
-                else if (patTile.Patient.FamilyPosition == EFamilyPosition.SelfUnrelated)
+                else if (patTile.Patient.FamilyPosition == EFamilyPosition.Other)
                 {
                     dependentsPatTileList.Add(patTile);
                 }
-                else if (patTile.Patient.FamilyPosition == EFamilyPosition.SpouseMale)
+                else if (patTile.Patient.FamilyPosition == EFamilyPosition.Spouse)
                 {
                     maleSpousePatTileList.Add(patTile);
                 }
-                else if (patTile.Patient.FamilyPosition == EFamilyPosition.SpouseFemale)
+                else if (patTile.Patient.FamilyPosition == EFamilyPosition.Spouse)
                 {
                     femaleSpousePatTileList.Add(patTile);
                 }
-                else if (patTile.Patient.FamilyPosition == EFamilyPosition.Male)
+                else if (patTile.Patient.FamilyPosition == EFamilyPosition.Senior)
                 {
                     maleNoRelationshipsPatTileList.Add(patTile);
                 }
@@ -591,7 +591,7 @@ namespace FamilyEdit.Presenters
             //Loop through full list and count how many are Historical and if they have HofH
             foreach (var patient in patientList)
             {
-                if (patient.Patient.Status == EPatientStatus.Historical)
+                if (patient.Patient.Status == EPatientStatus.Archived)
                 {
                     historicalCount++;
                     if (patient.Patient.IsHOH) hasHofH = true;
@@ -608,7 +608,7 @@ namespace FamilyEdit.Presenters
             {
                 foreach (var pat in patientList)
                 {
-                    if (pat.Patient.Status == EPatientStatus.Historical)
+                    if (pat.Patient.Status == EPatientStatus.Archived)
                     {
                         pat.Patient.IsHOH = false;
                         pat.SetPatient(pat.Patient);
@@ -624,7 +624,7 @@ namespace FamilyEdit.Presenters
             foreach (var patient in patientList)
             {
                 //Historical patients are only chosen when no other patient qualifies
-                if (patient.Patient.Status == EPatientStatus.Historical)
+                if (patient.Patient.Status == EPatientStatus.Archived)
                 {
                     historicalPatList.Add(patient);
                     continue;
@@ -641,19 +641,19 @@ namespace FamilyEdit.Presenters
                 {
                     childList.Add(patient);
                 }
-                else if (patient.Patient.FamilyPosition == EFamilyPosition.SelfUnrelated)
+                else if (patient.Patient.FamilyPosition == EFamilyPosition.Other)
                 {
                     unrelatedList.Add(patient);
                 }
-                else if (patient.Patient.FamilyPosition == EFamilyPosition.SpouseMale)
+                else if (patient.Patient.FamilyPosition == EFamilyPosition.Spouse)
                 {
                     spouseMaleList.Add(patient);
                 }
-                else if (patient.Patient.FamilyPosition == EFamilyPosition.SpouseFemale)
+                else if (patient.Patient.FamilyPosition == EFamilyPosition.Spouse)
                 {
                     spouseFemaleList.Add(patient);
                 }
-                else if (patient.Patient.FamilyPosition == EFamilyPosition.Male)
+                else if (patient.Patient.FamilyPosition == EFamilyPosition.Senior)
                 {
                     maleList.Add(patient);
                 }

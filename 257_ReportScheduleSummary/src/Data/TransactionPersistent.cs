@@ -53,8 +53,8 @@ namespace Report.ScheduleSummary.Data
 			string date = "t." + (options.UseProcedureDate ? "ProcDate" : "CreateDate");
 			filter.Append("AND " + date + " <= ? AND " + date + " >= ? ");
 			filter.Append("AND (t.ChartStatus = ?");
-			// Besides completed charts, adjustments add suspended debit, credit and
-			// other-transfer-credit rows.
+			// Besides completed charts, adjustments add financial adjustment, finance charge and
+			// late charge rows.
 			if (options.IsProductionAdjustmentsIncluded)
 			{
 				filter.Append(" OR (t.ChartStatus = ? AND (t.ProcLogClass = ? OR t.ProcLogClass = ? ");
@@ -80,13 +80,13 @@ namespace Report.ScheduleSummary.Data
 			@params.AddRange(options.Providers);
 			@params.Add(options.RangeEndDate);
 			@params.Add(options.RangeStartDate);
-			@params.Add(EChartStatus.Complete);
+			@params.Add(EChartStatus.Completed);
 			if (options.IsProductionAdjustmentsIncluded)
 			{
-				@params.Add(EChartStatus.Suspended);
-				@params.Add(EProcLogClass.Debit);
-				@params.Add(EProcLogClass.Credit);
-				@params.Add(EProcLogClass.OtherTransferCredit);
+				@params.Add(EChartStatus.Financial);
+				@params.Add(EProcLogClass.Adjustment);
+				@params.Add(EProcLogClass.FinanceCharge);
+				@params.Add(EProcLogClass.LateCharge);
 
 				if (adjustments.Any())
 				{

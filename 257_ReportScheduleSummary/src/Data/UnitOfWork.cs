@@ -4,6 +4,7 @@ using Rallato.POAssist.Repository;
 using Report.Common.Data;
 using Report.Common.Models;
 using Report.ScheduleSummary.Models;
+using Appointment = Report.ScheduleSummary.Models.Appointment;
 
 namespace Report.ScheduleSummary.Data
 {

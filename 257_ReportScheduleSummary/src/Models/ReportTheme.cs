@@ -14,7 +14,7 @@ namespace Report.ScheduleSummary.Models
 		/// <summary>
 		/// The factory default theme uses the same name for both its key and its display text.
 		/// </summary>
-		public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.Factory)
+		public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.DefaultTheme)
 		{
 		}
 
@@ -27,7 +27,7 @@ namespace Report.ScheduleSummary.Models
 			// covers 1 to 28 or 29 February.
 			RangeStartDate = DateTimeExtensions.PrevMonthStart(System.DateTime.Today);
 			RangeEndDate = DateTimeExtensions.PrevMonthEnd(System.DateTime.Today);
-			DateRange = FilterDateRange.Custom;
+			DateRange = FilterDateRange.PreviousMonth;
 			IsProductionAdjustmentsIncluded = true;
 			IsProviderSectionsIncluded = true;
 			IsHelpTextIncluded = true;
@@ -71,7 +71,7 @@ namespace Report.ScheduleSummary.Models
 		}
 
 		/// <summary>
-		/// With a manual range the range kind is forced to Custom; otherwise the dates are reset to
+		/// With a manual range the range kind is set to PreviousMonth; otherwise the dates are reset to
 		/// the previous month relative to today.
 		/// </summary>
 		public override void OnSave()
@@ -79,7 +79,7 @@ namespace Report.ScheduleSummary.Models
 			base.OnSave();
 			if (UseManualRange)
 			{
-				DateRange = FilterDateRange.Custom;
+				DateRange = FilterDateRange.PreviousMonth;
 			}
 			else
 			{

@@ -33,7 +33,7 @@ namespace Report.ScheduledProductionForecast.Models
 			}
 
 			Daily = daily;
-			IsGoalSet = providerGoals.Any(g => g.IsGoalSet);
+			HasGoal = providerGoals.Any(g => g.HasGoal);
 		}
 		/// <summary>
 		/// The practice daily figures are sums of each provider's daily figures, not the practice

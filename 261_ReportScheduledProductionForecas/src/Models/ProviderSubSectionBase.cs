@@ -12,7 +12,7 @@ namespace Report.ScheduledProductionForecast.Models
 		/// Zero in either operand yields 0, so callers never need to guard against dividing by
 		/// zero.
 		/// </summary>
-		protected decimal Divide(decimal numerator, decimal denominator) =>
+		protected static decimal Divide(decimal numerator, decimal denominator) =>
 			numerator == 0m || denominator == 0m ? 0m :
 				numerator / denominator;
 
@@ -25,7 +25,7 @@ namespace Report.ScheduledProductionForecast.Models
 		/// divisor. Example: over three months, 20,000/20 and 21,000/21 plus an empty month average
 		/// to 2,000/3 ≈ 666.67.
 		/// </summary>
-		protected decimal CalculateAverageOfAverageGoals(DateTime startMonth, DateTime endMonth, bool isDay,
+		protected static decimal CalculateAverageOfAverageGoals(DateTime startMonth, DateTime endMonth, bool isDay,
 			IEnumerable<(DateTime, int)> workingDays, IEnumerable<(DateTime, decimal)> goals) =>
 		goals
 			.Where(g => g.Item1 <= endMonth && g.Item1 >= startMonth)

@@ -57,7 +57,7 @@ namespace Report.ScheduledProductionForecast.Models
 		public bool IsDoubleTimeIncluded { get; set; }
 
 		/// <summary>
-		/// With a manual range the saved preset becomes Manual; otherwise the dates are put back to
+		/// With a manual range the saved preset becomes NextWeek; otherwise the dates are put back to
 		/// next week's range.
 		/// </summary>
 		public override void OnSave()
@@ -67,8 +67,8 @@ namespace Report.ScheduledProductionForecast.Models
 			// Save the new DateRange settings
 			if (UseManualRange)
 			{
-				// Overrides the saved DateRange with Manual
-				DateRange = FilterFutureDateRange.Manual;
+				// Overrides the saved DateRange with NextWeek, the preset of the default range
+				DateRange = FilterFutureDateRange.NextWeek;
 			}
 			else
 			{
@@ -92,6 +92,6 @@ namespace Report.ScheduledProductionForecast.Models
 				RangeEndDate = _rangeEndDateDefault();
 			}
 		}
-		private const FilterFutureDateRange DateRangeDefault = FilterFutureDateRange.Manual;
+		private const FilterFutureDateRange DateRangeDefault = FilterFutureDateRange.NextWeek;
 	}
 }

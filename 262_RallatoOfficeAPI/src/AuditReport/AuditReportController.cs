@@ -75,7 +75,7 @@ namespace Rallato.Office.API.AuditReport
         {
             // Without the eLaunchAudit right no form opens and 0 is returned, the same value as
             // when the form closes without producing a report.
-            if (passwordCheckService.CheckRights(Common.Security.EPermission.eLaunchAudit))
+            if (passwordCheckService.CheckRights(Common.Security.EPermission.SendAuditToBatch))
             {
                 var form = new ProvStaffAuditReportForm();
                 var viewModel = new ViewModels.ProvStaffViewModel(form, new Data.AuditReportDao(), new AuditUsersReportRecordGenerator(), new Common.Forms.MessageProvider());
@@ -91,7 +91,7 @@ namespace Rallato.Office.API.AuditReport
 
         public int LaunchStandardReport(IPasswordCheckService passwordCheckService)
         {
-            if (passwordCheckService.CheckRights(Common.Security.EPermission.eLaunchAudit))
+            if (passwordCheckService.CheckRights(Common.Security.EPermission.SendAuditToBatch))
             {
                 var form = new StandardAuditReportForm();
                 var viewModel = new StdAuditReportViewModel(form, new Data.AuditReportDao(), new AuditReportRecordGenerator(), new Common.Forms.MessageProvider());

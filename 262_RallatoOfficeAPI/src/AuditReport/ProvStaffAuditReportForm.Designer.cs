@@ -8,7 +8,7 @@ namespace Rallato.Office.API.AuditReport
     using Rallato.Controls.Core.List;
     using Rallato.Controls.Core.Misc;
     using Rallato.Controls.Core.Range;
-    using Rallato.Controls.Welvavel.ObjectListView;
+    using Rallato.Controls.Welvavel;
     using Brivino.Gui.Mvvm.WinForms;
     using Rallato.Office.API.Controls;
 

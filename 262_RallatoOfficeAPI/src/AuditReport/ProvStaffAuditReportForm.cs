@@ -95,7 +95,7 @@ namespace Rallato.Office.API.AuditReport
         /// </summary>
         private void AuditBaseForm_Load(object sender, EventArgs e)
         {
-            SettingsEngine.ApplySettingFile(this, "ProvStaffAudit", ESettingFileType.Operator);
+            SettingsEngine.ApplySettingFile(this, "ProvStaffAudit", ESettingFileType.User);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace Rallato.Office.API.AuditReport
         /// </summary>
         private void AuditBaseForm_FormClosed(object sender, FormClosedEventArgs e)
         {
-            SettingsEngine.GenerateSettingFile(this, "ProvStaffAudit", ESettingFileType.Operator);
+            SettingsEngine.GenerateSettingFile(this, "ProvStaffAudit", ESettingFileType.User);
         }
 
         private void OkayButton_Click(object sender, EventArgs e)

@@ -6,7 +6,6 @@ using Rallato.LegacyReports.Data;
 using Rallato.Office.API.Controls;
 using Rallato.SettingsEngine;
 using Brivino.Gui.Mvvm.WinForms;
-using PORep;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -273,7 +272,7 @@ namespace Rallato.Office.API.AuditReport
 			_relativeDateRangeOrSpecficDateControl.Size = new System.Drawing.Size(447, 118);
 			_relativeDateRangeOrSpecficDateControl.TabIndex = 6;
 			_relativeDateRangeOrSpecficDateControl.ToAbsoluteDate = new System.DateTime(2020, 2, 14, 0, 0, 0, 0);
-			_relativeDateRangeOrSpecficDateControl.ToDateOption = EDateOption.UnlimitedFuture;
+			_relativeDateRangeOrSpecficDateControl.ToDateOption = EDateOption.All;
 			// 
 			// _cancelButton
 			// 

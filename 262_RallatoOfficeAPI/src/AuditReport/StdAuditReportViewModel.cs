@@ -2,6 +2,7 @@ using Rallato.Common.Forms;
 using Rallato.LegacyReports.Audit;
 using Rallato.LegacyReports.Data;
 using Rallato.Office.API.AuditReport.Data;
+using Rallato.Office.API.AuditReport.ViewModels;
 using Brivino.Gui.Mvvm;
 using System.Collections.Generic;
 

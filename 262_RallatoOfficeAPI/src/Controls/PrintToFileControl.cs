@@ -162,12 +162,12 @@ namespace Rallato.Office.API.Controls
             bool PrintToFileChecked = false;
             string SaveAsFileName = "";
 
-            if (settings.TryGetItem("Print2File", out PrintToFileChecked))
+            if (settings.TryGetItem("Print2File", ref PrintToFileChecked))
             {
                 this.PrintToFileChecked = PrintToFileChecked;
             }
 
-            if (settings.TryGetItem("FileName", out SaveAsFileName))
+            if (settings.TryGetItem("FileName", ref SaveAsFileName))
             {
                 this.SaveAsFileName = SaveAsFileName;
             }

@@ -4,7 +4,6 @@ using Rallato.Common.Progress;
 using Rallato.Office.API.Managers;
 using System;
 using System.Windows.Forms;
-using Rallato.Common.Enums;
 using Rallato.Controls;
 using Rallato.Controls.Core.Range;
 using Rallato.Controls.Office;
@@ -27,7 +26,7 @@ namespace Rallato.Office.API.Forms
 			InitializeComponent();
 			
 			_agingData = theData;
-			_selectProviderRange.Filter = EUserFilter.OnlyProviderUsers;
+			_selectProviderRange.Filter = EUserFilter.PrimaryAndSecondary;
 		}		
 
 		/// <summary>

@@ -6,7 +6,6 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Legacy;
 using Rallato.Common.Finance;
-using Rallato.Office.API.InactivateProvider.Init;
 using Rallato.Office.API.InactivateProvider.Models;
 
 namespace Rallato.Office.API.InactivateProvider
@@ -34,7 +33,7 @@ namespace Rallato.Office.API.InactivateProvider
                 ActivateProviderRecord record;
                 // The record is loaded before the rights check; with no record or no ExtraPlugin3
                 // permission, no transaction is opened and the method returns false.
-                if (communicator.Load(new object[] { 1, providerId }, out record) && Password.CheckRights(Rallato.Common.Security.EPermission.ExtraPlugin3))
+                if (communicator.Load(new object[] { 1, providerId }, out record) && Password.CheckRights(Rallato.Common.Security.EPermission.PracticeResourceSetup))
                 {
                     _connection.Open(true);
                     record.Inactive = false;
@@ -88,7 +87,7 @@ namespace Rallato.Office.API.InactivateProvider
                 _providerId = providerId;
             }
 
-            public EAuditType Type { get { return EAuditType.Provider; } }
+            public EAuditType Type { get { return EAuditType.AuditTypeActivateProvider; } }
 
             public IAuditElement Root
             {

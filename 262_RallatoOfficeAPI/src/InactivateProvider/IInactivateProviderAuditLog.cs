@@ -21,7 +21,7 @@ namespace Rallato.Office.API.InactivateProvider
         private FutureDuePayPlansSection _futureDuePayPlansSection;
         private TreatmentPlannedProceduresSection _treatmentPlannedProceduresSection;
 
-        public InactivateProviderComplexAuditElement() : base(EAuditType.ProviderInactivation)
+        public InactivateProviderComplexAuditElement() : base(EAuditType.AuditTypeInactivateProvider)
         {
         }
 
@@ -90,7 +90,7 @@ namespace Rallato.Office.API.InactivateProvider
                     _continuingCareTypeSection = new AuditSortedComplexElement()
                     {
                         Header = new SimpleAuditElement("<{0}>\n", (int)EAuditDataSubType.ContinuingCareTypes),
-                        Footer = new SimpleAuditElement("<{0}>\n", (int)EAuditDataSubType.SectionFooter),
+                        Footer = new SimpleAuditElement("<{0}>\n", (int)EAuditDataSubType.Footer),
                     };
                     AddElement(_continuingCareTypeSection);
                 }

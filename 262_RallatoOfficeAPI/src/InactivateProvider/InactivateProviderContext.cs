@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Rallato.Common.Finance;
-using Rallato.Office.API.InactivateProvider.Init;
 using Rallato.Office.API.InactivateProvider.Models;
 
 namespace Rallato.Office.API.InactivateProvider

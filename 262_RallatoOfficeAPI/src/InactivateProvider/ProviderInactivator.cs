@@ -12,6 +12,7 @@ using Rallato.Office.API.InactivateProvider.Data;
 using Rallato.Office.API.InactivateProvider.Models;
 using Rallato.Office.API.Properties;
 using Rallato.POAssist;
+using Provider = Rallato.Office.API.InactivateProvider.Models.Provider;
 using Rallato.Shared.Legacy;
 
 using Timer = System.Timers.Timer;
@@ -169,7 +170,7 @@ namespace Rallato.Office.API.InactivateProvider
                 {
                     // The staleness check and totals loading use a short session of their own,
                     // separate from the transactional session the commands use.
-                    using (UnitOfWork.StartSession())
+                    using (UnitOfWork.StartSession(false))
                     {
                         if (CheckIfStale())
                         {
@@ -250,7 +251,7 @@ namespace Rallato.Office.API.InactivateProvider
 
             try
             {
-                using (UnitOfWork.StartSession())
+                using (UnitOfWork.StartSession(false))
                 {
                     // Providers and non-provider staff are loaded separately, and both lists are
                     // handed to the context as read-only.
@@ -318,10 +319,10 @@ namespace Rallato.Office.API.InactivateProvider
         {
             // Falls back from the dedicated offsetting option to the prepay debit option. It
             // returns null when both are zero or when the type found is not a charge type.
-            int defaultOffsettingChargeAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultOffsettingChargeAdjustmentTypeID, 0);
+            int defaultOffsettingChargeAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultInactivateOffsettingChargeAdjustmentTypeId, 0);
             if (defaultOffsettingChargeAdjustmentTypeId == 0)
             {
-                defaultOffsettingChargeAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.PrePayDefaultAdjDebitID, 0);
+                defaultOffsettingChargeAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultAllocationChargeAdjustmentTypeId, 0);
                 if (defaultOffsettingChargeAdjustmentTypeId == 0)
                 {
                     return null;
@@ -342,10 +343,10 @@ namespace Rallato.Office.API.InactivateProvider
         {
             // Uses the same fallback with the credit options. Here any type that is not a charge
             // type is accepted, and so is a missing one (null).
-            int defaultOffsettingCreditAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultOffsettingCreditAdjustmentTypeID, 0);
+            int defaultOffsettingCreditAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultInactivateOffsettingCreditAdjustmentTypeId, 0);
             if (defaultOffsettingCreditAdjustmentTypeId == 0)
             {
-                defaultOffsettingCreditAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.PrePayDefaultAdjCreditID, 0);
+                defaultOffsettingCreditAdjustmentTypeId = _optionsProvider.GetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0);
                 if (defaultOffsettingCreditAdjustmentTypeId == 0)
                 {
                     return null;

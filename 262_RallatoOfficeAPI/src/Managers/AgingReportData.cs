@@ -75,7 +75,7 @@ namespace Rallato.Office.API.Managers
       BillingTypeTo                = all;
       MinBalToPrint                = all;
       LastPaymentBeforeUnits       = 0;
-      LastPaymentBeforeOffset      = ETrndRelDateOffset.DAYS_AGO;
+      LastPaymentBeforeOffset      = ETrndRelDateOffset.Days;
       MinimumDaysPastDue           = EDaysPastDue.Over0;
       AgingSortOptions             = EAgingSortOptions.ByGuarantorName;
       PrintGuarNote                = false;
@@ -84,7 +84,7 @@ namespace Rallato.Office.API.Managers
       ProviderCredits              = false;
       CalculateAgedBalanceAsOf     = false;
       CalculateAgedBalanceAsOfUnits= 0;
-      CalculateAgedBalanceAsOfOffset = ETrndRelDateOffset.DAYS_AGO;
+      CalculateAgedBalanceAsOfOffset = ETrndRelDateOffset.Days;
       PrintToFile                  = false;
       FileName                     = string.Empty;
     }
@@ -161,11 +161,11 @@ namespace Rallato.Office.API.Managers
       // WEEKS_AGO and MONTHS_AGO have their own wording. Every other offset is printed as days.
       switch (LastPaymentBeforeOffset)
       {
-        case ETrndRelDateOffset.WEEKS_AGO:
+        case ETrndRelDateOffset.Weeks:
           lineDescription += "Week(s) ago, ";
           break;
 
-        case ETrndRelDateOffset.MONTHS_AGO:
+        case ETrndRelDateOffset.Months:
           lineDescription += "Month(s) ago, ";
           break;
 
@@ -207,19 +207,19 @@ namespace Rallato.Office.API.Managers
         lineDescription += "As of " + CalculateAgedBalanceAsOfUnits.ToString()+ " ";
         switch (CalculateAgedBalanceAsOfOffset)
         {
-          case ETrndRelDateOffset.WEEKS_AGO:
+          case ETrndRelDateOffset.Weeks:
             lineDescription += "Week(s) ago, ";
             break;
 
-          case ETrndRelDateOffset.MONTHS_AGO:
+          case ETrndRelDateOffset.Months:
             lineDescription += "Month(s) ago, ";
             break;
 
-          case ETrndRelDateOffset.YEARS_AGO:
+          case ETrndRelDateOffset.Years:
             lineDescription += "Year(s) ago, ";
             break;
 
-          case ETrndRelDateOffset.DAYS_AGO:
+          case ETrndRelDateOffset.Days:
           default:
             lineDescription += "Day(s) ago, ";
             break;

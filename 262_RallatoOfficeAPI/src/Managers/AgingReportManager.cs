@@ -173,7 +173,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return Password.CheckRights(Rallato.Common.Security.EPermission.Print_Account_Age);
+            return Password.CheckRights(Rallato.Common.Security.EPermission.AgingReport);
         }
 
         public byte[] SerializeAgingData(AgingReportData theData)

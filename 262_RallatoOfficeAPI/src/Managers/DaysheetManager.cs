@@ -123,11 +123,11 @@ namespace Rallato.Office.API.Managers
                 {
                     // Daily falls through to default, so any unlisted offset is also described as
                     // days.
-                    case ERelativeDateOffset.Daily:
+                    case ERelativeDateOffset.Days:
                     default: rez += "Day(s), "; break;
-                    case ERelativeDateOffset.Weekly: rez += "Week(s), "; break;
-                    case ERelativeDateOffset.Monthly: rez += "Month(s), "; break;
-                    case ERelativeDateOffset.Yearly: rez += "Year(s), "; break;
+                    case ERelativeDateOffset.Weeks: rez += "Week(s), "; break;
+                    case ERelativeDateOffset.Months: rez += "Month(s), "; break;
+                    case ERelativeDateOffset.Years: rez += "Year(s), "; break;
                 }
             }
             if (ChronologicalReport) rez += "Chronological, ";
@@ -177,7 +177,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return Password.CheckRights((EPermission)EOfficeProgramRights.IDDaysheet);
+            return Password.CheckRights(EPermission.DaySheetReport);
         }
 
         private static bool ReconstituteDaysheetData(byte[] serializeData, ref DaysheetManager daysheetManager)

@@ -1,6 +1,5 @@
 #region Namespace Declarations
 
-using Rallato.Common.Main;
 using Rallato.Common.RecurringTasks;
 using Rallato.Common.PartnerComponents;
 using Rallato.LegacyReports;

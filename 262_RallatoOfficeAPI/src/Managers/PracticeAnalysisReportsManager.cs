@@ -11,10 +11,8 @@ namespace Rallato.Office.API.Managers
 	using Rallato.Common.RecurringTasks;
 	using Rallato.LegacyReports;
 	using Rallato.Office.API.Forms;
-	using Rallato.Populate;
 	using Rallato.Shared.Legacy;
 	using Forms;
-	using Brivino.Common.Plink;
 	using Rallato.Persist.Common;
 
     /// <summary>
@@ -190,10 +188,10 @@ namespace Rallato.Office.API.Managers
                 lineDesc += "Previous " + PreviousAmount.ToString() + " ";
                 switch (PreviousInterval)
                 {
-					case (int)EDateInterval.DAY: lineDesc += "Day(s), "; break; 
-					case (int)EDateInterval.WEEK: lineDesc += "Week(s), "; break;
-					case (int)EDateInterval.MONTH: lineDesc += "Month(s), "; break;
-					case (int)EDateInterval.YEAR: lineDesc += "Year(s), "; break;					
+					case (int)ERelativeDateOffset.Days: lineDesc += "Day(s), "; break; 
+					case (int)ERelativeDateOffset.Weeks: lineDesc += "Week(s), "; break;
+					case (int)ERelativeDateOffset.Months: lineDesc += "Month(s), "; break;
+					case (int)ERelativeDateOffset.Years: lineDesc += "Year(s), "; break;					
                     // An unrecognised interval is described as days, which matches neither the
                     // YEAR nor the MONTH branch in SetReportDates.
                     default: lineDesc += "Day(s), "; break;
@@ -333,7 +331,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return (Password.CheckRights(Security.EPermission.DAILY_SUMMARY));
+            return (Password.CheckRights(Rallato.Common.Security.EPermission.PracticeAnalysis));
         }
 
         #endregion
@@ -449,12 +447,12 @@ namespace Rallato.Office.API.Managers
                 theRpt._totDodaRec.SDate = Rallato.PORep.RALLATODateConverter.ToRallatoDate(beginDate);
                 return;
             }
-            else if (data.PreviousInterval == (int)EDateInterval.DAY) // days
+            else if (data.PreviousInterval == (int)ERelativeDateOffset.Days) // days
             {
                 // Example: today the 10th with 3 days gives the 7th through the 10th.
                 beginDate = today.AddDays(-data.PreviousAmount);
             }
-            else if (data.PreviousInterval == (int)EDateInterval.WEEK) // weeks
+            else if (data.PreviousInterval == (int)ERelativeDateOffset.Weeks) // weeks
             {
                 int thisWeekDay = (int)today.DayOfWeek;
                 // Goes back to the Saturday before the current week, since DayOfWeek has Sunday as
@@ -465,7 +463,7 @@ namespace Rallato.Office.API.Managers
                 beginDate = lastEndDate.AddDays((-7 * (data.PreviousAmount)) + 1);
                 theRpt._totDodaRec.EDate = Rallato.PORep.RALLATODateConverter.ToRallatoDate(lastEndDate);
             }
-            else if (data.PreviousInterval == (int)EDateInterval.MONTH) // month
+            else if (data.PreviousInterval == (int)ERelativeDateOffset.Months) // month
             {
                 // The end is the last day of the previous month. Example: today 10 Mar with 3
                 // months gives 1 Dec through 28 or 29 Feb.
@@ -475,7 +473,7 @@ namespace Rallato.Office.API.Managers
                 beginDate = beginDate.AddMonths(-data.PreviousAmount + 1);
                 theRpt._totDodaRec.EDate = Rallato.PORep.RALLATODateConverter.ToRallatoDate(endDate);
             }
-            else if (data.PreviousInterval == (int)EDateInterval.YEAR) // year
+            else if (data.PreviousInterval == (int)ERelativeDateOffset.Years) // year
             {
                 // The end is 31 Dec of last year. Example: 2 years gives 1 Jan of two years ago
                 // through that 31 Dec.

@@ -186,7 +186,7 @@ namespace Rallato.Office.API.Managers
                 // Claims received before this date qualify; the date is logged in round-trip "o"
                 // format so the log shows the exact cutoff.
                 DateTime asofDate = PurgeExportedFilesData.GetAsOfDate(data);
-                addLogEntryCallback(ELogLevel.Info, MakeLineDescription(data) + ": " + asofDate.ToString("o"));
+                addLogEntryCallback(ELogLevel.InfoDetail, MakeLineDescription(data) + ": " + asofDate.ToString("o"));
 
                 int count = 0;
 
@@ -194,7 +194,7 @@ namespace Rallato.Office.API.Managers
 
                 var claimAttachmentCount = typedRecords.Count;
 
-                addLogEntryCallback(ELogLevel.Info, String.Format("Received claim records with attachments older than the given date: {0}", claimAttachmentCount));
+                addLogEntryCallback(ELogLevel.InfoDetail, String.Format("Received claim records with attachments older than the given date: {0}", claimAttachmentCount));
 
                 // A failed delete is logged and the loop continues, so one bad claim does not stop
                 // the purge or change the true result.
@@ -215,7 +215,7 @@ namespace Rallato.Office.API.Managers
                 }
 
   
-                addLogEntryCallback(ELogLevel.Info, String.Format("Purge execution complete for {0} claims", claimAttachmentCount));
+                addLogEntryCallback(ELogLevel.InfoDetail, String.Format("Purge execution complete for {0} claims", claimAttachmentCount));
                 return true;
             }
             catch (Exception ex)

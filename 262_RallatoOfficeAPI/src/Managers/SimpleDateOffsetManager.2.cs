@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Rallato.Common.Diagnostics;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Common.RecurringTasks;
@@ -94,7 +93,7 @@ namespace Rallato.Office.API.Managers
             RelativeDateOffset rdf = null;
 
             rdf = new RelativeDateOffset();
-            rdf.InternvalOffset = ERelativeDateOffset.days;
+            rdf.InternvalOffset = ERelativeDateOffset.Days;
             // Day count from the first of the following month to the server's current time.
             // Closing March with a server date of May 10 gives 40 days back from May 1. If the
             // server date is still inside that following month, the count is zero or negative.
@@ -123,7 +122,7 @@ namespace Rallato.Office.API.Managers
             string preOffsetString = string.Empty;
 
             // With no offset the interval value is ignored and the text says "today".
-            if (data.InternvalOffset == ERelativeDateOffset.no_date_offset)
+            if (data.InternvalOffset == ERelativeDateOffset.None)
             {
                 switch (_flavor)
                 {
@@ -138,21 +137,21 @@ namespace Rallato.Office.API.Managers
 
             switch (data.InternvalOffset)
             {
-                case ERelativeDateOffset.days:
+                case ERelativeDateOffset.Days:
                 // Any unrecognized offset is described as days.
                 default:
                     preOffsetString += " Day(s) ago.";
                     break;
 
-                case ERelativeDateOffset.months:
+                case ERelativeDateOffset.Months:
                     preOffsetString += " Month(s) ago.";
                     break;
 
-                case ERelativeDateOffset.weeks:
+                case ERelativeDateOffset.Weeks:
                     preOffsetString += " Week(s) ago.";
                     break;
 
-                case ERelativeDateOffset.years:
+                case ERelativeDateOffset.Years:
                     preOffsetString += " Year(s) ago.";
                     break;
             } //switch (data.InternvalOffset)
@@ -185,7 +184,7 @@ namespace Rallato.Office.API.Managers
             RelativeDateOffset rdf = ReconstituteRelativeDateOffset(settingsData);
             if (rdf == null)
             {
-                addLogEntryCallback(ELogLevel.LogError, "Invalid settings string passed in unable to process task.");
+                addLogEntryCallback(ELogLevel.Error, "Invalid settings string passed in unable to process task.");
             }
             else
             {
@@ -202,7 +201,7 @@ namespace Rallato.Office.API.Managers
                         rv = LockPerioExams(lockDate);
                         break;
                     default:
-                        addLogEntryCallback(ELogLevel.LogError, "Invalid settings string passed in unable to process task.");
+                        addLogEntryCallback(ELogLevel.Error, "Invalid settings string passed in unable to process task.");
                         break;
                 }
             }

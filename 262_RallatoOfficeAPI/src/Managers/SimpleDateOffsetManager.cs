@@ -6,7 +6,6 @@ namespace Rallato.Office.API.Managers
 	using Rallato.Controls.Core.DateRecurrance;
 	using Rallato.Office.API.Forms;
 	using Brivino.Core;
-	using Brivino.Core.Mvvm;
 
 	/// <summary>
 	/// Moves perio exams into history; the shared behaviour comes from SimpleDateOffsetManager,

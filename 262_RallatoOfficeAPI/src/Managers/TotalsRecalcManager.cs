@@ -130,7 +130,7 @@ namespace Rallato.Office.API.Managers
                 Console.WriteLine("Unexpected Exception caught " + exp.Message);
                 // Exceptions are also sent through the caller's log callback so the task log
                 // records them.
-                addLogEntryCallback(ELogLevel.LogError, "Unexpected Exception caught " + exp.Message);
+                addLogEntryCallback(ELogLevel.Error, "Unexpected Exception caught " + exp.Message);
             }
 
             return rv;

@@ -21,7 +21,7 @@ namespace Rallato.Office.API.PracticeSetup
 
 		public IProviderDataProviderWithRefresh StaffProvider { get; }
 
-		public IProviderDataProviderWithRefresh ProviderProvider { get; } = new ProviderStaffDataProvider(Progress.EUserFilter.eUsers_ProviderOrStaff);
+		public IProviderDataProviderWithRefresh ProviderProvider { get; } = new ProviderStaffDataProvider(Common.Progress.EUserFilter.PrimarySecondaryStaff);
 
 
 		public PracticeSetupDao()
@@ -30,11 +30,11 @@ namespace Rallato.Office.API.PracticeSetup
 			// instance's staff list.
 			if ( ExternalUserEnabledIsOn() )
 			{
-				StaffProvider = new ProviderStaffDataProvider(Progress.EUserFilter.eUsers_ExternalStaff | Progress.EUserFilter.eUsers_Staff);
+				StaffProvider = new ProviderStaffDataProvider(Common.Progress.EUserFilter.ExternalStaff | Common.Progress.EUserFilter.Staff);
 			}
 			else
 			{
-				StaffProvider = new ProviderStaffDataProvider(Progress.EUserFilter.eUsers_Staff);
+				StaffProvider = new ProviderStaffDataProvider(Common.Progress.EUserFilter.Staff);
 			}
 		}
 

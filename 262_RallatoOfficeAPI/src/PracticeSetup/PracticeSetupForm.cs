@@ -56,7 +56,7 @@ namespace Rallato.Office.API.PracticeSetup
 			InitializeComponent();
 			// Restores the saved size and position before the window is first shown. The key must
 			// match the one used when saving on close.
-			SettingsEngine.ApplySettingFile(this, PRACTICE_SETUP_KEY, ESettingFileType.General, "");
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, PRACTICE_SETUP_KEY, ESettingFileType.Startup, "");
 		}
 
 		internal static void Launch()
@@ -247,7 +247,7 @@ namespace Rallato.Office.API.PracticeSetup
 		{
 			// Saves the size and position under the same key that the constructor reads, so the
 			// next launch reopens where the user left the window.
-			SettingsEngine.GenerateSettingFile(this, PRACTICE_SETUP_KEY, ESettingFileType.General, "");
+			SettingsEngine.SettingsEngine.GenerateSettingFile(this, PRACTICE_SETUP_KEY, ESettingFileType.Startup, "");
 		}
 
 		/// <summary>
@@ -308,7 +308,7 @@ namespace Rallato.Office.API.PracticeSetup
 			_staffPanel = new Rallato.Controls.Core.Panels.ExpanderPanel();
 			_staffListControl = new Rallato.Controls.Core.List.ProviderAndExternalStaffListControl();
 			label1 = new System.Windows.Forms.Label();
-			_practiceInformationControl = new Rallato.Office.API.PracticeSetup.PracticeInformationControl();
+			_practiceInformationControl = new Rallato.Office.API.PracticeInformationControl();
 			panel1 = new System.Windows.Forms.Panel();
 			panel3 = new System.Windows.Forms.Panel();
 			panel4 = new System.Windows.Forms.Panel();

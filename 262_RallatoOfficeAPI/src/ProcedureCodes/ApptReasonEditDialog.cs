@@ -12,7 +12,7 @@ namespace Rallato.Office.API.ProcedureCodes
         {
             // The CDT year shown comes from the default CDT version option; an empty string is
             // passed when the option is unset.
-            var defaultCdtVerion = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultCdtVersion, string.Empty);
+            var defaultCdtVerion = OptionsProvider.Default.GetOptionValue(OptionKey.ProcCodeVersion, string.Empty);
             var view = new ApptReasonEditView
             {
                 CdtYear = Common.Helpers.StringHelpers.ProcCodeYear(defaultCdtVerion)

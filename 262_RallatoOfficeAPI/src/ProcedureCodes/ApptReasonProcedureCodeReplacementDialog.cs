@@ -23,7 +23,7 @@ namespace Rallato.Office.API.ProcedureCodes
 
         public static bool Launch(IWin32Window parent, ISimpleLogger logger)
         {
-            var defaultCdtVerion = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultCdtVersion, string.Empty);
+            var defaultCdtVerion = OptionsProvider.Default.GetOptionValue(OptionKey.ProcCodeVersion, string.Empty);
             var form = new ApptReasonProcedureCodeReplacementForm
             {
                 CDTYear = StringHelpers.ProcCodeYear(defaultCdtVerion)

@@ -29,7 +29,7 @@ namespace Rallato.Office.API.ProcedureCodes
     /// </summary>
     public static bool Launch(IWin32Window parent, ISimpleLogger logger)
     {
-      string cdtYear = OptionsProvider.Default.GetOptionValue(OptionKey.CDTYear, string.Empty);
+      string cdtYear = OptionsProvider.Default.GetOptionValue(OptionKey.ProcCodeVersion, string.Empty);
       var view = new MultiCodeProcedureCodeReplacementForm
       {
         CDTYear = StringHelpers.ProcCodeYear(cdtYear),

@@ -55,7 +55,7 @@ namespace Rallato.Office.API.ProcedureCodes
 
     private static void ShowADACDTDLog(IntPtr hWnd, LogBoxSource logBoxSource)
     {
-      var cdtYear = OptionsProvider.Default.GetOptionValue(OptionKey.CDTYear, "");
+      var cdtYear = OptionsProvider.Default.GetOptionValue(OptionKey.ProcCodeVersion, "");
       // Keeps only the first four characters of the option, e.g. "2024a" becomes "2024".
       if (cdtYear.Length > 4) cdtYear = cdtYear.Substring(0, 4);
       

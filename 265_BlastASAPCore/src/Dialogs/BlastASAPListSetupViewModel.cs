@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Rallato.PORep.Controllers;
-using Rallato.PORep.Database;
 using Rallato.PORep.Misc;
 
 namespace BlastASAP.Core.Dialogs

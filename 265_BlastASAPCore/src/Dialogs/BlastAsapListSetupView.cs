@@ -86,7 +86,7 @@ namespace BlastASAP.Core.Dialogs
 
         private void BlastAsapListSetupView_Load(object sender, EventArgs e)
         {
-            _providerListControl.DataSourceProvider = new Rallato.Controls.Core.DataProviders.ProviderStaffDataProvider(EUserFilter.FilterOnMatchingActiveTeam);
+            _providerListControl.DataSourceProvider = new Rallato.Controls.Core.DataProviders.ProviderStaffDataProvider(EUserFilter.PrimarySecondaryStaff);
             _apptTypeAllListControl.DataSourceProvider = new Rallato.Controls.Core.DataProviders.FillAppointmentDataProvider();
             // Both data providers are attached before stored selections are applied, so the saved
             // ids can match the list items.

@@ -11,6 +11,7 @@ using Rallato.POAssist.Appointments;
 using Rallato.POAssist.Patients;
 using Rallato.Shared.Legacy;
 using Rallato.Common;
+using Rallato.Common.Appointment;
 using Rallato.Common.WinInvoke;
 using Rallato.Persist;
 using Rallato.Persist.Core;
@@ -268,7 +269,7 @@ namespace BlastASAP.Core.Dialogs
         /// </summary>
         public static void LaunchBlastAsapMainView()
         {
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.AppBlastASAP))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.ApptBookApptListsMenu))
             {
                 ShowForm();
             }
@@ -509,7 +510,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = appt.PreferredName;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = string.Empty;
-                                record.GetFillListType = FillListType.Broken;
+                                record.GetFillListType = EFillAppointmentType.Broken;
                                 objList.Add(record);
                             }
 
@@ -532,7 +533,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = appt.PreferredName;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = string.Empty;
-                                record.GetFillListType = FillListType.WillCall;
+                                record.GetFillListType = EFillAppointmentType.WillCall;
                                 objList.Add(record);
                             }
                             foreach (var appt in pinboardAppointments)
@@ -554,7 +555,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = appt.PreferredName;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = string.Empty;
-                                record.GetFillListType = FillListType.Pinboard;
+                                record.GetFillListType = EFillAppointmentType.Pinboard;
                                 objList.Add(record);
                             }
 
@@ -577,7 +578,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = appt.PreferredName;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = string.Empty;
-                                record.GetFillListType = FillListType.ASAP;
+                                record.GetFillListType = EFillAppointmentType.ASAP;
                                 objList.Add(record);
                             }
 
@@ -618,7 +619,7 @@ namespace BlastASAP.Core.Dialogs
                                     record.GetHomePhone = appt.HomePhone;
                                 }
 
-                                record.GetFillListType = FillListType.Broken;
+                                record.GetFillListType = EFillAppointmentType.Broken;
                                 objList.Add(record);
                             }
 
@@ -641,7 +642,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = string.Empty;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = appt.HomePhone;
-                                record.GetFillListType = FillListType.Pinboard;
+                                record.GetFillListType = EFillAppointmentType.Pinboard;
                                 objList.Add(record);
                             }
 
@@ -664,7 +665,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetPatPreferredName = string.Empty;
                                 record.GetAppointmentNote = appt.AppointmentNote;
                                 record.GetHomePhone = appt.HomePhone;
-                                record.GetFillListType = FillListType.ASAP;
+                                record.GetFillListType = EFillAppointmentType.ASAP;
                                 objList.Add(record);
                             }
 
@@ -697,7 +698,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetMobilePhone = recall.MobilePhonePrivacy;
                                 record.GetPatName = recall.PatName;
                                 record.GetPatPreferredName = recall.PreferredName;
-                                record.GetFillListType = FillListType.CCRecall;
+                                record.GetFillListType = EFillAppointmentType.CC;
                                 objList.Add(record);
                             }
 
@@ -830,7 +831,7 @@ namespace BlastASAP.Core.Dialogs
 
             // Sending needs the AppBlastASAPEdit right, while Text Setup has no rights check of
             // its own.
-            if (Password.CheckRights(Rallato.Common.Security.EPermission.AppBlastASAPEdit))
+            if (Password.CheckRights(Rallato.Common.Security.EPermission.FillApptSendText))
             {
                 List<TextPatientData> patientList = new List<TextPatientData>();
                 List<TextNewPatientData> newPatientList = new List<TextNewPatientData>();

@@ -6,7 +6,7 @@ using System.Drawing.Printing;
 namespace Rallato.Controls.Welvavel.Printing
 {
     /// <summary>How one block of the printed page (header, footer, cell, ...) is drawn.</summary>
-    public class BlockFormat
+    public partial class BlockFormat
     {
         public Color BackgroundColor { get; set; }
         public Color TextColor { get; set; }
@@ -23,12 +23,12 @@ namespace Rallato.Controls.Welvavel.Printing
         public float RightBorderWidth { get; set; }
     }
 
-    public class ListViewPrinter : PrintDocument
+    public partial class ListViewPrinter : PrintDocument
     {
         public BlockFormat HeaderFormat { get; } = new BlockFormat();
-        public BlockFormat FooterFormat { get; } = new BlockFormat();
+        public BlockFormat FooterFormat { get; set; } = new BlockFormat();
         public BlockFormat ListHeaderFormat { get; } = new BlockFormat();
-        public BlockFormat GroupHeaderFormat { get; } = new BlockFormat();
+        public BlockFormat GroupHeaderFormat { get; set; } = new BlockFormat();
         public BlockFormat CellFormat { get; } = new BlockFormat();
         public bool IsListHeaderOnEachPage { get; set; } = true;
         public bool IsShrinkToFit { get; set; }

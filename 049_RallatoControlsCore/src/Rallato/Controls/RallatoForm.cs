@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Rallato.Controls
 {
-	public class RallatoForm : Form
+	public partial class RallatoForm : Form
 	{
 	}
 }

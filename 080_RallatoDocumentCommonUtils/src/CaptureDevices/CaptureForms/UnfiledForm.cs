@@ -175,7 +175,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
                 if (!defaults.ShowDocumentInformation)
                 {
                     DBOpResult r = orgAttachment.RassignUnfiledDocument(_device.Filter.DefaultEntity, orgDoc.Category);
-                    if (r.Result != EDBResult.Success && r.Result != EDBResult.NoNetworkChanges)
+                    if (r.Result != EDBResult.Success && r.Result != EDBResult.NoAction)
                     {
                         MessageBox.Show(
                             "There was an error reassigning the document.",
@@ -357,7 +357,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
             if (_Me != null)
             {
                 // Apply the saved size and position for this window however the form setting wil break the "Always on top" functionality
-                SettingsEngine.SettingsEngine.ApplySettingFile(_Me, "DCUFF", ESettingFileType.DeviceSpecific, "");
+                SettingsEngine.SettingsEngine.ApplySettingFile(_Me, "DCUFF", ESettingFileType.Layout, "");
             }
             RegisterClipboardViewer();
         }
@@ -381,7 +381,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
         {
             if (_Me != null)
             {
-                SettingsEngine.SettingsEngine.GenerateSettingFile(_Me, "DCUFF", ESettingFileType.DeviceSpecific, "");
+                SettingsEngine.SettingsEngine.GenerateSettingFile(_Me, "DCUFF", ESettingFileType.Layout, "");
                 _Me = null;
             }
         }

@@ -70,12 +70,12 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 
         private void Prepopulate()
         {
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Portrait));
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Landscape));
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate90CCW));
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate90CW));
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate180CCW));
-            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate180CW));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Normal));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Horizontal));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate270));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate90));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.VerticalMirrored));
+            orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.HorizontalMirrored));
             orientationComboBox.Items.Add(DocumentExtensionHelper.StringValue(EImageOrientation.Rotate180));
 
             defaultDocumentTypeComboBox.DataSource = null;
@@ -383,7 +383,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             // The hint appears only for rotations on devices that are not limited to images.
             // Portrait and Landscape never trigger it.
             if (CurrentlySelectedDevice.RestrictAcqusitionToImageType == false &&
-                (orientation != EImageOrientation.Landscape && orientation != EImageOrientation.Portrait))
+                (orientation != EImageOrientation.Horizontal && orientation != EImageOrientation.Normal))
             {
                 rallatoErrorProvider2.SetError(orientationComboBox, "Orientation will only be applied to Picture (bitmap) documents.");
             }
@@ -694,7 +694,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             this.rallatoGroupBox1.Controls.Add(this.timerDelayLabel);
             this.rallatoGroupBox1.GradientColor1 = System.Drawing.Color.FromArgb(((int)(((byte)(209)))), ((int)(((byte)(209)))), ((int)(((byte)(209)))));
             this.rallatoGroupBox1.GradientColor2 = System.Drawing.Color.White;
-            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.BottomToTop;
+            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.GradientInverted;
             this.rallatoGroupBox1.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.rallatoGroupBox1.Location = new System.Drawing.Point(11, 58);
             this.rallatoGroupBox1.Name = "rallatoGroupBox1";
@@ -703,7 +703,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             this.rallatoGroupBox1.TabStop = false;
             this.rallatoGroupBox1.Text = "The settings in this screen will be used for any Document acquired using the sele" +
     "cted method";
-            this.rallatoGroupBox1.TextOrientation = Rallato.Controls.ETextOrientation.TopToBottom;
+            this.rallatoGroupBox1.TextOrientation = Rallato.Controls.ETextOrientation.Left;
             this.rallatoGroupBox1.TitleBarColor = System.Drawing.SystemColors.ControlDark;
             this.rallatoGroupBox1.UseBackgroundGradientInTitle = false;
             // 

@@ -29,7 +29,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
         {
             // Visual styles are enabled before the form and its controls are created.
             Application.EnableVisualStyles();
-            if (Password.CheckRights(EPermission.eDocumentsSetup))
+            if (Password.CheckRights(EPermission.DocCenterSetup))
             {
                 DocCenterTypesSetup dCTS = new DocCenterTypesSetup(man);
                 dCTS.ShowDialog();
@@ -54,7 +54,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 
             // Remove/Disable default claim attachment
             // type drop-down if its ADA mode
-            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.ADA)
+            if(Rallato.Common.BussinessRegionGetter.BusinessRuleRegion == Rallato.Common.EBusinessRuleRegion.USA)
             {
                 // The column is removed from both Columns and AllColumns. If it stayed in
                 // AllColumns, the list could show it again when the column set is rebuilt.
@@ -318,7 +318,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 
             // A failed delete only shows a message. The list changes only through the manager
             // event.
-            DBResult result = catToRemove.DbDelete();
+            DBOpResult result = catToRemove.DbDelete();
             if (result.Result != EDBResult.Success)
             {
                 MessageBox.Show("Error, unable to delete Document Type."

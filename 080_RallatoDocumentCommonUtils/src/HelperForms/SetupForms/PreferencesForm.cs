@@ -50,7 +50,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 		public static void Launch()
 		{
 			// Without the SettingsMisc right the dialog never opens and nothing is changed.
-			if(Password.CheckRights(EPermission.SettingsMisc))
+			if(Password.CheckRights(EPermission.DocCenterSetup))
 			{
 				PreferencesForm dlg = new PreferencesForm();
                 if (dlg.ShowDialog() == DialogResult.OK)
@@ -176,7 +176,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             {
                 // A driver that cannot be loaded shows up here as null and is rejected rather than
                 // thrown.
-                MELSADEX.MELSADEXTo3rdParty.Interfaces.Signature.IESignatureDevice testSigDevice = signatureDevice.CreateDeviceInstance(devItem.DriverPath);
+                PMTS.PMTSTo3rdParty.Interfaces.Signature.IESignatureDevice testSigDevice = signatureDevice.CreateDeviceInstance(devItem.DriverPath);
                 if (testSigDevice == null)
                 {
                     System.Windows.Forms.MessageBox.Show("There was a problem loading the driver for this device.",
@@ -361,7 +361,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 
         public DeviceListItem(String Desc, String DeviceId, String DllPath)
         {
-            m_device = new SignatureDevice.DeviceInfo(Desc, DeviceId, DllPath);
+            m_device = new SignatureDevice.DeviceInfo { Description = Desc, DeviceId = DeviceId, DriverPath = DllPath };
         }
 
         public DeviceListItem(SignatureDevice.DeviceInfo Device)

@@ -61,7 +61,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             this.rallatoGroupBox1.Controls.Add(this.fit2PageRadioButton);
             this.rallatoGroupBox1.GradientColor1 = System.Drawing.Color.FromArgb(209, 209, 209);
             this.rallatoGroupBox1.GradientColor2 = System.Drawing.Color.White;
-            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Filled;
+            this.rallatoGroupBox1.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Color;
             this.rallatoGroupBox1.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
             this.rallatoGroupBox1.Location = new System.Drawing.Point(226, 12);
             this.rallatoGroupBox1.Name = "rallatoGroupBox1";
@@ -69,7 +69,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             this.rallatoGroupBox1.TabIndex = 1;
             this.rallatoGroupBox1.TabStop = false;
             this.rallatoGroupBox1.Text = "Picture Scaling";
-            this.rallatoGroupBox1.TextOrientation = Rallato.Controls.ETextOrientation.Center;
+            this.rallatoGroupBox1.TextOrientation = Rallato.Controls.ETextOrientation.Horizontal;
             this.rallatoGroupBox1.TitleBarColor = System.Drawing.SystemColors.ControlDark;
             this.rallatoGroupBox1.UseBackgroundGradientInTitle = false;
             // 

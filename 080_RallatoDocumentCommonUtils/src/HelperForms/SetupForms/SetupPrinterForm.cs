@@ -31,7 +31,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 		/// </summary>
 		public static void Launch()
 		{
-			if(Password.CheckRights(EPermission.UtilitiesPrinterSetup))
+			if(Password.CheckRights(EPermission.DocCenterSetup))
 			{
 				SetupPrinterForm aForm = new SetupPrinterForm();
 				if(aForm.ShowDialog() == DialogResult.OK)
@@ -46,12 +46,12 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 			// Any state other than Fit to Page or Actual Size is saved as Third2Page, so no radio
 			// button being checked is stored as one third of a page.
 			if(this.fit2PageRadioButton.Checked)
-				DCSettingsManager.Printer.PageLayoutSettings = EDCPrinterPageLayoutSettings.Fit2Page;
+				DCSettingsManager.Printer.PageLayoutSettings = EDCPrinterPageLayoutSettings.FitToPage;
 			else
 				if(this.actualSizeRadioButton.Checked)
 				DCSettingsManager.Printer.PageLayoutSettings = EDCPrinterPageLayoutSettings.ActualSize;
 			else
-				DCSettingsManager.Printer.PageLayoutSettings = EDCPrinterPageLayoutSettings.Third2Page;
+				DCSettingsManager.Printer.PageLayoutSettings = EDCPrinterPageLayoutSettings.OneThirdPage;
 
 			// Falls back to the default printer entry when nothing is selected, so SelectedItem is
 			// not null when it is read below.
@@ -70,10 +70,10 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
                 case EDCPrinterPageLayoutSettings.ActualSize:
                     this.actualSizeRadioButton.Checked = true;
                     break;
-                case EDCPrinterPageLayoutSettings.Third2Page:
+                case EDCPrinterPageLayoutSettings.OneThirdPage:
                     this.thridPageRadioButton.Checked = true;
                     break;
-                case EDCPrinterPageLayoutSettings.Fit2Page:
+                case EDCPrinterPageLayoutSettings.FitToPage:
                 default:
                     this.fit2PageRadioButton.Checked = true;
                     break;

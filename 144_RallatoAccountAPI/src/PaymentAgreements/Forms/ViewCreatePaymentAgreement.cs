@@ -213,7 +213,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 				return DialogResult.Abort;				
 			}
 			// Popup a patient alert
-			LegacyFuncs.PopupPatientAlert(parent.Handle, GuarId, EPatientAlertDisplayAreas.BillingPaymentAgreement);
+			LegacyFuncs.PopupPatientAlert(parent.Handle, GuarId, EPatientAlertDisplayAreas.PayAgreement);
 						
 			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentPlanAdd))
 				return DialogResult.Abort;
@@ -230,7 +230,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 				return DialogResult.Abort;				
 			}
 			// Popup a patient alert
-			LegacyFuncs.PopupPatientAlert(parent.Handle, patient.PatientId, EPatientAlertDisplayAreas.BillingPaymentAgreement);
+			LegacyFuncs.PopupPatientAlert(parent.Handle, patient.PatientId, EPatientAlertDisplayAreas.PayAgreement);
 						
 			if (bDoPasswordCheck && !Password.CheckRights(EPermission.PaymentPlanAdd))
 				return DialogResult.Abort;
@@ -277,7 +277,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 
 				//new calculation for Insurance Estimator in RALLATOGen v6.7
 				//This is the default for payment agreements
-				IInsuranceEstimator ie = new EstimateHelper(_rec.Patient.PatientId);
+				IInsuranceEstimator ie = new EstimateHelper(_rec.Patient.PatientId, 0, GuesEnums.GuestimateOptions.Default);
 				decimal totaleinsest = ie.GetTotalFamilySingleInsEst(true, 0, false, false, true, 
 					false, false);
 				totaleinsest += 
@@ -311,8 +311,8 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 				}
 				else if (procs.Count == 1)
 				{
-					if (procs[0].ProcedureClass == (byte)EProceduresClass.Balance
-						&& procs[0].ChartStatus == EChartStatus.BalanceFwd)
+					if (procs[0].ProcedureClass == (byte)EProcLogClass.BalanceForward
+						&& procs[0].ChartStatus == EChartStatus.Financial)
 					{
 						// guarantor is still in billing system 1.0
 						_balFwd = procs[0];
@@ -627,7 +627,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 				// Fill in interval type
 				switch (_rec.Interval)
 				{
-					case EPaymentAgreementInterval.Daily:
+					case EPaymentAgreementInterval.SemiMonthly:
 						IntervalCB.SelectedIndex = 0;
 						break;
 					case EPaymentAgreementInterval.Weekly:			
@@ -873,12 +873,12 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 						string [] subStr = res.AdditionalInfoText.Split(c);
 						if (subStr.Count() != 2)
 						{
-							MessageBox.Show(res.AdditionalInfoText, Institution.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+							MessageBox.Show(res.AdditionalInfoText, RallatoSysCache.Practice.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;
 						}
 
 						int valCode = Convert.ToInt32(subStr[0]);
-						MessageBox.Show(subStr[1], Institution.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						MessageBox.Show(subStr[1], RallatoSysCache.Practice.Title, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
 						// The codes are not in order. Each one moves focus to the field the
 						// message is about.
@@ -919,7 +919,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 					}
 					else if (res.Result != EDBResult.Success && res.Result != EDBResult.NoAction)
 					{
-						MessageBox.Show("Unable to save payment agreement.", Institution.Name, 
+						MessageBox.Show("Unable to save payment agreement.", RallatoSysCache.Practice.Title, 
 							MessageBoxButtons.OK, MessageBoxIcon.Error);
 						return;
 					}
@@ -1513,7 +1513,7 @@ namespace Rallato.AccountAPI.PaymentAgreements.Forms
 					if(SetPaymentCount() != SetPaymentCount_Error.Success)
 					{
 						MessageBox.Show("The Total # of Payments exceeds the current maximum of 400.  Payment Amount will be adjusted to make the total # of payments 400 or less.", 
-							Rallato.POAssist.Institution.Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							RallatoSysCache.Practice.Title, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						PaymentCountUpDown.Value = 400;
 						SetPaymentAmount();
 					}

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using CalnoVan.BaseClasses;
-using CalnoVan.Communication;
 using CalnoVan.Model;
 using CalnoVan.Model.Enum;
 using Rallato.Common.Progress;

@@ -1,5 +1,4 @@
 using CalnoVan.BaseClasses;
-using CalnoVan.Communication;
 using Rallato.Common.WinInvoke;
 using System;
 using System.Windows;

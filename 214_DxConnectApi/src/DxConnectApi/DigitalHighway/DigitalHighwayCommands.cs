@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using BRIVINO.eServices.DigitalHighway;
 using BRIVINO.eServices.DigitalHighway.Brokering;
 using BRIVINO.eServices.DigitalHighway.Utilities;
 using System.Xml;
@@ -76,7 +77,7 @@ namespace DxConnectApi.DigitalHighway
 
             CommandResponse response = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<CommandResponse>(Broker.ExecuteCommand(BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlSerialize<CommandRequest>(request)));
 
-            if (response.Status == CommandResponseStatus.SUCCESS)
+            if (response.Status == CommandResponseStatus.Success)
             {
                 List<ECentralProductRegistrationNode> productList = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<ECentralProductList>(response.Result).Products;
                 // Only the first product is used; any further products are ignored.
@@ -116,7 +117,7 @@ namespace DxConnectApi.DigitalHighway
                 // the credentials, and the return broker address.
                 request.Parameters = XmlSerializeSendEligibility(sendEligibilities) + XmlSerializeLoginData(loginData) + XmlSerializeTargetBrokerAddress(Broker);
                 CommandResponse response = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<CommandResponse>(Broker.ExecuteCommand(BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlSerialize<CommandRequest>(request)));
-                if (response.Status == CommandResponseStatus.SUCCESS)
+                if (response.Status == CommandResponseStatus.Success)
                 {
                     //If only one is returned they do not put in the container 'EligibilityData'
                     string xml = response.Result;
@@ -191,7 +192,7 @@ namespace DxConnectApi.DigitalHighway
                 {
                     CommandResponse response = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<CommandResponse>(Broker.ExecuteCommand(BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlSerialize<CommandRequest>(request)));
 
-                    if (response.Status == CommandResponseStatus.SUCCESS)
+                    if (response.Status == CommandResponseStatus.Success)
                         break;
                 }
             }
@@ -293,7 +294,7 @@ namespace DxConnectApi.DigitalHighway
                         _brokerStatus = _broker.ConnectToDigitalHighway(config, PELNERO_DIGITAL_HIGHWAY_LICENSE_KEY);
 
                         Logger.Info("Pelnero Broker connected to DigitalHighway with status: " + _brokerStatus);
-                        if (_brokerStatus != KeyValidationStatus.Success)
+                        if (_brokerStatus != KeyValidationStatus.Valid)
                             _broker = null;
                     }
                 }
@@ -317,7 +318,7 @@ namespace DxConnectApi.DigitalHighway
                 request.Parameters = sb.ToString();
                 request.TargetBrokerAddress = Broker.Address.Split('.')[0];
                 CommandResponse response = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<CommandResponse>(Broker.ExecuteCommand(BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlSerialize<CommandRequest>(request)));
-                if (response.Status == CommandResponseStatus.SUCCESS)
+                if (response.Status == CommandResponseStatus.Success)
                 {
                     XmlDocument xml = new XmlDocument();
                     xml.LoadXml(response.Result);
@@ -355,9 +356,9 @@ namespace DxConnectApi.DigitalHighway
             request.TargetBrokerAddress = Broker.Address.Split('.')[0];
             CommandResponse response = BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlDeserialize<CommandResponse>(Broker.ExecuteCommand(BRIVINO.eServices.DigitalHighway.Utilities.Serialization.XmlSerialize<CommandRequest>(request)));
 
-            bool retVal = (response.Status == CommandResponseStatus.SUCCESS);
+            bool retVal = (response.Status == CommandResponseStatus.Success);
             // The response text is returned only on failure; on success it is empty.
-            resp = response.Status != CommandResponseStatus.SUCCESS ? response.Result : String.Empty;
+            resp = response.Status != CommandResponseStatus.Success ? response.Result : String.Empty;
 
             // Each send disconnects and clears the shared static broker, so the next command
             // starts a new connection.
@@ -394,7 +395,7 @@ namespace DxConnectApi.DigitalHighway
                 Broker.DisconnectFromDigitalHighway();
                 NullifyBroker();
 
-                return (commandResponse.Status == CommandResponseStatus.SUCCESS);
+                return (commandResponse.Status == CommandResponseStatus.Success);
             }
             catch (Exception ex)
             {

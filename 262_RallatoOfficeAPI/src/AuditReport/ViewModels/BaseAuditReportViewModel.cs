@@ -22,7 +22,7 @@ namespace Rallato.Office.API.AuditReport.ViewModels
         /// Default action run after a file report is stored; it can be replaced or set to null to
         /// skip launching.
         /// </summary>
-        public LaunchDxPrint LaunchDxPrintFunction { get; set; } = () => { RallatoLauncherFuncs.LaunchPelneroApp(Common.EPelneroModule.PrintClaimsQueue, "scr"); };
+        public LaunchDxPrint LaunchDxPrintFunction { get; set; } = () => { RallatoLauncherFuncs.LaunchPelneroApp(Common.EPelneroModule.DxPrint, "scr"); };
 
         #region fields
 
@@ -50,14 +50,11 @@ namespace Rallato.Office.API.AuditReport.ViewModels
         {
             // Users are filtered by date and include inactive users, prescribers and ordinary
             // users; external staff only when the DAO says to show them.
-            EUserFilter filterType = EUserFilter.UseDateFilter
-                | EUserFilter.IncludeInactiveUsers
-                | EUserFilter.IncludePrescriber
-                | EUserFilter.IncludeUsers;
+            EUserFilter filterType = EUserFilter.PrimarySecondaryStaff | EUserFilter.Inactive;
 
             if (this.ShowExternalStaffMembers)
             {
-                filterType |= EUserFilter.UseExternalStaffMemberUserOnly;
+                filterType |= EUserFilter.ExternalStaff;
             }
 
             this.ProviderControlProvider = new ProviderStaffDataProvider(filterType);

@@ -2,7 +2,6 @@ using System;
 using Rallato.Common;
 using Rallato.Office.API.InactivateProvider.Data;
 using Rallato.Office.API.InactivateProvider.Models;
-using Rallato.Office.API.Infrastructure.Constants;
 using Rallato.Office.API.Properties;
 
 namespace Rallato.Office.API.InactivateProvider.Actions
@@ -44,7 +43,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
             // key changed.
             bool isNeedToAddAuditLog = false;
 
-            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.InsuranceDefaultProvider, context.Provider,
+            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.DefaultClaimBillingProviderID, context.Provider,
                 context.ReplacementProvider))
             {
                 AuditLog.DefaultInsuranceClaimSection.AddClaimDetails(EAuditDataSubType.ClaimBilling);
@@ -52,7 +51,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
                 isNeedToAddAuditLog = true;
             }
 
-            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.InsuranceDefaultRenderingProvider, context.Provider,
+            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.DefaultClaimRenderingProviderID, context.Provider,
                 context.ReplacementProvider))
             {
                 AuditLog.DefaultInsuranceClaimSection.AddClaimDetails(EAuditDataSubType.ClaimRendering);
@@ -60,7 +59,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
                 isNeedToAddAuditLog = true;
             }
 
-            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.InsuranceDefaultPayToProvider, context.Provider,
+            if (ReplaceDefaultInsuranceClaimProvider(OptionKey.DefaultClaimPayToProviderID, context.Provider,
                 context.ReplacementProvider))
             {
                 AuditLog.DefaultInsuranceClaimSection.AddClaimDetails(EAuditDataSubType.ClaimPayTo);
@@ -100,13 +99,13 @@ namespace Rallato.Office.API.InactivateProvider.Actions
 
                     switch (optionKey)
                     {
-                        case OptionKey.InsuranceDefaultProvider:
+                        case OptionKey.DefaultClaimBillingProviderID:
                             type = "billing";
                             break;
-                        case OptionKey.InsuranceDefaultRenderingProvider:
+                        case OptionKey.DefaultClaimRenderingProviderID:
                             type = "rendering";
                             break;
-                        case OptionKey.InsuranceDefaultPayToProvider:
+                        case OptionKey.DefaultClaimPayToProviderID:
                             type = "pay to";
                             break;
                         default:

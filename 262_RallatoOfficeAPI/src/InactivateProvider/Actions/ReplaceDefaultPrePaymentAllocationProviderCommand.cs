@@ -38,13 +38,13 @@ namespace Rallato.Office.API.InactivateProvider.Actions
 
             Logger?.LogStatus("Changing the provider assigned as the DEFAULT PRE-PAYMENT ALLOCATION PROVIDER…");
 
-            var currentPrePaymentDefaultProviderId = _optionsProvider.GetOptionValue(OptionKey.PrePaymentDefaultProvider, string.Empty);
+            var currentPrePaymentDefaultProviderId = _optionsProvider.GetOptionValue(OptionKey.AutoPrePaymentAllocationProvider, string.Empty);
 
             // No match, including a missing option read as empty, leaves the option unchanged and
             // logs nothing.
             if (currentPrePaymentDefaultProviderId != providerId) return;
 
-            if (!_optionsProvider.SetOptionValue(OptionKey.PrePaymentDefaultProvider, replacementProviderId))
+            if (!_optionsProvider.SetOptionValue(OptionKey.AutoPrePaymentAllocationProvider, replacementProviderId))
             {
                 throw new InactivateProviderException(this,
                     new Exception("Could not set Default PrePayment Allocation Provider value."));

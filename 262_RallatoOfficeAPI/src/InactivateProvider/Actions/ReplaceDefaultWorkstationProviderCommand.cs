@@ -46,7 +46,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
 
                 // A failed write aborts the step; the success message is logged only after the
                 // value is stored.
-                if (!_optionsProvider.SetOptionValue(OptionKey.NonInsuranceDefaultProvider, newProviderId))
+                if (!_optionsProvider.SetOptionValue(OptionKey.DefaultWorkstationProvider, newProviderId))
                 {
                     throw new InactivateProviderException(this,
                         new Exception("Could not set Default Workstation Provider value."));
@@ -62,7 +62,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
             // A missing option reads as an empty string, which doesn't match a provider id, so
             // nothing is replaced.
             var workstationDefaultPrintingProviderId =
-                _optionsProvider.GetOptionValue(OptionKey.NonInsuranceDefaultProvider, string.Empty);
+                _optionsProvider.GetOptionValue(OptionKey.DefaultWorkstationProvider, string.Empty);
 
             return workstationDefaultPrintingProviderId == providerId;
         }

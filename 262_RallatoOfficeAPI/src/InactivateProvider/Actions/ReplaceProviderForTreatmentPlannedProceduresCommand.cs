@@ -7,6 +7,7 @@ namespace Rallato.Office.API.InactivateProvider.Actions
     using Rallato.Office.API.InactivateProvider.Data;
     using Rallato.Office.API.InactivateProvider.Models;
     using POAssist;
+    using Provider = Rallato.Office.API.InactivateProvider.Models.Provider;
     using POAssist.Progress.Items;
     using Properties;
 

@@ -38,8 +38,8 @@ namespace Rallato.Office.API.InactivateProvider.Actions
             // The charge type is stored under the first key and the credit type under the second;
             // swapping them would swap how offsets are booked. The ids are cast to int to fit the
             // option value.
-            _optionsProvider.SetOptionValue(OptionKey.IAAdjustmentId, (int)context.OffsettingChargeAdjustmentType.Id);
-            _optionsProvider.SetOptionValue(OptionKey.IAAdjustmentId2, (int)context.OffsettingCreditAdjustmentType.Id);
+            _optionsProvider.SetOptionValue(OptionKey.DefaultInactivateOffsettingChargeAdjustmentTypeId, (int)context.OffsettingChargeAdjustmentType.Id);
+            _optionsProvider.SetOptionValue(OptionKey.DefaultInactivateOffsettingCreditAdjustmentTypeId, (int)context.OffsettingCreditAdjustmentType.Id);
         }
     }
 }

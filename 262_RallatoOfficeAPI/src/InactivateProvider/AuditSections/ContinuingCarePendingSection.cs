@@ -1,5 +1,6 @@
 using System;
 using AuditProvider.Base;
+using Rallato.Common;
 
 namespace Rallato.Office.API.InactivateProvider.AuditSections
 {

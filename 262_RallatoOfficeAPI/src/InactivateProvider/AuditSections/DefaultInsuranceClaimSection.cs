@@ -15,9 +15,9 @@ namespace Rallato.Office.API.InactivateProvider.AuditSections
         /// </summary>
         public virtual void AddClaimDetails(EAuditDataSubType type)
         {
-            if (type == EAuditDataSubType.Section10 ||
-                type == EAuditDataSubType.Section11 ||
-                type == EAuditDataSubType.Section12)
+            if (type == EAuditDataSubType.ClaimRendering ||
+                type == EAuditDataSubType.ClaimBilling ||
+                type == EAuditDataSubType.ClaimPayTo)
             {
                 // The subtype's numeric value is written as the marker, followed by the closing
                 // marker 1.

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using AuditProvider.Base;
+using Rallato.Common;
 using Rallato.Common.Helpers;
 using Rallato.Common.Patient;
 using Rallato.Office.API.InactivateProvider.Models;

@@ -1,5 +1,6 @@
 using System;
 using AuditProvider.Base;
+using Rallato.Common;
 using Rallato.Office.API.InactivateProvider.Models;
 
 namespace Rallato.Office.API.InactivateProvider.AuditSections

@@ -3,6 +3,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
     using Rallato.Office.API.InactivateProvider.Models;
     using Rallato.POAssist.Repository;
     using Rallato.Common.Finance;
+    using AdjustmentType = Rallato.Office.API.InactivateProvider.Models.AdjustmentType;
     using Rallato.PORep.Misc;
     using Rallato.Persist;
     using Rallato.Persist.Common;

@@ -32,7 +32,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
             var sql = "SELECT * FROM admin.Patient WHERE ProvId1 = ? OR ProvId2 = ?";
 
             var patients =
-                EntityCollection<PatientRecord>.LoadBySqlStatement(this.Connection, sql, providerId, providerId);
+                EntityCollection<PatientRecord>.LoadBySqlStatement(this.Connection, sql, new object[] { providerId, providerId });
             // A null result from the load is treated as an empty result, so the caller always gets
             // a sequence.
             foreach (var patient in patients ?? System.Linq.Enumerable.Empty<PatientRecord>())

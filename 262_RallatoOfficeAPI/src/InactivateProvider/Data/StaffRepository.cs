@@ -5,6 +5,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
 
     using Rallato.Common.Progress;
     using Rallato.POAssist;
+    using Provider = Rallato.Office.API.InactivateProvider.Models.Provider;
     using Rallato.POAssist.Repository;
     using Rallato.Office.API.InactivateProvider.Models;
     using Rallato.PORep.Practice;
@@ -44,7 +45,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
         public virtual IEnumerable<Staff> LoadNonProviders()
         {
             var allProviders = base.LoadAll();
-            foreach (var provider in allProviders.Where(p => p.ProviderType == EProviderType.Other))
+            foreach (var provider in allProviders.Where(p => p.ProviderType == EProviderType.Staff))
             {
                 yield return provider;
             }
@@ -57,7 +58,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
         public virtual IEnumerable<Provider> LoadProviders()
         {
             var providers = base.LoadAll()
-                .Where(p => p.ProviderType == EProviderType.Prim || p.ProviderType == EProviderType.Second);
+                .Where(p => p.ProviderType == EProviderType.PrimaryProvider || p.ProviderType == EProviderType.SecondaryProvider);
 
             foreach (var provider in providers)
             {

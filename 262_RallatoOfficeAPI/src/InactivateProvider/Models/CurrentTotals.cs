@@ -7,7 +7,7 @@ namespace Rallato.Office.API.InactivateProvider.Models
    /// to current-totals rows with month and year both 0.
    /// </summary>
    [ TableMapping( "Totals" ) ]
-   [ ConstantColumnParameter( "totalstype", (short)ETotalsType.CurrentTotals ) ]
+   [ ConstantColumnParameter( "totalstype", (short)Rallato.Common.Finance.TotalsType.Current ) ]
    [ ConstantColumnParameter( "mon", 0 ) ]
    [ ConstantColumnParameter( "yr", 0 ) ]
    [ DefineFilter( ProviderIdFilter, "provid = ?", "@providerId" ) ]

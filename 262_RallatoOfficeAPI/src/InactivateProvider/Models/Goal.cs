@@ -3,7 +3,7 @@ using Rallato.Persist;
 namespace Rallato.Office.API.InactivateProvider.Models
 {
    [ TableMapping( "Totals" ) ]
-   [ ConstantColumnParameter( "totalstype", (short)ETotalsType.Goals ) ]
+   [ ConstantColumnParameter( "totalstype", (short)Rallato.Common.Finance.TotalsType.Goal ) ]
    [ DefineFilter( ProviderIdFilter, "provid = ?", "@providerId" ) ]
    public class Goal : PersistData
    {

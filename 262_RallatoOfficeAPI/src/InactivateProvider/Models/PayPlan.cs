@@ -2,7 +2,6 @@ using System;
 using Rallato.Office.API.InactivateProvider.Data;
 using Rallato.Persist;
 using Rallato.POAssist.Repository;
-using Rallato.PORep.Payment;
 
 namespace Rallato.Office.API.InactivateProvider.Models
 {

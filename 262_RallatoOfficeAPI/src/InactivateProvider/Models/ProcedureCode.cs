@@ -1,6 +1,5 @@
 using Rallato.Common.Progress;
 using Rallato.Persist;
-using Rallato.Persist.Fluent;
 
 namespace Rallato.Office.API.InactivateProvider.Models
 {

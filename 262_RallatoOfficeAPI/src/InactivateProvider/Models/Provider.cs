@@ -20,11 +20,11 @@ namespace Rallato.Office.API.InactivateProvider.Models
         /// <summary>
         /// Gets a value indicating whether the provider is the primary (default) providers for the practice.
         /// </summary>
-        public virtual bool IsPrimary => this.Record.ProviderType == EProviderType.Prim;
+        public virtual bool IsPrimary => (EProviderType)this.Record.Type == EProviderType.PrimaryProvider;
 
         /// <summary>
         /// Gets a value indicating whether the provider is the secondary (default) providers for the practice.
         /// </summary>
-        public virtual bool IsSecondary => this.Record.ProviderType == EProviderType.Second;
+        public virtual bool IsSecondary => (EProviderType)this.Record.Type == EProviderType.SecondaryProvider;
     }
 }

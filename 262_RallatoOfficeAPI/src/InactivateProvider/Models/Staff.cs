@@ -39,7 +39,7 @@ namespace Rallato.Office.API.InactivateProvider.Models
         /// <summary>
         /// Gets the ProviderType of the provider (primary, secondary, other).
         /// </summary>
-        public virtual EProviderType ProviderType => this.Record.ProviderType;
+        public virtual EProviderType ProviderType => (EProviderType)this.Record.Type;
 
         /// <summary>
         /// Gets the last name of the provider.

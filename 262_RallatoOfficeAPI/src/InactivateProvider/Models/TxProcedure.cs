@@ -10,7 +10,7 @@ namespace Rallato.Office.API.InactivateProvider.Models
    /// </summary>
    [ TableMapping( "FullProcLog" ) ]
    [ ConstantColumnParameter( "chartstatus", 
-      (short)ETreatmentProcedureStatus.Completed ) ]
+      (short)Rallato.Common.Progress.EChartStatus.Completed ) ]
    [ ConstantColumnParameter( "history", (int)EProcedureHistoryType.Added ) ]
    [ DefineFilter( ProviderIdFilter, "provid = ?", "@providerId" ) ]
    public class TxProcedure : PersistData

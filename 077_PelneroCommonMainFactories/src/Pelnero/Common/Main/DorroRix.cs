@@ -12,6 +12,7 @@ using Brivino.Pos.Core.IndependentRefund;
 using Brivino.Pos.Core.Ledger;
 using Brivino.Pos.Core.Message;
 using Brivino.Pos.Core.Reprint;
+using Brivino.Pos.Core.TransactionDetails;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Core.ValidateEPad;
 using Brivino.Pos.Entities;
@@ -102,8 +103,8 @@ namespace Pelnero.Common.Main
            IPostCreditCardTransactionUseCase postTransactionUseCase,
            TransactionRequest transactionRequest)
         {
-            IProcessIndependantRefundController controller =
-                ProcessIndependentRefundController.Factory.Make(postTransactionUseCase);
+            IProcessIndependentRefundController controller =
+                Pelnero.DorroRix.Core.IndependentRefund.ProcessIndependentRefundController.Factory.Make(postTransactionUseCase);
             TransactionResultType transactionResult = controller.Execute(transactionRequest);
 
             // Any result other than Approved or NotApproved is reported as Error.
@@ -235,7 +236,7 @@ namespace Pelnero.Common.Main
         /// </summary>
         public static void LaunchReprintReceipt(int creditCardReceiptId)
         {
-            ReprintReceiptController controller = ReprintReceiptController.Factory.Make();
+            IReprintReceiptController controller = ReprintReceiptController.Factory.Make();
 
             // Reprint locates the receipt by ReceiptId only; no patient id is set.
             var dataId = new DorroRixDataId(false) { ReceiptId = creditCardReceiptId };

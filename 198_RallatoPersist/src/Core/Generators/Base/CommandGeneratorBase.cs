@@ -771,12 +771,13 @@ namespace Rallato.Persist.Core.Generators.Base
                     break;
 
                 case "System.SByte":
-                    // Mono's ODBC client has no signed byte type; the value goes as a short.
+                case "System.Byte":
+                    // Mono's ODBC client has no signed byte type and sends a byte as one (a value above
+                    // 127 fails); either goes as a short.
                     dbt = DbType.Int16;
                     break;
 
                 case "System.Char":
-                case "System.Byte":
                     dbt = DbType.Byte;
                     break;
 

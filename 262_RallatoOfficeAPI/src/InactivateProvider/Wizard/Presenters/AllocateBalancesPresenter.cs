@@ -7,6 +7,7 @@ using Rallato.Common.Finance;
 using Rallato.Common.MVPCore;
 using Rallato.Common.Repository;
 using Rallato.Office.API.InactivateProvider.Models;
+using AdjustmentType = Rallato.Office.API.InactivateProvider.Models.AdjustmentType;
 using Rallato.Office.API.InactivateProvider.Wizard.ViewModels;
 
 namespace Rallato.Office.API.InactivateProvider.Wizard.Presenters

@@ -3,7 +3,6 @@ using Rallato.AccountAPI.Settings.Presenters;
 using Rallato.AccountAPI.Settings.Views;
 using Rallato.Common.MVPCore;
 using Rallato.Common.Repository;
-using Rallato.Common.Threading;
 using Rallato.Office.API.InactivateProvider.Data;
 using Rallato.Office.API.InactivateProvider.Wizard.ViewModels;
 using Rallato.Office.API.InactivateProvider.Wizard.Views;

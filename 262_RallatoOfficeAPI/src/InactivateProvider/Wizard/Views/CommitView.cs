@@ -18,9 +18,9 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
     {
         private InactivateProviderViewModel _viewModel;
         private IContainer components;
-        private Controls.Core.Text.RichTextLabel _actionsRichTextLabel;
-        private Controls.Core.Text.RichTextLabel _bottomLabel;
-        private Controls.Core.Text.RichTextLabel _headerLabel;
+        private Rallato.Controls.Core.Text.RichTextLabel _actionsRichTextLabel;
+        private Rallato.Controls.Core.Text.RichTextLabel _bottomLabel;
+        private Rallato.Controls.Core.Text.RichTextLabel _headerLabel;
         private TableLayoutPanel _mainTableLayoutPanel;
 
         public CommitView()
@@ -211,9 +211,9 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
         private void InitializeComponent()
         {
             var resources = new System.ComponentModel.ComponentResourceManager(typeof(CommitView));
-            _actionsRichTextLabel = new Controls.Core.Text.RichTextLabel();
-            _bottomLabel = new Controls.Core.Text.RichTextLabel();
-            _headerLabel = new Controls.Core.Text.RichTextLabel();
+            _actionsRichTextLabel = new Rallato.Controls.Core.Text.RichTextLabel();
+            _bottomLabel = new Rallato.Controls.Core.Text.RichTextLabel();
+            _headerLabel = new Rallato.Controls.Core.Text.RichTextLabel();
             _mainTableLayoutPanel = new TableLayoutPanel();
             _mainTableLayoutPanel.SuspendLayout();
             this.SuspendLayout();

@@ -398,7 +398,7 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
         #endregion
 
         private System.Windows.Forms.Button _closeButton;
-        private Controls.Core.Panels.WizardControl _wizardControl;
+        private Rallato.Controls.Core.Panels.WizardControl _wizardControl;
         private System.Windows.Forms.Button _nextButton;
         private System.Windows.Forms.Button _backButton;
         private System.Windows.Forms.TableLayoutPanel _mainTableLayoutPanel;
@@ -406,22 +406,22 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
         private System.Windows.Forms.Button _inactivateButton;
         private System.Windows.Forms.Label _bottomSeparator;
         private System.Windows.Forms.Label _topSeparator;
-        private Controls.Core.Panels.Wizard.WizardPage _commitPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _commitPage;
         private CommitView _inactivateProviderCommitView;
-        private Controls.Core.Panels.Wizard.WizardPage _replacementPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _replacementPage;
         private ReplaceProviderView _inactivateProviderReplaceView;
-        private Controls.Core.Panels.Wizard.WizardPage _summaryInactivatePage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _summaryInactivatePage;
         private SummaryInactivateView _inactivateProviderSummaryInactivateView;
-        private Controls.Core.Panels.Wizard.WizardPage _replacementForPracticeContactsPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _replacementForPracticeContactsPage;
         private ReplacePracticeContactsView _inactivateProviderReplacePracticeContactsView;
         private SummaryWarningView _inactivateProviderSummaryWarningView;
         private System.Windows.Forms.Button _cancelButton;
-        private Controls.Core.Panels.Wizard.WizardPage _providerBalanceCheckPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _providerBalanceCheckPage;
         private ProviderBalanceCheckView _providerBalanceCheckView;
-        private Controls.Core.Panels.Wizard.WizardPage _allocateBalancesPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _allocateBalancesPage;
         private AllocateBalancesView _allocateBalancesView;
-        private Controls.Core.Panels.Wizard.WizardPage _summaryWarningPage;
+        private Rallato.Controls.Core.Panels.Wizard.WizardPage _summaryWarningPage;
         private System.Windows.Forms.TableLayoutPanel _headertableLayoutPanel;
-        private Controls.Core.Text.RichTextLabel _titleLabel;
+        private Rallato.Controls.Core.Text.RichTextLabel _titleLabel;
     }
 }

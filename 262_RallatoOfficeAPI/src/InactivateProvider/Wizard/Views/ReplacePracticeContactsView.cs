@@ -5,6 +5,7 @@ using Rallato.Controls.Core.Text;
 using Rallato.Office.API.InactivateProvider.Models;
 using Rallato.Office.API.Properties;
 using Rallato.Shared.Forms;
+using SearchableComboBoxHelpers = Rallato.Shared.Forms.SearchableComboBoxHelpers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -186,7 +186,7 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
             _providersLabel = new Label();
             _mainTableLayoutPanel = new TableLayoutPanel();
             _footerTextControl = new RichTextLabel();
-            _providersComboBox = new Controls.SearchableComboBox();
+            _providersComboBox = new Rallato.Controls.SearchableComboBox();
             _replaceHelpProvider = new ErrorProvider(components);
             _mainTableLayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(_replaceHelpProvider)).BeginInit();
@@ -298,7 +298,7 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
         }
 
         #endregion Component Designer generated code
-        private Controls.SearchableComboBox _providersComboBox;
+        private Rallato.Controls.SearchableComboBox _providersComboBox;
         private Label _headerLabel;
         private Label _providersLabel;
         private TableLayoutPanel _mainTableLayoutPanel;

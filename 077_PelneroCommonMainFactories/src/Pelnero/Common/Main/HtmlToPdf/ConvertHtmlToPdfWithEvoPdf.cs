@@ -1,6 +1,7 @@
 using EvoPdf;
 using Brivino.Pos.Core.PrintReceipt;
 using System;
+using HtmlToPdfConverter = EvoPdf.HtmlToPdfConverter;
 
 namespace Pelnero.Common.Main.HtmlToPdf
 {

@@ -14,12 +14,12 @@ namespace Rallato.Shared.Nondb.RegModels
         /// </summary>
         public LedgerAllocationOptionsSetupModel()
         {
-            IsDisplayCreditAmountEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationDisplayCreditAmount, false);
-            IsPrePayEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationIsPrePay, false);
-            PrePayProviderId = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationPrePayProviderId, string.Empty);
-            CreditAdjustmentTypeID = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationCreditAdjustmentTypeId, 0);
-            DebitAdjustmentTypeID = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationDebitAdjustmentTypeId, 0);
-            IsItemizeAllocationEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.LedgerAccountAllocationItemizeAllocation, false);
+            IsDisplayCreditAmountEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.DisplayCreditAmount, false);
+            IsPrePayEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.IsPrePaymentAllocationEnabled, false);
+            PrePayProviderId = OptionsProvider.Default.GetOptionValue(OptionKey.AutoPrePaymentAllocationProvider, string.Empty);
+            CreditAdjustmentTypeID = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0);
+            DebitAdjustmentTypeID = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultAllocationChargeAdjustmentTypeId, 0);
+            IsItemizeAllocationEnabled = OptionsProvider.Default.GetOptionValue(OptionKey.IsItemizeAllocationOffsettingEnabled, false);
         }
 
         /// <summary>
@@ -28,12 +28,12 @@ namespace Rallato.Shared.Nondb.RegModels
         /// </summary>
         public void Apply()
         {
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationDisplayCreditAmount, IsDisplayCreditAmountEnabled);
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationIsPrePay, IsPrePayEnabled);
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationPrePayProviderId, PrePayProviderId);
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationCreditAdjustmentTypeId, CreditAdjustmentTypeID);
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationDebitAdjustmentTypeId, DebitAdjustmentTypeID);
-            OptionsProvider.Default.SetOptionValue(OptionKey.LedgerAccountAllocationItemizeAllocation, IsItemizeAllocationEnabled);
+            OptionsProvider.Default.SetOptionValue(OptionKey.DisplayCreditAmount, IsDisplayCreditAmountEnabled);
+            OptionsProvider.Default.SetOptionValue(OptionKey.IsPrePaymentAllocationEnabled, IsPrePayEnabled);
+            OptionsProvider.Default.SetOptionValue(OptionKey.AutoPrePaymentAllocationProvider, PrePayProviderId);
+            OptionsProvider.Default.SetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, CreditAdjustmentTypeID);
+            OptionsProvider.Default.SetOptionValue(OptionKey.DefaultAllocationChargeAdjustmentTypeId, DebitAdjustmentTypeID);
+            OptionsProvider.Default.SetOptionValue(OptionKey.IsItemizeAllocationOffsettingEnabled, IsItemizeAllocationEnabled);
         }
 
         public bool IsPrePayEnabled { get; set; }

@@ -118,7 +118,7 @@ namespace Rallato.Controls.Office.Forms
       _relativeDateRangePicker.UnitValue = _daysheetManager.GetIntervalValue();
 
       //set up provider list
-      _selectProviderRange.Filter = EUserFilter.Treating | EUserFilter.Ordering | EUserFilter.Referring;
+      _selectProviderRange.Filter = EUserFilter.PrimaryAndSecondary;
 		}
 
 		/// <summary>
@@ -210,7 +210,7 @@ namespace Rallato.Controls.Office.Forms
       this._relativeDateRangePicker.Location = new System.Drawing.Point(3, 18);
       this._relativeDateRangePicker.MaxUnitValue = 100;
       this._relativeDateRangePicker.Name = "_relativeDateRangePicker";
-      this._relativeDateRangePicker.RelativeDateOffset = Rallato.Common.RecurringTasks.ERelativeDateOffset.Unknown;
+      this._relativeDateRangePicker.RelativeDateOffset = Rallato.Common.RecurringTasks.ERelativeDateOffset.Undefined;
       this._relativeDateRangePicker.Size = new System.Drawing.Size(235, 51);
       this._relativeDateRangePicker.TabIndex = 8;
       // 
@@ -410,7 +410,7 @@ namespace Rallato.Controls.Office.Forms
       // 
       this._selectProviderRange.ByRange = true;
       this._selectProviderRange.EntityId = null;
-      this._selectProviderRange.EntityType = Rallato.Common.Documents.EAttachmentEntityType.Billing_Type;
+      this._selectProviderRange.EntityType = Rallato.Common.Documents.EAttachmentEntityType.Provider;
       this._selectProviderRange.FromText = "<ALL>";
       this._selectProviderRange.GroupText = "Select &Provider Range";
       this._selectProviderRange.Location = new System.Drawing.Point(11, 12);

@@ -33,7 +33,7 @@ namespace Rallato.Controls.Office.Forms
       this._relativeDateRangePicker = new DaysOffsetControl();
       this._okayButton = new System.Windows.Forms.Button();
       this._cancelButton = new System.Windows.Forms.Button();
-      this._rallatoGroupBox = new Rallato.Controls.Core.Text.RallatoGroupBox();
+      this._rallatoGroupBox = new Rallato.Controls.RallatoGroupBox();
       this._rallatoGroupBox.SuspendLayout();
       this.SuspendLayout();
       // 
@@ -42,7 +42,7 @@ namespace Rallato.Controls.Office.Forms
       this._relativeDateRangePicker.Location = new System.Drawing.Point(18, 23);
       this._relativeDateRangePicker.MaxUnitValue = 100;
       this._relativeDateRangePicker.Name = "_relativeDateRangePicker";
-      this._relativeDateRangePicker.RelativeDateOffset = Rallato.Common.RecurringTasks.ERelativeDateOffset.DaysPrior;
+      this._relativeDateRangePicker.RelativeDateOffset = Rallato.Common.RecurringTasks.ERelativeDateOffset.Days;
       this._relativeDateRangePicker.Size = new System.Drawing.Size(235, 51);
       this._relativeDateRangePicker.TabIndex = 0;
       // 
@@ -72,7 +72,7 @@ namespace Rallato.Controls.Office.Forms
       this._rallatoGroupBox.Controls.Add(this._relativeDateRangePicker);
       this._rallatoGroupBox.GradientColor1 = System.Drawing.Color.FromArgb(209, 209, 209);
       this._rallatoGroupBox.GradientColor2 = System.Drawing.Color.White;
-      this._rallatoGroupBox.GroupBoxStyle = Rallato.Controls.Core.Enums.ERallatoBackgroundStyle.Normal;
+      this._rallatoGroupBox.GroupBoxStyle = Rallato.Controls.ERallatoBackgroundStyle.Color;
       this._rallatoGroupBox.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.Vertical;
       this._rallatoGroupBox.Location = new System.Drawing.Point(12, 12);
       this._rallatoGroupBox.Name = "_rallatoGroupBox";
@@ -80,7 +80,7 @@ namespace Rallato.Controls.Office.Forms
       this._rallatoGroupBox.TabIndex = 3;
       this._rallatoGroupBox.TabStop = false;
       this._rallatoGroupBox.Text = "Lock Exams Older Than";
-      this._rallatoGroupBox.TextOrientation = Rallato.Controls.Core.Enums.ETextOrientation.Top;
+      this._rallatoGroupBox.TextOrientation = Rallato.Controls.ETextOrientation.Horizontal;
       this._rallatoGroupBox.TitleBarColor = System.Drawing.SystemColors.ControlDark;
       this._rallatoGroupBox.UseBackgroundGradientInTitle = false;
       // 
@@ -111,6 +111,6 @@ namespace Rallato.Controls.Office.Forms
     private DaysOffsetControl _relativeDateRangePicker;
     private System.Windows.Forms.Button _okayButton;
     private System.Windows.Forms.Button _cancelButton;
-    private Controls.Core.Text.RallatoGroupBox _rallatoGroupBox;
+    private Controls.RallatoGroupBox _rallatoGroupBox;
   }
 }

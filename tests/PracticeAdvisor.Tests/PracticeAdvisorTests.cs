@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+using System.Linq;
+using System.Windows.Forms;
+using Rallato.Persist;
+using Rallato.Persist.Core;
+using Rallato.ReportBase;
+using Rallato.Shared.Nondb;
+using Xunit;
+
+namespace RptPracticeDiagnostic.Tests
+{
+    /// <summary>
+    /// A dentist with one patient who this month had a $200 procedure, paid $50 at the desk (an
+    /// over-the-counter payment type) and $30 by cheque, and whose insurance paid $100; last month
+    /// the patient paid $40. On the practice database stand-in (db/setup.sh must have run; needs a
+    /// display). The report's data is loaded as the report runner (152) loads it.
+    /// </summary>
+    public class AdvisorFixture : IDisposable
+    {
+        public readonly int Id = new Random().Next(100000, 900000);
+        public string Provider => "A" + Id;
+        public readonly DatabaseData Data;
+        private readonly string oldOccTypes;
+
+        public static void Sql(string statement)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(statement, null);
+        }
+
+        public AdvisorFixture()
+        {
+            DateTime firstOfMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            string today = DateTime.Today.ToString("yyyy-MM-dd"), lastMonth = firstOfMonth.AddMonths(-1).AddDays(9).ToString("yyyy-MM-dd");
+            oldOccTypes = RegFuncs.GetInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "");
+            RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "201");
+            Sql($"INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('{Provider}', 1, 0, 'Ada', 'Advisor')");
+            Sql($"INSERT INTO admin.provider_view (provid, provtype, provclass, lastname, firstname, inactive) VALUES ('{Provider}', 1, 0, 'Advisor', 'Ada', false)");
+            Sql("INSERT INTO admin.patient (patid, guarid, lastname, firstname, isguar, status, provid1, birthdate, firstvisit) VALUES " +
+                $"({Id}, {Id}, 'Advisee', 'Pat', true, 1, '{Provider}', '1980-05-02', '{today}')");
+            Sql($"INSERT INTO admin.proccode (proccodeid, adacode, descript, treatmentarea, addtlcodesflag) VALUES ({Id}, 'D2140', 'Amalgam', 1, 0)");
+            Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, createdate, provid, amt, proclogclass, chartstatus, proclogorder, proccodeid) VALUES " +
+                $"({Id}, {Id}, {Id}, '{today}', '{today}', '{Provider}', 200, 0, 102, 0, {Id}), " +
+                $"({Id + 1}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -50, 1, 90, 201, 0), " +
+                $"({Id + 2}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -30, 1, 90, 202, 0), " +
+                $"({Id + 3}, {Id}, {Id}, '{lastMonth}', '{lastMonth}', '{Provider}', -40, 1, 90, 201, 0)");
+            Sql($"INSERT INTO admin.inspayment_view (paymentid, patid, guarid, paymentdate, createdate, provid, amt) VALUES ({Id}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -100)");
+
+            Data = new DatabaseData();
+            Data.LoadDialogData();
+            Data.InitStructuresAndDates(Options());
+            using (var status = new ReportStatusForm())
+                Assert.True(Data.LoadDatabaseData(status));
+        }
+
+        /// <summary>The report's default options, as of today, for the fixture's dentist only.</summary>
+        public KPIOption Options()
+        {
+            var options = (KPIOption)((ICloneable)KPISettingManager.TheInstance.CurrentTheme).Clone();
+            options.SpecificDay = DateTime.Today;
+            options.ByEntryDate = true;
+            options.ByFiscalYear = false;
+            options.AllDentists = false;
+            options.DentistsSelected = new List<string> { Provider };
+            options.AllDentistIDs = new List<string> { Provider };
+            options.AllHygienists = false;
+            options.HygienistsSelected = new List<string>();
+            options.AllHygienistIDs = new List<string>();
+            options.AllBillingTypes = true;
+            options.AllBillingTypeIDs = new List<int>();
+            options.BillingTypesSelected = new List<int>();
+            options.AllContinuingCareTypes = true;
+            options.ContinuingCareTypesSelected = new List<int>();
+            options.AllContinuingCareTypesStrings = new List<string>();
+            options.ContinuingCareTypesSelectedStrings = new string[0];
+            return options;
+        }
+
+        public void Dispose()
+        {
+            Data.ClearMemory();
+            RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", oldOccTypes);
+            Sql($"DELETE FROM admin.inspayment_view WHERE paymentid = {Id}");
+            Sql($"DELETE FROM admin.fullproclog WHERE procid BETWEEN {Id} AND {Id + 3}");
+            Sql($"DELETE FROM admin.patient WHERE patid = {Id}");
+            Sql($"DELETE FROM admin.proccode WHERE proccodeid = {Id}");
+            Sql($"DELETE FROM admin.provider_view WHERE provid = '{Provider}'");
+            Sql($"DELETE FROM admin.rsc WHERE rscid = '{Provider}'");
+        }
+    }
+
+    public class PracticeAdvisorTests : IClassFixture<AdvisorFixture>
+    {
+        private readonly AdvisorFixture f;
+
+        public PracticeAdvisorTests(AdvisorFixture fixture)
+        {
+            f = fixture;
+        }
+
+        [Fact]
+        public void CollectionsSplitPatientInsuranceAndOverTheCounterPaymentsByMonth()
+        {
+            CollectionsData collections = f.Data.m_allProviders.m_CollectionsData;
+            Assert.Equal(-80M, collections.MTD_patientPayments);
+            Assert.Equal(-50M, collections.MTD_actualOTCCollections);
+            Assert.Equal(-100M, collections.MTD_actualInsuranceCollections);
+            Assert.Equal(-180M, collections.MTD_totalCollections);
+            Assert.Equal(-40M, collections.MTD_prevPatientPayments);
+            Assert.Equal(-40M, collections.MTD_prevOTCCollections);
+        }
+
+        /// <summary>
+        /// Print (the runner's direct print of the key performance report, to the default
+        /// printer, the CUPS PDF queue here) formats the report from the loaded data: its
+        /// practice totals show the patients' collections of this month and the last. (The
+        /// preview, which also saves the history copy, stops under Mono at 098's PreviewReport.)
+        /// </summary>
+        [Fact]
+        public void KeyPerformanceReportShowsThePatientsCollections()
+        {
+            var runner = new KeyPerformanceRunner(f.Data.m_allProviders, f.Data);
+            runner.PrintKeyPerformanceReport();
+            object formatter = typeof(KeyPerformanceRunner).GetField("m_formatter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(runner);
+            var report = (DataSet)formatter.GetType().GetProperty("Data_Set").GetValue(formatter);
+            DataRow patients = report.Tables["PracticeTotals"].Rows.Cast<DataRow>().Single(r => (string)r["Name"] == "Collections from Patients");
+            Assert.Equal(Rallato.ReportBase.Utilities.GetMoneyString(80M, true), patients["Actual"]);
+            Assert.Equal(Rallato.ReportBase.Utilities.GetMoneyString(40M, true), patients["PrevActual"]);
+            runner.ClearMemory();
+        }
+    }
+}

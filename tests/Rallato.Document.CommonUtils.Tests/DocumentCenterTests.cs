@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using Rallato.Common.Documents;
+using Rallato.Document.CommonUtils.CaptureDevices;
+using Rallato.Document.CommonUtils.Export;
+using Rallato.Document.CommonUtils.Import;
+using Rallato.POAssist;
+using Rallato.POAssist.Documents;
+using Xunit;
+
+namespace Rallato.Document.CommonUtils.Tests
+{
+    /// <summary>
+    /// The Document Center's jobs through 080's own code on the database stand-in (db/setup.sh must have run):
+    /// acquire, list, attach and unfile, merge, export. Each test files its documents under a patient id of its own.
+    /// </summary>
+    public class DocumentCenterTests : IDisposable
+    {
+        private readonly DocumentManager _manager = new DocumentManager();
+        private readonly int _patientId = 3000000 + (Guid.NewGuid().GetHashCode() & 0x7ffffff) % 1000000;
+        private readonly Patient _patient;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "dctest" + Guid.NewGuid().ToString("N"));
+
+        public DocumentCenterTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Sql("INSERT INTO admin.patient (patid, lastname, firstname) VALUES (?, 'Doccenter', 'Test')");
+            _patient = new Patient(_patientId);
+        }
+
+        private void Sql(string sql)
+        {
+            using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql, new[] { new Rallato.Persist.Common.SPParamTuple("@id", _patientId) });
+        }
+
+        public void Dispose()
+        {
+            foreach (DCDocumentAttachment attachment in _manager.LoadAttachmentsForEntity(_patient.AttachmentKey))
+                attachment.Document.DbDelete(null);
+            Sql("DELETE FROM admin.patient WHERE patid = ?");
+            Directory.Delete(_dir, true);
+        }
+
+        private string Png(string name, Color color)
+        {
+            string file = Path.Combine(_dir, name);
+            using (var bitmap = new Bitmap(40, 30))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    g.Clear(color);
+                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return file;
+        }
+
+        private DCDocumentAttachment ImageDocument(params string[] files)
+        {
+            DCDocumentAttachment attachment;
+            Assert.Equal(EDBResult.Success, _manager.CreateNewImageDocument(files.ToList(), _patient.AttachmentKey, null, out attachment, "x-ray", EImageOrientation.Normal).Result);
+            return attachment;
+        }
+
+        [Fact]
+        public void ScreenCaptureIsFiledUnderThePatientAndListedByTheFilter()
+        {
+            var acquire = new StandardAcqusitionManager(null);
+            var capture = new CapturedDocument(new Bitmap(Png("screen.png", Color.Red)), EDocumentFormat.Image, ECapturedObjectDataFormat.DataFormatIsActualObject);
+
+            Assert.Equal(EDocumentAcquisitionResult.Success, acquire.CreateNewDocuments("Screen Capture", new List<CapturedDocument> { capture }, _patient, _manager));
+
+            var filter = new DocumentFilter(_manager, EAttachmentEntityType.Patient) { DefaultEntity = _patient };
+            DCDocumentAttachment listed = filter.GetFilteredAttachments(filter.FilteredEntities.Single()).Single();
+            Assert.Equal(EDocumentFormat.Image, listed.Document.DocumentFormat);
+            Assert.Equal(1, listed.Document.DocumentPages.Count);
+            Assert.True(File.Exists(listed.Document.ZFileName));
+            Assert.Equal(listed.Document.DocumentId, acquire.MostRecentAttachment.Document.DocumentId);
+        }
+
+        [Fact]
+        public void AttachingToAnotherEntityAndUnfilingMoveTheDocument()
+        {
+            DCDocumentAttachment attachment = ImageDocument(Png("a.png", Color.Blue));
+            var employer = new DocumentAttachmentKey { Type = EAttachmentEntityType.Employer, ForiegnKey = _patient.PatientId };
+
+            Assert.True(attachment.Document.CreateNewAttachment(employer).IsValid);
+            Assert.True(attachment.Document.EntityIsAttachedToDocument(employer, null));
+            Assert.Equal(2, attachment.Document.Attachments.Length);
+
+            Assert.Equal(EDBResult.Success, attachment.Document.Unfile().Result);
+            Assert.Empty(_manager.LoadAttachmentsForEntity(_patient.AttachmentKey));
+            DCDocumentAttachment unfiled = _manager.UnfiledAttachments.Single(a => a.Document.DocumentId == attachment.Document.DocumentId);
+
+            // Filing it again under the patient (drag from the unfiled list onto the patient).
+            Assert.Equal(EDBResult.Success, unfiled.RassignUnfiledDocument(_patient, null).Result);
+            Assert.Single(_manager.LoadAttachmentsForEntity(_patient.AttachmentKey));
+        }
+
+        [Fact]
+        public void MergingAppendsThePagesAndDeletesTheSourceButNotIntoASignedDocument()
+        {
+            DCDocumentAttachment target = ImageDocument(Png("1.png", Color.Red));
+            DCDocumentAttachment source = ImageDocument(Png("2.png", Color.Green), Png("3.png", Color.Blue));
+
+            Assert.Equal(EDBResult.Success, target.Document.MergeDocuments(new List<DCDocument> { source.Document }).Result);
+            target.Document.Reload();
+            Assert.Equal(3, target.Document.NumberOfPages);
+            Assert.Equal(3, target.Document.DocumentPages.Count);
+            Assert.False(new DCDocumentRecordProbe(source.Document.DocumentId).Exists);
+
+            var signature = new Rallato.PORep.Signature.SignatureRecord { SignerName = "Test", Data = new byte[] { 1 }, Width = 1, Height = 1 };
+            Assert.True(signature.Insert());
+            Assert.Equal(EDBResult.Success, target.SignAttachment(signature).Result);
+            DCDocumentAttachment other = ImageDocument(Png("4.png", Color.Black));
+            target.Document.Reload();
+            Assert.True(target.Document.IsLocked);
+            Assert.NotEqual(EDBResult.Success, target.Document.MergeDocuments(new List<DCDocument> { other.Document }).Result);
+            Assert.NotEqual(EDBResult.Success, target.DbDelete().Result);
+            signature.Delete();
+        }
+
+        [Fact]
+        public void ExportForAnElectronicAttachmentWritesEveryPageAsJpeg()
+        {
+            DCDocumentAttachment attachment = ImageDocument(Png("p1.png", Color.Red), Png("p2.png", Color.Blue));
+            string exportDir = Path.Combine(_dir, "out");
+            Directory.CreateDirectory(exportDir);
+
+            Assert.Equal((int)EEformRes.rSUCCESS, Exporter.SaveToFileForEAttachment(exportDir, "claim.jpg", attachment.Document, 80, 60));
+            // The exporter joins the folder with a backslash; under Mono, GDI+ keeps it in the file's name.
+            Assert.Equal(2, Directory.GetFiles(_dir, "*", SearchOption.AllDirectories).Count(f => f.EndsWith("claim-1.jpg") || f.EndsWith("claim-2.jpg")));
+
+            var empty = new DCDocument(new Rallato.PORep.Documents.DCDocumentRecord { DocumentFormat = EDocumentFormat.Image });
+            Assert.Equal((int)EEformRes.rNO_DATA, Exporter.SaveToFileForEAttachment(exportDir, "none", empty, 80, 60));
+        }
+
+        private class DCDocumentRecordProbe
+        {
+            public DCDocumentRecordProbe(int docId)
+            {
+                Exists = new Rallato.PORep.Documents.DCDocumentRecord(docId).DocId == docId;
+            }
+
+            public bool Exists { get; }
+        }
+    }
+}
