@@ -12,13 +12,7 @@ namespace Rallato.Shared.Forms
     {
         private MoreInformationForm(SelectPatientRecord patient)
         {
-            Text = "More Information";
-            ClientSize = new Size(380, 320);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.None };
-            list.Columns.Add(string.Empty, 120);
-            list.Columns.Add(string.Empty, 240);
+            ListView list = BuildInfoList(this, "More Information", 320);
             Add(list, "Name", patient.LastName + ", " + patient.FirstName + " " + patient.MiddleName);
             Add(list, "Preferred name", patient.PreferredName);
             Add(list, "Patient ID", patient.ChartNumber);
@@ -30,13 +24,28 @@ namespace Rallato.Shared.Forms
             Add(list, "Work phone", patient.WorkPhone);
             Add(list, "Other phone", patient.OtherPhone);
             Add(list, "SSN", patient.GetMaskedSSN);
-            var close = new Button { Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
-            Controls.Add(list);
-            Controls.Add(close);
-            CancelButton = close;
         }
 
-        private static void Add(ListView list, string label, string value)
+        /// <summary>
+        /// The window's read-only label/value list with a Close button (also the new patient's window).
+        /// </summary>
+        internal static ListView BuildInfoList(Form form, string title, int height)
+        {
+            form.Text = title;
+            form.ClientSize = new Size(380, height);
+            form.StartPosition = FormStartPosition.CenterScreen;
+            form.MinimizeBox = form.MaximizeBox = false;
+            var list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.None };
+            list.Columns.Add(string.Empty, 120);
+            list.Columns.Add(string.Empty, 240);
+            var close = new Button { Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
+            form.Controls.Add(list);
+            form.Controls.Add(close);
+            form.CancelButton = close;
+            return list;
+        }
+
+        internal static void Add(ListView list, string label, string value)
         {
             list.Items.Add(new ListViewItem(new[] { label, (value ?? string.Empty).Trim() }));
         }

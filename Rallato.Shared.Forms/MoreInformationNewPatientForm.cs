@@ -12,29 +12,14 @@ namespace Rallato.Shared.Forms
     {
         private MoreInformationNewPatientForm(NewPatientInfo info)
         {
-            Text = "More Information - New Patient";
-            ClientSize = new Size(380, 260);
-            StartPosition = FormStartPosition.CenterScreen;
-            MinimizeBox = MaximizeBox = false;
-            var list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HeaderStyle = ColumnHeaderStyle.None };
-            list.Columns.Add(string.Empty, 120);
-            list.Columns.Add(string.Empty, 240);
-            Add(list, "Name", string.IsNullOrEmpty(info.FName) ? info.LName : info.LName + ", " + info.FName);
-            Add(list, "Street", info.Street1);
-            Add(list, string.Empty, info.Street2);
-            Add(list, "City, State Zip", (info.City + ", " + info.ST + " " + info.Zip).Trim(' ', ','));
-            Add(list, "Home phone", info.HPhone);
-            Add(list, "Mobile phone", info.MPhone);
-            Add(list, "E-mail", info.Email);
-            var close = new Button { Text = "Close", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
-            Controls.Add(list);
-            Controls.Add(close);
-            CancelButton = close;
-        }
-
-        private static void Add(ListView list, string label, string value)
-        {
-            list.Items.Add(new ListViewItem(new[] { label, (value ?? string.Empty).Trim() }));
+            ListView list = MoreInformationForm.BuildInfoList(this, "More Information - New Patient", 260);
+            MoreInformationForm.Add(list, "Name", string.IsNullOrEmpty(info.FName) ? info.LName : info.LName + ", " + info.FName);
+            MoreInformationForm.Add(list, "Street", info.Street1);
+            MoreInformationForm.Add(list, string.Empty, info.Street2);
+            MoreInformationForm.Add(list, "City, State Zip", (info.City + ", " + info.ST + " " + info.Zip).Trim(' ', ','));
+            MoreInformationForm.Add(list, "Home phone", info.HPhone);
+            MoreInformationForm.Add(list, "Mobile phone", info.MPhone);
+            MoreInformationForm.Add(list, "E-mail", info.Email);
         }
 
         /// <summary>
