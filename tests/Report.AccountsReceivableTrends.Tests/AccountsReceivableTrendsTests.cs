@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -12,6 +8,7 @@ using Report.AccountsReceivableTrends.Data;
 using Report.AccountsReceivableTrends.Models;
 using Report.Common.ReportBase;
 using Report.Common.Services;
+using ReportRendering;
 using Xunit;
 
 namespace Report.AccountsReceivableTrends.Tests
@@ -53,16 +50,9 @@ namespace Report.AccountsReceivableTrends.Tests
                     Assert.Equal(new[] { 0m, 0m, 110m, 20m }, months[2]);
                     Assert.Equal(2, data.Charts.Count);
 
-                    using (var writer = new StringWriter())
-                    {
-                        var xml = new StringWriter();
-                        new XmlSerializer(data.GetType()).Serialize(xml, data);
-                        var transform = new XslCompiledTransform();
-                        transform.Load(XmlReader.Create(new StringReader(report.GetTemplate())));
-                        transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, writer);
-                        Assert.Contains("<h3>Accounts Receivable Trends</h3>", writer.ToString());
-                        Assert.Contains(data.Agings[2].AgingDateLabel, writer.ToString());
-                    }
+                    var html = ReportHtml.Render(data, report.GetTemplate());
+                    Assert.Contains("<h3>Accounts Receivable Trends</h3>", html);
+                    Assert.Contains(data.Agings[2].AgingDateLabel, html);
                 }
                 finally
                 {

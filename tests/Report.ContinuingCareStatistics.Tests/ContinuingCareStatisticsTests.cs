@@ -1,15 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.Common.ReportBase;
 using Report.ContinuingCareStatistics;
 using Report.ContinuingCareStatistics.Data;
 using Report.ContinuingCareStatistics.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.ContinuingCareStatistics.Tests
@@ -63,7 +60,7 @@ namespace Report.ContinuingCareStatistics.Tests
                     Assert.Equal("1", data.CCDueByMonth.Records[0].TotalNumberScheduled);
                     Assert.Equal(new[] { "PERIO", "PROPHY" }, data.ComparisonByType.ContinuingCareData.Select(r => r.CCName));
 
-                    var html = Render(data, report.GetTemplate());
+                    var html = ReportHtml.Render(data, report.GetTemplate());
                     Assert.Contains("<h3>Continuing Care Statistics</h3>", html);
                     Assert.Contains("Perio maintenance", html);
                 }
@@ -72,17 +69,6 @@ namespace Report.ContinuingCareStatistics.Tests
                     Clean();
                 }
             }
-        }
-
-        private static string Render(object data, string template)
-        {
-            var xml = new StringWriter();
-            new XmlSerializer(data.GetType()).Serialize(xml, data);
-            var transform = new XslCompiledTransform();
-            transform.Load(XmlReader.Create(new StringReader(template)));
-            var html = new StringWriter();
-            transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-            return html.ToString();
         }
     }
 }

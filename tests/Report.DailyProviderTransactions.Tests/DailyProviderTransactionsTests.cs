@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -12,6 +8,7 @@ using Report.Common.Models;
 using Report.Common.Services;
 using Rallato.Common.Repository;
 using Report.DailyProviderTransactions.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.DailyProviderTransactions.Tests
@@ -60,7 +57,7 @@ namespace Report.DailyProviderTransactions.Tests
             Assert.True(patient.IsPayment);
             Assert.True(patient.AnyInsurance);
             Assert.Equal(Day.AddDays(7).ToString("d"), patient.NextAppointment);
-            Assert.Contains("Dayton", Html(data, report.GetTemplate()));
+            Assert.Contains("Dayton", ReportHtml.Render(data, report.GetTemplate()));
         }
 
         [Fact]
@@ -73,7 +70,7 @@ namespace Report.DailyProviderTransactions.Tests
             var data = (DailyProviderTransactionsReportData)report.Generate();
 
             Assert.True(data.IsAnyTransactions);
-            Assert.Contains("Dayton", Html(data, report.GetTemplate()));
+            Assert.Contains("Dayton", ReportHtml.Render(data, report.GetTemplate()));
             Assert.Equal(audits + 1, AuditLines());
         }
 
@@ -83,19 +80,6 @@ namespace Report.DailyProviderTransactions.Tests
         // The report module's unit of work (internal to the plug-in) on the test's connection.
         private IUnitOfWork NewUnitOfWork() =>
             (IUnitOfWork)Activator.CreateInstance(typeof(PatientOverviewReport).Assembly.GetType("Report.DailyProviderTransactions.Data.UnitOfWork"), _connection);
-
-        private static string Html(object data, string template)
-        {
-            using (var writer = new StringWriter())
-            {
-                var xml = new StringWriter();
-                new XmlSerializer(data.GetType()).Serialize(xml, data);
-                var transform = new XslCompiledTransform();
-                transform.Load(XmlReader.Create(new StringReader(template)));
-                transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, writer);
-                return writer.ToString();
-            }
-        }
 
         private void Sql(string text, params object[] values) =>
             _connection.ExecuteSQLNonQuery(text, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());

@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Repository;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.Common.Models;
 using Report.Common.ReportBase;
 using Report.InsurancePaymentSummary.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.InsurancePaymentSummary.Tests
@@ -41,7 +38,7 @@ namespace Report.InsurancePaymentSummary.Tests
                 Assert.Equal("10", carrier.MinDayToPayDisplay);
                 Assert.Equal("Dental Insurance Payment Summary", data.Header.Title);
 
-                var html = Render(data, report.GetTemplate());
+                var html = ReportHtml.Render(data, report.GetTemplate());
                 Assert.Contains("Tooth Mutual/ Plan A", html);
                 Assert.Contains(150m.ToString("C"), html);
             });
@@ -101,17 +98,6 @@ namespace Report.InsurancePaymentSummary.Tests
                     Clean();
                 }
             }
-        }
-
-        private static string Render(object data, string template)
-        {
-            var xml = new StringWriter();
-            new XmlSerializer(data.GetType()).Serialize(xml, data);
-            var transform = new XslCompiledTransform();
-            transform.Load(XmlReader.Create(new StringReader(template)));
-            var html = new StringWriter();
-            transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-            return html.ToString();
         }
     }
 }

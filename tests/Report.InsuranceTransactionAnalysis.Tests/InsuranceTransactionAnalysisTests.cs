@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Ninject;
 using Ninject.Parameters;
 using Rallato.Common.Progress;
@@ -11,6 +7,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.Common.Models;
 using Report.InsuranceTransactionAnalysis.Models;
+using ReportRendering;
 using Xunit;
 using ReportData = Report.InsuranceTransactionAnalysis.Models.ReportData;
 
@@ -82,18 +79,11 @@ namespace Report.InsuranceTransactionAnalysis.Tests
                     Assert.Equal("8", claim.Transactions.Single(t => t.Code == "T2740").Tooth);
                     Assert.Equal(1, data.GrandTotal.Received);
 
-                    using (var html = new StringWriter())
-                    {
-                        var xml = new StringWriter();
-                        new XmlSerializer(data.GetType()).Serialize(xml, data);
-                        var transform = new XslCompiledTransform();
-                        transform.Load(XmlReader.Create(new StringReader(report.GetTemplate())));
-                        transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-                        Assert.Contains("<h3>Dental Insurance Transaction Analysis</h3>", html.ToString());
-                        Assert.Contains("TEST DENTAL CO, Group A (G-104)", html.ToString());
-                        Assert.Contains("Insurance Check Payment", html.ToString());
-                        Assert.Contains("Subscriber, Sam C", html.ToString());
-                    }
+                    var html = ReportHtml.Render(data, report.GetTemplate());
+                    Assert.Contains("<h3>Dental Insurance Transaction Analysis</h3>", html);
+                    Assert.Contains("TEST DENTAL CO, Group A (G-104)", html);
+                    Assert.Contains("Insurance Check Payment", html);
+                    Assert.Contains("Subscriber, Sam C", html);
                 }
                 finally
                 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -12,6 +8,7 @@ using Report.Common.ReportBase;
 using Report.Common.Services;
 using Report.NewPatientSummary.Data;
 using Report.NewPatientSummary.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.NewPatientSummary.Tests
@@ -84,16 +81,9 @@ namespace Report.NewPatientSummary.Tests
                     Assert.Equal("2", data.GrandTotals.NewPatientsCount);
                     Assert.NotEmpty(data.Charts);
 
-                    using (var writer = new StringWriter())
-                    {
-                        var xml = new StringWriter();
-                        new XmlSerializer(data.GetType()).Serialize(xml, data);
-                        var transform = new XslCompiledTransform();
-                        transform.Load(XmlReader.Create(new StringReader(report.GetTemplate())));
-                        transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, writer);
-                        Assert.Contains("<h3>New Patient Summary</h3>", writer.ToString());
-                        Assert.Contains(nora.PatientName, writer.ToString());
-                    }
+                    var html = ReportHtml.Render(data, report.GetTemplate());
+                    Assert.Contains("<h3>New Patient Summary</h3>", html);
+                    Assert.Contains(nora.PatientName, html);
                 }
                 finally
                 {

@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Ninject;
 using Ninject.Modules;
 using Ninject.Parameters;
@@ -11,6 +7,7 @@ using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.PracticeGoalsAnalysis.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.PracticeGoalsAnalysis.Tests
@@ -68,16 +65,9 @@ namespace Report.PracticeGoalsAnalysis.Tests
                     Assert.Equal(50m, days.Single(d => d.Date == new DateTime(2025, 3, 5)).AmountValue);
                     Assert.Single(data.Charts);
 
-                    using (var html = new StringWriter())
-                    {
-                        var xml = new StringWriter();
-                        new XmlSerializer(data.GetType()).Serialize(xml, data);
-                        var transform = new XslCompiledTransform();
-                        transform.Load(XmlReader.Create(new StringReader(report.GetTemplate())));
-                        transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-                        Assert.Contains("<h3>Practice Goals Analysis</h3>", html.ToString());
-                        Assert.Contains(month.DateDisplay, html.ToString());
-                    }
+                    var html = ReportHtml.Render(data, report.GetTemplate());
+                    Assert.Contains("<h3>Practice Goals Analysis</h3>", html);
+                    Assert.Contains(month.DateDisplay, html);
                 }
                 finally
                 {

@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -12,6 +8,7 @@ using Report.Common.Services;
 using Report.ProviderAging.Data;
 using Report.ProviderAging.Models;
 using Report.ProviderAging.Services;
+using ReportRendering;
 using Xunit;
 
 namespace Report.ProviderAging.Tests
@@ -75,28 +72,15 @@ namespace Report.ProviderAging.Tests
                     Assert.Equal(50m.ToString("C"), family.Last30DaysPatientPaymentValue);
                     Assert.Equal(330m, data.GrandTotals.First().BalanceValue);
 
-                    Assert.Contains("Call after 5", Html(data, report.GetTemplate()));
+                    Assert.Contains("Call after 5", ReportHtml.Render(data, report.GetTemplate()));
                     options.IsCSVExport = true;
-                    var csv = Html(data, report.GetTemplate());
+                    var csv = ReportHtml.Render(data, report.GetTemplate());
                     Assert.Contains("\"*Agingtest, Gail\"", csv);
                 }
                 finally
                 {
                     Clean();
                 }
-            }
-        }
-
-        private static string Html(object data, string template)
-        {
-            using (var writer = new StringWriter())
-            {
-                var xml = new StringWriter();
-                new XmlSerializer(data.GetType()).Serialize(xml, data);
-                var transform = new XslCompiledTransform();
-                transform.Load(XmlReader.Create(new StringReader(template)));
-                transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, writer);
-                return writer.ToString();
             }
         }
     }

@@ -1,15 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Common.Progress;
 using Rallato.OptionProvider.Services;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.ReferralAnalysis.Data;
 using Report.ReferralAnalysis.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.ReferralAnalysis.Tests
@@ -85,16 +82,9 @@ namespace Report.ReferralAnalysis.Tests
                     Assert.Equal(withAdjustments ? 375m : 350m, data.Total.ReferralProductionValue);
                     Assert.Equal(2, data.Charts.Count);
 
-                    using (var writer = new StringWriter())
-                    {
-                        var xml = new StringWriter();
-                        new XmlSerializer(data.GetType()).Serialize(xml, data);
-                        var transform = new XslCompiledTransform();
-                        transform.Load(XmlReader.Create(new StringReader(report.GetTemplate())));
-                        transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, writer);
-                        Assert.Contains("<h3>Referral Analysis</h3>", writer.ToString());
-                        Assert.Contains(first.ReferralProductionDisplay, writer.ToString());
-                    }
+                    var html = ReportHtml.Render(data, report.GetTemplate());
+                    Assert.Contains("<h3>Referral Analysis</h3>", html);
+                    Assert.Contains(first.ReferralProductionDisplay, html);
                 }
                 finally
                 {

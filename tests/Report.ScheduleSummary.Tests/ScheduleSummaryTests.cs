@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.OptionProvider.Services;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -12,6 +8,7 @@ using Report.Common.Services;
 using Report.ScheduleSummary;
 using Report.ScheduleSummary.Data;
 using Report.ScheduleSummary.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.ScheduleSummary.Tests
@@ -72,7 +69,7 @@ namespace Report.ScheduleSummary.Tests
                     Assert.Equal(350m.ToString("C"), provider.TotalProductionAmount);
                     Assert.Equal("ALL Report Providers", data.Appointments.Last().ProviderId);
 
-                    var html = Render(data, report.GetTemplate());
+                    var html = ReportHtml.Render(data, report.GetTemplate());
                     Assert.Contains("<h3>Schedule Summary</h3>", html);
                     Assert.Contains("1 h 30 min", html);
                 }
@@ -81,17 +78,6 @@ namespace Report.ScheduleSummary.Tests
                     Clean();
                 }
             }
-        }
-
-        private static string Render(object data, string template)
-        {
-            var xml = new StringWriter();
-            new XmlSerializer(data.GetType()).Serialize(xml, data);
-            var transform = new XslCompiledTransform();
-            transform.Load(XmlReader.Create(new StringReader(template)));
-            var html = new StringWriter();
-            transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-            return html.ToString();
         }
     }
 }

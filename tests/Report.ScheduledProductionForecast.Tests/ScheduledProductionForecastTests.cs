@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
-using System.Xml.Xsl;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Report.Common.ReportBase;
@@ -11,6 +7,7 @@ using Report.Common.Services;
 using Report.ScheduledProductionForecast;
 using Report.ScheduledProductionForecast.Data;
 using Report.ScheduledProductionForecast.Models;
+using ReportRendering;
 using Xunit;
 
 namespace Report.ScheduledProductionForecast.Tests
@@ -64,7 +61,7 @@ namespace Report.ScheduledProductionForecast.Tests
                     Assert.Equal(500m.ToString("C"), data.DailyData.Single(d => d.Date == new DateTime(2030, 3, 5).ToShortDateString()).Amount);
                     Assert.Equal("21", data.MonthlyData.Single().Total.Days);
 
-                    var html = Render(data, report.GetTemplate());
+                    var html = ReportHtml.Render(data, report.GetTemplate());
                     Assert.Contains("<h3>Scheduled Production Forecast</h3>", html);
                     Assert.Contains("Monthly Goals: March 2030", html);
                 }
@@ -73,17 +70,6 @@ namespace Report.ScheduledProductionForecast.Tests
                     Clean();
                 }
             }
-        }
-
-        private static string Render(object data, string template)
-        {
-            var xml = new StringWriter();
-            new XmlSerializer(data.GetType()).Serialize(xml, data);
-            var transform = new XslCompiledTransform();
-            transform.Load(XmlReader.Create(new StringReader(template)));
-            var html = new StringWriter();
-            transform.Transform(XmlReader.Create(new StringReader(xml.ToString())), null, html);
-            return html.ToString();
         }
     }
 }
