@@ -25,6 +25,7 @@ namespace Rallato.Controls.RallatoUltraGrid
 			_grid.DoubleClickRow += (s, e) => RowDoubleClick?.Invoke(this, e);
 			_grid.MouseDown += (s, e) => OnMouseDown(e);
 			_grid.MouseUp += (s, e) => OnMouseUp(e);
+			_grid.View.DataSourceChanged += UltraGrid_DataSourceChanged;
 		}
 
 		public event DoubleClickRowEventHandler RowDoubleClick;

@@ -14,7 +14,11 @@ namespace Rallato.POAssist
         AttachmentChanged,
         DocumentChanged,
         AttachmentsModified,
-        Action
+        Action,
+        // The treatment explorer bar's (068) reasons: a payment, a procedure or a procedure's status changed.
+        PaymentChanged,
+        ProcedureChanged,
+        ProcedureStatusUpdate
     }
 
     public partial class POAEventArgs : EventArgs

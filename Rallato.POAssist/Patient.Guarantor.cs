@@ -17,6 +17,7 @@ namespace Rallato.POAssist
         public int GuarantorId
         {
             get { LoadFamily(); return _guarantorId; }
+            set { _familyLoaded = true; _guarantorId = value; }
         }
 
         public bool IsGuarantor

@@ -8,14 +8,16 @@ namespace Rallato.Shared.Forms
     {
         /// <summary>
         /// Shows the picker over a module's dialog; isSelected tells whether a patient was picked, and
-        /// patient is then the one picked (left as it was otherwise).
+        /// patient is then the one picked (left as it was otherwise): SelectExist on a pick, Abandon on a cancel.
         /// </summary>
-        public static void Launch(IWin32Window owner, ref Patient patient, ref bool isSelected, string userId, EPelneroModule module)
+        public static ReturnValueEnum Launch(IWin32Window owner, ref Patient patient, ref bool isSelected, string userId, EPelneroModule module)
         {
             Patient picked;
             Launch(out picked, out isSelected, userId);
-            if (isSelected)
-                patient = picked;
+            if (!isSelected)
+                return ReturnValueEnum.Abandon;
+            patient = picked;
+            return ReturnValueEnum.SelectExist;
         }
     }
 }

@@ -98,12 +98,12 @@ namespace Rallato.Questionnaire
             {
                 // A Self respondent needs a practice authorization, and the chosen provider is
                 // written back to the response set. For Staff, the name is only shown.
-                if (m_ResponseSet.RespondentType == Common.Questionaire.EQFormRespondentTypes.Self)
+                if (m_ResponseSet.RespondentType == Common.Questionaire.EQFormRespondentTypes.Patient)
                 {
                     m_NeedsAuthorizedSignatureForPatient = true;
                     ProviderESignatureControlTitleLabel.Text = "Authorized Signature for Dental Practice:";
                 }
-                else if (m_ResponseSet.RespondentType == Common.Questionaire.EQFormRespondentTypes.Staff)
+                else if (m_ResponseSet.RespondentType == Common.Questionaire.EQFormRespondentTypes.Provider_Staff)
                 {
                     m_NeedsAuthorizedSignatureForPatient = false;
                     ProviderESignatureControlTitleLabel.Text = "Provider/Staff Member Signature:";
@@ -210,7 +210,7 @@ namespace Rallato.Questionnaire
                     // Bitmap data carries its own size.
                     Size sigSize = new Size(signatureRecord.Width, signatureRecord.Height);
 
-                    if (signatureRecord.DataType == Rallato.Common.ESignatureDataType.InkData)
+                    if (signatureRecord.DataType == Rallato.Common.ESignatureDataType.InkStrokes)
                     {
                         ESignControl.InkData sigObject = new ESignControl.InkData(sigSize, signatureRecord.Data);
                         signatureControl.SignatureData = sigObject;
@@ -462,7 +462,7 @@ namespace Rallato.Questionnaire
                 // handles both kinds.
                 if (m_SigDevice == null)
                 {
-                    signatureRecord.DataType = Common.ESignatureDataType.InkData;
+                    signatureRecord.DataType = Common.ESignatureDataType.InkStrokes;
                     sigdata = (ESignControl.InkData)signatureControl.SignatureData;
                 }
                 else
@@ -582,7 +582,7 @@ namespace Rallato.Questionnaire
         /// </summary>
         private bool GetProviderName(ref string name, ref string ID)
         {
-            IProviderControlData selectedProvider = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.LaunchReturnProvider(Common.Progress.EUserFilter.StaffProvider, false, null, false);
+            IProviderControlData selectedProvider = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.LaunchReturnProvider(Common.Progress.EUserFilter.PrimarySecondaryStaff, false, null, false);
 
             if (selectedProvider != null)
             {

@@ -428,7 +428,7 @@ namespace Rallato.Questionnaire
 
         private void ResetPatientAlertIcons(Patient updateInfo)
         {
-            if (updateInfo.PatientAlert != EPatientAlert.None)
+            if (updateInfo.PatientAlert != EPatientAlert.NoAlert)
             {
                 QuestionnaireTbManager.Tools["PatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = m_ImagesSmall[2];
                 QuestionnaireTbManager.Tools["PatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = m_ImagesLarge[2];
@@ -493,7 +493,7 @@ namespace Rallato.Questionnaire
             // m_selectedPatient is passed by ref and may be replaced by the dialog, so the old id
             // is captured first to detect a change.
             SelectPatientForm.Launch(this, ref m_selectedPatient, ref patientSelected,
-                Password.GetLoggedUserId(), EPelneroModule.Questionnaire);
+                Password.GetLoggedUserId(), EPelneroModule.PatientQuestionnaire);
 
             if (patientSelected && m_selectedPatient.IsValid)
             {
@@ -526,7 +526,7 @@ namespace Rallato.Questionnaire
         /// </summary>
         private void SetupPatientView()
         {
-            if(m_selectedPatient.PatientStatus == EPatientStatus.Nonpatient)
+            if(m_selectedPatient.PatientStatus == EPatientStatus.NonPatient)
             {
                 MessageBox.Show(Rallato.Questionnaire.Properties.Resources.NonPatientStatus, Rallato.Questionnaire.Properties.Resources.Warning);
             }
@@ -553,7 +553,7 @@ namespace Rallato.Questionnaire
             ShowQuestionnaire(false);
 
             #region Alert Items
-            uint param = (uint)HHALERTLOCATION.QUESTIONNAIRE;
+            uint param = (uint)HHALERTLOCATION.Questionnaires;
 
             PopupAlertForm.LaunchAlertDlg(m_selectedPatient.PatientId, (HHALERTLOCATION)param);
 

@@ -66,7 +66,7 @@ namespace Rallato.Questionnaire
 			manageRespListView.PrimarySortColumn = mrResponseDateColumn;
 			manageRespListView.PrimarySortOrder = SortOrder.Descending;
 
-			SettingsEngine.ApplySettingFile(this, "Questionnaire", ESettingFileType.User, "");
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, "Questionnaire", ESettingFileType.User, "");
 
 			// The default specific date is six months before the current time, e.g. on the 15th of
 			// a month it is the 15th six months back.
@@ -124,7 +124,7 @@ namespace Rallato.Questionnaire
 			if (_QConnection != null && _QConnection.IsConnectionOpen())
 				_QConnection.Close();
 
-			SettingsEngine.GenerateSettingFile(this, "Questionnaire", ESettingFileType.User, "");
+			SettingsEngine.SettingsEngine.GenerateSettingFile(this, "Questionnaire", ESettingFileType.User, "");
 		}
 
 		private void recentResponsesDateTimeEditor_BeforeDropDown(object sender, System.ComponentModel.CancelEventArgs e)

@@ -13,7 +13,7 @@ using Pelnero.ATDM.SimpleDrawingUtilities;
 
 using Rallato.RptArchitect.Chart;
 using Rallato.Common;
-using Rallato.Common.WinInvoke.RegisteredMessageConstants;
+using Rallato.Common.WinInvoke;
 using Rallato.Controls;
 using Rallato.Controls.Welvavel;
 using Rallato.Controls.Conversions;
@@ -44,7 +44,7 @@ using Rallato.Common.RxCom;
 using Rallato.Common.Paths;
 using Rallato.Common.VersionCheckDialog;
 using Rallato.Common.XMLConversions;
-using Pelnero.SingleInstance.InstanceEnforcer;
+using static Pelnero.SingleInstance.InstanceEnforcer;
 using Pelnero.SingleInstance;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;

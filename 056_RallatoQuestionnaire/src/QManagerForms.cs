@@ -118,7 +118,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "SwitchToMessages":
-                    PatientSendEMail.SendPatientEMail(m_selectedPatient, EPelneroModule.Misc, false, 0);
+                    PatientSendEMail.SendPatientEMail(m_selectedPatient, EPelneroModule.PatientQuestionnaire, false, 0);
                     break;
                 case "SwitchToCC":
                     // Uses the guarantor id, so the recall display opens for the family rather
@@ -200,7 +200,7 @@ namespace Rallato.Questionnaire
                     RallatoLauncherFuncs.LaunchPelneroApp("LabTrack.exe", "/s");
                     break;
                 case "SwitchToEDex":
-                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.DentalStudioWeb, m_selectedPatient.PatientId);
+                    RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.EDex, m_selectedPatient.PatientId);
                     break;
 
                 #endregion Switch to other pelnero parts menus
@@ -208,7 +208,7 @@ namespace Rallato.Questionnaire
                 #region Patient menu
 
                 case "SelectPatMenuItem":
-                    if (Password.CheckRights(EPermission.PatientsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         DoSelectPatMenuItem();
                     }
@@ -359,13 +359,13 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "SelProviderStaffMenuItem":
-                    if (Password.CheckRights(EPermission.PatientsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         // Captured before m_selectedProvider is replaced, so a change of provider
                         // can be detected below.
                         string previousProviderId = m_selectedProvider.ProviderId;
                         IProviderControlData selectedProvider =
-                            SelectProviderStaffForm.LaunchReturnProvider(EUserFilter.StaffOrDoc, false, null, false);
+                            SelectProviderStaffForm.LaunchReturnProvider(EUserFilter.PrimarySecondaryStaff, false, null, false);
 
                         if (selectedProvider != null)
                         {
@@ -392,7 +392,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "ManNewRespMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         // Both selections are cleared so the new-responses view is not tied to a
                         // patient or provider.
@@ -404,7 +404,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "UpdPatInfoMenuItem":
-                    if (Password.CheckRights(EPermission.PatientInformationUpdate, 1))
+                    if (Password.CheckRights(EPermission.EditPatientInformation, 1))
                     {
                         // Check if the current Questionnaire has any Patient Info Questions/Responses to update
                         if (!GetCurrentResponseSet(false).HasPatientInfo)
@@ -449,9 +449,9 @@ namespace Rallato.Questionnaire
                                         SelectPatientForm.ReturnValueEnum ret = SelectPatientForm.Launch(this, ref openPatient,
                                                                                                          ref saved,
                                                                                                          Password.GetLoggedUserId(),
-                                                                                                         EPelneroModule.Misc,
+                                                                                                         EPelneroModule.PatientQuestionnaire,
                                                                                                          currentPatientResponse.ApptDate,
-                                                                                                         SelectPatientForm.SelectPatientFormFlavor.QUpdPatApptbook);
+                                                                                                         SelectPatientForm.SelectPatientFormFlavor.FlavorPatient);
 
                                         if (ret == SelectPatientForm.ReturnValueEnum.CreateNew ||
                                             ret == SelectPatientForm.ReturnValueEnum.AddNewPatient)
@@ -587,7 +587,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "NewRespMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         ResponseSet currentRS = GetCurrentResponseSet(false);
                         SelectQForm sForm = new SelectQForm(currentRS != null ? currentRS.QuestionnaireName : null, (short)RespondentState);
@@ -645,7 +645,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "EditRespMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         ResponseSet rs = GetCurrentResponseSet(true);
                         if (rs != null)
@@ -681,14 +681,14 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "MoveRespMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         ResponseSet rs = GetCurrentResponseSet(false);
                         if (rs != null)
                         {
                             // A signed set also needs the signed-forms right. Without it the move
                             // stops here.
-                            if (rs.HasSignatures && !Password.CheckRights(EPermission.RespondedQsAccess_SignedForms, 1))
+                            if (rs.HasSignatures && !Password.CheckRights(EPermission.PatQuestionnareEdit, 1))
                             {
                                 //Rights to move signed forms 
                                 break;
@@ -710,7 +710,7 @@ namespace Rallato.Questionnaire
                                     // moveTo starts as null and is filled through the ref
                                     // argument. It is used only after SelectExist.
                                     SelectPatientForm.ReturnValueEnum ret = SelectPatientForm.Launch(this, ref moveTo, ref filterNewPatient, Password.GetLoggedUserId(),
-                                                                                                     EPelneroModule.Questionnaire);
+                                                                                                     EPelneroModule.PatientQuestionnaire);
 
                                     if (ret == SelectPatientForm.ReturnValueEnum.SelectExist)
                                     {
@@ -770,7 +770,7 @@ namespace Rallato.Questionnaire
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                                 {
                                     IProviderControlData moveTo =
-                                        SelectProviderStaffForm.LaunchReturnProvider(EUserFilter.StaffOrDoc, false, null, false);
+                                        SelectProviderStaffForm.LaunchReturnProvider(EUserFilter.PrimarySecondaryStaff, false, null, false);
 
                                     if (moveTo != null)
                                     {
@@ -800,7 +800,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "DelRespMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         DeleteResponses();
                         // Redraws even when nothing was deleted.
@@ -808,7 +808,7 @@ namespace Rallato.Questionnaire
                     }
                     break;
                 case "QuestSigMenuItem":
-                    if (Password.CheckRights(EPermission.RespondedQsAccess, 1))
+                    if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
                         if (GetCurrentResponseSet(false).IsNewPatient)
                         {
@@ -898,13 +898,13 @@ namespace Rallato.Questionnaire
                 // This toolbar button opens the knowledgebase search. The Help menu entry below
                 // opens the knowledgebase itself.
                 case "KnowledgebaseToolBarItem":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.SearchKnowledgebase);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.knowbase);
                     break;
                 case "ContentsMenuItem":
                     ContextSensitiveHelpController.OpenHelp(HelpTopic.Questionnaires);
                     break;
                 case "KnowledgebaseMenuItem":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.Knowledgebase);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.knowbase);
                     break;
                 case "ChatWithSupportMenuItem":
                     // The feature flag chooses between the chat launcher and the support help
@@ -915,14 +915,14 @@ namespace Rallato.Questionnaire
                     }
                     else
                     {
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.AskSlady);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.onlineSupport);
                     }
                     break;
                 case "EnhancementRequestMenuItem":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.ReportBug);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.enhanceRequest);
                     break;
                 case "Remote Assistance":
-                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.GetAssistance);
+                    RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.remoteAssist);
                     break;
                 case "AboutMenuItem":
                     HelpAboutForm.Launch(this);

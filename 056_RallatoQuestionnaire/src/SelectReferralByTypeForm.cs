@@ -70,11 +70,11 @@ namespace Rallato.Questionnaire
 			// Any state except Patient checked, including neither button checked, records doctor.
 			if(this.patientRadioButton.Checked == true)
 			{
-				m_ReferralType = Rallato.Common.Referral.EReferralType.patient;
+				m_ReferralType = Rallato.Common.Referral.EReferralType.ByPatient;
 			}
 			else
 			{
-				m_ReferralType = Rallato.Common.Referral.EReferralType.doctor;
+				m_ReferralType = Rallato.Common.Referral.EReferralType.ByOther;
 			}
 			this.ReferralType = m_ReferralType;
 		}

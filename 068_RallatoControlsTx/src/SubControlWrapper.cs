@@ -204,13 +204,13 @@ namespace Rallato.Controls.Tx
             SubControlInfoChangeType consentInfoChangeType = SubControlInfoChangeType.InfoAdded;
             switch (ConsentInfoChangeEventArgs.ModificationType)
             {
-                case ConsentInfoChangeType.Added:
+                case ConsentInfoChangeType.ConsentAdded:
                     consentInfoChangeType = SubControlInfoChangeType.InfoAdded;
                     break;
-                case ConsentInfoChangeType.Deleted:
+                case ConsentInfoChangeType.ConsentDeleted:
                     consentInfoChangeType = SubControlInfoChangeType.InfoDeleted;
                     break;
-                case ConsentInfoChangeType.Modified:
+                case ConsentInfoChangeType.ConsentModified:
                     consentInfoChangeType = SubControlInfoChangeType.InfoModified;
                     break;
                 default:

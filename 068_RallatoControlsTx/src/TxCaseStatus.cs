@@ -53,7 +53,7 @@ namespace Rallato.Controls.Tx
 
 		public TxCaseStatus()
 		{
-			RallatoTracer.StartTimer("TxCaseStatus Creation");
+			ZennoNo.StartTimer("TxCaseStatus Creation");
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
@@ -64,7 +64,7 @@ namespace Rallato.Controls.Tx
 				CSStatusCombo.DataSource = this.AllStatusStrings; 
 			}
 
-			RallatoTracer.StopTimer("Time spent in TxCaseStatus Creation");
+			ZennoNo.StopTimer("Time spent in TxCaseStatus Creation");
 		}
 
 		/// <summary>
@@ -471,7 +471,7 @@ namespace Rallato.Controls.Tx
 
 					switch(selectedStatus)
 					{
-						case ECaseStatus.ePresented:
+						case ECaseStatus.Proposed:
 							// Referral is attempted only after the status change reports success;
 							// a failed change breaks out without referring.
 							if (m_case.ChangeCaseStatus(selectedStatus, caseStatusCommentEB.Text, DateTime.Now).Result != EDBResult.Success)
@@ -486,7 +486,7 @@ namespace Rallato.Controls.Tx
 							{	
 								// A referral failure is only reported; the status change already
 								// made stays in place.
-								if (!m_case.ReferCaseProcedures(EProviderReferralType.Other, m_ReferredToID)) 
+								if (!m_case.ReferCaseProcedures(EProviderReferralType.To, m_ReferredToID)) 
 									MessageBox.Show("Unable to refer one or more of the cases procedures.",
 										"PELNERO Treatment Planner");
 							}
@@ -496,10 +496,10 @@ namespace Rallato.Controls.Tx
 						// We ask first, to make sure copying the current case into a linked
 						// set won't bite us.
 				
-						case ECaseStatus.eAccepted:
-						case ECaseStatus.eRejected:
+						case ECaseStatus.Accepted:
+						case ECaseStatus.Rejected:
 
-							if (selectedStatus == ECaseStatus.eRejected) 
+							if (selectedStatus == ECaseStatus.Rejected) 
 							{				
 								string msg = "The procedures in the selected Case will be set complete, and the Case will no longer be editable from the Treatment Planner." + 
 									(m_case.AlternateCaseSet == null ? "  Continue?" : "\nThis Case will then be marked as the 'Recommended' option, and the alternates will be flagged with a status of 'Rejected'.  Continue?");
@@ -512,7 +512,7 @@ namespace Rallato.Controls.Tx
 									MessageBoxIcon.Information) != DialogResult.Yes) 
 									return;
 							}
-							else if (selectedStatus == ECaseStatus.eAccepted && m_case.AlternateCaseSet != null) 
+							else if (selectedStatus == ECaseStatus.Accepted && m_case.AlternateCaseSet != null) 
 							{
 								string msg = "The selected Case is linked to at least one other Case.\n" + 
 									"Do you wish to accept the selected Case, mark it as recommended,\nand set the status of the other linked Case(s) to 'Rejected'?";
@@ -570,7 +570,7 @@ namespace Rallato.Controls.Tx
 		{
 			// Any result of zero or less leaves the ID as returned and the text box untouched; a
 			// later update only skips referral when the value is exactly zero.
-			m_ReferredToID = ReferralFuncs.LaunchRefFind(EProviderReferralType.Other);
+			m_ReferredToID = ReferralFuncs.LaunchRefFind(EProviderReferralType.To);
 
 			if (m_ReferredToID > 0)
 			{	

@@ -223,7 +223,7 @@ namespace Rallato.Controls.Tx
 
 		public TxExplorerBar()
 		{
-			Pelnero.Tracing.RallatoTracer.StartTimer("TxExplorerBar-Creation");
+			Pelnero.Tracing.ZennoNo.StartTimer("TxExplorerBar-Creation");
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 			txCaseSetup1.After_SelectionChangedHandler += new TxCasePresntersDb.After_SelectionChanged(txCaseSetup1_After_SelectionChangedHandler);
@@ -233,7 +233,7 @@ namespace Rallato.Controls.Tx
 			// first.
 			ultraExplorerBar1.ActiveGroup = ultraExplorerBar1.Groups[0];
 			ultraExplorerBar1.CreationFilter = new RallatoExplorerBarCreationFilter();
-			Pelnero.Tracing.RallatoTracer.StopTimer("Time spent creating TxExplorerBar");
+			Pelnero.Tracing.ZennoNo.StopTimer("Time spent creating TxExplorerBar");
 		}
 
 		/// <summary>
@@ -474,7 +474,7 @@ namespace Rallato.Controls.Tx
 			this.SuspendLayout();
 			// Only PatientChanged drops the current case and pushes null to the wrappers. Every
 			// other reason just refreshes data.
-			if(e.Reason == POAssist.EInfoChangedReason.PatientChanged)
+			if(e.Reason == POAssist.EInfoChangedReason.changePatient)
 			{
 				this.CurrentCase = null;
 				txCaseStatusWrapper.SetCase(this.CurrentCase);
@@ -509,14 +509,14 @@ namespace Rallato.Controls.Tx
 						{
 							proc = (node as TxCasePresntersDb.RallatoProcNode).Procedure;
 							// A procedure is changed only when both its primary and secondary
-							// status are NONE or NOT_ESTIMATED. Any other value skips it, with one
+							// status are Unset or Needed. Any other value skips it, with one
 							// message box for each skipped procedure, while the other selected
 							// procedures still get updated.
-							if((proc.PreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.NONE &&
-								proc.PreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.NOT_ESTIMATED)
+							if((proc.PreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.Unset &&
+								proc.PreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.Needed)
 								||
-								(proc.SecPreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.NONE &&
-								proc.SecPreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.NOT_ESTIMATED))
+								(proc.SecPreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.Unset &&
+								proc.SecPreAuthStatus != Rallato.Common.Progress.EPreAuthStatus.Needed))
 							{
 								MessageBox.Show("Cannot set or clear pre-treatment estimates on procedures that have a pre-treatment estimate claim in the Ledger or a manual override.",
 									"PELNERO Treatment Planner",MessageBoxButtons.OK);
@@ -524,15 +524,15 @@ namespace Rallato.Controls.Tx
 							else
 							{
 								// Forced override.  Reset bits then store in first 3 bits
-								if (setStatus == Rallato.Common.Progress.EPreAuthStatus.NONE)
+								if (setStatus == Rallato.Common.Progress.EPreAuthStatus.Unset)
 								{
-									// Masking with MANUAL_OVERRIDE clears every status bit but the
+									// Masking with OVERRIDE clears every status bit but the
 									// override flag, and the OR then stores the new status. The
 									// override bit survives a clear, and a reset status never
 									// mixes with the old one.
-									proc.PreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.MANUAL_OVERRIDE;
+									proc.PreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.OVERRIDE;
 									proc.PreAuthStatus |= setStatus;
-									proc.SecPreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.MANUAL_OVERRIDE;
+									proc.SecPreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.OVERRIDE;
 									proc.SecPreAuthStatus |= setStatus;
 								}
 								else
@@ -542,18 +542,18 @@ namespace Rallato.Controls.Tx
 									if (this.SelectedPatient.HasPrimaryDentalIns)
 									{
 										
-										// A non-NONE status is written only for insurance the
+										// A non-Unset status is written only for insurance the
 										// patient has. Without secondary dental insurance,
-										// SecPreAuthStatus keeps its value, while clearing to NONE
+										// SecPreAuthStatus keeps its value, while clearing to Unset
 										// above resets both regardless.
-										proc.PreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.MANUAL_OVERRIDE;
+										proc.PreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.OVERRIDE;
 										proc.PreAuthStatus |= setStatus;
 									}
 
 									// Reset bits then store in first 3 bits
 									if (this.SelectedPatient.HasSecondaryDentalIns)
 									{
-										proc.SecPreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.MANUAL_OVERRIDE;
+										proc.SecPreAuthStatus &= Rallato.Common.Progress.EPreAuthStatus.OVERRIDE;
 										proc.SecPreAuthStatus |= setStatus;
 									}
 								}

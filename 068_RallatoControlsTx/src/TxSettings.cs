@@ -52,11 +52,11 @@ namespace Rallato.Controls.Tx
 
 		public TxSettings()
 		{
-			RallatoTracer.StartTimer("TxSettings creation");
+			ZennoNo.StartTimer("TxSettings creation");
 			
 			InitializeComponent();
 			
-			RallatoTracer.StopTimer("Time spent in TxSettings creation");
+			ZennoNo.StopTimer("Time spent in TxSettings creation");
 		}
         		
 		// Refreshes the settings to reflect an addition, deletion, or rename of a template.
@@ -452,25 +452,25 @@ namespace Rallato.Controls.Tx
 					string strFutureDate = null;
 					switch (fdr)
 					{
-						case EFutureDateRange.OneYearHence:
+						case EFutureDateRange.OneYearFromCurrentDate:
 							strFutureDate = "1 year from current date";
 							break;
-						case EFutureDateRange.Month3Hence:
+						case EFutureDateRange.ThreeMonthsFromCurrentDate:
 							strFutureDate = "3 months from current date";
 							break;
-						case EFutureDateRange.Month1Hence:
+						case EFutureDateRange.OneMonthFromCurrentDate:
 							strFutureDate = "1 month from current date";
 							break;
-						case EFutureDateRange.BegNextCalendarYEar:
+						case EFutureDateRange.BeginningOfNextCalenderYear:
 							strFutureDate = "Beginning of next calendar year";
 							break;
-						case EFutureDateRange.BegNextFiscalYear:
+						case EFutureDateRange.BeginningOfNextFiscalYear:
 							strFutureDate = "Beginning of next fiscal year";
 							break;
-						case EFutureDateRange.BegNextMonth:
+						case EFutureDateRange.BeginningOfNextMonth:
 							strFutureDate = "Beginning of next month";
 							break;
-						case EFutureDateRange.PriInsBenRenewMo:
+						case EFutureDateRange.PrimInsBenRenewalMonth:
 							strFutureDate = "Prim. Ins. Benefit renewal month";
 							break;
 						default:

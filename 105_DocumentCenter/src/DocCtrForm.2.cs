@@ -199,7 +199,7 @@ namespace DocumentCenter
                         // always allowed.
                         if ((e.Tool as Infragistics.Win.UltraWinToolbars.StateButtonTool).Checked)
                         {
-                            if (Password.CheckRights(Rallato.Common.Security.EPermission.DocumentCenter_DocumentMode))
+                            if (Password.CheckRights(Rallato.Common.Security.EPermission.DocCenterEditInfo))
                                 this.documentViewControl1.EditModeEnabled = true;
                         }
                         else
@@ -356,10 +356,10 @@ namespace DocumentCenter
                         ClickByEntity(false, EAttachmentEntityType.ByReferral, e.Tool.Key);
                         break;
                     case "By Dental Insurance...":
-                        ClickByEntity(false, EAttachmentEntityType.DentalInsuranceCarrier, e.Tool.Key);
+                        ClickByEntity(false, EAttachmentEntityType.DentalCarrier, e.Tool.Key);
                         break;
                     case "By Medical Insurance":
-                        ClickByEntity(false, EAttachmentEntityType.MedicalInsuranceCarrier, e.Tool.Key);
+                        ClickByEntity(false, EAttachmentEntityType.MedicalCarrier, e.Tool.Key);
                         break;
 
                     #endregion
@@ -419,7 +419,7 @@ namespace DocumentCenter
 
                     case "Support Knowledgebase...":
 
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.SupportKnowledgeBase);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.knowbase);
                         break;
                     case "Contents":
                         Rallato.Common.Helpers.ContextSensitiveHelpController.OpenHelp(Rallato.Common.Helpers.HelpTopic.Contents);
@@ -435,14 +435,14 @@ namespace DocumentCenter
                         }
                         else
                         {
-                            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.RemoteAssistance);
+                            RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.remoteAssist);
                         }
                         break;
                     case "Remote Assistance...":
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.CustomService);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.onlineSupport);
                         break;
                     case "Enhancement Request...":
-                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.EnhanceRequest);
+                        RallatoLauncherFuncs.LaunchHelpURL(RallatoLauncherFuncs.EHelpURLType.enhanceRequest);
                         break;
                     case "About Pelnero":
                         HelpAboutForm.Launch(this);
@@ -473,7 +473,7 @@ namespace DocumentCenter
                             // non-patient filter opens the health history module instead.
                             if (LegacyFuncs.DisplayMedAlerts(this.Handle, _filter.DefaultEntity.AttachmentKey.ForiegnKey))
                             {
-                                (_filter.DefaultEntity as Patient).Klugde_RefreshMedicalAlerts();
+                                (_filter.DefaultEntity as Patient).Refresh();
                                 ResetMedicalAlertIcons(_filter.DefaultEntity as Patient);
                             }
                         }
@@ -546,7 +546,7 @@ namespace DocumentCenter
                             }
                         }
 
-                        RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.Edex, iPatID);
+                        RallatoLauncherFuncs.LaunchPelneroAppWithPatient(EPelneroModule.EDex, iPatID);
                         break;
 
                     case "BridaTo":
@@ -569,7 +569,7 @@ namespace DocumentCenter
 
                         if (SinglePatientSelected)
                         {
-                            LegacyFuncs.PrintQuickLabel(this.Handle, (_filter.DefaultEntity as Patient).PatientId, EPelneroModule.DocCenter);
+                            LegacyFuncs.PrintQuickLabel(this.Handle, (_filter.DefaultEntity as Patient).PatientId, EPelneroModule.DocumentCenter);
                         }
                         break;
 
@@ -608,12 +608,12 @@ namespace DocumentCenter
                                 break;
                             }
 
-                            Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(patient, EPelneroModule.DocCenter, false, 0);
+                            Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(patient, EPelneroModule.DocumentCenter, false, 0);
                         }
                         else
                         {
                             // A non-patient filter starts the message with a new, empty Patient.
-                            Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(new Patient(), EPelneroModule.DocCenter, false, 0);
+                            Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(new Patient(), EPelneroModule.DocumentCenter, false, 0);
                         }
                         break;
                     case "Questionaires":

@@ -295,7 +295,7 @@ namespace DocumentCenter
 		{
 			if ((updateInfo != null) && updateInfo.IsValid)
 			{
-				if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.None)
+				if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.NoAlert)
 				{
 					this.ultraToolbarsManager1.Tools["Patient Alerts"].SharedProps.AppearancesSmall.Appearance.Image = this._ImagesSmall[2];
 					this.ultraToolbarsManager1.Tools["Patient Alerts"].SharedProps.AppearancesLarge.Appearance.Image = this._ImagesLarge[2];
@@ -470,7 +470,7 @@ namespace DocumentCenter
 							{ returnString += @"By Patient"; }
 							break;
 						}
-					case EAttachmentEntityType.Staff:
+					case EAttachmentEntityType.Provider:
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Provider/Staff"; }
@@ -486,7 +486,7 @@ namespace DocumentCenter
 							{ returnString += @"By Employer"; }
 							break;
 						}
-					case EAttachmentEntityType.Personnel:
+					case EAttachmentEntityType.ByReferral:
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Referred BY"; }
@@ -494,7 +494,7 @@ namespace DocumentCenter
 							{ returnString += @"By Referred BY"; }
 							break;
 						}
-					case EAttachmentEntityType.Referrals:
+					case EAttachmentEntityType.ToReferral:
 						{
 							if (isRangeActive == true)
 							{ returnString += @"All Referred TO"; }
@@ -642,7 +642,7 @@ namespace DocumentCenter
 					LegacyFuncs.UpdateDdePatient(this, oPatient.PatientId, oPatient.Name_LFM);
 
 					PopupAlertForm.LaunchAlertDlg(((Patient)this._filter.DefaultEntity).PatientId,
-						HHALERTLOCATION.DocCntr);
+						HHALERTLOCATION.DocumentCenter);
 
 					LegacyFuncs.PopupPatientAlert(this.Handle,
 						((Patient)this._filter.DefaultEntity).PatientId,
@@ -680,16 +680,16 @@ namespace DocumentCenter
 			switch (this._elastType)
 			{
 				case EAttachmentEntityType.Patient: this.KeepChecked("By Patient..."); break;
-				case EAttachmentEntityType.Staff: this.KeepChecked("By Provider"); break;
+				case EAttachmentEntityType.Provider: this.KeepChecked("By Provider"); break;
 				case EAttachmentEntityType.Employer: this.KeepChecked("By Employer"); break;
 				case EAttachmentEntityType.DentalCarrier: this.KeepChecked("By Dental Insurance..."); break;
 				case EAttachmentEntityType.MedicalCarrier: this.KeepChecked("By Medical Insurance"); break;
-				case EAttachmentEntityType.Personnel: this.KeepChecked("By Referred By"); break;
-				case EAttachmentEntityType.Referrals: this.KeepChecked("By Referred To..."); break;
+				case EAttachmentEntityType.ByReferral: this.KeepChecked("By Referred By"); break;
+				case EAttachmentEntityType.ToReferral: this.KeepChecked("By Referred To..."); break;
 				// Unknown and Document have no matching tool and throw. Any other unlisted value
 				// checks no tool.
-				case EAttachmentEntityType.Unknown:
-				case EAttachmentEntityType.Document: throw new NotImplementedException("Need to switch back to _elastType");
+				case EAttachmentEntityType.Invalid:
+				case EAttachmentEntityType.Unfiled: throw new NotImplementedException("Need to switch back to _elastType");
 			}
 		}
 
@@ -718,29 +718,29 @@ namespace DocumentCenter
 			settings.ApplyFormInfo(this);
 			settings.ApplyUtlraToolbarMananger(info, this.ultraToolbarsManager1);
 
-			bool collapsePreviePane;
-			if (settings.TryGetItem(COLLAPSEPREVIEW_KEY, out collapsePreviePane))
+			bool collapsePreviePane = false;
+			if (settings.TryGetItem(COLLAPSEPREVIEW_KEY, ref collapsePreviePane))
 			{
 				this.CollapseExpandPreviewPane(collapsePreviePane);
 			}
 
-			int sc2Distance;
-			if (settings.TryGetItem(NOTEHEIGHT_KEY, out sc2Distance))
+			int sc2Distance = 0;
+			if (settings.TryGetItem(NOTEHEIGHT_KEY, ref sc2Distance))
 			{
 				this.splitContainer2.SplitterDistance = sc2Distance;
 			}
 
-			bool showPages;
+			bool showPages = false;
 			// The value is restored through the toolbar state button rather than on
 			// documentViewControl1 directly, so the button's checked state matches the saved
 			// value.
-			if (settings.TryGetItem(SHOWPAGEPREVIEW_KEY, out showPages))
+			if (settings.TryGetItem(SHOWPAGEPREVIEW_KEY, ref showPages))
 			{
 				(this.ultraToolbarsManager1.Tools["Show Thumbnails in Preview"] as StateButtonTool).Checked = showPages;
 			}
 
-			bool swit;
-			if (settings.TryGetItem(SHOWEMPTYENTITIES, out swit))
+			bool swit = false;
+			if (settings.TryGetItem(SHOWEMPTYENTITIES, ref swit))
 			{
 				(this.ultraToolbarsManager1.Tools["List Items without Attachments"] as StateButtonTool).Checked = swit;
 			}

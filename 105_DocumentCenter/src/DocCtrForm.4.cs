@@ -52,7 +52,7 @@ namespace DocumentCenter
                 UltraToolbar acquireToolbar = ultraToolbarsManager1.Toolbars["AcquireToolbar"];
                 _acquisitionManager.PopulateInfragisticsAcquireMenu(this.ultraToolbarsManager1, acquireMenu, acquireToolbar);
 
-                SettingsEngine.ApplySettingFile(this, "DocumentCenter", ESettingFileType.AllUsers, "");
+                SettingsEngine.ApplySettingFile(this, "DocumentCenter", ESettingFileType.SharedResource, "");
 
                 AddUnpackAllMenuItem();
 
@@ -110,7 +110,7 @@ namespace DocumentCenter
         }
 		private void DocCtrForm_Shown(object sender, System.EventArgs e)
 		{
-            int num = _filter.Manager.GetUnfiledCount();
+            int num = _filter.Manager.UnfiledAttachments.Count;
             // The prompt appears only when the count is strictly above BIG_NUM_OF_UNFILED.
             if (num > BIG_NUM_OF_UNFILED)
             {
@@ -136,7 +136,7 @@ namespace DocumentCenter
             }
 			// Settings are written while the viewer is still on the form; the manager is disposed
 			// last.
-			SettingsEngine.GenerateSettingFile(this, "DocumentCenter", ESettingFileType.AllUsers, "");
+			SettingsEngine.GenerateSettingFile(this, "DocumentCenter", ESettingFileType.SharedResource, "");
 
             Controls.Remove(documentViewControl1);
             documentViewControl1.Dispose();
@@ -148,25 +148,25 @@ namespace DocumentCenter
         {
             // The returned handle is the next viewer in the chain; it is needed to forward
             // clipboard messages and to leave the chain on close.
-            _clipboardViewerNext = Win32.SetClipboardViewer(Handle);
+            _clipboardViewerNext = User32.SetClipboardViewer(Handle);
         }
 
         private void UnregisterClipboardViewer()
         {
-            Win32.ChangeClipboardChain(Handle, _clipboardViewerNext);
+            User32.ChangeClipboardChain(Handle, _clipboardViewerNext);
         }
 
         protected override void WndProc(ref Message m)
         {
             //Intercept clipboard messages from OTHER applications.
-            if (m.Msg == Win32.WM_DRAWCLIPBOARD)
+            if (m.Msg == (int)EWinMsgs.WM_DRAWCLIPBOARD)
             {
                 _acquisitionManager.UpdateAcquireFromClipboardMenuState(this.ultraToolbarsManager1);
                 // Each clipboard viewer must pass this on to the next one in the chain, or viewers
                 // registered before this form stop hearing of clipboard changes.
                 Win32.SendMessage(_clipboardViewerNext, m.Msg, m.WParam, m.LParam);
             }
-            else if (m.Msg == Win32.WM_CHANGECBCHAIN)
+            else if (m.Msg == (int)EWinMsgs.WM_CHANGECBCHAIN)
             {
                 // For this message WParam is the window leaving the chain and LParam is the window
                 // that follows it.

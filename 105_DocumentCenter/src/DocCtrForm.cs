@@ -17,6 +17,7 @@ using Rallato.Document.Viewer;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Rallato.POAssist.Insurance;
+using InsuranceCarrier = Rallato.POAssist.Insurance.InsuranceCarrier;
 using Rallato.SettingsEngine;
 using Rallato.Shared;
 using Rallato.Shared.Legacy;
@@ -64,7 +65,7 @@ namespace DocumentCenter
         private DCAcqusitionManager _acquisitionManager;
         private DocumentFilter _filter;
         private bool _treeViewToExpand = false;
-        private EAttachmentEntityType _elastType = EAttachmentEntityType.RootElastEntity;
+        private EAttachmentEntityType _elastType = EAttachmentEntityType.Provider;
         private uint _patientPictureMessage = 0;
         private uint _patAlertMessage = 0;
         private uint _docCenterMessage = 0;
@@ -224,7 +225,7 @@ namespace DocumentCenter
                 if (result == EDocumentAcquisitionResult.Success)
                 {
                     documentTreeControl1.SelectAttachment(_acquisitionManager.MostRecentAttachment);
-                    LegacyFuncs.RefreshLegacyToolbar(EPelneroModule.DocCenter);
+                    LegacyFuncs.RefreshLegacyToolbar(EPelneroModule.DocumentCenter);
                     PostDocCenterMessage();
                 }
                 else if (result != EDocumentAcquisitionResult.UserCanceled)
@@ -281,7 +282,7 @@ namespace DocumentCenter
             // point the carrier is always valid.
             if (insCarrier == null || !insCarrier.IsValid)
             {
-                ClickByEntity(false, EAttachmentEntityType.RootElastEntity, "By Provider");
+                ClickByEntity(false, EAttachmentEntityType.Provider, "By Provider");
                 return;
             }
 		    if (insCarrier.IsValid)
@@ -334,7 +335,7 @@ namespace DocumentCenter
             // patient branch below always runs.
             if (patient == null || !patient.IsValid)
             {
-                ClickByEntity(false, EAttachmentEntityType.RootElastEntity, "By Provider");
+                ClickByEntity(false, EAttachmentEntityType.Provider, "By Provider");
                 return;
             }
 
@@ -352,9 +353,9 @@ namespace DocumentCenter
                         // Once the patient is set, the DDE patient is updated and the
                         // health-history alert and patient alert popups are raised, in that order.
                         LegacyFuncs.UpdateDdePatient(this, patient.PatientId, patient.Name_LFM);
-                        PopupAlertForm.LaunchAlertDlg(((Patient)_filter.DefaultEntity).PatientId, HHALERTLOCATION.DOCUMENTCENTER);
+                        PopupAlertForm.LaunchAlertDlg(((Patient)_filter.DefaultEntity).PatientId, HHALERTLOCATION.DocumentCenter);
                         LegacyFuncs.PopupPatientAlert(Handle, ((Patient)_filter.DefaultEntity).PatientId,
-						                              EPatientAlertDisplayAreas.Medical);
+						                              EPatientAlertDisplayAreas.DocumentCenter);
                     }
                     ultraToolbarsManager1.ToolClick -= ToolbarManager_ToolClick;
 
@@ -568,8 +569,8 @@ namespace DocumentCenter
                     KeepChecked("By Provider");
                     // A provider is filed under the root entity type, not a provider-specific
                     // type.
-                    _ByOption = EAttachmentEntityType.RootElastEntity;
-                    _elastType = EAttachmentEntityType.RootElastEntity;
+                    _ByOption = EAttachmentEntityType.Provider;
+                    _elastType = EAttachmentEntityType.Provider;
                     _filter.DefaultEntity = entity;
 
                     ((StateButtonTool)ultraToolbarsManager1.Tools["View Single Unit"]).Checked = true;
@@ -600,7 +601,7 @@ namespace DocumentCenter
             {
                 if (forceEntityCreation)
                 {
-                    ClickByEntity(false, EAttachmentEntityType.RootElastEntity, "By Provider");
+                    ClickByEntity(false, EAttachmentEntityType.Provider, "By Provider");
                 }
             }
             // This runs after every branch, including when no entity was found, so the tree always

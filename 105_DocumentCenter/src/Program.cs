@@ -11,6 +11,7 @@ using Rallato.Common;
 using Rallato.Common.Security;
 using Rallato.Shared.Nondb;
 using Rallato.Splash;
+using Rallato.TcDiagnostics;
 
 namespace DocumentCenter
 {
@@ -33,7 +34,7 @@ namespace DocumentCenter
                 DocCtrForm form =
                     (DocCtrForm)
                         Startup.LaunchForm(EPelneroModule.DocumentCenter,
-                            EPermission.DocumentCenter, typeof (DocCtrForm), args);
+                            EPermission.DocCenter, typeof (DocCtrForm), args);
                 if (form != null)
                 {
                     //code to delete the previous G2 Backups which are older than 90 days
@@ -71,7 +72,7 @@ namespace DocumentCenter
             ITrackingEventService trackingEventService =
                 new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.DocumentCenter);
             var trackingEvent = trackingEventService.GetEventBuilder()
-                .SetEventName(PendoTrackingEventEnum.DocCenterOpened.GetDescription()).Build();
+                .SetEventName(PendoTrackingEventEnum.OpenDocumentCenter.GetDescription()).Build();
             trackingEventService.Publish(trackingEvent);
         }
     }

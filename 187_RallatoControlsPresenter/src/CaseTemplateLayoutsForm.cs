@@ -46,7 +46,7 @@ namespace Rallato.Controls.Presenter
             }
             var defaultTheme = new CaseTemplateTheme(imageIsInitialized);
             defaultTheme.ThemeName = "Standard Outline";
-            defaultTheme.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.Default;
+            defaultTheme.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.DefaultTheme;
             themeManager.AddTheme(true, defaultTheme);
             // Returns the first theme after adding, or null when the manager still holds none.
             return themeManager.Themes.Length == 0 ? null : themeManager.Themes[0];
@@ -148,7 +148,7 @@ namespace Rallato.Controls.Presenter
                 noTabTemplate.TemplateItems.Nodes[i].Include = checkedListBox1.GetItemCheckState(i) == CheckState.Checked;
             }
             checkedListBox1.ItemCheck += new ItemCheckEventHandler(checkedListBox1_ItemCheck);
-            noTabTemplate.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.Custom;
+            noTabTemplate.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.Modified;
             theme = noTabTemplate;
 		}
 
@@ -269,7 +269,7 @@ namespace Rallato.Controls.Presenter
             // Only custom outlines prompt to save on close; cancelling the prompt keeps the form
             // open and also skips storing the print setting.
             Rallato.Common.Interfaces.Settings.ITheme cttheme = themeComboBox.SelectedItem as Rallato.Common.Interfaces.Settings.ITheme;
-			if (cttheme.ThemeType == Rallato.Common.Interfaces.Settings.EThemeType.Custom)
+			if (cttheme.ThemeType == Rallato.Common.Interfaces.Settings.EThemeType.Modified)
 			{
 				if (PromptToSave() == DialogResult.Cancel)
 					e.Cancel = true;
@@ -502,7 +502,7 @@ namespace Rallato.Controls.Presenter
                     new CaseTemplateNode("Case Detail", true),
                     new CaseTemplateNode("Informed Consent Form(s)", true)
                 });
-            ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.Standard;
+            ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.StandardTheme;
         }
 
         /// <summary>
@@ -645,7 +645,7 @@ namespace Rallato.Controls.Presenter
         public Rallato.Common.Interfaces.Settings.ITheme GetDefaultTheme()
         {
             CaseTemplateTheme theme = new CaseTemplateTheme();
-            theme.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.Standard;
+            theme.ThemeType = Rallato.Common.Interfaces.Settings.EThemeType.StandardTheme;
             return theme;
         }
 

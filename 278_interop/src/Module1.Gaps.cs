@@ -15,23 +15,6 @@ using Timer = System.Windows.Forms.Timer;
 
 internal partial class Module1
 {
-	// gap: CS0234: The type or namespace name IocContainerLearnEdition does not exist in the namespace Pelnero.Common.Main (are you missing an assembly reference?)
-	internal static int IsLearnEdition()
-	{
-		// The Learn Edition container is initialized on every call before its service is resolved.
-		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
-		int result;
-		if (!Pelnero.Common.DataAccess.LearnEditionServices.Factory.Make().IsLearnEdition())
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result;
-	}
-
 	// gap: CS0234: The type or namespace name ProcedureUILogicUnitOfWork does not exist in the namespace Rallato.Shared.UIPOAssist (are you missing an assembly reference?)
 	internal unsafe static int LaunchCompleteAppointmentProcedures(int apptId, sbyte *szJson)
 	{
@@ -557,32 +540,6 @@ internal partial class Module1
 		Pelnero.Common.Main.IocContainerClaimsApi.Initialize();
 	}
 
-	// gap: CS0234: The type or namespace name IocContainerLearnEdition does not exist in the namespace Pelnero.Common.Main (are you missing an assembly reference?)
-	internal static void InitializeLearnEditionIocContainer()
-	{
-		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
-	}
-
-	// gap: CS0117: MedAlertsViewer does not contain a definition for HasHealthHistory
-	internal static int LaunchHasHealthHistory(int patId)
-	{
-		if (Rallato.Shared.Forms.MedAlertsViewer.HasHealthHistory(patId))
-		{
-			return 1;
-		}
-		return 0;
-	}
-
-	// gap: CS0117: MedAlertsViewer does not contain a definition for HasCriticalHealthHistory
-	internal static int LaunchHasCriticalHealthHistory(int patId)
-	{
-		if (Rallato.Shared.Forms.MedAlertsViewer.HasCriticalHealthHistory(patId))
-		{
-			return 1;
-		}
-		return 0;
-	}
-
 	// gap: CS0234: The type or namespace name MedAlertsEditor does not exist in the namespace Rallato.Shared.Forms (are you missing an assembly reference?)
 	internal static int LaunchMedAlertsEditorDlg(int patId)
 	{
@@ -599,27 +556,6 @@ internal partial class Module1
 			calledViaWrapper = 0;
 		Rallato.Shared.Forms.MergeMedAlertDlg.IsCalledViaWrapper = (calledViaWrapper != 0);
 		return Rallato.Shared.Forms.MergeMedAlertDlg.Launch();
-	}
-
-	// gap: CS0246: The type or namespace name MoreInformationWrapper could not be found (are you missing a using directive or an assembly reference?)
-	internal static int _LaunchMoreInformation(int patId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showSelect, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showAddJournalEntry)
-	{
-		return new MoreInformationWrapper().LaunchMoreInformation(patId, showSelect, showAddJournalEntry);
-	}
-
-	// gap: CS0246: The type or namespace name MoreInformationNPWrapper could not be found (are you missing a using directive or an assembly reference?)
-	internal unsafe static int _LaunchMoreInformationNP(sbyte *formattedPatientName, sbyte *addressStreet1, sbyte *addressStreet2, sbyte *city, sbyte *state, sbyte *zip, sbyte *formattedPhoneNumber, sbyte *formattedMobileNumber, sbyte *eMail)
-	{
-		string patientName = new string(formattedPatientName);
-		string street1 = new string(addressStreet1);
-		string street2 = new string(addressStreet2);
-		string cityText = new string(city);
-		string stateText = new string(state);
-		string zipText = new string(zip);
-		string phoneNumber = new string(formattedPhoneNumber);
-		string mobileNumber = new string(formattedMobileNumber);
-		string emailAddress = new string(eMail);
-		return new MoreInformationNPWrapper().LaunchMoreInformationNP(patientName, street1, street2, cityText, stateText, zipText, phoneNumber, mobileNumber, emailAddress);
 	}
 
 	// gap: CS0234: The type or namespace name MVSingleSignOn does not exist in the namespace Rallato.Shared (are you missing an assembly reference?)
@@ -647,24 +583,6 @@ internal partial class Module1
 	internal static int _LaunchPostDatedCheques(int PatientId)
 	{
 		return new PostDatedChequesLaunchWrap().LaunchPostDatedCheques(PatientId);
-	}
-
-	// gap: CS0246: The type or namespace name PaymentAgreementWrap could not be found (are you missing a using directive or an assembly reference?)
-	internal unsafe static int ShowPaymentAgreementForm(HWND__* hWnd, int GuarId)
-	{
-		return new PaymentAgreementWrap().ShowPaymentAgreementForm(hWnd, GuarId);
-	}
-
-	// gap: CS0246: The type or namespace name PaymentAgreementWrap could not be found (are you missing a using directive or an assembly reference?)
-	internal static void ShowPaymentAgreementSetup()
-	{
-		new PaymentAgreementWrap().ShowPaymentAgreementSetup();
-	}
-
-	// gap: CS0246: The type or namespace name PaymentAgreementWrap could not be found (are you missing a using directive or an assembly reference?)
-	internal static void ShowPaymentAgreementDefaultSettings()
-	{
-		new PaymentAgreementWrap().ShoPaymentAgreementDefaultSettings();
 	}
 
 	// gap: CS0246: The type or namespace name PrintOfficeDocument could not be found (are you missing a using directive or an assembly reference?)
@@ -731,46 +649,6 @@ internal partial class Module1
 		return 0;
 	}
 
-	// gap: CS0246: The type or namespace name SelectPatientWrapper could not be found (are you missing a using directive or an assembly reference?)
-	internal unsafe static int SelectPatient(int *pPatId, sbyte *user, int flavor, int moduleType)
-	{
-		// A null user pointer becomes an empty string for the selector.
-		string patientSelection = null;
-		if (user != null)
-		{
-			patientSelection = new string(user);
-		}
-		else
-		{
-			patientSelection = "";
-		}
-		int result = new SelectPatientWrapper().SelectPatient(pPatId, ref patientSelection, flavor, moduleType);
-		if (result != 0)
-		{
-			int index = 0;
-			if (0 < patientSelection.Length)
-			{
-				// The chosen patient text is written back, one character narrowed to one byte at a
-				// time, into the caller's user buffer, followed by a terminator. The buffer must
-				// hold Length + 1 bytes. Nothing is written when SelectPatient returns 0.
-				do
-				{
-					*(sbyte *)(index + (nint)user) = (sbyte)patientSelection[index];
-					index++;
-				}
-				while (index < patientSelection.Length);
-			}
-			*(sbyte *)(patientSelection.Length + (nint)user) = 0;
-		}
-		return result;
-	}
-
-	// gap: CS1061: SelProvStaffWrapper does not contain a definition for LaunchSelectProviderStaffForm and no accessible extension method LaunchSelectProviderStaffForm accepting a first argument of type SelProvStaffWrapper could be found (are you missing a using directive or an assembly reference?)
-	internal unsafe static sbyte* LaunchSelectProviderStaffForm(int filter, int showAll, sbyte *intialSelectProviderId, int AlwaysOnTop)
-	{
-		return new SelProvStaffWrapper().LaunchSelectProviderStaffForm(filter, showAll, intialSelectProviderId, AlwaysOnTop);
-	}
-
 	// gap: CS0246: The type or namespace name ServerStartupWrapper could not be found (are you missing a using directive or an assembly reference?)
 	internal static int StartupServer()
 	{
@@ -798,48 +676,10 @@ internal partial class Module1
 		new ShowHeadOfHouseChangeWarning().Execute(oldGuarId, newGuarId);
 	}
 
-	// gap: CS0117: RegionSpecificStringGetter does not contain a definition for GetTwoDigitDateFormat
-	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ProcessDateString(sbyte *dateString, int dateStringSize, sbyte *outDateString, int outDateStringSize, int *year, int *month, int *day)
-	{
-		DateTime result = default(DateTime);
-		// The input is parsed with the current culture. On failure the output buffer and the year,
-		// month and day are left untouched and false is returned.
-		bool parsed = DateTime.TryParse(new string(dateString), out result);
-		if (parsed)
-		{
-			string twoDigitDateFormat = Rallato.Common.RegionSpecificStringGetter.GetTwoDigitDateFormat();
-			// Slashes are quoted so they stay literal. An unquoted "/" would be replaced by the
-			// culture's date separator.
-			string format = twoDigitDateFormat.Replace("/", "'/'");
-			string formattedDate = result.ToString(format);
-			*year = result.Year;
-			*month = result.Month;
-			*day = result.Day;
-			PopulateLPSTRFromString(outDateString, outDateStringSize, formattedDate);
-		}
-		return parsed;
-	}
-
 	// gap: CS0246: The type or namespace name TxGetFutureDateWrapper could not be found (are you missing a using directive or an assembly reference?)
 	internal static int _TxGetFutureDate(int PatId)
 	{
 		return new TxGetFutureDateWrapper().TxGetFutureDate(PatId);
-	}
-
-	// gap: CS0234: The type or namespace name ValidateEmailAddress does not exist in the namespace Rallato.Shared.Nondb (are you missing an assembly reference?)
-	internal unsafe static int ValidateEmailAddress(sbyte *address)
-	{
-		int result;
-		if (!Rallato.Shared.Nondb.ValidateEmailAddress.IsEmailValid(new string(address)))
-		{
-			result = 0;
-		}
-		else
-		{
-			result = 1;
-		}
-		return result;
 	}
 
 	// gap: CS0234: The type or namespace name Http does not exist in the namespace Chilkat (are you missing an assembly reference?)

@@ -1426,4 +1426,151 @@ internal partial class Module1
 		}
 		new ShowDocumentsForCategoriesWrapper().ShowDocument(lPatId, categoryName);
 	}
+
+	internal static int IsLearnEdition()
+	{
+		// The Learn Edition container is initialized on every call before its service is resolved.
+		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
+		int result;
+		if (!Pelnero.Common.DataAccess.LearnEditionServices.Factory.Make().IsLearnEdition())
+		{
+			result = 0;
+		}
+		else
+		{
+			result = 1;
+		}
+		return result;
+	}
+
+	internal static void InitializeLearnEditionIocContainer()
+	{
+		Pelnero.Common.Main.IocContainerLearnEdition.Initialize();
+	}
+
+	internal static int LaunchHasHealthHistory(int patId)
+	{
+		if (Rallato.Shared.Forms.MedAlertsViewer.HasHealthHistory(patId))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal static int LaunchHasCriticalHealthHistory(int patId)
+	{
+		if (Rallato.Shared.Forms.MedAlertsViewer.HasCriticalHealthHistory(patId))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal static int _LaunchMoreInformation(int patId, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showSelect, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool showAddJournalEntry)
+	{
+		return new MoreInformationWrapper().LaunchMoreInformation(patId, showSelect, showAddJournalEntry);
+	}
+
+	internal unsafe static int _LaunchMoreInformationNP(sbyte *formattedPatientName, sbyte *addressStreet1, sbyte *addressStreet2, sbyte *city, sbyte *state, sbyte *zip, sbyte *formattedPhoneNumber, sbyte *formattedMobileNumber, sbyte *eMail)
+	{
+		string patientName = new string(formattedPatientName);
+		string street1 = new string(addressStreet1);
+		string street2 = new string(addressStreet2);
+		string cityText = new string(city);
+		string stateText = new string(state);
+		string zipText = new string(zip);
+		string phoneNumber = new string(formattedPhoneNumber);
+		string mobileNumber = new string(formattedMobileNumber);
+		string emailAddress = new string(eMail);
+		return new MoreInformationNPWrapper().LaunchMoreInformationNP(patientName, street1, street2, cityText, stateText, zipText, phoneNumber, mobileNumber, emailAddress);
+	}
+
+	internal unsafe static int ShowPaymentAgreementForm(HWND__* hWnd, int GuarId)
+	{
+		return new PaymentAgreementWrap().ShowPaymentAgreementForm(hWnd, GuarId);
+	}
+
+	internal static void ShowPaymentAgreementSetup()
+	{
+		new PaymentAgreementWrap().ShowPaymentAgreementSetup();
+	}
+
+	internal static void ShowPaymentAgreementDefaultSettings()
+	{
+		new PaymentAgreementWrap().ShoPaymentAgreementDefaultSettings();
+	}
+
+	internal unsafe static int SelectPatient(int *pPatId, sbyte *user, int flavor, int moduleType)
+	{
+		// A null user pointer becomes an empty string for the selector.
+		string patientSelection = null;
+		if (user != null)
+		{
+			patientSelection = new string(user);
+		}
+		else
+		{
+			patientSelection = "";
+		}
+		int result = new SelectPatientWrapper().SelectPatient(pPatId, ref patientSelection, flavor, moduleType);
+		if (result != 0)
+		{
+			int index = 0;
+			if (0 < patientSelection.Length)
+			{
+				// The chosen patient text is written back, one character narrowed to one byte at a
+				// time, into the caller's user buffer, followed by a terminator. The buffer must
+				// hold Length + 1 bytes. Nothing is written when SelectPatient returns 0.
+				do
+				{
+					*(sbyte *)(index + (nint)user) = (sbyte)patientSelection[index];
+					index++;
+				}
+				while (index < patientSelection.Length);
+			}
+			*(sbyte *)(patientSelection.Length + (nint)user) = 0;
+		}
+		return result;
+	}
+
+	internal unsafe static sbyte* LaunchSelectProviderStaffForm(int filter, int showAll, sbyte *intialSelectProviderId, int AlwaysOnTop)
+	{
+		return new SelProvStaffWrapper().LaunchSelectProviderStaffForm(filter, showAll, intialSelectProviderId, AlwaysOnTop);
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool ProcessDateString(sbyte *dateString, int dateStringSize, sbyte *outDateString, int outDateStringSize, int *year, int *month, int *day)
+	{
+		DateTime result = default(DateTime);
+		// The input is parsed with the current culture. On failure the output buffer and the year,
+		// month and day are left untouched and false is returned.
+		bool parsed = DateTime.TryParse(new string(dateString), out result);
+		if (parsed)
+		{
+			string twoDigitDateFormat = Rallato.Common.RegionSpecificStringGetter.GetSmallDateFormat();
+			// Slashes are quoted so they stay literal. An unquoted "/" would be replaced by the
+			// culture's date separator.
+			string format = twoDigitDateFormat.Replace("/", "'/'");
+			string formattedDate = result.ToString(format);
+			*year = result.Year;
+			*month = result.Month;
+			*day = result.Day;
+			PopulateLPSTRFromString(outDateString, outDateStringSize, formattedDate);
+		}
+		return parsed;
+	}
+
+	internal unsafe static int ValidateEmailAddress(sbyte *address)
+	{
+		int result;
+		if (!Rallato.Shared.Nondb.ValidateEmailAddress.IsEmailValid(new string(address)))
+		{
+			result = 0;
+		}
+		else
+		{
+			result = 1;
+		}
+		return result;
+	}
 }

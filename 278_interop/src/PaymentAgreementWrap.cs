@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Rallato.AccountAPI.PaymentAgreements.Business;
 using System.Windows.Forms;
 using Pelnero.Family;
 using Pelnero.Common.Main;
@@ -21,7 +23,10 @@ public class PaymentAgreementWrap
 
     public void ShowPaymentAgreementSetup()
     {
-       SelectPmtAgreementTemplate.LaunchSetup();
+       // The agreement templates window that the agreement's Agreement Templates button opens, here
+       // for setup alone: templates are added, saved and deleted, and nothing is picked.
+       IPaymentAgreementTemplate none = null;
+       SelectPmtAgreementTemplate.Launch(null, Rallato.PORep.PmtAgreeRecord.GetPreDefinedPmtAgreementTerms().Select(a => (IPaymentAgreementTemplate)new PATemplate(a)).ToList(), ref none);
     }
 
     public void ShoPaymentAgreementDefaultSettings()

@@ -187,7 +187,7 @@ using Rallato.PORep.Progress;
 		    p.LabFee2 = ConvertToMoney(*(int*)(record + 130));
 
             // The container is always tagged with no insurance type.
-            return new ProcedureContainer(p, Rallato.Common.Claims.EClaimInsType.eInsTypeNone);
+            return new ProcedureContainer(p, Rallato.Common.Claims.EClaimInsType.None);
 		}
 
         /// <summary>

@@ -15,10 +15,14 @@ public class SelectPatientWrapper
 
         pat = (PatId > 0) ? new Patient(PatId) : new Patient();
 
-        bool retCommit = false;
+        // The picker's module form gives no result and sets its flag when cancelled (as 019 and 059
+        // read it); a pick is the commit, Ok, and a cancel is Abandon.
+        bool cancelled = false;
 
-        retVal = SelectPatientForm.Launch(ref pat, ref retCommit, user,
+        SelectPatientForm.Launch(ref pat, ref cancelled, user,
             (SelectPatientForm.SelectPatientFormFlavor)flavor, (Rallato.Common.EPelneroModule)moduletype);
+        bool retCommit = !cancelled;
+        retVal = retCommit ? SelectPatientForm.ReturnValueEnum.Ok : SelectPatientForm.ReturnValueEnum.Abandon;
 
         // The id and name are written back only when the selection was committed and the commit
         // was not aborted.
@@ -27,7 +31,7 @@ public class SelectPatientWrapper
             *pPatId = pat.PatientId;
             user = pat.Name_LFM;
 
-            if (pat.GuarFlag)
+            if (pat.IsGuarantor)
             {
                 // The name is prefixed with "*" for a guarantor and with a space otherwise, so the
                 // name text always starts at the second character.

@@ -124,7 +124,7 @@ namespace Rallato.POAssist.Documents
             {
                 if (!File.Exists(ZFileName))
                     return pages;
-                string folder = Path.Combine(Path.GetTempPath(), "DocCenter", DocumentId.ToString());
+                string folder = Path.Combine(DCTempFilesManager.Instance.Folder, DocumentId.ToString());
                 Directory.CreateDirectory(folder);
                 using (ZipArchive zip = ZipFile.OpenRead(ZFileName))
                 {
@@ -133,6 +133,7 @@ namespace Rallato.POAssist.Documents
                         string file = Path.Combine(folder, entry.Name);
                         entry.ExtractToFile(file, true);
                         pages.Add(new DCPage { PageData = file, OriginalFileName = entry.Name, Orientation = EImageOrientation.Normal });
+                        OnPageFileUpdate("Reading document pages...", pages.Count, zip.Entries.Count);
                     }
                 }
             }
@@ -225,9 +226,10 @@ namespace Rallato.POAssist.Documents
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 using (ZipArchive zip = ZipFile.Open(temp, ZipArchiveMode.Create))
                 {
-                    int number = 1;
+                    int number = 1, done = 0;
                     foreach (IDocumentPage page in pages)
                     {
+                        OnPageFileUpdate("Saving document pages...", ++done, pages.Count);
                         string source = page.PageData as string;
                         if (source == null || !File.Exists(source))
                             continue;

@@ -34,7 +34,8 @@ namespace Rallato.POAssist.Documents
     /// <summary>
     /// What the Document Center shows: the entities (by mode, type, default entity and name range) and, for each,
     /// its attachments of the chosen categories created between FromDate and ToDate. Every change raises
-    /// InfoChangedEvent (FilterModified), once for a batch between SuspendEvents and ResumeEvents.
+    /// InfoChangedEvent (FilterModified), once for a batch between SuspendEvents and ResumeEvents; so do the manager's changes,
+    /// with the manager's reason.
     /// </summary>
     public class DocumentFilter
     {
@@ -54,6 +55,8 @@ namespace Rallato.POAssist.Documents
         {
             Manager = manager;
             _filterType = filterType;
+            if (manager != null)
+                manager.InfoChangedEvent += OnManagerChanged;
         }
 
         public event InfoChanged InfoChangedEvent;
@@ -64,7 +67,18 @@ namespace Rallato.POAssist.Documents
 
         public EAttachmentEntityType FilterType { get { return _filterType; } set { _filterType = value; Changed(); } }
 
-        public IDocumentAttachmentEntity DefaultEntity { get { return _defaultEntity; } set { _defaultEntity = value; Changed(); } }
+        /// <summary>The entity shown; the filter's type follows it (a provider chosen shows providers' documents).</summary>
+        public IDocumentAttachmentEntity DefaultEntity
+        {
+            get { return _defaultEntity; }
+            set
+            {
+                _defaultEntity = value;
+                if (value != null)
+                    _filterType = value.AttachmentKey.Type;
+                Changed();
+            }
+        }
 
         public string BeginNameRange { get { return _beginNameRange; } set { _beginNameRange = value; Changed(); } }
 
@@ -202,6 +216,16 @@ namespace Rallato.POAssist.Documents
                 _changedWhileSuspended = true;
             else
                 Raise();
+        }
+
+        /// <summary>The manager's changes (documents and attachments added, changed or removed) reach the listeners with their own reason.</summary>
+        private void OnManagerChanged(object changedObject, POAEventArgs e)
+        {
+            _entities = null;
+            if (_suspended > 0)
+                _changedWhileSuspended = true;
+            else
+                InfoChangedEvent?.Invoke(changedObject, e);
         }
 
         private void Raise()

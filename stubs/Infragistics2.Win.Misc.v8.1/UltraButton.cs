@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' UltraButton: a plain WinForms Button.
 namespace Infragistics.Win.Misc
 {
-	public class UltraButton : System.Windows.Forms.Button
+	public partial class UltraButton : System.Windows.Forms.Button
 	{
 	}
 }

@@ -6,5 +6,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public Infragistics.Win.Appearance Appearance { get; set; } = new Infragistics.Win.Appearance();
 
 		public Infragistics.Win.Appearance AppearanceOnToolbar { get; set; }
+
+		public Infragistics.Win.Appearance AppearanceOnMenu { get; set; }
 	}
 }

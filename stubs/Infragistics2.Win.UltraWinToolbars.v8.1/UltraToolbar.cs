@@ -8,7 +8,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public abstract class UltraToolbarBase : KeyedSubObjectBase
+	public abstract partial class UltraToolbarBase : KeyedSubObjectBase
 	{
 		protected UltraToolbarBase(string key) : base(key)
 		{
@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public bool Visible
 		{
 			get { return visible; }
-			set { visible = value; Relayout(); }
+			set { bool changed = visible != value; visible = value; Relayout(); if (changed) ToolbarsManager?.OnToolbarModified(this); }
 		}
 
 		/// <summary>The row on its side of the container; while shown, read from where the user dragged it.</summary>

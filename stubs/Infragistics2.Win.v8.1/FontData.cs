@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' FontData: the font changes an Appearance asks for.
 namespace Infragistics.Win
 {
-	public class FontData
+	public partial class FontData
 	{
 		public DefaultableBoolean Bold { get; set; } = DefaultableBoolean.Default;
 	}

@@ -141,7 +141,7 @@ namespace Rallato.Controls.Welvavel
 		/// <summary>Called by BuildList for each row it makes: check state and cell formats.</summary>
 		partial void FormatRowCells(ListViewItem item, object model, System.Collections.Generic.List<OLVColumn> columns)
 		{
-			OnFormatRow(item, model);
+			bool rowCellEvents = OnFormatRow(item, model);
 			FormatCheckBoxCells(item, model, columns);
 			if (CheckBoxes && BooleanCheckStateGetter != null)
 			{
@@ -154,7 +154,7 @@ namespace Rallato.Controls.Welvavel
 					item.SubItems[i].Text = string.Empty;
 				}
 			}
-			if (!UseCellFormatEvents || FormatCell == null)
+			if (!(UseCellFormatEvents || rowCellEvents) || FormatCell == null)
 			{
 				return;
 			}

@@ -181,7 +181,9 @@ namespace Rallato.Controls.Welvavel
 					.GroupBy(i => column.GetGroupKey(i.RowObject))
 					.Select(g =>
 					{
-						var group = new OLVGroup(g.Key, g.Key);
+						// The key is what the column's GroupKeyGetter gives (rows are grouped by its text).
+						object key = column.GroupKeyGetter != null ? column.GroupKeyGetter(g.First().RowObject) : g.Key;
+						var group = new OLVGroup(key, g.Key);
 						group.Items.AddRange(g);
 						column.NameGroup(group);
 						return group;

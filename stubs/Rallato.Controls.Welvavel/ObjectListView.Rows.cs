@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Rallato.Controls.Welvavel
 {
-	public class FormatRowEventArgs : EventArgs
+	public partial class FormatRowEventArgs : EventArgs
 	{
 		public object Model { get; set; }
 		public ListViewItem Item { get; set; }
@@ -136,9 +136,12 @@ namespace Rallato.Controls.Welvavel
 			CloseCellEditor(!canceled);
 		}
 
-		private void OnFormatRow(ListViewItem item, object model)
+		/// <summary>Raises FormatRow; true when the handler asked for cell format events on this row.</summary>
+		private bool OnFormatRow(ListViewItem item, object model)
 		{
-			FormatRow?.Invoke(this, new FormatRowEventArgs { Model = model, Item = item });
+			var args = new FormatRowEventArgs { Model = model, Item = item };
+			FormatRow?.Invoke(this, args);
+			return args.UseCellFormatEvents;
 		}
 	}
 }

@@ -265,5 +265,11 @@ namespace Rallato.Common.Security
         // The rights to edit and to view the specific websites; editing needs viewing (090's permissions list).
         EditSpecificWebsites,
         ViewSpecificWebsites,
+
+        // The right to run the purge of received claims' attachment copies (262's scheduled task).
+        PurgeClaimAttachments,
+
+        // The right to set a treatment case's status (068's case status panel).
+        TxPlanSetCaseStatus,
     }
 }

@@ -981,7 +981,7 @@ namespace Rallato.Questionnaire.QForms
             // Due to the message length, we use the cell's tooltip for display, because that will expand if necessary.
             //but, because of the timing of when the code redraws the items in the cell, we need to actually use Tabbing as well.
 
-            if ((Rallato.Questionnaire.Questions.QuestionPatient.ResponseType)dataGridViewFamFile.Rows[theCell.RowIndex].Cells[0].Value == Rallato.Questionnaire.Questions.QuestionPatient.ResponseType.RspGender)
+            if ((Rallato.Questionnaire.Questions.QuestionPatient.ResponseType)dataGridViewFamFile.Rows[theCell.RowIndex].Cells[0].Value == Rallato.Questionnaire.Questions.QuestionPatient.ResponseType.Gender)
             {
                 string errorMessage = string.Empty;
                 // "Other" is matched ignoring case. Any other value clears a previous warning.

@@ -32,13 +32,14 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
     }
 
     /// <summary>Which file types the import dialog offers.</summary>
+    [System.Flags]
     public enum EImportableFileTypes
     {
-        None,
-        ImageFormats,
-        SimpleTextFormats,
-        OLEDocumentTypes,
-        AllTypes
+        None = 0,
+        ImageFormats = 1,
+        SimpleTextFormats = 2,
+        OLEDocumentTypes = 4,
+        AllTypes = ImageFormats | SimpleTextFormats | OLEDocumentTypes
     }
 
     /// <summary>The view of the screen capture form.</summary>

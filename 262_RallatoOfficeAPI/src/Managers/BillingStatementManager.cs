@@ -116,7 +116,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return Password.CheckRights(EPermission.Print_Stmts_Bills);
+            return Password.CheckRights(EPermission.BillingStatements);
         }
 
         public byte[] SerializePayPlanData(BillingStatementData theData)

@@ -267,7 +267,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return Password.CheckRights((EPermission)EOfficeProgramRights.IDClaimAgingReport);
+            return Password.CheckRights(EPermission.InsAgingReport);
         }
 
         #endregion

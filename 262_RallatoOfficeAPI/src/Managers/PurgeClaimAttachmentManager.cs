@@ -37,7 +37,7 @@ namespace Rallato.Office.API.Managers
         {
             launchForm = new PurgeInsuranceClaimAttachmentsForm();
             claimRecordDao = new BasicRallatoDao(Manager.GetNewConnection());
-            attachmentManager = new AttachmentZENIManager(ElectronicAttachmentTarget.MediSolv);
+            attachmentManager = new AttachmentZENIManager(ElectronicAttachmentTarget.Claim);
         }
 
         /// <summary>
@@ -117,7 +117,7 @@ namespace Rallato.Office.API.Managers
 
         public bool CheckUserRights()
         {
-            return Password.CheckRights((EPermission)EOfficeProgramRights.PurgeClaimAttachments);
+            return Password.CheckRights(EPermission.PurgeClaimAttachments);
         }
 
         private PurgeExportedFilesData MakeDefaultPurgeData()

@@ -32,7 +32,7 @@ namespace Rallato.POAssist.Progress.Items
     }
 
     /// <summary>The procedures of a patient's chart progress, in date order.</summary>
-    public class ProgressItems : List<ProcedureContainer>
+    public partial class ProgressItems : List<ProcedureContainer>
     {
         /// <summary>
         /// Reads the patient's procedures (admin.fullproclog, with their codes from admin.proccode),

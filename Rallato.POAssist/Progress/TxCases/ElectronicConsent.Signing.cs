@@ -91,6 +91,7 @@ namespace Rallato.POAssist.Progress.TxCases
             record.eConsentType = type;
             record.OwnerObjectId = txCase.CaseId;
             record.ConsentFormId = consentFormId;
+            record.AdditionalInfo = txCase.GenerateCaseInfo();
             return new ElectronicTxConsent(record);
         }
     }

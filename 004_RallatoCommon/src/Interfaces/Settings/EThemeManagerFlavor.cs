@@ -10,5 +10,10 @@ namespace Rallato.Common.Interfaces.Settings
 		ModuleColorScheme = 1,
 		ModuleInstanceColorScheme = 2,
 		ToolbarTheme = 3,
+		// The case presentation outlines: the treatment settings' list (068) and the Presenter's
+		// outline dialogs (187).
+		FlexBase = 4,
+		FlavorTempl = 5,
+		FlavorCaseTempl = 6,
 	}
 }

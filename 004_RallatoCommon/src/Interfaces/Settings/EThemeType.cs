@@ -26,6 +26,8 @@ namespace Rallato.Common.Interfaces.Settings
 		DefaultOption,
 		Deleted,
 		TemporaryDeletedFromDefault,
-		TemporaryDeletedOption
+		TemporaryDeletedOption,
+		// The treatment settings (068): built-in case outlines that the outline list leaves out.
+		Developer
 	}
 }

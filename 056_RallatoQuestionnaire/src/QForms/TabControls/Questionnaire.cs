@@ -558,16 +558,16 @@ namespace Rallato.Questionnaire.QForms.TabControls {
             // selected.
             int insuredId = 0;
 
-            if (questionType == EQResponseType.PatInsPrimInsPolicyID || questionType == EQResponseType.PatInsPrimInsGroupID) {
+            if (questionType == EQResponseType.PriDentInsAll || questionType == EQResponseType.PriDentInsBrief) {
                 insuredId = patient.PrimInsured.InsuredId;
             }
-            else if (questionType == EQResponseType.PatInsSecInsPolicyID || questionType == EQResponseType.PatInsSecInsGroupID) {
+            else if (questionType == EQResponseType.SecDentInsAll || questionType == EQResponseType.SecDentInsBrief) {
                 insuredId = patient.SecInsured.InsuredId;
             }
-            else if (questionType == EQResponseType.PatInsPrimMedInsPolicyID || questionType == EQResponseType.PatInsPrimMedInsGroupID) {
+            else if (questionType == EQResponseType.PriMedInsAll || questionType == EQResponseType.PriMedInsBrief) {
                 insuredId = patient.PrimMedInsured.InsuredId;
             }
-            else if (questionType == EQResponseType.PatInsSecMedInsPolicyID || questionType == EQResponseType.PatInsSecMedInsGroupID) {
+            else if (questionType == EQResponseType.SecMedInsAll || questionType == EQResponseType.SecMedInsBrief) {
                 insuredId = patient.SecMedInsured.InsuredId;
             }
 

@@ -10,6 +10,7 @@
     using Rallato.Persist.Common;
     using Rallato.POAssist;
     using Rallato.POAssist.Insurance;
+    using InsuranceCarrier = Rallato.POAssist.Insurance.InsuranceCarrier;
     using Rallato.PORep.FamilyFile;
     using Rallato.PORep.Misc.Guestimate;
     using Rallato.PORep.Progress;
@@ -168,24 +169,24 @@
 
                     // Any other question type leaves the original employer and
                     // _originalInsuranceId from the previous patient in place.
-                    if (selectedQuestionType == EQResponseType.PrimaryDental)
+                    if (selectedQuestionType == EQResponseType.PriDentInsAll)
                     {
                         updatePatientInfoControlSearchEmployer.SetOriginalEmployer(currentPatient.PrimaryDentalInsuranceSubscriber?.PatientEmployer);
                         // A patient without this insurance gets 0, so any carrier picked later
                         // counts as different.
                         _originalInsuranceId = currentPatient.PrimaryDentalInsurance?.CarrierId??0;
                     }
-                    else if (selectedQuestionType == EQResponseType.SecondaryDental)
+                    else if (selectedQuestionType == EQResponseType.SecDentInsAll)
                     {
                         updatePatientInfoControlSearchEmployer.SetOriginalEmployer(currentPatient.SecondaryDentalInsuranceSubscriber?.PatientEmployer);
                         _originalInsuranceId = currentPatient.SecondaryDentalInsurance?.CarrierId??0;
                     }
-                    else if (selectedQuestionType == EQResponseType.PrimaryMedical)
+                    else if (selectedQuestionType == EQResponseType.PriMedInsAll)
                     {
                         updatePatientInfoControlSearchEmployer.SetOriginalEmployer(currentPatient.PrimaryMedicalInsuranceSubscriber?.PatientEmployer);
                         _originalInsuranceId = currentPatient.PrimaryMedicalInsurance?.CarrierId??0;
                     }
-                    else if (selectedQuestionType == EQResponseType.SecondaryMedical)
+                    else if (selectedQuestionType == EQResponseType.SecMedInsAll)
                     {
                         updatePatientInfoControlSearchEmployer.SetOriginalEmployer(currentPatient.SecondaryMedicalInsuranceSubscriber?.PatientEmployer);
                         _originalInsuranceId = currentPatient.SecondaryMedicalInsurance?.CarrierId??0;
@@ -572,7 +573,7 @@
                     }
 
                     // If type is primary dental
-                    if (questionType == EQResponseType.PrimaryDental)
+                    if (questionType == EQResponseType.PriDentInsAll)
                     {
                         // Subscriber grid rows are fixed by position: 0 relationship, 1 to 3 last,
                         // first and middle name, 4 insured ID number, 5 birth date, and 6 to 10
@@ -580,17 +581,17 @@
                         selectedPatient.PriInsRelationship = QuestionInsurance.Insured_RelationshipEnum(updatePatientInfoControl1.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString());
                         selectedPatient.PrimaryDentalInsuranceIDNum = (updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value != null) ? updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value.ToString() : string.Empty;
                     }
-                    else if (questionType == EQResponseType.SecondaryDental)
+                    else if (questionType == EQResponseType.SecDentInsAll)
                     {
                         selectedPatient.SecInsRelationship = QuestionInsurance.Insured_RelationshipEnum(updatePatientInfoControl1.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString());
                         selectedPatient.SecondaryDentalInsuranceIDNum = (updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value != null) ? updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value.ToString() : string.Empty;
                     }
-                    else if (questionType == EQResponseType.PrimaryMedical)
+                    else if (questionType == EQResponseType.PriMedInsAll)
                     {
                         selectedPatient.PriMedInsRelationship = QuestionInsurance.Insured_RelationshipEnum(updatePatientInfoControl1.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString());
                         selectedPatient.PrimaryMedicalInsuranceIDNum = (updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value != null) ? updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value.ToString() : string.Empty;
                     }
-                    else if (questionType == EQResponseType.SecondaryMedical)
+                    else if (questionType == EQResponseType.SecMedInsAll)
                     {
                         selectedPatient.SecMedInsRelationship = QuestionInsurance.Insured_RelationshipEnum(updatePatientInfoControl1.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString());
                         selectedPatient.SecondaryMedicalInsuranceIDNum = (updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value != null) ? updatePatientInfoControl1.DataGridViewFamFile.Rows[4].Cells[3].Value.ToString() : string.Empty;
@@ -923,19 +924,19 @@
                 SubscriberInfo dropdownSubscriberInfo = this.UpdatePatientInfoControlSubscriber.GetSelectedPatientFromCombobox();
                 PatientRecord pr = new PatientRecord(selectedPatient.PatientId);
 
-                if (insType == EQResponseType.PrimaryDental)
+                if (insType == EQResponseType.PriDentInsAll)
                 {
                     insuredId = pr.PrimInsuredId;
                 }
-                else if (insType == EQResponseType.SecondaryDental)
+                else if (insType == EQResponseType.SecDentInsAll)
                 {
                     insuredId = pr.SecInsuredId;
                 }
-                else if (insType == EQResponseType.PrimaryMedical)
+                else if (insType == EQResponseType.PriMedInsAll)
                 {
                     insuredId = pr.PrimMedInsuredId;
                 }
-                else if (insType == EQResponseType.SecondaryMedical)
+                else if (insType == EQResponseType.SecMedInsAll)
                 {
                     insuredId = pr.SecMedInsuredId;
                 }
@@ -1177,23 +1178,23 @@
             /// </summary>
             private int GetInsurancePlanId(EQResponseType questionType, Patient selectedPatient)
             {
-                if (questionType == EQResponseType.PrimaryDental ||
-                    questionType == EQResponseType.HIC)
+                if (questionType == EQResponseType.PriDentInsAll ||
+                    questionType == EQResponseType.PriDentInsBrief)
                 {
                     return selectedPatient.PrimInsured.CarrierId;
                 }
-                else if (questionType == EQResponseType.SecondaryDental ||
-                    questionType == EQResponseType.Secondary)
+                else if (questionType == EQResponseType.SecDentInsAll ||
+                    questionType == EQResponseType.SecDentInsBrief)
                 {
                     return selectedPatient.SecondaryDentalInsurance.CarrierId;
                 }
-                else if (questionType == EQResponseType.PrimaryMedical ||
-                    questionType == EQResponseType.Medical_HIC)
+                else if (questionType == EQResponseType.PriMedInsAll ||
+                    questionType == EQResponseType.PriMedInsBrief)
                 {
                     return selectedPatient.PrimMedInsured.CarrierId;
                 }
-                else if (questionType == EQResponseType.SecondaryMedical ||
-                    questionType == EQResponseType.Medical_Secondary)
+                else if (questionType == EQResponseType.SecMedInsAll ||
+                    questionType == EQResponseType.SecMedInsBrief)
                 {
                     return selectedPatient.SecMedInsured.CarrierId;
                 }
@@ -1214,8 +1215,8 @@
                 // including the medical ones, follows the primary path for orphaned amounts and
                 // eligibility clearing.
                 bool clearPrimary = true;
-                if (insType == EQResponseType.SecondaryDental ||
-                    insType == EQResponseType.Secondary)
+                if (insType == EQResponseType.SecDentInsAll ||
+                    insType == EQResponseType.SecDentInsBrief)
                 {
                     clearPrimary = false;
                 }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Rallato.Common.Questionaire;
 using Rallato.POAssist;
 using Rallato.POAssist.Insurance;
+using InsuranceCarrier = Rallato.POAssist.Insurance.InsuranceCarrier;
 using Rallato.Questionnaire.Questions;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Legacy;
@@ -111,13 +112,13 @@ namespace Rallato.Questionnaire.QForms.TabControls {
         public bool SetCurrentPatient(EQResponseType selectedQuestionType, POAssist.Patient currentPatient) {
             try {
                 log.Info($"Current patient: {currentPatient}");
-                if (selectedQuestionType == EQResponseType.PRIDENTALINS) {
+                if (selectedQuestionType == EQResponseType.PriDentInsBrief) {
                     _originalInsuranceId = currentPatient.PrimaryDentalInsurance.CarrierId;
-                } else if (selectedQuestionType == EQResponseType.SECDENTALINS) {
+                } else if (selectedQuestionType == EQResponseType.SecDentInsBrief) {
                     _originalInsuranceId = currentPatient.SecondaryDentalInsurance.CarrierId;
-                } else if (selectedQuestionType == EQResponseType.PRIMEDINS) {
+                } else if (selectedQuestionType == EQResponseType.PriMedInsBrief) {
                     _originalInsuranceId = currentPatient.PrimaryMedicalInsurance.CarrierId;
-                } else if (selectedQuestionType == EQResponseType.SECMEDINS) {
+                } else if (selectedQuestionType == EQResponseType.SecMedInsBrief) {
                     _originalInsuranceId = currentPatient.SecondaryMedicalInsurance.CarrierId;
                 }
                 return true;
@@ -246,13 +247,13 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                     : string.Empty;
 
                 // patient
-                if (insType == EQResponseType.PRIDENTALINS) {
+                if (insType == EQResponseType.PriDentInsBrief) {
                     selectedPatient.PriInsRelationship = QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString());
-                } else if (insType == EQResponseType.SECDENTALINS) {
+                } else if (insType == EQResponseType.SecDentInsBrief) {
                     selectedPatient.SecInsRelationship = QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString()); ;
-                } else if (insType == EQResponseType.PRIMEDINS) {
+                } else if (insType == EQResponseType.PriMedInsBrief) {
                     selectedPatient.PriMedInsRelationship = QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString()); ;
-                } else if (insType == EQResponseType.SECMEDINS) {
+                } else if (insType == EQResponseType.SecMedInsBrief) {
                     selectedPatient.SecMedInsRelationship = QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString()); ;
                 }
 
@@ -261,13 +262,13 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                 DBOpResult updateResult = subscriber.DbUpdate();
                 // NO_CHANGES counts as success, so saving an unchanged record does not show the
                 // conflict warning.
-                if (!(updateResult.Result == EDBResult.SAVED || updateResult.Result == EDBResult.NO_CHANGES)) {
+                if (!(updateResult.Result == EDBResult.Success || updateResult.Result == EDBResult.NoAction)) {
                     MessageBox.Show($@"Cannot update the patient's Family File information.  This is probably because the patient's information is being updated at another workstation.  Check this workstation and the other workstations and then try again.", @"Questionnaires", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     log.Warn($@"Cannot update the patient's Family File information.  This is probably because the patient's information is being updated at another workstation.  Check this workstation and the other workstations and then try again.");
                     return false;
                 }
                 updateResult = selectedPatient.DbUpdate();
-                if (!(updateResult.Result == EDBResult.SAVED || updateResult.Result == EDBResult.NO_CHANGES)) {
+                if (!(updateResult.Result == EDBResult.Success || updateResult.Result == EDBResult.NoAction)) {
                     MessageBox.Show($@"Cannot update the patient's Family File information.  This is probably because the patient's information is being updated at another workstation.  Check this workstation and the other workstations and then try again.", @"Questionnaires", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     log.Warn($@"Cannot update the patient's Family File information.  This is probably because the patient's information is being updated at another workstation.  Check this workstation and the other workstations and then try again.");
                     return false;
@@ -283,7 +284,7 @@ namespace Rallato.Questionnaire.QForms.TabControls {
             // Saving is refused before any write when the Family File side says "Self" but the
             // subscriber and the current patient are different records. Row 0, column 3 of the
             // Family File grid holds the relationship text.
-            if (QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString()) == Common.Patient.ERelationToPatient.PATIENT && insSubscriber.PatientId != selectedPatient.PatientId) {
+            if (QuestionInsurance.Insured_RelationshipEnum(UpdatePatientInfoControlSearchInsuranceBrief.UpdatePatientInfoControl.DataGridViewFamFile.Rows[0].Cells[3].Value.ToString()) == Common.Patient.ERelationToPatient.Self && insSubscriber.PatientId != selectedPatient.PatientId) {
                 MessageBox.Show(@"""Patient's Relationship to Subscriber"" on the Family File side cannot be set to ""Self"", because the current patient and the insurance subscriber are different.", @"Questionnaires", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }

@@ -92,7 +92,7 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                 foreach (var hhrl in (List<HealthHistLinkRecord>) hhlrlist) {
                     // Only active items that are not dental are listed. Inactive items and dental
                     // records never appear on the Family File side.
-                    if (hhrl.Status && hhrl.Type != Common.Misc.HHTYPE.Dental) {
+                    if (hhrl.Status && hhrl.Type != Rallato.PORep.HealthHistory.HHTYPE.Dental) {
                         patientMedAlertsBindingSource.Add(new HealthHistoryListItem(hhrl.Description, hhrl.Hhitemid, hhrl.Item.Olddefid));
                     }
                 }

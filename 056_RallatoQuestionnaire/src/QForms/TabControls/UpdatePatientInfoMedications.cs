@@ -81,7 +81,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
                 // Keeps only records with Status true and type Medications, so inactivated entries
                 // and other history types never reach the grid.
                 foreach(HealthHistLinkRecord record in listHealthHistUnfiltered)
-                    if(record.Status == true && record.Type == Rallato.Common.Misc.HHTYPE.Medications)
+                    if(record.Status == true && record.Type == Rallato.PORep.HealthHistory.HHTYPE.Medication)
                         patientMedicationBindingSource.Add(new HealthHistoryListItem(record.Description, record.Hhitemid));
             }
 		}

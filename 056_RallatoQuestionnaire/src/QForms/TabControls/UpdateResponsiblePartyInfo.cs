@@ -24,7 +24,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
 		/// </summary>
 		public event PatientComboboxChangeEvent ComboSelectedItemChangedEvent = null;
 
-		private QuestionaireHeadOfHouseStatus _hohFlag = QuestionaireHeadOfHouseStatus.Unknown;
+		private QuestionaireHeadOfHouseStatus _hohFlag = QuestionaireHeadOfHouseStatus.Undefined;
 		private Patient _patient;
 		private Patient _updatedPatient;
 		private bool unsavedChangesBasic = false;
@@ -82,7 +82,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
 			// In the limited datagrid mode the contact section is hidden, collapsed to 1 pixel and
 			// never subscribed. Every method below therefore skips the contact control in this
 			// mode.
-			if (type == EQResponseType.QuickQuestLimitedDatagrid)
+			if (type == EQResponseType.RespPartyName)
 			{
 
 				this.contactInfoUpdatePatientInfoControl.Enabled = false;
@@ -177,7 +177,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
 						{
 							selectIndex = index;
 						}
-						else if((_hohFlag == QuestionaireHeadOfHouseStatus.Both || _hohFlag == QuestionaireHeadOfHouseStatus.Self) && selectIndex == -1 && _updatedPatient == null)
+						else if((_hohFlag == QuestionaireHeadOfHouseStatus.Both || _hohFlag == QuestionaireHeadOfHouseStatus.ResponsiblePerson) && selectIndex == -1 && _updatedPatient == null)
 						{
 							selectIndex = index;
 						}
@@ -273,7 +273,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
 						SpouseRB.Checked = true;
 						break;
 
-					case QuestionaireHeadOfHouseStatus.Self:
+					case QuestionaireHeadOfHouseStatus.ResponsiblePerson:
 						ResponsibleRB.Checked = true;
 						break;
 
@@ -349,7 +349,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
             MarkChangesBasicRespParty();
             basicUpdatePatientInfoControl.MarkChangesYellow();
 
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 MarkChangesContactInfo();
                 contactInfoUpdatePatientInfoControl.MarkChangesYellow();
@@ -368,7 +368,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
             basicUpdatePatientInfoControl.DataGridViewFamFile.Rows.Clear();
             basicUpdatePatientInfoControl.DataGridViewFamFile.DataSource = null;
 
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 contactInfoUpdatePatientInfoControl.DataGridViewQuestionnaire.EndEdit();
                 contactInfoUpdatePatientInfoControl.DataGridViewQuestionnaire.Columns.Clear();
@@ -388,7 +388,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
             basicUpdatePatientInfoControl.DataGridViewQuestionnaire.Refresh();
             basicUpdatePatientInfoControl.DataGridViewFamFile.Refresh();
 
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 contactInfoUpdatePatientInfoControl.DataGridViewQuestionnaire.Refresh();
                 contactInfoUpdatePatientInfoControl.DataGridViewFamFile.Refresh();
@@ -406,7 +406,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
             MarkChangesBasicRespParty();
             basicUpdatePatientInfoControl.MarkChangesYellow();
 
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 contactInfoUpdatePatientInfoControl.LoadDataGridView(bindingSource[2], bindingSource[3]);
                 MarkChangesContactInfo();
@@ -419,7 +419,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
         {
             basicUpdatePatientInfoControl.OnlyShowDifferences(onlyShowDifferences);
 
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 this.contactInfoUpdatePatientInfoControl.OnlyShowDifferences(onlyShowDifferences);
             }
@@ -437,7 +437,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
                     // Committing any entry, including the create-new one, turns family file
                     // functionality back on after PopulatePatientComboBox may have disabled it.
                     basicUpdatePatientInfoControl.EnableFamilyFileFunctionality(true);
-                    if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+                    if (this._controlType != EQResponseType.RespPartyName)
             {
                         this.ContactDataUpdatePatientInfoControl.EnableFamilyFileFunctionality(true);
                     }
@@ -483,7 +483,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
             // In the limited datagrid mode only the basic section is moved, because the contact
             // section is hidden.
             this.basicUpdatePatientInfoControl.MoveAllButtonPress();
-            if (this._controlType != EQResponseType.QuickQuestLimitedDatagrid)
+            if (this._controlType != EQResponseType.RespPartyName)
             {
                 this.ContactDataUpdatePatientInfoControl.MoveAllButtonPress();
             }

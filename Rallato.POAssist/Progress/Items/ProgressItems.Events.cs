@@ -1,0 +1,24 @@
+namespace Rallato.POAssist.Progress.Items
+{
+    public partial class ProgressItems
+    {
+        private int _suspendCount;
+
+        /// <summary>True between SuspendEvents and the matching ResumeEvents: a batch of changes is under way.</summary>
+        public bool EventsSuspended
+        {
+            get { return _suspendCount > 0; }
+        }
+
+        public void SuspendEvents()
+        {
+            _suspendCount++;
+        }
+
+        public void ResumeEvents()
+        {
+            if (_suspendCount > 0)
+                _suspendCount--;
+        }
+    }
+}

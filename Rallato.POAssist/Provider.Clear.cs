@@ -1,0 +1,18 @@
+namespace Rallato.POAssist
+{
+    public partial class Provider
+    {
+        /// <summary>
+        /// Makes this an invalid provider (no provider selected: a null id and no names). A provider
+        /// has no listeners, so notify changes nothing.
+        /// </summary>
+        public void Clear(bool notify)
+        {
+            ProviderId = null;
+            IsValid = false;
+            _firstName = string.Empty;
+            _middleInitial = string.Empty;
+            _lastName = string.Empty;
+        }
+    }
+}
