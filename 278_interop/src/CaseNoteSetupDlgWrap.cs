@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Rallato.Common;
 using Rallato.Shared;
-using Rallato.Controls.TxPresenter.Factories;
+using Rallato.Controls.TxPresenter.Controllers;
 
 public class CaseNoteSetupDlgWrap
 {
@@ -9,8 +9,7 @@ public class CaseNoteSetupDlgWrap
     {
         // The controller comes from a factory, so the case note setup runs with whatever the
         // factory wires up.
-        var controllerFactory = new CaseNoteTemplateControllerFactory();
-        var controller = controllerFactory.Make();
+        var controller = CaseNoteTemplateController.Factory.Make();
         controller.Execute();
     }
 }

@@ -472,12 +472,6 @@ internal partial class Module1
 		return new Rallato.AccountAPI.Insurance_Benifits.Managers.PurgeInsBenefitsManager().PurgeForSpecificPlan(carrierId);
 	}
 
-	// gap: CS0246: The type or namespace name CaseNoteSetupDlgWrap could not be found (are you missing a using directive or an assembly reference?)
-	internal static void _LaunchCaseNoteTemplateSetupDlg()
-	{
-		new CaseNoteSetupDlgWrap().LaunchCaseNoteTemplateSetupDlg();
-	}
-
 	// gap: CS0246: The type or namespace name CheckActivationWrapper could not be found (are you missing a using directive or an assembly reference?)
 	internal static int _CheckActivation()
 	{

@@ -1573,4 +1573,9 @@ internal partial class Module1
 		}
 		return result;
 	}
+
+	internal static void _LaunchCaseNoteTemplateSetupDlg()
+	{
+		new CaseNoteSetupDlgWrap().LaunchCaseNoteTemplateSetupDlg();
+	}
 }

@@ -82,6 +82,9 @@ namespace WebSyncReminder.Tests
         [Fact]
         public void DueReminderCancelledCountsTodayAsDone()
         {
+            // The daily start (00:01) is past only from 00:02 on: a run in a day's first minutes waits for it.
+            while (DateTime.Now.Hour == 0 && DateTime.Now.Minute < 2)
+                System.Threading.Thread.Sleep(1000);
             DueDaily();
             string shown = null;
             using (var context = new WebSyncReminderContext())

@@ -209,6 +209,30 @@ namespace interop.Tests
                 Sql("DELETE FROM admin.pmtagree WHERE descript = '" + name + "'");
             }
         }
+        [Fact]
+        public void LaunchCaseNoteTemplateSetupDlg_AddsATemplateNameThatTheListShows()
+        {
+            string name = "Bridge note " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            try
+            {
+                string[] listed = null;
+                Answer<Form>(f =>
+                {
+                    f.Controls.OfType<TextBox>().Single().Text = name;
+                    f.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().First(b => b.Text == "Add").PerformClick();
+                    listed = f.Controls.OfType<ListBox>().Single().Items.Cast<object>().Select(i => ((System.Collections.Generic.KeyValuePair<object, string>)i).Value).ToArray();
+                    f.Close();
+                });
+                Module1._LaunchCaseNoteTemplateSetupDlg();
+                Assert.Contains(name, listed);
+                Assert.Contains(Rallato.Persist.EntityCollection<Rallato.PORep.TreatmentPlan.TxTemplateNameRecord>.LoadAll(), r => r.Description == name);
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.fulldef WHERE descript = '" + name + "'");
+            }
+        }
+
         static string Shown(Form form)
         {
             return string.Join(" | ", form.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text + "=" + i.SubItems[1].Text));
