@@ -10,7 +10,9 @@ namespace Rallato.POAssist
         ValidationError,
         NoAction,
         // Done, with something the user is told about (e.g. merged, but a source could not be deleted)
-        SuccessWithMessage
+        SuccessWithMessage,
+        // The record was deleted at another workstation while it was edited here (the update-patient-info tabs count it as done)
+        RecordDeleted
     }
 
     /// <summary>

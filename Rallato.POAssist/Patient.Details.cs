@@ -49,6 +49,8 @@ namespace Rallato.POAssist
             _details = null;
             _moreLoaded = false;
             _referrals = null;
+            _progress.PatientId = PatientId;
+            OnInfoChanged(EInfoChangedReason.changePatient);
         }
 
         private v_Patient Details
@@ -112,7 +114,7 @@ namespace Rallato.POAssist
         public InsurancePlan SecondaryMedicalInsurance => new InsurancePlan(Details.Secmedicalinsuredid);
 
         /// <summary>The patient's employer (not valid when none is linked).</summary>
-        public Employer PatientEmployer => new Employer(Details.Employer_id);
+        public Employer PatientEmployer { get => _pendingEmployer ?? new Employer(Details.Employer_id); set => _pendingEmployer = value; }
 
         public string OtherID
         {

@@ -26,15 +26,15 @@ namespace Rallato.POAssist
 
         public string BestTime => Convert.ToString(Scalar("SELECT besttime FROM admin.patient WHERE patid = ?", PatientId) ?? string.Empty).Trim();
 
-        public ERelationToPatient PriInsRelationship => Relation("priminsrel");
-        public ERelationToPatient SecInsRelationship => Relation("secinsrel");
-        public ERelationToPatient PriMedInsRelationship => Relation("primmedinsrel");
-        public ERelationToPatient SecMedInsRelationship => Relation("secmedinsrel");
+        public ERelationToPatient PriInsRelationship { get => PendingRelation("priminsrel") ?? Relation("priminsrel"); set => _pendingRelations["priminsrel"] = value; }
+        public ERelationToPatient SecInsRelationship { get => PendingRelation("secinsrel") ?? Relation("secinsrel"); set => _pendingRelations["secinsrel"] = value; }
+        public ERelationToPatient PriMedInsRelationship { get => PendingRelation("primmedinsrel") ?? Relation("primmedinsrel"); set => _pendingRelations["primmedinsrel"] = value; }
+        public ERelationToPatient SecMedInsRelationship { get => PendingRelation("secmedinsrel") ?? Relation("secmedinsrel"); set => _pendingRelations["secmedinsrel"] = value; }
 
-        public string PrimaryDentalInsuranceIDNum => IdNum(Details.Primdentalinsuredid);
-        public string SecondaryDentalInsuranceIDNum => IdNum(Details.Secdentalinsuredid);
-        public string PrimaryMedicalInsuranceIDNum => IdNum(Details.Primmedicalinsuredid);
-        public string SecondaryMedicalInsuranceIDNum => IdNum(Details.Secmedicalinsuredid);
+        public string PrimaryDentalInsuranceIDNum { get => PendingIdNum(Details.Primdentalinsuredid) ?? IdNum(Details.Primdentalinsuredid); set => _pendingIdNums[Details.Primdentalinsuredid] = value; }
+        public string SecondaryDentalInsuranceIDNum { get => PendingIdNum(Details.Secdentalinsuredid) ?? IdNum(Details.Secdentalinsuredid); set => _pendingIdNums[Details.Secdentalinsuredid] = value; }
+        public string PrimaryMedicalInsuranceIDNum { get => PendingIdNum(Details.Primmedicalinsuredid) ?? IdNum(Details.Primmedicalinsuredid); set => _pendingIdNums[Details.Primmedicalinsuredid] = value; }
+        public string SecondaryMedicalInsuranceIDNum { get => PendingIdNum(Details.Secmedicalinsuredid) ?? IdNum(Details.Secmedicalinsuredid); set => _pendingIdNums[Details.Secmedicalinsuredid] = value; }
 
         /// <summary>The married member of the same family other than this patient, or null.</summary>
         public Patient Spouse

@@ -38,9 +38,12 @@ namespace Rallato.POAssist
             set { LoadRxId(); _canadaRxIdType = value; }
         }
 
-        /// <summary>Writes the prescription identification back to the patient's row.</summary>
+        /// <summary>Writes the Family File facts (DbUpdatePatientFile), then the prescription identification back to the patient's row.</summary>
         public DBOpResult DbUpdate()
         {
+            DBOpResult saved = DbUpdatePatientFile();
+            if (saved.Result != EDBResult.Success)
+                return saved;
             try
             {
                 using (Connection connection = Manager.GetNewConnection())

@@ -7,7 +7,7 @@ using Rallato.PORep;
 namespace Rallato.Shared.Forms
 {
     /// <summary>The employer finder: the practice's employers whose name starts with the search text; OK fills the one picked.</summary>
-    public class SelectEmployer : PickListForm
+    public partial class SelectEmployer : PickListForm
     {
         private SelectEmployer()
             : base("Select Employer", new Size(400, 340), true)

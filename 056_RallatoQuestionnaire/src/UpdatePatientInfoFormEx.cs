@@ -19,11 +19,12 @@ namespace Rallato.Questionnaire
     /// answers beside the chosen family member's Family File values (the same question filled from
     /// the record); the values moved or typed into the Family File grid are written to that patient
     /// on Update. A medications question lists the medications answered beside the patient's
-    /// current ones; those copied over are added to the health history on Update. When every tab
+    /// current ones; those copied over are added to the health history on Update. An insurance
+    /// question gets the insurance tabs (UpdatePatientInfoFormEx.Insurance.cs). When every tab
     /// has been updated or skipped, the response set is marked as having updated the patient.
-    /// Insurance and medical-alert questions have no tab here (README).
+    /// Medical-alert questions have no tab here (README).
     /// </summary>
-    public class UpdatePatientInfoFormEx : Form
+    public partial class UpdatePatientInfoFormEx : Form
     {
         private readonly Patient _patient;
         private readonly ResponseSet _responseSet;
@@ -86,6 +87,8 @@ namespace Rallato.Questionnaire
 
         private UpdatePatientInfoTabBase CreateTab(Question question)
         {
+            if (question is QuestionInsurance insurance && IsInsurance(insurance.Type))
+                return CreateInsuranceTab(insurance);
             if (question is QuestionPatient answers)
             {
                 var tab = new UpdateResponsiblePartyInfo(IsSingleSection(answers.Type) ? EQResponseType.RespPartyName : answers.Type);
@@ -142,9 +145,11 @@ namespace Rallato.Questionnaire
             bool written;
             if (tab is UpdateResponsiblePartyInfo party)
                 written = WritePatient(party, out errorText);
+            else if (IsInsurance(question.Type))
+                written = WriteInsurance(question.Type, tab, out errorText);
             else
                 written = WriteMedications(((UpdatePatientInfoMedications)tab).UpdatePatientInfoMedicationsControl, out errorText);
-            if (!written)
+            if (!written && !string.IsNullOrEmpty(errorText))
                 MessageBox.Show(this, errorText, "Update Patient Information", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             return written;
         }

@@ -27,15 +27,15 @@ namespace Rallato.POAssist.Insurance
 
         public string GroupName { get; private set; }
 
-        public string GroupNum { get; private set; }
+        public string GroupNum { get; set; }
 
-        public string CompanyStreet { get; private set; }
+        public string CompanyStreet { get; set; }
 
-        public string CompanyCity { get; private set; }
+        public string CompanyCity { get; set; }
 
-        public string CompanyState { get; private set; }
+        public string CompanyState { get; set; }
 
-        public string CompanyZip { get; private set; }
+        public string CompanyZip { get; set; }
 
         /// <summary>Reads the carrier with the given id; false (and not valid) when there is none.</summary>
         public bool Load(int carrierId)
@@ -54,6 +54,7 @@ namespace Rallato.POAssist.Insurance
             GroupName = record.GroupName;
             GroupNum = record.GroupNum;
             CompanyStreet = record.Street;
+            CompanyStreet2 = record.Street2;
             CompanyCity = record.City;
             CompanyState = record.State;
             CompanyZip = record.Zipcode;

@@ -57,14 +57,24 @@ namespace Rallato.ApptList.Tests
                 "'^Confirmed', 1, false, false, false, 0, 10, 0)");
         }
 
-        /// <summary>A broker that has finished loading its list.</summary>
+        /// <summary>
+        /// A broker that has finished loading its list. As on the list window's thread, the loads' completions come
+        /// back through the message loop, so a load that the constructor started and that ends late is set aside
+        /// by the newer one (without that, both could fill the cache).
+        /// </summary>
         private static ApptListBroker LoadedBroker()
         {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var broker = new ApptListBroker();
-            var loaded = new ManualResetEventSlim();
-            broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.CacheLoadComplete, EEntityType.Appointment), (k, o) => loaded.Set());
+            bool loaded = false;
+            broker.Subscribe(new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.CacheLoadComplete, EEntityType.Appointment), (k, o) => loaded = true);
             broker.LoadCachedData();
-            Assert.True(loaded.Wait(TimeSpan.FromSeconds(30)), "the list did not load");
+            for (int i = 0; i < 600 && !loaded; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Assert.True(loaded, "the list did not load");
             return broker;
         }
 

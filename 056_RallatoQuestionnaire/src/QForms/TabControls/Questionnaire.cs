@@ -619,7 +619,7 @@ namespace Rallato.Questionnaire.QForms.TabControls {
             this.ComboBoxSubscriber.Items.Clear();
 
             Byte iFlag = 0;
-            if (insFlavor == EInsuranceFindFlavor.Medical) { iFlag = 1; }
+            if (insFlavor == EInsuranceFindFlavor.MedicalCarrier) { iFlag = 1; }
 
             // Populate the lookup list with family members for this patient db
             this.GetSubscriberData(currentPatient.FamilyId, _SubscriberInfoList);

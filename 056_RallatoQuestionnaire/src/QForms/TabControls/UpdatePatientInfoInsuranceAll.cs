@@ -243,7 +243,7 @@
             {
                 // MedicalInsurance flavor gets a MedicalCarrier; every other flavor gets a
                 // DentalCarrier.
-                if (_insFlavor == EInsuranceFindFlavor.MedicalInsurance)
+                if (_insFlavor == EInsuranceFindFlavor.MedicalCarrier)
                 {
                     insurance = new MedicalCarrier();
                 }
@@ -1422,7 +1422,7 @@
                 this.panel1 = new System.Windows.Forms.Panel();
                 this.tableLayoutPanel1 = new Rallato.Questionnaire.QForms.TabControls.TableLayoutPanelNoAutoScroll();
                 this.updatePatientInfoControlSubscriber1 = new Rallato.Questionnaire.QForms.TabControls.UpdatePatientInfoControlSubscriber();
-                this.updatePatientInfoControl1 = new Rallato.Questionnaire.QForms.TabControls.UpdatePatientInfoControl();
+                this.updatePatientInfoControl1 = new Rallato.Questionnaire.QForms.UpdatePatientInfoControl();
                 this.updatePatientInfoControlSearchEmployer = new Rallato.Questionnaire.QForms.TabControls.UpdatePatientInfoControlEmployer();
                 this.updatePatientInfoControlSearchInsurance = new Rallato.Questionnaire.QForms.TabControls.UpdatePatientInfoControlSearch();
                 this.HeaderPanel.SuspendLayout();

@@ -14,7 +14,7 @@ using Brivino.Logging;
 namespace Rallato.Questionnaire.QForms.TabControls {
     public class UpdatePatientInfoInsuranceBrief : UpdatePatientInfoTabBase {
         private bool _patHasInsSetup; //used to see whether we need a new insurance plan setup
-        private readonly ILog log = Logging.MakeLogger(typeof(UpdatePatientInfoInsuranceBrief));
+        private readonly ILog log = Brivino.Logging.Logging.MakeLogger(typeof(UpdatePatientInfoInsuranceBrief));
         private InsuranceCarrier _selectedInsurance;
         private EInsuranceFindFlavor _insFlavor;
         private int _originalInsuranceId = 0;

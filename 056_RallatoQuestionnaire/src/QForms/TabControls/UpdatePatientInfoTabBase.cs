@@ -94,6 +94,13 @@ namespace Rallato.Questionnaire.QForms.TabControls
         }
 
         /// <summary>Loads the tab's grids from the binding sources the host reads from the question (questionnaire side first).</summary>
+        /// <summary>The subscriber grid of an insurance tab (null on the other tabs).</summary>
+        public virtual UpdatePatientInfoControlSubscriber UpdatePatientInfoControlSubscriber
+        {
+            get { return null; }
+            set { }
+        }
+
         public virtual void LoadDataGridView(params BindingSource[] bindingSource)
         {
         }
