@@ -7,7 +7,7 @@ using Rallato.PORep.TreatmentPlan;
 namespace Rallato.Controls.TxPresenter
 {
 	/// <summary>The case detail pane's settings: the other fee schedule its columns show.</summary>
-	public class PaneBSettings
+	public partial class PaneBSettings
 	{
 		/// <summary>The other fee schedule (0: none).</summary>
 		public int FeeScheduleId { get; set; }
@@ -19,7 +19,7 @@ namespace Rallato.Controls.TxPresenter
 	/// The Treatment Planner's defaults for new cases (options section TxPlanner: DEFCASEEXPDATEINDEX,
 	/// DEFCASENOTEID), the case icons and the keeping of a default case.
 	/// </summary>
-	public static class TxCaseHelper
+	public static partial class TxCaseHelper
 	{
 		private static bool _optionsRead;
 		private static EFutureDateRange _currentFdr;

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Windows.Forms;
 using Rallato.Common.TxPresenter;
+using Rallato.POAssist;
 using Rallato.POAssist.Progress.Items;
 using Rallato.POAssist.Progress.TxCases;
 
@@ -96,18 +97,44 @@ namespace Rallato.Controls.TxPresenter
 			get { return _treatmentCases; }
 			set
 			{
+				if (_treatmentCases != null)
+					_treatmentCases.InfoChangedEvent -= TreatmentCases_InfoChangedEvent;
 				_treatmentCases = value;
-				_selectedCase = null;
-				_tree.BeginUpdate();
-				_tree.Nodes.Clear();
-				if (value != null)
-				{
-					foreach (TxCase txCase in value)
-						_tree.Nodes.Add(new RallatoCaseNode(txCase));
-					_tree.ExpandAll();
-				}
-				_tree.EndUpdate();
+				if (_treatmentCases != null)
+					_treatmentCases.InfoChangedEvent += TreatmentCases_InfoChangedEvent;
+				FillTree();
 			}
+		}
+
+		/// <summary>
+		/// The cases were read again: the tree shows them anew; after a new read of the same patient's
+		/// procedures the case that was selected is selected again (its new record).
+		/// </summary>
+		private void TreatmentCases_InfoChangedEvent(object changedObject, POAEventArgs e)
+		{
+			if (e.Reason != EInfoChangedReason.changePatient && e.Reason != EInfoChangedReason.ProcedureChanged)
+				return;
+			int selectedId = _selectedCase != null && e.Reason == EInfoChangedReason.ProcedureChanged ? _selectedCase.CaseId : -1;
+			FillTree();
+			foreach (TreeNode node in _tree.Nodes)
+			{
+				if (node is RallatoCaseNode && ((RallatoCaseNode)node).Case.CaseId == selectedId)
+					_tree.SelectedNode = node;
+			}
+		}
+
+		private void FillTree()
+		{
+			_selectedCase = null;
+			_tree.BeginUpdate();
+			_tree.Nodes.Clear();
+			if (_treatmentCases != null)
+			{
+				foreach (TxCase txCase in _treatmentCases)
+					_tree.Nodes.Add(new RallatoCaseNode(txCase));
+				_tree.ExpandAll();
+			}
+			_tree.EndUpdate();
 		}
 
 		/// <summary>The selected nodes (the tree selects one at a time).</summary>

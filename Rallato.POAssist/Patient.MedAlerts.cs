@@ -33,11 +33,13 @@ namespace Rallato.POAssist
             }
         }
 
-        /// <summary>Drops what was read of the patient's alerts, so that the next read comes from the database.</summary>
+        /// <summary>Drops what was read of the patient's alerts and family, so that the next read comes from the database, and reads the patient's progress again.</summary>
         public void Refresh()
         {
             _medAlertNote = null;
             _medicalAlertStrings = null;
+            _familyLoaded = false;
+            _progress.Reload();
         }
     }
 }

@@ -6,14 +6,16 @@ namespace Rallato.POAssist
 {
     /// <summary>
     /// Whether the patient a module shows still stands in the practice database (another workstation may
-    /// have deleted the patient or the family since), and a fresh read of the patient's alert flag.
+    /// have deleted the patient or the family since, or moved the patient to another family), and a fresh read of the patient's alert flag.
     /// </summary>
     public partial class Patient
     {
         public enum EPatientValidStatus
         {
             ValidPatient,
-            NotValidPatient
+            NotValidPatient,
+            // The patient is there, but the patient's head of house is not the one read before (a family edit).
+            HeadOfHouseValidNo
         }
 
         /// <summary>Asks the database again whether the patient's row is there.</summary>
@@ -28,12 +30,17 @@ namespace Rallato.POAssist
                     connection.Open();
                     using (IDbCommand command = connection.CreateCommand())
                     {
-                        command.CommandText = "SELECT COUNT(*) FROM admin.patient WHERE patid = ?";
+                        command.CommandText = "SELECT guarid FROM admin.patient WHERE patid = ?";
                         IDbDataParameter id = command.CreateParameter();
                         id.ParameterName = "@patid";
                         id.Value = PatientId;
                         command.Parameters.Add(id);
-                        return Convert.ToInt32(command.ExecuteScalar()) > 0 ? EPatientValidStatus.ValidPatient : EPatientValidStatus.NotValidPatient;
+                        object guarantor = command.ExecuteScalar();
+                        if (guarantor == null)
+                            return EPatientValidStatus.NotValidPatient;
+                        if (_familyLoaded && (guarantor is DBNull ? 0 : Convert.ToInt32(guarantor)) != _guarantorId)
+                            return EPatientValidStatus.HeadOfHouseValidNo;
+                        return EPatientValidStatus.ValidPatient;
                     }
                 }
             }

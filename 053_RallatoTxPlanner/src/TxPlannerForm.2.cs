@@ -262,7 +262,7 @@ namespace Rallato.TxPlanner
 			Infragistics.Win.UltraWinToolbars.ButtonTool btnSwitchOMgr = new Infragistics.Win.UltraWinToolbars.ButtonTool("SwitchToOfficeManagerMenuItem");
 			Infragistics.Win.Appearance appearance45 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance46 = new Infragistics.Win.Appearance();
-			Infragistics.Win.UltraWinToolbars.ButtonTool btnSwitchBridaTo = new Infragistics.Win.UltraWinToolbars.ButtonTool("SwitchToBridaToMenuItem");
+			Infragistics.Win.UltraWinToolbars.ButtonTool btnSwitchBridaTo1 = new Infragistics.Win.UltraWinToolbars.ButtonTool("SwitchToBridaToMenuItem");
 			Infragistics.Win.Appearance appearance47 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance48 = new Infragistics.Win.Appearance();
 			Infragistics.Win.UltraWinToolbars.ButtonTool btnSwitchDXLink = new Infragistics.Win.UltraWinToolbars.ButtonTool("SwitchTopelneRolinkMenuItem");
@@ -454,16 +454,16 @@ namespace Rallato.TxPlanner
 			// _rallato2DTeethControl1
 			// 
 			this._rallato2DTeethControl1.BackColor = System.Drawing.SystemColors.Control;
-			this._rallato2DTeethControl1.ChartView = Rallato.POAssist.Progress.EChartViewFlavor.ccv_Normal;
+			this._rallato2DTeethControl1.ChartView = Rallato.POAssist.Progress.EChartViewFlavor.FullMouth;
 			this._rallato2DTeethControl1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this._rallato2DTeethControl1.EngineMode = Rallato.Shared.EEngineFlavor.Production;
+			this._rallato2DTeethControl1.EngineMode = Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine;
 			this._rallato2DTeethControl1.Location = new System.Drawing.Point(0, 0);
 			this._rallato2DTeethControl1.Mouth = null;
 			this._rallato2DTeethControl1.Name = "_rallato2DTeethControl1";
 			this._rallato2DTeethControl1.RightClickEnabled = true;
 			this._rallato2DTeethControl1.SelectedToothPositions = new Rallato.Common.Mouth.EToothPosition[0];
 			this._rallato2DTeethControl1.SelectionEnabled = false;
-			this._rallato2DTeethControl1.SelectionType = Rallato.Chart.Engine2D.ToothControlSelectionType.ctsSingleClick;
+			this._rallato2DTeethControl1.SelectionType = Rallato.Chart.Engine2D.ToothControlSelectionType.Single;
 			this._rallato2DTeethControl1.Size = new System.Drawing.Size(738, 339);
 			this._rallato2DTeethControl1.TabIndex = 2;
 			// 
@@ -1003,12 +1003,12 @@ namespace Rallato.TxPlanner
 			btnSwitchOMgr.SharedProps.Category = "Switch To";
 			btnSwitchOMgr.SharedProps.CustomizerCaption = "Office Manager";
 			appearance47.Image = resources.GetObject("appearance43.Image");
-			btnSwitchBridaTo.SharedProps.AppearancesLarge.Appearance = appearance47;
+			btnSwitchBridaTo1.SharedProps.AppearancesLarge.Appearance = appearance47;
 			appearance48.Image = resources.GetObject("appearance44.Image");
-			btnSwitchBridaTo.SharedProps.AppearancesSmall.Appearance = appearance48;
-			btnSwitchBridaTo.SharedProps.Caption = "DX&Web";
-			btnSwitchBridaTo.SharedProps.Category = "Switch To";
-			btnSwitchBridaTo.SharedProps.CustomizerCaption = "BridaTo";
+			btnSwitchBridaTo1.SharedProps.AppearancesSmall.Appearance = appearance48;
+			btnSwitchBridaTo1.SharedProps.Caption = "DX&Web";
+			btnSwitchBridaTo1.SharedProps.Category = "Switch To";
+			btnSwitchBridaTo1.SharedProps.CustomizerCaption = "BridaTo";
 			appearance49.Image = resources.GetObject("appearance45.Image");
 			btnSwitchDXLink.SharedProps.AppearancesLarge.Appearance = appearance49;
 			appearance50.Image = resources.GetObject("appearance46.Image");
@@ -1349,7 +1349,7 @@ namespace Rallato.TxPlanner
             btnSwitchLedger,
             btnSwitchApts,
             btnSwitchOMgr,
-            btnSwitchBridaTo,
+            btnSwitchBridaTo1,
             btnSwitchDXLink,
             btnSwitchQuickLetters,
             btnSwitchQckLbls,

@@ -6,10 +6,10 @@ using System.Globalization;
 
 using StateButtonTool = Infragistics.Win.UltraWinToolbars.StateButtonTool;
 
-using GenericErrorLog = Rallato.Shared.Nondb.GenericErrorLog;
+using GenericErrorLog = Rallato.TcDiagnostics.GenericErrorLog;
 using RegFuncs = Rallato.Shared.Nondb.RegFuncs;
 using LegacyFuncs = Rallato.Shared.Legacy.LegacyFuncs;
-using PresenterProgressFilter = Rallato.POAssist.Progress.PresenterProgressFilter;
+using PresenterProgressFilter = Rallato.Controls.Presenter.PresenterProgressFilter;
 using TxCaseHelper = Rallato.Controls.TxPresenter.TxCaseHelper;
 using RegisteredMessageConstants = Rallato.Common.WinInvoke.RegisteredMessageConstants;
 using RallatoImageList = Rallato.Controls.RallatoImageList;
@@ -21,7 +21,7 @@ using Rallato.Splash;
 using System.IO;
 using System.Resources;
 using Brivino.Logging;
-using Pelnero.SingleInstance.InstanceEnforcer;
+using static Pelnero.SingleInstance.InstanceEnforcer;
 using Pelnero.SingleInstance;
 using Rallato.Common;
 using Rallato.Common.Mouth;
@@ -50,7 +50,7 @@ namespace Rallato.TxPlanner {
     public TxPlannerForm () {
       // The numbering system is set before InitializeComponent, so controls built there see
       // Universal unless the region is Brazil.
-      if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.Brazil) {
+      if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.Canada) {
         RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.US;
       }
 
@@ -89,7 +89,7 @@ namespace Rallato.TxPlanner {
       this.HookupPaneBSettings();
 
       //Apply the ini file 
-      SettingsEngine.SettingsEngine.ApplySettingFile(this, "TPPRSENT", ESettingFileType.CommonFile, "");
+      SettingsEngine.SettingsEngine.ApplySettingFile(this, "TPPRSENT", ESettingFileType.SharedResource, "");
 
       TxCaseHelper.PaneBSettingOptions.LoadFromCustFile();
 
@@ -143,7 +143,7 @@ namespace Rallato.TxPlanner {
            SharedProps.Caption = "Patient Name";
 
       // Hide toolbar buttons that are only needed for Brazil
-      if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.Brazil) {
+      if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.Canada) {
         // These tools are also removed from the customizer, so users cannot add them back outside
         // Brazil.
         this.ultraToolbarsManager1.Tools[ "EnhancementRequestMenuItem" ].SharedProps.ShowInCustomizer = false;
@@ -310,7 +310,7 @@ namespace Rallato.TxPlanner {
             try {
                 // A null form means startup did not produce a window. Then no tracking event is
                 // sent and the process exits without running a message loop.
-                TxPlannerForm frm = (TxPlannerForm)Startup.LaunchForm(EPelneroModule.TxPlanner, EPermission.TreatmentPlanner, typeof(Rallato.TxPlanner.TxPlannerForm), args);
+                TxPlannerForm frm = (TxPlannerForm)Startup.LaunchForm(EPelneroModule.TxPlanner, EPermission.TreatmentPlansOpen, typeof(Rallato.TxPlanner.TxPlannerForm), args);
                 if (frm != null)
                 {
                     // The launch event is sent only once the form exists, just before the message
@@ -381,7 +381,7 @@ namespace Rallato.TxPlanner {
           new PendoTtrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.TxPlanner);
       TrackingEvent appLaunch = m_trackingEventService.GetEventBuilder()
       // Set some attributes.
-      .SetEventName(((PendoTrackingEventEnum.ApplicationLaunch)).GetDescription())
+      .SetEventName(((PendoTrackingEventEnum.OpenTxPlanner)).GetDescription())
       .Build();
       // The event is built with only its name set from the ApplicationLaunch description.
       m_trackingEventService.Publish(appLaunch);

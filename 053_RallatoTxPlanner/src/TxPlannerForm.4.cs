@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Rallato.Common;
 
 namespace Rallato.TxPlanner {
 	public partial class TxPlannerForm : System.Windows.Forms.Form, Rallato.SettingsEngine.ISettingEngineAware {
@@ -24,32 +25,32 @@ namespace Rallato.TxPlanner {
 				return;
 			case "Pelnero Market Place":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.MarketPlace);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.marketplace);
 					return;
 				}
 			case "KnowledgebaseMenuItem":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.Support);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.knowbase);
 					return;
 				}
 			case "KnowledgebaseToolBarItem":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.Support);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.knowbase);
 					return;
 				}
 			case "OnDemandTrainingMenuItem":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.Training);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.trainVideos);
 					return;
 				}
 			case "EnhancementRequestMenuItem":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.Request);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.enhanceRequest);
 					return;
 				}
 			case "ChatWithSupportMenuItem":
 				{
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.LiveChat);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.onlineSupport);
 					return;
 				}
 			case "RemoteAssistMenuItem":
@@ -62,7 +63,7 @@ namespace Rallato.TxPlanner {
 					}
 					else
 					{
-						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.RemoteAssist);
+						Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchHelpURL(Rallato.Shared.Nondb.RallatoLauncherFuncs.EHelpURLType.remoteAssist);
 					}
 					return;
 				}
@@ -87,7 +88,7 @@ namespace Rallato.TxPlanner {
 					bool valueDirty = false;
 					// UpdateFeesForm sets valueDirty through the ref argument. The patient is
 					// reloaded only when it reports a change.
-					Rallato.Shared.Forms.UpdateFeesForm.Launch(this, Rallato.Common.EPelneroModule.TxPresenter, _selectedPatient, ref valueDirty);
+					Rallato.Shared.Forms.UpdateFeesForm.Launch(this, Rallato.Common.EPelneroModule.TxPlanner, _selectedPatient, ref valueDirty);
 					if (valueDirty)
 					{
 						_selectedPatient.Refresh();
@@ -98,12 +99,12 @@ namespace Rallato.TxPlanner {
 				{
 					// Applies "send pre-auth" to the procedures selected in the explorer bar.
 					// "Clear" below resets them to none.
-					txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.Common.Progress.EPreAuthStatus.SendPreAuth);
+					txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.Common.Progress.EPreAuthStatus.Sent);
 					return;
 				}
 			case "Clear":
 				{
-					txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.Common.Progress.EPreAuthStatus.None);
+					txExplorerBar1.SetSelectedPreAuthStatuses(Rallato.Common.Progress.EPreAuthStatus.Unset);
 					return;
 				}
 			case "View_Use Dental Plan Maximums":
@@ -156,14 +157,14 @@ namespace Rallato.TxPlanner {
 					try
 					{
 						// Check rights
-						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PatientCaseReportsView))
+						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PrintTreatmentPlans))
 						{
 							// Launch Treatment Case Report
 							Cursor crsr = Cursor.Current;
 							Cursor.Current = Cursors.WaitCursor;
 							// The report covers the current patient and the case selected in the
 							// explorer bar.
-							new Rallato.RptArchitect.TxPlanner.TreatmentCaseBiz(Rallato.Common.EPelneroModule.TxPresenter).RunReport(_selectedPatient, txExplorerBar1.CurrentCase);
+							new Rallato.RptArchitect.TxPlanner.TreatmentCaseBiz(Rallato.Common.EPelneroModule.TxPlanner).RunReport(_selectedPatient, txExplorerBar1.CurrentCase);
 							Cursor.Current = crsr;
 						}
 					}
@@ -178,7 +179,7 @@ namespace Rallato.TxPlanner {
 					try
 					{
 						// Check rights
-						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PatientCaseReportsView))
+						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PrintTreatmentPlans))
 						{
 							// Launch Patient Case Report
 							Cursor crsr = Cursor.Current;
@@ -198,7 +199,7 @@ namespace Rallato.TxPlanner {
 					try
 					{
 						// Check rights
-						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PatientCaseReportsView))
+						if (Rallato.Shared.Legacy.Password.CheckRights(Rallato.Common.Security.EPermission.PrintTreatmentPlans))
 						{
 							// Launch Practice Case Report
 							Cursor crsr = Cursor.Current;
@@ -382,7 +383,7 @@ namespace Rallato.TxPlanner {
 					// Medical alerts are reloaded only when the alerts dialog returns true.
 					if (Rallato.Shared.Legacy.LegacyFuncs.DisplayMedAlerts(Handle, _selectedPatient.PatientId))
 					{
-						_selectedPatient.Klugde_RefreshMedicalAlerts();
+						_selectedPatient.Refresh();
 					}
 					return;
 				}
@@ -407,7 +408,7 @@ namespace Rallato.TxPlanner {
 			case "SwitchToPatPictMenuItem":
 				{
 					string cmdLine = "/ID" + _selectedPatient.PatientId.ToString();
-					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.EPelneroModule.PatientPictures.GetApplicationString(), cmdLine);
+					Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.EPelneroModule.PatientPicture.GetApplicationString(), cmdLine);
 					return;
 				}
 			case "SwitchToPatAlertsMenuItem":
@@ -464,13 +465,13 @@ namespace Rallato.TxPlanner {
 				{
 					if (IsPatStillValid())
 					{
-						Rallato.Shared.Legacy.LegacyFuncs.PrintQuickLabel(Handle, _selectedPatient.PatientId, Rallato.Common.EPelneroModule.Letters);
+						Rallato.Shared.Legacy.LegacyFuncs.PrintQuickLabel(Handle, _selectedPatient.PatientId, Rallato.Common.EPelneroModule.QuickLetter);
 					}
 					return;
 				}
 			case "SwitchToSendMsgMenuItem":
 				{
-					Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(_selectedPatient, Rallato.Common.EPelneroModule.TxPresenter, false, 0);
+					Rallato.Shared.UIPOAssist.PatientSendEMail.SendPatientEMail(_selectedPatient, Rallato.Common.EPelneroModule.TxPlanner, false, 0);
 					return;
 				}
 			case "SwitchToCCMenuItem":

@@ -42,7 +42,7 @@ namespace Rallato.TxPlanner
       // The order of preference is an already-selected patient, then an id from the command line,
       // then the patient picker. The picker is only shown when AutoLaunchSelectPatient is 1, with
       // 1 as the fallback value.
-      int idFromCommandLineArgs = TxPlannerForm.GetPatIdFromCommandLineArgs(Environment.GetCommandLineArgs());
+      int idFromCommandLineArgs = this.GetPatIdFromCommandLineArgs(Environment.GetCommandLineArgs());
       if (this._selectedPatient != null && this._selectedPatient.PatientId != 0)
         this.SetStartupPatient(this._selectedPatient.PatientId);
       else if (idFromCommandLineArgs != 0)
@@ -125,7 +125,7 @@ namespace Rallato.TxPlanner
       // This disables the patient items and resets the caption and title before the settings file
       // is written.
       this.SetPatientRelatedMenuItemState(false);
-      Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile((ISettingEngineAware) this, "TPPRSENT", ESettingFileType.Pc, "");
+      Rallato.SettingsEngine.SettingsEngine.GenerateSettingFile((ISettingEngineAware) this, "TPPRSENT", ESettingFileType.Startup, "");
       TxCaseHelper.PaneBSettingOptions.SaveToCustFile();
       string pelneroExePath = RegFuncs.GetPelneroExePath();
       try
@@ -157,9 +157,9 @@ namespace Rallato.TxPlanner
       // state and icons.
       switch (e.Reason)
       {
-        case EInfoChangedReason.ForcedPaymentRecalcComplete:
-          PopupAlertForm.LaunchAlertDlg(this._selectedPatient.PatientId, HHALERTLOCATION.FormCheckout);
-          LegacyFuncs.PopupPatientAlert(this.Handle, this._selectedPatient.PatientId, EPatientAlertDisplayAreas.CheckoutForm);
+        case EInfoChangedReason.PaymentChanged:
+          PopupAlertForm.LaunchAlertDlg(this._selectedPatient.PatientId, HHALERTLOCATION.Ledger);
+          LegacyFuncs.PopupPatientAlert(this.Handle, this._selectedPatient.PatientId, EPatientAlertDisplayAreas.FastCheckout);
           break;
       }
       this.SetPatientRelatedMenuItemState(this._selectedPatient.IsValid);
@@ -212,8 +212,8 @@ namespace Rallato.TxPlanner
       Patient.EPatientValidStatus validStatus = this._selectedPatient.IsStillValidPatient;
       switch (validStatus)
       {
-        case Patient.EPatientValidStatus.Ok:
-        case Patient.EPatientValidStatus.FamilyEdited:
+        case Patient.EPatientValidStatus.ValidPatient:
+        case Patient.EPatientValidStatus.HeadOfHouseValidNo:
           string aParamString = "/ID" + this._selectedPatient.PatientId.ToString();
           // If apptbook.exe fails to launch, Appt.exe is tried with the same "/ID" argument, for
           // example "/ID1234".
@@ -222,12 +222,12 @@ namespace Rallato.TxPlanner
           // A FamilyEdited status still launches the module, then warns the user and refreshes the
           // patient. An Invalid status launches nothing and clears the patient. Any other status
           // does nothing.
-          if (validStatus != Patient.EPatientValidStatus.FamilyEdited)
+          if (validStatus != Patient.EPatientValidStatus.HeadOfHouseValidNo)
             break;
           int num = (int) MessageBox.Show("The current patient's head-of-house is no longer valid. A Family Edit may have taken place at another workstation.\n\nA Refresh will be performed. Please try again.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Hand);
           this._selectedPatient.Refresh();
           break;
-        case Patient.EPatientValidStatus.Invalid:
+        case Patient.EPatientValidStatus.NotValidPatient:
           int num1 = (int) MessageBox.Show("The current patient information is no longer valid. The patient or family may have been deleted at another workstation.\n\nThe patient will be cleared and the module may be closed.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Hand);
           this._selectedPatient.Clear(true);
           break;
@@ -272,7 +272,7 @@ namespace Rallato.TxPlanner
 
     private void ResetPatientAlertIcons(Patient updateInfo)
     {
-      if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.Normal)
+      if (updateInfo.PatientAlert != Rallato.Common.Patient.EPatientAlert.NoAlert)
       {
         this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesSmall.Appearance.Image = (Image) this.m_ImagesSmall[2];
         this.ultraToolbarsManager1.Tools["SwitchToPatAlertsMenuItem"].SharedProps.AppearancesLarge.Appearance.Image = (Image) this.m_ImagesLarge[2];
@@ -412,7 +412,7 @@ namespace Rallato.TxPlanner
       if (Process.GetProcessesByName("PatPict").Length == 0)
         return;
       string aParamString = "/ID" + this._selectedPatient.PatientId.ToString();
-      RallatoLauncherFuncs.LaunchPelneroApp(EPelneroModule.PatPict.GetApplicationString(), aParamString);
+      RallatoLauncherFuncs.LaunchPelneroApp(EPelneroModule.PatientPicture.GetApplicationString(), aParamString);
     }
 
     protected override void WndProc(ref System.Windows.Forms.Message msg)

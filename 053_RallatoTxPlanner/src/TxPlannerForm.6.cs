@@ -79,17 +79,17 @@ namespace Rallato.TxPlanner
 
 			switch (patStatus)
 			{
-				case (Rallato.POAssist.Patient.EPatientValidStatus.Pat_HohChanged):
+				case (Rallato.POAssist.Patient.EPatientValidStatus.HeadOfHouseValidNo):
 					System.Windows.Forms.MessageBox.Show("The current patient's head-of-house is no longer valid. A Family Edit may have taken place at another workstation.\n\nA Refresh will be performed. Please try again.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					_selectedPatient.Refresh();
 					break;
 
-				case (Rallato.POAssist.Patient.EPatientValidStatus.Pat_Invalid):
+				case (Rallato.POAssist.Patient.EPatientValidStatus.NotValidPatient):
 					System.Windows.Forms.MessageBox.Show("The current patient information is no longer valid. The patient or family may have been deleted at another workstation.\n\nThe patient will be cleared and the module may be closed.", "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					_selectedPatient.Clear(true);
 					break;
 
-				case (Rallato.POAssist.Patient.EPatientValidStatus.Pat_Valid):
+				case (Rallato.POAssist.Patient.EPatientValidStatus.ValidPatient):
 					success = true;
 					break;
 			}

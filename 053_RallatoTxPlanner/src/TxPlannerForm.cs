@@ -41,7 +41,7 @@ namespace Rallato.TxPlanner
     /// Only the reference is readonly. The filter cannot be replaced after construction, but its
     /// own state can still change.
     /// </summary>
-    private readonly Rallato.POAssist.Progress.PresenterProgressFilter _txCaseFilter;
+    private readonly Rallato.Controls.Presenter.PresenterProgressFilter _txCaseFilter;
 
     /// <summary>
     /// Readonly, so it is set only in an initializer or constructor and stays the same for the

@@ -32,7 +32,7 @@ namespace Rallato.Controls.Presenter
 				if ( m_caseRecord != value )
 				{
 					m_caseRecord = value;
-					OnFilterModified ( new POAEventArgs (  EInfoChangedReason.FILTER ) );
+					OnFilterModified ( new POAEventArgs (  EInfoChangedReason.FilterModified ) );
 				}
 			}
 			get
@@ -63,14 +63,14 @@ namespace Rallato.Controls.Presenter
 			if(m_caseRecord == null)
 				return base.IsValidProcedure( item );
 
-			// Procedures with one of the four CASE_ statuses pass only when tied to the chosen
+			// Procedures with one of the four treatment-plan statuses pass only when tied to the chosen
 			// case; every other status needs only a date in range. The date test comes first in
 			// both cases.
 			return DateIsInRange( item.Date ) && 
-				( 	( item.ChartStatus != EChartStatus.CASE_COMPLETED 
-				&&	item.ChartStatus != EChartStatus.CASE_PENDING 
-				&&	item.ChartStatus != EChartStatus.CASE_REFUSED 
-				&&	item.ChartStatus != EChartStatus.CASE_REFERRED ) 
+				( 	( item.ChartStatus != EChartStatus.TreatmentPlanB 
+				&&	item.ChartStatus != EChartStatus.TreatmentPlanA 
+				&&	item.ChartStatus != EChartStatus.RejectedTxCaseStatus 
+				&&	item.ChartStatus != EChartStatus.TreatmentPlanC ) 
 				||	ProcedureTiedToSelectedCase( item ) );
 		}
 

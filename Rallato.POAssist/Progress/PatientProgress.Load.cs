@@ -20,7 +20,9 @@ namespace Rallato.POAssist.Progress
                     return;
                 _patientId = value;
                 _loaded = false;
-                _treatmentCases = null;
+                // Cases read before are read again in place, so that their listeners see the new patient's.
+                if (_treatmentCases != null)
+                    _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.changePatient);
             }
         }
 
@@ -28,6 +30,14 @@ namespace Rallato.POAssist.Progress
         public TreatmentCases TreatmentCases
         {
             get { return _treatmentCases ?? (_treatmentCases = TreatmentCases.LoadByPatientId(_patientId, Items, this)); }
+        }
+
+        /// <summary>Reads the procedures again, and the cases (in place) where they were read before.</summary>
+        public void Reload()
+        {
+            _loaded = false;
+            if (_treatmentCases != null)
+                _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.ProcedureChanged);
         }
 
         private void LoadFromDatabase()

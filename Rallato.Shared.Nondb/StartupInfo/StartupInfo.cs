@@ -8,7 +8,7 @@ namespace Rallato.Shared.StartupInfo
     /// What the module windows share about the running suite: the registered message by which all modules are
     /// asked to close (before an update or a restore), and whether a window has a modal dialog up.
     /// </summary>
-    public static class StartupInfo
+    public static partial class StartupInfo
     {
         public const string CLOSE_MODULES = "RALLATO_CLOSEMODULES";
 

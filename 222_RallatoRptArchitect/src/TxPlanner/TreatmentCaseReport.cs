@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Rallato.RptTreatmentCase;
+using RptTreatmentCase;
 using Rallato.Common;
 using Rallato.Common.Reports;
 using Rallato.Common.Reports.TxPlanner;
@@ -33,7 +33,7 @@ namespace Rallato.RptArchitect.TxPlanner
         public TreatmentCaseBiz(EPelneroModule parentModule) {
             this._pat = null;
             this._currentCaseRecord = null;
-            this._printStatus = EPrintStatus.UndefinedError;
+            this._printStatus = EPrintStatus.Error;
             this._parentModule = parentModule;
             this._patEdAddedTopics = new ArrayList();
             this._patEdTopicArray = null;
@@ -47,12 +47,12 @@ namespace Rallato.RptArchitect.TxPlanner
         }
 
         public EPrintStatus RunReport(Patient patient, TxCase currentCaseRecord, ArrayList snapshotList, ArrayList patEdTopicArray) {
-            this._printStatus = EPrintStatus.UndefinedError;
+            this._printStatus = EPrintStatus.Error;
             try {
                 // A missing patient or PatientId 0 stops before any state is stored, so the fields
                 // keep whatever the previous run set.
                 if (patient == null || patient.PatientId == 0) {
-                    return EPrintStatus.UndefinedError;
+                    return EPrintStatus.Error;
                 }
 
                 _pat = patient;
@@ -61,9 +61,9 @@ namespace Rallato.RptArchitect.TxPlanner
                 _currentCaseRecord = currentCaseRecord;
 
                 // Reset on every run so the checkbox only shows when the owning module is
-                // PatientObjectives.
+                // Presenter.
                 this._showSnapshotCheckbox = false;
-                if (_parentModule == EPelneroModule.PatientObjectives) {
+                if (_parentModule == EPelneroModule.Presenter) {
                     this._showSnapshotCheckbox = true;
                 }
 
@@ -86,9 +86,9 @@ namespace Rallato.RptArchitect.TxPlanner
                 MessageBox.Show(errMsg, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            // Runs even after an exception was caught above, but the status only reaches AllOk
+            // Runs even after an exception was caught above, but the status only reaches Printed
             // when RunCaseReport finished, so a failed or cancelled print never marks the case.
-            if (_printStatus == EPrintStatus.AllOk) {
+            if (_printStatus == EPrintStatus.Printed) {
                 CreatePrintedStatus(currentCaseRecord);
             }
 
@@ -102,9 +102,9 @@ namespace Rallato.RptArchitect.TxPlanner
                 // Skipping cases already Printed avoids writing a repeat status change with a new
                 // timestamp on every reprint.
                 if (txcase.Status != ECaseStatus.Printed) {
-                    // A user without the MarkCaseAsPrinted right still gets the printout; only the
+                    // A user without the TxPlanSetCaseStatus right still gets the printout; only the
                     // status change is skipped, silently.
-                    if (Password.CheckRights(EPermission.MarkCaseAsPrinted) == false) {
+                    if (Password.CheckRights(EPermission.TxPlanSetCaseStatus) == false) {
                         return;
                     }
 
@@ -116,11 +116,11 @@ namespace Rallato.RptArchitect.TxPlanner
         /// <summary>
         /// Drives the report through a fixed order: verify data, dialog, gather, format, set up
         /// destination, send. Each step must report its own completed status or the run stops with
-        /// UndefinedError, so later steps never see partial data.
+        /// Error, so later steps never see partial data.
         /// </summary>
         public EPrintStatus RunCaseReport(object exeData) {
-            EPrintStatus retStatus = EPrintStatus.UndefinedError;
-            EReportStatus reportStatus = EReportStatus.Undefined;
+            EPrintStatus retStatus = EPrintStatus.Error;
+            EReportStatus reportStatus = EReportStatus.Default;
 
             try {
                 this._report = new TreatmentCase();
@@ -131,8 +131,8 @@ namespace Rallato.RptArchitect.TxPlanner
                 this._report.VerifyExeData(exeData);
 
                 DialogResult dialogStatus = this._report.RunDialog(this._report.GetDataForTheDialog());
-                // Cancel at the dialog returns UndefinedError, not Cancelled; only a cancel at the
-                // destination step yields Cancelled.
+                // Cancel at the dialog returns Error, not UnPrinted; only a cancel at the
+                // destination step yields UnPrinted.
                 if (dialogStatus == DialogResult.Cancel) {
                     return retStatus;
                 }
@@ -141,29 +141,29 @@ namespace Rallato.RptArchitect.TxPlanner
                 }
 
                 reportStatus = this._report.GatherReportData(this._report.GetDataForGathering());
-                if (reportStatus != EReportStatus.DataGatheringCompleted) {
+                if (reportStatus != EReportStatus.DataGathered) {
                     return retStatus;
                 }
 
                 reportStatus = this._report.FormatData(this._report.GetDataForFormatting());
-                if (reportStatus != EReportStatus.DataFormatCompleted) {
+                if (reportStatus != EReportStatus.DataFormated) {
                     return retStatus;
                 }
 
                 object reportFormatted = this._report.GetFormattedData();
                 reportStatus = this._report.SetupDataDestinationObject(reportFormatted);
-                if (reportStatus != EReportStatus.DestinationSetupCompleted) {
+                if (reportStatus != EReportStatus.DestinationObjectCreated) {
                     return retStatus;
                 }
 
                 object dataDestinationObject = this._report.GetDataDestinationObject();
                 reportStatus = this._report.SendReportToDestination(reportFormatted, dataDestinationObject);
-                // Any other send status leaves retStatus at UndefinedError.
-                if (reportStatus == EReportStatus.SaveDataToDestinationCompleted) {
-                    retStatus = EPrintStatus.AllOk;
+                // Any other send status leaves retStatus at Error.
+                if (reportStatus == EReportStatus.ReportPrinted) {
+                    retStatus = EPrintStatus.Printed;
                 }
-                else if (reportStatus == EReportStatus.SaveDataToDestinationCancelled) {
-                    retStatus = EPrintStatus.Cancelled;
+                else if (reportStatus == EReportStatus.UserCanceled) {
+                    retStatus = EPrintStatus.UnPrinted;
                 }
             }
             catch (Exception ex) {

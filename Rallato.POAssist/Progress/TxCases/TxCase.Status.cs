@@ -133,6 +133,7 @@ namespace Rallato.POAssist.Progress.TxCases
                     }
                 }
             }
+            TreamentCases?.OnInfoChanged(EInfoChangedReason.ProcedureStatusUpdate);
             return new DBOpResult(EDBResult.Success);
         }
 
