@@ -77,10 +77,13 @@ public class TrackingTests : IDisposable
             var scheduler = new ScheduleReoccuringTrackEvents();
             scheduler.ScheduleEventTrackerJobs(new Dictionary<Action, Action<Schedule>> { { () => job.ExecuteAsync().Wait(), schedule => { } } });
             scheduler.Start();
-            Thread.Sleep(2000);
+            // The job's three posts reach the stand-in's file one by one: wait for them (at most 30 s) rather than a fixed time.
+            Func<List<string>> sentLines = () => File.ReadAllLines(events).Where(l => l.Contains("\"Pelnero_UserID\": \"TT")).ToList();
+            SpinWait.SpinUntil(() => sentLines().Count >= 3, 30000);
+            Thread.Sleep(500);
             scheduler.Stop();
 
-            var sent = File.ReadAllLines(events).Where(l => l.Contains("\"Pelnero_UserID\": \"TT")).ToList();
+            var sent = sentLines();
             Assert.Equal(3, sent.Count);
             Assert.Contains(sent, l => l.Contains("\"TT1\"") && l.Contains("shared_within_practice"));
             Assert.Contains(sent, l => l.Contains("\"TT3\"") && l.Contains("\"unique\""));

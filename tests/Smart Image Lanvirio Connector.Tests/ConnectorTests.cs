@@ -58,6 +58,9 @@ public class ConnectorTests : IDisposable
 		_connector.PreviewReady += (s, p) => { lock (images) images.Add(p.PreviewImage); };
 		_connector.DiagnosticReady += (s, d) => { lock (images) images.Add(d.DiagnosticImage); };
 		_connector.RequestPreviews(new[] { "a.bmp", "none.bmp" });
+		// One request after the other: Mono's libgdiplus, which turns both workers' DIBs into bitmaps, can fail
+		// when two threads do that at once.
+		Assert.True(SpinWait.SpinUntil(() => images.Count == 1, 30000));
 		_connector.RequestDiagnostics(new[] { "a.bmp" }, false);
 		Assert.True(SpinWait.SpinUntil(() => images.Count == 2, 30000));
 		Assert.All(images, i => Assert.Equal(new Size(8, 6), i.Size));
