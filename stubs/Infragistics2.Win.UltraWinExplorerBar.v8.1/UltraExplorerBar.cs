@@ -65,9 +65,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		private IUIElementCreationFilter _creationFilter;
 
-		/// <summary>The overflow area element, as the creation filter last left it.</summary>
-		public UIElement NavigationOverflowButtonArea { get; private set; }
-
 		public UltraExplorerBarGroup ActiveGroup
 		{
 			get { return _activeGroup; }
@@ -115,16 +112,12 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			BuildOverflowArea();
 		}
 
-		/// <summary>Clicks the header of a group, as the user does.</summary>
-		public void PerformGroupClick(UltraExplorerBarGroup group)
-		{
-			ActiveGroup = group;
-			GroupClick?.Invoke(this, new GroupEventArgs(group));
-		}
-
+		/// <summary>A click on a group's header makes it the active group and raises GroupClick.</summary>
 		private void Header_Click(object sender, EventArgs e)
 		{
-			PerformGroupClick((UltraExplorerBarGroup)((Control)sender).Tag);
+			UltraExplorerBarGroup group = (UltraExplorerBarGroup)((Control)sender).Tag;
+			ActiveGroup = group;
+			GroupClick?.Invoke(this, new GroupEventArgs(group));
 		}
 
 		private void ShowActiveGroup()
@@ -162,7 +155,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					_creationFilter.BeforeCreateChildElements(child);
 				_creationFilter.AfterCreateChildElements(area);
 			}
-			NavigationOverflowButtonArea = area;
 			_overflow.Controls.Clear();
 			if (area.ChildElements.Contains(quickCustomize))
 			{
