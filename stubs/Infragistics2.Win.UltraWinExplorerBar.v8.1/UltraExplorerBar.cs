@@ -65,6 +65,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		private IUIElementCreationFilter _creationFilter;
 
+		/// <summary>The overflow area element, as the creation filter last left it.</summary>
+		public UIElement NavigationOverflowButtonArea { get; private set; }
+
 		public UltraExplorerBarGroup ActiveGroup
 		{
 			get { return _activeGroup; }
@@ -112,12 +115,16 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			BuildOverflowArea();
 		}
 
-		/// <summary>A click on a group's header makes it the active group and raises GroupClick.</summary>
-		private void Header_Click(object sender, EventArgs e)
+		/// <summary>Clicks the header of a group, as the user does.</summary>
+		public void PerformGroupClick(UltraExplorerBarGroup group)
 		{
-			UltraExplorerBarGroup group = (UltraExplorerBarGroup)((Control)sender).Tag;
 			ActiveGroup = group;
 			GroupClick?.Invoke(this, new GroupEventArgs(group));
+		}
+
+		private void Header_Click(object sender, EventArgs e)
+		{
+			PerformGroupClick((UltraExplorerBarGroup)((Control)sender).Tag);
 		}
 
 		private void ShowActiveGroup()
@@ -155,6 +162,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					_creationFilter.BeforeCreateChildElements(child);
 				_creationFilter.AfterCreateChildElements(area);
 			}
+			NavigationOverflowButtonArea = area;
 			_overflow.Controls.Clear();
 			if (area.ChildElements.Contains(quickCustomize))
 			{
