@@ -21,7 +21,6 @@ using Rallato.Common.Tracker;
 using Rallato.POAssist.Progress;
 using Rallato.POAssist.Progress.Mouth;
 using Rallato.PORep.Progress;
-using PDIS = Rallato.PORep.Progress.ToothDefinitionRecord;
 using Rallato.Shared.Database;
 using Rallato.Common.Extension;
 using Rallato.Persist;

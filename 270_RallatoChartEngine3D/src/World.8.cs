@@ -713,7 +713,7 @@ namespace Rallato.Chart.Engine3D
 			TreatmentFillType tmpFillEnum;
 			EPaintType tmpPT3 = MapPaintTypeToDBPaintType(pi.PaintType);
 			short toothNumber = (short)dispt.PelneroToothNumber;
-			Mouth.Meshes.MeshObject meshitem;
+			MeshObject meshitem;
 
 			// This branch runs when the paint code maps to TT_FV3. The record is built from the
 			// original paint type, not the mapped one.

@@ -670,12 +670,6 @@ internal partial class Module1
 		new ShowHeadOfHouseChangeWarning().Execute(oldGuarId, newGuarId);
 	}
 
-	// gap: CS0246: The type or namespace name TxGetFutureDateWrapper could not be found (are you missing a using directive or an assembly reference?)
-	internal static int _TxGetFutureDate(int PatId)
-	{
-		return new TxGetFutureDateWrapper().TxGetFutureDate(PatId);
-	}
-
 	// gap: CS0234: The type or namespace name Http does not exist in the namespace Chilkat (are you missing an assembly reference?)
 	[return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool NETWRAP_Web_DownloadFile(sbyte *downloadURL, sbyte *saveFileName, int nMaxRetryCnt)

@@ -1578,4 +1578,9 @@ internal partial class Module1
 	{
 		new CaseNoteSetupDlgWrap().LaunchCaseNoteTemplateSetupDlg();
 	}
+
+	internal static int _TxGetFutureDate(int PatId)
+	{
+		return new TxGetFutureDateWrapper().TxGetFutureDate(PatId);
+	}
 }

@@ -65,9 +65,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 		private IUIElementCreationFilter _creationFilter;
 
-		/// <summary>The overflow area element, as the creation filter last left it.</summary>
-		public UIElement NavigationOverflowButtonArea { get; private set; }
-
 		public UltraExplorerBarGroup ActiveGroup
 		{
 			get { return _activeGroup; }
@@ -162,7 +159,6 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					_creationFilter.BeforeCreateChildElements(child);
 				_creationFilter.AfterCreateChildElements(area);
 			}
-			NavigationOverflowButtonArea = area;
 			_overflow.Controls.Clear();
 			if (area.ChildElements.Contains(quickCustomize))
 			{

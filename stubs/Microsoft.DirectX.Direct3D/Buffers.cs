@@ -13,11 +13,11 @@ namespace Microsoft.DirectX.Direct3D
     public enum VertexFormats { None = 0, Position = 2, Normal = 16, Diffuse = 64, Specular = 128, Texture0 = 0, Texture1 = 256, Texture2 = 512 }
 
     [Flags]
-    public enum Usage { None = 0, RenderTarget = 1, DepthStencil = 2, WriteOnly = 8, SoftwareProcessing = 16, Dynamic = 512 }
+    public enum Usage { None = 0, RenderTarget = 1, DepthStencil = 2, WriteOnly = 8, SoftwareProcessing = 16, Dynamic = 512, QueryPostPixelShaderBlending = 0x80000 }
 
     public enum Pool { Default = 0, Managed = 1, SystemMemory = 2, Scratch = 3 }
 
-    public class VertexBuffer : IDisposable
+    public partial class VertexBuffer : IDisposable
     {
         internal byte[] data;
         private bool disposed;

@@ -13,7 +13,7 @@ namespace Microsoft.DirectX
     }
 
     [Serializable]
-    public struct Vector3
+    public partial struct Vector3
     {
         public float X;
         public float Y;

@@ -5,6 +5,7 @@ using System.Text;
 using Rallato.Document.Unfiled;
 using Rallato.Persist;
 using Rallato.Persist.Core;
+using Rallato.PORep;
 using Rallato.PORep.Misc;
 using Xunit;
 
@@ -161,6 +162,37 @@ namespace interop.Tests
                     con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE doctypeid = " + category);
                     con.ExecuteSQLNonQuery("DELETE FROM admin.doccat WHERE dcdoctypeid = " + category);
                     con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = 987001");
+                }
+            }
+        }
+        [Fact]
+        public void TxGetFutureDate_IsTheNextStartOfThePrimaryPlansRenewalMonth()
+        {
+            int id = 7950000 + new Random(Guid.NewGuid().GetHashCode()).Next(40000);
+            DateTime today = DateTime.Today;
+            var saved = Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR;
+            using (Connection con = Manager.GetNewConnection())
+            {
+                try
+                {
+                    con.ExecuteSQLNonQuery($"INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES ({id}, {id}, 'Renew', 'Rita'), ({id + 1}, {id + 1}, 'Renew', 'Ned')");
+                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES ({id}, {id}, 0), ({id + 1}, 0, 0)");
+                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_insured (insured_id, ins_plan_id) VALUES ({id}, {id})");
+                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name) VALUES ({id}, 'Renewal Dental')");
+                    con.ExecuteSQLNonQuery($"INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES ({id}, 'Renewal Dental', {today.Month})");
+                    Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = Rallato.Common.TxPresenter.EFutureDateRange.PrimInsBenRenewalMonth;
+                    // The plan renews this month, which has begun: the next renewal is a year on; no plan: a year from today.
+                    Assert.Equal(new DateTime(today.Year + 1, today.Month, 1).ToRallatoDate(), Module1._TxGetFutureDate(id));
+                    Assert.Equal(today.AddYears(1).ToRallatoDate(), Module1._TxGetFutureDate(id + 1));
+                }
+                finally
+                {
+                    Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = saved;
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.inscarrier WHERE insid = {id}");
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_insurance_plans WHERE ins_id = {id}");
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_insured WHERE insured_id = {id}");
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_patient WHERE patient_id IN ({id}, {id + 1})");
+                    con.ExecuteSQLNonQuery($"DELETE FROM admin.patient WHERE patid IN ({id}, {id + 1})");
                 }
             }
         }
