@@ -9,7 +9,7 @@ namespace Rallato.Controls.ClinicalNotes
     /// The patient's clinical notes control: here the note checks and saves that the Signature Manager
     /// runs on a note outside the notes tree.
     /// </summary>
-    public class ClinicalNotesControl : UserControl
+    public partial class ClinicalNotesControl : UserControl
     {
         public const int MaxNoteLength = 32000;
 

@@ -14,7 +14,7 @@ namespace Rallato.Controls.ProgressNotes
 	/// When the patient's information changes, the list is read again, and the host hears whether the
 	/// treatment-planned procedures changed with it (not when another patient is chosen).
 	/// </summary>
-	public class ProgressNotes : UserControl
+	public partial class ProgressNotes : UserControl
 	{
 		/// <summary>The module the control stands in.</summary>
 		public enum EProgressFlavor
@@ -52,10 +52,16 @@ namespace Rallato.Controls.ProgressNotes
 			set
 			{
 				if (_patient != null)
+				{
 					_patient.InfoChangedEvent -= Patient_InfoChangedEvent;
+					_patient.Progress.Items.InfoChangedEvent -= Items_InfoChangedEvent;
+				}
 				_patient = value;
 				if (_patient != null)
+				{
 					_patient.InfoChangedEvent += Patient_InfoChangedEvent;
+					_patient.Progress.Items.InfoChangedEvent += Items_InfoChangedEvent;
+				}
 				FillList();
 			}
 		}
@@ -70,6 +76,7 @@ namespace Rallato.Controls.ProgressNotes
 					return;
 				_showReferrals = value;
 				FillList();
+				ShowReferralStateChanged?.Invoke(value, this);
 			}
 		}
 
@@ -95,7 +102,8 @@ namespace Rallato.Controls.ProgressNotes
 			if (_patient != null && _patient.PatientId != 0)
 			{
 				StringBuilder planned = new StringBuilder();
-				foreach (ProcedureContainer proc in _patient.Progress.Items.OrderByDescending(p => p.Date))
+				IEnumerable<ProcedureContainer> shown = _filter != null ? _filter.FilteredProcedures : (IEnumerable<ProcedureContainer>)_patient.Progress.Items;
+				foreach (ProcedureContainer proc in shown.OrderByDescending(p => p.Date).ThenByDescending(p => p.ProcedureId))
 				{
 					if (proc.IsInvalidated || (!_showReferrals && proc.ReferralType != 0))
 						continue;

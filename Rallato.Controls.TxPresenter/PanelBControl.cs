@@ -15,7 +15,7 @@ namespace Rallato.Controls.TxPresenter
 	/// that the pane's settings (<see cref="TxCaseHelper.PaneBSettingOptions"/>) turn on, with their
 	/// insurance estimates, and the case totals.
 	/// </summary>
-	public class PanelBControl : WebBrowser
+	public partial class PanelBControl : WebBrowser
 	{
 		private TxCase _case;
 		private IInsuranceEstimator _estimator;

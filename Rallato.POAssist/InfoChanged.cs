@@ -18,7 +18,16 @@ namespace Rallato.POAssist
         // The treatment explorer bar's (068) reasons: a payment, a procedure or a procedure's status changed.
         PaymentChanged,
         ProcedureChanged,
-        ProcedureStatusUpdate
+        ProcedureStatusUpdate,
+        // The 3D chart engine's (270) reasons: the teeth's dentition, the mouth's tooth models, the teeth's
+        // placements or the chart's region changed.
+        DentitionState,
+        MouthTypes,
+        MovedTeeth,
+        ActiveRegionChanged,
+        // The presenter's (187): its item list was emptied; a patient was deleted.
+        CollectionCleared,
+        patientDeleted
     }
 
     public partial class POAEventArgs : EventArgs

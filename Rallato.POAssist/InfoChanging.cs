@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace Rallato.POAssist
 {
     /// <summary>Told before a POAssist object's information changes; a listener may cancel the change.</summary>
-    public class POAssistCancelEventArgs : CancelEventArgs
+    public partial class POAssistCancelEventArgs : CancelEventArgs
     {
         public POAssistCancelEventArgs(object changingObject)
         {

@@ -5,11 +5,25 @@ namespace Rallato.POAssist
     {
         Insert,
         Update,
-        Delete
+        Delete,
+        // The 3D chart engine's (270): one step of dentition for the teeth named, teeth moved or rotated.
+        DentitionUpArrow,
+        MovedTeeth,
+        // The chart's (243) plug-in notifications: another object put in place of the instance, and
+        // a procedure's experimental or cancelled state or a plan's coverage changed.
+        ChangeToInstance,
+        ProcExperimentalStatusModified,
+        ProcCanceledStatusModified,
+        InsurancePlanCoverageStatusChanged
     }
 
     public partial class POAEventArgs
     {
+        /// <summary>The objects are set afterwards (ModifiedObjects), as the presenter's item list does.</summary>
+        public POAEventArgs(EInfoChangedReason reason, EPOAEventSpecifics specifics) : this(reason, specifics, null)
+        {
+        }
+
         public POAEventArgs(EInfoChangedReason reason, EPOAEventSpecifics specifics, object[] modifiedObjects) : this(reason)
         {
             Specifics = specifics;
@@ -20,6 +34,6 @@ namespace Rallato.POAssist
         public EPOAEventSpecifics Specifics { get; private set; }
 
         /// <summary>For an Action change: the objects it touched (may be null).</summary>
-        public object[] ModifiedObjects { get; private set; }
+        public object[] ModifiedObjects { get; set; }
     }
 }

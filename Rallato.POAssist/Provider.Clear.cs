@@ -3,8 +3,8 @@ namespace Rallato.POAssist
     public partial class Provider
     {
         /// <summary>
-        /// Makes this an invalid provider (no provider selected: a null id and no names). A provider
-        /// has no listeners, so notify changes nothing.
+        /// Makes this an invalid provider (no provider selected: a null id and no names); notify tells
+        /// the listeners (InfoChangedEvent).
         /// </summary>
         public void Clear(bool notify)
         {
@@ -13,6 +13,8 @@ namespace Rallato.POAssist
             _firstName = string.Empty;
             _middleInitial = string.Empty;
             _lastName = string.Empty;
+            if (notify)
+                OnInfoChanged();
         }
     }
 }

@@ -13,9 +13,15 @@ namespace Rallato.POAssist
         {
         }
 
-        /// <summary>Makes this user a copy of the given one.</summary>
+        /// <summary>Makes this user a copy of the given one (null: no provider).</summary>
         public void Select(Provider other)
         {
+            // No such user (the chart selects by an id that no user holds): no provider.
+            if (other == null)
+            {
+                Clear(true);
+                return;
+            }
             ProviderId = other.ProviderId;
             Type = other.Type;
             Inactive = other.Inactive;
@@ -25,6 +31,7 @@ namespace Rallato.POAssist
             _lastName = other._lastName;
             IsValid = other.IsValid;
             _timeClockSetup = other._timeClockSetup;
+            OnInfoChanged();
         }
     }
 

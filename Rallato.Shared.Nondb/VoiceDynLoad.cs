@@ -7,21 +7,21 @@ namespace Rallato.Shared.Nondb
     /// extensions. With none injected, no speech engine runs: the provider reports that voice is
     /// not initialized, so the forms add no voice extension.
     /// </summary>
-    public static class VoiceDynLoad
+    public static partial class VoiceDynLoad
     {
-        private static IVoiceProvider _vp;
+        private static IVoiceProvider01 _vp;
 
-        public static IVoiceProvider vp
+        public static IVoiceProvider01 vp
         {
             get { return _vp ?? NoVoice.Instance; }
         }
 
-        public static void InjectVoiceProvider(IVoiceProvider provider)
+        public static void InjectVoiceProvider(IVoiceProvider01 provider)
         {
             _vp = provider;
         }
 
-        private sealed class NoVoice : IVoiceProvider
+        private sealed class NoVoice : IVoiceProvider01
         {
             public static readonly NoVoice Instance = new NoVoice();
 
@@ -37,6 +37,11 @@ namespace Rallato.Shared.Nondb
 
             public void ActivateWindow(System.IntPtr handle)
             {
+            }
+
+            public bool SupportVoiceProInterface01()
+            {
+                return false;
             }
         }
     }

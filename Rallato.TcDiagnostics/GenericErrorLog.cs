@@ -9,7 +9,7 @@ namespace Rallato.TcDiagnostics
     /// Logs the exceptions that a program leaves unhandled, while it lives, to
     /// "&lt;name&gt;Errors.log" beside the program.
     /// </summary>
-    public sealed class GenericErrorLog : IDisposable
+    public sealed partial class GenericErrorLog : IDisposable
     {
         private readonly string _path;
 

@@ -37,7 +37,7 @@ namespace Pelnero.Common.Main.Factories
 			/// </summary>
 			INetPromoterScoreView IFactory<INetPromoterScoreView>.Make()
 			{
-				return new NetPromoterScoreForm();
+				return new NetPromoterScoreWindow();
 			}
 		}
 	}

@@ -37,23 +37,23 @@ using Pelnero.Common.Helpers;
 
 namespace Rallato.Controls.Presenter
 {
-    public delegate void PictureChartViewClicked(object o, pe_args e);
+    public delegate void PictureChartViewClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void PictureChartMouthViewClicked(object o, pe_args e);
+    public delegate void PictureChartMouthViewClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void PictureChartArchViewClicked(object o, pe_args e);
+    public delegate void PictureChartArchViewClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void CaseDetailsClicked(object o, TxCase e);
+    public delegate void CaseDetailsClicked(CaseOutlineControl o, TxCase e);
 
-    public delegate void CasePresenterInsBenefitsClicked(object o, Patient mypatient);
+    public delegate void CasePresenterInsBenefitsClicked(CaseOutlineControl o, Patient mypatient);
 
-    public delegate void CasePresenterPatEducationClicked(object o, pe_args e);
+    public delegate void CasePresenterPatEducationClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void CasePresenterSnapShotClicked(object o, pe_args e);
+    public delegate void CasePresenterSnapShotClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void CasePresenterImageClicked(object o, pe_args e);
+    public delegate void CasePresenterImageClicked(CaseOutlineControl o, pe_args e);
 
-    public delegate void WelcomePageClicked(object o, pe_args e);
+    public delegate void WelcomePageClicked(CaseOutlineControl o, pe_args e);
 
     public delegate void InformedConsentFormClicked(Patient patient, TxCase txCase);
 
@@ -177,7 +177,7 @@ namespace Rallato.Controls.Presenter
 
                 ThemeManager the1ThemeManager = new ThemeManager("PresCaseTempl",
                     typeof (CaseTemplateTheme),
-                    Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.Shared);
+                    Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.FlexBase);
 
                 BuildCaseOutlineSetupMenu();
                 try
@@ -283,7 +283,7 @@ namespace Rallato.Controls.Presenter
             CaseOutlineMenu.Tools.Clear();
 
             ThemeManager the1ThemeManager = new ThemeManager("PresCaseTempl", typeof(CaseTemplateTheme),
-                                                             Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.Shared);
+                                                             Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.FlexBase);
 
             bool hasStandardOutline = false;
             foreach (Rallato.Common.Interfaces.Settings.ITheme the1Temp in the1ThemeManager.Themes)
@@ -360,7 +360,7 @@ namespace Rallato.Controls.Presenter
 
                 if (_flavor == EControlFlavor.TxPlanner)
                 {
-                    ((Parent as PresenterMainForm).AddEventToImagePane());
+                    (Parent as PresenterMainForm).AddEventToImagePane();
                 }
             }
         }
@@ -553,7 +553,7 @@ namespace Rallato.Controls.Presenter
             appearance17.Image = ((object)(resources.GetObject("appearance17.Image")));
             AddPresentationItemPopulMenu1.SharedProps.AppearancesSmall.Appearance = appearance17;
             AddPresentationItemPopulMenu1.SharedProps.Caption = "Add Case Presentation Item";
-            AddPresentationItemPopulMenu1.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.Image;
+            AddPresentationItemPopulMenu1.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageOnlyOnToolbars;
             CaseDetailsMenuItem.InstanceProps.IsFirstInGroup = true;
             PatientImagePopulMenuItem_RecentExam.InstanceProps.IsFirstInGroup = true;
             AddPresentationItemPopulMenu1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -607,7 +607,7 @@ namespace Rallato.Controls.Presenter
             appearance34.Image = ((object)(resources.GetObject("appearance34.Image")));
             CasePresentationOutlineSetup1.SharedProps.AppearancesSmall.Appearance = appearance34;
             CasePresentationOutlineSetup1.SharedProps.Caption = "Case Presentation Outlines";
-            CasePresentationOutlineSetup1.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.Image;
+            CasePresentationOutlineSetup1.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageOnlyOnToolbars;
             ClearOutline.InstanceProps.IsFirstInGroup = true;
             CasePresentationOutlineSetupForm.InstanceProps.IsFirstInGroup = true;
             CasePresentationOutlineSetup1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
@@ -918,10 +918,9 @@ namespace Rallato.Controls.Presenter
                 {
                     switch (imageInfo.Type)
                     {
-                        case Img.Image.RallatoImage.ImageType.ImageInvalid:
-                        case Img.Image.RallatoImage.ImageType.MovieUnknown:
+                        case Img.Image.RallatoImage.ImageType.NONE:
                             break;
-                        case Img.Image.RallatoImage.ImageType.Movie:
+                        case Img.Image.RallatoImage.ImageType.MOVIES:
                             // Store movie location in patient file.
                             string patEdMovieFolder = PatientEdTempPatEdFolder + "Movies";
                             if (MakeFolder(patEdMovieFolder))
@@ -1008,10 +1007,9 @@ namespace Rallato.Controls.Presenter
             {
                 switch (imageInfo.Type)
                 {
-                    case Img.Image.RallatoImage.ImageType.ImageInvalid:
-                    case Img.Image.RallatoImage.ImageType.MovieUnknown:
+                    case Img.Image.RallatoImage.ImageType.NONE:
                         break;
-                    case Img.Image.RallatoImage.ImageType.Movie:
+                    case Img.Image.RallatoImage.ImageType.MOVIES:
                         // Store movie location in patient file.
                         string patEdMovieFolder = PresenterMainForm.WorkingFolder + "\\Movies";
 
@@ -1092,7 +1090,7 @@ namespace Rallato.Controls.Presenter
                 }
 
                 ThemeManager the1ThemeManager = new ThemeManager("PresCaseTempl", typeof(CaseTemplateTheme),
-                                                                 Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.Shared);
+                                                                 Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.FlexBase);
 
                 foreach (Rallato.Common.Interfaces.Settings.ITheme aTheme in the1ThemeManager.Themes)
                 {
@@ -1515,14 +1513,14 @@ namespace Rallato.Controls.Presenter
                     CaseOutlineExplorerBar.Groups.Clear();
                     break;
 
-                case (EInfoChangedReason.CollectionModified):
+                case (EInfoChangedReason.Action):
                     switch (e.Specifics)
                     {
-                        case (EPOAEventSpecifics.CollectionModifiedInsert):
+                        case (EPOAEventSpecifics.Insert):
                             AddPlayerItems((object[])e.ModifiedObjects);
                             break;
 
-                        case (EPOAEventSpecifics.CollectionModifiedRemove):
+                        case (EPOAEventSpecifics.Delete):
                             RemoveItemsFromExplorerBar((object[])e.ModifiedObjects);
                             break;
 
@@ -2023,10 +2021,10 @@ namespace Rallato.Controls.Presenter
 
                         //invoke report
 
-                        TreatmentCaseBiz theTreatmentCaseBiz = new TreatmentCaseBiz(Rallato.Common.EPelneroModule.Core);
+                        TreatmentCaseBiz theTreatmentCaseBiz = new TreatmentCaseBiz(Rallato.Common.EPelneroModule.FrontEnd);
                         EPrintStatus printStatus = theTreatmentCaseBiz.RunReport(_selectedPatient, CurrentCase, images, topics);
                         // A cancelled print also records the case as printed.
-                        if ((printStatus == EPrintStatus.PSCompleted) || (printStatus == EPrintStatus.PSCancelled))
+                        if ((printStatus == EPrintStatus.Printed) || (printStatus == EPrintStatus.UnPrinted))
                         {
                             PrintedCaseId = CurrentCase.CaseId;
                         }
@@ -2188,7 +2186,7 @@ namespace Rallato.Controls.Presenter
             // Clearing also clears the explorer bar through InfoChangedEvent.
             PlayerItems.Clear();
             ThemeManager the1ThemeManager = new ThemeManager("PresCaseTempl", typeof(CaseTemplateTheme),
-                                                             Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.Shared);
+                                                             Rallato.Common.Interfaces.Settings.EThemeManagerFlavor.FlexBase);
 
             //If not standard outline then use the selectedTheme from the treatment planner or themes and set them in player item list
             bool hasStandardOutline = false;
@@ -2324,7 +2322,7 @@ namespace Rallato.Controls.Presenter
             ArrayList filteredTeethList = new ArrayList();
             if (CurrentCase != null)
             {
-                foreach (IProgressItemContainer theProc in CurrentCase.AllProcedures)
+                foreach (IProgressItemContainer theProc in CurrentCase.FilteredProcedures)
                 {
                     ERallatoToothNumber[] teethNum = ((ProcedureContainer)theProc).AffectedTeeth;
                     foreach (ERallatoToothNumber aTeethNum in teethNum)
@@ -2352,7 +2350,7 @@ namespace Rallato.Controls.Presenter
             ArrayList topicsAdded = new ArrayList();
             if (CurrentCase != null)
             {
-                foreach (IProgressItemContainer item in CurrentCase.AllProcedures)
+                foreach (IProgressItemContainer item in CurrentCase.FilteredProcedures)
                 {
                     foreach (PELinkRecord l in PELinkRecord.LoadAllByProc(((ProcedureContainer)item).ProcedureCodeId))
                     {
@@ -3030,14 +3028,14 @@ namespace Rallato.Controls.Presenter
         {
             switch (e.Reason)
             {
-                case (EInfoChangedReason.PropertyChanged):
+                case (EInfoChangedReason.profile):
                     _selectedPatient = (Patient)changedObject;
                     break;
-                case (EInfoChangedReason.PermanentCommitted):
+                case (EInfoChangedReason.newPatient):
                     _selectedPatient = (Patient)changedObject;
                     NewPatient();
                     break;
-                case (EInfoChangedReason.PropertyChangeCommitted):
+                case (EInfoChangedReason.changePatient):
                     _selectedPatient = (Patient)changedObject;
                     ChangePatient();
                     break;

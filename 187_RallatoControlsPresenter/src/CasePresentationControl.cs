@@ -172,14 +172,14 @@ namespace Rallato.Controls.Presenter
         {
             switch (e.Reason)
             {
-                case EInfoChangedReason.Refreshed:
+                case EInfoChangedReason.profile:
                     _selectedPatient = (Patient)changedObject;
                     break;
-                case EInfoChangedReason.Create:
+                case EInfoChangedReason.newPatient:
                     _selectedPatient = (Patient)changedObject;
                     NewPatient();
                     break;
-                case EInfoChangedReason.Update:
+                case EInfoChangedReason.changePatient:
                     _selectedPatient = (Patient)changedObject;
                     ChangePatient();
                     break;
@@ -366,7 +366,7 @@ namespace Rallato.Controls.Presenter
             // 
             // caseOutlineControl2
             // 
-            this._caseOutlineControl.ControlFlavor = EControlFlavor.Presenter;
+            this._caseOutlineControl.ControlFlavor = EControlFlavor.TxPlanner;
             this._caseOutlineControl.CurrentCase = null;
             this._caseOutlineControl.DisplayPatEdTopics = true;
             this._caseOutlineControl.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -555,7 +555,7 @@ namespace Rallato.Controls.Presenter
         {
             ArrayList topics = new ArrayList();
 
-            foreach(ProcedureContainer container in CurrentCase.AllProcedures)
+            foreach(ProcedureContainer container in CurrentCase.FilteredProcedures)
             {
                 foreach (PELinkRecord rec in PELinkRecord.LoadAllByProc(container.ProcedureCodeId))
                 {
@@ -675,7 +675,7 @@ namespace Rallato.Controls.Presenter
             carrier2Elm.AppendChild(carrier2Text);
 
             // create InsuranceEstimator obj
-            IInsuranceEstimator estor = new InsEstimator.EstimateHelper(Patient.PatientId, 0, GuesEnums.GuestimateOptions.None);
+            IInsuranceEstimator estor = new InsEstimator.EstimateHelper(Patient.PatientId, 0, GuesEnums.GuestimateOptions.Default);
 
             // create format obj
             NumberFormatInfo format = (new CultureInfo("en-US", false)).NumberFormat;
@@ -722,12 +722,12 @@ namespace Rallato.Controls.Presenter
                 stdL1Elm.AppendChild(stdL1Text);
 
                 XmlElement preventL1Elm = xmlDoc.CreateElement("PatPriPreventiveL");
-                XmlText preventL1Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventative), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText preventL1Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventive), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(preventL1Elm);
                 preventL1Elm.AppendChild(preventL1Text);
 
                 XmlElement otherL1Elm = xmlDoc.CreateElement("PatPriOtherL");
-                XmlText otherL1Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Major), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText otherL1Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Other), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(otherL1Elm);
                 otherL1Elm.AppendChild(otherL1Text);
 
@@ -764,12 +764,12 @@ namespace Rallato.Controls.Presenter
                 stdL1L2Elm.AppendChild(stdL1L2Text);
 
                 XmlElement preventL1L2Elm = xmlDoc.CreateElement("FamPriPreventiveL");
-                XmlText preventL1L2Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventative), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText preventL1L2Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventive), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(preventL1L2Elm);
                 preventL1L2Elm.AppendChild(preventL1L2Text);
 
                 XmlElement otherL1L2Elm = xmlDoc.CreateElement("FamPriOtherL");
-                XmlText otherL1L2Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Major), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText otherL1L2Text = xmlDoc.CreateTextNode(Math.Round(pRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Other), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(otherL1L2Elm);
                 otherL1L2Elm.AppendChild(otherL1L2Text);
             }
@@ -808,12 +808,12 @@ namespace Rallato.Controls.Presenter
                 stdL2Elm.AppendChild(stdL2Text);
 
                 XmlElement preventL2Elm = xmlDoc.CreateElement("PatSecPreventiveL");
-                XmlText preventL2Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventative), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText preventL2Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventive), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(preventL2Elm);
                 preventL2Elm.AppendChild(preventL2Text);
 
                 XmlElement otherL2Elm = xmlDoc.CreateElement("PatSecOtherL");
-                XmlText otherL2Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Major), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText otherL2Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Other), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(otherL2Elm);
                 otherL2Elm.AppendChild(otherL2Text);
 
@@ -850,12 +850,12 @@ namespace Rallato.Controls.Presenter
                 stdL1L3Elm.AppendChild(stdL1L3Text);
 
                 XmlElement preventL1L3Elm = xmlDoc.CreateElement("FamSecPreventiveL");
-                XmlText preventL1L3Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventative), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText preventL1L3Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Preventive), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(preventL1L3Elm);
                 preventL1L3Elm.AppendChild(preventL1L3Text);
 
                 XmlElement otherL1L3Elm = xmlDoc.CreateElement("FamSecOtherL");
-                XmlText otherL1L3Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Major), 2).ToString(NumberFormatInfo.InvariantInfo));
+                XmlText otherL1L3Text = xmlDoc.CreateTextNode(Math.Round(sRec.GetDeductibleOwedYTD(Rallato.Common.Claims.EDeductibleType.Other), 2).ToString(NumberFormatInfo.InvariantInfo));
                 root.AppendChild(otherL1L3Elm);
                 otherL1L3Elm.AppendChild(otherL1L3Text);
             }

@@ -49,7 +49,7 @@ namespace Rallato.Controls.Presenter
 			// The one notice lists every element of newItems, including any that Add turned away
 			// as duplicates. An empty array still raises one notice, and a null array throws in
 			// the loop above.
-			POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.INSERT);
+			POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Insert);
 			args.ModifiedObjects = newItems;
 			OnInfoChanged(args);
 		}
@@ -141,7 +141,7 @@ namespace Rallato.Controls.Presenter
 				// Replacing an item this way assigns no Key and skips the Description check that
 				// Add applies.
 				this.m_arrayList[index] = value;
-				POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.MODIFY);
+				POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Update);
 				args.ModifiedObjects = new object[]{value};
 				OnInfoChanged(args);
 			}
@@ -153,7 +153,7 @@ namespace Rallato.Controls.Presenter
 		/// <param name="index"> int </param>
 		public void RemoveAt(int index)
 		{
-			POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.DELETE);
+			POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Delete);
 			// The item is read before RemoveAt so that the DELETE notice can still name it.
 			args.ModifiedObjects = new object[]{this.m_arrayList[index]};
 			this.m_arrayList.RemoveAt(index);
@@ -172,7 +172,7 @@ namespace Rallato.Controls.Presenter
 			// value that is not a PlayerItem throws before the list changes.
 			m_nextKey++ ;
 			this.m_arrayList.Insert(index, value);
-			POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.INSERT);
+			POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Insert);
 			args.ModifiedObjects = new object[]{value};
 			OnInfoChanged(args);
 		}
@@ -185,7 +185,7 @@ namespace Rallato.Controls.Presenter
 		{
 			// The DELETE notice is raised even when value was not in the list.
 			this.m_arrayList.Remove(value);
-			POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.DELETE);
+			POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Delete);
 			args.ModifiedObjects = new object[]{value};
 			OnInfoChanged(args);
 		}
@@ -208,7 +208,7 @@ namespace Rallato.Controls.Presenter
 			this.m_arrayList.Clear();
 			// Clear names no items; listeners get reason ALL and must rebuild from the current
 			// contents.
-			OnInfoChanged(new POAEventArgs(EInfoChangedReason.ALL ) );
+			OnInfoChanged(new POAEventArgs(EInfoChangedReason.CollectionCleared ) );
 		}
 
 		/// <summary>
@@ -242,7 +242,7 @@ namespace Rallato.Controls.Presenter
 			this.m_arrayList.Add(value);
 			(value as PlayerItem).Key = m_nextKey ;
 			m_nextKey++ ;
-			POAEventArgs args = new POAEventArgs(EInfoChangedReason.CONTENTS, EPOAEventSpecifics.INSERT);
+			POAEventArgs args = new POAEventArgs(EInfoChangedReason.Action, EPOAEventSpecifics.Insert);
 			args.ModifiedObjects = new object[]{value};
 			OnInfoChanged(args);
 			// Returns the counter after the increment, that is the new Key plus one, not a list

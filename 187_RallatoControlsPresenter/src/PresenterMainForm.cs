@@ -341,19 +341,19 @@ namespace Rallato.Controls.Presenter
 		{
 			switch(e.Reason)
 			{
-				case POAssist.EInfoChangedReason.ECIR_Deleted:
+				case POAssist.EInfoChangedReason.patientDeleted:
 					m_selectedPatient = (POAssist.Patient)changedObject;
 					ClearPatient();
 					break;
   
-				case POAssist.EInfoChangedReason.ECIR_New:
+				case POAssist.EInfoChangedReason.newPatient:
 				{
 					m_selectedPatient = (POAssist.Patient)changedObject;
 					NewPatient();
 					break;
 				}
 
-				case POAssist.EInfoChangedReason.ECIR_Updated:
+				case POAssist.EInfoChangedReason.changePatient:
 					m_selectedPatient = (POAssist.Patient)changedObject;
 					ChangePatient();
 					break;
@@ -405,7 +405,7 @@ namespace Rallato.Controls.Presenter
 				guru.PreviousEnabled = true;
 				guru.NextEnabled = true;
 				guru.SnapshotEnabled = false;
-				SettingsEngine.SettingsEngine.ApplySettingFile(this,"PRESENTER", Rallato.SettingsEngine.ESettingFileType.ESFT_Workstation,string.Empty);
+				SettingsEngine.SettingsEngine.ApplySettingFile(this,"PRESENTER", Rallato.SettingsEngine.ESettingFileType.Startup,string.Empty);
 				this.presentcontrol1.MainForm = this;
 			}
 			catch
@@ -522,7 +522,7 @@ namespace Rallato.Controls.Presenter
 					this.Text = GetTitleString();
 					if (caseID > 0)
 					{
-						this.presentcontrol1.CasePresentationControl.CurrentCase = this.Patient.Progress.TreatmentCases.FindCaseById(caseID);
+						this.presentcontrol1.CasePresentationControl.CurrentCase = this.Patient.Progress.TreatmentCases.GetCase(caseID);
 						this.presentcontrol1.CasePresentationControl.AddItemsToCaseDetailSelectionBox(true);
 					}
 					else
@@ -776,10 +776,7 @@ namespace Rallato.Controls.Presenter
 
 				switch (imgType)
 				{
-					case Img.Image.RallatoImage.ImageType.ePanoramic: // not needed for electronic records
-					case Img.Image.RallatoImage.ImageType.eVideo:
-						break;
-					case Img.Image.RallatoImage.ImageType.eMovie:
+					case Img.Image.RallatoImage.ImageType.MOVIES:
 						MakeFolder(WorkingFolder + "\\Movies");
 						break;
 					default:
@@ -866,7 +863,7 @@ namespace Rallato.Controls.Presenter
 
 			m_isLaunchShowMode = isLaunchShowMode(args);
 
-			var mainFormErrorLog = new Shared.Nondb.GenericErrorLog("Presenter", false);
+			var mainFormErrorLog = new TcDiagnostics.GenericErrorLog("Presenter", false);
 			System.Windows.Forms.Application.AddMessageFilter(new FlashMessageFilter());
 			try
 			{
@@ -876,8 +873,8 @@ namespace Rallato.Controls.Presenter
 				PresenterMainForm mainForm = null;
 				if (m_isLaunchShowMode)
 				{
-					mainForm = (PresenterMainForm)Splash.Startup.LaunchForm(Common.EPelneroModule.PresenterLaunchShow,
-						Common.Security.EPermission.Presenter, typeof(PresenterMainForm), args, false);
+					mainForm = (PresenterMainForm)Splash.Startup.LaunchForm(Common.EPelneroModule.PresenterShowMode,
+						Common.Security.EPermission.TreatmentPlansOpen, typeof(PresenterMainForm), args, false);
 					// The parent id and file copy come after LaunchForm, so the copied media is in
 					// place before SetLaunchShowMode reads show.xml further down.
 					m_ParentProcId = GetParentProcId(args);
@@ -886,7 +883,7 @@ namespace Rallato.Controls.Presenter
 				else
 				{
 					mainForm = (PresenterMainForm)Splash.Startup.LaunchForm(Common.EPelneroModule.Presenter,
-						Common.Security.EPermission.Presenter, typeof(PresenterMainForm), args, false);
+						Common.Security.EPermission.TreatmentPlansOpen, typeof(PresenterMainForm), args, false);
 				}
 				if(mainForm!=null)
 				{
@@ -909,7 +906,7 @@ namespace Rallato.Controls.Presenter
 						if (caseId > 0)
 						{
 							mainForm.presentcontrol1.CasePresentationControl.CurrentCase = 
-								mainForm.Patient.Progress.TreatmentCases.FindCaseById(caseId);
+								mainForm.Patient.Progress.TreatmentCases.GetCase(caseId);
 							if(mainForm.presentcontrol1.CasePresentationControl.CurrentCase != null)
 							{
 								mainForm.presentcontrol1.CasePresentationControl.AddItemsToCaseDetailSelectionBox(!m_isLaunchShowMode);
@@ -2252,7 +2249,7 @@ namespace Rallato.Controls.Presenter
 
 		private void patientChartArchView_ItemClickedEvent(CaseOutlineControl instance, pe_args info)
 		{	
-			this.SetChartingEngine(Rallato.Shared.EEngineFlavor.EEF_Arch); 
+			this.SetChartingEngine(Rallato.Shared.EEngineFlavor.Arch); 
 			
 			guru.DisplayControl((m_chartingControl as UserControl), "Test");
 			guru.SnapshotEnabled = true;
@@ -2262,7 +2259,7 @@ namespace Rallato.Controls.Presenter
 
 		private void pictureChartMouthViewClickedEvent(CaseOutlineControl instance, pe_args info)
 		{
-			this.SetChartingEngine(Rallato.Shared.EEngineFlavor.EEF_Model); 
+			this.SetChartingEngine(Rallato.Shared.EEngineFlavor.eRallato3DEngine); 
 			
 			guru.DisplayControl((m_chartingControl as UserControl), "Test");
 			guru.SnapshotEnabled = true;
@@ -2276,7 +2273,7 @@ namespace Rallato.Controls.Presenter
 
 		private void CaseDetailsClickedEvent(CaseOutlineControl instance, POAssist.Progress.TxCases.TxCase currentCase)
 		{
-			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.EEF_2D );
+			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine );
 			if (currentCase != null)
 			{
 				this.webBrowser1.CreateCaseDetailHTML( currentCase, true, "" );
@@ -2313,7 +2310,7 @@ namespace Rallato.Controls.Presenter
 		/// </summary>
 		private void InsBenefites_ClickEvent(CaseOutlineControl instance, POAssist.Patient patient)
 		{
-			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.EEF_2D );
+			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine );
 			Text = GetTitleString();
 			guru.DisplayControl(null, "Test");
 			if (m_isLaunchShowMode)
@@ -2329,14 +2326,14 @@ namespace Rallato.Controls.Presenter
 
 		private void CasePresenterSnapShot_ClickEvent(CaseOutlineControl instance, pe_args info)
 		{
-			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.EEF_2D );
+			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine );
 			DisplayImgFromFileInGuru(info.URL);
 			EnableGuruButtons();
 		}
 
 		private void CasePresenterImage_ClickEvent(CaseOutlineControl instance, pe_args info)
 		{
-			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.EEF_2D );
+			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine );
 			guru.DisplayImage(Image.FromFile(info.URL) , "");
 			EnableGuruButtons();
 		}
@@ -2380,7 +2377,7 @@ namespace Rallato.Controls.Presenter
 		#region Guru
 		public void SetBlankBackground()
 		{
-			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.EEF_2D );
+			this.SetChartingEngine( Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine );
 			Text = GetTitleString();
 			if (m_isLaunchShowMode)
 			{
@@ -2440,7 +2437,7 @@ namespace Rallato.Controls.Presenter
 				RestartTimer();
 			}
 			else
-				guru.DisplayControl((UserControl)webBrowser1, "Test");
+				guru.DisplayControl(webBrowser1, "Test");
 		}
 
 		private Control GetGuruPlayButton()
@@ -2495,7 +2492,7 @@ namespace Rallato.Controls.Presenter
 					switch (eengine)
 					{
 
-						case Rallato.Shared.EEngineFlavor.EEF_Linear : 
+						case Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine : 
 						default :
 									Console.Write("Begin SetCharting EngineFlavor Linear");
 							if (this.m_teeth2dControl == null)
@@ -2522,13 +2519,13 @@ namespace Rallato.Controls.Presenter
 							break;
 
 
-						case Rallato.Shared.EEngineFlavor.EEF_Arch :   
+						case Rallato.Shared.EEngineFlavor.Arch :   
 							Console.Write("Begin SetCharting EngineFlavor Arch");
 							if (this.m_teeth3dControl == null)
 							{
 								try
 								{
-									m_teeth3dControl = new Rallato.Chart.Engine3D.Teeth3DControl(this, Rallato.Shared.EEngineFlavor.EEF_Arch);
+									m_teeth3dControl = new Rallato.Chart.Engine3D.Teeth3DControl(this, Rallato.Shared.EEngineFlavor.Arch);
 								}
 								catch (System.Exception e)
 								{
@@ -2546,7 +2543,7 @@ namespace Rallato.Controls.Presenter
 							else
 							{
 								this.m_chartingControl = this.m_teeth2dControl;
-								eengine = Rallato.Shared.EEngineFlavor.EEF_Linear;
+								eengine = Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine;
 							}
 
 							if (oldCont != null)
@@ -2565,13 +2562,13 @@ namespace Rallato.Controls.Presenter
 							Console.Write("End SetCharting EngineFlavor Arch");
 							break;
 
-						case Rallato.Shared.EEngineFlavor.EEF_Model :
+						case Rallato.Shared.EEngineFlavor.eRallato3DEngine :
 							Console.Write("Begin SetCharting EngineFlavor Model");
 							if (this.m_teeth3dControl == null)
 							{
 								try
 								{
-									m_teeth3dControl = new Rallato.Chart.Engine3D.Teeth3DControl(this, Rallato.Shared.EEngineFlavor.EEF_Model);
+									m_teeth3dControl = new Rallato.Chart.Engine3D.Teeth3DControl(this, Rallato.Shared.EEngineFlavor.eRallato3DEngine);
 								}
 								catch (System.Exception e)
 								{
@@ -2591,7 +2588,7 @@ namespace Rallato.Controls.Presenter
 							else
 							{
 								this.m_chartingControl = this.m_teeth2dControl;
-								eengine = Rallato.Shared.EEngineFlavor.EEF_Linear;
+								eengine = Rallato.Shared.EEngineFlavor.eRallatoWindowsEngine;
 							}
 							break;
 					}
@@ -2649,7 +2646,7 @@ namespace Rallato.Controls.Presenter
 		{
 			if (!PresenterMainForm.IsLaunchShowMode)
 			{
-				SettingsEngine.SettingsEngine.GenerateSettingFile(this,"PRESENTER", Rallato.SettingsEngine.ESettingFileType.ESFT_Workstation,string.Empty);
+				SettingsEngine.SettingsEngine.GenerateSettingFile(this,"PRESENTER", Rallato.SettingsEngine.ESettingFileType.Startup,string.Empty);
 			}
 
 			// The print prompt needs a saved case, with CaseId above 0.
@@ -2939,7 +2936,7 @@ namespace Rallato.Controls.Presenter
 			// 
 			// patientedu3
 			// 
-			this.patientedu3.ControlFlavor = Rallato.Controls.Presenter.EControlFlavor.Presenter;
+			this.patientedu3.ControlFlavor = Rallato.Controls.Presenter.EControlFlavor.EFile;
 			this.patientedu3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.patientedu3.Location = new System.Drawing.Point(0, 0);
 			this.patientedu3.Name = "patientedu3";

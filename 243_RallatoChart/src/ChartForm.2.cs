@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -98,7 +99,7 @@ namespace Rallato.Chart
 				// patient untouched.
 				switch (m_selectedPatient.IsStillValidPatient)
 				{
-					case Patient.EPatientValidStatus.HeadOfHouseExistNo:
+					case Patient.EPatientValidStatus.NotValidPatient:
 						RallatoMessageBox.Show("The current patient information is no longer valid. The patient or family may have been deleted at another workstation.\n\nThe patient will be cleared and the module may be closed.", Resources.PelneroDentalSystems,
 							MessageBoxButtons.OK, MessageBoxIcon.Stop);
 						m_selectedPatient.Clear(true);
@@ -334,7 +335,7 @@ namespace Rallato.Chart
 			if (m_selectedPatient.PatientId > 0)
 			{
 				Rallato.Shared.Legacy.LegacyFuncs.PopupPatientAlert(this.Handle, m_selectedPatient.PatientId,
-					EPatientAlertDisplayAreas.PatAlertArea_Xray);
+					EPatientAlertDisplayAreas.Image);
 			}
 
 			UnhideImagePane();
@@ -476,7 +477,7 @@ namespace Rallato.Chart
 
 			switch (e.Reason)
 			{
-				case EInfoChangedReason.RefreshClear:
+				case EInfoChangedReason.changePatient when !m_selectedPatient.IsValid:
 					SetPatientRelatedMenuItemState(false);
 					ToolbarsManager.Tools["PatientNameToolbarItem"].SharedProps.Caption = string.Empty;
 					ToolbarsManager.Tools["PatientNameToolbarItem"].SharedProps.ToolTipText = "Patient Name";
@@ -502,7 +503,7 @@ namespace Rallato.Chart
 					}
 					break;
 
-				case EInfoChangedReason.PatientSelected:
+				case EInfoChangedReason.changePatient:
 					// The chart provider defaults to the patient's primary provider every time a
 					// patient is selected.
 					m_chartUseProvider.Select(RallatoSysCache.Users.FindById(m_selectedPatient.PrimaryProviderId));
@@ -522,7 +523,7 @@ namespace Rallato.Chart
                     bDoProviderChangeNotification = true;
 					break;
 
-				case EInfoChangedReason.PatientDataChanged:
+				case EInfoChangedReason.profile:
 				default:
 					DoPatObjectChangedStuff();
 					break;
@@ -538,8 +539,8 @@ namespace Rallato.Chart
 			// on refresh or data change, and only once layout has resumed.
 			if (bDoProviderChangeNotification)
 			{
-				HealthHistoryAlerts.PopupAlertForm.LaunchAlertDlg(m_selectedPatient.PatientId, HHALERTLOCATION.hhlChart);
-				Rallato.Shared.Legacy.LegacyFuncs.PopupPatientAlert(this.Handle, m_selectedPatient.PatientId, EPatientAlertDisplayAreas.PatAlertArea_Chart);
+				HealthHistoryAlerts.PopupAlertForm.LaunchAlertDlg(m_selectedPatient.PatientId, HHALERTLOCATION.PatientChart);
+				Rallato.Shared.Legacy.LegacyFuncs.PopupPatientAlert(this.Handle, m_selectedPatient.PatientId, EPatientAlertDisplayAreas.PatientChart);
 			}
 		}
 

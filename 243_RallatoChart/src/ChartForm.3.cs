@@ -1,3 +1,4 @@
+using Rallato.Chart.Controls.ChartAlerts;
 using System;
 using System.Drawing;
 using System.Diagnostics;
@@ -255,7 +256,7 @@ namespace Rallato.Chart
       private void DoChangeProvMenuItem()
       {
          // A null or empty name means nothing was chosen, so the provider is unchanged.
-         string provname = SelectProviderStaffForm.Launch(EUserFilter.AllUsers, false, m_chartUseProvider.ProviderId, false);
+         string provname = SelectProviderStaffForm.Launch(EUserFilter.All, false, m_chartUseProvider.ProviderId, false);
 
          if (!string.IsNullOrEmpty(provname))
          {
@@ -316,7 +317,7 @@ namespace Rallato.Chart
       private void DoViewImageWindowMenuItem()
       {
          // The image pane opens only with the view-images right.
-         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.imgViewImages))
+         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.ImageOpen))
          {
             DoShowImagePane();
          }
@@ -336,7 +337,7 @@ namespace Rallato.Chart
       {
          // The notes control gets the current patient's progress items and provider before the
          // pane is shown.
-         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.patViewAccess))
+         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.ClinicalNotes))
          {
             clinicalNotesControl1.PatientProgressItems = m_selectedPatient.Progress.Items;
             clinicalNotesControl1.UseProvider = m_chartUseProvider;
@@ -349,7 +350,7 @@ namespace Rallato.Chart
       /// </summary>
       private void DoUpperArchZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.UpperArch);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleUpperArch);
 
          CloseNotations();
 
@@ -358,14 +359,14 @@ namespace Rallato.Chart
 
       private void DoLowerArchZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.LowerArch);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleLowerArch);
          CloseNotations();
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
       }
 
       private void DoULQuadZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.TopLeftQuadrant);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleUpperLeft);
 
          CloseNotations();
 
@@ -374,20 +375,20 @@ namespace Rallato.Chart
 
       private void DoURQuadZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.TopRightQuadrant);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleUpperRight);
          CloseNotations();
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
       }
 
       private void DoLLQuadZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.BottomLeftQuadrant);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleLowerLeft);
          CloseNotations();
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
       }
       private void DoLRQuadZoomMenuItem()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.BottomRightQuadrant);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleLowerRight);
          CloseNotations();
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
       }
@@ -418,7 +419,7 @@ namespace Rallato.Chart
 
       private void DoViewGraphicChartLeftZoom()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.GraphicalLeftSide);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleLeftQuad);
          CloseNotations();
 
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -426,7 +427,7 @@ namespace Rallato.Chart
 
       private void DoViewGraphicChartRightZoom()
       {
-         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.GraphicalRightSide);
+         _chartingEngineManager.SetChartingViewFlavor(EChartViewFlavor.SingleRightQuad);
          CloseNotations();
 
          ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = false;
@@ -435,7 +436,7 @@ namespace Rallato.Chart
       private void SetInvalidCondViewOption(EViewInvalidCondition eViewOption)
       {
          // Without the conditions right, the option is left unchanged and nothing is reported.
-         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.cndViewConditions))
+         if (Rallato.Shared.Legacy.Password.CheckRights(EPermission.ConditionsEdit))
          {
             m_progressFilter.ViewInvalidCondition = eViewOption;
          }
@@ -467,7 +468,7 @@ namespace Rallato.Chart
          if (_chartingEngineManager.ChartingEngine.ChartView != EChartViewFlavor.NotationsOnly)
             return;
 
-         if (m_chartingEngineMode == EEngineFlavor.Engine2D)
+         if (m_chartingEngineMode == EEngineFlavor.eRallatoWindowsEngine)
          {
             // The notation toolbar is shown only on the 2D engine and only when its client area is
             // over 100 pixels in both directions. Any other case falls through to the unavailable
@@ -535,9 +536,9 @@ namespace Rallato.Chart
       /// </summary>
       public void SetStartupPatient(int patientId)
       {
-         RallatoTracer.StartTimer("SetStartupPatient");
+         ZennoNo.StartTimer("SetStartupPatient");
 
-         EOperationType eOT = EOperationType.SelectPatient;
+         EOperationType eOT = EOperationType.SelectionChanged;
 
          int tmpInx = ToolbarsManager.Tools.IndexOf(VIEW_CHART_NOTATIONS_MENU_ITEM);
          StateButtonTool viewChartNotationsToolbarItem = (StateButtonTool)ToolbarsManager.Tools.GetItem(tmpInx);
@@ -564,7 +565,7 @@ namespace Rallato.Chart
                CloseNotations();
             }
 
-            eOT = EOperationType.SelectPatientContinue;
+            eOT = EOperationType.SelectionChanged;
          }
 
          // Reopening the same patient only refreshes it and leaves notations and alerts alone. A
@@ -590,7 +591,7 @@ namespace Rallato.Chart
             // Subscribers are notified only when a broker exists.
             if (_oldBroker != null)
             {
-               _oldBroker.Execute(new SubscriptionKey(EViewOperationType.Select, eOT, EEntityType.Patient), new object[] { m_selectedPatient.PatientIdentifier });
+               _oldBroker.Execute(new SubscriptionKey(EViewOperationType.EntityOperation, eOT, EEntityType.Patient), new object[] { m_selectedPatient.PatientIdentifier });
 
             }
 
@@ -602,7 +603,7 @@ namespace Rallato.Chart
                 alwaysViewChartNotationsToolbarItem);
          }
 
-         RallatoTracer.StopTimer($"Time Spent in SetStartupPatient");
+         ZennoNo.StopTimer($"Time Spent in SetStartupPatient");
       }
 
       /*
@@ -615,7 +616,7 @@ namespace Rallato.Chart
          EventArgs e)
       {
 
-         RallatoTracer.StartTimer("Load");
+         ZennoNo.StartTimer("Load");
 
 
          SetupDockHand();
@@ -670,7 +671,7 @@ namespace Rallato.Chart
          MMFactory.Instance.AddObject("3dcharthandle", Handle);
          Activate();
 
-		   RallatoTracer.StopTimer("Time Spent in ChartForm.Load");
+		   ZennoNo.StopTimer("Time Spent in ChartForm.Load");
 
 
 		   if (_inPerformanceEnchaningMode)

@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Data;
 using System.Drawing;
@@ -49,7 +50,7 @@ namespace Rallato.Chart
 
             // Notations exist only in the 2D engine. In other modes the method just closes
             // notations and returns.
-            if (m_chartingEngineMode == EEngineFlavor.EF_2D)
+            if (m_chartingEngineMode == EEngineFlavor.eRallatoWindowsEngine)
             {
                 // Edit mode takes priority over view and always-show. Tooth selection is turned
                 // off and cleared so clicks go to the notation toolbar instead of selecting teeth.
@@ -237,7 +238,7 @@ namespace Rallato.Chart
             SetSurfacePaintMenuItemEnabledState();
             // Chart notations are offered only in the 2D engine. In every other engine flavor the
             // submenu stays disabled even with a patient selected.
-            if (m_chartingEngineMode == EEngineFlavor.EF_2D)
+            if (m_chartingEngineMode == EEngineFlavor.eRallatoWindowsEngine)
             {
                 ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = patientSelected;
             }
@@ -360,7 +361,7 @@ namespace Rallato.Chart
                 // The argument is the id appended directly to "/ID" with no separator. For
                 // example, patient 42 gives "/ID42".
                 string args = "/ID"+m_selectedPatient.PatientId.ToString();
-                RallatoLauncherFuncs.LaunchPelneroApp(PelneroModuleExtensionHelper.GetApplicationString(EPelneroModule.PatientPicture),args);
+                RallatoLauncherFuncs.LaunchPelneroApp(EPelneroModuleExtensions.GetApplicationString(EPelneroModule.PatientPicture),args);
             }
         }
 

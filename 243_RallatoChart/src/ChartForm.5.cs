@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -170,7 +171,7 @@ namespace Rallato.Chart
             comboui.ValueList.SortStyle = ValueListSortStyle.Ascending;
             // The list is rebuilt from the cache on every call and sorted ascending, so the added
             // order does not matter.
-            foreach (Provider p in RallatoSysCache.Users.LoadByFilter(EUserFilter.NonAdminsOrAdminsThatAreProviders))
+            foreach (Provider p in RallatoSysCache.Users.LoadByFilter(EUserFilter.PrimaryAndSecondary))
             {
                 comboui.ValueList.ValueListItems.Add(p.ProviderId);
             }
@@ -197,7 +198,7 @@ namespace Rallato.Chart
         private void ExecuteProviderChangedNotification()
         {
             if (_oldBroker != null)
-                _oldBroker.Execute(new SubscriptionKey(EViewOperationType.Undefined, EOperationType.Change, EEntityType.Provider), new object[] { m_chartUseProvider.ProviderId });
+                _oldBroker.Execute(new SubscriptionKey(EViewOperationType.Unknown, EOperationType.Changed, EEntityType.Provider), new object[] { m_chartUseProvider.ProviderId });
 
             if (_broker != null)
                 _broker.Execute("Provider", "Selection", "<Provider>" + m_chartUseProvider.ProviderId + "</Provider>");
@@ -332,7 +333,7 @@ namespace Rallato.Chart
             // Undefined.
             if ((ToolbarsManager.Tools[TREATMENT_PLAN_STATE_BUTTON_KEY] as StateButtonTool).Checked)
             {
-                state = EChartStatus.Treatment;
+                state = EChartStatus.TreatmentPlanA;
             }
             else if ((ToolbarsManager.Tools[COMPLETED_STATE_BUTTON_KEY] as StateButtonTool).Checked)
             {
@@ -421,17 +422,17 @@ namespace Rallato.Chart
                         // falls back to AddNewProcedure.
                         switch (esubmitStatus)
                         {
-                            case EChartStatus.Treatment:
-                            case EChartStatus.TreatmentComp:
-                            case EChartStatus.TreatmentSurg:
-                                eRequiredRight = EPermission.AddTreatmentPlanProcedure;
+                            case EChartStatus.TreatmentPlanA:
+                            case EChartStatus.TreatmentPlanB:
+                            case EChartStatus.TreatmentPlanC:
+                                eRequiredRight = EPermission.TreatmentPlansAdd;
                                 break;
                             case EChartStatus.ExistingOther:
                             case EChartStatus.Existing:
-                                eRequiredRight = EPermission.AddExistingProcedure;
+                                eRequiredRight = EPermission.ExistingProcsAdd;
                                 break;
                             default:
-                                eRequiredRight = EPermission.AddNewProcedure;
+                                eRequiredRight = EPermission.CompletedProcsAdd;
                                 break;
                         }
                         // Nothing is posted without this right, and the cached codes are then left
@@ -504,7 +505,7 @@ namespace Rallato.Chart
                                     uniqueIDs.Add((proc.UniqueIdentifier & 0xffffffff).ToString());
                                 }
                                 if (_oldBroker != null)
-                                    _oldBroker.Execute(new SubscriptionKey(Rallato.Common.Broker.EViewOperationType.Undefined, EOperationType.New, EEntityType.Procedure), uniqueIDs.ToArray());
+                                    _oldBroker.Execute(new SubscriptionKey(Rallato.Common.Broker.EViewOperationType.Unknown, EOperationType.Added, EEntityType.ProgressItem), uniqueIDs.ToArray());
                             }
 
                             // Tooth selection and cached codes are cleared even when no valid code

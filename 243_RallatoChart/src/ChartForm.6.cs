@@ -76,7 +76,6 @@ using Rallato.SettingsEngine.Layouts;
 using Rallato.SettingsEngine.Layouts.Controls;
 using Rallato.SettingsEngine.AppValueProvider;
 using CI.Image;
-using Rallato.Chart.Resources;
 using Rallato.SmartPlan.V2.Common.Exceptions;
 using Rallato.SmartPlan.V2.Logic.Logic;
 using Rallato.SmartPlanUpdate.V1;
@@ -200,7 +199,7 @@ namespace Rallato.Chart
 
                 // The menu is shown relative to the charting engine, because e.Point is in that
                 // control's coordinates.
-                menu.Show(_chartingEngineManager.ChartingEngine, e.Point);
+                menu.Show((Control)_chartingEngineManager.ChartingEngine, e.Point);
             }
         }
 
@@ -451,7 +450,7 @@ namespace Rallato.Chart
             {
                 // The selection is sent through both the old broker and the standard broker, so
                 // listeners on either one get it.
-                _oldBroker.MakeRequest(this, new SubscriptionKey(EViewOperationType.Selected, EOperationType.Open, EEntityType.ClinicalNotesControl), new object[] { selectedObject.Key.ToString() });
+                _oldBroker.MakeRequest(this, new SubscriptionKey(EViewOperationType.ControlOperation, EOperationType.SelectionChanged, EEntityType.ClinicalNote), new object[] { selectedObject.Key.ToString() });
                 _broker.Execute("ClinicalNotesControl", "Selection", new object[] { @"<Selection>" + selectedObject.Key.ToString() + @"</Selection>" });
             }
             catch (Exception ex)

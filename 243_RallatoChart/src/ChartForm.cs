@@ -67,7 +67,7 @@ namespace Rallato.Chart
 		// Fields ======================================================================
 
 		private LayoutManager				 m_layoutManager								= null;
-		private EEngineFlavor				 m_chartingEngineMode;
+		private EEngineFlavor				 m_chartingEngineMode							= EEngineFlavor.None;
 		private ChartingControlManager		 _chartingEngineManager						    = null;
 		private ProgressFilter				 m_chartPaintFilter								= null;
 		private ProgressFilter				 m_progressFilter								= null;
@@ -263,28 +263,28 @@ namespace Rallato.Chart
 
 		void InitializeChartForm()
 		{
-			RallatoTracer.StartTimer("Constructor");
+			ZennoNo.StartTimer("Constructor");
 
 			// if this is the first time this has opened, default to Universal.
-			if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.UNITEDSTATESOFAMERICA)
+			if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.USA)
 			{
 				RallatoSysCache.Practice.ToothNumberingSystem = EToothNumberingSystem.US;
 			}
 
 			// Initialize		
-			RallatoTracer.StartTimer("Initialize");
+			ZennoNo.StartTimer("Initialize");
 			InitializeComponent();
-			RallatoTracer.StopTimer("Time Spent in ChartForm InitializeComponent");
+			ZennoNo.StopTimer("Time Spent in ChartForm InitializeComponent");
 			// Runs right after InitializeComponent because it needs the toolbar manager that the
 			// designer code creates.
 			Pelnero.Common.Helpers.ToolStripPendoHelper.InitToolbarManager(ToolbarsManager);
 			InitializeVoice();
 
 			//Initialize the layout manager
-			RallatoTracer.StartTimer("LayoutManager");
+			ZennoNo.StartTimer("LayoutManager");
 			// The layout manager is created before the broker setup and the toolbar changes below.
 			m_layoutManager = new LayoutManager(this, "Chart");
-			RallatoTracer.StopTimer("Time spent in ChartForm's LayoutManager");
+			ZennoNo.StopTimer("Time spent in ChartForm's LayoutManager");
 
 			// Setup Chart BrokerChart
 			SetupChartBroker();
@@ -296,6 +296,9 @@ namespace Rallato.Chart
 			m_selectedPatient.InfoChangedEvent			+= new Rallato.POAssist.InfoChanged(OnPatientInfoChanged);
 
 			m_chartUseProvider.InfoChangedEvent			+= new Rallato.POAssist.InfoChanged(ChartUseProvider_InfoChangedEvent);
+			// The chart paints the patient's procedures again when they change or another patient is chosen.
+			m_selectedPatient.Progress.Items.InfoChangedEvent	+= (sender, e) => RepaintMouth();
+			m_selectedPatient.InfoChangedEvent			+= (sender, e) => RepaintMouth();
 			ProcCodeList.ProcessProceduresEvent			+= new ProcessProcedures(ProcessProceduresEvent);
 			ProcButtons.ProcessProceduresEvent			+= new ProcessProcedures(ProcessProceduresEvent);
 
@@ -360,14 +363,14 @@ namespace Rallato.Chart
 			((Infragistics.Win.UltraWinToolbars.ComboBoxTool)ToolbarsManager.Tools["ChartingProcedureCodes"]).CharacterCasing                = CharacterCasing.Upper;
 			((Infragistics.Win.UltraWinToolbars.ComboBoxTool)ToolbarsManager.Tools["ChartingProcedureCodes"]).MaxLength                      = 9;
 			// The 2D engine is always the starting engine, and its menu item is checked to match.
-			SetChartingEngine(EEngineFlavor.TwoD);
+			SetChartingEngine(EEngineFlavor.eRallatoWindowsEngine);
 			InitializeCheckMenuItem("View2DTeethMenuItem", true);
 
 			// Setup Patient Education
 			SetupPatientEducation();
 			
 			// Initialize the small and large toolbar images
-			RallatoTracer.StartTimer("Loading Toolbar images");
+			ZennoNo.StartTimer("Loading Toolbar images");
 			resMan = new System.Resources.ResourceManager("Rallato.Chart.ToggleImagesSmall", System.Reflection.Assembly.GetExecutingAssembly());
 			m_ImagesSmall.Load(resMan, System.Drawing.Color.Silver);
 
@@ -400,7 +403,7 @@ namespace Rallato.Chart
 			// and from the customizer.
 			if (FeatureFlipperHelper.IsFeatureEnabled("SignatureManager"))
 			{
-				if (!File.Exists(RegFuncs.GetPelneroExePath() + PelneroModuleExtensionHelper.GetApplicationString(EPelneroModule.AnesthesiaReporter)))
+				if (!File.Exists(RegFuncs.GetPelneroExePath() + EPelneroModuleExtensions.GetApplicationString(EPelneroModule.SignatureManager)))
 				{
 					ToolbarsManager.Tools[SWITCH_TO_SIGN_MANAGER_KEY].SharedProps.ShowInCustomizer = false;
 					ToolbarsManager.Tools[SWITCH_TO_SIGN_MANAGER_KEY].SharedProps.Visible = false;
@@ -413,7 +416,7 @@ namespace Rallato.Chart
 			}
 
 			// We have to check if this is not the US
-			if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.UNITEDSTATESOFAMERICA)
+			if (RallatoSysCache.Practice.BusinessRegion != EBusinessRuleRegion.USA)
 			{
 				//Disable Related Menu Items
 				ToolbarsManager.Tools["EnhancementRequestMenuItem"].SharedProps.ShowInCustomizer = false;
@@ -466,7 +469,7 @@ namespace Rallato.Chart
 			clinicalNotesControl1.AfterSpellingCheck += OnClinicalNotesAfterSpellingCheck;
 			ProgressNotes.SelectionChanged +=	ProgressNotes_SelectionChanged;
 
-			RallatoTracer.StopTimer("Time Spent in ChartForm constructor");
+			ZennoNo.StopTimer("Time Spent in ChartForm constructor");
 		}
 
 		/// <summary>
@@ -543,7 +546,7 @@ namespace Rallato.Chart
 		// Methods ======================================================================
 		private void ChartForm_Shown(object sender, EventArgs e)
 		{
-			RallatoTracer.WritePerformanceLine("Form Shown");
+			ZennoNo.WritePerformanceLine("Form Shown");
             // we need to maintain support for /ID={PatientId} as a valid argument since Crystal License Server uses it.
             Int32 iPatientArgument = GetPatIdFromCommandLineArgs(System.Environment.GetCommandLineArgs());
 

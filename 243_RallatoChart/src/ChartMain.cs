@@ -1,3 +1,4 @@
+using Rallato.TcDiagnostics;
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -35,13 +36,13 @@ namespace Rallato.Chart
 
             GenericErrorLog LogObj = new GenericErrorLog("Patient Chart", false);
 
-            RallatoTracer.InitializeTracing(RegFuncs.GetPelneroExePath() + ChartLogFile);
-            RallatoTracer.StartTimer("Starting Chart");
+            ZennoNo.InitializeTracing(RegFuncs.GetPelneroExePath() + ChartLogFile);
+            ZennoNo.StartTimer("Starting Chart");
 
             IocContainer.Initialize();
             try
             {
-                Form frm = Startup.LaunchForm(EPelneroModule.Chart, EPermission.PatientChartAccess, typeof(ChartForm), args);
+                Form frm = Startup.LaunchForm(EPelneroModule.Chart, EPermission.ChartModule, typeof(ChartForm), args);
                 LaunchStartupServicesController.Factory.Make().Execute();
                 // A null form means the launch did not happen, for example when the permission
                 // check fails, so no usage event is sent and no message loop is started.
@@ -68,15 +69,15 @@ namespace Rallato.Chart
             }
             // This cleanup runs on both success and failure, but only once Application.Run returns
             // or the catch block has finished.
-            RallatoTracer.StopTimer("Ending Chart");
-            RallatoTracer.Close();
+            ZennoNo.StopTimer("Ending Chart");
+            ZennoNo.Close();
             LogObj.Dispose();
         }
 
         private static void PublishOpenTrackingEvent()
         {
             ITrackingEventService trackingEventService = new TrackingEventServiceFactory().CreatePendoTrackingEventService(EPelneroModule.Chart);
-            TrackingEvent trackingEvent = trackingEventService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.ChartLoad.GetDescription()).Build();
+            TrackingEvent trackingEvent = trackingEventService.GetEventBuilder().SetEventName(PendoTrackingEventEnum.OpenChart.GetDescription()).Build();
 
             trackingEventService.Publish(trackingEvent);
         }

@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Collections.Generic;
 using BRIVINO.Interfaces.Voice;

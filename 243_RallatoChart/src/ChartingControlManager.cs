@@ -255,7 +255,7 @@ namespace Rallato.Chart
                         teeth[k] = selection.GetValue(k).ToString().Remove(0, 8);
                     }
 
-                    _obsoleteBroker.MakeRequest(this, new SubscriptionKey(EViewOperationType.Presenter, EOperationType.Selected, EEntityType.Tooth), teeth);
+                    _obsoleteBroker.MakeRequest(this, new SubscriptionKey(EViewOperationType.ControlOperation, EOperationType.SelectionChanged, EEntityType.DentitionInfo), teeth);
                 }
 
                 //Send a selection changed message on the IStandardBroker
@@ -387,7 +387,7 @@ namespace Rallato.Chart
             BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.Success);
             // Reads through SelectedToothPositions, so with no control attached it answers with an
             // empty selection instead of failing.
-            result.AddResult(EBrokerRequestResult.Processed, GenerateSelectionXML(this.SelectedToothPositions), null);
+            result.AddResult(EBrokerRequestResult.Success, GenerateSelectionXML(this.SelectedToothPositions), null);
             return result;
         }
 
@@ -408,18 +408,18 @@ namespace Rallato.Chart
                             if (glyph != null)
                             {
                                 AddOdontogramGlyph(glyph);
-                                result.AddResult(EBrokerRequestResult.Processed, item, null);
+                                result.AddResult(EBrokerRequestResult.Success, item, null);
                             }
                         }
                         catch (Exception ex)
                         {
                             System.Console.WriteLine("There was a issue adding an odontogram glyph " + ex.Message + ".");
-                            result.AddResult(EBrokerRequestResult.Failed, item, "There was a issue adding an odontogram glyph " + ex.Message + ".");
+                            result.AddResult(EBrokerRequestResult.Failure, item, "There was a issue adding an odontogram glyph " + ex.Message + ".");
                         }
                     }
                     else
                     {
-                        result.AddResult(EBrokerRequestResult.Failed, item, "Object is not XML");
+                        result.AddResult(EBrokerRequestResult.Failure, item, "Object is not XML");
                     }
                 }
             }
@@ -443,11 +443,11 @@ namespace Rallato.Chart
                             ToothGlyphs glyphData = BasePOAssistDTO<object>.FromXML<ToothGlyphs>(item as string);
                             if (glyphData == null)
                             {
-                                result.AddResult(EBrokerRequestResult.Failed, item, "XML is malformed and couldn't be parsed.");
+                                result.AddResult(EBrokerRequestResult.Failure, item, "XML is malformed and couldn't be parsed.");
                             }
                             else if (!((EToothPosition)glyphData.ToothPosition).RangeValid())
                             {
-                                result.AddResult(EBrokerRequestResult.Failed, item, "Tooth Range invalid.");
+                                result.AddResult(EBrokerRequestResult.Failure, item, "Tooth Range invalid.");
                             }
                             else
                             {
@@ -496,7 +496,7 @@ namespace Rallato.Chart
                                 //Set the result
                                 if (glyphsSet == glyphData.Keys.Count)
                                 {
-                                    result.AddResult(EBrokerRequestResult.Processed, item, null);
+                                    result.AddResult(EBrokerRequestResult.Success, item, null);
                                 }
                                 else
                                 {
@@ -505,11 +505,11 @@ namespace Rallato.Chart
                                     // list counts as all set and is reported as Processed.
                                     if (glyphsSet == 0)
                                     {
-                                        result.AddResult(EBrokerRequestResult.Failed, item, "Unable to set any of the glyphs.");
+                                        result.AddResult(EBrokerRequestResult.Failure, item, "Unable to set any of the glyphs.");
                                     }
                                     else
                                     {
-                                        result.AddResult(EBrokerRequestResult.ProcessError, item, "Not all the glyphs could be set.");
+                                        result.AddResult(EBrokerRequestResult.Failure, item, "Not all the glyphs could be set.");
                                     }
                                 }
                             }
@@ -517,12 +517,12 @@ namespace Rallato.Chart
                         catch (Exception ex)
                         {
                             System.Console.WriteLine("There was an issue assigning a Glyph to a tooth " + ex.Message);
-                            result.AddResult(EBrokerRequestResult.Failed, item, "There was an issue assigning a Glyph to a tooth " + ex.Message);
+                            result.AddResult(EBrokerRequestResult.Failure, item, "There was an issue assigning a Glyph to a tooth " + ex.Message);
                         }
                     }
                     else
                     {
-                        result.AddResult(EBrokerRequestResult.Failed, item, "Object is not XML");
+                        result.AddResult(EBrokerRequestResult.Failure, item, "Object is not XML");
                     }
                 }
             }
@@ -543,7 +543,7 @@ namespace Rallato.Chart
                 Rectangle clientRect = (_chartingControl as Control).RectangleToScreen((_chartingControl as Control).ClientRectangle);
                 string retValue = String.Format("<Bounds><X>{0}</X><Y>{1}</Y><Width>{2}</Width><Height>{3}</Height></Bounds>",
                     (int)clientRect.X, (int)clientRect.Y, (int)clientRect.Width, (int)clientRect.Height);
-                result.AddResult(EBrokerRequestResult.Processed, retValue, null);
+                result.AddResult(EBrokerRequestResult.Success, retValue, null);
             }
 
             return result;

@@ -169,7 +169,7 @@ namespace Rallato.Chart
         BrokerRequestResult HandleToolbarRequest(string key, string operation, object[] data)
         {
             //A blank result...
-            BrokerRequestResult returnValue = new BrokerRequestResult(EBrokerRequestResult.NoAction);
+            BrokerRequestResult returnValue = new BrokerRequestResult(EBrokerRequestResult.Undefined);
 
             //No toolbar object, no service
             if (_toolManager == null) { return returnValue; }

@@ -33,12 +33,12 @@ namespace Rallato.Chart
             if (_patient.IsValid)
             {
                 EOperationType actType = ToOperationString(e.Reason, e.Specifics);
-                Execute(new SubscriptionKey(EViewOperationType.Chart, actType, EEntityType.Patient), new object[] { _patient.PatientIdentifier });
+                Execute(new SubscriptionKey(EViewOperationType.FormOperation, actType, EEntityType.Patient), new object[] { _patient.PatientIdentifier });
             }
             else
             {
                 EOperationType actType = ToOperationString(e.Reason, e.Specifics);
-                Execute(new SubscriptionKey(EViewOperationType.Chart, actType, EEntityType.Patient), new object[] { string.Empty });
+                Execute(new SubscriptionKey(EViewOperationType.FormOperation, actType, EEntityType.Patient), new object[] { string.Empty });
             }
         }
 
@@ -56,11 +56,11 @@ namespace Rallato.Chart
                 }
                 else if (pe.ModifiedObjects[0] is ProcedureContainer)
                 {
-                    type = EEntityType.ProcedureStep;
+                    type = EEntityType.ProgressItem;
                 }
                 else if (pe.ModifiedObjects[0] is ToothChangeInfo)
                 {
-                    type = EEntityType.ToothInfo;
+                    type = EEntityType.DentitionInfo;
                 }
             }
 
@@ -75,36 +75,36 @@ namespace Rallato.Chart
         {
             switch (eReason)
             {
-                case EInfoChangedReason.Add:
-                case EInfoChangedReason.Propulate:
+                case EInfoChangedReason.Action:
+                case EInfoChangedReason.newPatient:
                     {
-                        return EOperationType.Create;
+                        return EOperationType.Added;
                     }
-                case EInfoChangedReason.Deleted:
+                case EInfoChangedReason.patientDeleted:
                     {
-                        return EOperationType.Delete;
+                        return EOperationType.Deleted;
                     }
-                case EInfoChangedReason.ModifyExisting:
+                case EInfoChangedReason.ProcedureChanged:
                 default:
                     {
                         switch (eSpecific)
                         {
                             case EPOAEventSpecifics.ProcExperimentalStatusModified:
                                 {
-                                    return EOperationType.Experimental;
+                                    return EOperationType.Changed;
                                 }
                             case EPOAEventSpecifics.ProcCanceledStatusModified:
                                 {
-                                    return EOperationType.Hide;
+                                    return EOperationType.Changed;
                                 }
                             case EPOAEventSpecifics.InsurancePlanCoverageStatusChanged:
                                 {
-                                    return EOperationType.Uncovered;
+                                    return EOperationType.Changed;
                                 }
                             default:
                                 {
                                     // Modifications with no specific mapping are reported as Read.
-                                    return EOperationType.Read;
+                                    return EOperationType.Changed;
                                 }
                         }
                     }
@@ -140,12 +140,12 @@ namespace Rallato.Chart
                 // items, so empty lists are never broadcast.
                 if (procedures.Count > 0)
                 {
-                    Execute(new SubscriptionKey(EViewOperationType.Chart, EOperationType.Uncovered, EEntityType.ProcedureStep), procedures.ToArray());
+                    Execute(new SubscriptionKey(EViewOperationType.FormOperation, EOperationType.Changed, EEntityType.ProgressItem), procedures.ToArray());
                 }
 
                 if (notes.Count > 0)
                 {
-                    Execute(new SubscriptionKey(EViewOperationType.Chart, EOperationType.Uncovered, EEntityType.ClinicalNote), notes.ToArray());
+                    Execute(new SubscriptionKey(EViewOperationType.FormOperation, EOperationType.Changed, EEntityType.ClinicalNote), notes.ToArray());
                 }
             }
         }

@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Collections;
 using System.IO;

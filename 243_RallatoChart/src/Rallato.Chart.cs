@@ -1,3 +1,5 @@
+using Pelnero.Common.Helpers;
+using Pelnero.Tracing;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -115,7 +117,7 @@ namespace Rallato.Chart
                 {
                     // The default case also lands here, so any unrecognised flavor is treated as
                     // 2D. The 2D control is created once and reused on later switches.
-                    case EEngineFlavor.e2dEngine:
+                    case EEngineFlavor.eRallatoWindowsEngine:
                     default:
                         if (m_teeth2dControl == null)
                         {
@@ -141,14 +143,14 @@ namespace Rallato.Chart
 
                         EnableGraphicViewMenuItems(true);
                         break;
-                    case EEngineFlavor.e3dEngine:
+                    case EEngineFlavor.eRallato3DEngine:
                         // Notation state is only saved when leaving 2D, since that is the engine
                         // notations are enabled for. Graphic view menu items are disabled in 3D.
-                        if (m_chartingEngineMode == EEngineFlavor.e2dEngine)
+                        if (m_chartingEngineMode == EEngineFlavor.eRallatoWindowsEngine)
                         {
                             SaveNotationState();
                         }
-                        teethToUse = GetTeeth3dControl(EEngineFlavor.e3dEngine);
+                        teethToUse = GetTeeth3dControl(EEngineFlavor.eRallato3DEngine);
                         if (teethToUse != null)
                         {
                             _chartingEngineManager.SetChartingControl(teethToUse);
@@ -161,7 +163,7 @@ namespace Rallato.Chart
                             EnableGraphicViewMenuItems(true);
                             // Rewriting the requested flavor means the mode field and EngineMode
                             // below record 2D, not the 3D that failed.
-                            eengine = EEngineFlavor.e2dEngine;
+                            eengine = EEngineFlavor.eRallatoWindowsEngine;
                             InitializeCheckMenuItem("View2DTeethMenuItem", true);
                             
                             ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = true;
@@ -187,15 +189,15 @@ namespace Rallato.Chart
                     // Face view uses the 3D control but always turns tooth selection off and
                     // closes notations. This is why the surface paint item is never enabled in
                     // this mode.
-                    case EEngineFlavor.efaceEngine:
-                        if (m_chartingEngineMode == EEngineFlavor.e2dEngine)
+                    case EEngineFlavor.Arch:
+                        if (m_chartingEngineMode == EEngineFlavor.eRallatoWindowsEngine)
                         {
                             SaveNotationState();
                         }
 
                         // The face view asks for the control with the 3D flavor, not efaceEngine.
                         // The face behaviour comes from EngineMode, which is set after the switch.
-                        teethToUse = GetTeeth3dControl(EEngineFlavor.e3dEngine);
+                        teethToUse = GetTeeth3dControl(EEngineFlavor.eRallato3DEngine);
                         if (teethToUse != null)
                         {
                             _chartingEngineManager.SetChartingControl(teethToUse);
@@ -217,7 +219,7 @@ namespace Rallato.Chart
                                 _chartingEngineManager.AllowToothSelection(false);
                             }
                             EnableGraphicViewMenuItems(true);
-                            eengine = EEngineFlavor.e2dEngine;
+                            eengine = EEngineFlavor.eRallatoWindowsEngine;
                             InitializeCheckMenuItem("View2DTeethMenuItem", true);
                             
                             ToolbarsManager.Tools["ChartNotationsSubMenu"].SharedProps.Enabled = true;
@@ -356,13 +358,13 @@ namespace Rallato.Chart
             SuspendLayout();
             try
             {
-                Pelnero.Tracing.RallatoTracer.StartTimer("ApplyResourceSetting");
+                Pelnero.Tracing.ZennoNo.StartTimer("ApplyResourceSetting");
 
                 settings.ApplyFormInfo(this);
 
                 int intValue = 0;
 
-                if (settings.TryGetItem<int>(CUST_VIEWINVALIDCON_KEY, out intValue))
+                if (settings.TryGetItem<int>(CUST_VIEWINVALIDCON_KEY, ref intValue))
                 {
                     // Any stored integer that does not match a named option checks the do-not-view
                     // menu item. The filter, however, still receives the raw cast value.
@@ -385,7 +387,7 @@ namespace Rallato.Chart
                 }
 
                 bool boolValue = false;
-                if (settings.TryGetItem<bool>(CUST_VIEWBYPNFILTER_KEY, out boolValue))
+                if (settings.TryGetItem<bool>(CUST_VIEWBYPNFILTER_KEY, ref boolValue))
                 {
                     CheckMenuItem("PaintBySelectViewMenuItem", boolValue);
                 }
@@ -394,17 +396,17 @@ namespace Rallato.Chart
                     CheckMenuItem("PaintBySelectViewMenuItem", false);
                 }
 
-                if (settings.TryGetItem<int>(CUST_LASTAUTOSTATE_KEY, out intValue))
+                if (settings.TryGetItem<int>(CUST_LASTAUTOSTATE_KEY, ref intValue))
                 {
                     m_elastState = (EAutoStateButtons)intValue;
                 }
 
-                if (settings.TryGetItem<bool>(CUST_AUTOSTATE_KEY, out boolValue))
+                if (settings.TryGetItem<bool>(CUST_AUTOSTATE_KEY, ref boolValue))
                 {
                     CheckMenuItem(AUTO_STATE_BUTTON_KEY, boolValue);
                 }
 
-                if (settings.TryGetItem<bool>(CUST_ALLWAYS_VIEW_NOTATION, out boolValue))
+                if (settings.TryGetItem<bool>(CUST_ALLWAYS_VIEW_NOTATION, ref boolValue))
                 {
                     CheckMenuItem(ALWAYS_VIEW_CHART_NOTATIONS_MENU_ITEM, boolValue);
                 }
@@ -422,7 +424,7 @@ namespace Rallato.Chart
                     }
                 }
 
-                if (settings.TryGetItem<bool>(CUST_VOICEVERIFY_KEY, out boolValue))
+                if (settings.TryGetItem<bool>(CUST_VOICEVERIFY_KEY, ref boolValue))
                 {
                     m_VerifyVoiceProcedurePost = boolValue;
                 }
@@ -433,7 +435,7 @@ namespace Rallato.Chart
                 settings.ApplyDockManagerState(DockManager, " ");
 
                 EnsureDefaultPanelsPresent();
-                Pelnero.Tracing.RallatoTracer.StopTimer("Time Spent in ChartForm.ApplyResourceSetting");
+                Pelnero.Tracing.ZennoNo.StopTimer("Time Spent in ChartForm.ApplyResourceSetting");
             }
             catch (Exception ex)
             {
@@ -885,7 +887,7 @@ namespace Rallato.Chart
             // than face view.
             if (m_selectedPatient.IsValid
                 && _chartingEngineManager.SelectedToothPositions.Length == 1
-                && m_chartingEngineMode != EEngineFlavor.efaceEngine)
+                && m_chartingEngineMode != EEngineFlavor.Arch)
             {
                 ToolbarsManager.Tools["SurfacePaintMenuItem"].SharedProps.Enabled = true;
             }

@@ -25,7 +25,6 @@ namespace Rallato.Chart.EduLink { }
 namespace Rallato.Chart.Images { }
 namespace Rallato.Chart.Module { }
 namespace Rallato.Chart.ODImport { }
-namespace Rallato.Chart.Resources { }
 namespace Rallato.Chart.TxPresenter { }
 namespace Rallato.Common.DAL { }
 namespace Rallato.Common.DataSource { }
@@ -108,3 +107,4 @@ namespace UltraTree.Forms { }
 namespace Rallato.POAssist.GroupHousehold.GroupHousehold { }
 // 'using static' needs a type; the form calls nothing of it unqualified, so it stays empty.
 namespace Rallato.ProTouch.Common.Materials.Dental.Impression.V2 { internal static class RestorativeMaterials { } }
+namespace Guru.Voice.Lib { }

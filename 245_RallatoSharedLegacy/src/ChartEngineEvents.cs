@@ -8,10 +8,14 @@ namespace Rallato.Shared
 	{
 		eRallatoWindowsEngine = 0,
 		eRallato3DEngine = 1,
+		// The 3D engine (270) showing the arches seen from above rather than the whole mouth.
+		Arch = 2,
+		// No engine shown yet (the chart's mode before its first engine is set).
+		None = -1,
 	}
 
 	/// <summary>A right click on a tooth of a chart engine, at the control's X, Y.</summary>
-	public class ToothRightClickedEventArg
+	public partial class ToothRightClickedEventArg
 	{
 		public ToothRightClickedEventArg(EToothPosition toothPosition, int x, int y)
 		{
@@ -45,7 +49,7 @@ namespace Rallato.Shared
 	/// <summary>
 	/// Tooth icons that can be clicked: each icon has a key, and the engine keeps where it drew it.
 	/// </summary>
-	public class ToothIconsEx : ToothIcons
+	public partial class ToothIconsEx : ToothIcons
 	{
 		public string LeftKey { get; set; } = string.Empty;
 		public string MidLeftKey { get; set; } = string.Empty;

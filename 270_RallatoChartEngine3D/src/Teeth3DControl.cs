@@ -86,7 +86,7 @@ namespace Rallato.Chart.Engine3D
                 case EEngineFlavor.Arch:
                     initialMode = Eengine.Arch;
                     break;
-                case EEngineFlavor.Full3D:
+                case EEngineFlavor.eRallato3DEngine:
                     initialMode = Eengine.Full3D;
                     break;
                 default:
@@ -1041,9 +1041,9 @@ namespace Rallato.Chart.Engine3D
             gWorld.ClearSelectedTeeth();	        
         }
 		private readonly POAEventArgs m_newObjectSelected = 
-			new POAEventArgs(EInfoChangedReason.PostOpenNewPatient);
+			new POAEventArgs(EInfoChangedReason.MovedTeeth);
 		private readonly POAEventArgs m_oldObjectCleared = 
-			new POAEventArgs(EInfoChangedReason.PostClosePatient);
+			new POAEventArgs(EInfoChangedReason.changePatient);
 
 	    /// <summary>
 	    /// Handlers are moved from the old filter to the new one. The setter then replays a
@@ -1273,7 +1273,7 @@ namespace Rallato.Chart.Engine3D
 			{
 				if(gWorld.theLevel == ELevel.ThreeDView)
 				{
-					return EEngineFlavor.Full3D;
+					return EEngineFlavor.eRallato3DEngine;
 				}
 				else 
 				{
@@ -1290,7 +1290,7 @@ namespace Rallato.Chart.Engine3D
                     gWorld.LoadModelsThisTime  = false;
                     this.SetArch();
                 }
-                else if(value == EEngineFlavor.Full3D && gWorld.theLevel != ELevel.ThreeDView)
+                else if(value == EEngineFlavor.eRallato3DEngine && gWorld.theLevel != ELevel.ThreeDView)
                 {
                     gWorld.LoadModelsThisTime = false;
                     this.SetFull3D();

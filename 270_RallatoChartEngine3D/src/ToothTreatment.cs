@@ -223,16 +223,16 @@ namespace Rallato.Chart.Engine3D
 
 		private void CreateBrushes(Color DrawColor)
 		{
-			this.m_Brushes[(int)TreatmentFillType.DiagonalHatch] = new HatchBrush(HatchStyle.BackwardDiagonal, DrawColor, Color.White);
-            this.m_Brushes[(int)TreatmentFillType.DottedHatch] = new HatchBrush(HatchStyle.DottedDiamond, DrawColor, Color.White);
+			this.m_Brushes[(int)TreatmentFillType.Hatched] = new HatchBrush(HatchStyle.BackwardDiagonal, DrawColor, Color.White);
+            this.m_Brushes[(int)TreatmentFillType.Dotted] = new HatchBrush(HatchStyle.DottedDiamond, DrawColor, Color.White);
 			this.m_Brushes[(int)TreatmentFillType.Solid] = new SolidBrush(DrawColor);
 			this.m_Brushes[(int)TreatmentFillType.SolidTranslucent] = new SolidBrush(Color.White);
 			
 			// Loads an image file relative to the working directory. If the file is missing,
 			// construction throws.
-			this.m_Brushes[(int)TreatmentFillType.TextureB] = new TextureBrush(Image.FromFile(@"Lines.png"));
+			this.m_Brushes[(int)TreatmentFillType.HatchedTexture] = new TextureBrush(Image.FromFile(@"Lines.png"));
 
-			this.m_Brushes[(int)TreatmentFillType.DotedTexture] = new TextureBrush(Image.FromFile(@"Dotted.png"));
+			this.m_Brushes[(int)TreatmentFillType.DottedTexture] = new TextureBrush(Image.FromFile(@"Dotted.png"));
 		}
 
 		private void CreatePens(Color DrawColor)

@@ -22,3 +22,9 @@ namespace Rallato.Chart.Data { }
 namespace Rallato.Chart.Geometry { }
 namespace Rallato.Chart.History { }
 namespace Rallato.Chart.Paint { }
+namespace ClassLib3DMemMap { }
+namespace ImportBigFiles { }
+namespace MathUtil { }
+namespace ThreeDMemMap { }
+namespace Rallato.Chart.Engine3D.PaintMini.PaintType { }
+namespace Rallato.POAssist.Utilities { }

@@ -96,13 +96,13 @@ namespace Rallato.Chart.Engine3D
                         foreach (DisplayTooth tr in (m_mouthFilter.AllTeeth))
                         {
                             // The running index is passed to the converter as a short. The result
-                            // is used only for permanent teeth; all other teeth are addressed by
+                            // is adjusted only for primary teeth; the reset addresses non-permanent teeth by
                             // mixedTooth directly.
                             int toothNum = Rallato.Chart.Engine3D.ToothWindowIdConvert.To(tr.DentitionState, (short)mixedTooth);
 
-                            if (tr.DentitionState == EDentitionState.Permanent)
+                            if (tr.DentitionState == EDentitionState.Primary)
                             {
-                                // -1 means the permanent tooth has no slot in this layout. The
+                                // -1 means the primary tooth has no slot in this layout. The
                                 // counter is still advanced before skipping, so later teeth keep
                                 // their indexes.
                                 if (toothNum == -1)
@@ -214,9 +214,9 @@ namespace Rallato.Chart.Engine3D
                                             // is reset from the record and its paint is applied.
                                             // Only the remaining extracted teeth are forced
                                             // removed.
-                                            if (pi.ChartStatus == EChartStatus.EX ||
-                                                pi.ChartStatus == EChartStatus.FX ||
-                                                pi.ChartStatus == EChartStatus.MOM)
+                                            if (pi.ChartStatus == EChartStatus.Existing ||
+                                                pi.ChartStatus == EChartStatus.Completed ||
+                                                pi.ChartStatus == EChartStatus.ExistingOther)
                                             {
                                                 tooth_extracted = false;
                                             }
@@ -330,10 +330,10 @@ namespace Rallato.Chart.Engine3D
                                     }
                                     else
                                     {
-                                        // Outside the Mixed type, permanent teeth use the
+                                        // Outside the Mixed type, primary teeth use the
                                         // converter result: value K goes to slot K - 1 -
                                         // NUM_PERM_TEETH.
-                                        if (tr.DentitionState == EDentitionState.Permanent)
+                                        if (tr.DentitionState == EDentitionState.Primary)
                                         {
                                             if (toothNum == -1)
                                             {
@@ -439,9 +439,9 @@ namespace Rallato.Chart.Engine3D
                                     {
                                         foreach (PaintInformation pi in paints)
                                         {
-                                            if (pi.ChartStatus == EChartStatus.EX ||
-                                                pi.ChartStatus == EChartStatus.FX ||
-                                                pi.ChartStatus == EChartStatus.MOM)
+                                            if (pi.ChartStatus == EChartStatus.Existing ||
+                                                pi.ChartStatus == EChartStatus.Completed ||
+                                                pi.ChartStatus == EChartStatus.ExistingOther)
                                             {
                                                 tooth_extracted = false;
                                             }
@@ -533,7 +533,7 @@ namespace Rallato.Chart.Engine3D
                                     }
                                     else
                                     {
-                                        if (tr.DentitionState == EDentitionState.Permanent)
+                                        if (tr.DentitionState == EDentitionState.Primary)
                                         {
                                             if (toothNum == -1)
                                             {
@@ -749,9 +749,9 @@ namespace Rallato.Chart.Engine3D
                                     {
                                         foreach (PaintInformation pi in paints)
                                         {
-                                            if (pi.ChartStatus == EChartStatus.EX ||
-                                                pi.ChartStatus == EChartStatus.FX ||
-                                                pi.ChartStatus == EChartStatus.MOM)
+                                            if (pi.ChartStatus == EChartStatus.Existing ||
+                                                pi.ChartStatus == EChartStatus.Completed ||
+                                                pi.ChartStatus == EChartStatus.ExistingOther)
                                             {
                                                 tooth_extracted = false;
                                             }
@@ -908,9 +908,9 @@ namespace Rallato.Chart.Engine3D
                                     }
                                     else
                                     {
-                                        // Non-Mixed permanent teeth go to slot K - 1 -
+                                        // Non-Mixed primary teeth go to slot K - 1 -
                                         // NUM_PERM_TEETH, where K is the converter result.
-                                        if (tr.DentitionState == EDentitionState.Permanent)
+                                        if (tr.DentitionState == EDentitionState.Primary)
                                         {
                                             if (toothNum == -1)
                                             {
@@ -1061,9 +1061,9 @@ namespace Rallato.Chart.Engine3D
                                     {
                                         foreach (PaintInformation pi in paints)
                                         {
-                                            if (pi.ChartStatus == EChartStatus.EX ||
-                                                pi.ChartStatus == EChartStatus.FX ||
-                                                pi.ChartStatus == EChartStatus.MOM)
+                                            if (pi.ChartStatus == EChartStatus.Existing ||
+                                                pi.ChartStatus == EChartStatus.Completed ||
+                                                pi.ChartStatus == EChartStatus.ExistingOther)
                                             {
                                                 tooth_extracted = false;
                                             }
@@ -1342,7 +1342,7 @@ namespace Rallato.Chart.Engine3D
 
                             // The -1 skip and the slot arithmetic match the DentitionState reset,
                             // so both paths address the same slots.
-                            if (tr.DentitionState == EDentitionState.Permanent)
+                            if (tr.DentitionState == EDentitionState.Primary)
                             {
                                 if (toothNum == -1)
                                 {
@@ -1495,9 +1495,9 @@ namespace Rallato.Chart.Engine3D
                                         {
                                             foreach (PaintInformation pi in paints)
                                             {
-                                                if (pi.ChartStatus == EChartStatus.EX ||
-                                                    pi.ChartStatus == EChartStatus.FX ||
-                                                    pi.ChartStatus == EChartStatus.MOM)
+                                                if (pi.ChartStatus == EChartStatus.Existing ||
+                                                    pi.ChartStatus == EChartStatus.Completed ||
+                                                    pi.ChartStatus == EChartStatus.ExistingOther)
                                                 {
                                                     tooth_extracted = false;
                                                 }
@@ -1637,14 +1637,14 @@ namespace Rallato.Chart.Engine3D
                                         }
                                         else
                                         {
-                                            if (tr.DentitionState == EDentitionState.Permanent)
+                                            if (tr.DentitionState == EDentitionState.Primary)
                                             {
                                                 if (toothNum == -1)
                                                 {
                                                     mixedTooth++;
                                                     continue;
                                                 }
-                                                // Outside Mixed, a modified permanent tooth goes to
+                                                // Outside Mixed, a modified primary tooth goes to
                                                 // slot K - 1 - NUM_PERM_TEETH.
                                                 toothNum = toothNum - 1;
                                                 toothNum -= NUM_PERM_TEETH;
@@ -1794,9 +1794,9 @@ namespace Rallato.Chart.Engine3D
                                         {
                                             foreach (PaintInformation pi in paints)
                                             {
-                                                if (pi.ChartStatus == EChartStatus.EX ||
-                                                    pi.ChartStatus == EChartStatus.FX ||
-                                                    pi.ChartStatus == EChartStatus.MOM)
+                                                if (pi.ChartStatus == EChartStatus.Existing ||
+                                                    pi.ChartStatus == EChartStatus.Completed ||
+                                                    pi.ChartStatus == EChartStatus.ExistingOther)
                                                 {
                                                     tooth_extracted = false;
                                                 }
@@ -1926,7 +1926,7 @@ namespace Rallato.Chart.Engine3D
                                         }
                                         else
                                         {
-                                            if (tr.DentitionState == EDentitionState.Permanent)
+                                            if (tr.DentitionState == EDentitionState.Primary)
                                             {
                                                 if (toothNum == -1)
                                                 {
@@ -2132,9 +2132,9 @@ namespace Rallato.Chart.Engine3D
                                         {
                                             foreach (PaintInformation pi in paints)
                                             {
-                                                if (pi.ChartStatus == EChartStatus.EX ||
-                                                    pi.ChartStatus == EChartStatus.FX ||
-                                                    pi.ChartStatus == EChartStatus.MOM)
+                                                if (pi.ChartStatus == EChartStatus.Existing ||
+                                                    pi.ChartStatus == EChartStatus.Completed ||
+                                                    pi.ChartStatus == EChartStatus.ExistingOther)
                                                 {
                                                     tooth_extracted = false;
                                                 }
@@ -2266,14 +2266,14 @@ namespace Rallato.Chart.Engine3D
                                         }
                                         else
                                         {
-                                            if (tr.DentitionState == EDentitionState.Permanent)
+                                            if (tr.DentitionState == EDentitionState.Primary)
                                             {
                                                 if (toothNum == -1)
                                                 {
                                                     mixedTooth++;
                                                     continue;
                                                 }
-                                                // Outside Mixed, permanent slot = converter result -
+                                                // Outside Mixed, primary slot = converter result -
                                                 // 1 - NUM_PERM_TEETH.
                                                 toothNum = toothNum - 1;
                                                 toothNum -= NUM_PERM_TEETH;
@@ -2466,9 +2466,9 @@ namespace Rallato.Chart.Engine3D
                                         {
                                             foreach (PaintInformation pi in paints)
                                             {
-                                                if (pi.ChartStatus == EChartStatus.EX ||
-                                                    pi.ChartStatus == EChartStatus.FX ||
-                                                    pi.ChartStatus == EChartStatus.MOM)
+                                                if (pi.ChartStatus == EChartStatus.Existing ||
+                                                    pi.ChartStatus == EChartStatus.Completed ||
+                                                    pi.ChartStatus == EChartStatus.ExistingOther)
                                                 {
                                                     tooth_extracted = false;
                                                 }
@@ -2599,7 +2599,7 @@ namespace Rallato.Chart.Engine3D
                                         }
                                         else
                                         {
-                                            if (tr.DentitionState == EDentitionState.Permanent)
+                                            if (tr.DentitionState == EDentitionState.Primary)
                                             {
                                                 if (toothNum == -1)
                                                 {
@@ -2734,7 +2734,7 @@ namespace Rallato.Chart.Engine3D
                             int toothNum = Rallato.Chart.Engine3D.ToothWindowIdConvert.To(tr.DentitionState, (short)mixedTooth);
 
                             // The -1 skip and the slot arithmetic match the other reset loops.
-                            if (tr.DentitionState == EDentitionState.Permanent)
+                            if (tr.DentitionState == EDentitionState.Primary)
                             {
                                 if (toothNum == -1)
                                 {

@@ -304,26 +304,26 @@ namespace Rallato.Chart.Engine3D
         static SurfaceRestorationMapping()
         {
             m_Mappings = new ArrayList();
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.R0 , 
-                                                                   EPaint2DSurfMaskFlags.R0  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.RA , 
-                                                                   EPaint2DSurfMaskFlags.RA  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.RB , 
-                                                                   EPaint2DSurfMaskFlags.RB  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.RC , 
-                                                                   EPaint2DSurfMaskFlags.RC  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.RD , 
-                                                                   EPaint2DSurfMaskFlags.RD  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.r0 , 
-                                                                   EPaint2DSurfMaskFlags.r0  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.rA , 
-                                                                   EPaint2DSurfMaskFlags.rA  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.rB , 
-                                                                   EPaint2DSurfMaskFlags.rB  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.rC , 
-                                                                   EPaint2DSurfMaskFlags.rC  ));
-            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.rD , 
-                                                                   EPaint2DSurfMaskFlags.rD  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.LabialSurface , 
+                                                                   EPaint2DSurfMaskFlags.LabialSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.LingualSurface , 
+                                                                   EPaint2DSurfMaskFlags.LingualSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.DistalSurface , 
+                                                                   EPaint2DSurfMaskFlags.DistalSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.MesialSurface , 
+                                                                   EPaint2DSurfMaskFlags.MesialSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.OcclusalSurface , 
+                                                                   EPaint2DSurfMaskFlags.OcclusalSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.DistoLingualSurface , 
+                                                                   EPaint2DSurfMaskFlags.DistoLingualSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.MesiaLingualSurface , 
+                                                                   EPaint2DSurfMaskFlags.MesiaLingualSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.DistoLabialSurface , 
+                                                                   EPaint2DSurfMaskFlags.DistoLabialSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.MesioLabialSurface , 
+                                                                   EPaint2DSurfMaskFlags.MesioLabialSurface  ));
+            m_Mappings.Add( new SurfaceRestorationMappingElement(  ESurfaceRestorationFlags.FacialSurface , 
+                                                                   EPaint2DSurfMaskFlags.FacialSurface  ));
         }
 
         /// <summary>

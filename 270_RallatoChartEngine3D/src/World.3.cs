@@ -408,7 +408,7 @@ namespace Rallato.Chart.Engine3D
                 {
                     // Emptying dropped the extra meshes, so the full mouth data is pushed again to
                     // add them back.
-                    MouthUpdater(m_mouthFilter, new POAEventArgs(EInfoChangedReason.AllMouthData));
+                    MouthUpdater(m_mouthFilter, new POAEventArgs(EInfoChangedReason.FilterModified));
                 }
 
 

@@ -11,10 +11,10 @@ namespace Rallato.Chart.Engine3D
 		/// </summary>
 		private void LoadPermanentTeethMMF() {
 			Vector3[] positions;
-			if (m_currentLevel == Rallato.Shared.ELevel.ArchView) {
+			if (m_currentLevel == ELevel.ArchView) {
 				positions = this.ArchPerms;
 			}
-			else if (m_currentLevel == Rallato.Shared.ELevel.ThreeDView) {
+			else if (m_currentLevel == ELevel.ThreeDView) {
 				positions = this.ThreeDPerms;
 			}
 			else {

@@ -51,7 +51,7 @@ namespace Rallato.Chart.Engine3D
 				// returns early. LoadMovedTeeth then runs only when there is no valid patient.
 				if (m_mouthFilter.Patient.IsValid)
 				{
-					MouthUpdater(m_mouthFilter, new POAEventArgs(EInfoChangedReason.Refresh));
+					MouthUpdater(m_mouthFilter, new POAEventArgs(EInfoChangedReason.MouthTypes));
 					return;
 				}
 				LoadMovedTeeth();
@@ -669,45 +669,45 @@ namespace Rallato.Chart.Engine3D
 			if(pi.Mesial)
 			{
 				// Check to make sure the surface isn't extracted, missing or surface restored.  The point is to not set the tooth transparent
-				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalSurfaceRestored | ESurfaceRestorationFlags.MesialSurfaceRestored)))
+				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalRestored | ESurfaceRestorationFlags.MesialRestored)))
 				{
-					surfaceMask |= EPaint2DSurfMaskFlags.Mesial;
+					surfaceMask |= EPaint2DSurfMaskFlags.MesialMask;
 				}
 			}
 			if(pi.Occulsal)
 			{
-				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalSurfaceRestored
-						| ESurfaceRestorationFlags.MesialSurfaceRestored
-						| ESurfaceRestorationFlags.BuccalSurfaceRestored | ESurfaceRestorationFlags.PalatalSurfaceRestored)))
+				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalRestored
+						| ESurfaceRestorationFlags.MesialRestored
+						| ESurfaceRestorationFlags.BuccalLabialRestored | ESurfaceRestorationFlags.LingualPalatalRestored)))
 				{
-					surfaceMask |= EPaint2DSurfMaskFlags.Occulsal;
+					surfaceMask |= EPaint2DSurfMaskFlags.OcculsalMask;
 				}
 			}
 			if(pi.Distal)
 			{
-				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.PalatalSurfaceRestored | ESurfaceRestorationFlags.BuccalSurfaceRestored)))
+				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.LingualPalatalRestored | ESurfaceRestorationFlags.BuccalLabialRestored)))
 				{
-					surfaceMask |= EPaint2DSurfMaskFlags.Distal;
+					surfaceMask |= EPaint2DSurfMaskFlags.DistalMask;
 				}
 			}
 			if(pi.Lingual)
 			{
-				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalSurfaceRestored | ESurfaceRestorationFlags.BuccalSurfaceRestored)))
+				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalRestored | ESurfaceRestorationFlags.BuccalLabialRestored)))
 				{
-					surfaceMask |= EPaint2DSurfMaskFlags.Lingual;
+					surfaceMask |= EPaint2DSurfMaskFlags.LingualMask;
 				}
 			}
 			if(pi.Facial)
 			{
-				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalSurfaceRestored | ESurfaceRestorationFlags.PalatalSurfaceRestored)))
+				if(0 == (pi.SurfaceRestorationFlag & (ESurfaceRestorationFlags.DistalRestored | ESurfaceRestorationFlags.LingualPalatalRestored)))
 				{
-					surfaceMask |= EPaint2DSurfMaskFlags.Facial;
+					surfaceMask |= EPaint2DSurfMaskFlags.BuccalMask;
 				}
 			}
 			if(pi.Classfive)
 			{
 				// Class 5 is added whatever the restoration flags are.
-				surfaceMask |= EPaint2DSurfMaskFlags.CLASS5;  //NOTE: this LOOKS like Chameleon hack only, but Paint3dRecord will take care of setting Class 5 in .BaseSurfData!
+				surfaceMask |= EPaint2DSurfMaskFlags.ClassFiveMask;  //NOTE: this LOOKS like Chameleon hack only, but Paint3dRecord will take care of setting Class 5 in .BaseSurfData!
 			}
 
 			TreatmentFillType tmpFillEnum;
@@ -725,7 +725,7 @@ namespace Rallato.Chart.Engine3D
 				if(surfaceMask != 0)
 				{
 					// No tooth group will have CLASS5 || INLAY, so override for 5 SURFACE
-					if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.CLASS5 | EPaint2DSurfMaskFlags.INLAY))
+					if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.ClassFiveMask | EPaint2DSurfMaskFlags.INLAY))
 					{
 						paint3dRecord = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)surfaceMask, (short)EPaint2DSurfMaskFlags.INLAY, 0, ChartStatus);
 					}
@@ -745,13 +745,13 @@ namespace Rallato.Chart.Engine3D
 					// CLASS5 is not a valid flag for TOOTH_GROUP_3D tooth.
 					// Since there are teeth that have a TOOTH_GROUP_4D node with the same flags (eg. 13,16),
 					// just change the flags to be valid for TOOTH_GROUP_4D.
-					else if((surfaceMask & EPaint2DSurfMaskFlags.CLASS5) > 0)
+					else if((surfaceMask & EPaint2DSurfMaskFlags.ClassFiveMask) > 0)
 					{
 						// When the first record fails, CLASS5 is stripped and the record is built
 						// again from the remaining surfaces.
-						surfaceMask &= ~EPaint2DSurfMaskFlags.CLASS5;
+						surfaceMask &= ~EPaint2DSurfMaskFlags.ClassFiveMask;
 						// No tooth group will have CLASS5 || INLAY, so override for 5 SURFACE
-						if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.CLASS5 | EPaint2DSurfMaskFlags.INLAY))
+						if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.ClassFiveMask | EPaint2DSurfMaskFlags.INLAY))
 						{
 							paint3dRecord = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)surfaceMask, (short)EPaint2DSurfMaskFlags.INLAY, 0, ChartStatus);
 						}
@@ -777,7 +777,7 @@ namespace Rallato.Chart.Engine3D
 						if((pi.SurfaceRestorationFlag & instance.m_SRFlag) > 0)
 						{   // paint it
 							// No tooth group will have CLASS5 || INLAY, so override for 5 SURFACE
-							if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.CLASS5 | EPaint2DSurfMaskFlags.INLAY))
+							if(hasL5 && surfaceMask == (EPaint2DSurfMaskFlags.ClassFiveMask | EPaint2DSurfMaskFlags.INLAY))
 							{
 								paint3dRecord = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)surfaceMask, (short)EPaint2DSurfMaskFlags.INLAY, 0, ChartStatus);
 							}
@@ -805,45 +805,45 @@ namespace Rallato.Chart.Engine3D
 				if(surfaceMask != 0)
 				{
 					Paint3dRecord paint3d;
-					if((surfaceMask & EPaint2DSurfMaskFlags.Mesial) > 0)
+					if((surfaceMask & EPaint2DSurfMaskFlags.MesialMask) > 0)
 					{
-						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.Mesial, 0, 0, ChartStatus);
+						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.MesialMask, 0, 0, ChartStatus);
 						if(paint3d.Success)
 						{
 							meshitem = (theView.m_sceneGraph[0] as toothGroup)[InternalToothNum-1][0];
 							meshitem.AddToothTreatment(paint3d);
 						}
 					}
-					if((surfaceMask & EPaint2DSurfMaskFlags.Occulsal) > 0)
+					if((surfaceMask & EPaint2DSurfMaskFlags.OcculsalMask) > 0)
 					{
-						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.Occulsal, 0, 0, ChartStatus);
+						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.OcculsalMask, 0, 0, ChartStatus);
 						if(paint3d.Success)
 						{
 							meshitem = (theView.m_sceneGraph[0] as toothGroup)[InternalToothNum-1][0];
 							meshitem.AddToothTreatment(paint3d);
 						}
 					}
-					if((surfaceMask & EPaint2DSurfMaskFlags.Distal) > 0)
+					if((surfaceMask & EPaint2DSurfMaskFlags.DistalMask) > 0)
 					{
-						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.Distal, 0, 0, ChartStatus);
+						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.DistalMask, 0, 0, ChartStatus);
 						if(paint3d.Success)
 						{
 							meshitem = (theView.m_sceneGraph[0] as toothGroup)[InternalToothNum-1][0];
 							meshitem.AddToothTreatment(paint3d);
 						}
 					}
-					if((surfaceMask & EPaint2DSurfMaskFlags.Lingual) > 0)
+					if((surfaceMask & EPaint2DSurfMaskFlags.LingualMask) > 0)
 					{
-						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.Lingual, 0, 0, ChartStatus);
+						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.LingualMask, 0, 0, ChartStatus);
 						if(paint3d.Success)
 						{
 							meshitem = (theView.m_sceneGraph[0] as toothGroup)[InternalToothNum-1][0];
 							meshitem.AddToothTreatment(paint3d);
 						}
 					}
-					if((surfaceMask & EPaint2DSurfMaskFlags.Facial) > 0)
+					if((surfaceMask & EPaint2DSurfMaskFlags.BuccalMask) > 0)
 					{
-						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.Facial, 0, 0, ChartStatus);
+						paint3d = new Paint3dRecord(toothNumber, (short)tmpPT3, (short)EPaint2DSurfMaskFlags.BuccalMask, 0, 0, ChartStatus);
 						if(paint3d.Success)
 						{
 							meshitem = (theView.m_sceneGraph[0] as toothGroup)[InternalToothNum-1][0];

@@ -270,14 +270,14 @@ namespace Rallato.Chart.Engine3D
 				// All extraction variants are stored as one type. Their fill style (hatched for
 				// the line form, dotted for the optional form) has to be taken from the original
 				// type through GetTreatmentFillType.
-				case Rallato.Common.Mouth.EPaintType.EXTRACTION:
+				case Rallato.Common.Mouth.EPaintType.PaintX:
 				case Rallato.Common.Mouth.EPaintType.EXTRACTION_LINE:
 				case Rallato.Common.Mouth.EPaintType.EXTRACTION_OPTIONAL:
 					newPaintType = Rallato.Common.Mouth.EPaintType.DISCOVERED_EXTRACTION;
 					break;
 
-				case Rallato.Common.Mouth.EPaintType.FULLCROWN:
-					newPaintType = Rallato.Common.Mouth.EPaintType.FULLCROWN;
+				case Rallato.Common.Mouth.EPaintType.PaintArtificialCrown:
+					newPaintType = Rallato.Common.Mouth.EPaintType.PaintArtificialCrown;
 					break;
 
 				case Rallato.Common.Mouth.EPaintType.FULLCROWN_OUTLINE:
@@ -291,13 +291,13 @@ namespace Rallato.Chart.Engine3D
 				// Bridge pontics and retainers are all stored as a plain full crown. The hatched
 				// and outlined variants lose their style here, which GetTreatmentFillType keeps
 				// separately.
-				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC:
+				case Rallato.Common.Mouth.EPaintType.PaintBridgePontic:
 				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC_HATCHED:
 				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC_OUTLINE:
-				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER:
+				case Rallato.Common.Mouth.EPaintType.PaintBridgeRetainerBox:
 				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER_HATCHED:
 				case Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER_OUTLINE:
-					newPaintType = Rallato.Common.Mouth.EPaintType.FULLCROWN;
+					newPaintType = Rallato.Common.Mouth.EPaintType.PaintArtificialCrown;
 					break;
 
 				case Rallato.Common.Mouth.EPaintType.ROOT_CANAL_OUTLINE:
@@ -314,7 +314,7 @@ namespace Rallato.Chart.Engine3D
 				
 				// Strip crowns map to the full crown with the same fill style.
 				case Rallato.Common.Mouth.EPaintType.STRIP_CROWN:
-					newPaintType = Rallato.Common.Mouth.EPaintType.FULLCROWN;
+					newPaintType = Rallato.Common.Mouth.EPaintType.PaintArtificialCrown;
 					break;
 
 				case Rallato.Common.Mouth.EPaintType.STRIP_CROWN_HATCHED:
@@ -327,7 +327,7 @@ namespace Rallato.Chart.Engine3D
 
 				// Translucent and unerupted types are stored as NEUTRAL.
 				case Rallato.Common.Mouth.EPaintType.TRANSLUCENT:
-				case Rallato.Common.Mouth.EPaintType.PRIMARY_UNERUPTED:
+				case Rallato.Common.Mouth.EPaintType.PaintUnErupted:
 				case Rallato.Common.Mouth.EPaintType.MAXILLARY_UNERUPTED:
 					newPaintType = Rallato.Common.Mouth.EPaintType.NEUTRAL;
 					break;
@@ -351,7 +351,7 @@ namespace Rallato.Chart.Engine3D
 		{
 			if (paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC_HATCHED ||
 				paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC_OUTLINE ||
-				paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_PONTIC)
+				paintType == Rallato.Common.Mouth.EPaintType.PaintBridgePontic)
 				return true;
 
 			return false;
@@ -366,7 +366,7 @@ namespace Rallato.Chart.Engine3D
 		{
 			if (paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER_HATCHED ||
 				paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER_OUTLINE ||
-				paintType == Rallato.Common.Mouth.EPaintType.MAXILLARY_BRIDGE_RETAINER)
+				paintType == Rallato.Common.Mouth.EPaintType.PaintBridgeRetainerBox)
 				return true;
 
 			return false;
@@ -608,7 +608,7 @@ namespace Rallato.Chart.Engine3D
 							}
 							
 						}
-						else if (this.m_toothTypes == EToothView.Primary)
+						else if (m_toothTypes == EToothView.Primary)
 						{
 							// Primary tooth numbers start at 33, so tooth 33 reads slot 0.
 							record.X = (this.m_toothPositions[temp-33] as toothPos).Loc.X;
@@ -657,7 +657,7 @@ namespace Rallato.Chart.Engine3D
 							}
 					
 						}
-						else if (this.m_toothTypes == EToothView.Primary)
+						else if (m_toothTypes == EToothView.Primary)
 						{
 							record.X = (this.m_toothPositions[temp-33] as toothPos).Loc.X;
 							record.Y = (this.m_toothPositions[temp-33] as toothPos).Loc.Y;
@@ -737,7 +737,7 @@ namespace Rallato.Chart.Engine3D
 								record.ToothNumber = m_mouthFilter.AllTeeth[temp-NUM_PERM_TEETH +3].PelneroToothNumber;
 							}
 						}
-						else if (this.m_toothTypes == EToothView.Primary)
+						else if (m_toothTypes == EToothView.Primary)
 						{
 							record.X = (this.m_toothPositions[temp-33] as toothPos).Loc.X;
 							record.Y = (this.m_toothPositions[temp-33] as toothPos).Loc.Y;
@@ -789,7 +789,7 @@ namespace Rallato.Chart.Engine3D
 								record.ToothNumber = m_mouthFilter.AllTeeth[temp-33].PelneroToothNumber;
 							}
 						}
-						else if (this.m_toothTypes == EToothView.Primary)
+						else if (m_toothTypes == EToothView.Primary)
 						{
 							record.I = (this.m_toothPositions[temp-33] as toothPos).Rot.X;
 							record.J = (this.m_toothPositions[temp-33] as toothPos).Rot.Y;

@@ -4,7 +4,7 @@ namespace BRIVINO.Interfaces.Voice
     /// A voice command: its vocabulary entry and the name of the public handler,
     /// bool Handler(Command, string context, string recognizedText), that the voice system calls.
     /// </summary>
-    public class Command
+    public partial class Command
     {
         public Command(VocabItem item, string handlerName)
         {

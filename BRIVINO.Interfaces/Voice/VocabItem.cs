@@ -4,7 +4,7 @@ namespace BRIVINO.Interfaces.Voice
     /// A vocabulary entry: its recognition id (-1 when the command is found by its handler name)
     /// and the spoken forms that select it.
     /// </summary>
-    public class VocabItem
+    public partial class VocabItem
     {
         public VocabItem(long id, params string[] phrases)
         {

@@ -26,22 +26,26 @@ namespace Rallato.Controls.TxPresenter.Helper_Forms
 
 		internal static void ShowText(string title, string heading, string text)
 		{
-			using (Form form = new Form { Text = title, Size = new Size(420, 320), StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
-			{
-				TextBox box = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = text };
-				Label label = new Label { Text = heading, Dock = DockStyle.Top, Height = 22 };
-				Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-				form.Controls.Add(box);
-				form.Controls.Add(label);
-				form.Controls.Add(ok);
-				form.AcceptButton = ok;
+			using (Form form = TextForm(title, heading, text))
 				form.ShowDialog();
-			}
+		}
+
+		internal static Form TextForm(string title, string heading, string text)
+		{
+			Form form = new Form { Text = title, Size = new Size(420, 320), StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false };
+			TextBox box = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Text = text };
+			Label label = new Label { Text = heading, Dock = DockStyle.Top, Height = 22 };
+			Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+			form.Controls.Add(box);
+			form.Controls.Add(label);
+			form.Controls.Add(ok);
+			form.AcceptButton = ok;
+			return form;
 		}
 	}
 
 	/// <summary>The maximums and deductibles of the patient's primary and secondary dental plans.</summary>
-	public static class TxInsuranceBenefitsDetailsForm
+	public static partial class TxInsuranceBenefitsDetailsForm
 	{
 		public static void Launch(Patient patient)
 		{

@@ -1,7 +1,7 @@
 namespace Rallato.POAssist.DTOObjects
 {
     /// <summary>A patient as the broker passes it: its id.</summary>
-    public class PatientDTO : BasePOAssistDTO<Patient>
+    public partial class PatientDTO : BasePOAssistDTO<Patient>
     {
         public PatientDTO()
         {

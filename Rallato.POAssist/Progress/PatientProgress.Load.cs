@@ -47,6 +47,7 @@ namespace Rallato.POAssist.Progress
             _loaded = true;
             _items.Clear();
             _items.AddRange(ProgressItems.LoadByPatientId(_patientId));
+            _items.PatientId = _patientId;
         }
     }
 }

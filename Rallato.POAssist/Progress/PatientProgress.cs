@@ -26,7 +26,7 @@ namespace Rallato.POAssist.Progress
     /// Which dentition (permanent or primary) each tooth position holds. No dentition changes are
     /// kept in this library, so every position holds its permanent tooth.
     /// </summary>
-    public class Dentition
+    public partial class Dentition
     {
         public EDentitionState GetDentitionState(EToothPosition position, DateTime asOf)
         {

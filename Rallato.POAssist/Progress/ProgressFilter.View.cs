@@ -55,6 +55,8 @@ namespace Rallato.POAssist.Progress
         {
             if (item.IsInvalidated || !DateIsInRange(item.Date))
                 return false;
+            if (!IsShownByTeethAndProvider(item))
+                return false;
             switch (item.ChartStatus)
             {
                 case EChartStatus.TreatmentPlanA:

@@ -7,7 +7,7 @@ namespace Rallato.Shared.Settings.Chart
 	/// One set of chart display settings (colours, background, tooth set), as the chart saves it
 	/// in its layout (XML).
 	/// </summary>
-	public class XMLDisplayTheme
+	public partial class XMLDisplayTheme
 	{
 		public XMLDisplayTheme()
 		{

@@ -27,7 +27,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public int Height { get; set; }
 	}
 
-	public class ReportObjects : List<ReportObject>
+	public partial class ReportObjects : List<ReportObject>
 	{
 	}
 

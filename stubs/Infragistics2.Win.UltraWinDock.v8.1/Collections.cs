@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinDock
 {
-	public class DockablePanesCollection : IEnumerable<DockablePaneBase>
+	public partial class DockablePanesCollection : IEnumerable<DockablePaneBase>
 	{
 		private readonly DockableGroupPane owner;
 		private readonly List<DockablePaneBase> items = new List<DockablePaneBase>();
@@ -71,7 +71,7 @@ namespace Infragistics.Win.UltraWinDock
 		}
 	}
 
-	public class DockAreasCollection : IEnumerable<DockAreaPane>
+	public partial class DockAreasCollection : IEnumerable<DockAreaPane>
 	{
 		private readonly UltraDockManager manager;
 		private readonly List<DockAreaPane> items = new List<DockAreaPane>();

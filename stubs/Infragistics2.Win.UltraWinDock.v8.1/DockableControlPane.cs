@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinDock
 {
-	public class DockableControlPane : DockablePaneBase
+	public partial class DockableControlPane : DockablePaneBase
 	{
 		private Control control;
 		private Size flyoutSize = new Size(200, 200);

@@ -6,7 +6,7 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinDock
 {
-	public abstract class DockablePaneBase : KeyedSubObjectBase
+	public abstract partial class DockablePaneBase : KeyedSubObjectBase
 	{
 		private string text = string.Empty;
 		private string textTab;
@@ -70,6 +70,7 @@ namespace Infragistics.Win.UltraWinDock
 		public bool Pinned
 		{
 			get { return pinned; }
+			set { pinned = value; Changed(); }
 		}
 
 		public virtual DockedState DockedState
@@ -96,11 +97,13 @@ namespace Infragistics.Win.UltraWinDock
 			for (DockablePaneBase pane = this; pane != null; pane = pane.Parent)
 				pane.closed = false;
 			Changed();
+			Manager?.OnPaneShownOrHidden(this, true);
 		}
 
 		public void Close()
 		{
 			Closed = true;
+			Manager?.OnPaneShownOrHidden(this, false);
 		}
 
 		protected void Changed()

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinDock
 {
-	public class UltraDockManager : Component, ISupportInitialize
+	public partial class UltraDockManager : Component, ISupportInitialize
 	{
 		private Control host;
 		private readonly List<DockablePaneBase> knownPanes = new List<DockablePaneBase>();
@@ -44,9 +44,9 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		/// <summary>Every control pane the manager holds, whether or not it is in an area now.</summary>
-		public IEnumerable<DockableControlPane> ControlPanes
+		public IList<DockableControlPane> ControlPanes
 		{
-			get { return knownPanes.OfType<DockableControlPane>(); }
+			get { return knownPanes.OfType<DockableControlPane>().ToList(); }
 		}
 
 		/// <summary>The pane with this key that the manager knows, or null.</summary>
@@ -210,6 +210,7 @@ namespace Infragistics.Win.UltraWinDock
 				controlPane.Control.Dock = DockStyle.Fill;
 				controlPane.Control.Visible = true;
 				frame.Controls.Add(controlPane.Control);
+				WatchFocus(controlPane);
 			}
 			frame.Controls.Add(BuildCaption(controlPane));
 			return frame;
@@ -223,7 +224,7 @@ namespace Infragistics.Win.UltraWinDock
 			Button pin = new Button { Text = pane.Pinned ? "-" : "+", Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText };
 			pin.Click += (s, e) => { if (pane.Pinned) pane.Unpin(); else pane.Pin(); };
 			Button close = new Button { Text = "x", Dock = DockStyle.Right, Width = 20, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, ForeColor = SystemColors.ControlText };
-			close.Click += (s, e) => pane.Close();
+			close.Click += (s, e) => { if (OnBeforePaneButtonClick(pane, PaneButton.Close)) pane.Close(); };
 			caption.Controls.Add(text);
 			caption.Controls.Add(pin);
 			caption.Controls.Add(close);
@@ -235,6 +236,8 @@ namespace Infragistics.Win.UltraWinDock
 			Button button = new Button { Text = pane.TextTab, Dock = DockStyle.Top, Height = 22 };
 			button.Click += (s, e) =>
 			{
+				if (pane is DockableControlPane controlPane && !OnBeforeShowFlyout(controlPane))
+					return;
 				Control content = BuildPane(pane);
 				content.Size = (pane as DockableControlPane)?.FlyoutSize ?? pane.Size;
 				ToolStripDropDown flyout = new ToolStripDropDown { AutoClose = true };
@@ -267,6 +270,16 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		private Panel parking;
+		private readonly HashSet<DockableControlPane> watched = new HashSet<DockableControlPane>();
+
+		/// <summary>Raises PaneActivate/PaneDeactivate as the pane's control gains or loses the focus.</summary>
+		private void WatchFocus(DockableControlPane pane)
+		{
+			if (!watched.Add(pane))
+				return;
+			pane.Control.Enter += (s, e) => OnPaneFocus(pane, true);
+			pane.Control.Leave += (s, e) => OnPaneFocus(pane, false);
+		}
 
 		private void AddBuilt(Control parent, Control child)
 		{

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class UltraColorPicker : Control, ISupportInitialize
+	public partial class UltraColorPicker : Control, ISupportInitialize
 	{
 		private Color color = Color.Black;
 
@@ -28,6 +28,7 @@ namespace Infragistics.Win.UltraWinEditors
 				ColorWin32Changed?.Invoke(this, EventArgs.Empty);
 				ColorOleChanged?.Invoke(this, EventArgs.Empty);
 				ColorHtmlChanged?.Invoke(this, EventArgs.Empty);
+				ColorChanged?.Invoke(this, EventArgs.Empty);
 			}
 		}
 
@@ -50,11 +51,18 @@ namespace Infragistics.Win.UltraWinEditors
 		protected override void OnClick(EventArgs e)
 		{
 			base.OnClick(e);
-			using (var dialog = new ColorDialog { Color = color })
+			var cancel = new CancelEventArgs();
+			BeforeDropDown?.Invoke(this, cancel);
+			if (cancel.Cancel)
+				return;
+			using (var dialog = new ColorDialog { Color = color, CustomColors = CustomColorsWin32 })
 			{
 				if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
 					Color = dialog.Color;
+				for (int i = 0; i < CustomColors.Length && i < dialog.CustomColors.Length; i++)
+					CustomColors[i].Color = ColorTranslator.FromWin32(dialog.CustomColors[i]);
 			}
+			AfterCloseUp?.Invoke(this, EventArgs.Empty);
 		}
 
 		public void BeginInit()

@@ -6,11 +6,11 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class UltraComboEditor : ComboBox, ISupportInitialize
+	public partial class UltraComboEditor : ComboBox, ISupportInitialize
 	{
 		public UltraComboEditor()
 		{
-			DropDownStyle = ComboBoxStyle.DropDownList;
+			base.DropDownStyle = ComboBoxStyle.DropDownList;
 		}
 
 		public event EventHandler ValueChanged;

@@ -6,7 +6,7 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class UltraPictureBox : PictureBox
+	public partial class UltraPictureBox : PictureBox
 	{
 		private ScaleImage scaleImage;
 		private bool maintainAspectRatio = true;
@@ -27,10 +27,11 @@ namespace Infragistics.Win.UltraWinEditors
 			set { scaleImage = value; UpdateSizeMode(); }
 		}
 
-		public new Image Image
+		/// <summary>The image shown (an Image; other values show none).</summary>
+		public new object Image
 		{
 			get { return base.Image; }
-			set { base.Image = value; UpdateSizeMode(); }
+			set { base.Image = value as Image; UpdateSizeMode(); }
 		}
 
 		private void UpdateSizeMode()

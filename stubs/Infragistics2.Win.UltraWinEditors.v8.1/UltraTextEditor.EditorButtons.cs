@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-	public class EditorButton
+	public partial class EditorButton
 	{
 		internal Button Button = new Button();
 
@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 	public delegate void EditorButtonEventHandler(object sender, EditorButtonEventArgs e);
 
-	public class EditorButtonsCollection : Collection<EditorButton>
+	public partial class EditorButtonsCollection : Collection<EditorButton>
 	{
 		private readonly UltraTextEditor owner;
 

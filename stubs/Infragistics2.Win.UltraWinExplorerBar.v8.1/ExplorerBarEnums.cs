@@ -7,7 +7,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		Default,
 		SmallImagesWithText,
 		LargeImagesWithText,
-		ControlContainer
+		ControlContainer,
+		Light
 	}
 
 	public enum UltraExplorerBarStyle
@@ -15,7 +16,9 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		ExplorerBar,
 		Listbar,
 		OutlookNavigationPane,
-		Toolbox
+		Toolbox,
+		VisualStudio2005Toolbox,
+		Office2003Explorer
 	}
 
 	public enum UltraExplorerBarViewStyle
@@ -24,6 +27,8 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		Standard,
 		XP,
 		Office2003,
-		Office2007
+		Office2007,
+		VisualStudio2005,
+		OutlookExplorer
 	}
 }

@@ -2,11 +2,11 @@
 // large images), a group's style and the margins of its item area.
 namespace Infragistics.Win.UltraWinExplorerBar
 {
-	public class ExplorerBarAppearances
+	public partial class ExplorerBarAppearances
 	{
-		public Appearance Appearance { get; set; }
+		public Appearance Appearance { get; set; } = new Appearance();
 
-		public Appearance HeaderAppearance { get; set; }
+		public Appearance HeaderAppearance { get; set; } = new Appearance();
 
 		public Appearance ActiveAppearance { get; set; }
 	}
@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public int Bottom { get; set; }
 	}
 
-	public class GroupSettings
+	public partial class GroupSettings
 	{
 		public ExplorerBarAppearances AppearancesSmall { get; } = new ExplorerBarAppearances();
 
@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		public GroupStyle Style { get; set; }
 	}
 
-	public class ItemSettings
+	public partial class ItemSettings
 	{
 		public ExplorerBarAppearances AppearancesSmall { get; } = new ExplorerBarAppearances();
 

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
-	public class UltraExplorerBar : Control, ISupportInitialize
+	public partial class UltraExplorerBar : Control, ISupportInitialize
 	{
 		private const int HeaderHeight = 26;
 		private readonly Label _title = new Label();
@@ -145,6 +145,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 					group.Container.Visible = false;
 				}
 			}
+			ShowItems();
 		}
 
 		private void BuildOverflowArea()

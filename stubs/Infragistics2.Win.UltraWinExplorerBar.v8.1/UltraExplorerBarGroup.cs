@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinExplorerBar
 {
-	public class UltraExplorerBarGroup
+	public partial class UltraExplorerBarGroup
 	{
 		public string Text { get; set; } = string.Empty;
 
@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 		}
 	}
 
-	public class GroupsCollection : IEnumerable<UltraExplorerBarGroup>
+	public partial class GroupsCollection : IEnumerable<UltraExplorerBarGroup>
 	{
 		private readonly List<UltraExplorerBarGroup> _groups = new List<UltraExplorerBarGroup>();
 		private readonly UltraExplorerBar _owner;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public partial class ComboBoxTool : ToolBase
+	public partial class ComboBoxTool : TextBoxTool
 	{
 		private ValueList valueList = new ValueList();
 		private int selectedIndex = -1;
@@ -27,7 +27,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		public ValueList ValueList
 		{
 			get { return Root.valueList; }
-			set { Root.valueList = value ?? new ValueList(); Changed(); }
+			set
+			{
+				ComboBoxTool root = Root;
+				root.valueList = value ?? new ValueList();
+				// A choice of the old list is no choice in the new one.
+				if (root.selectedIndex >= root.valueList.ValueListItems.Count)
+					root.selectedIndex = -1;
+				Changed();
+			}
 		}
 
 		public int SelectedIndex
@@ -42,7 +50,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		public string Text
+		public override string Text
 		{
 			get { return Root.text; }
 			set
@@ -65,13 +73,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal override ToolStripItem CreateItem(bool inMenu)
 		{
 			ComboBoxTool root = Root;
-			var item = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+			var item = new ToolStripComboBox { DropDownStyle = root.DropDownStyle == Infragistics.Win.DropDownStyle.DropDown ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList };
 			ApplyLook(item, inMenu);
+			WatchEditing(root, item);
 			if (SharedProps.Width > 0)
 				item.Width = SharedProps.Width;
 			foreach (ValueListItem entry in root.valueList.ValueListItems)
 				item.Items.Add(entry);
 			item.SelectedIndex = root.selectedIndex;
+			// A combo that takes typed text shows the text, not the caption.
+			if (root.DropDownStyle == Infragistics.Win.DropDownStyle.DropDown)
+				item.Text = root.text;
 			item.SelectedIndexChanged += delegate
 			{
 				if (item.SelectedIndex != root.selectedIndex)

@@ -15,6 +15,17 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	public delegate void BeforeToolDropdownEventHandler(object sender, BeforeToolDropdownEventArgs e);
 
+	public partial class UltraToolbarsManager
+	{
+		/// <summary>Raised before any popup menu of the manager opens.</summary>
+		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
+
+		internal void OnBeforeToolDropdown(ToolBase tool)
+		{
+			BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(tool));
+		}
+	}
+
 	public partial class PopupMenuTool
 	{
 		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
@@ -22,6 +33,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void OnBeforeToolDropdown()
 		{
 			BeforeToolDropdown?.Invoke(this, new BeforeToolDropdownEventArgs(this));
+			ToolbarsManager?.OnBeforeToolDropdown(this);
 		}
 	}
 }

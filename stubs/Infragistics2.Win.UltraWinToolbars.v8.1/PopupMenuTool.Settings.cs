@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		Toolbar
 	}
 
-	public class PopupMenuSettings
+	public partial class PopupMenuSettings
 	{
 		public PopupStyle PopupStyle { get; set; } = PopupStyle.Menu;
 	}

@@ -3,10 +3,6 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	public partial class SharedProps
 	{
-		public AppearanceHolder AppearancesSmall { get; } = new AppearanceHolder();
-
-		public AppearanceHolder AppearancesLarge { get; } = new AppearanceHolder();
-
 		public ToolDisplayStyle DisplayStyle { get; set; } = ToolDisplayStyle.Default;
 	}
 }

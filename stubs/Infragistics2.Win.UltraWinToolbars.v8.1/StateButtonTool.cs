@@ -29,6 +29,14 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (root.isChecked == value)
 					return;
 				root.isChecked = value;
+				// The buttons of one option set are exclusive: checking one unchecks the others.
+				if (value && !string.IsNullOrEmpty(root.OptionSetKey) && ToolbarsManager != null)
+					foreach (ToolBase tool in ToolbarsManager.Tools)
+						if (tool is StateButtonTool other && other != root && other.OptionSetKey == root.OptionSetKey && other.isChecked)
+						{
+							other.isChecked = false;
+							other.Changed();
+						}
 				Changed();
 			}
 		}

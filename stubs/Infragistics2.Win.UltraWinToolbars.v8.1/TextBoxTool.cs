@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public class TextBoxTool : ToolBase
+	public partial class TextBoxTool : ToolBase
 	{
 		private string text = string.Empty;
 
@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return ToolbarsManager?.Tools.GetItem(Key) as TextBoxTool ?? this; }
 		}
 
-		public string Text
+		public virtual string Text
 		{
 			get { return Root.text; }
 			set { Root.text = value ?? string.Empty; Changed(); }

@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.owner = owner;
 		}
 
-		public string Caption
+		public override string Caption
 		{
 			get { return caption; }
 			set { caption = value ?? string.Empty; owner.Changed(); }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public class MenuSettings
+	public partial class MenuSettings
 	{
 		public Infragistics.Win.Appearance Appearance { get; set; }
 	}

@@ -5,12 +5,29 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	public class ToolbarModifiedEventArgs : EventArgs
 	{
-		public ToolbarModifiedEventArgs(UltraToolbar toolbar)
+		public ToolbarModifiedEventArgs(UltraToolbar toolbar) : this(toolbar, ToolbarChangeType.ToolbarVisibilityChanged)
+		{
+		}
+
+		public ToolbarModifiedEventArgs(UltraToolbar toolbar, ToolbarChangeType changeType)
 		{
 			Toolbar = toolbar;
+			ToolbarChangeType = changeType;
 		}
 
 		public UltraToolbar Toolbar { get; }
+
+		/// <summary>What happened to the toolbar.</summary>
+		public ToolbarChangeType ToolbarChangeType { get; }
+	}
+
+	public enum ToolbarChangeType
+	{
+		ToolbarVisibilityChanged,
+		ToolbarPositionChanged,
+		ToolbarAdded,
+		ToolbarRemoved,
+		ToolbarRenamed
 	}
 
 	public delegate void ToolbarModifiedEventHandler(object sender, ToolbarModifiedEventArgs e);

@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	public enum Alpha
 	{
 		Default = 0,
-		UseAlphaLevel
+		UseAlphaLevel,
+		Transparent
 	}
 }

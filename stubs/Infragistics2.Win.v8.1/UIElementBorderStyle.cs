@@ -9,6 +9,7 @@ namespace Infragistics.Win
 		Inset = 3,
 		Raised = 4,
 		Dotted = 5,
-		RaisedSoft = 6
+		RaisedSoft = 6,
+		Etched = 7
 	}
 }

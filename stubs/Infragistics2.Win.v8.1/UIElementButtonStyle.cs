@@ -4,6 +4,7 @@ namespace Infragistics.Win
 	public enum UIElementButtonStyle
 	{
 		Default = 0,
-		WindowsVista
+		WindowsVista,
+		PopupSoftBorderless
 	}
 }

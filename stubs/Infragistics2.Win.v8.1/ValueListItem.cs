@@ -15,6 +15,7 @@ namespace Infragistics.Win
 
 		public object DataValue { get; set; }
 		public string DisplayText { get; set; }
+		public object Tag { get; set; }
 
 		public override string ToString()
 		{

@@ -19,7 +19,7 @@ namespace Microsoft.DirectX.Direct3D
         public string TextureFilename;
     }
 
-    public class Mesh : IDisposable
+    public partial class Mesh : IDisposable
     {
         private readonly VertexBuffer vertexBuffer;
         private readonly IndexBuffer indexBuffer;

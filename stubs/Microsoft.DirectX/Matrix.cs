@@ -99,6 +99,13 @@ namespace Microsoft.DirectX
 
         public static Matrix Translation(Vector3 offset) { return Translation(offset.X, offset.Y, offset.Z); }
 
+        public static Matrix Scaling(float sx, float sy, float sz)
+        {
+            Matrix m = Identity;
+            m.M11 = sx; m.M22 = sy; m.M33 = sz;
+            return m;
+        }
+
         public static Matrix RotationY(float angle)
         {
             float c = (float)Math.Cos(angle), s = (float)Math.Sin(angle);
@@ -157,12 +164,6 @@ namespace Microsoft.DirectX
             m.M34 = 1;
             m.M43 = -znearPlane * zfarPlane / (zfarPlane - znearPlane);
             return m;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("[{0} {1} {2} {3}] [{4} {5} {6} {7}] [{8} {9} {10} {11}] [{12} {13} {14} {15}]",
-                M11, M12, M13, M14, M21, M22, M23, M24, M31, M32, M33, M34, M41, M42, M43, M44);
         }
     }
 }

@@ -60,7 +60,5 @@ namespace Microsoft.DirectX
             s = (float)Math.Sqrt(1 + m.M33 - m.M11 - m.M22) * 2;
             return new Quaternion((m.M31 + m.M13) / s, (m.M23 + m.M32) / s, s / 4, (m.M12 - m.M21) / s);
         }
-
-        public override string ToString() { return "X: " + X + " Y: " + Y + " Z: " + Z + " W: " + W; }
     }
 }

@@ -10,7 +10,6 @@ namespace Microsoft.DirectX
         public static Vector3 operator -(Vector3 left, Vector3 right) { return new Vector3(left.X - right.X, left.Y - right.Y, left.Z - right.Z); }
         public static Vector3 operator -(Vector3 vec) { return new Vector3(-vec.X, -vec.Y, -vec.Z); }
         public static Vector3 operator *(Vector3 vec, float scale) { return new Vector3(vec.X * scale, vec.Y * scale, vec.Z * scale); }
-        public static Vector3 operator *(float scale, Vector3 vec) { return vec * scale; }
 
         public static Vector3 Subtract(Vector3 left, Vector3 right) { return left - right; }
         public static float Dot(Vector3 left, Vector3 right) { return left.X * right.X + left.Y * right.Y + left.Z * right.Z; }

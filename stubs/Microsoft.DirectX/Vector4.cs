@@ -11,6 +11,5 @@ namespace Microsoft.DirectX
         public float Z;
         public float W;
         public Vector4(float valueX, float valueY, float valueZ, float valueW) { X = valueX; Y = valueY; Z = valueZ; W = valueW; }
-        public override string ToString() { return "X: " + X + " Y: " + Y + " Z: " + Z + " W: " + W; }
     }
 }

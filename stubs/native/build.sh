@@ -15,7 +15,7 @@ lib=librallato_native.so
 dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
 user32="RegisterWindowMessage PostMessage FindWindow GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
  BeginPaint EndPaint DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle
- SetClipboardViewer ChangeClipboardChain"
+ SetClipboardViewer ChangeClipboardChain WinHelp LockWindowUpdate"
 
 tag="<!-- stubs/native -->"
 map=""
@@ -30,9 +30,18 @@ for f in $user32; do map="$map
 map="$map
   </dllmap> $tag"
 done
+# winmm's timer functions and gdi32's GetDeviceCaps (270's chart engine); gdi32's other functions stay with Mono's own map.
+for d in "winmm.dll:timeBeginPeriod timeGetTime" "gdi32.dll:GetDeviceCaps"; do
+map="$map
+  <dllmap dll=\"i:${d%%:*}\" os=\"!windows\"> $tag"
+for f in ${d#*:}; do map="$map
+    <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
+map="$map
+  </dllmap> $tag"
+done
 # kernel32: the INI functions and SetLastError, beside the memory functions that Mono's own config serves.
 k32=""
-for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError; do k32="$k32
+for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError QueryPerformanceFrequency QueryPerformanceCounter; do k32="$k32
     <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
 for f in CopyMemory FillMemory MoveMemory ZeroMemory; do k32="$k32
     <dllentry dll=\"__Internal\" name=\"$f\" target=\"mono_win32_compat_$f\"/> $tag"; done
@@ -42,7 +51,7 @@ k32="$k32
 cd "$bin"
 for asm in *.dll *.exe; do
   [ -f "$asm" ] || continue
-  grep -aqiE "(${dlls// /|}|user32|PrivateProfile|SetLastError)" "$asm" || continue
+  grep -aqiE "(${dlls// /|}|user32|PrivateProfile|SetLastError|QueryPerformance|timeGetTime|GetDeviceCaps)" "$asm" || continue
   cfg="$asm.config"
   [ -f "$cfg" ] || printf '<?xml version="1.0" encoding="utf-8"?>\n<configuration>\n</configuration>\n' > "$cfg"
   MAP="$map" K32="$k32" TAG="$tag" python3 - "$cfg" <<'PY'

@@ -109,6 +109,9 @@ public class ImgImageTests : IClassFixture<ImagingInstall>
         public event EventHandler AfterPaintEvent;
         public event SelectionChangedHandler SelectionChanged;
         public EToothPosition[] SelectedToothPositions { get; set; } = new EToothPosition[0];
+        public bool SelectionEnabled { get; set; }
+        public EEngineFlavor EngineMode { get; set; }
+        public bool ToBitmap(System.Drawing.Bitmap bmp) { return false; }
         public ToothIcons[] Icons;
         public void SetToothIcons(ToothIcons[] icons) { Icons = icons; }
         public void Select(params EToothPosition[] positions) { SelectedToothPositions = positions; SelectionChanged(positions); }

@@ -58,7 +58,7 @@ namespace Rallato.RptArchitect.Tests
             Sql("DELETE FROM admin.patient WHERE patid = ?", PatId);
         }
 
-        private static void Sql(string sql, params object[] values)
+        internal static void Sql(string sql, params object[] values)
         {
             using (Connection connection = Manager.GetNewConnection())
             {
@@ -67,7 +67,7 @@ namespace Rallato.RptArchitect.Tests
         }
 
         /// <summary>Runs the call while a timer hands each open window to the action.</summary>
-        private static void WithWindows(Action call, Action<Form> onWindow)
+        internal static void WithWindows(Action call, Action<Form> onWindow)
         {
             using (var timer = new Timer { Interval = 500 })
             {
@@ -77,7 +77,7 @@ namespace Rallato.RptArchitect.Tests
             }
         }
 
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
         }
@@ -128,10 +128,7 @@ namespace Rallato.RptArchitect.Tests
             return captions;
         }
 
-        /// <summary>
-        /// The report data is gathered in full; the run then stops where the code moves the columns
-        /// of the ChartReport.rpt layout, which is not in the tree (its own error message).
-        /// </summary>
+        /// <summary>The treatment plan prints (the default printer) with its estimate, no error box.</summary>
         [Fact]
         public void ChartReportGathersThePlannedWorkWithItsEstimate()
         {
@@ -139,7 +136,7 @@ namespace Rallato.RptArchitect.Tests
             PrintPatientChart dlg = ChooseChartOptions(d => Field<RadioButton>(d, "radioTreatmentPlan").Checked = true);
             var biz = new ChartReportBiz();
 
-            Assert.Equal(new[] { "error" }, ClosingMessageBoxes(() => biz.RunReport(patient, FilterOf(patient, dlg), dlg, null)));
+            Assert.Empty(ClosingMessageBoxes(() => biz.RunReport(patient, FilterOf(patient, dlg), dlg, null)));
 
             DataSet data = Field<ChartReportDataset>(biz, "_chartReportDataset");
             DataRow procedure = data.Tables["ProcedureData"].Rows.Cast<DataRow>().Single();
@@ -150,7 +147,53 @@ namespace Rallato.RptArchitect.Tests
             Assert.Equal("LA0222", data.Tables["PatientData"].Rows[0]["ChartNum"]);
         }
 
-        /// <summary>As the chart report: gathered in full, stopped at ProgNotesReport.rpt's columns.</summary>
+        /// <summary>
+        /// Print Patient Chart as the chart window starts it (ChartBiz), progress notes with preview:
+        /// the preview's export (the Crystal stand-in's PDF) reads the charted work, and the
+        /// columns are laid out from ProgNotesReport.rpt (no error box).
+        /// </summary>
+        [Fact]
+        public void PatientChartPrintsTheProgressNotes()
+        {
+            string pdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+            var captions = new List<string>();
+            CrystalDecisions.CrystalReports.Engine.ReportObjects detail = null;
+            WithWindows(() => new ChartBiz().RunReport(new Patient(PatId), null), form =>
+            {
+                if (form is PrintPatientChart dlg && dlg.DialogResult == DialogResult.None)
+                {
+                    Field<RadioButton>(dlg, "radioProgressNotes").Checked = true;
+                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dlg, "checkBoxGraphicChart").Checked = false;
+                    Field<Infragistics.Win.UltraWinEditors.UltraCheckEditor>(dlg, "checkBoxPrintPreview").Checked = true;
+                    dlg.DialogResult = DialogResult.OK;
+                }
+                else if (form is Rallato.crPrint.PrintPreviewDlg preview && preview.Visible)
+                {
+                    detail = preview.InternalReport.ReportDefinition.Sections["Section3"].ReportObjects;
+                    preview.ExportDocumentToFile(pdf, CrystalDecisions.Shared.ExportFormatType.PortableDocFormat);
+                    preview.Close();
+                }
+                else if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                {
+                    captions.Add(form.Text);
+                    form.DialogResult = DialogResult.OK;
+                }
+            });
+            try
+            {
+                Assert.Empty(captions);
+                Assert.Equal(new[] { 0, 1120 }, new[] { detail["Date"].Left, detail["Tooth"].Left });
+                string text = System.IO.File.ReadAllText(pdf);
+                Assert.Contains("(D2391)", text);
+                Assert.Contains("(Comprehensive oral evaluation)", text);
+            }
+            finally
+            {
+                System.IO.File.Delete(pdf);
+            }
+        }
+
+        /// <summary>The progress notes hold the charted work: the planned filling and the completed exam.</summary>
         [Fact]
         public void ProgressNotesGatherTheChartedWork()
         {

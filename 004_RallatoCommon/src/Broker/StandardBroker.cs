@@ -15,7 +15,7 @@ namespace Rallato.Common.Broker
     /// listeners, validators and one gatekeeper. The dictionaries have no lock, so callers must
     /// coordinate across threads.
     /// </summary>
-    public abstract class StandardBroker : IStandardBroker
+    public abstract partial class StandardBroker : IStandardBroker
     {
         private class Subscription
         {
@@ -199,7 +199,7 @@ namespace Rallato.Common.Broker
             return false;
         }
 
-        public void Execute(string key, string operation, object[] objects)
+        public void Execute(string key, string operation, params object[] objects)
         {
             Execute(key, operation, objects, null);
         }

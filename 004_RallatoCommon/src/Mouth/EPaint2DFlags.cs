@@ -27,6 +27,8 @@ namespace Rallato.Common.Mouth
 		DistoLabialSurface = 0x107,
 		MesioLabialSurface = 0x108,
 		FacialSurface = 0x109,
+		// The 3D chart engine's (270) inlay bit of a five-surface restoration.
+		INLAY = 0x40,
 	}
 
 	/// <summary>

@@ -35,7 +35,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
         private VerifyRallatoDate _verifyDate;
 
-        private SelectTxColumnsDlg _columnsDlg;
+        private RptTreatmentCase.SelectColumnsDlg _columnsDlg;
 
         private string _feeScheduleName;
 
@@ -441,7 +441,7 @@ namespace Rallato.RptArchitect.TxPlanner
                     case ECasePriority.Immediate:
                         selected = this.listBoxCasePriority.GetSelected(2);
                         break;
-                    case ECasePriority.Unknown:
+                    case ECasePriority.None:
                         selected = this.listBoxCasePriority.GetSelected(3);
                         break;
                 }
@@ -551,10 +551,10 @@ namespace Rallato.RptArchitect.TxPlanner
 				// here.
 				case EBusinessRuleRegion.USA:
 					break;
-				case EBusinessRuleRegion.CA:
+				case EBusinessRuleRegion.Canada:
 					CheckBoxPatientSSN.Text = "Hide Patient SIN";
 					break;
-				case EBusinessRuleRegion.Vet:
+				case EBusinessRuleRegion.Korea:
 					CheckBoxPatientSSN.Text = "Hide Patient Vet";
 					break;
 			}
@@ -572,7 +572,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			_feeScheduleName = _feeScheduleDlg.SelectedItem;
 			this.EditBoxFeeSchedule.Text = _feeScheduleDlg.SelectedItemString;
 
-			_columnsDlg = new SelectTxColumnsDlg();
+			_columnsDlg = new RptTreatmentCase.SelectColumnsDlg();
 			// The column layout starts as the dialog's default and is replaced later if saved
 			// settings are applied.
 			_columnMetaData = _columnsDlg.MetaData;
@@ -1287,7 +1287,7 @@ namespace Rallato.RptArchitect.TxPlanner
         //
         private string GetProviderIdFormUser(string currentProviderId)
         {
-            string selectProvId = SelectProviderStaffForm.Launch(EUserFilter.ClinicalProvider, true, currentProviderId, false);
+            string selectProvId = SelectProviderStaffForm.Launch(EUserFilter.PrimaryAndSecondary, true, currentProviderId, false);
             // A blank or whitespace reply means nothing was picked, so the current id is kept. A
             // picked entry comes back as a user id and is mapped to that user's ProviderId.
             if (!string.IsNullOrWhiteSpace(selectProvId))
@@ -1421,7 +1421,7 @@ namespace Rallato.RptArchitect.TxPlanner
         {
             // This runs on Load, after the constructor, so saved defaults override the choices
             // made there.
-            SettingsEngine.ApplySettingFile(this, typeof(PatientCaseReport).Name, ESettingFileType.ProgramSetting, "");
+            SettingsEngine.ApplySettingFile(this, typeof(PatientCaseReport).Name, ESettingFileType.Startup, "");
         }
 
         private void PatientCaseReport_Closed(object sender, EventArgs e)
@@ -1430,7 +1430,7 @@ namespace Rallato.RptArchitect.TxPlanner
             // checked. Cancel never writes them.
             if (this.CheckBoxSaveAsDefault.Checked && this.DialogResult == DialogResult.OK)
             {
-                SettingsEngine.GenerateSettingFile(this, typeof(PatientCaseReport).Name, ESettingFileType.ProgramSetting, "");
+                SettingsEngine.GenerateSettingFile(this, typeof(PatientCaseReport).Name, ESettingFileType.Startup, "");
             }
         }
 
@@ -1522,7 +1522,7 @@ namespace Rallato.RptArchitect.TxPlanner
             {
                 // With fewer than 11 columns the saved layout is discarded and the dialog's full
                 // column set is used instead.
-                _columnMetaData = (DUGMetaData)_columnsDlg.QueryMetaData(EMetaDataType.ReportColumnData);
+                _columnMetaData = (DUGMetaData)_columnsDlg.QueryMetaData(EMetaDataType.UserSelectableRTF);
                 return;
             }
 
@@ -1560,14 +1560,14 @@ namespace Rallato.RptArchitect.TxPlanner
                     {
                         // Add our new column after the description column
                         tmpData.Add(new DUGMetaDataElement("ApptDate", "Appointment Date",
-                            EDefaultColumnState.FixedColumn, DescriptionOrigin + 1, 90));
+                            EDefaultColumnState.ReadOnly, DescriptionOrigin + 1, 90));
                     }
                 }
             }
             else
             {
                 // If apptDate column exists just show columns selection form.
-                tmpData = (DUGMetaData)_columnsDlg.QueryMetaData(EMetaDataType.ReportColumnData);
+                tmpData = (DUGMetaData)_columnsDlg.QueryMetaData(EMetaDataType.UserSelectableRTF);
             }
             _columnMetaData = tmpData;
         }

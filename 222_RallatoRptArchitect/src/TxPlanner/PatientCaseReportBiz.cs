@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
@@ -50,7 +51,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		Patient _pat;
 		private PatientBalanceForward _patientBalanceForward;
 		private int _defaultCaseId = 0;
-		private EPrintStatus _printStatus = EPrintStatus.PrintCancelled; 
+		private EPrintStatus _printStatus = EPrintStatus.UnPrinted; 
 		private decimal _totalFeeAmount = 0.0m;
 		private decimal _totalPatPayAmt = 0.0m;
 		private decimal _totalInsPayment = 0.0m;
@@ -135,7 +136,6 @@ namespace Rallato.RptArchitect.TxPlanner
 			_patientBalanceForward = null;
 			_agingRec = null;
 			_defaultCaseId  = 0;
-			_printStatus = EPrintStatus.PrintCancelled; 
 			_totalFeeAmount = 0.0m;
 			_totalPatPayAmt = 0.0m;
 			_totalInsPayment = 0.0m;
@@ -151,7 +151,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		/// <returns></returns>
 		public EPrintStatus RunReport(Patient patient)
 		{
-			_printStatus = EPrintStatus.PrintCancelled;
+			_printStatus = EPrintStatus.UnPrinted;
 
 			try
 			{
@@ -234,13 +234,13 @@ namespace Rallato.RptArchitect.TxPlanner
                     
 					if (_patCaseReportDlg.PrintPreview)
 					{
-						_printStatus = EPrintStatus.PrintPreview;
+						_printStatus = EPrintStatus.Displayed;
 						_printDlg.ShowDialog();
 					}
 					else 
 					{
 						_printDlg.PrintToPrinter(0, 0, 0);
-						_printStatus = EPrintStatus.PrintComplete;
+						_printStatus = EPrintStatus.Printed;
 					}
 					_printDlg.OnRebuildReport -= new RebuildReport(_printDlg_OnRebuildReport);
 
@@ -275,7 +275,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
 
 			//don't show cases that are byting the dust or sucuessfully reached their goals
-			if (theTxCase.Status == ECaseStatus.Mangled || theTxCase.Status == ECaseStatus.Completed)
+			if (theTxCase.Status == ECaseStatus.Rejected || theTxCase.Status == ECaseStatus.Completed)
 			{
 				bInlcude = false;
 			}
@@ -295,11 +295,11 @@ namespace Rallato.RptArchitect.TxPlanner
 			DataRow dr;
 			DataRow drProcedure;
 
-			GuesEnums.GuestimateOptions geo = GuesEnums.GuestimateOptions.EstimateWithoutAnnualMax;
+			GuesEnums.GuestimateOptions geo = GuesEnums.GuestimateOptions.Default;
             
 			if (!_patCaseReportDlg.UseDentalPlanMaximums)
 			{
-				geo = GuesEnums.GuestimateOptions.EstimateWithAnnualMax;
+				geo = GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums;
 			}
 
 			// This case-0 estimator supplies only the total deductible; each case gets its own
@@ -378,7 +378,7 @@ namespace Rallato.RptArchitect.TxPlanner
 					}
                     
 					string caseComment = txCase.Description;
-					TxCaseStatusHistory[] statusHistory = txCase.StatusHistory;
+					TxCaseStatusRecord[] statusHistory = txCase.StatusHistory.AsEnumerable().Reverse().ToArray(); // newest first
 
 					dr = GetBlankCaseDataRow();
 
@@ -637,7 +637,7 @@ namespace Rallato.RptArchitect.TxPlanner
             
 			// Benefits come from a separate case-0 estimator with DisableAnnualMax, independent of
 			// the estimate mode chosen above.
-			insEstimate = new EstimateHelper(_pat.PatientId, 0, GuesEnums.GuestimateOptions.DisableAnnualMax);
+			insEstimate = new EstimateHelper(_pat.PatientId, 0, GuesEnums.GuestimateOptions.Default);
 			IInsuranceBenefits primInsB = insEstimate.GetInsuranceBenefits(_pat.PatientId, Common.Insurance.EInsurancePosition.Primary, false);
 			IInsuranceBenefits secInsB = insEstimate.GetInsuranceBenefits(_pat.PatientId, Common.Insurance.EInsurancePosition.Secondary, false);
                 
@@ -743,7 +743,7 @@ namespace Rallato.RptArchitect.TxPlanner
 					apptRecord = appointments[i];
 					if(GetProcedureIds(apptRecord).Contains(procedure.ProcedureId))
 					{
-						if(procedure.ChartStatus == EChartStatus.Complete)
+						if(procedure.ChartStatus == EChartStatus.Completed)
 						{
 							apptDate = procedure.Date;
 						}
@@ -788,9 +788,9 @@ namespace Rallato.RptArchitect.TxPlanner
 				{
 					// Only Calendared, Pending and Tentative procedures look for a future
 					// appointment.
-					if (procedure.ChartStatus == EChartStatus.Calendared ||
-						procedure.ChartStatus == EChartStatus.Pending ||
-						procedure.ChartStatus == EChartStatus.Tentative)
+					if (procedure.ChartStatus == EChartStatus.TreatmentPlanA ||
+						procedure.ChartStatus == EChartStatus.TreatmentPlanB ||
+						procedure.ChartStatus == EChartStatus.TreatmentPlanC)
 					{
 						// Joins the appointment's date with its time of day. Only times after now
 						// count, and the earliest wins.
@@ -852,7 +852,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			DUGMetaDataElement dge = (DUGMetaDataElement)_patCaseReportDlg.ColumnMetaData[index];
 			bool showState = false;
 			
-			if(dge.ColumnState == EDefaultColumnState.On)
+			if(dge.ColumnState == EDefaultColumnState.Undefined)
 			{
 				showState = true;
 			}
@@ -953,7 +953,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
 
 			// Filter Completed Procedures
-			if (toReturn && procedure.ChartStatus == EChartStatus.Complete && _patCaseReportDlg.ExcludeCompleted)
+			if (toReturn && procedure.ChartStatus == EChartStatus.Completed && _patCaseReportDlg.ExcludeCompleted)
 			{
 				toReturn = false;
 			}
@@ -985,7 +985,7 @@ namespace Rallato.RptArchitect.TxPlanner
 				MoveColumns(_report);
 				_report.SetDataSource(_patTxCaseDataset);
 				_printDlg.InternalReport = _report;
-				_printStatus = EPrintStatus.PrintComplete;
+				_printStatus = EPrintStatus.Printed;
 			}
 		}
 
@@ -1030,10 +1030,10 @@ namespace Rallato.RptArchitect.TxPlanner
 			//dges (column state and names) from the dlg needed to determine which columns are off/on
 			DUGMetaData dges = _patCaseReportDlg.ColumnMetaData.DeepClone();
 
-			EDefaultColumnState ecs = EDefaultColumnState.On;
+			EDefaultColumnState ecs = EDefaultColumnState.Undefined;
 			if (!_patCaseReportDlg.FeeSchedule)
 			{
-				ecs = EDefaultColumnState.Off;
+				ecs = EDefaultColumnState.Hide;
 			}
 			
 			dges.Add(new DUGMetaDataElement("FeeSchedule", "Fee Schedule", ecs, FeeScheduleIndex, FeeScheduleSpacingIndex));
@@ -1061,7 +1061,7 @@ namespace Rallato.RptArchitect.TxPlanner
 				oldIndexIncr = i + 1;
 				bool showState = false;
 
-				if (dge.ColumnState == EDefaultColumnState.On)
+				if (dge.ColumnState == EDefaultColumnState.Undefined)
 				{
 					showState = true;
 				}
@@ -1127,7 +1127,7 @@ namespace Rallato.RptArchitect.TxPlanner
 				//For example, the first mdge and the first index of the dges represents the left most column.
 				bool showState = false;
 
-				if (dge.ColumnState == EDefaultColumnState.On)
+				if (dge.ColumnState == EDefaultColumnState.Undefined)
 				{
 					showState = true;
 				}

@@ -7,7 +7,7 @@ using Rallato.POAssist;
 using Rallato.XMLEngine;
 using Rallato.Shared.Forms.SelectBillingType;
 using Rallato.Shared.Legacy;
-using Rallato.Shared.Forms.SelectPatient;
+using Rallato.Shared.Forms;
 using Rallato.SettingsEngine;
 using Infragistics.Win.UltraWinEditors;
 
@@ -348,10 +348,10 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				// Only the SSN caption changes per region. USA and any other region keep the
 				// designer text.
-				case Common.EBusinessRuleRegion.Veterinarian:
+				case Common.EBusinessRuleRegion.Korea:
 					CheckBoxPatientSSN.Text = "Hide Patient Vet";
 					break;
-				case Common.EBusinessRuleRegion.ChineseTaiwan:
+				case Common.EBusinessRuleRegion.Canada:
 					CheckBoxPatientSSN.Text = "Hide Patient SIN";
 					break;
                 case Common.EBusinessRuleRegion.USA:
@@ -1176,7 +1176,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		}
 		private string GetProviderIdFormUser(string currentProviderId)
 		{
-			string userLogin = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.Launch(Rallato.Common.Progress.EUserFilter.Provider, true, currentProviderId, false);
+			string userLogin = Rallato.Shared.Forms.SelectProvider.SelectProviderStaffForm.Launch(Rallato.Common.Progress.EUserFilter.PrimaryAndSecondary, true, currentProviderId, false);
 
 			// A blank login means nothing was picked, so the current provider text is kept.
 			if(!string.IsNullOrWhiteSpace(userLogin))
@@ -1240,7 +1240,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			bool selected=false;
             // Both patient buttons pass the same _selectedPatient by ref. Each button copies only
             // the name into its own box.
-            SelectPatientForm.Launch(this,ref this._selectedPatient,ref selected,Password.GetLoggedUserId(),Common.EPelneroModule.PracticeObjs);
+            SelectPatientForm.Launch(this,ref this._selectedPatient,ref selected,Password.GetLoggedUserId(),Common.EPelneroModule.TxPlanManager);
 			if(selected==true)
 			{
 				editPatientFrom.Text = _selectedPatient.Name_LFM;
@@ -1250,7 +1250,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		private void ButtonSelectPatTo_Click(object sender, System.EventArgs e)
 		{
 			bool selected=false;
-            SelectPatientForm.Launch(this,ref this._selectedPatient,ref selected,Password.GetLoggedUserId(),Common.EPelneroModule.PracticeObjs);
+            SelectPatientForm.Launch(this,ref this._selectedPatient,ref selected,Password.GetLoggedUserId(),Common.EPelneroModule.TxPlanManager);
 			if(selected==true)
 			{
 				editPatientTo.Text = _selectedPatient.Name_LFM;
@@ -1431,7 +1431,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			{
 				if (DialogResult == System.Windows.Forms.DialogResult.OK)
 				{
-					SettingsEngine.SettingsEngine.GenerateSettingFile(this,"PracticeCaseReport",ESettingFileType.SettingsFile, "");
+					SettingsEngine.SettingsEngine.GenerateSettingFile(this,"PracticeCaseReport",ESettingFileType.Startup, "");
 				}
 			} 
 		}
@@ -1439,7 +1439,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		private void PracticeCaseReport_Load(object sender, System.EventArgs e)
 		{
 			// Load runs after the constructor, so saved settings override the defaults set there.
-			SettingsEngine.SettingsEngine.ApplySettingFile(this, "PracticeCaseReport", ESettingFileType.SettingsFile, "");	
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, "PracticeCaseReport", ESettingFileType.Startup, "");	
 		}
 
 		private void CheckBoxIncludeProcsForTxCase_CheckedChanged(object sender, System.EventArgs e)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
@@ -66,7 +67,7 @@ namespace Rallato.RptArchitect.TxPlanner
       _totalTxPlannedCases   = 0;
       _apptCollection = null;
       _currentPatientId = 0;
-      _printStatus = EPrintStatus.UserCancelled;
+      _printStatus = EPrintStatus.UnPrinted;
       _abortDialog = new AbortDialog();
     }
 
@@ -80,7 +81,7 @@ namespace Rallato.RptArchitect.TxPlanner
       {
         // The status is reset on every run, so a cancelled dialog reports UserCancelled rather
         // than the result of an earlier run.
-        _printStatus = EPrintStatus.UserCancelled;
+        _printStatus = EPrintStatus.UnPrinted;
         _patIdHashTable = new Hashtable();
         _pracCaseReportDlg = new PracticeCaseReport();
         _pracCaseReportDlg.ShowDialog();
@@ -90,7 +91,7 @@ namespace Rallato.RptArchitect.TxPlanner
 
           if (!FillPracticeCaseDataset())  
           {
-            return EPrintStatus.UserCancelled;
+            return EPrintStatus.UnPrinted;
           }
 
           // The printer is chosen in order: the CHART setting, then the system default, then the
@@ -114,7 +115,7 @@ namespace Rallato.RptArchitect.TxPlanner
           _printDlg.OnRebuildReport += new RebuildReport(_printDlg_OnRebuildReport);
           if (_pracCaseReportDlg.PrintPreview)
           {
-            _printStatus = EPrintStatus.PreviewToScreen;
+            _printStatus = EPrintStatus.Displayed;
             _printDlg.PreviewReport();
           }
           else
@@ -122,7 +123,7 @@ namespace Rallato.RptArchitect.TxPlanner
             // With zeros for copies and page range, the preview dialog's own defaults decide what
             // is printed.
             _printDlg.PrintToPrinter(0, 0, 0);
-            _printStatus = EPrintStatus.SentToPrinter;
+            _printStatus = EPrintStatus.Printed;
           }
           // The handler is detached before disposal so a later rebuild event cannot reach a
           // disposed report.
@@ -166,7 +167,7 @@ namespace Rallato.RptArchitect.TxPlanner
       // Any other status is left out.
       if (_pracCaseReportDlg.PatientStatusAll)
       {
-        if((patStatus == EPatientStatus.Inactive) || (patStatus == EPatientStatus.Suspended) || (patStatus == EPatientStatus.Active))
+        if((patStatus == EPatientStatus.Inactive) || (patStatus == EPatientStatus.NonPatient) || (patStatus == EPatientStatus.Patient))
         {
           return true;
         }
@@ -247,14 +248,13 @@ namespace Rallato.RptArchitect.TxPlanner
             // Estimates either apply dental plan maximums or split the fee without them.
             // AddProcedureRecToDataSet reads the matching estimate fields from the same dialog
             // flag.
-            GuesEnums.GuestimateOptions guesOption = GuesEnums.GuestimateOptions.PatPortionWithMax;
+            GuesEnums.GuestimateOptions guesOption = GuesEnums.GuestimateOptions.Default;
             if (!_pracCaseReportDlg.UseDentalPlanMaximums)
-              guesOption = GuesEnums.GuestimateOptions.SplitFeeWithOutMax;
+              guesOption = GuesEnums.GuestimateOptions.DontUseDentalPlanMaximums;
 
             // The estimate is fetched per procedure and is used only to add amounts to the group
             // totals. It does not filter which cases are shown.
             ProcedureEstData procEstData = null;   // this is filled at procedure level, we dont want to filter our tx case data!
-            GroupInsEstTotals groupEstTotals = new GroupInsEstTotals();   /// this groups the totals for the tx Case
 
             // Appointments are loaded once per patient, and IsProcScheduled reads them for every
             // procedure of every case.
@@ -262,6 +262,7 @@ namespace Rallato.RptArchitect.TxPlanner
             // Iterate through TxCases for current patient.
             foreach(TxCase txCase in treatment.AllCases)
             {
+              GroupInsEstTotals groupEstTotals = new GroupInsEstTotals();   /// this groups the totals for the tx Case
               // The estimator is created per case because it is keyed by patient and case id.
               IInsuranceEstimator insEstimator = new EstimateHelper(treatment.Progress.Patient.PatientId, txCase.CaseId, guesOption);
               numProcessedCases++;
@@ -294,14 +295,14 @@ namespace Rallato.RptArchitect.TxPlanner
                 AddBlankProcedureRecToDataSet(txCase);  
               }
 
-              TxCaseStatusHistory[] caseHistory = txCase.StatusHistory;
+              TxCaseStatusRecord[] caseHistory = txCase.StatusHistory.AsEnumerable().Reverse().ToArray(); // newest first
               // Every case gets at least one history row, with blank fields when it has no
               // history. This keeps the case linked to a history section.
               if(caseHistory.Length > 0)
               {
                 if(_pracCaseReportDlg.IncludeStatusHistory)
                 {
-                  foreach(TxCaseStatusHistory statusRecord in caseHistory)
+                  foreach(TxCaseStatusRecord statusRecord in caseHistory)
                   {
                     DataRow aRow = _caseHistoryDataTable.NewRow();
                     aRow["CaseId"] = txCase.CaseId;
@@ -316,7 +317,7 @@ namespace Rallato.RptArchitect.TxPlanner
                 }
                 else
                 {
-                  TxCaseStatusHistory statusRecord = txCase.MostRecentStatusHistoryRecord;
+                  TxCaseStatusRecord statusRecord = txCase.MostRecentStatusHistoryRecord;
                   DataRow aRow = _caseHistoryDataTable.NewRow();
                   aRow["CaseId"] = txCase.CaseId;
                   aRow["Status"] = statusRecord.Status;
@@ -523,7 +524,7 @@ namespace Rallato.RptArchitect.TxPlanner
       return retVal;
     }
 
-    private void AddCaseToDataSet(TxCase caseRecord, TreatmentCases treatments, TxCaseStatusHistory statusHistory, GroupInsEstTotals groupEstTotals)
+    private void AddCaseToDataSet(TxCase caseRecord, TreatmentCases treatments, TxCaseStatusRecord statusHistory, GroupInsEstTotals groupEstTotals)
     {
       // Each Add and Fill method does nothing when its table is missing from the dataset.
       if(_caseDataTable == null)
@@ -797,10 +798,10 @@ namespace Rallato.RptArchitect.TxPlanner
       // is left out of all counts.
       switch(caseRecord.Status)
       {
-        case ECaseStatus.Pretreatment_Estimate:
+        case ECaseStatus.PreAuthPrim:
           _preAuthorizedCases++;
           break;
-        case ECaseStatus.Presented:
+        case ECaseStatus.Proposed:
           _preAuthorizedCases++;
           break;
         case ECaseStatus.Referred:
@@ -833,26 +834,26 @@ namespace Rallato.RptArchitect.TxPlanner
       // an equal id of another type is not a match.
       foreach (ProcAppointment apptRec in _apptCollection)
       {
-        if ((apptRec.CodeId1 == procRec.ProcedureId && apptRec.CodeType1 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId2 == procRec.ProcedureId && apptRec.CodeType2 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId3 == procRec.ProcedureId && apptRec.CodeType3 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId4 == procRec.ProcedureId && apptRec.CodeType4 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId5 == procRec.ProcedureId && apptRec.CodeType5 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId6 == procRec.ProcedureId && apptRec.CodeType6 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId7 == procRec.ProcedureId && apptRec.CodeType7 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId8 == procRec.ProcedureId && apptRec.CodeType8 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId9 == procRec.ProcedureId && apptRec.CodeType9 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId10 == procRec.ProcedureId && apptRec.CodeType10 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId11 == procRec.ProcedureId && apptRec.CodeType11 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId12 == procRec.ProcedureId && apptRec.CodeType12 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId13 == procRec.ProcedureId && apptRec.CodeType13 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId14 == procRec.ProcedureId && apptRec.CodeType14 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId15 == procRec.ProcedureId && apptRec.CodeType15 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId16 == procRec.ProcedureId && apptRec.CodeType16 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId17 == procRec.ProcedureId && apptRec.CodeType17 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId18 == procRec.ProcedureId && apptRec.CodeType18 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId19 == procRec.ProcedureId && apptRec.CodeType19 == EApptCodeIdType.Procedure) ||
-            (apptRec.CodeId20 == procRec.ProcedureId && apptRec.CodeType20 == EApptCodeIdType.Procedure))
+        if ((apptRec.CodeId1 == procRec.ProcedureId && apptRec.CodeType1 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId2 == procRec.ProcedureId && apptRec.CodeType2 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId3 == procRec.ProcedureId && apptRec.CodeType3 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId4 == procRec.ProcedureId && apptRec.CodeType4 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId5 == procRec.ProcedureId && apptRec.CodeType5 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId6 == procRec.ProcedureId && apptRec.CodeType6 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId7 == procRec.ProcedureId && apptRec.CodeType7 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId8 == procRec.ProcedureId && apptRec.CodeType8 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId9 == procRec.ProcedureId && apptRec.CodeType9 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId10 == procRec.ProcedureId && apptRec.CodeType10 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId11 == procRec.ProcedureId && apptRec.CodeType11 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId12 == procRec.ProcedureId && apptRec.CodeType12 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId13 == procRec.ProcedureId && apptRec.CodeType13 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId14 == procRec.ProcedureId && apptRec.CodeType14 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId15 == procRec.ProcedureId && apptRec.CodeType15 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId16 == procRec.ProcedureId && apptRec.CodeType16 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId17 == procRec.ProcedureId && apptRec.CodeType17 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId18 == procRec.ProcedureId && apptRec.CodeType18 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId19 == procRec.ProcedureId && apptRec.CodeType19 == EApptCodeIdType.IsProcedure) ||
+            (apptRec.CodeId20 == procRec.ProcedureId && apptRec.CodeType20 == EApptCodeIdType.IsProcedure))
         {
           retVal = true;
         }
@@ -914,7 +915,7 @@ namespace Rallato.RptArchitect.TxPlanner
         _practiceCaseReport.SetDataSource(_practiceCaseDataset);
         _printDlg.InternalReport = _practiceCaseReport;
         // The status becomes SentToPrinter even when the rebuild started from a preview.
-        _printStatus = EPrintStatus.SentToPrinter;
+        _printStatus = EPrintStatus.Printed;
       }
     }
 

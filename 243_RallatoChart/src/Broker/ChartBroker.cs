@@ -139,7 +139,7 @@ namespace Rallato.Chart.Broker
         #region Handlers for Broker Subscriptions
         private BrokerRequestResult PlaceHolderHandler(string key, string operation, object[] items)
         {
-            return new BrokerRequestResult(EBrokerRequestResult.NotFound); // just to shortcut a slightly larger function
+            return new BrokerRequestResult(EBrokerRequestResult.RequestHandlerNotFound); // just to shortcut a slightly larger function
         }
 
         private BrokerRequestResult DentitionRequestHandler(string key, string operation, object[] items)
@@ -158,20 +158,20 @@ namespace Rallato.Chart.Broker
                         issues.Add(new ToothChangeInfo(position, _patient.Progress.Dentition.GetDentitionState(position)));
                     }
                     GenerateXMLForDentition(issues);
-                    ret.AddResult(EBrokerRequestResult.Ok, GenerateXMLForDentition(issues));
+                    ret.AddResult(EBrokerRequestResult.Success, GenerateXMLForDentition(issues));
                 }
                 else if (operation == BROKER_CALLBACK_REFRESH)
                 {
                     // Both dentition and patient refresh reload the whole patient.
                     _patient.Refresh();
-                    ret.AddResult(EBrokerRequestResult.Ok);
+                    ret.AddResult(EBrokerRequestResult.Success);
 
                 }
             }
             catch (Exception problem)
             {
                 Console.WriteLine("Error processing dentition broker request[" + operation + "] : " + problem.Message);
-                ret.AddResult(EBrokerRequestResult.Failed, null, "Error processing dentition broker request[" + operation + "] : " + problem.Message);
+                ret.AddResult(EBrokerRequestResult.Failure, null, "Error processing dentition broker request[" + operation + "] : " + problem.Message);
             }
             return ret;
         }
@@ -191,16 +191,16 @@ namespace Rallato.Chart.Broker
                     case BROKER_CALLBACK_QUERY:
                         {
                             PatientDTO dto = new PatientDTO(_patient);
-                            returnvalue.AddResult(EBrokerRequestResult.Ok, dto.ToXML());
+                            returnvalue.AddResult(EBrokerRequestResult.Success, dto.ToXML());
                         }
                         break;
                     case BROKER_CALLBACK_CLEARED:
                         _patient.Clear(true);
-                        returnvalue.AddResult(EBrokerRequestResult.Ok);
+                        returnvalue.AddResult(EBrokerRequestResult.Success);
                         break;
                     case BROKER_CALLBACK_REFRESH:
                         _patient.Refresh();
-                        returnvalue.AddResult(EBrokerRequestResult.Ok);
+                        returnvalue.AddResult(EBrokerRequestResult.Success);
                         break;
                     case BROKER_CALLBACK_SELECT:
                         returnvalue = HandlePatientSelectRequest(items);
@@ -210,7 +210,7 @@ namespace Rallato.Chart.Broker
             catch (Exception problem)
             {
                 Console.WriteLine("Error processing patient broker request["+operation+"] : " + problem.Message);
-                returnvalue.AddResult(EBrokerRequestResult.Failed, null, "Error processing patient broker request[" + operation + "] : " + problem.Message);
+                returnvalue.AddResult(EBrokerRequestResult.Failure, null, "Error processing patient broker request[" + operation + "] : " + problem.Message);
             }
 
             return returnvalue;
@@ -228,7 +228,7 @@ namespace Rallato.Chart.Broker
             {
                 // try and pull ID out of xml
                 PatientDTO hash = BasePOAssistDTO<Patient>.FromXML<PatientDTO>(items[0] as string);
-                if (hash == null) returnvalue.AddResult(EBrokerRequestResult.Failed, items[0], "Malformed XML couldn't be parsed.");
+                if (hash == null) returnvalue.AddResult(EBrokerRequestResult.Failure, items[0], "Malformed XML couldn't be parsed.");
                 else
                 {
                     // A nonzero ID wins; the GUID is used only when the ID is zero, and only to
@@ -250,12 +250,12 @@ namespace Rallato.Chart.Broker
                 PatientRecord record = new PatientRecord(patientId);
                 // An archived or missing record is refused; the current patient stays selected.
                 if (record.PatientId == 0 || record.Status == EPatientStatus.Archived)
-                    returnvalue.AddResult(EBrokerRequestResult.Failed, items[0], "Archived or invalid patient identifier");
+                    returnvalue.AddResult(EBrokerRequestResult.Failure, items[0], "Archived or invalid patient identifier");
                 else
                 {
                     _patient.Select(record);
 
-                    returnvalue.AddResult(EBrokerRequestResult.Ok, items[0]);
+                    returnvalue.AddResult(EBrokerRequestResult.Success, items[0]);
                 }
             }
 
@@ -275,7 +275,7 @@ namespace Rallato.Chart.Broker
                 {
                     try
                     {
-                        DBOpResult dbor = new DBOpResult(EDBResult.NoOp);
+                        DBOpResult dbor = new DBOpResult(EDBResult.NoAction);
                         // Only string (XML) items are processed; items of any other type get no
                         // result entry.
                         if (item is string)
@@ -299,13 +299,13 @@ namespace Rallato.Chart.Broker
 
                             // Each item gets its own Ok or Failed entry, so one bad item does not
                             // stop the rest.
-                            returnvalue.AddResult(dbor.OperationSuccessful ? EBrokerRequestResult.Ok : EBrokerRequestResult.Failed, item, dbor.AdditionalInfoText);
+                            returnvalue.AddResult(dbor.OperationSuccessful ? EBrokerRequestResult.Success : EBrokerRequestResult.Failure, item, dbor.AdditionalInfoText);
                         }
                     }
                     catch (Exception problem)
                     {
                         Console.WriteLine("Error updating record: " + problem.Message);
-                        returnvalue.AddResult(EBrokerRequestResult.Failed, item, "Error updating record: " + problem.Message);
+                        returnvalue.AddResult(EBrokerRequestResult.Failure, item, "Error updating record: " + problem.Message);
                     }
                 }
             }
@@ -354,7 +354,7 @@ namespace Rallato.Chart.Broker
 
         private DBOpResult DeleteProcedure(BrokerRequestResult returnvalue, object thingToDelete)
         {
-            DBOpResult dbor = new DBOpResult(EDBResult.NoOp);
+            DBOpResult dbor = new DBOpResult(EDBResult.NoAction);
             if (thingToDelete is string)
             {
                 dbor = DeleteProcedureUsingXML(returnvalue, (string)thingToDelete);
@@ -369,7 +369,7 @@ namespace Rallato.Chart.Broker
 
         private DBOpResult DeleteProcedureUsingXML(BrokerRequestResult returnvalue, string xml)
         {
-            DBOpResult dbor = new DBOpResult(EDBResult.NoOp);
+            DBOpResult dbor = new DBOpResult(EDBResult.NoAction);
 
             // convert XML to a procedure (translate time would be really nice ) then delete it.
             ProcedureContainerDTO other = BasePOAssistDTO<ProcedureContainer>.FromXML<ProcedureContainerDTO>(xml);
@@ -424,7 +424,7 @@ namespace Rallato.Chart.Broker
                 // approve it.
                 if (!_suspendPrenotify)
                 {
-                    if (!Validate(key, ToOperationString(EInfoChangedReason.ModifiedObject, e.Reason), TranslateObjectToXML(e.ChangingObject)))
+                    if (!Validate(key, ToOperationString(EInfoChangedReason.ProcedureStatusUpdate, e.Reason), TranslateObjectToXML(e.ChangingObject)))
                     {
                         // cancel this this message
                         ((CancelEventArgs)e).Cancel = true;
@@ -531,23 +531,23 @@ namespace Rallato.Chart.Broker
             // empty operation.
             switch (eReason)
             {
-                case EInfoChangedReason.Selected:
+                case EInfoChangedReason.changePatient:
                     return BROKER_CALLBACK_SELECT;
 
-                case EInfoChangedReason.Cleared:
+                case EInfoChangedReason.CollectionCleared:
                     return BROKER_CALLBACK_CLEARED;
 
-                case EInfoChangedReason.Refreshed:
+                case EInfoChangedReason.profile:
                     return BROKER_CALLBACK_REFRESH;
 
-                case EInfoChangedReason.ModifiedObject:
+                case EInfoChangedReason.ProcedureStatusUpdate:
                 default:
                     switch (eSpecific)
                     {
                         case EPOAEventSpecifics.ChangeToInstance: return BROKER_CALLBACK_CHANGE;
-                        case EPOAEventSpecifics.Added: return BROKER_CALLBACK_ADD;
-                        case EPOAEventSpecifics.Deleted: return BROKER_CALLBACK_DELETE;
-                        case EPOAEventSpecifics.SavedToDatabase: return BROKER_CALLBACK_UPDATE;
+                        case EPOAEventSpecifics.Insert: return BROKER_CALLBACK_ADD;
+                        case EPOAEventSpecifics.Delete: return BROKER_CALLBACK_DELETE;
+                        case EPOAEventSpecifics.Update: return BROKER_CALLBACK_UPDATE;
                     }
                     break;
             }

@@ -28,12 +28,12 @@ namespace Rallato.Chart.Broker
         {
             BrokerRequestResult result = new BrokerRequestResult(EBrokerRequestResult.Success);
 
-            string[] panels = dockHand.GetPanelList();
+            string[] panels = dockHand.GetPanelList().ToArray();
             foreach (string panel in panels)
             {
                 // Each panel name becomes its own Ok entry, so an empty panel list gives a Success
                 // result with no entries.
-                result.AddResult(EBrokerRequestResult.Ok, panel);
+                result.AddResult(EBrokerRequestResult.Success, panel);
             }
 
             return result;
@@ -55,7 +55,7 @@ namespace Rallato.Chart.Broker
                         try
                         {
                             dockHand.ShowPanel(panelName);
-                            result.AddResult(EBrokerRequestResult.Ok);
+                            result.AddResult(EBrokerRequestResult.Success);
                         }
                         catch (Exception problem)
                         {
@@ -63,7 +63,7 @@ namespace Rallato.Chart.Broker
                             Console.WriteLine("[E]" + error);
                             // Only a failure to show the panel is reported, and it is returned as
                             // a Failed entry so the caller learns of it.
-                            result.AddResult(EBrokerRequestResult.Failed, null, error);
+                            result.AddResult(EBrokerRequestResult.Failure, null, error);
                         }
                     }
                 }

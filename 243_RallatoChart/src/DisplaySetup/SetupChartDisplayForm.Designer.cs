@@ -57,7 +57,7 @@ namespace Rallato.Chart.DisplaySetup
 		private void PopulateTeethStyleComboBox()
 		{
 			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.Shaded, "Shaded"));
-			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.LightShade, "Lightly Shaded"));
+			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.LightShaded, "Lightly Shaded"));
 			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.ShadeGray, "Shaded Gray"));
 			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.Outline, "Outline"));
 			TeethStyleComboBox.Items.Add(new TeethStyleTuple(EToothSets.ColoredOutline, "Colored Outline"));
@@ -217,12 +217,12 @@ namespace Rallato.Chart.DisplaySetup
 
 		private void SetupChartDisplayForm_Load(object sender, System.EventArgs e)
 		{
-			SettingsEngine.SettingsEngine.ApplySettingFile(this, "ChartDisplay", ESettingFileType.Display, "");
+			SettingsEngine.SettingsEngine.ApplySettingFile(this, "ChartDisplay", ESettingFileType.User, "");
 		}
 
 		private void SetupChartDisplayForm_Closed(object sender, System.EventArgs e)
 		{
-			SettingsEngine.SettingsEngine.GenerateSettingFile(this, "ChartDisplay", ESettingFileType.Display, "");
+			SettingsEngine.SettingsEngine.GenerateSettingFile(this, "ChartDisplay", ESettingFileType.User, "");
 		}
 
 		private void txColorPicker_BeforeDropDown(object sender, System.ComponentModel.CancelEventArgs e)

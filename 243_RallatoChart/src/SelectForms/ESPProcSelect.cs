@@ -79,10 +79,10 @@ namespace Rallato.Chart.SelectForms
 					// Amalgam, composite, glass ionomer and milled restorations qualify. This test
 					// must match the one in EditSurfaceRestoration, or this method could report a
 					// tooth that EditSurfaceRestoration then finds empty.
-					if ( pc.PaintType == EPaintType.Milled
-            || pc.PaintType == EPaintType.Amalgam
-            || pc.PaintType == EPaintType.Composite
-            || pc.PaintType == EPaintType.GlassIonomer )
+					if ( pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox )
           {
             // Only the procedure's RangeStart is compared with the tooth.
             if( pc.RangeStart == toothNum )
@@ -118,10 +118,10 @@ namespace Rallato.Chart.SelectForms
           ProcedureContainer pc = item as ProcedureContainer;
           // Same paint-type and RangeStart filter as DoesToothHaveSurfaceRestoration; keep the two
           // in step.
-          if ( pc.PaintType == EPaintType.Milled
-            || pc.PaintType == EPaintType.Amalgam
-            || pc.PaintType == EPaintType.Composite
-            || pc.PaintType == EPaintType.GlassIonomer )
+          if ( pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox
+            || pc.PaintType == EPaintType.PaintBox )
           {
             if( pc.RangeStart == toothNum )
             {

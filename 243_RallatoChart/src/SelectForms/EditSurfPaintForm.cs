@@ -57,20 +57,20 @@ namespace Rallato.Chart.SelectForms
       // falls back to RECODED_EDIT.
       switch( pc.ChartStatus )
       {
-        case EChartStatus.InTreatPlan:
-        case EChartStatus.Accepted:
-          secPermTcd = EPermission.ACCEPTEDACCEPTEDVIEWEDIT;
+        case EChartStatus.TreatmentPlanA:
+        case EChartStatus.TreatmentPlanB:
+          secPermTcd = EPermission.TreatmentPlansEdit;
           break;
-        case EChartStatus.Scheduled:
-        case EChartStatus.ScheduledForLab:
-        case EChartStatus.MaterialReceived:
-          secPermTcd = EPermission.CONVP_PROC_TREAT_PLAN_EDIT;
+        case EChartStatus.TreatmentPlanC:
+        case EChartStatus.TxCaseOpenWithProcs:
+        case EChartStatus.TxCaseOpenNoProcs:
+          secPermTcd = EPermission.TreatmentPlansEdit;
           break;
         case EChartStatus.Completed:
-          secPermTcd = EPermission.SCHEDULE;
+          secPermTcd = EPermission.CompletedProcsEdit;
           break;
         default:
-          secPermTcd = EPermission.RECODED_EDIT;
+          secPermTcd = EPermission.ExistingProcsEdit;
           break;
       }
       // check rights

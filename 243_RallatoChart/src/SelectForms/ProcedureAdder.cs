@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -129,7 +130,7 @@ namespace Rallato.Chart.SelectForms
 			// A CodeId of 0 is treated the same as an unknown code.
 			if (pcr == null || pcr.CodeId == 0)
 			{
-                Controls.RallatoMessageBox.Show(
+                RallatoMessageBox.Show(
                     string.Format("\"{0}\" is not a valid Code,\r please enter a valid code.", adaCode),
 				   Resources.PelneroDentalSystems, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
@@ -197,13 +198,13 @@ namespace Rallato.Chart.SelectForms
                 return returnValue;
             }
 
-            DBOpResult dbResult = new DBOpResult(EDBResult.NoChange);
+            DBOpResult dbResult = new DBOpResult(EDBResult.NoAction);
             // should have a treatment area now
 
             switch (pcr.TreatmentArea)
             {
-                case EProcedureTreatmentArea.Bridge:
-                case EProcedureTreatmentArea.Cross:
+                case EProcedureTreatmentArea.Surface:
+                case EProcedureTreatmentArea.RootFlag:
                 case EProcedureTreatmentArea.Tooth:
                      dbResult = CreateToothProcedure(patient, chartProviderId, ref selectedToothNumbers, adaCode, esubmitStatus, Info, ref UseForAllSurfaceStrings, ref UseForAllSRFlags, pcr, returnValue);
                     break;
@@ -225,7 +226,7 @@ namespace Rallato.Chart.SelectForms
             
             // The failure message is shown at most once per ProcedureAdder. A RecordAlreadyExists
             // result is not treated as a failure.
-            if (!ErrorsReported && !dbResult.OperationSuccessful && (dbResult.Result != EDBResult.RecordAlreadyExists))
+            if (!ErrorsReported && !dbResult.OperationSuccessful && (dbResult.Result != EDBResult.ValidationError))
             {
                 ErrorsReported = true;
 				RallatoMessageBox.Show("The procedure(s) could not be added", Resources.PelneroDentalSystems, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -237,11 +238,11 @@ namespace Rallato.Chart.SelectForms
 		
 		private DBOpResult CreateMouthProcedure(POAssist.Patient patient, string chartProviderId, ref Common.Mouth.ERallatoToothNumber[] selectedToothNumbers, string adaCode, EChartStatus esubmitStatus, ProcedureCodeRecord pcr, List<IProgressItemContainer> returnValue)
 		{
-			DBOpResult dbResult = new DBOpResult(EDBResult.NoChange);
+			DBOpResult dbResult = new DBOpResult(EDBResult.NoAction);
 			// Just go to the quantity routine
 			// if there are multiple quantity entries, ask what teeth
 			// need to be done for each.
-			if (pcr.AdditionalCodesFlag == EAdditionalCodesFlag.Teeth)
+			if (pcr.AdditionalCodesFlag == EAdditionalCodesFlag.ListMouthTeeth)
 			{
 				// there are quanity codes
 				ERallatoToothNumber mintooth = (ERallatoToothNumber)0;
@@ -257,7 +258,7 @@ namespace Rallato.Chart.SelectForms
 					{
 						// A single procedure spans the lowest to highest selected tooth, and the
 						// full selection is kept in AffectedTeeth.
-						ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, mintooth, maxtooth, EClaimInsType.NA);
+						ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, mintooth, maxtooth, EClaimInsType.None);
 						procedureContainer.AffectedTeeth = selectedToothNumbers;
 						dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 						if (dbResult.OperationSuccessful)
@@ -271,10 +272,10 @@ namespace Rallato.Chart.SelectForms
 					}
 				}
 			}
-			else if (pcr.AdditionalCodesFlag == EAdditionalCodesFlag.Range)
+			else if (pcr.AdditionalCodesFlag == EAdditionalCodesFlag.MouthRangeTeeth)
 			{
                     // there are bridge codes
-                    ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, (ERallatoToothNumber)pcr.RangeStart, (ERallatoToothNumber)pcr.RangeEnd, EClaimInsType.NA);
+                    ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, (ERallatoToothNumber)pcr.RangeStart, (ERallatoToothNumber)pcr.RangeEnd, EClaimInsType.None);
 
                     dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
                     if (dbResult.OperationSuccessful)
@@ -285,7 +286,7 @@ namespace Rallato.Chart.SelectForms
 			else
 			{
                     ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus,
-                        ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+                        ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 
                     dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
                     if (dbResult.OperationSuccessful)
@@ -302,7 +303,7 @@ namespace Rallato.Chart.SelectForms
         // create a tooth based procedure (class 0 procedures)
 		private DBOpResult CreateToothProcedure(POAssist.Patient patient, string chartProviderId, ref Common.Mouth.ERallatoToothNumber[] selectedToothNumbers, string adaCode, EChartStatus esubmitStatus, ProcedureAdderAdditionalInfo Info, ref string[] UseForAllSurfaceStrings, ref ESurfaceRestorationFlags UseForAllSRFlags, ProcedureCodeRecord pcr, List<IProgressItemContainer> returnValue)
 		{
-			DBOpResult dbResult = new DBOpResult(EDBResult.NoChange);
+			DBOpResult dbResult = new DBOpResult(EDBResult.NoAction);
 
             // Only take the selected teeth, in chart order, that are not mouth/nonteeth/0/None.
             if (selectedToothNumbers.Length != 0)
@@ -343,7 +344,7 @@ namespace Rallato.Chart.SelectForms
 					{
 						if (Info != null && Info.IsAtLeastOneSurfaceSelected())
 						{
-							ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.NA);
+							ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.None);
 							procedureContainer.SetSurfaces(Info.Mesial ? (short)1 : (short)0, Info.Occlusal, Info.Distal, Info.Lingual, Info.Facial, Info.ClassFive);
 							dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 
@@ -384,7 +385,7 @@ namespace Rallato.Chart.SelectForms
 							// surface sets on one tooth posts several procedures.
 							foreach (string surfaceStr in surfaceStrings)
 							{
-								ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.NA);
+								ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.None);
 								procedureContainer.SetSurfaces(surfaceStr);
 								procedureContainer.SurfaceRestorationCustomizationFlags = srFlags;
 								
@@ -398,7 +399,7 @@ namespace Rallato.Chart.SelectForms
 					}
 					else
 					{
-						ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.NA);
+						ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, CurrentTooth, CurrentTooth, EClaimInsType.None);
 						dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 						if (dbResult.OperationSuccessful)
 						{
@@ -419,7 +420,7 @@ namespace Rallato.Chart.SelectForms
 			// do the quad/arch setup
 			if (Info != null && Info.Arch != 0) // just set the one arch
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 				// This branch is entered on Info.Arch but writes Info.Quad into the surfaces.
 				procedureContainer.SetSurfaces((short)Info.Quad, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
@@ -433,7 +434,7 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthArch currArch in ArchSelectForm.SelectArches(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 					procedureContainer.SetSurfaces((short)currArch, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 					if (dbResult.OperationSuccessful)
@@ -451,12 +452,12 @@ namespace Rallato.Chart.SelectForms
 		{
 			if (Info != null && Info.Sextant != 0) // just set the one sextant
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 				procedureContainer.SetSurfaces((short)Info.Sextant, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 				// Here NoChange also counts as success, unlike the quadrant and arch paths, which
 				// use OperationSuccessful.
-				if (dbResult.Result == EDBResult.NoChange || dbResult.Result == EDBResult.Success)
+				if (dbResult.Result == EDBResult.NoAction || dbResult.Result == EDBResult.Success)
 				{
 					returnValue.Add(procedureContainer);
 				}
@@ -466,10 +467,10 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthSextant currSextant in SextantSelectForm.SelectSextants(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 					procedureContainer.SetSurfaces((short)currSextant, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
-					if (dbResult.Result == EDBResult.NoChange || dbResult.Result == EDBResult.Success)
+					if (dbResult.Result == EDBResult.NoAction || dbResult.Result == EDBResult.Success)
 					{
 						returnValue.Add(procedureContainer);
 					}
@@ -485,7 +486,7 @@ namespace Rallato.Chart.SelectForms
 			// do the quad/arch setup
 			if (Info != null && Info.Quad != 0) // just set the one quad
 			{
-				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+				ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 				procedureContainer.SetSurfaces((short)Info.Quad, false, false, false, false, false);
 				dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 				if (dbResult.OperationSuccessful)
@@ -498,7 +499,7 @@ namespace Rallato.Chart.SelectForms
 			{
 				foreach (EMouthQuadrant currQuad in QuadSelectForm.SelectQuadrants(adaCode, selectedToothNumbers))
 				{
-					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.NA);
+					ProcedureContainer procedureContainer = ProcedureContainer.SetupCreateContainer(patient, pcr.CodeId, esubmitStatus, ERallatoToothNumber.Mouth, ERallatoToothNumber.Mouth, EClaimInsType.None);
 					procedureContainer.SetSurfaces((short)currQuad, false, false, false, false, false);
 					dbResult = procedureContainer.DbAdd(Connection, patient, chartProviderId, true);
 					if (dbResult.OperationSuccessful)
@@ -713,7 +714,7 @@ namespace Rallato.Chart.SelectForms
 
 			// The Range flag opens the picker in range mode. Every other flag uses single-tooth
 			// selection.
-			if (eflag == EAdditionalCodesFlag.Range)
+			if (eflag == EAdditionalCodesFlag.MouthRangeTeeth)
 			{
 				tsResult = ToothRangeSelectForm.Select(true, adaCode, out toothNumbers, RallatoSysCache.Practice.ToothNumberingSystem);
 			}

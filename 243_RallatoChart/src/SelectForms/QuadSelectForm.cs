@@ -1,3 +1,4 @@
+using Pelnero.Common.Helpers;
 namespace Rallato.Chart.SelectForms
 {
 	using System;

@@ -172,25 +172,25 @@ namespace Rallato.Chart.SelectForms
 			// Each visibility test uses the same mask name as the flag its handler toggles, so
 			// keep the two in step when changing either.
 			_CmdLst[ePitMesial].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitLingual);
+				ESurfaceRestorationFlags.MesialPit);
 			_CmdLst[ePitMesiobuccal].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitMesiobuccal);
+				ESurfaceRestorationFlags.MesiobuccalPit);
 			_CmdLst[ePitMesiolingual].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitMesiolingual);
+				ESurfaceRestorationFlags.MesiolingualPit);
 			_CmdLst[ePitDistal].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitOcclusal);
+				ESurfaceRestorationFlags.DistalPit);
 			_CmdLst[ePitDistobuccal].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitDistobuccal);
+				ESurfaceRestorationFlags.DistobuccalPit);
 			_CmdLst[ePitDistolingual].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_PitDistolingual);
+				ESurfaceRestorationFlags.DistolingualPit);
 			_CmdLst[eCuspMesiobuccal].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_CuspMesiobuccal);
+				ESurfaceRestorationFlags.MesiobuccalCusp);
 			_CmdLst[eCuspMesiolingual].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_CuspMesiolingual);
+				ESurfaceRestorationFlags.MesiolingualCusp);
 			_CmdLst[eCuspDistobuccal].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_CuspDistobuccal);
+				ESurfaceRestorationFlags.DistobuccalCusp);
 			_CmdLst[eCuspDistoLingual].Show = _ViewForm.surfacePaintSelectionControl.isPaintSurfaceEnabled(
-				Common.Mouth.EPaint2DSurfMaskFlags.kPaint2DMask_CuspDistolingual);
+				ESurfaceRestorationFlags.DistolingualCusp);
 		}
 
 		/// <summary>
@@ -325,61 +325,61 @@ namespace Rallato.Chart.SelectForms
 		{
             // XOR flips only this bit and leaves the other painted surfaces as they are, so
             // repeating the command undoes it.
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitLingual;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.MesialPit;
 			return true;
 		}
 
 		public bool Voice_PitMesiobuccal(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitMesiobuccal;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.MesiobuccalPit;
 			return true;
 		}
 
 		public bool Voice_PitMesiolingual(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitMesiolingual;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.MesiolingualPit;
 			return true;
 		}
 
 		public bool Voice_PitDistal(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitOcclusal;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.DistalPit;
 			return true;
 		}
 
 		public bool Voice_PitDistobuccal(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitDistobuccal;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.DistobuccalPit;
 			return true;
 		}
 
 		public bool Voice_PitDistolingual(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_PitDistolingual;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.DistolingualPit;
 			return true;
 		}
 
 		public bool Voice_CuspMesiobuccal(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_CuspMesiobuccal;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.MesiobuccalCusp;
 			return true;
 		}
 
 		public bool Voice_CuspMesiolingual(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_CuspMesiolingual;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.MesiolingualCusp;
 			return true;
 		}
 
 		public bool Voice_CuspDistobuccal(Command vri, string Context, string RecogTxt)
 		{
-            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_CuspDistobuccal;
+            _ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.DistobuccalCusp;
 			return true;
 		}
 
 		public bool Voice_CuspDistoLingual(Command vri, string Context, string RecogTxt)
 		{
-			_ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.kPaint2DMask_CuspDistolingual;
+			_ViewForm.surfacePaintSelectionControl.SurfacePaintFlags ^= ESurfaceRestorationFlags.DistolingualCusp;
 			return true;
 		}
 	}

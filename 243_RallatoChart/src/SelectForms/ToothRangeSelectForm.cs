@@ -1,5 +1,6 @@
 #region	Usings
 
+using Pelnero.Common.Helpers;
 using System;
 using System.Drawing;
 using System.ComponentModel;
@@ -258,11 +259,11 @@ namespace Rallato.Chart.SelectForms
 						{
 							if (toothSelectForm.FromRangeSelectorBox.ToothNationality.Equals("INTERNATIONAL"))
 							{
-								Rallato.Controls.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterInternationalToothRange, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
+								Pelnero.Common.Helpers.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterInternationalToothRange, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
 							}
 							else
 							{
-								Rallato.Controls.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterUSToothRange, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
+								Pelnero.Common.Helpers.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterUSToothRange, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
 							}
 
 							e.Cancel = true;
@@ -272,11 +273,11 @@ namespace Rallato.Chart.SelectForms
 					{
 						if (toothSelectForm.FromRangeSelectorBox.ToothNationality.Equals("INTERNATIONAL"))
 						{
-							Rallato.Controls.RallatoMessageBox.Show("Please enter a tooth or tooth range.\n  11-18, 21-28, 31-38, 41-48", Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
+							Pelnero.Common.Helpers.RallatoMessageBox.Show("Please enter a tooth or tooth range.\n  11-18, 21-28, 31-38, 41-48", Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
 						}
 						else
 						{
-							Rallato.Controls.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterUSToothNumber, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
+							Pelnero.Common.Helpers.RallatoMessageBox.Show(Rallato.Chart.Properties.Resources.EnterUSToothNumber, Rallato.Chart.Properties.Resources.PelneroDentalSystems, MessageBoxButtons.OK);
 						}
 
 						e.Cancel = true;

@@ -3,7 +3,7 @@ using System;
 namespace Rallato.POAssist.Progress.Items
 {
     /// <summary>A perio exam as an item of the patient's progress: its date, provider and note.</summary>
-    public class PerioExamContainer : IProgressItemContainer
+    public partial class PerioExamContainer : IProgressItemContainer
     {
         public DateTime Date { get; set; }
 

@@ -15,10 +15,13 @@ namespace Rallato.POAssist.Progress.Items
             _suspendCount++;
         }
 
+        /// <summary>Ends a batch; the last one tells the listeners of the changes made during it.</summary>
         public void ResumeEvents()
         {
             if (_suspendCount > 0)
                 _suspendCount--;
+            if (_suspendCount == 0)
+                RaiseDeferredChange();
         }
     }
 }

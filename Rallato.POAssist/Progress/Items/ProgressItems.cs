@@ -15,6 +15,9 @@ namespace Rallato.POAssist.Progress.Items
     public interface IProgressItemContainer
     {
         DateTime Date { get; }
+
+        /// <summary>The item's id among the patient's progress items.</summary>
+        long UniqueIdentifier { get; }
     }
 
     /// <summary>

@@ -36,19 +36,31 @@ namespace Rallato.POAssist.Progress.Mouth
         public bool Pontic { get; set; }
         public bool RetainerCrown { get; set; }
         public EChartStatus BridgeChartStatus { get; set; }
+
+        /// <summary>The tooth was extracted (the 3D engine removes its model unless present work is charted on it).</summary>
+        public bool Extracted { get; set; }
+
+        /// <summary>The tooth's number: the position's permanent or primary tooth, by the dentition.</summary>
+        public ERallatoToothNumber PelneroToothNumber
+        {
+            get { return ToothPosition.RallatoToothNumber(DentitionState); }
+        }
     }
 
     /// <summary>The teeth that a chart engine paints, in position order (AllTeeth).</summary>
     public interface IChartMouthFilter
     {
         List<DisplayTooth> AllTeeth { get; }
+
+        /// <summary>The patient whose mouth this is; a patient that is not valid for a generic mouth.</summary>
+        Patient Patient { get; }
     }
 
     /// <summary>
     /// A mouth of the 32 tooth positions for a chart engine; its holder fills the teeth and calls
     /// <see cref="OnInfoChanged"/> so that the engines showing it paint again.
     /// </summary>
-    public class ChartMouthFilter : IChartMouthFilter, IPOAssistInfoChanged
+    public partial class ChartMouthFilter : IChartMouthFilter, IPOAssistInfoChanged
     {
         private readonly List<DisplayTooth> _teeth = new List<DisplayTooth>();
 

@@ -116,7 +116,6 @@ namespace Pelnero.Common.Main
             NotificationOfDuePaymentAgreementsController.Factory = new NotificationOfDuePaymentAgreementsControllerFactory();
             ShowHeadOfHouseChangeController.Factory = new ShowHeadOfHouseChangeControllerFactory();
             UpdateDorroRixPaymentTypes.Factory = new UpdateDorroRixPaymentTypesFactory();
-            NetPromoterScore.LaunchStartupServicesController.Factory = new LaunchStartupServicesControllerFactory();
         }
 
         /// <summary>

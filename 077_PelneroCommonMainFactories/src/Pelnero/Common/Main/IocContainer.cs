@@ -124,6 +124,8 @@ namespace Pelnero.Common.Main
             SignatureManager.SignatureManagerService.Factory = new SignatureManagerServiceFactory();
             MissingAndUnsignedClinicalNoteCountService.Factory = new MissingAndUnsignedClinicalNoteCountServiceFactory();
             TextConsentViewModel.ViewFactory = new TextConsentViewFactory();
+            // The modules' startup services (the survey and the daily auto-update check), which 243's ChartMain runs.
+            NetPromoterScore.LaunchStartupServicesController.Factory = new LaunchStartupServicesControllerFactory();
             // The factories whose parts or gaps are not built yet (IocContainer.Payments.cs, kept out).
             InitializePaymentFactories();
             // Worldpay and Moneris are exclusive: the early return keeps the Moneris set from also

@@ -1,0 +1,18 @@
+namespace Rallato.Shared.Nondb
+{
+    /// <summary>The workstation's voice settings (the suite's settings, section Voice).</summary>
+    public static partial class VoiceDynLoad
+    {
+        /// <summary>True when voice is switched on for this workstation (Voice\Enabled non-zero).</summary>
+        public static bool IsVoiceRegistrySet()
+        {
+            return RegFuncs.GetAppSettingsInt("Voice", "Enabled", 0) != 0;
+        }
+
+        /// <summary>True when teeth are spoken digit by digit (Voice\ToothDigits non-zero) rather than as whole numbers.</summary>
+        public static bool UsingToothDigitRecognition()
+        {
+            return RegFuncs.GetAppSettingsInt("Voice", "ToothDigits", 0) != 0;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for Infragistics' pane activation: a pane is active while its control holds the focus;
+// Activate shows the pane and gives its control the focus.
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinDock
+{
+	public abstract partial class DockablePaneBase
+	{
+		public bool IsActive
+		{
+			get { return (this as DockableControlPane)?.Control?.ContainsFocus ?? false; }
+		}
+
+		public void Activate()
+		{
+			Show();
+			(this as DockableControlPane)?.Control?.Focus();
+		}
+	}
+
+	public partial class DockableControlPane
+	{
+		/// <summary>A pane of the control, keyed and captioned by the control's name and text.</summary>
+		public DockableControlPane(Control control) : this(control.Name, control.Text, control)
+		{
+		}
+	}
+}
