@@ -29,10 +29,10 @@ namespace RallatoQuickLaunch.Tests
             using (var form = new MainForm())
             {
                 ToolStripItemCollection items = OpenTrayMenu(form).Items;
-                // The test folder holds neither ApptBook.exe nor Chart.exe.
+                // The test folder holds Chart.exe (243) but not ApptBook.exe.
                 Assert.True(Item(items, "Appointment List").Available);
                 Assert.False(Item(items, "Appointment Book")?.Available ?? false);
-                Assert.False(Item(items, "Chart")?.Available ?? false);
+                Assert.True(Item(items, "Chart").Available);
                 Assert.True(Item(items, "Family File").Available);
                 var clock = (ToolStripMenuItem)Item(items, "Time Clock");
                 Assert.True(Item(clock.DropDownItems, "Employee Clock In/Out").Enabled);
