@@ -28,7 +28,12 @@ public class TrackingTests : IDisposable
     {
         string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "PendoStandIn", "pendo_service.py");
         service = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" \"{events}\" 8793") { UseShellExecute = false });
-        Thread.Sleep(1000);
+        // Under load the stand-in may take more than a second to listen: wait until it accepts (at most 15 s).
+        SpinWait.SpinUntil(() =>
+        {
+            try { using (new System.Net.Sockets.TcpClient("127.0.0.1", 8793)) return true; }
+            catch (System.Net.Sockets.SocketException) { Thread.Sleep(100); return false; }
+        }, 15000);
     }
 
     public void Dispose()
