@@ -14,7 +14,7 @@ Xvfb ":$n" -screen 0 1280x1024x24 -nolisten tcp >/dev/null 2>&1 & xvfb=$!
 trap 'kill $xvfb 2>/dev/null' EXIT
 for i in $(seq 50); do [ -e "/tmp/.X11-unix/X$n" ] && break; sleep 0.2; done
 export DISPLAY=":$n"
-passed=0; failed=0
+passed=0; failed=0; failing=""
 for t in *.Tests.dll; do
   # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
   # opening: it runs with its backslash names as they are (see the README).
@@ -38,14 +38,18 @@ for t in *.Tests.dll; do
   if [ -z "$line" ] && [ $finished -gt 0 ]; then
     total="$(grep -c '\[FINISHED\]' "$log")"; bad="$(grep -c '\[FAIL\]' "$log")"; skipped="$(grep -c '\[SKIP\]' "$log")"
     echo "$t: the runner hung after its last test (AppDomain unload); counted $total tests, $bad failed"
+    [ "$bad" -gt 0 ] && failing="$failing ${t%.dll}"
     rm -f "$log"; passed=$((passed + total - bad - skipped)); failed=$((failed + bad)); continue
   fi
   rm -f "$log"
-  if [ -z "$line" ]; then echo "$t: the runner ended without a summary"; failed=$((failed + 1)); continue; fi
+  if [ -z "$line" ]; then echo "$t: the runner ended without a summary"; failed=$((failed + 1)); failing="$failing ${t%.dll}"; continue; fi
   total="$(echo "$line" | sed -E 's/.*Total: *([0-9]+).*/\1/')"
   bad="$(echo "$line" | sed -E 's/.*Errors: *([0-9]+), Failed: *([0-9]+).*/\1 \2/' | awk '{print $1 + $2}')"
   skipped="$(echo "$line" | sed -E 's/.*Skipped: *([0-9]+).*/\1/')"
   passed=$((passed + total - bad - skipped)); failed=$((failed + bad))
+  [ "$bad" -gt 0 ] && failing="$failing ${t%.dll}"
 done
+# The failing assemblies are named last, where a shortened log still shows them.
+[ -n "$failing" ] && echo "failed in:$failing"
 echo "$passed passed, $failed failed"
 [ "$failed" -eq 0 ]

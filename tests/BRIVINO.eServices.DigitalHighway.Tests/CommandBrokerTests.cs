@@ -17,20 +17,22 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
     public class CommandBrokerTests : IDisposable
     {
         private const string Url = "net.tcp://localhost:8796/BRIVINO/DigitalHighway.svc";
-        private readonly ServiceHost parent;
         private readonly string folder = Path.Combine(Path.GetTempPath(), "dh-" + Guid.NewGuid().ToString("N"));
 
         public CommandBrokerTests()
         {
             Directory.CreateDirectory(folder);
-            parent = DigitalHighwayStandIn.Program.Open(new StandInServer("ROOT.PRACTICE1", new[] { "Pelnero 6.2" }), Url);
         }
 
         public void Dispose()
         {
-            parent.Abort();
             Directory.Delete(folder, true);
         }
+
+        // The parent broker listens until the runner ends: stopping Mono's net.tcp listener while its accept
+        // callback runs throws on a pool thread and ends the runner.
+        private static readonly Lazy<ServiceHost> Parent = new Lazy<ServiceHost>(() =>
+            DigitalHighwayStandIn.Program.Open(new StandInServer("ROOT.PRACTICE1", new[] { "Pelnero 6.2" }), Url));
 
 
         private static CommandBrokerConfiguration Configuration(string folder)
@@ -49,13 +51,14 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
         [Fact]
         public void RefusedLicenceDisconnectsAndCommandsRouteUpEncryptedOnceConnected()
         {
+            Assert.Equal(CommunicationState.Opened, Parent.Value.State);
             var broker = new CommandBroker();
             var configuration = Configuration(folder);
             Assert.Equal(KeyValidationStatus.Invalid, broker.ConnectToDigitalHighway(configuration, DigitalHighwayConstants.DIGITAL_HIGHWAY_DEVELOPER_LICENSE_KEY));
             Assert.Equal(DigitalHighwayConnectedState.Disconnected, broker.ServerCommunicator.ConnectedState);
 
             // behind the licence check: connect as ConnectToDigitalHighway does before it validates
-            // (left connected: closing a duplex client takes Mono a minute; Dispose ends the parent)
+            // (left connected: closing a duplex client takes Mono a minute)
             typeof(CommandBroker).GetMethod("ConnectToDigitalHighway", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(broker, new object[] { configuration });
             Assert.Equal("ROOT.PRACTICE1." + configuration.Id, broker.Address);
             var lookup = new PracticeTypeModificationLookupParameters { BrokerID = "PRACTICE1", PracticeTypeName = "Pelnero 6.2" };

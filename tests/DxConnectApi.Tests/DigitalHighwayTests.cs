@@ -11,14 +11,11 @@ namespace DxConnectApi.Tests
     /// that connects to the local Digital Highway Server (stubs/DigitalHighwayStandIn, on 214's own address) with 214's
     /// licence key; the server refuses every licence, so they stop there.
     /// </summary>
-    public class DigitalHighwayTests : IDisposable
+    public class DigitalHighwayTests
     {
+        // The server listens until the runner ends: stopping Mono's net.tcp listener while its accept callback runs
+        // throws on a pool thread and ends the runner.
         private readonly ServiceHost server = Program.Open(new StandInServer("ROOT.PRACTICE1", new[] { "Pelnero 6.2" }), "net.tcp://localhost:808/BRIVINO/DigitalHighway.svc");
-
-        public void Dispose()
-        {
-            server.Abort();
-        }
 
         /// <summary>
         /// Connects 214's broker in a domain of its own: Mono's configuration of this domain may have lost the client

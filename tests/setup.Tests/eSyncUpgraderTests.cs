@@ -45,25 +45,24 @@ namespace setup.Tests
         public void PracticeTypeIsLookedUpAndChangedThroughTheLocalServer()
         {
             var server = new StandInServer("ROOT.PRACTICE7", new[] { "Pelnero 6.1", "Pelnero 6.2" });
-            using (var host = DigitalHighwayStandIn.Program.Open(server, "net.tcp://localhost:8795/BRIVINO/DigitalHighway.svc"))
-            {
-                object upgrader = Activator.CreateInstance(Upgrader, "Pelnero", "6.2");
-                var broker = new CommandBroker();
-                // connected as UpgradeeSyncInstall connects it, short of the developer licence check
-                // (left connected: closing a duplex client takes Mono a minute)
-                typeof(CommandBroker).GetMethod("ConnectToDigitalHighway", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(broker, new[] { Call(upgrader, Upgrader, "CreateCommandBrokerConfiguration") });
-                Upgrader.GetField("commandBroker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(upgrader, broker);
+            // the server listens until the runner ends: stopping Mono's net.tcp listener while its accept callback
+            // runs throws on a pool thread and ends the runner
+            DigitalHighwayStandIn.Program.Open(server, "net.tcp://localhost:8795/BRIVINO/DigitalHighway.svc");
+            object upgrader = Activator.CreateInstance(Upgrader, "Pelnero", "6.2");
+            var broker = new CommandBroker();
+            // connected as UpgradeeSyncInstall connects it, short of the developer licence check
+            // (left connected: closing a duplex client takes Mono a minute)
+            typeof(CommandBroker).GetMethod("ConnectToDigitalHighway", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(broker, new[] { Call(upgrader, Upgrader, "CreateCommandBrokerConfiguration") });
+            Upgrader.GetField("commandBroker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(upgrader, broker);
 
-                var parameters = (PracticeTypeModificationParameters)Call(upgrader, Upgrader, "GetPracticeTypeModificationParameters");
-                Assert.Equal(2, parameters.PracticeTypeID);
-                Assert.Contains("Successfully", (string)Call(upgrader, Upgrader, "ModifyPracticeType", parameters));
+            var parameters = (PracticeTypeModificationParameters)Call(upgrader, Upgrader, "GetPracticeTypeModificationParameters");
+            Assert.Equal(2, parameters.PracticeTypeID);
+            Assert.Contains("Successfully", (string)Call(upgrader, Upgrader, "ModifyPracticeType", parameters));
 
-                object unknown = Activator.CreateInstance(Upgrader, "Pelnero", "9.9");
-                Upgrader.GetField("commandBroker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(unknown, broker);
-                Assert.Null(Call(unknown, Upgrader, "GetPracticeTypeModificationParameters"));
-                host.Abort();
-            }
+            object unknown = Activator.CreateInstance(Upgrader, "Pelnero", "9.9");
+            Upgrader.GetField("commandBroker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(unknown, broker);
+            Assert.Null(Call(unknown, Upgrader, "GetPracticeTypeModificationParameters"));
         }
     }
 }
