@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using BRIVINO.Interfaces.Voice;
@@ -80,12 +79,6 @@ namespace Rallato.Controls.ClinicalNotes
             get { return _selected; }
         }
 
-        /// <summary>The notes listed, newest first.</summary>
-        public IEnumerable<ClinicalNoteContainer> Notes
-        {
-            get { return _notes.Items.Cast<NoteItem>().Select(i => i.Note); }
-        }
-
         /// <summary>The text being written in the selected note.</summary>
         public string NoteText
         {
@@ -119,11 +112,8 @@ namespace Rallato.Controls.ClinicalNotes
             _selected.ChangeNote(_text.Text);
             if (!HandleClinicalNoteExceedsMaxLength(_selected))
                 return;
-            bool saved = _selected.Key == 0 ? _selected.DbAdd(new Patient(_items.PatientId)) : _selected.DbUpdate();
-            if (saved)
+            if (SaveNoteNonTreeNode(_selected, true, new Patient(_items.PatientId)))
                 _dirty = false;
-            else
-                MessageBox.Show("The clinical note could not be saved.", "Clinical Notes", MessageBoxButtons.OK, MessageBoxIcon.Error);
             int index = _notes.SelectedIndex;
             if (index >= 0)
                 _notes.Items[index] = _notes.Items[index];

@@ -22,12 +22,6 @@ namespace Rallato.Controls.ProcButtons
 
         public event ProcessProcedures ProcessProceduresEvent;
 
-        /// <summary>The ADA codes of the buttons, in order.</summary>
-        public string[] ButtonCodes
-        {
-            get { return _panel.Controls.Cast<Control>().Select(b => (string)b.Tag).ToArray(); }
-        }
-
         /// <summary>Builds the buttons again from the settings.</summary>
         public void LoadButtons()
         {
@@ -44,7 +38,7 @@ namespace Rallato.Controls.ProcButtons
 
         public bool ButtonExists(string adaCode)
         {
-            return ButtonCodes.Any(c => string.Equals(c, (adaCode ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
+            return _panel.Controls.Cast<Control>().Any(b => string.Equals((string)b.Tag, (adaCode ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase));
         }
     }
 }

@@ -35,13 +35,6 @@ namespace Rallato.Controls.ProcCodeList
             _list.EndUpdate();
         }
 
-        /// <summary>Selects the codes given (and only those).</summary>
-        public void Select(params string[] adaCodes)
-        {
-            foreach (ListViewItem item in _list.Items)
-                item.Selected = adaCodes.Contains(item.Text);
-        }
-
         public void DeselectAll()
         {
             foreach (ListViewItem item in _list.SelectedItems)

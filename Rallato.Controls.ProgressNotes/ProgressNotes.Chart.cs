@@ -26,7 +26,6 @@ namespace Rallato.Controls.ProgressNotes
 		public event AfterSelectChangeEventHandler SelectionChanged;
 
 		private ProgressFilter _filter;
-		private bool _selectionWatched;
 
 		/// <summary>What the list shows (all kinds of items until changed); a change of it lists again.</summary>
 		public ProgressFilter Filter
@@ -39,7 +38,6 @@ namespace Rallato.Controls.ProgressNotes
 					_filter.SetToDefaultChartingState();
 					_filter.ToDate = DateTime.MaxValue;
 					_filter.FilterModifiedEvent += (f, e) => FillList();
-					WatchSelection();
 				}
 				return _filter;
 			}
@@ -55,7 +53,6 @@ namespace Rallato.Controls.ProgressNotes
 
 		public void InitializeVoice()
 		{
-			WatchSelection();
 		}
 
 		public void ClearSelections()
@@ -82,14 +79,6 @@ namespace Rallato.Controls.ProgressNotes
 		private void Items_InfoChangedEvent(object sender, POAEventArgs e)
 		{
 			FillList();
-		}
-
-		private void WatchSelection()
-		{
-			if (_selectionWatched)
-				return;
-			_selectionWatched = true;
-			_list.SelectedIndexChanged += (s, e) => SelectionChanged?.Invoke(this, new AfterSelectChangeEventArgs(typeof(ListViewItem)));
 		}
 	}
 

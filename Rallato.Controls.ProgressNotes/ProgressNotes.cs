@@ -42,6 +42,7 @@ namespace Rallato.Controls.ProgressNotes
 			foreach (string column in new[] { "Date", "Tooth", "Surface", "Code", "Description", "Status", "Provider", "Amount" })
 				_list.Columns.Add(column, column == "Description" ? 220 : 70);
 			Controls.Add(_list);
+			_list.SelectedIndexChanged += (s, e) => SelectionChanged?.Invoke(this, new Infragistics.Win.UltraWinGrid.AfterSelectChangeEventArgs(typeof(ListViewItem)));
 		}
 
 		public EProgressFlavor Flavor { get; set; }

@@ -33,6 +33,15 @@ namespace Rallato.POAssist
             }
         }
 
+        /// <summary>Drops the health history read before (the medical alerts), so that it is read again; notify tells the listeners.</summary>
+        public void RefreshHealthHistoryForPatient(bool notify)
+        {
+            _medicalAlertStrings = null;
+            _medAlertNote = null;
+            if (notify)
+                OnInfoChanged(EInfoChangedReason.profile);
+        }
+
         /// <summary>Drops what was read of the patient's alerts and family, so that the next read comes from the database, and reads the patient's progress again.</summary>
         public void Refresh()
         {

@@ -11,20 +11,13 @@ namespace Rallato.Shared.Nondb
     /// </summary>
     public class PassthroughVoiceProvider : IVoiceProvider01
     {
-        /// <summary>The application and window that registered with the engine.</summary>
-        public string ApplicationName { get; private set; }
-
-        public Form Owner { get; private set; }
-
+        /// <summary>Registers the application's window with the engine; with no engine there is nothing to register.</summary>
         public void InitializeVoice(string applicationName, Form owner)
         {
-            ApplicationName = applicationName;
-            Owner = owner;
         }
 
         public void CloseVoice()
         {
-            Owner = null;
         }
 
         public bool VoiceIsInitialized()

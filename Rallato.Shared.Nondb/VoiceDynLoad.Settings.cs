@@ -6,13 +6,13 @@ namespace Rallato.Shared.Nondb
         /// <summary>True when voice is switched on for this workstation (Voice\Enabled non-zero).</summary>
         public static bool IsVoiceRegistrySet()
         {
-            return RegFuncs.GetAppSettingsInt("Voice", "Enabled", 0) != 0;
+            return RegFuncs.GetAppSettingsBool("Voice", "Enabled", false);
         }
 
         /// <summary>True when teeth are spoken digit by digit (Voice\ToothDigits non-zero) rather than as whole numbers.</summary>
         public static bool UsingToothDigitRecognition()
         {
-            return RegFuncs.GetAppSettingsInt("Voice", "ToothDigits", 0) != 0;
+            return RegFuncs.GetAppSettingsBool("Voice", "ToothDigits", false);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Pelnero.Common.Main.Factories
 		{
 			/// <summary>
 			/// Explicit interface implementation: the form is created only through IFactory, and
-			/// each call yields a new NetPromoterScoreForm.
+			/// each call yields a new NetPromoterScoreWindow.
 			/// </summary>
 			INetPromoterScoreView IFactory<INetPromoterScoreView>.Make()
 			{

@@ -42,7 +42,7 @@ namespace Rallato.Chart
 		/// <summary>The popup menus and the tools each lists.</summary>
 		private static readonly string[][] MenuTools =
 		{
-			new[] { "FileMenu", SELECT_PAT_MENU_ITEM_KEY, CLEAR_PAT_MENU_ITEM_KEY, CHANGE_PROV_MENU_ITEM_KEY, "FilePrintSubMenu", "RefreshMenuItem", "ExitMenuItem" },
+			new[] { "FileMenu", SELECT_PAT_MENU_ITEM_KEY, CLEAR_PAT_MENU_ITEM_KEY, CHANGE_PROV_MENU_ITEM_KEY, "FilePrintSubMenu", "RefreshMenuItem" },
 			new[] { "FilePrintSubMenu", PRINT_PROG_NOTES_WITH_CHART_MENU_ITEM_KEY, "PrintClinicalNotesMenuItem" },
 			new[] { "EditMenu", "CopyMenuItem", "CopyGraphicChartMenuItem" },
 			new[] { "ViewMenu", "View2DTeethMenuItem", "View3DTeethMenuItem", "ViewFaceMenuItem", "ViewChartViewsSubMenu", "ViewWindowsSubMenu", "ViewToolbarsSubMenu", "ChartNotationsSubMenu", "ProgressNotesSubMenu" },
@@ -57,7 +57,7 @@ namespace Rallato.Chart
 				"TreatmentPlanMenuItem", "CompletedMenuItem", "ViewExistingMenuItem", "ViewConditionsMenuItem", "ExamsMenuItem", "ViewClinicalNotesMenuItem",
 				"ProcedureNotesMenuItem", "ReferralsMenuItem", "PaintBySelectViewMenuItem" },
 			new[] { "OptionsSubMenu", AUTO_STATE_BUTTON_KEY, "SetupDoNotViewCondDiagMenuItem", "SetupViewWithConditionsMenuItem", "SetupViewWithExistingMenuItem",
-				"PrimPermMenuItem", "SurfacePaintMenuItem", "ChartDisplaySetupMenuItem", "VoiceProcSetup", "SetupImageMenuItem" },
+				"PrimPermMenuItem", "SurfacePaintMenuItem", "VoiceProcSetup", "SetupImageMenuItem" },
 			new[] { "ReferralSubMenu", "RefSlipMenuItem", "RefRecapMenuItem", "SendRefByWebMenuItem", "SetRelatedRefMenuItem" },
 			new[] { "ImageSubMenu", "ImageToggleImagePaneMenuItem", "ImageViewBySelectTeethMenuItem", "ImageAssignTeethToImagesMenuItem", "ImageAquireIntraoralMenuItem",
 				"ImageAquireXrayBySensorMenuItem", "ImageAquireXrayByScannerMenuItem", "ImageSwitchToSubMenuItem" },
@@ -70,11 +70,12 @@ namespace Rallato.Chart
 		private static readonly string[][] ToolbarTools =
 		{
 			new[] { "Chart Main Menu", "FileMenu", "EditMenu", "ViewMenu", "OptionsSubMenu", "ReferralSubMenu", "ImageSubMenu", "HelpMenu" },
-			new[] { "Pelnero Modules", "SwitchToApptBookMenuItem", "SwitchToFamilyFileMenuItem", "SwitchToLedgerMenuItem", "TreatmentPlannerMenuItem", SWITCH_TO_DOC_CENTER_KEY,
-				"SwitchToOfficeJournalMenuItem", "SwitchToQuickLettersMenuItem", "SwitchToQuickLabelsMenuItem", "SwitchToBridaToMenuItem", "SwitchToGuruMenuItem",
+			new[] { "Pelnero Modules", "SwitchToApptBookMenuItem", "TreatmentPlannerMenuItem", SWITCH_TO_DOC_CENTER_KEY,
+				"SwitchToQuickLettersMenuItem", "SwitchToQuickLabelsMenuItem", "SwitchToBridaToMenuItem", "SwitchToGuruMenuItem",
 				SWITCH_TO_SIGN_MANAGER_KEY, OPEN_CHATBOT_KEY },
 			new[] { "Chart Module", SELECT_PAT_MENU_ITEM_KEY, PRINT_PROG_NOTES_WITH_CHART_MENU_ITEM_KEY, PERIO_MENU_ITEM_KEY, SWITCH_TO_MORE_INFORMATION_KEY, "SwitchToPatAlertsMenuItem",
-				"MedAlertsMenuItem", "SwitchToPatPictMenuItem", "SwitchToPatQuestMenuItem", "SwitchToPatRefsMenuItem", "SwitchToRxMenuItem", "PatientEducationItem" },
+				"MedAlertsMenuItem", "SwitchToPatPictMenuItem", "SwitchToPatQuestMenuItem", "SwitchToPatRefsMenuItem", "SwitchToRxMenuItem", "PatientEducationItem",
+				"NewVALDETIALabCaseMenuItem", "ViewVALDETIALabCasesMenuItem" },
 			new[] { "Chart Layouts", "ViewChartViewsSubMenu", "ChartNotationsSubMenu" },
 			new[] { "Charting", "ChartingProcedureCodes", TREATMENT_PLAN_STATE_BUTTON_KEY, COMPLETED_STATE_BUTTON_KEY, EXISTING_STATE_BUTTON_KEY, EXISTING_OTHER_STATE_BUTTON_KEY,
 				AUTO_STATE_BUTTON_KEY, "ToggleStateButton" },
@@ -92,6 +93,7 @@ namespace Rallato.Chart
 			new[] { EXISTING_OTHER_STATE_BUTTON_KEY, "Existing Other" }, new[] { AUTO_STATE_BUTTON_KEY, "Auto" }, new[] { "ToggleStateButton", "None" },
 			new[] { "View2DTeethMenuItem", "2D Chart" }, new[] { "View3DTeethMenuItem", "3D Chart" }, new[] { "ViewFaceMenuItem", "Arch View" },
 			new[] { "ChartingProcedureCodes", "Procedure Code" }, new[] { "ProviderComboToolbarItem", "Provider" }, new[] { "PatientNameToolbarItem", "Patient Name" },
+			new[] { "NewVALDETIALabCaseMenuItem", "New Lab Case" }, new[] { "ViewVALDETIALabCasesMenuItem", "View Lab Cases" },
 		};
 
 		private void InitializeComponent()

@@ -28,7 +28,6 @@ namespace Rallato.Chart
 				case CHANGE_PROV_MENU_ITEM_KEY: DoChangeProvMenuItem(); break;
 				case SWITCH_TO_MORE_INFORMATION_KEY: DoSwitchToMoreInformation(); break;
 				case "RefreshMenuItem": m_selectedPatient.Refresh(); break;
-				case "ExitMenuItem": Close(); break;
 
 				// Printing
 				case PRINT_PROG_NOTES_WITH_CHART_MENU_ITEM_KEY:
@@ -152,9 +151,6 @@ namespace Rallato.Chart
 				case "TreatmentPlannerMenuItem": SwitchToModule("TxPlanner.exe"); break;
 				case SWITCH_TO_DOC_CENTER_KEY: SwitchToModule(EPelneroModule.DocumentCenter.GetApplicationString()); break;
 				case "SwitchToApptBookMenuItem": SwitchToModule("apptbook.exe"); break;
-				case "SwitchToFamilyFileMenuItem": SwitchToModule(EPelneroModule.FamilyFile.GetApplicationString()); break;
-				case "SwitchToLedgerMenuItem": SwitchToModule(EPelneroModule.Ledger.GetApplicationString()); break;
-				case "SwitchToOfficeJournalMenuItem": SwitchToModule(EPelneroModule.OfficeJournal.GetApplicationString()); break;
 				case "SwitchToQuickLettersMenuItem": SwitchToModule(EPelneroModule.QuickLetter.GetApplicationString()); break;
 				case "SwitchToQuickLabelsMenuItem": SwitchToModule(EPelneroModule.QuickLabels.GetApplicationString()); break;
 				case "SwitchToBridaToMenuItem": SwitchToModule("BridaTo.exe"); break;

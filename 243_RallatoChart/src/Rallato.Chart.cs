@@ -1,5 +1,4 @@
 using Pelnero.Common.Helpers;
-using Pelnero.Tracing;
 using System;
 using System.Windows.Forms;
 using System.Drawing;

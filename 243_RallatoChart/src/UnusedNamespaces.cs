@@ -19,7 +19,6 @@ namespace Rallato.AccessControl { }
 namespace Rallato.AccessControl.Criteria { }
 namespace Rallato.Chart.ControlManager { }
 namespace Rallato.Chart.Controls { }
-namespace Rallato.Chart.Controls.ChartAlerts { }
 namespace Rallato.Chart.Controls.Deprecated { }
 namespace Rallato.Chart.EduLink { }
 namespace Rallato.Chart.Images { }
@@ -37,10 +36,7 @@ namespace Rallato.Controls.ChartCtrl { }
 namespace Rallato.Controls.ExamList { }
 namespace Rallato.Controls.Helper { }
 namespace Rallato.Controls.PolyComboBox { }
-namespace Rallato.Controls.ProcButtons { }
-namespace Rallato.Controls.ProcCodeList { }
 namespace Rallato.Controls.ProgressNotes.Base { }
-namespace Rallato.Controls.ToothSelectTextBox { }
 namespace Rallato.Controls.Tx.Dialogs { }
 namespace Rallato.Controls.TxEditor { }
 namespace Rallato.Editor { }
@@ -70,7 +66,6 @@ namespace Rallato.Shared.Features { }
 namespace Rallato.Shared.Head { }
 namespace Rallato.Shared.Nondb.CCDX { }
 namespace Rallato.Shared.Nondb.ClaimFile { }
-namespace Rallato.Shared.Nondb.MemoryMap { }
 namespace Rallato.Shared.Nondb.Security { }
 namespace Rallato.Shared.Patient { }
 namespace Rallato.Shared.Permissions { }
@@ -107,4 +102,3 @@ namespace UltraTree.Forms { }
 namespace Rallato.POAssist.GroupHousehold.GroupHousehold { }
 // 'using static' needs a type; the form calls nothing of it unqualified, so it stays empty.
 namespace Rallato.ProTouch.Common.Materials.Dental.Impression.V2 { internal static class RestorativeMaterials { } }
-namespace Guru.Voice.Lib { }

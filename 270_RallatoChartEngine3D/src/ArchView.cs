@@ -1,4 +1,3 @@
-using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 
 namespace Rallato.Chart.Engine3D
@@ -25,15 +24,6 @@ namespace Rallato.Chart.Engine3D
 			}
 			if (m_gumsOn && m_sceneGraph.Count > 1)
 				((MeshGroup)m_sceneGraph[1]).RenderTissues();
-		}
-
-		public override void Render(Vector3 axis, float rotation, float transparency)
-		{
-			int index = 0;
-			foreach (MeshGroup t in m_sceneGraph[0] as toothGroup)
-			{
-				t.AnimateTeeth(axis, rotation, index++);
-			}
 		}
 	}
 }

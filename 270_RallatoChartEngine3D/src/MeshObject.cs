@@ -139,11 +139,6 @@ namespace Rallato.Chart.Engine3D
 		/// <summary>The chart status of a bridge span (its colour).</summary>
 		public EChartStatus TP_or_Completed { get; set; }
 
-		public Mesh Mesh
-		{
-			get { return m_mesh; }
-		}
-
 		/// <summary>The texture painted from the tooth's treatments when it was last drawn; null when it has none.</summary>
 		public Bitmap PaintedTexture
 		{
@@ -409,8 +404,8 @@ namespace Rallato.Chart.Engine3D
 		private static Material MaterialOf(Color color, float alpha)
 		{
 			Material material = new Material();
-			material.Diffuse = Color.FromArgb((int)(Math.Max(0f, Math.Min(1f, alpha)) * 255), color);
-			material.Ambient = color;
+			material.DiffuseColor = new ColorValue(color.R / 255f, color.G / 255f, color.B / 255f, Math.Max(0f, Math.Min(1f, alpha)));
+			material.AmbientColor = new ColorValue(color.R / 255f, color.G / 255f, color.B / 255f);
 			return material;
 		}
 
@@ -437,7 +432,7 @@ namespace Rallato.Chart.Engine3D
 		}
 
 		/// <summary>The folder of the models and maps: the suite's folder (General\ExePath), else the program's.</summary>
-		internal static string ModelFolder
+		private static string ModelFolder
 		{
 			get
 			{
@@ -478,7 +473,7 @@ namespace Rallato.Chart.Engine3D
 		/// A box in the size of the part that the file name names (crown, root, gums, tongue, ...),
 		/// its occlusal face textured as the tooth's surfaces are laid out (Paint3dRecord).
 		/// </summary>
-		internal static Mesh PlaceholderMesh(string file, Device device)
+		private static Mesh PlaceholderMesh(string file, Device device)
 		{
 			// The chart looks at the arches along +z: a crown's occlusal face is its -z face.
 			string name = file.ToLowerInvariant();

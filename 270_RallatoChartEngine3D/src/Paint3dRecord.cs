@@ -23,6 +23,7 @@ namespace Rallato.Chart.Engine3D
 		private const short SURFACE_CODE = 0x100;
 
 		private readonly List<Rectangle> m_regions = new List<Rectangle>();
+		private readonly EChartStatus m_chartStatus;
 
 		/// <param name="toothNumber">The tooth's number (1..32 permanent, 33..52 primary).</param>
 		/// <param name="paintType">The paint type as the database stores it (EPaintType).</param>
@@ -32,17 +33,7 @@ namespace Rallato.Chart.Engine3D
 		/// <param name="chartStatus">The EChartStatus of the procedure.</param>
 		public Paint3dRecord(short toothNumber, short paintType, short surfaceMask, short baseSurfData, short rootSurfData, short chartStatus)
 		{
-			ToothNumber = toothNumber;
-			PaintType = (EPaintType)paintType;
-			SurfaceMask = surfaceMask;
-			BaseSurfData = baseSurfData;
-			RootSurfData = rootSurfData;
-			ChartStatus = (EChartStatus)chartStatus;
-			// Class five is kept with the base data, so that a tooth painted without it still
-			// shows the strip.
-			if ((surfaceMask & (short)EPaint2DSurfMaskFlags.ClassFiveMask) != 0 && surfaceMask < SURFACE_CODE)
-				BaseSurfData |= (short)EPaint2DSurfMaskFlags.ClassFiveMask;
-
+			m_chartStatus = (EChartStatus)chartStatus;
 			if (toothNumber >= 1 && toothNumber <= 52 && paintType != 0)
 			{
 				if (surfaceMask >= SURFACE_CODE)
@@ -62,13 +53,6 @@ namespace Rallato.Chart.Engine3D
 			get { return m_regions.Count > 0; }
 		}
 
-		public short ToothNumber { get; private set; }
-		public EPaintType PaintType { get; private set; }
-		public short SurfaceMask { get; private set; }
-		public short BaseSurfData { get; private set; }
-		public short RootSurfData { get; private set; }
-		public EChartStatus ChartStatus { get; private set; }
-
 		/// <summary>The texture regions that this record paints.</summary>
 		public IList<Rectangle> Regions
 		{
@@ -80,7 +64,7 @@ namespace Rallato.Chart.Engine3D
 		{
 			get
 			{
-				switch (ChartStatus)
+				switch (m_chartStatus)
 				{
 					case EChartStatus.Existing:
 						return ChartAppearance.ExistingWorkColor;

@@ -28,3 +28,4 @@ namespace MathUtil { }
 namespace ThreeDMemMap { }
 namespace Rallato.Chart.Engine3D.PaintMini.PaintType { }
 namespace Rallato.POAssist.Utilities { }
+namespace Microsoft.DirectX.Direct3DX { }

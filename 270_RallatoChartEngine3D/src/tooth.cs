@@ -4,14 +4,13 @@ using Rallato.Common.Mouth;
 namespace Rallato.Chart.Engine3D
 {
 	/// <summary>
-	/// The tooth state of a mesh: whether the tooth shows, its dentition, what kind of part it is
+	/// The tooth state of a mesh: whether the tooth shows, what kind of part it is
 	/// (crown, root, bridge, implant) and the treatments painted on it. Every MeshObject is one,
 	/// so the scene graph's meshes are read "as tooth".
 	/// </summary>
 	public class tooth
 	{
 		private readonly ArrayList m_treatments = new ArrayList();
-		private EDentitionState m_dentition = EDentitionState.Permanent;
 		private bool m_textureSet;
 
 		/// <summary>The tooth is not drawn at all.</summary>
@@ -36,20 +35,15 @@ namespace Rallato.Chart.Engine3D
 			set { m_textureSet = value; }
 		}
 
-		public EDentitionState Dentition
-		{
-			get { return m_dentition; }
-		}
-
 		/// <summary>The paint records on this tooth, in the order they were added (Paint3dRecord).</summary>
 		public ArrayList ToothTreatments
 		{
 			get { return m_treatments; }
 		}
 
+		/// <summary>The texture is built again for the tooth's new dentition (its number picks the texture).</summary>
 		public void SetDentition(EDentitionState dentition)
 		{
-			m_dentition = dentition;
 			m_textureSet = false;
 		}
 

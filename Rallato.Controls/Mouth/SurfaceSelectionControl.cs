@@ -81,7 +81,7 @@ namespace Rallato.Controls
         }
 
         /// <summary>The letters of the checked boxes, in the order M, O/I, D, L, F, V.</summary>
-        public string SelectedSurfaces
+        private string SelectedSurfaces
         {
             get
             {

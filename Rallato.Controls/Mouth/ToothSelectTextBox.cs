@@ -29,7 +29,7 @@ namespace Rallato.Controls.ToothSelectTextBox
             LayOut();
         }
 
-        /// <summary>The patient's mouth that the typed teeth are checked against; null for none.</summary>
+        /// <summary>The patient's mouth (the designer sets null); the typed teeth are not checked against it.</summary>
         public object LivePatientMouth { get; set; }
 
         public bool SplitTextBox
@@ -87,7 +87,7 @@ namespace Rallato.Controls.ToothSelectTextBox
                 foreach (string part in text.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] ends = part.Split('-');
-                    ERallatoToothNumber from = Parse(ends[0], system);
+                    ERallatoToothNumber from = ends[0].ParseToothNumberString(system);
                     if (from == ERallatoToothNumber.Mouth)
                         continue;
                     if (ends.Length < 2 || ends[1].Trim().Length == 0)
@@ -95,7 +95,7 @@ namespace Rallato.Controls.ToothSelectTextBox
                         teeth.Add(from);
                         continue;
                     }
-                    ERallatoToothNumber thru = Parse(ends[1], system);
+                    ERallatoToothNumber thru = ends[1].ParseToothNumberString(system);
                     if (thru == ERallatoToothNumber.Mouth)
                         continue;
                     int step = thru >= from ? 1 : -1;
@@ -107,18 +107,6 @@ namespace Rallato.Controls.ToothSelectTextBox
                     }
                 }
                 return teeth.ToArray();
-            }
-        }
-
-        private static ERallatoToothNumber Parse(string value, EToothNumberingSystem system)
-        {
-            try
-            {
-                return value.Trim().ToUpperInvariant().ParseToothNumberString(system);
-            }
-            catch (Exception)
-            {
-                return ERallatoToothNumber.Mouth;
             }
         }
 

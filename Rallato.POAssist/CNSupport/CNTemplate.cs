@@ -7,7 +7,7 @@ using Rallato.PORep.CNSupport;
 namespace Rallato.POAssist.CNSupport
 {
     /// <summary>A clinical note template (admin.clinicalnotesup rows of the template type): its description and text.</summary>
-    public partial class CNTemplate
+    public class CNTemplate
     {
         private readonly CNTemplateRecord _record;
 
@@ -25,6 +25,12 @@ namespace Rallato.POAssist.CNSupport
         public string Text
         {
             get { return Regex.Replace(_record.XMLText ?? string.Empty, "<[^>]*>", string.Empty).Trim(); }
+        }
+
+        /// <summary>The phrase that appends the template by voice; the practice keeps none with its templates, so it is empty.</summary>
+        public string VoiceCommand
+        {
+            get { return string.Empty; }
         }
 
         /// <summary>The practice's templates, in their set order.</summary>

@@ -22,22 +22,5 @@ namespace Rallato.POAssist
         {
             get { return _templates ?? (_templates = CNTemplate.LoadAll()); }
         }
-
-        public void Refresh()
-        {
-            _templates = null;
-        }
-    }
-}
-
-namespace Rallato.POAssist.CNSupport
-{
-    public partial class CNTemplate
-    {
-        /// <summary>The phrase that appends the template by voice; the practice keeps none with its templates, so it is empty.</summary>
-        public string VoiceCommand
-        {
-            get { return string.Empty; }
-        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Rallato.Common.Mouth;
 
 namespace Rallato.POAssist.Progress
@@ -32,13 +33,13 @@ namespace Rallato.POAssist.Progress
                 new object[] { new ToothChangeInfo(position, GetDentitionState(position)) }));
             return true;
         }
-    }
-}
 
-namespace Rallato.POAssist.Progress
-{
-    public partial class Dentition
-    {
+        /// <summary>The dentition that the position holds today.</summary>
+        public EDentitionState GetDentitionState(EToothPosition position)
+        {
+            return GetDentitionState(position, DateTime.Now);
+        }
+
         /// <summary>True when a position holds a primary tooth.</summary>
         public bool HasPrimaryTeeth()
         {

@@ -53,9 +53,7 @@ namespace Rallato.POAssist.Progress
         {
             if (SuspendEventFire)
                 return;
-            var e = new POAEventArgs(EInfoChangedReason.FilterModified);
-            FilterModifiedEvent?.Invoke(this, e);
-            OnFilterModified(e);
+            OnFilterModified(new POAEventArgs(EInfoChangedReason.FilterModified));
         }
     }
 }

@@ -43,6 +43,7 @@ namespace Rallato.POAssist.Progress
         protected virtual void OnFilterModified(POAEventArgs e)
         {
             FilterModified?.Invoke(this, e);
+            FilterModifiedEvent?.Invoke(this, e);
         }
 
         protected bool DateIsInRange(DateTime date)

@@ -1,4 +1,3 @@
-using System;
 using Rallato.Common.Mouth;
 
 namespace Rallato.POAssist.Progress
@@ -15,14 +14,5 @@ namespace Rallato.POAssist.Progress
         public EToothPosition ToothPosition { get; }
 
         public EDentitionState Dentition { get; }
-    }
-
-    public partial class Dentition
-    {
-        /// <summary>The dentition that the position holds today.</summary>
-        public EDentitionState GetDentitionState(EToothPosition position)
-        {
-            return GetDentitionState(position, DateTime.Now);
-        }
     }
 }

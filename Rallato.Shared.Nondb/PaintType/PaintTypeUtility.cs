@@ -18,7 +18,7 @@ namespace Rallato.Shared.Nondb.PaintType
         }
 
         /// <summary>The folder of the session's paint type files.</summary>
-        public string TempFolder
+        private string TempFolder
         {
             get { return Path.Combine(Path.GetTempPath(), "Rallato.PaintType"); }
         }

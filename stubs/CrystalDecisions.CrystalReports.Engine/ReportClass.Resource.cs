@@ -1,5 +1,6 @@
 // Stand-in for Crystal Reports: the members of a generated report class that name its embedded
-// .rpt design. The stand-in lays reports out plainly and reads no design, so these only hold the names.
+// .rpt design. The stand-in reads no .rpt design; ResourceName names the plain-text layout that
+// ReportClass.Layout.cs reads, the others only hold the names.
 using System.ComponentModel;
 
 namespace CrystalDecisions.CrystalReports.Engine

@@ -27,8 +27,13 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public int Height { get; set; }
 	}
 
-	public partial class ReportObjects : List<ReportObject>
+	public class ReportObjects : List<ReportObject>
 	{
+		/// <summary>The object of that name; an unknown name throws, as the engine does.</summary>
+		public ReportObject this[string name]
+		{
+			get { return Find(o => o.Name == name) ?? throw new System.IndexOutOfRangeException("Invalid report object name: " + name); }
+		}
 	}
 
 	public abstract class ReportObject

@@ -11,9 +11,7 @@ namespace Infragistics.Win.Misc
 		private Control container;
 		private bool initializing;
 
-		public UltraFlowLayoutManager() { }
-
-		public UltraFlowLayoutManager(IContainer components) : this()
+		public UltraFlowLayoutManager(IContainer components)
 		{
 			components?.Add(this);
 		}
@@ -63,13 +61,14 @@ namespace Infragistics.Win.Misc
 			PerformLayout();
 		}
 
-		public void PerformLayout()
+		private void PerformLayout()
 		{
 			if (container == null || initializing)
 				return;
 			bool vertical = Orientation == Orientation.Vertical;
 			int x = Spacing, y = Spacing, lane = 0;
 			var area = container.ClientSize;
+			var scroll = (container as ScrollableControl)?.AutoScrollPosition ?? System.Drawing.Point.Empty;
 			foreach (Control c in container.Controls)
 			{
 				if (!c.Visible && container.Visible)
@@ -82,7 +81,7 @@ namespace Infragistics.Win.Misc
 				{
 					y += lane + Spacing; x = Spacing; lane = 0;
 				}
-				c.Location = new System.Drawing.Point(x - (container is ScrollableControl s1 ? -s1.AutoScrollPosition.X : 0), y - (container is ScrollableControl s2 ? -s2.AutoScrollPosition.Y : 0));
+				c.Location = new System.Drawing.Point(x + scroll.X, y + scroll.Y);
 				if (vertical)
 				{
 					y += c.Height + Spacing;

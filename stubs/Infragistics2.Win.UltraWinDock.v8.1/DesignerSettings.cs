@@ -1,16 +1,17 @@
 // Stand-in for the dock manager members that Infragistics' designer code sets (look, animation,
 // drag style, the panes' settings, the designer's pane constructor) and a few calls on them:
-// PinAll pins every pane; AddRange adds panes and areas as Add does. The look settings are kept as set.
+// PinAll pins every pane; AddRange adds panes and areas as Add does; ShowCloseButton and a pane's AllowClose
+// hide the close button of its caption. The look settings are kept as set.
 using System;
 using System.Drawing;
 
 namespace Infragistics.Win.UltraWinDock
 {
-	public enum AnimationSpeed { VerySlow, Slow, Medium, Fast, VeryFast }
+	public enum AnimationSpeed { VerySlow }
 
-	public enum DragWindowStyle { Layered, LayeredIfSupported, Live, Outline, OutlineWithDragIndicators }
+	public enum DragWindowStyle { Live }
 
-	public enum WindowStyle { Standard, Office2003, VisualStudio2005, VS2009, Office2007 }
+	public enum WindowStyle { VS2009 }
 
 	/// <summary>Margins on the four sides.</summary>
 	public class Margins
@@ -72,7 +73,7 @@ namespace Infragistics.Win.UltraWinDock
 	{
 		public bool AnimationEnabled { get; set; } = true;
 
-		public AnimationSpeed AnimationSpeed { get; set; } = AnimationSpeed.Medium;
+		public AnimationSpeed AnimationSpeed { get; set; }
 
 		public int AutoHideDelay { get; set; }
 

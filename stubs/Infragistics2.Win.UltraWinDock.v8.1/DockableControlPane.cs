@@ -20,6 +20,11 @@ namespace Infragistics.Win.UltraWinDock
 			Control = control;
 		}
 
+		/// <summary>A pane of the control, keyed and captioned by the control's name and text.</summary>
+		public DockableControlPane(Control control) : this(control.Name, control.Text, control)
+		{
+		}
+
 		public Control Control
 		{
 			get { return control; }

@@ -1,7 +1,5 @@
 // Stand-in for Infragistics' pane activation: a pane is active while its control holds the focus;
 // Activate shows the pane and gives its control the focus.
-using System.Windows.Forms;
-
 namespace Infragistics.Win.UltraWinDock
 {
 	public abstract partial class DockablePaneBase
@@ -15,14 +13,6 @@ namespace Infragistics.Win.UltraWinDock
 		{
 			Show();
 			(this as DockableControlPane)?.Control?.Focus();
-		}
-	}
-
-	public partial class DockableControlPane
-	{
-		/// <summary>A pane of the control, keyed and captioned by the control's name and text.</summary>
-		public DockableControlPane(Control control) : this(control.Name, control.Text, control)
-		{
 		}
 	}
 }

@@ -80,15 +80,13 @@ namespace Infragistics.Win.UltraWinDock
 
 		public void Pin()
 		{
-			pinned = true;
-			Changed();
+			Pinned = true;
 		}
 
 		/// <summary>An unpinned pane shrinks to a button on its area's edge that flies the pane out.</summary>
 		public void Unpin()
 		{
-			pinned = false;
-			Changed();
+			Pinned = false;
 		}
 
 		/// <summary>Opens the pane and the groups above it.</summary>

@@ -47,10 +47,7 @@ namespace Infragistics.Win.UltraWinDock
 
 	public enum PaneButton
 	{
-		Close,
-		Pin,
-		Maximize,
-		Menu
+		Close
 	}
 
 	public class CancelablePaneButtonEventArgs : CancelEventArgs

@@ -3,6 +3,7 @@
 // side with a splitter (or a tool window when floating), split groups as nested panels, tab
 // groups as a TabControl, and unpinned panes as buttons that fly the pane out.
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -43,10 +44,26 @@ namespace Infragistics.Win.UltraWinDock
 			}
 		}
 
-		/// <summary>Every control pane the manager holds, whether or not it is in an area now.</summary>
+		/// <summary>Every control pane the manager holds, whether or not it is in an area now; removing one forgets it.</summary>
 		public IList<DockableControlPane> ControlPanes
 		{
-			get { return knownPanes.OfType<DockableControlPane>().ToList(); }
+			get { return new ControlPaneList(this); }
+		}
+
+		private class ControlPaneList : Collection<DockableControlPane>
+		{
+			private readonly UltraDockManager manager;
+
+			public ControlPaneList(UltraDockManager manager) : base(manager.knownPanes.OfType<DockableControlPane>().ToList())
+			{
+				this.manager = manager;
+			}
+
+			protected override void RemoveItem(int index)
+			{
+				manager.knownPanes.Remove(this[index]);
+				base.RemoveItem(index);
+			}
 		}
 
 		/// <summary>The pane with this key that the manager knows, or null.</summary>
@@ -216,7 +233,7 @@ namespace Infragistics.Win.UltraWinDock
 			return frame;
 		}
 
-		/// <summary>The pane's caption bar with its pin and close buttons.</summary>
+		/// <summary>The pane's caption bar with its pin button, and its close button unless ShowCloseButton or the pane's AllowClose is off.</summary>
 		private Control BuildCaption(DockableControlPane pane)
 		{
 			Panel caption = new Panel { Dock = DockStyle.Top, Height = 20, BackColor = SystemColors.ActiveCaption };
@@ -227,7 +244,8 @@ namespace Infragistics.Win.UltraWinDock
 			close.Click += (s, e) => { if (OnBeforePaneButtonClick(pane, PaneButton.Close)) pane.Close(); };
 			caption.Controls.Add(text);
 			caption.Controls.Add(pin);
-			caption.Controls.Add(close);
+			if (ShowCloseButton && pane.Settings.AllowClose != DefaultableBoolean.False)
+				caption.Controls.Add(close);
 			return caption;
 		}
 

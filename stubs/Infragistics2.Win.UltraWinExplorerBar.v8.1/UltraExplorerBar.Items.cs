@@ -13,10 +13,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 	public enum ItemStyle
 	{
 		Default,
-		Button,
-		StateButton,
-		Label,
-		Separator
+		Button
 	}
 
 	public class UltraExplorerBarItem

@@ -1,8 +1,7 @@
 // Stand-in for Infragistics' ComboBoxTool editing: a combo whose DropDownStyle is DropDown takes typed
 // text (upper- or lower-cased, up to MaxLength characters); ToolKeyPress is raised for each key typed,
 // AfterToolExitEditMode when the combo loses the focus or Enter is pressed (the typed text kept as the
-// tool's Text), and
-// AfterToolCloseup when its list closes.
+// tool's Text), and AfterToolCloseup when its list closes.
 using System;
 using System.Windows.Forms;
 

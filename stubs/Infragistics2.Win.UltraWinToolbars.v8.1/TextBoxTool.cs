@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-	public partial class TextBoxTool : ToolBase
+	public class TextBoxTool : ToolBase
 	{
 		private string text = string.Empty;
 

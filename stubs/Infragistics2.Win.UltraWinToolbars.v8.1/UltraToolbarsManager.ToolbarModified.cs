@@ -5,10 +5,6 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	public class ToolbarModifiedEventArgs : EventArgs
 	{
-		public ToolbarModifiedEventArgs(UltraToolbar toolbar) : this(toolbar, ToolbarChangeType.ToolbarVisibilityChanged)
-		{
-		}
-
 		public ToolbarModifiedEventArgs(UltraToolbar toolbar, ToolbarChangeType changeType)
 		{
 			Toolbar = toolbar;
@@ -26,8 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		ToolbarVisibilityChanged,
 		ToolbarPositionChanged,
 		ToolbarAdded,
-		ToolbarRemoved,
-		ToolbarRenamed
+		ToolbarRemoved
 	}
 
 	public delegate void ToolbarModifiedEventHandler(object sender, ToolbarModifiedEventArgs e);
@@ -38,7 +33,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void OnToolbarModified(UltraToolbar toolbar)
 		{
-			ToolbarModified?.Invoke(this, new ToolbarModifiedEventArgs(toolbar));
+			ToolbarModified?.Invoke(this, new ToolbarModifiedEventArgs(toolbar, ToolbarChangeType.ToolbarVisibilityChanged));
 		}
 	}
 }

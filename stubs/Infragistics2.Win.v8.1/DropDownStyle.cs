@@ -3,7 +3,6 @@ namespace Infragistics.Win
 {
 	public enum DropDownStyle
 	{
-		Default,
 		DropDown,
 		DropDownList
 	}

@@ -35,8 +35,6 @@ namespace Microsoft.DirectX.Direct3D
                 get { return new Vector3(X, Y, Z); }
                 set { X = value.X; Y = value.Y; Z = value.Z; }
             }
-
-            public static int StrideSize { get { return Marshal.SizeOf(typeof(PositionNormalTextured)); } }
         }
     }
 }

@@ -16,8 +16,6 @@ namespace Microsoft.DirectX.Direct3D
 
     public class BehaviorFlags
     {
-        private readonly CreateFlags value;
-
-        public BehaviorFlags(CreateFlags flags) { value = flags; }
+        public BehaviorFlags(CreateFlags flags) { }
     }
 }

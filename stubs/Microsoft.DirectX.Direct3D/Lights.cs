@@ -1,8 +1,6 @@
 // Stand-in for Managed DirectX (Microsoft.DirectX.Direct3D.dll): lights, materials and colour values,
 // kept as set (no renderer lights anything).
-using System;
 using System.Collections.Generic;
-using System.Drawing;
 using Microsoft.DirectX;
 
 namespace Microsoft.DirectX.Direct3D
@@ -22,31 +20,11 @@ namespace Microsoft.DirectX.Direct3D
         public ColorValue(float r, float g, float b, float a) { Red = r; Green = g; Blue = b; Alpha = a; }
     }
 
-    /// <summary>The colours a surface reflects; Ambient and Diffuse are the same colours as 0-255 Colors.</summary>
+    /// <summary>The colours a surface reflects.</summary>
     public struct Material
     {
         public ColorValue AmbientColor { get; set; }
         public ColorValue DiffuseColor { get; set; }
-
-        public Color Ambient
-        {
-            get { return ToColor(AmbientColor); }
-            set { AmbientColor = FromColor(value); }
-        }
-
-        public Color Diffuse
-        {
-            get { return ToColor(DiffuseColor); }
-            set { DiffuseColor = FromColor(value); }
-        }
-
-        private static ColorValue FromColor(Color c) { return new ColorValue(c.R / 255f, c.G / 255f, c.B / 255f, c.A / 255f); }
-
-        private static Color ToColor(ColorValue v)
-        {
-            Func<float, int> b = f => (int)Math.Round(Math.Max(0f, Math.Min(1f, f)) * 255);
-            return Color.FromArgb(b(v.Alpha), b(v.Red), b(v.Green), b(v.Blue));
-        }
     }
 
     public class Light

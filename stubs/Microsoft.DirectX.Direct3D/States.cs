@@ -7,9 +7,9 @@ namespace Microsoft.DirectX.Direct3D
 {
     public enum ShadeMode { Gouraud = 2 }
 
-    public enum Blend { Zero = 1, One = 2, SourceAlpha = 5, InvSourceAlpha = 6 }
+    public enum Blend { SourceAlpha = 5, InvSourceAlpha = 6 }
 
-    public enum TextureFilter { Point = 1, Linear = 2, Anisotropic = 3 }
+    public enum TextureFilter { Linear = 2, Anisotropic = 3 }
 
     [System.Flags]
     public enum ClearFlags { Target = 1, ZBuffer = 2 }
@@ -22,14 +22,14 @@ namespace Microsoft.DirectX.Direct3D
         public Color Ambient { get; set; } = Color.Black;
         public bool AlphaBlendEnable { get; set; }
         public bool AlphaTestEnable { get; set; }
-        public Blend SourceBlend { get; set; } = Blend.One;
-        public Blend DestinationBlend { get; set; } = Blend.Zero;
+        public Blend SourceBlend { get; set; }
+        public Blend DestinationBlend { get; set; }
     }
 
     public class SamplerStateManager
     {
-        public TextureFilter MinFilter { get; set; } = TextureFilter.Point;
-        public TextureFilter MagFilter { get; set; } = TextureFilter.Point;
+        public TextureFilter MinFilter { get; set; }
+        public TextureFilter MagFilter { get; set; }
     }
 
     /// <summary>The sampler states by sampler index; made the first time an index is used.</summary>

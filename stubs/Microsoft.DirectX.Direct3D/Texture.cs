@@ -1,6 +1,5 @@
 // Stand-in for Managed DirectX (Microsoft.DirectX.Direct3D.dll): a texture keeps a copy of its image in
 // memory (no graphics card); nothing draws it.
-using System;
 using System.Drawing;
 
 namespace Microsoft.DirectX.Direct3D
@@ -12,7 +11,6 @@ namespace Microsoft.DirectX.Direct3D
         /// <summary>Copies the image, so that the caller may change or dispose of its bitmap.</summary>
         public Texture(Device device, Bitmap image, Usage usage, Pool pool)
         {
-            if (image == null) throw new ArgumentNullException("image");
             this.image = new Bitmap(image);
         }
 

@@ -7,8 +7,7 @@ namespace Microsoft.DirectX.Direct3D
         /// <summary>Copies an array of vertices into the vertex buffer from its start.</summary>
         public void SetVertexBufferData(object data, LockFlags flags)
         {
-            vertexBuffer.Lock(0, 0, flags).Write(data);
-            vertexBuffer.Unlock();
+            vertexBuffer.SetData(data, 0, flags);
         }
 
         /// <summary>Copies an array of indices (16 or 32 bit, as the mesh was made) into the index buffer.</summary>

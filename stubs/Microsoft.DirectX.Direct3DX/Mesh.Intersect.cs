@@ -10,10 +10,6 @@ namespace Microsoft.DirectX.Direct3D
     {
         /// <summary>Distance along the ray (in units of the ray direction's length).</summary>
         public float Dist { get; set; }
-        public int FaceIndex { get; set; }
-        /// <summary>Barycentric coordinates of the hit within the face.</summary>
-        public float U { get; set; }
-        public float V { get; set; }
     }
 
     public partial class Mesh
@@ -58,7 +54,7 @@ namespace Microsoft.DirectX.Direct3D
                 float t = Vector3.Dot(e2, q) * inv;
                 if (t < 0 || (hit && t >= closestHit.Dist))
                     continue;
-                closestHit = new IntersectInformation { Dist = t, FaceIndex = face, U = u, V = v };
+                closestHit = new IntersectInformation { Dist = t };
                 hit = true;
             }
             return hit;

@@ -154,7 +154,7 @@ public class ChartTests : IDisposable
     public void ThePartnersBrokerRefusesASenderWithoutAGrant()
     {
         var broker = Get<StandardBroker>("_broker");
-        IBrokerRequestResult result = broker.MakeRequest(this, "Procedure", "Add", "<Procedure><AdaCode>D0150</AdaCode><ChartStatus>102</ChartStatus><ProvId>" + Prov + "</ProvId></Procedure>");
+        IBrokerRequestResult result = broker.MakeRequest(this, "Procedure", "Add", "<Procedure><ADACode>D0150</ADACode><ChartStatus>102</ChartStatus><ProvId>" + Prov + "</ProvId></Procedure>");
 
         Assert.False(result.Success);
         Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.fullproclog WHERE patid = {PatId}")));

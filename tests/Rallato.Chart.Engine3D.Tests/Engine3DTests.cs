@@ -33,7 +33,7 @@ namespace Rallato.Chart.Engine3D.Tests
         public Engine3DTests()
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.toothplace WHERE patid = {PatientId}", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.toothplace WHERE patid = ?", new Rallato.Persist.Common.SPParamTuple("@p0", PatientId));
             _host.Show();
             _chart = new Teeth3DControl(_host, EEngineFlavor.Arch) { Dock = DockStyle.Fill };
             _host.Controls.Add(_chart);

@@ -165,7 +165,11 @@ public class TxPlannerTests : IDisposable
             connection.Open();
             using (var command = connection.CreateCommand())
             {
-                command.CommandText = "SELECT amt FROM admin.fullproclog WHERE procid = " + PatId;
+                command.CommandText = "SELECT amt FROM admin.fullproclog WHERE procid = ?";
+                var id = command.CreateParameter();
+                id.ParameterName = "@p0";
+                id.Value = PatId;
+                command.Parameters.Add(id);
                 Assert.Equal(1200m, Convert.ToDecimal(command.ExecuteScalar()));
             }
         }

@@ -269,7 +269,7 @@ namespace Rallato.RptArchitect.TxPlanner
 		/// <returns></returns>
 		private bool IncludeCase(TxCase theTxCase)
 		{
-			// Only recommended cases count, and never Mangled or Completed ones, whatever their
+			// Only recommended cases count, and never Rejected or Completed ones, whatever their
 			// recommendation.
 			bool bInlcude = theTxCase.IsRecommended;
 
@@ -635,7 +635,7 @@ namespace Rallato.RptArchitect.TxPlanner
 			
 			_TotalsDataTable.Rows.Add(dataDr);
             
-			// Benefits come from a separate case-0 estimator with DisableAnnualMax, independent of
+			// Benefits come from a separate case-0 estimator with the Default options, independent of
 			// the estimate mode chosen above.
 			insEstimate = new EstimateHelper(_pat.PatientId, 0, GuesEnums.GuestimateOptions.Default);
 			IInsuranceBenefits primInsB = insEstimate.GetInsuranceBenefits(_pat.PatientId, Common.Insurance.EInsurancePosition.Primary, false);

@@ -79,7 +79,7 @@ namespace Rallato.RptArchitect.TxPlanner
     {
       try
       {
-        // The status is reset on every run, so a cancelled dialog reports UserCancelled rather
+        // The status is reset on every run, so a cancelled dialog reports UnPrinted rather
         // than the result of an earlier run.
         _printStatus = EPrintStatus.UnPrinted;
         _patIdHashTable = new Hashtable();
@@ -134,7 +134,7 @@ namespace Rallato.RptArchitect.TxPlanner
       catch(Exception exc)
       {
         // On failure the abort dialog is closed and the last status set is returned. This is
-        // UserCancelled unless preview or printing had already started.
+        // UnPrinted unless preview or printing had already started.
         Console.WriteLine("Error in PracticeCaseReportBiz:"+exc.Message);
         _abortDialog.CloseDialog();
       }
@@ -914,7 +914,7 @@ namespace Rallato.RptArchitect.TxPlanner
         _practiceCaseReport.PrintOptions.PrinterName = printerName;
         _practiceCaseReport.SetDataSource(_practiceCaseDataset);
         _printDlg.InternalReport = _practiceCaseReport;
-        // The status becomes SentToPrinter even when the rebuild started from a preview.
+        // The status becomes Printed even when the rebuild started from a preview.
         _printStatus = EPrintStatus.Printed;
       }
     }

@@ -1,4 +1,3 @@
-using Pelnero.Common.Helpers;
 namespace Rallato.Chart.SelectForms
 {
 	using System;
@@ -8,6 +7,7 @@ namespace Rallato.Chart.SelectForms
 	using System.Windows.Forms;
 	using Infragistics.Win.Misc;
 	using Rallato.Controls;
+	using Pelnero.Common.Helpers;
 	using Rallato.Common.Mouth;
 	using BRIVINO.Interfaces.Voice;
 

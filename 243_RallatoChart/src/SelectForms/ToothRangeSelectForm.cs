@@ -1,6 +1,5 @@
 #region	Usings
 
-using Pelnero.Common.Helpers;
 using System;
 using System.Drawing;
 using System.ComponentModel;

@@ -20,18 +20,12 @@ namespace Rallato.POAssist.Progress.Items
             return ClinicalNoteRecord.LoadAllForPatient(patientId).OrderByDescending(r => r.CreateDate).ThenByDescending(r => r.Key).Select(r => new ClinicalNoteContainer(r)).ToList();
         }
 
-        /// <summary>Changes the note's text (stored by DbUpdate, or DbAdd for a new note).</summary>
+        /// <summary>Changes the note's text (stored by ClinicalNotesControl.SaveNoteNonTreeNode).</summary>
         public void ChangeNote(string text)
         {
             _record.Text = text ?? string.Empty;
         }
 
         public bool IsLocked => _record.NoteIsLocked;
-
-        /// <summary>Stores the changed text of a stored note; true when it was written.</summary>
-        public bool DbUpdate()
-        {
-            return _record.Update();
-        }
     }
 }

@@ -32,9 +32,6 @@ namespace Rallato.POAssist.Progress.Items
             set { _rangeEnd = value; }
         }
 
-        /// <summary>The claim the procedure's insurance is billed as.</summary>
-        public EClaimInsType ClaimInsType { get; set; }
-
         /// <summary>How the chart paints the procedure (its code's paint type).</summary>
         public EPaintType PaintType
         {
@@ -68,7 +65,6 @@ namespace Rallato.POAssist.Progress.Items
                 Date = DateTime.Today,
                 RangeStart = rangeStart,
                 RangeEnd = rangeEnd,
-                ClaimInsType = claimInsType,
             };
             var code = container.GetProcedureCode();
             container.AdaCode = container.Code = (code.ADACode ?? string.Empty).Trim();
@@ -87,9 +83,8 @@ namespace Rallato.POAssist.Progress.Items
         public void SetSurfaces(short mesial, bool occlusal, bool distal, bool lingual, bool facial, bool classFive)
         {
             _mesialValue = mesial;
-            _areaOnly = !occlusal && !distal && !lingual && !facial && !classFive && mesial > 1;
             string surface = string.Empty;
-            if (mesial == 1 && !_areaOnly) surface += "M";
+            if (mesial == 1) surface += "M";
             if (occlusal) surface += "O";
             if (distal) surface += "D";
             if (lingual) surface += "L";
@@ -99,7 +94,6 @@ namespace Rallato.POAssist.Progress.Items
         }
 
         private short _mesialValue;
-        private bool _areaOnly;
 
         /// <summary>Writes the procedure as a new row of the patient (in the connection's transaction), with the provider; it joins the patient's progress.</summary>
         public DBOpResult DbAdd(Connection connection, Patient patient, string providerId, bool addToProgress)
@@ -164,17 +158,20 @@ namespace Rallato.POAssist.Progress.Items
             return new DBOpResult(EDBResult.Success);
         }
 
-        /// <summary>The procedure as XML: &lt;Procedure&gt; with its id, code, status, date, provider, teeth and surfaces.</summary>
+        /// <summary>
+        /// The procedure as XML: &lt;Procedure&gt; with its id, code, status, date, provider, teeth and
+        /// surfaces, under ProcedureContainerDTO's names, which the partner plug-ins (091) send and read.
+        /// </summary>
         public string ConvertToXML(object unused)
         {
             return new XElement("Procedure",
-                new XElement("ProcId", ProcedureId),
-                new XElement("AdaCode", AdaCode ?? string.Empty),
+                new XElement("ProcedureId", ProcedureId),
+                new XElement("ADACode", AdaCode ?? string.Empty),
                 new XElement("ChartStatus", (int)ChartStatus),
                 new XElement("Date", Date.ToString("yyyy-MM-dd")),
                 new XElement("ProvId", ProviderId ?? string.Empty),
-                new XElement("ToothStart", (int)RangeStart),
-                new XElement("ToothEnd", (int)RangeEnd),
+                new XElement("Tooth", (int)RangeStart),
+                new XElement("ToothRange", (int)RangeEnd),
                 new XElement("Surface", Surface ?? string.Empty)).ToString(SaveOptions.DisableFormatting);
         }
 
@@ -190,16 +187,16 @@ namespace Rallato.POAssist.Progress.Items
             {
                 return new DBOpResult(EDBResult.ValidationError) { AdditionalInfoText = "XML is malformed" };
             }
-            var code = RallatoSysCache.ProcedureCodes.LookUpByADACode(((string)element.Element("AdaCode") ?? string.Empty).Trim());
+            var code = RallatoSysCache.ProcedureCodes.LookUpByADACode(((string)element.Element("ADACode") ?? string.Empty).Trim());
             if (code == null || code.CodeId == 0)
                 return new DBOpResult(EDBResult.ValidationError) { AdditionalInfoText = "Unknown procedure code" };
             var container = SetupCreateContainer(patient, code.CodeId, (EChartStatus)((int?)element.Element("ChartStatus") ?? (int)EChartStatus.TreatmentPlanA),
-                (ERallatoToothNumber)((int?)element.Element("ToothStart") ?? 0), (ERallatoToothNumber)((int?)element.Element("ToothEnd") ?? 0), EClaimInsType.None);
+                (ERallatoToothNumber)((int?)element.Element("Tooth") ?? 0), (ERallatoToothNumber)((int?)element.Element("ToothRange") ?? 0), EClaimInsType.None);
             container.SetSurfaces((string)element.Element("Surface"));
             return container.DbAdd(connection, patient, (string)element.Element("ProvId"), true);
         }
 
-        /// <summary>Changes the status, provider and surfaces of the patient's procedure that the XML names (its ProcId).</summary>
+        /// <summary>Changes the status, provider and surfaces of the patient's procedure that the XML names (its ProcedureId).</summary>
         public static DBOpResult UpdateUsingXML(Connection connection, Patient patient, string xml, object unused)
         {
             XElement element;
@@ -211,7 +208,7 @@ namespace Rallato.POAssist.Progress.Items
             {
                 return new DBOpResult(EDBResult.ValidationError) { AdditionalInfoText = "XML is malformed" };
             }
-            int procId = (int?)element.Element("ProcId") ?? 0;
+            int procId = (int?)element.Element("ProcedureId") ?? 0;
             ProcedureContainer item = patient.Progress.Items.FirstOrDefault(p => p.ProcedureId == procId);
             if (item == null)
                 return new DBOpResult(EDBResult.Failed) { AdditionalInfoText = "No such procedure" };

@@ -5,8 +5,8 @@ using System.Linq;
 namespace Rallato.POAssist.Progress.Items
 {
     /// <summary>
-    /// The progress items' change notifications (told before a change, which a listener may cancel,
-    /// and after it; none while the events are suspended) and their reading again.
+    /// The progress items' change notifications (told after a change; a batch's changes when the
+    /// batch ends) and their reading again.
     /// </summary>
     public partial class ProgressItems : IPOAssistInfoChanging
     {
@@ -19,26 +19,20 @@ namespace Rallato.POAssist.Progress.Items
             get { return this.Cast<IProgressItemContainer>().ToList(); }
         }
 
-        /// <summary>False when a listener cancels the change of the item.</summary>
-        public bool OnInfoChanging(object changingObject, EPOAEventSpecifics specifics)
-        {
-            if (EventsSuspended || InfoChangingEvent == null)
-                return true;
-            var e = new POAssistCancelEventArgs(changingObject) { Reason = specifics };
-            InfoChangingEvent(changingObject, e);
-            return !e.Cancel;
-        }
-
         private POAEventArgs _deferredChange;
 
-        /// <summary>Tells the listeners of the change; during a batch (events suspended) it is told when the batch ends.</summary>
+        /// <summary>
+        /// Tells the listeners of the change; during a batch (events suspended) one change is told
+        /// when the batch ends, of the batch's first kind, with every object the batch touched.
+        /// </summary>
         public void OnInfoChanged(EPOAEventSpecifics specifics, params object[] modifiedObjects)
         {
-            var e = new POAEventArgs(EInfoChangedReason.ProcedureChanged, specifics, modifiedObjects);
-            if (EventsSuspended)
-                _deferredChange = e;
+            if (!EventsSuspended)
+                InfoChangedEvent?.Invoke(this, new POAEventArgs(EInfoChangedReason.ProcedureChanged, specifics, modifiedObjects));
+            else if (_deferredChange == null)
+                _deferredChange = new POAEventArgs(EInfoChangedReason.ProcedureChanged, specifics, modifiedObjects);
             else
-                InfoChangedEvent?.Invoke(this, e);
+                _deferredChange.ModifiedObjects = _deferredChange.ModifiedObjects.Concat(modifiedObjects).ToArray();
         }
 
         private void RaiseDeferredChange()

@@ -7,7 +7,6 @@ namespace Rallato.POAssist.Progress.Items
     /// <summary>Which progress items a caller asks for.</summary>
     public enum EProgressFilterMask
     {
-        All = 0,
         /// <summary>The procedures whose surfaces are painted (surface procedures), whose painting can be edited.</summary>
         ESP = 1,
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
+using Rallato.PORep.TreatmentPlan;
 
 namespace Rallato.POAssist.Progress.TxCases
 {
@@ -122,12 +123,12 @@ namespace Rallato.POAssist.Progress.TxCases
     /// </summary>
     public class TxPresenterItems
     {
-        private readonly TxCaseRecordXml _owner;
+        private readonly TxCaseRecord _record;
 
-        internal TxPresenterItems(TxCaseRecordXml owner)
+        internal TxPresenterItems(TxCaseRecord record)
         {
-            _owner = owner;
-            Items = Parse(owner.Xml);
+            _record = record;
+            Items = Parse(record.PresentationItemsXML);
         }
 
         public List<ITxPresentationItemBase> Items { get; }
@@ -145,16 +146,16 @@ namespace Rallato.POAssist.Progress.TxCases
         public void Add(ITxPresentationItemBase item)
         {
             Items.Add(item);
-            _owner.Xml = ToXml(Items);
+            _record.PresentationItemsXML = ToXml(Items);
         }
 
         public void Clear()
         {
             Items.Clear();
-            _owner.Xml = string.Empty;
+            _record.PresentationItemsXML = string.Empty;
         }
 
-        internal static List<ITxPresentationItemBase> Parse(string xml)
+        private static List<ITxPresentationItemBase> Parse(string xml)
         {
             List<ITxPresentationItemBase> items = new List<ITxPresentationItemBase>();
             if (string.IsNullOrEmpty(xml))
@@ -190,7 +191,7 @@ namespace Rallato.POAssist.Progress.TxCases
             return items;
         }
 
-        internal static string ToXml(List<ITxPresentationItemBase> items)
+        private static string ToXml(List<ITxPresentationItemBase> items)
         {
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("PresenterItems");
@@ -217,23 +218,6 @@ namespace Rallato.POAssist.Progress.TxCases
         }
     }
 
-    /// <summary>Reads and writes the case record's presenter items XML.</summary>
-    internal class TxCaseRecordXml
-    {
-        private readonly PORep.TreatmentPlan.TxCaseRecord _record;
-
-        internal TxCaseRecordXml(PORep.TreatmentPlan.TxCaseRecord record)
-        {
-            _record = record;
-        }
-
-        internal string Xml
-        {
-            get { return _record.PresentationItemsXML; }
-            set { _record.PresentationItemsXML = value; }
-        }
-    }
-
     public partial class TxCase
     {
         private TxPresenterItems _presenterItems;
@@ -244,7 +228,7 @@ namespace Rallato.POAssist.Progress.TxCases
             get
             {
                 if (_presenterItems == null)
-                    _presenterItems = new TxPresenterItems(new TxCaseRecordXml(_record));
+                    _presenterItems = new TxPresenterItems(_record);
                 return _presenterItems;
             }
         }
