@@ -18,13 +18,24 @@ namespace Rallato.POAssist.Progress
         public event EventHandler<POAEventArgs> FilterModified;
 
         public DateTime FromDate { get; set; } = DateTime.MinValue;
-        public bool ViewTreatementPlan { get; set; }
-        public bool ViewProgressNotes { get; set; }
-        public bool ViewExistingWork { get; set; }
-        public bool ViewExams { get; set; }
-        public bool ViewConditions { get; set; }
-        public bool ViewCompletedWork { get; set; }
-        public bool ViewClinicalNotes { get; set; }
+        private bool _viewTreatementPlan, _viewProgressNotes, _viewExistingWork, _viewExams, _viewConditions, _viewCompletedWork, _viewClinicalNotes;
+
+        // A kind shown or hidden lists again, as the teeth and provider filters do.
+        public bool ViewTreatementPlan { get { return _viewTreatementPlan; } set { SetView(ref _viewTreatementPlan, value); } }
+        public bool ViewProgressNotes { get { return _viewProgressNotes; } set { SetView(ref _viewProgressNotes, value); } }
+        public bool ViewExistingWork { get { return _viewExistingWork; } set { SetView(ref _viewExistingWork, value); } }
+        public bool ViewExams { get { return _viewExams; } set { SetView(ref _viewExams, value); } }
+        public bool ViewConditions { get { return _viewConditions; } set { SetView(ref _viewConditions, value); } }
+        public bool ViewCompletedWork { get { return _viewCompletedWork; } set { SetView(ref _viewCompletedWork, value); } }
+        public bool ViewClinicalNotes { get { return _viewClinicalNotes; } set { SetView(ref _viewClinicalNotes, value); } }
+
+        private void SetView(ref bool view, bool value)
+        {
+            if (view == value)
+                return;
+            view = value;
+            RaiseFilterModified();
+        }
 
         /// <summary>The chart's own view: every kind of item, to today.</summary>
         public void SetToDefaultChartingState()

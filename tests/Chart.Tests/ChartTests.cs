@@ -122,6 +122,10 @@ public class ChartTests : IDisposable
         Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.fullproclog WHERE patid = {PatId} AND proccodeid = {CodeId} AND toothrangestart = 3 AND chartstatus = {(int)'i'} AND provid = '{Prov}'")));
         var notes = Get<Rallato.Controls.ProgressNotes.ProgressNotes>("ProgressNotes");
         Assert.Contains(notes.ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 3);
+        // View > Treatment Plan unchecked: the progress notes list again without the planned work.
+        Click("TreatmentPlanMenuItem");
+        Assert.DoesNotContain(notes.ListedProcedures, p => p.AdaCode == "D2740");
+        Click("TreatmentPlanMenuItem");
         // The state goes back to "none" after posting, as auto charting is off.
         Assert.True(((StateButtonTool)Get<UltraToolbarsManager>("ToolbarsManager").Tools["ToggleStateButton"]).Checked);
     }
