@@ -100,6 +100,8 @@ namespace Rallato.Controls.ClinicalNotes
             var item = new NoteItem(note);
             _notes.Items.Insert(0, item);
             _notes.SelectedItem = item;
+            // The list keeps index 0 selected across the insert and then raises no change: the new note is selected here.
+            SelectNote(item);
         }
 
         /// <summary>Stores the selected note's text when it changed (a new note is added for the patient).</summary>

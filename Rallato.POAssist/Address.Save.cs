@@ -19,6 +19,17 @@ namespace Rallato.POAssist
             get { return AddressId != 0; }
         }
 
+        /// <summary>Saved addresses are the same when they are the same row (a family's shared address, 224's phone change); an unsaved one is only itself.</summary>
+        public override bool Equals(object obj)
+        {
+            return obj is Address other && (ReferenceEquals(this, other) || AddressId != 0 && AddressId == other.AddressId);
+        }
+
+        public override int GetHashCode()
+        {
+            return AddressId != 0 ? AddressId : base.GetHashCode();
+        }
+
         public DBOpResult DbAdd()
         {
             return DbAdd(null);

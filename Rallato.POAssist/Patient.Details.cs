@@ -72,19 +72,19 @@ namespace Rallato.POAssist
             }
         }
 
-        public string PreferredName => Text(Details.Preferred_name);
+        public string PreferredName { get => Text(Details.Preferred_name); set => Details.Preferred_name = value; }
 
         public string Salutation => Text(Details.Salutation);
 
-        public string Title => Text(Details.Title);
+        public string Title { get => Text(Details.Title); set => Details.Title = value; }
 
         public string ChartNum => Text(Details.Chart_num);
 
         public string SSN => Text(Details.Social_sec_num);
 
-        public string WorkExt => Text(Details.Work_ext);
+        public string WorkExt { get => Text(Details.Work_ext); set => Details.Work_ext = value; }
 
-        public string Fax => Text(Details.Fax);
+        public string Fax { get => Text(Details.Fax); set => Details.Fax = value; }
 
         public string DriversLicense => Text(Details.Driverslicense);
 

@@ -20,8 +20,8 @@ namespace Rallato.POAssist
 
         public EPatientStatus Status => Details.Status;
 
-        /// <summary>True when the patient has an active health history item.</summary>
-        public bool HasHealthHistoryItems => PatientId != 0 && HealthHistLinkRecord.LoadByPat(PatientId).Any(l => l.Status);
+        /// <summary>True when the patient has an active health history item, or a legacy medical alert (MedicalAlertIDList) not yet converted.</summary>
+        public bool HasHealthHistoryItems => PatientId != 0 && (MedicalAlertIDList.Any() || HealthHistLinkRecord.LoadByPat(PatientId).Any(l => l.Status));
 
         /// <summary>True when one of the patient's active health history items is critical.</summary>
         public bool HasCriticalHealthHistoryItems => PatientId != 0 && HealthHistLinkRecord.LoadByPat(PatientId).Any(l => l.Status && l.Critical);

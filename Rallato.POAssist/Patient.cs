@@ -26,7 +26,7 @@ namespace Rallato.POAssist
                 using (IDbCommand command = connection.CreateCommand())
                 {
                     command.CommandText = "SELECT p.lastname, p.firstname, p.mi, p.ssn, v.patient_guid, v.provider_id, "
-                        + "v.address_line1, v.address_line2, v.city, v.state, v.zipcode, v.birth_date, v.email, v.home_phone, v.mobile_phone, v.work_phone, v.other_phone "
+                        + "v.address_line1, v.address_line2, v.city, v.state, v.zipcode, v.birth_date, v.email, v.home_phone, v.mobile_phone, v.work_phone, v.other_phone, p.addrid "
                         + "FROM admin.patient p LEFT JOIN admin.v_patient v ON v.patient_id = p.patid WHERE p.patid = ?";
                     IDbDataParameter id = command.CreateParameter();
                     id.ParameterName = "@patid";
@@ -50,6 +50,7 @@ namespace Rallato.POAssist
                             MobilePhone = Text(reader, 14);
                             WorkPhone = Text(reader, 15);
                             OtherPhone = Text(reader, 16);
+                            Address.AddressId = reader.IsDBNull(17) ? 0 : Convert.ToInt32(reader.GetValue(17));
                         }
                     }
                 }

@@ -1,4 +1,6 @@
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Shared.Legacy;
@@ -10,7 +12,11 @@ namespace Rallato.Shared.Forms
     /// </summary>
     public class HelpAboutForm : Form
     {
-        private HelpAboutForm()
+        private HelpAboutForm() : this(LegacyFuncs.GetSerialNumber())
+        {
+        }
+
+        private HelpAboutForm(string serialNumber)
         {
             Assembly program = Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly();
             Text = "About Pelnero";
@@ -22,7 +28,7 @@ namespace Rallato.Shared.Forms
             {
                 Dock = DockStyle.Fill,
                 TextAlign = ContentAlignment.MiddleCenter,
-                Text = program.GetName().Name + "\nVersion " + program.GetName().Version + "\nSerial number: " + LegacyFuncs.GetSerialNumber()
+                Text = program.GetName().Name + "\nVersion " + program.GetName().Version + "\nSerial number: " + serialNumber
             };
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
             Controls.Add(label);
@@ -34,6 +40,28 @@ namespace Rallato.Shared.Forms
         {
             using (var form = new HelpAboutForm())
                 form.ShowDialog(owner);
+        }
+
+        /// <summary>The native modules' About window: the serial number that the module hands over.</summary>
+        public static void Launch(string serialNumber)
+        {
+            using (var form = new HelpAboutForm(serialNumber ?? string.Empty))
+                form.ShowDialog();
+        }
+
+        /// <summary>The extended About window: the version of each program and library in the suite's folder.</summary>
+        public static void LaunchExtendedDlg()
+        {
+            using (var form = new HelpAboutForm())
+            {
+                form.ClientSize = new Size(420, 360);
+                var list = new ListBox { Dock = DockStyle.Bottom, Height = 220, Name = "listComponents" };
+                string folder = Path.GetDirectoryName(typeof(HelpAboutForm).Assembly.Location);
+                foreach (string file in Directory.GetFiles(folder, "*.dll").Concat(Directory.GetFiles(folder, "*.exe")).OrderBy(f => f))
+                    list.Items.Add(Path.GetFileName(file) + "\t" + System.Diagnostics.FileVersionInfo.GetVersionInfo(file).FileVersion);
+                form.Controls.Add(list);
+                form.ShowDialog();
+            }
         }
     }
 }

@@ -703,6 +703,8 @@ CREATE TABLE IF NOT EXISTS admin.claimstatusnotelink (linkid integer PRIMARY KEY
 CREATE SEQUENCE IF NOT EXISTS admin.claimstatusnotelink_linkid_seq START 100000 OWNED BY admin.claimstatusnotelink.linkid; ALTER TABLE admin.claimstatusnotelink ALTER COLUMN linkid SET DEFAULT nextval('admin.claimstatusnotelink_linkid_seq');
 CREATE TABLE IF NOT EXISTS admin.claimadjreason (claimid integer, claimadjgroup varchar(2), claimadjreason varchar(5), claimadjamount numeric(14,4), itemizedflag smallint);
 CREATE TABLE IF NOT EXISTS admin.taxdiscountdefinition (defid integer PRIMARY KEY, description varchar(64), procadjid integer);
+-- its type (0 adjustment, 1 tax charge, 2 discount charge), percentage, rounding and fee schedule (144's tax/discount window)
+ALTER TABLE admin.taxdiscountdefinition ADD COLUMN IF NOT EXISTS type smallint DEFAULT 0, ADD COLUMN IF NOT EXISTS percent numeric(9,4) DEFAULT 0, ADD COLUMN IF NOT EXISTS rounded smallint DEFAULT 0, ADD COLUMN IF NOT EXISTS usefeeschedule smallint DEFAULT 0, ADD COLUMN IF NOT EXISTS feeschedtype integer DEFAULT 0;
 -- The claim report batch is the practice's reports that a claim names (its form, and its attachment report), so that the
 -- report status that ClaimStatusDao writes to admin.reports is the batch row's status; a workstation's rows are those it batched.
 ALTER TABLE admin.reports ADD COLUMN IF NOT EXISTS stationid integer;
@@ -751,7 +753,9 @@ BEGIN
     RETURNING rxid INTO "prescritionId";
   IF "prescritionId" IS NULL THEN RAISE EXCEPTION 'no patient with GUID %', patient_guid; END IF;
 END $$;
-CREATE OR REPLACE PROCEDURE admin.p_sp_deletepatientprescription(rx_guid varchar, prov_id varchar) LANGUAGE sql AS $$
+-- (the delete goes through ExecuteStoredProc, the ODBC call escape, which psqlODBC sends as a SELECT: a function)
+DO $$ BEGIN DROP PROCEDURE IF EXISTS admin.p_sp_deletepatientprescription(varchar, varchar); EXCEPTION WHEN wrong_object_type THEN NULL; END $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_deletepatientprescription(rx_guid varchar, prov_id varchar) RETURNS void LANGUAGE sql AS $$
   DELETE FROM admin.rxrec WHERE rxguid = rx_guid AND NOT istemplate $$;
 -- Insurance estimates (042 InsEstimator): the patient's medical insureds, and the patients' insured links by position
 -- (1 primary, 2 secondary) and kind (0 dental, 1 medical), as the estimator's PatInsuredLink query builds them.
@@ -880,6 +884,7 @@ ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';
 CREATE OR REPLACE FUNCTION admin.p_sp_deleteappointmentex(_apptid integer, _userid varchar, _mode integer) RETURNS void LANGUAGE sql AS $$
   DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _apptid;
   DELETE FROM admin.v_apptlist WHERE apptid = _apptid;
+  DELETE FROM admin.v_appt WHERE appointment_id = _apptid;
   DELETE FROM admin.appt WHERE apptid = _apptid $$;
 -- c-tree's patient balance (018's PatientBalanceRecord.GetBalance, by the guarantor's GUID): the guarantor's aging row.
 CREATE OR REPLACE FUNCTION admin.sp_getpatientbalance(_patientguid varchar)
@@ -918,6 +923,7 @@ ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS firstvisitdate timestamp GENE
 CREATE OR REPLACE FUNCTION admin.sp_deleteappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
   DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _apptid;
   DELETE FROM admin.v_apptlist WHERE apptid = _apptid;
+  DELETE FROM admin.v_appt WHERE appointment_id = _apptid;
   DELETE FROM admin.appt WHERE apptid = _apptid $$;
 CREATE OR REPLACE FUNCTION admin.sp_breakappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
   UPDATE admin.v_apptlist SET isbroken = true, onpinboard = false, statusid = 100, brokendate = LOCALTIMESTAMP WHERE apptid = _apptid $$;
@@ -964,3 +970,225 @@ BEGIN
 END $$;
 -- The appointment reasons' procedure code (262's CDT update: PORep's DefAppointmentReasonRecord, FullDef deftype 5). ----
 ALTER TABLE admin.fulldef ADD COLUMN IF NOT EXISTS adacode varchar;
+
+-- ---- issue 41: the c-tree server's stored procedures that built code calls, in their plainest form. A name called
+-- through ExecuteStoredProc (the ODBC call escape, which psqlODBC sends as a SELECT) is a function; one called as
+-- "call ..." text is a procedure, whose INOUT parameters come back as its one row. xml_value reads an element of
+-- the XML that the records send (Appt_Rec, ProcLog, NEWPAT_Rec). ----
+CREATE OR REPLACE FUNCTION admin.xml_value(doc varchar, name varchar) RETURNS varchar LANGUAGE sql IMMUTABLE AS $$
+  SELECT NULLIF((xpath('/*/' || name || '/text()', doc::xml))[1]::text, '') $$;
+-- An appointment from its Appt_Rec XML (018's AppointmentRecord and v_Appointment): the appointment, its procedure
+-- codes, its note (fullnotes type 2), the appointment list row (161) and the v_appt row (223) hand back its new id.
+CREATE OR REPLACE FUNCTION admin.add_appointment(_xml varchar, _note varchar, _npaddr integer) RETURNS integer LANGUAGE plpgsql AS $$
+DECLARE id integer := GREATEST(nextval('admin.appt_apptid_seq'), (SELECT max(a.apptid) + 1 FROM admin.appt a)); i integer := 0; code xml;
+BEGIN
+  INSERT INTO admin.appt (apptid, apptdate, opid, provid, addlprov, staffid, otherid, apptbrokenclass, patid, patname, phone, apptlen, amt, brokendate,
+      apptflag, apptreason, timehr, timemin, status, appttype, newpataddrid, autoupdatecc, setamt, refbytype, labcaseappt, refid, apptclass,
+      pinboard, workstationid, orgdate, orgtimehr, orgtimemin, isnewpatient, createdbyuserid, createdate, modifieddate, pattern)
+  SELECT id, admin.xml_value(_xml, 'ApptDate')::timestamp, admin.xml_value(_xml, 'OpId'), admin.xml_value(_xml, 'ProviderId'),
+      admin.xml_value(_xml, 'AddlProv'), admin.xml_value(_xml, 'StaffId'), COALESCE(admin.xml_value(_xml, 'OtherId')::smallint, 0),
+      COALESCE(admin.xml_value(_xml, 'ApptBrokenClass')::smallint, 0), COALESCE(admin.xml_value(_xml, 'PatientId')::integer, 0),
+      admin.xml_value(_xml, 'PatientName'), admin.xml_value(_xml, 'Phone'), admin.xml_value(_xml, 'ApptLength')::smallint,
+      COALESCE(admin.xml_value(_xml, 'Amount')::numeric, 0), admin.xml_value(_xml, 'BrokenDate')::timestamp,
+      COALESCE(admin.xml_value(_xml, 'ApptFlag')::smallint, 0), admin.xml_value(_xml, 'ApptReason'), admin.xml_value(_xml, 'TimeHr')::smallint,
+      admin.xml_value(_xml, 'TimeMin')::smallint, COALESCE(admin.xml_value(_xml, 'Status')::smallint, 0), COALESCE(admin.xml_value(_xml, 'ApptType')::smallint, 0),
+      COALESCE(_npaddr, admin.xml_value(_xml, 'NewPatAddrId')::integer, 0), COALESCE(admin.xml_value(_xml, 'AutoUpdateCC')::smallint, 0),
+      COALESCE(admin.xml_value(_xml, 'SetAmount')::smallint, 0), COALESCE(admin.xml_value(_xml, 'RefByType')::smallint, 0),
+      COALESCE(admin.xml_value(_xml, 'LabCaseAppt')::boolean, false), COALESCE(admin.xml_value(_xml, 'RefId')::integer, 0),
+      COALESCE(admin.xml_value(_xml, 'ApptClass')::smallint, 0), COALESCE(admin.xml_value(_xml, 'Pinboard')::smallint, 0),
+      COALESCE(admin.xml_value(_xml, 'WorkstationId')::smallint, 0), admin.xml_value(_xml, 'OrgDate')::timestamp,
+      COALESCE(admin.xml_value(_xml, 'OrgTimeHr')::smallint, 0), COALESCE(admin.xml_value(_xml, 'OrgTimeMin')::smallint, 0),
+      _npaddr IS NOT NULL OR COALESCE(admin.xml_value(_xml, 'IsNewPatient')::boolean, false), admin.xml_value(_xml, 'CreatedByUserId'),
+      LOCALTIMESTAMP, LOCALTIMESTAMP, decode(admin.xml_value(_xml, 'ApptPattern'), 'hex');
+  FOREACH code IN ARRAY xpath('/*/ProcCodeList/ProcCode', _xml::xml) LOOP
+    i := i + 1;
+    EXIT WHEN i > 20;
+    EXECUTE format('UPDATE admin.appt SET codeid%s = $1, codetype%s = $2 WHERE apptid = $3', i, i)
+      USING (xpath('/ProcCode/text()', code))[1]::text::integer, COALESCE((xpath('/ProcCode/@PType', code))[1]::text::integer, 0), id;
+  END LOOP;
+  IF _note IS NOT NULL THEN INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, id, LOCALTIMESTAMP, _note); END IF;
+  INSERT INTO admin.v_apptlist (apptid, apptdate, timehr, timemin, apptlen, provid, opid, staffid, addlprov, apptreason, amt, patid, patname,
+      phone, lastname, firstname, guarid, statusid, status, isnewpatient, newpataddrid, isbroken, onpinboard, createdate, createdbyuserid)
+  SELECT a.apptid, a.apptdate, a.timehr, a.timemin, a.apptlen, a.provid, a.opid, a.staffid, a.addlprov, a.apptreason, a.amt, a.patid, a.patname,
+      a.phone, p.lastname, p.firstname, p.guarid, a.status, (SELECT d.descript FROM admin.fulldef d WHERE d.deftype = 7 AND d.defid = a.status),
+      a.isnewpatient, a.newpataddrid, false, a.pinboard <> 0, a.createdate, a.createdbyuserid
+  FROM admin.appt a LEFT JOIN admin.patient p ON p.patid = a.patid WHERE a.apptid = id;
+  INSERT INTO admin.v_appt (appointment_id, appointment_date, operatory_id, provider_id, addtnl_provider_id, staff_id, patient_id, patient_guid,
+      patient_name, patient_phone, length, reason, start_hour, start_minute, status_id, production_type, amount, newpatient_addressid,
+      lab_case_appt, ref_id, onpinboard, broken, create_date, created_by_user, modified_date, modified_time_stamp)
+  SELECT a.apptid, a.apptdate, a.opid, a.provid, a.addlprov, a.staffid, a.patid, v.patient_guid, a.patname, a.phone, a.apptlen, a.apptreason,
+      a.timehr, a.timemin, a.status, a.appttype, a.amt, a.newpataddrid, a.labcaseappt, a.refid, a.pinboard <> 0, false, a.createdate,
+      a.createdbyuserid, a.modifieddate, LOCALTIMESTAMP
+  FROM admin.appt a LEFT JOIN admin.v_patient v ON v.patient_id = a.patid WHERE a.apptid = id;
+  RETURN id;
+END $$;
+CREATE OR REPLACE PROCEDURE admin.p_sp_addpatientappointment(_apptxml varchar, _apptnote varchar, INOUT apptid integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN apptid := admin.add_appointment(_apptxml, _apptnote, NULL); END $$;
+-- A new patient's appointment (no patient yet): the new patient's name, phone and address (admin.address) go with it.
+CREATE OR REPLACE PROCEDURE admin.p_sp_addnewpatientappointment(_npinfo varchar, _apptxml varchar, _apptnote varchar, INOUT apptid integer DEFAULT NULL)
+  LANGUAGE plpgsql AS $$
+DECLARE addr integer;
+BEGIN
+  INSERT INTO admin.address (street1, street2, city, state, zipcode, phone) VALUES (admin.xml_value(_npinfo, 'Street1'), admin.xml_value(_npinfo, 'Street2'),
+    admin.xml_value(_npinfo, 'City'), admin.xml_value(_npinfo, 'ST'), admin.xml_value(_npinfo, 'Zip'), admin.xml_value(_npinfo, 'HPhone')) RETURNING addrid INTO addr;
+  apptid := admin.add_appointment(_apptxml, _apptnote, addr);
+  UPDATE admin.appt SET patname = COALESCE(patname, admin.xml_value(_npinfo, 'LName') || ', ' || admin.xml_value(_npinfo, 'FName')),
+    phone = COALESCE(phone, admin.xml_value(_npinfo, 'HPhone')) WHERE appt.apptid = p_sp_addnewpatientappointment.apptid;
+  UPDATE admin.v_apptlist SET patname = a.patname, phone = a.phone, lastname = admin.xml_value(_npinfo, 'LName'), firstname = admin.xml_value(_npinfo, 'FName')
+    FROM admin.appt a WHERE a.apptid = p_sp_addnewpatientappointment.apptid AND v_apptlist.apptid = a.apptid;
+  UPDATE admin.v_appt SET patient_name = a.patname, patient_phone = a.phone FROM admin.appt a WHERE a.apptid = p_sp_addnewpatientappointment.apptid AND v_appt.appointment_id = a.apptid;
+END $$;
+-- Breaking an appointment (018's AppointmentRecord.Break): broken now, off the pinboard, status 100 in the list, as sp_breakappointment.
+CREATE OR REPLACE FUNCTION admin.p_sp_breakappointment(_apptid integer, _userid varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.appt SET brokendate = LOCALTIMESTAMP, pinboard = 0, modifieddate = LOCALTIMESTAMP WHERE apptid = _apptid;
+  UPDATE admin.v_appt SET broken = true, broken_date = LOCALTIMESTAMP, onpinboard = false, modified_time_stamp = LOCALTIMESTAMP WHERE appointment_id = _apptid;
+  SELECT admin.sp_breakappointment(_apptid, _userid) $$;
+-- 223's appointment status (ValtaNix): an unknown appointment answers c-tree's error 51601, which the caller reads.
+CREATE OR REPLACE PROCEDURE admin.sp_setappointmentstatus(_apptid integer, _statusid integer) LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE admin.appt SET status = _statusid, modifieddate = LOCALTIMESTAMP WHERE apptid = _apptid;
+  IF NOT FOUND THEN RAISE EXCEPTION 'no appointment % - 51601', _apptid; END IF;
+  UPDATE admin.v_appt SET status_id = _statusid, modified_time_stamp = LOCALTIMESTAMP WHERE appointment_id = _apptid;
+  UPDATE admin.v_apptlist l SET statusid = _statusid, status = COALESCE((SELECT d.descript FROM admin.fulldef d WHERE d.deftype = 7 AND d.defid = _statusid), l.status)
+    WHERE l.apptid = _apptid;
+END $$;
+-- The patient's next appointment from today (v_appt); apptid 0 and the least date when there is none.
+CREATE OR REPLACE PROCEDURE admin.sp_getpatientnextapptdatetime(_patientguid varchar, INOUT apptid integer DEFAULT NULL, INOUT next_appointment_date timestamp DEFAULT NULL,
+  INOUT time_hour smallint DEFAULT NULL, INOUT time_minute smallint DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  SELECT a.appointment_id, date_trunc('day', a.appointment_date), a.start_hour, a.start_minute INTO apptid, next_appointment_date, time_hour, time_minute
+  FROM admin.v_appt a JOIN admin.v_patient p ON p.patient_id = a.patient_id
+  WHERE p.patient_guid = _patientguid AND a.appointment_date >= CURRENT_DATE AND NOT COALESCE(a.broken, false)
+  ORDER BY a.appointment_date, a.start_hour, a.start_minute LIMIT 1;
+  apptid := COALESCE(apptid, 0); next_appointment_date := COALESCE(next_appointment_date, '0001-01-01');
+  time_hour := COALESCE(time_hour, 0); time_minute := COALESCE(time_minute, 0);
+END $$;
+-- The appointment history (278's AppointmentHistoryDlgWrap): a copy of the appointment as it is now, or the row given, as the parent's last row.
+CREATE OR REPLACE FUNCTION admin.p_sp_updateappthistdtx(_apptid integer, _usrid varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.appthist SET lastflag = 0 WHERE parentapptid = _apptid;
+  INSERT INTO admin.appthist (parentapptid, modifieddate, modifiedtime, patid, userid, provid, opid, staffid, apptreason, apptlen, status, schedflag, appttype,
+      apptdate, timehr, timemin, labcaseappt, notechange, createflag, lastflag, deletedflag, createddate, createduserid, note)
+  SELECT a.apptid, CURRENT_DATE, CAST(EXTRACT(EPOCH FROM LOCALTIME) AS integer), a.patid, _usrid, a.provid, a.opid, a.staffid, a.apptreason, a.apptlen,
+      a.status::varchar, 0, a.appttype::varchar, a.apptdate, a.timehr, a.timemin, a.labcaseappt, 0,
+      CASE WHEN EXISTS (SELECT 1 FROM admin.appthist h WHERE h.parentapptid = _apptid) THEN 0 ELSE 1 END, 1, 0, a.createdate, a.createdbyuserid,
+      (SELECT n.notetext FROM admin.fullnotes n WHERE n.notetype = 2 AND n.noteid = a.apptid)
+  FROM admin.appt a WHERE a.apptid = _apptid $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_updateappthistex(_parentapptid integer, _patid integer, _userid varchar, _provid varchar, _opid varchar, _staffid varchar,
+  _apptreason varchar, _apptlen smallint, _status smallint, _scheduleflag smallint, _appttype smallint, _apptdate timestamp, _timehr smallint, _timemin smallint,
+  _labcaseappt smallint, _createddate timestamp, _createdbyuserid varchar, _note varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.appthist SET lastflag = 0 WHERE parentapptid = _parentapptid;
+  INSERT INTO admin.appthist (parentapptid, modifieddate, modifiedtime, patid, userid, provid, opid, staffid, apptreason, apptlen, status, schedflag, appttype,
+      apptdate, timehr, timemin, labcaseappt, notechange, createflag, lastflag, deletedflag, createddate, createduserid, note)
+  VALUES (_parentapptid, CURRENT_DATE, CAST(EXTRACT(EPOCH FROM LOCALTIME) AS integer), _patid, _userid, _provid, _opid, _staffid, _apptreason, _apptlen,
+      _status::varchar, _scheduleflag, _appttype::varchar, _apptdate, _timehr, _timemin, _labcaseappt <> 0, 0,
+      CASE WHEN EXISTS (SELECT 1 FROM admin.appthist h WHERE h.parentapptid = _parentapptid) THEN 0 ELSE 1 END, 1, 0, _createddate, _createdbyuserid, _note) $$;
+-- An appointment book event (100's purge): the event, or with deleteSeries 1 every event of its series.
+CREATE OR REPLACE PROCEDURE admin.p_sp_deleteevent(_eventid integer, _deleteseries integer) LANGUAGE sql AS $$
+  DELETE FROM admin.apptevent WHERE appteventrecid = _eventid
+     OR (_deleteseries = 1 AND eventseriesid <> 0 AND eventseriesid = (SELECT e.eventseriesid FROM admin.apptevent e WHERE e.appteventrecid = _eventid)) $$;
+-- The patient's note (fullnotes type 3, PatientNoteRecord) with the text appended on a line of its own.
+CREATE OR REPLACE PROCEDURE admin.sp_appendpatientnote(_patientguid varchar, _text varchar) LANGUAGE plpgsql AS $$
+DECLARE id integer := (SELECT v.patient_id FROM admin.v_patient v WHERE v.patient_guid = _patientguid);
+BEGIN
+  IF id IS NULL THEN RAISE EXCEPTION 'no patient %', _patientguid; END IF;
+  UPDATE admin.fullnotes SET notetext = notetext || chr(13) || chr(10) || _text WHERE notetype = 3 AND noteid = id;
+  IF NOT FOUND THEN INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (3, id, LOCALTIMESTAMP, _text); END IF;
+END $$;
+-- An office journal entry of the patient (018's ContactRecord: admin.contact, its note fullnotes type 49).
+CREATE OR REPLACE PROCEDURE admin.sp_addpatientofficejournal(_patientguid varchar, _type integer, _provid varchar, _date varchar, _time varchar, _title varchar, _note varchar)
+  LANGUAGE plpgsql AS $$
+DECLARE id integer;
+BEGIN
+  INSERT INTO admin.contact (contactdate, contacttime, patid, provid, title, contacttype, provtype, datatype, refid)
+    SELECT _date::timestamp, CAST(EXTRACT(EPOCH FROM _time::time) AS integer), v.patient_id, _provid, _title, _type, 0, 0, 0
+    FROM admin.v_patient v WHERE v.patient_guid = _patientguid RETURNING contactid INTO id;
+  IF id IS NULL THEN RAISE EXCEPTION 'no patient %', _patientguid; END IF;
+  IF COALESCE(_note, '') <> '' THEN INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (49, id, LOCALTIMESTAMP, _note); END IF;
+END $$;
+-- A family's adjustment (018's AdjustmentRecord.Insert, ProcLog XML): the adjustment row (class 2); answers its id.
+CREATE OR REPLACE PROCEDURE admin.p_sp_addtransaction(_xml varchar, INOUT adjustmentid integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+BEGIN
+  INSERT INTO admin.adjustment_view (patid, guarid, claimid, adjustmentdate, adjustmentclass, payadjustpatid, adjustmentorder, provid, history, amt, createdate, isdorrorix, surfm)
+  SELECT p, (SELECT g.guarid FROM admin.patient g WHERE g.patid = p), COALESCE(admin.xml_value(_xml, 'ClaimId')::integer, 0), admin.xml_value(_xml, 'procDate')::timestamp,
+      2, COALESCE(admin.xml_value(_xml, 'ProccodeId')::integer, 0), admin.xml_value(_xml, 'ProcLogOrder')::smallint, admin.xml_value(_xml, 'Provid'), false,
+      admin.xml_value(_xml, 'Amt')::numeric, LOCALTIMESTAMP, COALESCE(admin.xml_value(_xml, 'isdorrorix')::boolean, false), COALESCE(admin.xml_value(_xml, 'surfm')::boolean::integer, 0)
+  FROM (SELECT admin.xml_value(_xml, 'PatId')::integer AS p) x
+  RETURNING adjustment_view.adjustmentid INTO adjustmentid;
+END $$;
+-- A payment's change and removal (018's PaymentRecord with its stored procedure; the payments are ledger rows, admin.payment_view).
+CREATE OR REPLACE FUNCTION admin.p_sp_editpayment(_data varchar, _note varchar, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.fullproclog SET patid = admin.xml_value(_data, 'patid')::integer, guarid = admin.xml_value(_data, 'guarid')::integer,
+      proccodeid = admin.xml_value(_data, 'proccodeid')::integer, amt = admin.xml_value(_data, 'amt')::numeric, provid = admin.xml_value(_data, 'provid'),
+      procdate = admin.xml_value(_data, 'procdate')::timestamp, history = admin.xml_value(_data, 'history')::boolean, checknum = admin.xml_value(_data, 'checknum'),
+      appliedtopa = admin.xml_value(_data, 'appliedtopa')::boolean, surfacestring = convert_to(COALESCE(admin.xml_value(_data, 'surfacestring'), ''), 'UTF8'),
+      proclogorder = admin.xml_value(_data, 'proclogorder')::smallint, automodifiedtimestamp = LOCALTIMESTAMP
+  WHERE procid = admin.xml_value(_data, 'procid')::integer;
+  DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid = admin.xml_value(_data, 'procid')::integer AND _note = '';
+  UPDATE admin.fullnotes SET notetext = _note WHERE notetype = 1 AND noteid = admin.xml_value(_data, 'procid')::integer AND _note <> '';
+  INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) SELECT 1, admin.xml_value(_data, 'procid')::integer, LOCALTIMESTAMP, _note
+    WHERE _note <> '' AND NOT EXISTS (SELECT 1 FROM admin.fullnotes n WHERE n.notetype = 1 AND n.noteid = admin.xml_value(_data, 'procid')::integer) $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_deletepayment(_paymentid integer, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid = _paymentid;
+  DELETE FROM admin.fullproclog WHERE procid = _paymentid AND proclogclass = 1 $$;
+-- A finance or late charge (144's Delete Charges): its ledger row and note.
+CREATE OR REPLACE FUNCTION admin.p_sp_deletefinancelatecharge(_procedureid integer, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
+  DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid = _procedureid;
+  DELETE FROM admin.fullproclog WHERE procid = _procedureid $$;
+-- The family's aging from its ledger rows, as 018's AgingRecord ages them: the charges (positive amounts of the procedure log's
+-- unbilled, billed and financial rows, g/h/Z, not the insurance classes 10/11, and of the adjustments) by their age in days, then
+-- the credits (the negative amounts: payments, credit adjustments) taken from the oldest bucket first.
+CREATE OR REPLACE PROCEDURE admin.p_sp_recalculateaging(_guarid integer) LANGUAGE plpgsql AS $$
+DECLARE b1 numeric; b2 numeric; b3 numeric; b4 numeric; credit numeric; take numeric;
+BEGIN
+  SELECT COALESCE(sum(amt) FILTER (WHERE amt > 0 AND d > CURRENT_DATE - 30), 0), COALESCE(sum(amt) FILTER (WHERE amt > 0 AND d <= CURRENT_DATE - 30 AND d > CURRENT_DATE - 60), 0),
+         COALESCE(sum(amt) FILTER (WHERE amt > 0 AND d <= CURRENT_DATE - 60 AND d > CURRENT_DATE - 90), 0), COALESCE(sum(amt) FILTER (WHERE amt > 0 AND d <= CURRENT_DATE - 90), 0),
+         -COALESCE(sum(amt) FILTER (WHERE amt < 0), 0)
+    INTO b1, b2, b3, b4, credit
+  FROM (SELECT procdate::date AS d, amt FROM admin.fullproclog WHERE guarid = _guarid AND chartstatus IN (90, 103, 104) AND proclogclass NOT IN (10, 11)
+        UNION ALL SELECT adjustmentdate::date, amt FROM admin.adjustment_view WHERE guarid = _guarid) l;
+  take := LEAST(b4, credit); b4 := b4 - take; credit := credit - take;
+  take := LEAST(b3, credit); b3 := b3 - take; credit := credit - take;
+  take := LEAST(b2, credit); b2 := b2 - take; credit := credit - take;
+  b1 := b1 - credit;
+  UPDATE admin.aging SET aging0to30 = b1, aging31to60 = b2, aging61to90 = b3, aging91plus = b4, agingdate = CURRENT_DATE WHERE guarid = _guarid;
+  IF NOT FOUND THEN INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, agingdate) VALUES (_guarid, b1, b2, b3, b4, CURRENT_DATE); END IF;
+END $$;
+-- A payment agreement's initial balances and billing type (118/144's agreement window with the Totals feature): the family's aging row.
+CREATE OR REPLACE FUNCTION admin.p_sp_updateinitialbalance(_guarid integer, _aging0to30 numeric, _aging31to60 numeric, _aging61to90 numeric, _aging91plus numeric,
+  _lastpaydate timestamp, _lastpayamt numeric, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.aging SET aging0to30 = _aging0to30, aging31to60 = _aging31to60, aging61to90 = _aging61to90, aging91plus = _aging91plus,
+    lastpaydate = _lastpaydate, lastpayamt = _lastpayamt WHERE guarid = _guarid;
+  INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpaydate, lastpayamt, agingdate)
+    SELECT _guarid, _aging0to30, _aging31to60, _aging61to90, _aging91plus, _lastpaydate, _lastpayamt, CURRENT_DATE WHERE NOT EXISTS (SELECT 1 FROM admin.aging a WHERE a.guarid = _guarid) $$;
+CREATE OR REPLACE FUNCTION admin.p_sp_updatebillingtype(_guarid integer, _billingtype smallint, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
+  UPDATE admin.aging SET billingtype = _billingtype WHERE guarid = _guarid $$;
+
+-- ---- issue 42: c-tree stamps automodifiedtimestamp on insert: 159's insurance payment table reads it back (InsPaymentMapRecord.Populate). ----
+ALTER TABLE admin.ins_paymentmap ALTER COLUMN automodifiedtimestamp SET DEFAULT LOCALTIMESTAMP;
+UPDATE admin.ins_paymentmap SET automodifiedtimestamp = LOCALTIMESTAMP WHERE automodifiedtimestamp IS NULL;
+-- A resource's fee schedule (171's copy and delete of a schedule count the providers on it: "select count(*) from admin.rsc where feesched=").
+ALTER TABLE admin.rsc ADD COLUMN IF NOT EXISTS feesched smallint DEFAULT 0;
+-- The patients that a referral sent or was sent (018's v_Patient.GetPatListByReferredByID/ToID, 223): the referral activities, act type 0 by, 1 to.
+CREATE OR REPLACE VIEW admin.v_referral_acts AS
+  SELECT refactsid AS act_id, refid AS ref_id, patid AS ref_patient_id, refactstype AS act_type, refactdate AS act_date FROM admin.refacts;
+-- c-tree's v_appointment is the appointment view that 018's v_Appointment reads as v_appt: 143 reads an appointment's status_id there,
+-- 223's partners its modified_time_stamp, 035 its date and time.
+DO $$ BEGIN IF (SELECT relkind FROM pg_class WHERE oid = 'admin.v_appointment'::regclass) = 'r' THEN DROP TABLE admin.v_appointment; END IF; END $$;
+CREATE OR REPLACE VIEW admin.v_appointment AS SELECT appointment_id, appointment_date, start_hour, start_minute, provider_id, patient_guid, status_id, modified_time_stamp FROM admin.v_appt;
+-- A new practice's payment types (FullDef type 6) and adjustment types (type 9; '+' before a description marks a charge type), which
+-- the payment windows and 224's setup wizard offer.
+INSERT INTO admin.fulldef (deftype, defid, descript) SELECT 6, v.id, v.d FROM (VALUES (1, 'Cash'), (2, 'Check'), (3, 'Credit Card')) v(id, d)
+  WHERE NOT EXISTS (SELECT 1 FROM admin.fulldef f WHERE f.deftype = 6);
+INSERT INTO admin.fulldef (deftype, defid, descript) SELECT 9, v.id, v.d FROM (VALUES (1, 'Courtesy Discount'), (2, '+Charge Adjustment')) v(id, d)
+  WHERE NOT EXISTS (SELECT 1 FROM admin.fulldef f WHERE f.deftype = 9);
+-- 090's user permissions (240's ActiveDirectoryDao.Save): the user's rights become those of the list <rights><r>n</r>...</rights>,
+-- one bit a right in the staff row's perm (byte n/8, bit n%8, as ProviderRecord.GetPermissions reads them).
+CREATE OR REPLACE PROCEDURE admin.sp_assignsecurityrights(_provid varchar, _xmltext varchar) LANGUAGE plpgsql AS $$
+DECLARE p bytea := decode(repeat('00', 128), 'hex'); n integer;
+BEGIN
+  FOREACH n IN ARRAY COALESCE((SELECT array_agg(x::text::integer) FROM unnest(xpath('/rights/r/text()', _xmltext::xml)) x), '{}') LOOP
+    p := set_byte(p, n / 8, get_byte(p, n / 8) | (1 << (n % 8)));
+  END LOOP;
+  UPDATE admin.provider_view SET perm = p WHERE provid = _provid;
+  IF NOT FOUND THEN RAISE EXCEPTION 'no user %', _provid; END IF;
+END $$;

@@ -68,6 +68,8 @@ namespace Rallato.Common
 		Cashiering = 59,
 		CreateInvoice = 60,
 		FixedTreatmentPlanning = 61,
-		PatientVisit = 62
+		PatientVisit = 62,
+		// The automatic task program that 278's LaunchAutoTask starts (AUTOTASK.exe).
+		AUTOTASK = 63
     }
 }

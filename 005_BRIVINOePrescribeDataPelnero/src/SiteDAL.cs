@@ -340,11 +340,11 @@ namespace BRIVINO.ePrescribe.Data.Pelnero
                 site.State = reader.GetString(3);
             }
 
-            // Read as a boolean here, while Get reads the same column as Int32 so it can handle
-            // -1.
+            // Read as Get reads the same column: negative is unset (null), 0 is false, above 0 true.
             if (reader.IsDBNull(4) == false)    //Enabled
             {
-                site.Enabled = reader.GetBoolean(4);
+                int enabled = reader.GetInt32(4);
+                site.Enabled = enabled >= 0 ? enabled > 0 : (bool?)null;
             }
             return site;
         }

@@ -32,6 +32,14 @@ namespace Rallato.PORep
         private const string SEL_UNBROKEN_LT_DATE = "LoadUnbrokenLessThanDate";
         private const string SEL_PURGE_UNSCHEDULED_LT_DATE = "LoadUnscheduledLessThanDate";        
 
+        /// <summary>What a save or check of the appointment book answers the native module (CANCEL: nothing saved; APPTSAVECANCEL: the save was refused and the dialog stays open).</summary>
+        public enum EApptSaveStatus
+        {
+            CANCEL = 0,
+            OK = 1,
+            APPTSAVECANCEL = 2
+        }
+
         // all fields
         private int _apptid;
         private DateTime _apptdate;

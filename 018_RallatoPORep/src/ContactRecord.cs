@@ -224,10 +224,9 @@ namespace Rallato.PORep
         }
 
         [TableMapping("FullNotes")]
-        [ConstantColumnParameter("NoteType", NOTE_CONTACT)]
         private class NotesContactRecord : Persistent
         {
-            private short _type;
+            private short _type = NOTE_CONTACT;
             private int _NoteId;
             private string _text;
 

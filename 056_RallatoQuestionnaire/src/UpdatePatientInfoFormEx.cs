@@ -98,6 +98,13 @@ namespace Rallato.Questionnaire
                 tab.ComboSelectedItemChangedEvent += (s, e) => LoadFamilyMember(tab, answers, e.Patient);
                 return tab;
             }
+            if (question is QuestionHealthHistory alerts)
+            {
+                var tab = new UpdatePatientInfoMedAlerts();
+                tab.UpdatePatientInfoMedAlertsControl.patient = _patient;
+                tab.LoadDataGridView(alerts.LoadDataGridViewBindingSource());
+                return tab;
+            }
             if (question is QuestionMedications medications)
             {
                 var tab = new UpdatePatientInfoMedications();
@@ -147,6 +154,8 @@ namespace Rallato.Questionnaire
                 written = WritePatient(party, out errorText);
             else if (IsInsurance(question.Type))
                 written = WriteInsurance(question.Type, tab, out errorText);
+            else if (tab is UpdatePatientInfoMedAlerts medAlerts)
+                written = WriteMedAlerts(medAlerts, out errorText);
             else
                 written = WriteMedications(((UpdatePatientInfoMedications)tab).UpdatePatientInfoMedicationsControl, out errorText);
             if (!written && !string.IsNullOrEmpty(errorText))
@@ -283,6 +292,23 @@ namespace Rallato.Questionnaire
                 item.HasChanged = false;
             }
             control.LoadMedicationsGrid();
+            return true;
+        }
+
+        /// <summary>Adds the medical alerts copied in this session to the patient's health history.</summary>
+        private bool WriteMedAlerts(UpdatePatientInfoMedAlerts tab, out string errorText)
+        {
+            errorText = string.Empty;
+            foreach (HealthHistoryListItem item in tab.UpdatePatientInfoMedAlertsControl.CurrentlyAssignedMedAlerts().Where(i => i.HasChanged))
+            {
+                if (!new HealthHistLinkRecord(_patient.PatientId, item.Id, DateTime.Now, false, false, string.Empty).Insert())
+                {
+                    errorText = "Cannot add the medical alert \"" + item.Name + "\" to the patient's health history.";
+                    return false;
+                }
+                item.HasChanged = false;
+            }
+            tab.ReloadFamFileDataGridView();
             return true;
         }
 

@@ -17,6 +17,7 @@ using Brivino.Pos.Moneris.Terminals.Vault;
 using Brivino.Pos.Worldpay.Core.AddCreditCard;
 using Brivino.Pos.Worldpay.Core.Settings;
 using Brivino.Pos.Worldpay.Core.Tokenize;
+using Brivino.Pos.Worldpay.Core.TokenizeCreditCard;
 using Brivino.TriPos.Api.Express;
 using Ninject;
 using Ninject.Modules;

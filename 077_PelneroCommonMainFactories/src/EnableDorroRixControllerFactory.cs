@@ -19,7 +19,7 @@ namespace Pelnero.Common.Main.Factories
         {
             // The merchant host settings always come from the Worldpay store here, whatever
             // provider the feature flipper reports.
-            Kernel.Bind<IMerchantHostSettingsDao>().To<DorroRix.DataAccess.Worldpay.WorldpayHostSettingsDao>();
+            Kernel.Bind<IMerchantHostSettingsDao>().To<Pelnero.DorroRix.DataAccess.Worldpay.WorldpayHostSettingsDao>();
             Kernel.Bind<IUrlService>().To<UrlService>();
             Kernel.Load(new TriPosServiceBinding());
             // The feature flipper service and its data store are bound as a pair; binding only one

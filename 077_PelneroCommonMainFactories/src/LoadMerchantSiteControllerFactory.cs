@@ -20,7 +20,7 @@ namespace Pelnero.Common.Main.Factories
             // reaches only factories configured afterwards.
             if (FeatureFlipperService.Factory.Make().PosProviderIs(PosProvider.Worldpay))
             {
-                Kernel.Bind<IMerchantHostSettingsDao>().To<DorroRix.DataAccess.Worldpay.WorldpayHostSettingsDao>();
+                Kernel.Bind<IMerchantHostSettingsDao>().To<Pelnero.DorroRix.DataAccess.Worldpay.WorldpayHostSettingsDao>();
                 Kernel.Bind<IUrlService>().To<UrlService>();
             }
             else

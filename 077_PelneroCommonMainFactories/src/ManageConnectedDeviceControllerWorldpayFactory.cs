@@ -30,7 +30,7 @@ namespace Pelnero.Common.Main.Factories
             Kernel.Bind<IDeviceDetectionUseCase>().To<DeviceDetectionUseCase>();
             Kernel.Bind<IManageConnectedDeviceUseCase>().To<ManageConnectedDeviceUseCase>();
             // Lane ids come from the Worldpay store, which gives new devices their next lane id.
-            Kernel.Bind<INextLaneIdDao>().To<DorroRix.DataAccess.Worldpay.NextLaneIdDao>();
+            Kernel.Bind<INextLaneIdDao>().To<Pelnero.DorroRix.DataAccess.Worldpay.NextLaneIdDao>();
         }
     }
 }

@@ -2,7 +2,6 @@ namespace Pelnero.Common.Main.Factories
 {
     using Pelnero.Common.DataAccess;
     using Pelnero.Common.Main.Factories.Bindings;
-    using Pelnero.Common.Services.Admin;
     using Pelnero.DorroRix.DataAccess;
     using Pelnero.DorroRix.Gui.WinForms;
     using Brivino.Core;

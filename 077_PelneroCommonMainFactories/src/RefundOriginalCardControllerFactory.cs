@@ -1,7 +1,5 @@
-using System.Diagnostics.CodeAnalysis;
 using Pelnero.Common.DataAccess;
 using Pelnero.Common.Main.Factories.Bindings;
-using Pelnero.Common.Services.Admin;
 using Pelnero.DataAccess.Faircom;
 using Pelnero.DorroRix.DataAccess;
 using Pelnero.DorroRix.DataAccess.Worldpay;

@@ -1,8 +1,6 @@
 namespace Pelnero.Common.Main.Factories
 {
-    using System.Diagnostics.CodeAnalysis;
     using Pelnero.Common.Main.Factories.Bindings;
-    using Pelnero.Common.Services.Admin;
     using Pelnero.DorroRix.DataAccess;
     using Pelnero.DorroRix.DataAccess.Moneris;
     using Brivino.Core;

@@ -9,6 +9,7 @@ namespace Pelnero.Common.Main.Factories
     using Brivino.Pos.Core.TokenizeCreditCard;
     using Brivino.Pos.Entities;
     using Brivino.Pos.Moneris.Core.TokenizeCreditCard;
+    using Brivino.Pos.Worldpay.Core.TokenizeCreditCard;
     using Brivino.Pos.Moneris.Terminals.Vault;
     using Brivino.Pos.Worldpay.Core.Tokenize;
     using Brivino.TriPos.Api.Express;

@@ -1,9 +1,7 @@
 namespace Pelnero.Common.Main.Factories
 {
-    using System.Diagnostics.CodeAnalysis;
     using Pelnero.Common.DataAccess;
     using Pelnero.Common.Main.Factories.Bindings;
-    using Pelnero.Common.Services.Admin;
     using Pelnero.DorroRix.Core.Utility;
     using Pelnero.DorroRix.DataAccess;
     using Brivino.Core;

@@ -10,6 +10,7 @@ using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Core.ValidateSettings;
 using Brivino.Pos.Entities;
 using Brivino.Pos.Moneris.Core.Settings;
+using Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices;
 using Brivino.Pos.Worldpay.Core.Settings;
 using Brivino.TriPos.Api.Express;
 using Ninject;

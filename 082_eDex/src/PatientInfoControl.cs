@@ -306,7 +306,7 @@ namespace eDex
 
             if (PatientsNameCombo.InvokeRequired)
             {
-                Invoke(new MethodInvoker(() => { PopulateFamilyMemberCombo(list); }), list);
+                Invoke(new MethodInvoker(() => { PopulateFamilyMemberCombo(list); }));
                 return;
             }
 
@@ -334,7 +334,7 @@ namespace eDex
 
             if (this.empLabel.InvokeRequired)
             {
-                Invoke(new MethodInvoker(() => { PopulateEmployer(empObj); }),empObj);
+                Invoke(new MethodInvoker(() => { PopulateEmployer(empObj); }));
                 return;
             }
 
@@ -357,7 +357,7 @@ namespace eDex
 
             if (this.ins2Label.InvokeRequired)
             {
-                Invoke(new MethodInvoker(() => { PopulateInsuranceLabel(pos, insObj); }), pos, insObj);
+                Invoke(new MethodInvoker(() => { PopulateInsuranceLabel(pos, insObj); }));
                 return;
             }
 
@@ -389,7 +389,7 @@ namespace eDex
 
             if (this.nextAppt.InvokeRequired)
             {
-                Invoke(new MethodInvoker(() => { PopulateApptInfo(apptdata); }), apptdata);
+                Invoke(new MethodInvoker(() => { PopulateApptInfo(apptdata); }));
                 return;
             }
 

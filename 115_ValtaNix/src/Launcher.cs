@@ -54,7 +54,7 @@ namespace ValtaNix
 					szExeName = "apptbook.exe";
 					break;
 				case EModules.CHARTING_MODULE:
-					szExeName = "chart.exe";
+					szExeName = "Chart.exe";
 					break;
 				case EModules.BILLING_MODULE:
 				case EModules.USER_NOTES_MODULE:

@@ -36,6 +36,8 @@ namespace ValtaNix
 		{
 			try
 			{
+				// The window's controllers come from the composition root's factories, as the interop wrappers set them up.
+				Pelnero.Common.Main.IocContainer.Initialize();
 				ManageAttachmentsForm.Launch(_eTarget, _targetId, _eEntityType, _szPatientGuid);
 				// Set only after Launch returns without throwing.
 				ReturnValue = true;

@@ -85,7 +85,7 @@ namespace Rallato.QuickLaunch
                     LaunchPelneroApp("Ledger.exe", "");
                     break;
                 case "ChartBtn":
-                    LaunchPelneroApp("chart.exe", "");
+                    LaunchPelneroApp("Chart.exe", "");
                     break;
                 case "QuestionnairesBtn":
                     LaunchPelneroApp("Questionnaire.exe", "");

@@ -10,7 +10,7 @@ namespace eDex
     {
         public SettingsRecord()
         {
-            LockDelay = PelneroConnection.ExecuteScalar("SELECT optionvalue FROM admin.options WHERE optionsection = 'eDex' AND optionkey = 'LockOut'");
+            LockDelay = PelneroConnection.ExecuteScalar("SELECT CAST(optionvalue AS INTEGER) FROM admin.options WHERE optionsection = 'eDex' AND optionkey = 'LockOut'");
         }
 
         public long LockDelay { get; set; }

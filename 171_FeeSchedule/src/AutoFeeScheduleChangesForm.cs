@@ -18,6 +18,7 @@ namespace FeeSchedule
         private readonly NumericUpDown numericMinimum = new NumericUpDown { Name = "numericMinimum", DecimalPlaces = 2, Maximum = 100000, Location = new Point(140, 130), Width = 100 };
         private readonly TextBox textFrom = new TextBox { Name = "textFrom", Location = new Point(140, 160), Width = 80 };
         private readonly TextBox textTo = new TextBox { Name = "textTo", Location = new Point(260, 160), Width = 80 };
+        private readonly Rallato.Controls.Selection.SelectFeeScheduleDropMenu dropSchedule = new Rallato.Controls.Selection.SelectFeeScheduleDropMenu { Name = "dropSchedule", Location = new Point(140, 8), Width = 200, Visible = false };
         private AutoFeeChangeSettings settings;
         private AutoFeeScheduleViewModel viewModel;
 
@@ -39,12 +40,21 @@ namespace FeeSchedule
             var buttonCancel = new Button { Name = "buttonCancel", Text = "Cancel", Location = new Point(274, 196), DialogResult = DialogResult.Cancel };
             buttonOk.Click += (sender, e) =>
             {
+                if (dropSchedule.Visible)
+                {
+                    if (dropSchedule.SelectedScheduleID == 0)
+                    {
+                        MessageBox.Show(this, "Select one fee schedule.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
+                    viewModel = new AutoFeeScheduleViewModel(dropSchedule.SelectedScheduleID);
+                }
                 ApplySettings();
                 DialogResult = DialogResult.OK;
             };
             AcceptButton = buttonOk;
             CancelButton = buttonCancel;
-            Controls.AddRange(new Control[] { labelSchedule, comboTransformation, numericValue, comboRoundTo, numericMinimum, textFrom, textTo, buttonOk, buttonCancel });
+            Controls.AddRange(new Control[] { labelSchedule, dropSchedule, comboTransformation, numericValue, comboRoundTo, numericMinimum, textFrom, textTo, buttonOk, buttonCancel });
         }
 
         public AutoFeeChangeSettings Settings
@@ -70,6 +80,35 @@ namespace FeeSchedule
                 viewModel = value;
                 labelSchedule.Text = "Fee schedule: " + viewModel.ID + ". " + viewModel.Name;
             }
+        }
+
+        /// <summary>
+        /// The native core's fee schedule setup (278's FeeScheduleDlgWrap): the schedule is picked in the form,
+        /// and OK shows the changes to save, as the maintenance dialog's Automatic Changes does. The calling
+        /// window is disabled while the form is up.
+        /// </summary>
+        public static void Launch(IntPtr hWnd)
+        {
+            Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, false);
+            ThreadHelper.RunInSTAThread(
+                delegate
+                {
+                    using (var form = new AutoFeeScheduleChangesForm())
+                    {
+                        form.Settings = new AutoFeeChangeSettings();
+                        form.labelSchedule.Text = "Fee schedule:";
+                        form.dropSchedule.ViewModel = new Rallato.PORep.ViewModels.FeeScheduleListViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao());
+                        form.dropSchedule.Visible = true;
+                        form.StartPosition = FormStartPosition.CenterParent;
+                        var window = new NativeWindow();
+                        window.AssignHandle(hWnd);
+                        if (form.ShowDialog(window) == DialogResult.OK)
+                        {
+                            FeeScheduleBL.ShowFeeScheduleChanges(form.ViewModel.ID, form.ViewModel.ID, form.Settings, FeeScheduleChangeResultsFormStyles.AutoChanges);
+                        }
+                    }
+                    Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, true);
+                });
         }
 
         private void AddLabel(string text, int y)

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Rallato.Shared.Legacy;
@@ -244,7 +245,7 @@ namespace Rallato.BridaTo.BraroTix
 		protected bool PostPatientAlert(string description, string alertText)
 		{
 			return LegacyFuncs.CreatePatientAlert(_patient.GuarantorId, _patient.PatientId,
-				Rallato.Common.EPatientAlertType.Warning, EPatientAlertDisplayAreas.WebSync, description, alertText);
+				Rallato.Common.EPatientAlertType.Patient, EPatientAlertDisplayAreas.BridaTo, description, alertText);
 		}
 
 		/// <summary>
@@ -367,7 +368,7 @@ namespace Rallato.BridaTo.BraroTix
 			{
 				if (_phoneChanged)
 				{
-					Patient[] patients = Patient.LoadPatientsByFamily(_patient.GuarantorId);
+					Patient[] patients = Patient.LoadPatientsByFamily(_patient.GuarantorId).ToArray();
 					foreach (Patient pat in patients)
 					{
 						if (pat.Address.Equals(_patient.Address))

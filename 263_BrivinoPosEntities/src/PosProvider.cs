@@ -12,5 +12,11 @@ namespace Brivino.Pos.Entities
         Worldpay,
 
         WorldpayCloud,
+
+        /// <summary>
+        /// The DorroRix payment service itself, as 077's options provider factory names it; no stored provider
+        /// value maps to it.
+        /// </summary>
+        DorroRix,
     }
 }

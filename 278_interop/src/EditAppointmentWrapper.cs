@@ -126,7 +126,7 @@ public class EditAppointmentWrapper
             return BuildApptRecFromStruct(appt_new, con);
         }
        
-        public static unsafe AppointmentRecord BuildApptRecFromStruct(APPT_REC* appt_new, Connection con)
+        public static unsafe AppointmentRecord BuildApptRecFromStruct(APPT_REC* appt_new, Rallato.Persist.Common.IConnection con)
         {
             byte* record = (byte*)appt_new;
             AppointmentRecord apptRec; 

@@ -40,6 +40,12 @@ public struct APPT_REC
 {
 }
 
+/// <summary>The core's list of operatories that an event cannot take (the appointment book fills it; read by pointer only).</summary>
+[StructLayout(LayoutKind.Sequential, Pack = 1)]
+public struct OP_UNAVAILABLE
+{
+}
+
 /// <summary>The appointment reason details that _BuildAppointmentReasonInfo fills (106 bytes).</summary>
 [StructLayout(LayoutKind.Sequential, Pack = 1, Size = 106)]
 public struct APPT_REASON_INFO

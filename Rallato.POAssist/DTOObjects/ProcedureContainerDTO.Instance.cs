@@ -4,10 +4,10 @@ namespace Rallato.POAssist.DTOObjects
 {
     public partial class ProcedureContainerDTO
     {
-        /// <summary>The procedure the copy describes (by its id).</summary>
+        /// <summary>The procedure the copy describes: over its row where the copy was loaded from one, else by its id.</summary>
         public ProcedureContainer BOInstance
         {
-            get { return new ProcedureContainer { ProcedureId = ProcedureId }; }
+            get { return record != null && record.ProcedureId == ProcedureId ? new ProcedureContainer(record, Rallato.Common.Claims.EClaimInsType.None) : new ProcedureContainer { ProcedureId = ProcedureId }; }
         }
     }
 }

@@ -15,6 +15,7 @@ namespace Rallato.POAssist.DTOObjects
         {
             ProcedureId = procedureId;
             connection.Open();
+            record = new Rallato.PORep.Progress.ProcedureRecord(connection, procedureId);
             using (IDbCommand command = connection.CreateCommand())
             {
                 command.CommandText = "SELECT c.adacode, f.provid, f.amt, f.toothrangestart, f.toothrangeend FROM admin.fullproclog f "
@@ -36,6 +37,8 @@ namespace Rallato.POAssist.DTOObjects
                 }
             }
         }
+
+        private Rallato.PORep.Progress.ProcedureRecord record;
 
         public int ProcedureId { get; set; }
 

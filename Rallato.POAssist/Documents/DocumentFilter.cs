@@ -10,8 +10,8 @@ namespace Rallato.POAssist.Documents
     {
         /// <summary>The default entity alone (the module's start).</summary>
         Default,
-        /// <summary>The default entity alone, chosen by the user.</summary>
-        BySingleUnit,
+        /// <summary>The default entity alone, chosen by the user: the same mode as the module's start (View Single Unit checked).</summary>
+        BySingleUnit = Default,
         /// <summary>The default patient and the members of its family.</summary>
         ByFamily,
         /// <summary>Every entity of the filter's type whose name lies in the name range.</summary>

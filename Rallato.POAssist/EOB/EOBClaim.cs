@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Rallato.Persist.Common;
+using Rallato.Persist.Core;
 using Rallato.PORep.EOB;
 
 namespace Rallato.POAssist.EOB
@@ -11,6 +12,12 @@ namespace Rallato.POAssist.EOB
     public partial class EOBClaim
     {
         readonly EOBClaimRecord record;
+
+        /// <summary>The remittance claim read through a connection of its own (as Claim(int) is).</summary>
+        public EOBClaim(int eobClaimId)
+            : this(Manager.GetNewConnection(), eobClaimId)
+        {
+        }
 
         public EOBClaim(IConnection connection, int eobClaimId)
         {

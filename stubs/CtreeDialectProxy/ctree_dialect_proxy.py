@@ -4,7 +4,8 @@
 The code sends c-tree SQL as it is. PostgreSQL takes nearly all of it, but not SYSTIMESTAMP and
 SELECT TOP n [SKIP m], nor DATEADD's bare unit. This proxy passes PostgreSQL's wire protocol through unchanged,
 except that it rewrites those forms in the query text of simple-query ('Q') and Parse ('P') messages:
-SYSTIMESTAMP becomes LOCALTIMESTAMP, SYSDATE (or SYSDATE()) CURRENT_DATE, CURRENT_TIMESTAMP() CURRENT_TIMESTAMP,
+SYSTIMESTAMP becomes LOCALTIMESTAMP, SYSDATE (or SYSDATE()) CURRENT_DATE, CURRENT_TIMESTAMP() CURRENT_TIMESTAMP
+(CURRENT_DATE where it is compared: the given SQL compares it with DATE columns, by date),
 CONVERT(type, expr) CAST(expr AS type), SELECT TOP n SKIP m ... becomes SELECT ... LIMIT n OFFSET m
 at the end of that select (before the parenthesis that closes a subquery), and DATEADD(DAY, n, d) becomes
 DATEADD('DAY', n, d), which the schema's function admin.dateadd takes; a number written against the next
@@ -12,12 +13,16 @@ word (188's "<= 5ORDER BY", which PostgreSQL 15 refuses as trailing junk) gets a
 parameter written against it (073's "= ?ORDER BY", which psqlODBC sends as "$1::int4ORDER"), and a select list's
 MONTH(d), YEAR(d) or DAYOFMONTH(d) without a name is named as c-tree names it, by its own text ("month(d)",
 which 026's submission history reads), where PostgreSQL would name it "month"; CAST(x AS BIT) becomes
-CAST(x AS BOOLEAN), c-tree's BIT being a truth value (265's phone-privacy flag). Nothing in quotes or
-comments is touched. It refuses TLS so that it can read the messages.
+CAST(x AS BOOLEAN), c-tree's BIT being a truth value (265's phone-privacy flag). c-tree runs a stored procedure
+by CALL whether or not it returns rows; the stand-in keeps those that the code also reaches through the ODBC call
+escape (a SELECT) as functions (db/schema.sql), so a CALL of a name that the schema has only as a function
+(144's "call admin.sp_getpatientbalance(?)", 018's "call admin.p_sp_EditPatientAppointment(?, ?, ?)") becomes
+SELECT * FROM. Nothing in quotes or comments is touched. It refuses TLS so that it can read the messages.
 
     python3 ctree_dialect_proxy.py [listen port=6597] [PostgreSQL port=5432]
 """
 import asyncio
+import os
 import re
 import struct
 import sys
@@ -30,8 +35,27 @@ TOKEN = re.compile(r"""
 """, re.S | re.X)
 
 
+SCHEMA = os.path.join(os.path.dirname(os.path.abspath(__file__)), "..", "..", "db", "schema.sql")
+_functions = (None, set())
+
+
+def schema_functions():
+    """The names that db/schema.sql creates as functions and not as procedures (read again when the file changes)."""
+    global _functions
+    try:
+        stamp = os.stat(SCHEMA).st_mtime
+    except OSError:
+        return _functions[1]
+    if _functions[0] != stamp:
+        text = open(SCHEMA, encoding="utf-8", errors="replace").read()
+        kinds = {k: {n.lower() for n in re.findall(r"(?i)\bcreate\s+(?:or\s+replace\s+)?%s\s+(?:\w+\.)?(\w+)\s*\(" % k, text)}
+                 for k in ("function", "procedure")}
+        _functions = (stamp, kinds["function"] - kinds["procedure"])
+    return _functions[1]
+
+
 def rewrite(sql):
-    if not re.search(r"(?i)systimestamp|\bcurrent_timestamp\s*\(|\bconvert\s*\(|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(|\bas\s+bit\b", sql):
+    if not re.search(r"(?i)^\s*call\b|systimestamp|\bcurrent_timestamp\s*\(|\bconvert\s*\(|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(|\bas\s+bit\b", sql):
         return sql
     toks = [(m.lastgroup if m.lastgroup != "tag" else "skip", m.group(), m.start(), m.end()) for m in TOKEN.finditer(sql)]
     code = [t for t in toks if t[0] != "skip"]
@@ -40,6 +64,10 @@ def rewrite(sql):
     def up(i):
         return code[i][1].upper() if i < len(code) and code[i][0] == "word" else None
 
+    if up(0) == "CALL":
+        name = 3 if len(code) > 3 and code[2][1] == "." else 1
+        if name + 1 < len(code) and code[name + 1][1] == "(" and code[name][1].lower() in schema_functions():
+            edits.append((code[0][2], code[0][3], "SELECT * FROM"))
     for i, (kind, text, start, end) in enumerate(code):
         if kind == "word" and text.upper() == "SYSTIMESTAMP":
             edits.append((start, end, "LOCALTIMESTAMP"))
@@ -47,8 +75,11 @@ def rewrite(sql):
             called = i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][1] == ")"
             edits.append((start, code[i + 2][3] if called else end, "CURRENT_DATE"))
         # CURRENT_TIMESTAMP() (174's stale-report update): PostgreSQL takes the keyword without parentheses.
+        # Compared with a column (018's finance/late charge filters "ProcDate = Current_TimeStamp()"), it meets
+        # one of c-tree's DATE columns, compared by date; the stand-in keeps those as timestamps at midnight.
         if up(i) == "CURRENT_TIMESTAMP" and i + 2 < len(code) and code[i + 1][1] == "(" and code[i + 2][1] == ")":
-            edits.append((end, code[i + 2][3], ""))
+            compared = (i > 0 and code[i - 1][1] in "=<>") or (i + 3 < len(code) and code[i + 3][1] in "=<>!")
+            edits.append((start, code[i + 2][3], "CURRENT_DATE") if compared else (end, code[i + 2][3], ""))
         # CONVERT(type, expr) (174): PostgreSQL's CAST(expr AS type).
         if up(i) == "CONVERT" and i + 3 < len(code) and code[i + 1][1] == "(" and code[i + 3][1] == "," \
                 and re.fullmatch(r"(?i)date|time|timestamp|integer|int|smallint|bigint|numeric|varchar|char", code[i + 2][1]):

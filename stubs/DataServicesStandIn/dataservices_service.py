@@ -9,6 +9,7 @@
 # DISCONNECT); the server sends a newline heartbeat every <ms>. A second live connection of the same user gets
 # an ERROR frame (statusCode 1008, code 4001) and is closed; an unknown destination gets an ERROR frame too.
 # POST /ds/deliver?username=<user> puts its body, as a MESSAGE frame, to that user's subscribed sockets.
+# POST /sso-request (026's Practice Optimizer sign-on) answers a new access token for a JWT signed here, else an errorCode.
 # Usage: python3 dataservices_service.py [port] [heart-beat ms]   (defaults 8792, 10000)
 import base64, hashlib, hmac, json, os, socket, struct, sys, threading, time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -48,6 +49,8 @@ class Handler(BaseHTTPRequestHandler):
         url = urlsplit(self.path)
         if url.path == "/ds/deliver":
             return self.deliver(parse_qs(url.query).get("username", [""])[0])
+        if url.path == "/sso-request":
+            return self.sign_on()
         if url.path != "/ds/accesstoken":
             return self.answer(404, {"status": "404", "title": "not_found", "description": url.path})
         q = {k: v[0] for k, v in parse_qs(url.query).items()}
@@ -68,6 +71,18 @@ class Handler(BaseHTTPRequestHandler):
         if self.headers.get("Upgrade", "").lower() == "websocket":
             return StompSession(self, claims["sub"]).run()
         self.answer(200, {"acknowledged": urlsplit(self.path).path, "user": claims["sub"]})
+
+    def sign_on(self):
+        # 026's Practice Optimizer sign-on (its PracticeOptimizerHost): a form with a JWT that this service
+        # signed, the customer id (added_data), its check value and the start page; answers a new access token
+        # for that user and page, or an errorCode.
+        form = {k: v[0] for k, v in parse_qs(self.rfile.read(int(self.headers.get("Content-Length", "0") or 0)).decode()).items()}
+        claims = verify(form.get("access_token", ""))
+        if claims is None or not form.get("added_data") or not form.get("check_data"):
+            return self.answer(401, {"errorCode": "InvalidToken" if claims is None else "MissingData"})
+        now = int(time.time())
+        self.answer(200, {"access_token": sign({"sub": claims["sub"], "customer": form["added_data"],
+                                                 "page": form.get("start_page", ""), "iat": now, "exp": now + 600})})
 
     def log_message(self, fmt, *args):
         sys.stderr.write("data-services stand-in: " + fmt % args + "\n")

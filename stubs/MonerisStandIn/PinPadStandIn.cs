@@ -192,7 +192,7 @@ namespace MonerisStandIn
             string masked = pan.Length >= 4 ? new string('*', pan.Length - 4) + pan.Substring(pan.Length - 4) : "";
             var f = new List<string>
             {
-                status, pendingTcode, DateTime.Now.ToString("yyMMddHHmmss"), pendingAmount, masked, Expiry + "201",
+                status, ReceiptTransType(pendingTcode), DateTime.Now.ToString("yyMMddHHmmss"), pendingAmount, masked, Expiry + "201",
                 hostIso, hostResponseCode, hostAuth, seq.ToString("D6"), "0", EcrId, pendingEntry, "4",
             };
             if (pendingEntry == "C")
@@ -201,6 +201,10 @@ namespace MonerisStandIn
             hostResponseCode = null;
             return string.Join(FS.ToString(), f);
         }
+
+        /// <summary>The outcome names the transaction as receipts do (107's ReceiptConverter): a refund (request 04) is 01,
+        /// a pre-authorisation (request 01) is 04; the others as requested.</summary>
+        private static string ReceiptTransType(string tcode) => tcode == "04" ? "01" : tcode == "01" ? "04" : tcode;
 
         private string Decrypt(string encrypted)
         {

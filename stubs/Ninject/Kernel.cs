@@ -100,12 +100,25 @@ namespace Ninject
             {
                 if (service == typeof(IKernel))
                     return this;
+                // An array asks for every binding of its element type (multi-bound services).
+                if (service.IsArray && bindings.Any(b => b.Service == service.GetElementType()))
+                {
+                    var all = bindings.Where(b => b.Service == service.GetElementType()).Select(b => Activate(b, service.GetElementType(), arguments)).ToArray();
+                    var array = Array.CreateInstance(service.GetElementType(), all.Length);
+                    Array.Copy(all, array, all.Length);
+                    return array;
+                }
                 if (!service.IsAbstract && !service.IsInterface && !service.IsPrimitive && service != typeof(string) && !service.IsValueType)
                     return Create(service, arguments);
                 if (required)
                     throw new InvalidOperationException($"Error activating {service.Name}: no matching bindings are available.");
                 return null;
             }
+            return Activate(binding, service, arguments);
+        }
+
+        object Activate(Binding binding, Type service, ConstructorArgument[] arguments)
+        {
             if (binding.HasConstant)
                 return binding.Constant;
             if (binding.Singleton && binding.Instance != null)

@@ -12,6 +12,9 @@
 #   PUT    /v1/account/<id>/merchant-credentials   accountId must be given and acceptorId, accountToken and
 #          terminalId must decrypt with the private key (RSA PKCS#1 v1.5, base64); else 400; kept, 200.
 #   DELETE /v1/account/<id>/merchant-credentials   200 when credentials were kept, else 404.
+#   POST   /v1/account/<id>/dataservices-create    200 with a new eTrans login (customerNumber, stateCode and
+#          productType must be given), 409 when the account has one.
+#   PUT    /v1/account/<id>/dataservices-link      202 when a dataServicesId is given, else 400.
 # Usage: python3 quickbill_service.py [port]   (default 47861; needs openssl)
 import base64, itertools, json, os, subprocess, sys, tempfile
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -21,6 +24,7 @@ PRIVATE = os.path.join(KEYDIR, "key.pem")
 subprocess.run(["openssl", "genrsa", "-out", PRIVATE, "2048"], check=True, capture_output=True)
 PUBLIC = subprocess.run(["openssl", "rsa", "-in", PRIVATE, "-pubout"], check=True, capture_output=True).stdout.decode()
 SUBMISSIONS, CREDENTIALS, IDS = {}, {}, itertools.count(1001)
+ETRANS, LINKS = {}, {}
 
 
 def decrypt(value):
@@ -84,6 +88,8 @@ class Handler(BaseHTTPRequestHandler):
         account = self.account()
         if account is None:
             return self.refuse()
+        if self.path == "/v1/account/%s/dataservices-create" % account:
+            return self.create_dataservices(account, self.body() or {})
         if self.path != "/v1/account/%s/submission" % account:
             return self.answer(404, {"errors": [error("404", "Unknown resource " + self.path)]})
         request = self.body()
@@ -121,6 +127,8 @@ class Handler(BaseHTTPRequestHandler):
         account = self.account()
         if account is None:
             return self.refuse()
+        if self.path == "/v1/account/%s/dataservices-link" % account:
+            return self.link_dataservices(account, self.body() or {})
         if self.path != "/v1/account/%s/merchant-credentials" % account:
             return self.answer(404, {"errors": [error("404", "Unknown resource " + self.path)]})
         request = self.body() or {}
@@ -135,6 +143,24 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer(400, {"errors": errors})
         CREDENTIALS[account] = dict(clear, accountId=wpc["accountId"], posProvider=request.get("posProvider"))
         self.answer(200, {})
+
+    def create_dataservices(self, account, request):
+        # An eTrans (data services) login for the account, made once: customerNumber, stateCode and productType
+        # must be given; a second create for the account gives 409.
+        missing = [f for f in ("customerNumber", "stateCode", "productType") if not (request.get(f) or "").strip()]
+        if missing:
+            return self.answer(400, {"errors": [error("400", f + " is missing", f) for f in missing]})
+        if account in ETRANS:
+            return self.answer(409, {"errors": [error("409", "A data services account exists for " + account)]})
+        ETRANS[account] = {"username": "qb" + account + "-" + request["stateCode"].lower(), "password": base64.b32encode(os.urandom(10)).decode()}
+        self.answer(200, {"data": ETRANS[account]})
+
+    def link_dataservices(self, account, request):
+        # Links the QuickBill account with an eTrans login (dataServicesId); 202 when linked.
+        if not (request.get("dataServicesId") or "").strip():
+            return self.answer(400, {"errors": [error("400", "dataServicesId is missing", "dataServicesId")]})
+        LINKS[account] = request["dataServicesId"]
+        self.answer(202, {"meta": {"correlationId": "link-%s-%s" % (account, request["dataServicesId"])}})
 
     def do_DELETE(self):
         account = self.account()

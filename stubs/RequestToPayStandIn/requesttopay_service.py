@@ -4,8 +4,10 @@
 # (bearer token present, messageTo of +1 and 10 digits, paymentAmount above 0, patientId and
 # practiceDataServicesId present) and answers 400 with the faults found; a valid request is declined (402,
 # "Text to pay is not enabled for this account") unless the stand-in was started with --accept, then 200
-# with a transaction id. POST /dsopay/registration/<id> keeps the merchant registration in memory (200,
-# 400 without a merchant id); DELETE /dsopay/registration/<id> removes it (200, or 404 if unknown).
+# with a transaction id. POST /dsopay/registration/<id> keeps the merchant registration that 168 sends
+# ({WorldpaySettings, DataId}) in memory under <id>, or a new id when none is given, and answers it as
+# data.midRegistrationId (200; 400 when the account id, acceptor id or token is missing);
+# DELETE /dsopay/registration/<id> removes it (200, or 404 if unknown).
 # Usage: python3 requesttopay_service.py [port] [--accept]   (default port 8805)
 import json, re, sys, uuid
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -36,11 +38,18 @@ class Handler(BaseHTTPRequestHandler):
         if request is None:
             return self.answer(400, {"statusCode": 400, "errors": [{"message": "Body is not JSON"}]})
         if self.path.startswith("/dsopay/registration/"):
-            mid = (request.get("MerchantId") or request.get("merchantId") or "")
-            if not mid and not any(v for v in request.values() if isinstance(v, str) and v):
-                return self.answer(400, {"status": "400", "statusCode": "400", "error": "No merchant credentials"})
-            REGISTRATIONS[self.path.rsplit("/", 1)[1]] = request
-            return self.answer(200, {"status": "200", "statusCode": "200", "path": self.path})
+            settings = request.get("WorldpaySettings") or {}
+            missing = [k for k in ("AccountId", "AcceptorId", "AccountToken") if not settings.get(k)]
+            if missing:
+                return self.answer(400, {"status": "400", "statusCode": "400", "path": self.path,
+                                         "error": "Merchant credentials lack " + ", ".join(missing)})
+            key = self.path.rsplit("/", 1)[1]
+            if key in ("", "0"):  # no registration yet (168 keeps "0" until one is made)
+                key = str(uuid.uuid4())
+            REGISTRATIONS[key] = request
+            return self.answer(200, {"status": "200", "statusCode": "200", "path": self.path, "data": {
+                "status": "Registered", "midRegistrationId": key,
+                "message": "Merchant %s registered for terminal %s" % (settings["AcceptorId"], settings.get("TerminalId") or "")}})
         if self.path != "/dsopay/requesttopay":
             return self.answer(404, {"statusCode": 404})
         errors = []

@@ -103,7 +103,8 @@ namespace TriPosStandIn
                     if (string.IsNullOrWhiteSpace((string)Get(body, "activationCode"))) return Error("The terminal's activation code is required");
                     return Lane(lanes[AddLane(body)]);
                 case "GET cloudapi/v1/lanes":
-                    return new JArray(lanes.Values.Select(Lane));
+                    // The cloud lanes only: a serial (USB) lane is one made with a driver.
+                    return new JArray(lanes.Values.Where(v => v["driver"] == null).Select(Lane));
                 case "GET api/v1/signature":
                     return new JObject { ["links"] = new JArray(signatures.Keys.Where(lanes.ContainsKey).Select(k => new JObject { ["href"] = $"/api/v1/signature/{k}", ["method"] = "GET", ["rel"] = "signature" })) };
             }

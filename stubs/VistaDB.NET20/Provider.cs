@@ -1,5 +1,6 @@
 // Stand-in for the VistaDB client: ADO.NET classes that hand each call on to a SQLite file (Mono.Data.Sqlite), the T-SQL
-// forms that its callers send turned into SQLite's (string + as ||, CONVERT to a dd/mm/yyyy date).
+// forms that its callers send turned into SQLite's (string + as ||, CONVERT to a dd/mm/yyyy date, GETUTCDATE() as the UTC time
+// now, @@IDENTITY as the last inserted rowid).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -122,7 +123,8 @@ namespace VistaDB.Provider
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) => Run(() => Inner.ExecuteReader(behavior));
 
         /// <summary>
-        /// Outside the quoted literals: a + next to a literal joins strings (@name + '%'), and CONVERT(varchar(n), x, 103) is x as dd/mm/yyyy.
+        /// Outside the quoted literals: a + next to a literal joins strings (@name + '%'), CONVERT(varchar(n), x, 103) is x as dd/mm/yyyy,
+        /// GETUTCDATE() the UTC time now and @@IDENTITY the key that the last insert numbered.
         /// </summary>
         private static string Dialect(string sql)
         {
@@ -132,6 +134,8 @@ namespace VistaDB.Provider
                 if (i > 0) parts[i] = Regex.Replace(parts[i], @"^\s*\+", " ||");
                 if (i + 1 < parts.Length) parts[i] = Regex.Replace(parts[i], @"\+\s*$", "|| ");
                 parts[i] = Regex.Replace(parts[i], @"CONVERT\s*\(\s*n?varchar\s*\(\s*\d+\s*\)\s*,\s*([^,()]+?)\s*,\s*103\s*\)", "strftime('%d/%m/%Y', $1)", RegexOptions.IgnoreCase);
+                parts[i] = Regex.Replace(parts[i], @"GETUTCDATE\s*\(\s*\)", "datetime('now')", RegexOptions.IgnoreCase);
+                parts[i] = Regex.Replace(parts[i], @"@@IDENTITY", "last_insert_rowid()", RegexOptions.IgnoreCase);
             }
             return string.Concat(parts);
         }

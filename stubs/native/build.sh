@@ -12,10 +12,10 @@ mv -f "$bin/librallato_native.so.new" "$bin/librallato_native.so"
 # Named without a folder: Mono looks for a dllmap target beside the assembly first, so bin/ may be copied elsewhere.
 lib=librallato_native.so
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
+dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll TotalsRecalc.DLL shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
 user32="RegisterWindowMessage PostMessage FindWindow GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
  BeginPaint EndPaint DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle
- SetClipboardViewer ChangeClipboardChain WinHelp LockWindowUpdate"
+ SetClipboardViewer ChangeClipboardChain WinHelp LockWindowUpdate EnableWindow"
 
 tag="<!-- stubs/native -->"
 map=""

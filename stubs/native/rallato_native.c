@@ -1,7 +1,7 @@
 /* Stand-in for the product's native core DLLs (Rallato32, RallatoDb32, RallatoUtils_Dll, PatAlert,
    Referral) and for the few user32 calls Mono lacks: plain neutral answers so the managed code runs on;
    the settings read answers from the suite's settings.
-   Edition and serial checks are deliberately not provided. Mapped to the DLL names by dllmap (build.sh). */
+   The serial number check is deliberately not provided (no learn edition key or serial is installed). Mapped to the DLL names by dllmap (build.sh). */
 #include <ctype.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -160,6 +160,22 @@ int RALLATO_GetPrivateProfileString(const char *section, const char *key, const 
     out[n] = 0;
     return n;
 }
+
+/* RALLATO_GetStationID (Rallato32): this workstation's station number, the setting General\StationID of the
+   suite's settings (as above); 1 while it is not set. Every station id type answers the same number. */
+uint8_t RALLATO_GetStationID(int type)
+{
+    char value[16];
+    long n;
+    (void)type;
+    RALLATO_GetPrivateProfileString("General", "StationID", "1", value, sizeof value, "PELNERO");
+    n = strtol(value, NULL, 10);
+    return (uint8_t)(n > 0 && n < 256 ? n : 1);
+}
+
+/* Learn (training) edition: no learn edition key or serial number is installed here, so both answer 0. */
+int RALLATO_IsLearnEditionKey(void *hwnd) { return 0; }
+int RALLATO_IsLearnEditionSn(void *hwnd) { return 0; }
 
 /* ValtaNix.dll (005 PelneroDAL): the practice database's data source, whose user and password the
    DSN holds; no connection encryption, so NetWrapper.dll is never called. */

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Data.Odbc;
 using BRIVINO.ePrescribe.Data.Common;
@@ -72,6 +73,27 @@ namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
             user.AdminRights = false;
             Assert.True(dal.UserData.Save(user));
             Assert.False(dal.UserData.Get("TDR", null).AdminRights);
+            dal.Disconnect();
+        }
+
+        [Fact]
+        public void EnabledSite_IsListedAndReadAsEnabled()
+        {
+            var dal = Connected();
+            using (var db = new OdbcConnection("DSN=c-treeACE ODBC Driver"))
+            {
+                db.Open();
+                new OdbcCommand("UPDATE admin.erxallscriptsbasetable SET issiteenabled = 1", db).ExecuteNonQuery();
+                new OdbcCommand("INSERT INTO admin.rsc (rscid, rsctype, practicename, city, state) VALUES ('-PR-', 0, 'Site Test Dental', 'Salem', 'OR')", db).ExecuteNonQuery();
+                try
+                {
+                    Assert.True(dal.SiteData.GetList().First(s => s.SiteName == "Site Test Dental").Enabled);
+                }
+                finally
+                {
+                    new OdbcCommand("DELETE FROM admin.rsc WHERE rscid = '-PR-' AND practicename = 'Site Test Dental'", db).ExecuteNonQuery();
+                }
+            }
             dal.Disconnect();
         }
 

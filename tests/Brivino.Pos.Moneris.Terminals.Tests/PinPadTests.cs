@@ -46,6 +46,7 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
                     .Execute(new TransactionRequest { Amount = 5.00m, NamedReceiptEntityData = MonerisRig.Patient });
                 Assert.Equal(TransactionResultType.Approved, refund.ResultType);
                 Assert.Equal(5.00m, refund.ApprovedReceipt.Amount);
+                Assert.Equal(CreditCardTransactionType.Refund, refund.ApprovedReceipt.TransactionType);
                 Assert.Contains(rig.Pad.Requests, r => r.StartsWith("04\u001c500\u001c"));
             }
         }

@@ -93,7 +93,8 @@ namespace Brivino.TriPos.Api.Tests
             int serial = triPos.CreateSerialLaneRequest(new SerialLane { Description = "Desk", Driver = "IngenicoRba" }, header).LaneId;
             Assert.True(triPos.UpdateSerialLaneRequest(new SerialLane { LaneId = serial, Description = "Desk 2" }, header).LaneUpdated);
             int cloud = triPos.CreateCloudLaneRequest(new CloudLaneRequest { Description = "Front", ActivationCode = "123456" }, header).LaneId;
-            Assert.Equal(2, triPos.GetConfiguredDevices<List<CloudLaneResponse>>(header).Count);
+            // The cloud service lists its own lanes, not the serial (USB) one.
+            Assert.Equal("Front", Assert.Single(triPos.GetConfiguredDevices<List<CloudLaneResponse>>(header)).Description);
             Assert.NotEqual("123456", triPos.GetNewActivationCode(cloud, header).ActivationCode);
             Assert.Equal("Front", triPos.GetConfiguredDevice(cloud, header).Description);
             Assert.True(triPos.DeleteLane(cloud, header).LaneDeleted);

@@ -150,6 +150,11 @@ public class ChartTests : IDisposable
 
         Assert.Equal("Crown prep discussed; patient agrees.", Convert.ToString(Scalar($"SELECT notetext FROM admin.clinicalnote WHERE patid = {PatId}")).Trim());
         Assert.Equal(Prov, Convert.ToString(Scalar($"SELECT provid FROM admin.clinicalnote WHERE patid = {PatId}")).Trim());
+        // A second New Note is a note of its own; the first keeps its text.
+        notes.NewNote();
+        notes.NoteText = "Second visit.";
+        notes.SaveCurrentNote();
+        Assert.Equal(2L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.clinicalnote WHERE patid = {PatId} AND notetext IN ('Crown prep discussed; patient agrees.', 'Second visit.')")));
     }
 
     // The chart's broker hands partners the patient's procedures; a sender that is no partner plug-in

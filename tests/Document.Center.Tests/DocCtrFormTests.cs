@@ -76,6 +76,30 @@ namespace Document.Center.Tests
             Assert.Equal(0, Field<DocumentTreeControl>("documentTreeControl1").NodeCount);
         }
 
+        // Started with /ID, Sign Document... opens the sign window for the patient's unsigned document.
+        [Fact]
+        public void SignDocumentOpensTheSignWindowAfterAStartOnAPatient()
+        {
+            Call("SelectStartupEntity", new[] { "/ID" + _patId }, true);
+            Acquire();
+            string opened = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (s, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().LastOrDefault(f => f != _form);
+                if (form == null)
+                    return;
+                timer.Stop();
+                opened = form.GetType().Name;
+                form.Close();
+            };
+            timer.Start();
+            var toolbars = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>("ultraToolbarsManager1");
+            Call("ToolbarManager_ToolClick", toolbars, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(toolbars.Tools["Sign Document..."], null));
+            timer.Dispose();
+            Assert.Equal("SignForm", opened);
+        }
+
         [Fact]
         public void AcquiredDocumentIsFiledUnderThePatientListedAndSelected()
         {

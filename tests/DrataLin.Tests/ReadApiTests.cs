@@ -13,4 +13,14 @@ public class ReadApiTests
         var image = Assert.Single(BRATAVEXReadAPI.BRATAVEX_GetImagesWithTeeth(patient.PatientId, new List<int> { 3 }));
         Assert.Equal(new[] { 1, 240, 60 }, new[] { image.ImageId, image.ImageDimX, image.ImageThumbDimX });
     }
+
+    [Fact]
+    public void ANewPatientIsNumberedByTheDatabaseAndItsBridgeIdTakenOnce()
+    {
+        string bridgeId = System.Guid.NewGuid().ToString("N").Substring(0, 12);
+        int id = BRATAVEXReadAPI.BRATAVEX_CreatePatient(bridgeId, "Zoe", "Zed", null, "1990-04-05");
+        Assert.True(id > 1, "created patient id " + id);
+        Assert.Equal(id, Assert.Single(BRATAVEXReadAPI.BRATAVEX_SearchPatientByName("Zed", "Zoe"), p => p.BridgeId == bridgeId).PatientId);
+        Assert.Equal(-1, BRATAVEXReadAPI.BRATAVEX_CreatePatient(bridgeId, "Zoe", "Zed"));
+    }
 }

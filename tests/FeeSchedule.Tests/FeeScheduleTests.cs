@@ -86,6 +86,14 @@ namespace FeeSchedule.Tests
             Assert.Equal(40m, Fee(9101));
         }
 
+        // New... opens its dialog (its error provider's icon is a resource of the form).
+        [Fact]
+        public void TheNewScheduleDialogOpens()
+        {
+            using (var form = new NewFeeScheduleForm())
+                Assert.NotNull(form.Controls.Find("importRadio", true).SingleOrDefault());
+        }
+
         [Fact]
         public void ACopyIntoABlankScheduleTakesTheSourceFeesAndTheNameTyped()
         {

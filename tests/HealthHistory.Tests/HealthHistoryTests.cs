@@ -170,6 +170,8 @@ namespace HealthHistory.Tests
             string name = "Legacy alert " + _patId;
             Sql($"DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = {defId}");
             Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (2, {defId}, '{name}')");
+            // The patient has the alert bits alone, no health history item yet.
+            Sql($"DELETE FROM admin.hhlinkpat_item WHERE patid = {_patId}");
             Sql($"UPDATE admin.patient SET medalertmask1 = {(defId <= 32 ? 1 << (defId - 1) : 0)}, medalertmask2 = {(defId > 32 ? 1 << (defId - 33) : 0)} WHERE patid = {_patId}");
             try
             {

@@ -250,4 +250,52 @@ public class ImgImageTests : IClassFixture<ImagingInstall>
             image.Patient = null;
         }
     }
+
+    [Fact]
+    public void ThePatientsKeptImagesAnswerTheChartTheListsAndTheAttachmentDialog()
+    {
+        // The module's images of the patient: an x-ray of tooth 3, a camera image of tooth 14, and a file that is no image.
+        string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "img" + _install.PatientId);
+        string patientFolder = System.IO.Path.Combine(folder, _install.PatientId.ToString());
+        System.IO.Directory.CreateDirectory(patientFolder);
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(patientFolder, "8101_3_3.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(patientFolder, "8102_1_14.jpg"), new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
+        System.IO.File.WriteAllText(System.IO.Path.Combine(patientFolder, "notes.txt"), "not an image");
+        RegFuncs.WriteAppSettings("Image", "ImagePath", folder);
+        RallatoImage image = RallatoImage.Service;
+        try
+        {
+            image.Patient = new Patient(_install.PatientId);
+            Assert.Equal(RallatoImage.ImageToothStatusType.HAS_XRAY, image.DoGetToothStatus(3));
+            Assert.Equal(RallatoImage.ImageToothStatusType.HAS_INTRAORAL, image.DoGetToothStatus(14));
+            Assert.Equal(RallatoImage.ImageToothStatusType.HAS_NONE, image.DoGetToothStatus(5));
+            var xrays = image.GetImagesForTeethInfoList(new[] { "3" });
+            Assert.Equal(new[] { 8101 }, xrays.Cast<RallatoImage.ImageInfo>().Select(i => i.Id));
+            Assert.Equal(2, image.SelectedImagesInfoList.Count);
+
+            // The acquire request is recorded with its patient and teeth (there is no device).
+            image.DoAcquireDigitalXray(new[] { "3", "4" });
+            Assert.Contains("AcquireXray patient " + _install.PatientId + " provider " + _install.ProviderId + " teeth 3-4",
+                System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "img_calls.log")));
+
+            // The attachment dialog chooses the patient's images, which are added.
+            var requests = new List<string>();
+            PracticeBroker broker = Broker(requests,
+                Answer("TargetData/Query", items => new object[] { new AttachmentTargetDataDTO().ToXML() }),
+                Answer("Patient/Query", items => new object[] { new PatientDTO { PatientId = _install.PatientId }.ToXML() }),
+                Answer("Attachment/Query", items => new object[0]),
+                Answer("Attachment/Add", items => new object[0]));
+            var provider = new ImageAttachmentProvider();
+            HeldComponents.Add(provider);
+            provider.SetBroker(broker);
+            provider.LaunchSelectForm(ESupportedAttachmentFormat.Image);
+            Assert.Contains("Attachment/Add", requests);
+        }
+        finally
+        {
+            image.Patient = null;
+            RegFuncs.DeleteRegistryObject("Image", "ImagePath");
+            System.IO.Directory.Delete(folder, true);
+        }
+    }
 }

@@ -23,6 +23,13 @@ namespace Pelnero.DorroRix.DataAccess.Tests
         }
 
         [Fact]
+        public void TheWebEndPointsBesideTheProgramsNameThisMachinesRegistrationService()
+        {
+            var endPoints = new Pelnero.DataAccess.File.WebEndPointSettingsDao(new WorldpaySettingsLocator()).Load();
+            Assert.Equal("http://127.0.0.1:8797/registration", endPoints.ProductRegistrationBaseUri);
+        }
+
+        [Fact]
         public void GlobalSettingsAreKeptInOptionsAndPaymentTypesRemapped()
         {
             var dataId = new DorroRixDataId(false);

@@ -22,7 +22,7 @@ using Xunit;
 public class PresenterTests : IDisposable
 {
     private const int PatId = 918711, CaseId = 918711, Code = 918711, TopicId = 918711;
-    private const short CategoryId = 91;
+    private const short CategoryId = 200; // above a signed byte's range
     private static readonly string PatEd = RegFuncs.GetDatabasePath() + "pated/";
     private readonly string _topicImage;
 
@@ -37,6 +37,7 @@ public class PresenterTests : IDisposable
             PatId, PatId, PatId, Code, DateTime.Today, DateTime.Today, CaseId, (short)1, (short)'i', 900m, 3, (short)0, (short)0);
         Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (?, ?, ?)", (short)35, CategoryId, "Crowns");
         Sql("INSERT INTO admin.petopic (topicid, categoryid, title, multimediafilename) VALUES (?, ?, ?, ?)", TopicId, CategoryId, "What is a crown", "crown918711.png");
+        Sql("INSERT INTO admin.petopic (topicid, categoryid, title, multimediafilename) VALUES (?, ?, ?, ?)", TopicId + 1, CategoryId, "Crown care", "crown918711.png");
         RallatoSysCache.Refresh();
         Directory.CreateDirectory(PatEd);
         _topicImage = PatEd + "crown918711.png";
@@ -65,7 +66,7 @@ public class PresenterTests : IDisposable
         Sql("DELETE FROM admin.proccode WHERE proccodeid = ?", Code);
         Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", PatId);
         Sql("DELETE FROM admin.patient WHERE patid = ?", PatId);
-        Sql("DELETE FROM admin.petopic WHERE topicid = ?", TopicId);
+        Sql("DELETE FROM admin.petopic WHERE topicid IN (?, ?)", TopicId, TopicId + 1);
         Sql("DELETE FROM admin.fulldef WHERE deftype = 35 AND (defid = ? OR descript LIKE 'Implants 918711%')", CategoryId);
     }
 
@@ -184,7 +185,11 @@ public class PresenterTests : IDisposable
         Assert.Equal("Crowns", bar.Groups[CategoryId.ToString()].Text);
 
         Get<object>(form, "guru").GetType().GetField("currentMedia", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get<object>(form, "guru"), null);
-        Call(topics, "patEduExplore_ItemDoubleClick", bar, new ItemEventArgs(item));
+        // Both topics are listed in the bar; a double click on one plays it.
+        ListBox listed = Get<ListBox>(bar, "_itemList");
+        Assert.Equal(2, listed.Items.Count);
+        listed.SelectedItem = item;
+        Call(listed, "OnDoubleClick", EventArgs.Empty);
         Assert.Equal(new Size(40, 30), Get<Image>(Get<object>(form, "guru"), "currentMedia").Size);
     }
 

@@ -49,6 +49,8 @@ namespace Rallato.AccountAPI.Tests
             Sql($"DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child}))");
             Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child})");
             Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
+            Sql($"DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT adjustmentid FROM admin.adjustment_view WHERE guarid = {Guar})");
+            Sql($"DELETE FROM admin.adjustment_view WHERE guarid = {Guar}");
             Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
             Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
             Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
@@ -82,9 +84,16 @@ namespace Rallato.AccountAPI.Tests
                 Sql($"INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate) VALUES ({Guar}, {Guar}, 'T145', 40, 102, 9, current_date - 10, current_date - 10), ({Guar}, {Guar}, 'T144', -40, 90, 1, current_date - 5, current_date - 5)");
                 var manager = new Rallato.AccountAPI.AllocateCreditBalances.Managers.CreditBalanceManager(
                     new Rallato.AccountAPI.AllocateCreditBalance.Models.PatientsModel(Guar), new Rallato.AccountAPI.AllocateCreditBalance.Models.ProvidersModel());
-                var balances = manager.GetCreditBalanceList().ToDictionary(b => b.ProviderId, b => b.Balance);
+                var list = manager.GetCreditBalanceList();
+                var balances = list.ToDictionary(b => b.ProviderId, b => b.Balance);
                 Assert.Equal(-40m, balances["T144"]);
                 Assert.Equal(40m, balances["T145"]);
+                // Allocating: a charge adjustment to the provider in credit, a credit adjustment to the other (c-tree's p_sp_AddTransaction).
+                foreach (var b in list)
+                    b.Adjustment = -b.Balance;
+                Assert.True(manager.CreateAdjustments(list, DateTime.Today));
+                using (Connection con = Manager.GetNewConnection())
+                    Assert.Equal("T144 40.0000 T145 -40.0000", con.ExecuteSQLScalarQuery($"SELECT string_agg(provid || ' ' || amt, ' ' ORDER BY provid) FROM admin.adjustment_view WHERE guarid = {Guar}"));
             }
             finally
             {
@@ -144,6 +153,28 @@ namespace Rallato.AccountAPI.Tests
                 // The same payment sent again is recognised and not posted twice.
                 Assert.True(useCase.Execute(payment).Result);
                 Assert.Equal(-40m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        // The finance charge task charges a family owing 400.00 for 31-60 days 18% a year (6.00), once a day.
+        [Fact]
+        public void FinanceChargeTaskChargesTheFamilysPastDueBalance()
+        {
+            Family();
+            Sql($"UPDATE admin.patient SET patguid = 'G{Guar}' WHERE patid = {Guar}");
+            Sql($"UPDATE admin.aging SET aging0to30 = 0, aging31to60 = 400, agingdate = CURRENT_DATE WHERE guarid = {Guar}");
+            try
+            {
+                var settings = new Finance_Charges.Managers.ApplyFinanceChargesData { MinDaysPastDue = 1, FinChgPercent = "18", ProvidersString = "T144", BillTypesList = new System.Collections.Generic.List<byte>(), SelAllBillTypes = true };
+                var task = new Finance_Charges.Managers.ApplyFinanceChargesManager();
+                Assert.True(task.ProcessTask(settings.Serialize(), (level, text) => { }, () => { }));
+                // A second run the same day finds today's charge and charges nothing more.
+                Assert.True(task.ProcessTask(settings.Serialize(), (level, text) => { }, () => { }));
+                Assert.Equal(6m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
             }
             finally
             {

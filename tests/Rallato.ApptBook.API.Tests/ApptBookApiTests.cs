@@ -149,16 +149,17 @@ namespace Rallato.ApptBook.API.Tests
         public void PurgeTakesTheAppointmentsOlderThanTheThreshold()
         {
             Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES ({_id}, 1, '{DateTime.Today.AddYears(-30):yyyy-MM-dd}', 0)");
+            Sql($"INSERT INTO admin.apptevent (appteventrecid, opid, eventdate, eventseriesid) VALUES ({_id}, 'OP1', '{DateTime.Today.AddYears(-30):yyyy-MM-dd}', 0)");
             var log = new System.Collections.Generic.List<string>();
             try
             {
                 var manager = new PurgeAppointmentManager();
                 // Nothing is older than 200 years: nothing to purge.
                 Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 200, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
-                // The 30-year-old appointment is purged through c-tree's p_sp_DeleteAppointmentEx.
+                // The 30-year-old appointment and event are purged through c-tree's p_sp_DeleteAppointmentEx and p_sp_DeleteEvent.
                 Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
                 using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
-                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.appt WHERE apptid = {_id}")));
+                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.appt WHERE apptid = {_id}") + "" + con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.apptevent WHERE appteventrecid = {_id}")));
 
                 Assert.True(manager.GetMonthEndRunSettingsString(DateTime.Today.AddDays(-40), out byte[] data, out string line));
                 Assert.Equal(40, PurgeApptData.Reconstitute(data).UnitValue);

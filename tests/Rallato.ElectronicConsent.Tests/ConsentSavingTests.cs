@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Rallato.Common;
 using Rallato.Common.Progress;
 using Rallato.POAssist.Progress.TxCases;
@@ -48,6 +49,29 @@ public class ConsentSavingTests
         {
             Sql($"DELETE FROM admin.signature WHERE signatureid IN (SELECT patsignatureid FROM admin.signedconsent WHERE ownerobjectid = {caseId})");
             Sql($"DELETE FROM admin.signedconsent WHERE ownerobjectid = {caseId}");
+            Sql($"DELETE FROM admin.consent WHERE consentformid = {form.ConsentFormId}");
+            Sql($"DELETE FROM admin.txcase WHERE txcaseid = {caseId}");
+        }
+    }
+
+    // The case's consent picker offers the active treatment consent forms, and the signing control builds (its image list is a resource).
+    [Fact]
+    public void ActiveTreatmentFormIsOfferedInTheCasePicker()
+    {
+        int caseId = 7200000 + new Random().Next(90000);
+        Sql($"INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES ({caseId}, {caseId}, 'Picker case', false)");
+        ConsentFormRecord form = new ConsentFormRecord { Name = "Implant " + caseId, Text = "I agree.", Active = true, ConsentType = EConsentType.TreatmentCaseConsent };
+        Assert.True(form.Insert());
+        try
+        {
+            var picker = new Rallato.ElectronicConsent.ESelectConsentUserControl();
+            picker.EConsentList = new TxCase(new TxCaseRecord(caseId)).ElectronicConsents;
+            var combo = (System.Windows.Forms.ComboBox)picker.Controls.Find("consentComboBox", true)[0];
+            Assert.Contains(combo.Items.Cast<object>(), i => i.ToString() == "Implant " + caseId);
+            using (new Rallato.ElectronicConsent.Controls.SignedConsentControl()) { }
+        }
+        finally
+        {
             Sql($"DELETE FROM admin.consent WHERE consentformid = {form.ConsentFormId}");
             Sql($"DELETE FROM admin.txcase WHERE txcaseid = {caseId}");
         }

@@ -77,7 +77,6 @@ namespace Rallato.PORep.Tests
             var rec = new TimeClockAttachmentRecord { ProviderId = prov, PunchDate = day };
             rec.Punches.Add(new PunchTimeTypeTuple(new TimeSpan(8, 0, 0), ETCPunchType.ManualPunch));
             rec.Punches.Add(new PunchTimeTypeTuple(new TimeSpan(12, 30, 0), ETCPunchType.ManualPunch));
-            Assert.Equal(string.Empty, rec.Note);
             rec.SetNoteText("left early");
             Assert.True(rec.Insert());
 
@@ -229,6 +228,11 @@ namespace Rallato.PORep.Tests
             var totals = new Rallato.PORep.Finance.TotalsRecord();
             Assert.True(totals.Load<Rallato.PORep.Finance.TotalsRecord>((short)0, (short)0, (short)0, provider));
             Assert.Equal(-40m, totals.GuarantorPayments);
+
+            // Deleting goes through RallatoUtils_Dll's DTXUTILS_DeletePayment (the native stand-in): the row goes, once.
+            Assert.True(loaded.Delete(null, false));
+            Assert.Empty(Rallato.PORep.Finance.PaymentRecord.LoadByGuarId(guarantor.PatientId));
+            Assert.False(loaded.Delete(null, false));
         }
 
         [Fact]
@@ -292,7 +296,9 @@ namespace Rallato.PORep.Tests
                     Assert.True(adjustment.Insert(con));
                     Assert.Equal("+Late fee", adjustment.Definition);
                     Assert.Equal(25m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId, con).TotalBalance);
-
+                    // Removing it ages the family again from its ledger (c-tree's p_sp_RecalculateAging).
+                    Assert.True(adjustment.Delete(con));
+                    Assert.Equal(0m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId, con).TotalBalance);
                 }
                 finally
                 {

@@ -85,6 +85,21 @@ namespace Rallato.Questionnaire.Tests
             return null;
         }
 
+        // A completed questionnaire prints (074's page) with the answers saved for it.
+        [Fact]
+        public void PrintedCompletedQuestionnaireCarriesItsAnswers()
+        {
+            Questionnaire form = SavedForm("Print", 0, EQResponseType.YesNo, EQResponseType.ShortText);
+            ResponseSet responses = ResponseSet.CreatePatientResponseSet(form.UniqueId, new Rallato.POAssist.Patient(_patId));
+            ((QuestionYesNo)responses.Questions[0]).Response.Value = 1;
+            ((QuestionSimple)responses.Questions[1]).Response.Value = "Penicillin";
+            Assert.True(responses.Save());
+
+            string page = Rallato.Questionnaire.HTTP.HTTPRequestHandler.BuildPage(ResponseSet.LoadResponseSet(responses.UniqueId), true);
+            Assert.Contains("value=\"Yes\" checked", page);
+            Assert.Contains("value=\"Penicillin\"", page);
+        }
+
         [Fact]
         public void PatientViewGroupsResponsesAsExpiredCompletedOrNoResponses()
         {
@@ -154,6 +169,57 @@ namespace Rallato.Questionnaire.Tests
             Assert.Equal("5550002222", Convert.ToString(Scalar("SELECT home_phone FROM admin.v_patient WHERE patient_id = " + _patId)));
             Assert.Equal("7 Birch Rd", Convert.ToString(Scalar("SELECT address_line1 FROM admin.v_patient WHERE patient_id = " + _patId)));
             Assert.True(ResponseSet.LoadResponseSet(responses.UniqueId).PatientInfoHasUpdated);
+        }
+
+        // The medical alert tab: alerts moved to the Family File are added to the health history, and
+        // Inactivate opens 063's AddItemForm (bound by name: HealthHistory.dll references this assembly).
+        [Fact]
+        public void MedicalAlertsMovedToTheFamilyFileAreAddedAndInactivateOpensTheHealthHistoryEditor()
+        {
+            int itemId = _patId;
+            Sql("INSERT INTO admin.hhitem (itemid, hhtype, description, status, showinquestionaire, critical, popup, olddefid) VALUES (" + itemId + ", 1, 'QMgr asthma', true, true, false, false, 0)");
+            try
+            {
+                Questionnaire form = SavedForm("Alerts", 0, EQResponseType.MedicalAlerts);
+                ResponseSet responses = ResponseSet.CreatePatientResponseSet(form.UniqueId, new Rallato.POAssist.Patient(_patId));
+                var alerts = (QuestionHealthHistory)responses.Questions.Single();
+                alerts.SetAlerts("QMgr asthma[" + itemId + "]");
+                alerts.Alerts[0].IsSelected = true;
+                responses.ResponseDate = DateTime.Now;
+                Assert.True(responses.Save());
+                using (var dialog = new UpdatePatientInfoFormEx(new Rallato.POAssist.Patient(_patId), responses))
+                {
+                    Assert.Equal(1, dialog.TabCount);
+                    dialog.Show();
+                    var tab = Find<UpdatePatientInfoMedAlerts>(dialog);
+                    var control = tab.UpdatePatientInfoMedAlertsControl;
+                    control.GetType().GetMethod("moveAllButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
+                    tab.updateButton_Click(tab, EventArgs.Empty);
+                    Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.hhlinkpat_item WHERE patid = " + _patId + " AND hhitemid = " + itemId + " AND status")));
+
+                    string opened = null;
+                    var timer = new Timer { Interval = 300 };
+                    timer.Tick += delegate
+                    {
+                        Form editor = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName == "HealthHistory.AddItemForm");
+                        if (editor == null)
+                            return;
+                        timer.Stop();
+                        opened = editor.GetType().Assembly.GetName().Name;
+                        editor.DialogResult = DialogResult.Cancel;
+                    };
+                    timer.Start();
+                    control.DataGridViewFamFile.Rows[0].Selected = true;
+                    control.GetType().GetMethod("InactivateButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
+                    Assert.Equal("HealthHistory", opened);
+                }
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = " + _patId);
+                Sql("DELETE FROM admin.hhitem WHERE itemid = " + itemId);
+            }
         }
 
         [Fact]

@@ -64,6 +64,19 @@ namespace Rallato.Shared.Legacy.Tests
         }
 
         [Fact]
+        public void StationIdIsTheWorkstationsSettingAndAnUnusableOneCountsAsStation1()
+        {
+            try
+            {
+                RegFuncs.WriteAppSettings("General", "StationID", "7");
+                Assert.Equal(7, LegacyFuncs.GetStationID(EStationIDType.oneUseStationID));
+                RegFuncs.WriteAppSettings("General", "StationID", "0");
+                Assert.Equal(1, LegacyFuncs.GetStationID(EStationIDType.StationIDForProgram));
+            }
+            finally { RegFuncs.DeleteRegistryObject("General", "StationID"); }
+        }
+
+        [Fact]
         public void DdeServerAnswersPatientIdRequests()
         {
             using (var form = new Form())

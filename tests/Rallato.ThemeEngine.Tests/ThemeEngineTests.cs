@@ -70,6 +70,7 @@ namespace Rallato.ThemeEngine.Tests
 
             manager = NewManager();
             Assert.Equal(new[] { "Doctors", "Hygiene" }, manager.EditableThemes.Where(t => t.ThemeType == EThemeType.StandardTheme).Select(t => t.ThemeName).OrderBy(n => n));
+            Assert.Single(manager.AvailableThemes, t => t.ThemeName == "Doctors");
             Assert.Equal("Doctors", manager.GetLastTheme().ThemeName);
             Assert.Equal("DR1,DR2", ((ListTheme)manager.GetLastTheme()).Providers);
 
@@ -79,6 +80,7 @@ namespace Rallato.ThemeEngine.Tests
 
             manager = NewManager();
             Assert.Equal(new[] { "Hygienists" }, manager.EditableThemes.Where(t => t.ThemeType == EThemeType.StandardTheme).Select(t => t.ThemeName));
+            Assert.DoesNotContain(manager.AvailableThemes, t => t.ThemeName == "Doctors");
             Assert.Equal("HYG1", ((ListTheme)manager.GetThemeByName("hygienists")).Providers);
         }
 

@@ -75,5 +75,28 @@ namespace Report.PracticeGoalsAnalysis.Tests
                 }
             }
         }
+
+        // The filter's theme service (its FilterModule binds it) has the report's default theme, and a theme saved under a name is listed.
+        [Fact]
+        public void AFilterThemeSavedUnderANameIsListed()
+        {
+            string key = "PGA" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            try
+            {
+                new Rallato.ThemeEngine.ThemeManager(new Rallato.ThemeEngine.ThemeDataAccess(), key).SaveTheme(new ReportTheme("Base", null, Rallato.Common.Interfaces.Settings.EThemeType.StandardTheme), false, false);
+                var themes = new Report.Common.Services.FilterThemeService<ReportTheme>(key);
+                Assert.Equal(Rallato.Common.Interfaces.Settings.EThemeType.DefaultTheme, themes.Default.ThemeType);
+                themes.Current = themes.Themes.Single(t => t.ThemeName == "Base");
+                ReportTheme mine = (ReportTheme)themes.BuildFromCurrent();
+                mine.IsComparisonChartIncluded = false;
+                themes.Save(mine, "Mine");
+                Assert.Contains(new Report.Common.Services.FilterThemeService<ReportTheme>(key).Themes, t => t.ThemeName == "Mine" && !((ReportTheme)t).IsComparisonChartIncluded);
+            }
+            finally
+            {
+                using (var connection = Manager.GetNewConnection())
+                    connection.ExecuteSQLNonQuery("DELETE FROM admin.theme WHERE themekey = ?", new[] { new SPParamTuple("@k", key) });
+            }
+        }
     }
 }

@@ -17,18 +17,18 @@ namespace SearchPayments.Tests
         {
             Dispose();
             Run("INSERT INTO admin.patient (patid, lastname, firstname, mi, guarid, isguar, status) VALUES (9301, 'Lee', 'Ann', '', 9301, true, 1)");
-            Run("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, 121, 'Check payment')");
+            Run("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, 201, 'Check payment')");
             Run("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, proclogorder, provid, history, amt, createdate, checknum, surfacestring, proclogclass, chartstatus) VALUES " +
-                "(9301, 9301, 9301, '2026-12-01', 0, 121, 'DDS1', false, 50, '2026-12-02', '1234', '0001-22', 1, 90), " +
-                "(9302, 9301, 9301, '2026-12-03', 0, 121, 'DDS1', false, 75.25, '2026-12-03', '5678', '0001-22', 1, 90), " +
-                "(9303, 9301, 9301, '2026-11-20', 0, 121, 'DDS1', false, 20, '2026-11-20', '1234', '0009-99', 1, 90)");
+                "(9301, 9301, 9301, '2026-12-01', 0, 201, 'DDS1', false, 50, '2026-12-02', '1234', '0001-22', 1, 90), " +
+                "(9302, 9301, 9301, '2026-12-03', 0, 201, 'DDS1', false, 75.25, '2026-12-03', '5678', '0001-22', 1, 90), " +
+                "(9303, 9301, 9301, '2026-11-20', 0, 201, 'DDS1', false, 20, '2026-11-20', '1234', '0009-99', 1, 90)");
         }
 
         public void Dispose()
         {
             Run("DELETE FROM admin.fullproclog WHERE procid IN (9301, 9302, 9303)");
             Run("DELETE FROM admin.patient WHERE patid = 9301");
-            Run("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = 121");
+            Run("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = 201");
         }
 
         private static void Run(string sql)
@@ -37,6 +37,7 @@ namespace SearchPayments.Tests
                 con.ExecuteSQLNonQuery(sql);
         }
 
+        // The payment type's id (201) is above a signed byte's range, as a practice's later types are.
         [Fact]
         public void ACheckAndBankNumberFindOnlyThatPaymentWithItsPatientAndType()
         {

@@ -53,9 +53,9 @@ public class ValtaNixJobTests : IDisposable
     {
         string folder = Path.Combine(Path.GetTempPath(), "vn-" + id) + "/";
         Directory.CreateDirectory(folder);
-        File.WriteAllText(folder + "chart.exe", "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/args\"\n");
+        File.WriteAllText(folder + "Chart.exe", "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/args\"\n");
         File.WriteAllText(folder + "apptbook.exe", "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/args\"\n");
-        System.Diagnostics.Process.Start("chmod", "+x " + folder + "chart.exe " + folder + "apptbook.exe").WaitForExit();
+        System.Diagnostics.Process.Start("chmod", "+x " + folder + "Chart.exe " + folder + "apptbook.exe").WaitForExit();
         string old = RegFuncs.GetAppSettingsString("General", "ExePath", null);
         RegFuncs.WriteAppSettings("General", "ExePath", folder);
         try
@@ -121,6 +121,27 @@ public class ValtaNixJobTests : IDisposable
         Assert.False(api.AttachmentsExist(ElectronicAttachmentTarget.Claim, id + 1));
         Assert.True(api.RemoveAttachments(ElectronicAttachmentTarget.Claim, id));
         Assert.False(api.AttachmentsExist(ElectronicAttachmentTarget.Claim, id));
+    }
+
+    [Fact]
+    public void SelectAttachments_opens_the_claims_attachment_window_on_its_own_thread()
+    {
+        string opened = null;
+        var closer = new Thread(() =>
+        {
+            for (int i = 0; i < 200 && opened == null; i++)
+            {
+                Thread.Sleep(100);
+                foreach (Form form in Application.OpenForms)
+                {
+                    opened = form.GetType().Name;
+                    form.BeginInvoke(new MethodInvoker(form.Close));
+                }
+            }
+        }) { IsBackground = true };
+        closer.Start();
+        Assert.True(new AttachmentAPI().SelectAttachments(ElectronicAttachmentTarget.Claim, id, Rallato.Common.Documents.EAttachmentEntityType.Patient, Guid));
+        Assert.Equal("ManageAttachmentsForm", opened);
     }
 
     [Fact]

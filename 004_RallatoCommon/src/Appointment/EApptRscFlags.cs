@@ -71,6 +71,11 @@ namespace Rallato.Common.Appointment
 		[Description(" ∙ Patient is already scheduled for requested time.")]
 		PatientDoubleBooked = 29,
 		[Description(" ∙ Patient's insurance policy expires before the appointment date.")]
-		PolicyExpires = 30
+		PolicyExpires = 30,
+		// The server's refusals of a save (codes 52303 and 52304), as 278's EditAppointmentWrapper shows them.
+		[Description("A reason is required for this {0}.")]
+		REASON_REQ = 31,
+		[Description("The operatory is closed at the requested time.")]
+		OPROLE_CLOSED = 32
 	}
 }

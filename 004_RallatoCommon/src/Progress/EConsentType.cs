@@ -12,7 +12,9 @@ namespace Rallato.Common.Progress
 		TreatmentCaseConsent		= 1,
 		CreditCardConsent			= 2,
 
-		// The names that Rallato.PORep's record classes use.
-		ConsentForm = 3
+		// The name that Rallato.PORep's record classes use for the treatment case consent forms (150's ConsentForm saves them so).
+		ConsentForm = TreatmentCaseConsent,
+		// The credit card consent forms, as 120's ConsentFormService loads them.
+		AuthorizeCreditCard = CreditCardConsent
 	}
 }

@@ -26,8 +26,16 @@ namespace Rallato.PORep.Claims
         [ColumnMapping("InsuredId")]
         public int InsuredId { get; set; }
 
+        /// <summary>Which of the claim's amounts count toward the current insurance year.</summary>
+        [Flags]
+        public enum BenefitFlags : byte
+        {
+            BenefitInCurrentYear = 1,
+            DeductInCurrentYear = 2
+        }
+
         [ColumnMapping("BenDed")]
-        public EInsClaimBenDeductFlag BenDeductFlag { get; set; }
+        public BenefitFlags BenDeductFlag { get; set; }
 
         [ColumnMapping("DateSent")]
         public DateTime DateSent { get; set; }

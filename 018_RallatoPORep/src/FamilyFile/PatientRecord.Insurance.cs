@@ -8,11 +8,13 @@ namespace Rallato.PORep.FamilyFile
     /// </summary>
     public partial class PatientRecord
     {
+        private int _primInsuredId, _secInsuredId;
+
         [ColumnMapping("PrimInsuredId")]
-        public int PrimInsuredId { get; set; }
+        public int PrimInsuredId { get => _primInsuredId; set { if (_primInsuredId != value) { Dirty = true; _primInsuredId = value; } } }
 
         [ColumnMapping("SecInsuredId")]
-        public int SecInsuredId { get; set; }
+        public int SecInsuredId { get => _secInsuredId; set { if (_secInsuredId != value) { Dirty = true; _secInsuredId = value; } } }
 
         [ColumnMapping("EmpId")]
         public int EmployerId { get; set; }

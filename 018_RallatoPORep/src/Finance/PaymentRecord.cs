@@ -1292,7 +1292,7 @@ namespace Rallato.PORep.Finance
 
             public PaymentTypeRecord(Byte defid)
             {
-                Load<PaymentTypeRecord>(defid);
+                Load<PaymentTypeRecord>((short)defid); // the id as its number: a byte goes as a signed byte, and 200 would ask for -56
             }
 
             [ColumnMapping("DefId")]

@@ -1,3 +1,4 @@
+using System.Linq;
 using Rallato.Common;
 using Rallato.Persist;
 
@@ -36,5 +37,9 @@ namespace Rallato.PORep.Misc
             get => _adaCode;
             set { if (_adaCode != value) { Dirty = true; _adaCode = value; } }
         }
+
+        /// <summary>Whether any appointment reason stands for a code that the CDT update has replaced (262's replacement dialog offers the change).</summary>
+        public static bool AreDeprecatedCodesUsedInAppointmentReasons() =>
+            EntityCollection<DefAppointmentReasonRecord>.LoadAll().Any(r => !string.IsNullOrWhiteSpace(r.ADACode) && ProcedureCodeRecord.IsDeprecated(r.ADACode.Trim()));
     }
 }

@@ -159,7 +159,18 @@ namespace Rallato.PORep.Misc
 		{
 			EntityCollection<ThemeRecord> found = EntityCollection<ThemeRecord>.LoadByFilter("LoadLastUsedTheme",
 				new object[] { themeKey, (int)stationId, (int)EThemeType.LastUsed, (int)EThemeType.Modified, (int)EThemeType.ModifiedCurrent });
-			return found.Count > 0 ? found[0] : null;
+			ThemeRecord lastUsed = found.Count > 0 ? found[0] : null;
+			if (lastUsed == null || lastUsed.ThemeType != EThemeType.LastUsed)
+				return lastUsed;
+			// An unmodified copy stands for the key's theme of its name, and goes with it when that theme is deleted.
+			ThemeRecord saved = LoadNonTemporaryByKey(themeKey).Find(t => t.ThemeName == lastUsed.ThemeName);
+			if (saved == null)
+			{
+				lastUsed.Delete();
+				return null;
+			}
+			lastUsed.ThemeType = saved.ThemeType;
+			return lastUsed;
 		}
 	}
 }

@@ -140,7 +140,7 @@ namespace Rallato.PORep.PatientEd
         /// <summary>
         /// Returns every topic in one category; an unknown category yields an empty collection.
         /// </summary>
-        public static EntityCollection<PETopicRecord> LoadByCategory(byte catId) => EntityCollection<PETopicRecord>.LoadByFilter(SELBY_CAT, catId);
+        public static EntityCollection<PETopicRecord> LoadByCategory(byte catId) => EntityCollection<PETopicRecord>.LoadByFilter(SELBY_CAT, (short)catId); // the id as its number (a byte goes as a signed byte: 200 would ask for -56), as DefPatEdCatRecord's key
 
         /// <summary>
         /// Ordinal comparison on Title, so sorting is case-sensitive; a null title sorts first, and

@@ -743,12 +743,9 @@ namespace Rallato.PORep.TimeClock
             }
         }
 
-        /// <summary>
-        /// _note must already be loaded, for example by reading Note or NoteType, because
-        /// _note.Text is read before anything loads it.
-        /// </summary>
         public void SetNoteText(string newStringValue, ETimeClockNoteType eType = ETimeClockNoteType.Undefined)
         {
+            ForceNoteLoad();
             var oldText = _note.Text;
 
             // When both the old and the new note are empty, nothing is written and Dirty is not

@@ -16,8 +16,8 @@ namespace Rallato.PORep.ViewBasedClasses
 	[TableMapping("v_patient")]
 	[IgnoreAutoTimestamp]       // Make sure we do not automatically add timestamps to an ad-hoc insert
 	[DefineFilter(GET_PATIENT_BY_STATUS, "Status = ?", new string[]{"@Status"})]
-	[DefineFilter(GET_PATIENT_BY_EMP_ID, "Employer_id = ? AND Status < ?", new string[]{"@Employer_id", "@Status"})]
-	[DefineFilter(GET_PATIENT_BY_PROV_ID, "(pri_provider_id = ? OR sec_provider_id = ?) AND Status < ?", new string[]{"@pri_provider_id", "@sec_provider_id", "@Status"})]
+	[DefineFilter(GET_PATIENT_BY_EMP_ID, "Employer_id = ? AND Status <= ?", new string[]{"@Employer_id", "@Status"})]
+	[DefineFilter(GET_PATIENT_BY_PROV_ID, "(pri_provider_id = ? OR sec_provider_id = ?) AND Status <= ?", new string[]{"@pri_provider_id", "@sec_provider_id", "@Status"})]
 	[DefineFilter(GET_PATIENT_BY_GUAR_ID_EXCLUDE, "Guar_id = ? AND Patient_ID != ?", new string[] { "@Guar_id", "@Patient_ID" })]
 	public class v_Patient : Persistent
 	{
@@ -891,8 +891,8 @@ namespace Rallato.PORep.ViewBasedClasses
 			}
 		}
 
-		// The status must match exactly. The employer and provider lists use "Status < ?" with
-		// ACTIVE instead, so those return only statuses ordered below ACTIVE.
+		// The status must match exactly. The employer and provider lists use "Status <= ?" with
+		// Patient instead: the active patients and those of no status.
 		public static EntityCollection<v_Patient> GetPatListByStatus(EPatientStatus status, Connection con)
 		{
 			return EntityCollection<v_Patient>.LoadByFilter(con, GET_PATIENT_BY_STATUS, new object[]{status} );

@@ -14,8 +14,7 @@ namespace Rallato.PORep.ViewBasedClasses
 		#region Constructors
 		public v_Referral() { }
 		/// <summary>
-		/// Loads by ref_id alone, although Ref_type is also marked as a key column; Ref_type is not
-		/// passed to Load.
+		/// Loads by ref_id, the view's key.
 		/// </summary>
 		public v_Referral(Int32 ref_id)
 		{
@@ -52,10 +51,9 @@ namespace Rallato.PORep.ViewBasedClasses
 
 		#region Member Properties
 		/// <summary>
-		/// Part of the key. A change sets KeyValueChanged as well as Dirty, so the persistence
-		/// layer can tell that the row's identity moved, not just its data.
+		/// A change sets KeyValueChanged as well as Dirty.
 		/// </summary>
-		[ColumnMapping("Ref_type"), KeyColumn()]
+		[ColumnMapping("Ref_type")]
 		public byte Ref_type
 		{
 			get { return _ref_type; }

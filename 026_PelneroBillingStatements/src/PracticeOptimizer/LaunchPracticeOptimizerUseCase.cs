@@ -89,6 +89,13 @@ namespace Pelnero.BillingStatements.PracticeOptimizer
 
         private string GetUrl()
         {
+            // App setting PracticeOptimizerHost (the host's config) points the sign-on elsewhere (e.g. at this
+            // machine), as DataServicesHost does the token's.
+            var host = System.Configuration.ConfigurationManager.AppSettings["PracticeOptimizerHost"];
+            if (!string.IsNullOrEmpty(host))
+            {
+                return host.TrimEnd('/');
+            }
             if (!launchPracticeOptimizerService.IsInTestMode())
             {
                 return "https://optimizer.example";

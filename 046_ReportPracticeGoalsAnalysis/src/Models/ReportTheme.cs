@@ -26,7 +26,7 @@ namespace Report.PracticeGoalsAnalysis.Models
         /// <summary>
         /// The default theme uses the same resource text as both its name and its display name.
         /// </summary>
-        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.StandardTheme)
+        public ReportTheme() : this(Resources.ThemeDefault, Resources.ThemeDefault, EThemeType.DefaultTheme)
         {
         }
 

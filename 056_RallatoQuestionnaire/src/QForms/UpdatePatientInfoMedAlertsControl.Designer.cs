@@ -1,4 +1,4 @@
-namespace Rallato.Questionnaire.QForms {
+namespace Rallato.Questionnaire.QForms.TabControls {
     partial class UpdatePatientInfoMedAlertsControl {
         private System.ComponentModel.IContainer components = null;
 

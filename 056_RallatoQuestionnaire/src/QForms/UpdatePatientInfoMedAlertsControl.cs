@@ -8,10 +8,9 @@ using Rallato.POAssist;
 using Rallato.Persist;
 using Rallato.PORep.HealthHistory;
 using Rallato.Questionnaire.Questions;
-using HealthHistory;
 using Rallato.Shared.Forms;
 
-namespace Rallato.Questionnaire.QForms {
+namespace Rallato.Questionnaire.QForms.TabControls {
     public partial class UpdatePatientInfoMedAlertsControl : UserControl, INotifyPropertyChanged {
         public event EventHandler EditButtonEvent;
 
@@ -241,7 +240,8 @@ namespace Rallato.Questionnaire.QForms {
                     // item, and yields null if there is none.
                     EntityCollection<HealthHistLinkRecord> links = HealthHistLinkRecord.LoadByPat_HHItem(patient.PatientId, item.Id);
                     HealthHistLinkRecord link = links.Where(p => p.Status == true).SingleOrDefault();
-                    var f = new AddItemForm(link.Type, patient, HealthHistItemRecord.LoadByOriginalId(item.Id), false, link, true, links, false);
+                    // 063's AddItemForm: HealthHistory.dll references this assembly, so the form is bound by name at run time.
+                    var f = (Form)Activator.CreateInstance(Type.GetType("HealthHistory.AddItemForm, HealthHistory", true), link.Type, patient, HealthHistItemRecord.LoadByOriginalId(item.Id), false, link, true, links, false);
                     if(DialogResult.OK == f.ShowDialog(this)) {
                         // An end date in the future leaves the alert active today, so the row
                         // stays in the grid until that date.

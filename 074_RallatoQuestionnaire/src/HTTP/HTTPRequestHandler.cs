@@ -157,17 +157,32 @@ namespace Rallato.Questionnaire.HTTP
 					case EQResponseType.HealthHistoryYesNo:
 						foreach (string answer in new[] { "Yes", "No" })
 							html.Append(" <label><input type=\"radio\" name=\"q").Append(index).Append("\" value=\"")
-								.Append(answer).Append("\"").Append(disabled).Append(">").Append(answer).Append("</label>");
+								.Append(answer).Append("\"").Append(Answer(question) == answer ? " checked" : "").Append(disabled).Append(">").Append(answer).Append("</label>");
 						break;
 					default:
 						html.Append(" <input name=\"q").Append(index).Append("\" value=\"")
-							.Append(HttpUtility.HtmlAttributeEncode(question.DefaultResponse ?? "")).Append("\"").Append(disabled).Append(">");
+							.Append(HttpUtility.HtmlAttributeEncode(Answer(question) ?? "")).Append("\"").Append(disabled).Append(">");
 						break;
 				}
 				html.Append("</div>");
 			}
 			html.Append("</body></html>");
 			return html.ToString();
+		}
+
+		/// <summary>The question's answer (its default until answered) as the page shows it: Yes/No, text, number, amount or date.</summary>
+		private static string Answer(Question question)
+		{
+			switch (question)
+			{
+				case QuestionYesNo yesNo: return yesNo.ResponseOrDefault == 1 ? "Yes" : yesNo.ResponseOrDefault == 0 ? "No" : null;
+				case QuestionConfirm confirm: return confirm.ResponseOrDefault?.Value == true ? "Yes" : null;
+				case QuestionSimple simple: return simple.ResponseOrDefault?.Value;
+				case QuestionNumber number: return number.ResponseOrDefault?.Value.ToString();
+				case QuestionAmount amount: return amount.ResponseOrDefault?.Value.ToString("0.00");
+				case QuestionDate date: return date.ResponseOrDefault?.Value.ToShortDateString();
+			}
+			return question.DefaultResponse;
 		}
 
 		private static void Write(HttpListenerResponse response, string contentType, byte[] body)

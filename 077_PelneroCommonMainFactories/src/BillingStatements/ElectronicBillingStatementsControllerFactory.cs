@@ -67,7 +67,10 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
             Kernel.Bind<IProviderInfoDao>().To<ProviderInfoDao>();
 
             Kernel.Bind<IQuickBillAccountSettingsDao>().To<QuickBillAccountSettingsDao>();
-            Kernel.Bind<IQuickBillSettingsService>().To<QuickBillSettingsService>();
+            // Two interfaces share the name IQuickBillSettingsService: the statements' use cases take the
+            // system-wide one, the settings' views the billing-statements one.
+            Kernel.Bind<Rallato.Common.QuickBill.IQuickBillSettingsService>().To<Rallato.OptionProvider.Services.QuickBillSettingsService>();
+            Kernel.Bind<Pelnero.BillingStatements.Settings.IQuickBillSettingsService>().To<Pelnero.BillingStatements.DataAccess.QuickBillSettingsService>();
 
             // These four bindings register multiple save services. They can only be received as a
             // collection; a single resolve of ISaveStatementService fails.

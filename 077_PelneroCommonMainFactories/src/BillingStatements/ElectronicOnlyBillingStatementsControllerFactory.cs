@@ -7,7 +7,6 @@ using Pelnero.BillingStatements.ErrorMessage;
 using Pelnero.BillingStatements.FormatStatement;
 using Pelnero.BillingStatements.History;
 using Pelnero.BillingStatements.Generate;
-using Pelnero.BillingStatements.PrintStatements;
 using Pelnero.BillingStatements.QuickBillUser;
 using Pelnero.BillingStatements.Settings;
 using Pelnero.BillingStatements.Status;
@@ -74,7 +73,9 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 			Kernel.Bind<IClaimsDao>().To<ClaimsDao>();
 			Kernel.Bind<IInsuranceEstimator>().To<InsuranceEstimator>();
 			Kernel.Bind<IFuturePaymentPlanDao>().To<FuturePaymentPlanDao>();
-			Kernel.Bind<IQuickBillSettingsService>().To<QuickBillSettingsService>();
+			// Two interfaces share the name IQuickBillSettingsService, so both are fully qualified.
+			Kernel.Bind<Rallato.Common.QuickBill.IQuickBillSettingsService>().To<Rallato.OptionProvider.Services.QuickBillSettingsService>();
+			Kernel.Bind<Pelnero.BillingStatements.Settings.IQuickBillSettingsService>().To<Pelnero.BillingStatements.DataAccess.QuickBillSettingsService>();
 			// ISaveStatementService has four bindings, so the consumer has to take all of them as
 			// a collection; a single-instance request would fail as ambiguous. Removing one of
 			// these lines drops that save step.

@@ -41,7 +41,7 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 			Kernel.Bind<IQuickBillStatementColorsDao>().To<Pelnero.BillingStatements.DataAccess.Daos.QuickBillStatementColorsDao>();
 			Kernel.Bind<IPermissionsUseCase>().To<PermissionsUseCase>();
 			Kernel.Load(new OptionsDaoBindings());
-			Kernel.Bind<DorroRix.DataAccess.IPowerpayLeSettingsLocator>().To<WorldpaySettingsLocator>();
+			Kernel.Bind<Pelnero.DorroRix.DataAccess.IPowerpayLeSettingsLocator>().To<WorldpaySettingsLocator>();
 			Kernel.Bind<ISettingsLocator>().To<WorldpaySettingsLocator>();
 			Kernel.Bind<IGlobalWorldpaySettingsDao>().To<GlobalWorldpaySettingsDao>();
 			Kernel.Bind<IGlobalWorldpaySettingsService>().To<GlobalWorldpaySettingsService>();
@@ -49,7 +49,7 @@ namespace Pelnero.Common.Main.Factories.BillingStatements
 			// Rebind replaces any binding already made for this interface, for example by a module
 			// loaded above, so only one remains. A second plain Bind would make Get fail as
 			// ambiguous.
-			Kernel.Rebind<DorroRix.DataAccess.IOptionsRecordWrapper>().To<OptionsRecordWrapper>();
+			Kernel.Rebind<Pelnero.DorroRix.DataAccess.IOptionsRecordWrapper>().To<OptionsRecordWrapper>();
 			Kernel.Bind<IGlobalSettingsDao>().To<GlobalSettingsDao>();
 			Kernel.Bind<IPracticeSettingsDao>().To<PracticeSettingsDao>();
 			Kernel.Bind<IPowerPayLeSettingsDao>().To<PowerPayLeSettingsDao>();

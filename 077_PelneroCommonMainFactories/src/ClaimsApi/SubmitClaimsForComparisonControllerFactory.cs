@@ -14,6 +14,7 @@ using Rallato.Shared.Legacy;
 using Rallato.Shared.Nondb;
 using Brivino.Core;
 using SubmitClaimsForComparison;
+using Pelnero.Common.Services.Url;
 
 namespace Pelnero.Common.Main.Factories.ClaimsApi
 {
@@ -54,6 +55,8 @@ namespace Pelnero.Common.Main.Factories.ClaimsApi
             Kernel.Bind<IMedicalFacilityAddressDao>().To<MedicalFacilityAddressDao>();
             Kernel.Bind<IMedLogDao>().To<MedLogDao>();
             Kernel.Bind<IGenericPacifierDao>().To<GenericPacifierDao>();
+            // The data-services DAO reads the e-claims host from the URL service, as in posting.
+            Kernel.Bind<IUrlService>().To<UrlService>();
 
         }
 

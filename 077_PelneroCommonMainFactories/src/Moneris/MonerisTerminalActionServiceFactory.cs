@@ -2,14 +2,11 @@ using Pelnero.DorroRix.DataAccess;
 using Pelnero.DorroRix.DataAccess.Moneris;
 using Rallato.Common;
 using Rallato.OptionProvider.Services;
-using Brivino.Pos.Core.Mappers;
-using Brivino.Pos.Core.ResponseMessages;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Moneris.Core.ResponseMessages;
 using Brivino.Pos.Moneris.Core.Settings;
 using Brivino.Pos.Moneris.Core.Terminal;
 using Brivino.Pos.Moneris.Terminals;
-using Brivino.Pos.Moneris.Terminals.Mappers;
 
 namespace Pelnero.Common.Main.Factories.Moneris
 {

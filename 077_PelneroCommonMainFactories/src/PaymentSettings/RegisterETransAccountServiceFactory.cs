@@ -15,14 +15,14 @@ namespace Pelnero.Common.Main.Factories.PaymentSettings
    {
       protected override void Configure()
       {
-         Kernel.Bind<BillingStatements.Submission.IQuickBillService>().To<Pelnero.BillingStatements.DataAccess.QuickBillService>();
+         Kernel.Bind<Pelnero.BillingStatements.Submission.IQuickBillService>().To<Pelnero.BillingStatements.DataAccess.QuickBillService>();
          // The same QuickBillService type serves both IQuickBillService and credential
          // registration. Each binding is resolved separately, so the two may get different
          // instances.
          Kernel.Bind<IRegisterWorldpayCredentialsService>().To<Pelnero.BillingStatements.DataAccess.QuickBillService>();
          Kernel.Bind<IPracticeSettingsDao>().To<PracticeSettingsDao>();
          Kernel.Bind<IUserInfoDao>().To<Pelnero.BillingStatements.DataAccess.Daos.UserInfoDao>();
-         Kernel.Bind<BillingStatements.Entities.Daos.IQuickBillAccountSettingsDao>().To<Pelnero.BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
+         Kernel.Bind<Pelnero.BillingStatements.Entities.Daos.IQuickBillAccountSettingsDao>().To<Pelnero.BillingStatements.DataAccess.Daos.QuickBillAccountSettingsDao>();
          Kernel.Bind<IEncrypt>().To<Pelnero.BillingStatements.DataAccess.EncryptRsa>();
          Kernel.Load(new OptionsDaoBindings());
          Kernel.Load(new MessagePresenterBindings());

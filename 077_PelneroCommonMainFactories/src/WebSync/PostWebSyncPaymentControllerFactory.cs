@@ -24,7 +24,7 @@ namespace Pelnero.Common.Main.Factories.WebSync
             Kernel.Bind<IPaymentAgreementDao>().To<PaymentAgreementForPatient>();
             // Fully qualified to choose the refund receipt service from the DorroRix data
             // access namespace.
-            Kernel.Bind<ISaveRefundCreditCardReceiptService>().To<DorroRix.DataAccess.SaveRefundCreditCardReceiptService>();
+            Kernel.Bind<ISaveRefundCreditCardReceiptService>().To<Pelnero.DorroRix.DataAccess.SaveRefundCreditCardReceiptService>();
             Kernel.Bind<IPaymentAgreementPaymentDao>().To<PaymentAgreementPaymentDao>();
             Kernel.Bind<IWebSyncOptionsDao>().To<WebSyncOptionsDao>();
         }

@@ -53,7 +53,11 @@ namespace eDex.DataRecords
 
             // This is not cached here, so whether repeated calls return the same connection object
             // depends on the provider.
-            return (System.Data.Common.DbConnection)_rallatoManager.CreateCommand().Connection;
+            System.Data.Common.DbConnection connection = (System.Data.Common.DbConnection)_rallatoManager.CreateCommand().Connection;
+            // Rallato.Persist opens its connection to hand out a command; the helpers here open it themselves.
+            if (connection != _savedConnection)
+                connection.Close();
+            return connection;
         }
 
         public static bool TestPelneroConnection()
@@ -643,6 +647,9 @@ namespace eDex.DataRecords
                     switch (ct.ReserveType)
                     {
                         case ECategoryReservedType.CustomContact:                        
+                        case ECategoryReservedType.EmergencyContacts:
+                        case ECategoryReservedType.Pharmacies:
+                        case ECategoryReservedType.PrimaryCarePhysicians:
                         {
                             // For plain categories the category id selects contacts. For the
                             // patient types the same id is passed as a patient status.

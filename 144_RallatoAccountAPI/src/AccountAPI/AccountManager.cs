@@ -1014,7 +1014,7 @@ namespace AccountAPI
             return null;
         }
 
-        public void SetProcedureData(Rallato.AccountAPI.Data.ProcedureData data, ProcedureContainer procedure, Claim claim, Rallato.AccountAPI.Payment.Batch.EobPaymentSupportClass eobSupportClass, List<InsPaymentMapRecord> insPaymentMapRecords)
+        public void SetProcedureData(ProcedureData data, ProcedureContainer procedure, Claim claim, Rallato.AccountAPI.Payment.Batch.EobPaymentSupportClass eobSupportClass, List<InsPaymentMapRecord> insPaymentMapRecords)
         {
             IInsuranceEstimator estimator = GetInsuranceEstimator(claim);
 

@@ -25,7 +25,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			// Keeps each guarantor's rows from its latest submission date; ties on that date
 			// return every matching row. Because of the RIGHT JOIN, a null guarid group can still
 			// produce a row.
-			var sqlSelect = "SELECT *" +
+			var sqlSelect = "SELECT A.*" +
 							"      FROM admin.accountsubmissions A" +
 							"      RIGHT JOIN " +
 							"          (SELECT guarid, " +

@@ -372,9 +372,10 @@ namespace Rallato.Persist.Core
             // .NET's OdbcCommand sends a stored procedure as the ODBC call escape; Mono's sends the bare name.
             if (cmd is System.Data.Odbc.OdbcCommand && cmd.CommandType == CommandType.StoredProcedure)
             {
-                // A name given as a whole call ("call admin.p(?,?)", as 007 writes it) keeps its own markers.
+                // A name given as a whole call ("call admin.p(?,?)", as 007 writes it, or "admin.p(?,?)", as 018's RxRecord) keeps its own markers.
                 cmd.CommandText = cmd.CommandText.TrimStart().StartsWith("call ", StringComparison.OrdinalIgnoreCase)
                     ? "{" + cmd.CommandText.Trim() + "}"
+                    : cmd.CommandText.TrimEnd().EndsWith(")") ? "{call " + cmd.CommandText.Trim() + "}"
                     : "{call " + cmd.CommandText + "(" + string.Join(",", Enumerable.Repeat("?", cmd.Parameters.Count)) + ")}";
                 cmd.CommandType = CommandType.Text;
             }

@@ -21,5 +21,12 @@ namespace Rallato.POAssist.Progress.Items
             _record.PatientId = patient.PatientId;
             return _record.Insert();
         }
+
+        /// <summary>Stores the note as a new note of the patient on the caller's connection (in its transaction).</summary>
+        public bool DbAdd(Rallato.Persist.Core.Connection connection, Patient patient)
+        {
+            _record.PatientId = patient.PatientId;
+            return _record.Insert(connection);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using Rallato.Common.Questionaire;
 using Rallato.Persist.Core;
 using Rallato.POAssist;
@@ -124,6 +125,18 @@ namespace Rallato.Questionnaire.QForms.TabControls
                 command.Parameters.Add(parameter);
             }
             return command;
+        }
+
+        /// <summary>True when the grid's list holds a health history item of the id (the medical alert tab's match of both sides).</summary>
+        public static bool FindIdInBindingSource(System.Windows.Forms.BindingSource source, int id)
+        {
+            return source != null && source.List.OfType<Rallato.Questionnaire.Questions.HealthHistoryListItem>().Any(item => item.Id == id);
+        }
+
+        /// <summary>True when the grid's list holds a health history item of the name.</summary>
+        public static bool FindIdInBindingSource(System.Windows.Forms.BindingSource source, string name)
+        {
+            return source != null && source.List.OfType<Rallato.Questionnaire.Questions.HealthHistoryListItem>().Any(item => item.Name == name);
         }
 
         /// <summary>True when another member of the patient's family lives at the patient's address (the same addrid).</summary>

@@ -1,5 +1,4 @@
 using Rallato.PORep.Finance;
-using Rallato.PORep.POS;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

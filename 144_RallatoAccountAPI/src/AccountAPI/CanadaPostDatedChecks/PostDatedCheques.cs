@@ -16,10 +16,8 @@ using Rallato.Common.Patient;
 using Rallato.Persist;
 using Rallato.Persist.Core;
 using Rallato.Persist.Common;
-using Rallato.Persist.Enums;
 using Rallato.Common.Security;
 using Rallato.Controls.Welvavel;
-using Rallato.Shared.Legacy.Forms;
 using Rallato.Shared.Forms;
 
 namespace AccountAPI.CanadaPostDatedChecks
@@ -52,7 +50,7 @@ namespace AccountAPI.CanadaPostDatedChecks
 
             // A deleted or invalid patient gets only the All Accounts entry, so index 0 then means
             // all accounts, not the patient.
-            if( _pat.IsValid && _pat.PatientStatus != EPatientStatus.Deleted )
+            if( _pat.IsValid && _pat.PatientStatus != EPatientStatus.Archived )
                 PopulateComboBox( true );
             else
                 PopulateComboBox( false );
@@ -72,7 +70,7 @@ namespace AccountAPI.CanadaPostDatedChecks
         public static int Launch( int patientId )
         {
             // Launch password dialog
-            if( !Password.CheckRights( EPermission.Post_dated_Cheques, ( short )1 ) )
+            if( !Password.CheckRights( EPermission.PostDatedChecks, ( short )1 ) )
             {
                 // return -1 (fail)
                 return -1;
@@ -125,7 +123,7 @@ namespace AccountAPI.CanadaPostDatedChecks
 
         private void UpdateLedger()
         {
-            LegacyFuncs.RefreshLegacyWindow( EPelneroModule.FamilyFinancial );
+            LegacyFuncs.RefreshLegacyWindow( EPelneroModule.Ledger );
         }
 
         private void SetGuarantorTotalsText(bool usePat)
@@ -408,7 +406,7 @@ namespace AccountAPI.CanadaPostDatedChecks
 
         private void ReportsBtn_Click( Object sender, System.EventArgs e )
         {
-            PostDatedChequeReport chequeReport = new PostDatedChequeReport();
+            PostDatedChequeSummaryReport chequeReport = new PostDatedChequeSummaryReport();
             List<PostDatedChequeExRecord> pdcRecords = new List<PostDatedChequeExRecord>();
             // With no selection the report covers the rows that pass the current filter or search.
             // Otherwise it covers only the selected rows.

@@ -455,8 +455,8 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
       // A PatId of 0 means the guarantor patient was not found.
       if (patRecord.PatId != 0)
       {
-        List<PatRecord> pats = PatRecord.LoadForFamilyByInsuredId(con, insured.InsuredId,
-                                                                  patRecord.FamilyId);
+        List<PatRecord> pats = PatRecord.SelectByInsuredId(con, insured.InsuredId,
+                                                           patRecord.FamilyId, null);
 
         foreach (PatRecord pat in pats)
         {

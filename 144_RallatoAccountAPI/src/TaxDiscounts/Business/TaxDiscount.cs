@@ -82,7 +82,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
             if (PaymentExtensionHelper.IsSplitType(AllocationType) || ProviderSplitType == 0)
             {
                 bool splitByProvider = ProviderSplitType == TaxDiscountProviderSplitType.SplitByProvider;
-                bool splitByPatient = AllocationType == EPaymentAllocationType.SplitByPatient;
+                bool splitByPatient = AllocationType == EPaymentAllocationType.ByAccount;
 
                 // When both split flags are off, everything collapses into one total and the entry
                 // goes to the chosen PatientId and ProviderId; splitting by patient or provider
@@ -159,7 +159,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
                 CodeId = procedureCode.CodeId,
                 Code = procedureCode.ADACode,
                 Description = procedureCode.Description,
-                ChartStatus = EChartStatus.Complete
+                ChartStatus = EChartStatus.Completed
             };
         }
 
@@ -195,7 +195,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
             var entries = new List<ITaxDiscountEntry>();
 
             bool splitByProvider = ProviderSplitType == TaxDiscountProviderSplitType.SplitByProvider;
-            bool splitByPatient = AllocationType == EPaymentAllocationType.SplitByPatient;
+            bool splitByPatient = AllocationType == EPaymentAllocationType.ByAccount;
 
             foreach (TaxDiscountTotaledItem total in totals)
             {
@@ -286,7 +286,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
 
         private void ValidatePatientId()
         {
-            if (AllocationType == EPaymentAllocationType.SpecificPatient)
+            if (AllocationType == EPaymentAllocationType.DoNotSplit_AttachToSpecificPatient)
             {
                 if (PatientId == 0)
                     throw new InvalidOperationException("Patient Id is not valid.");
@@ -350,13 +350,13 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
             {
                 // Referred procedures count as treatment planned, while setting false always
                 // stores Complete.
-                return ChartStatus == EChartStatus.TreatmentPlanned ||
-                       ChartStatus == EChartStatus.ReferCompleted ||
-                       ChartStatus == EChartStatus.ReferScheduled;
+                return ChartStatus == EChartStatus.TreatmentPlanA ||
+                       ChartStatus == EChartStatus.TreatmentPlanB ||
+                       ChartStatus == EChartStatus.TreatmentPlanC;
             }
             set
             {
-                ChartStatus = value ? EChartStatus.TreatmentPlanned : EChartStatus.Complete;
+                ChartStatus = value ? EChartStatus.TreatmentPlanA : EChartStatus.Completed;
             }
         }
 
@@ -371,7 +371,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
         /// <summary>
         /// Every procedure built here reports the tax charge class, including discount charges.
         /// </summary>
-        EProcLogClass IFinanceData.ChargeClass { get { return EProcLogClass.TaxCharge; } }
+        EProcLogClass IFinanceData.ChargeClass { get { return EProcLogClass.Procedure; } }
         int IFinanceData.Order { get { return CodeId; } }
         #endregion
 

@@ -43,7 +43,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
         {
             var procedure = base.BuildTaxDiscountProcedure(entry);
             // Forces TxP whatever status the base class assigned.
-            procedure.ChartStatus = EChartStatus.TxP;
+            procedure.ChartStatus = EChartStatus.TreatmentPlanA;
             return procedure;
         }
     }

@@ -91,10 +91,10 @@ namespace Rallato.AccountAPI.TaxDiscounts.DataSource
                     
                     var acceptableStatuses = new[]
                     {
-                        EChartStatus.TxCP,
-                        EChartStatus.TxIPWR,
-                        EChartStatus.TxRE,
-                        EChartStatus.TxP,
+                        EChartStatus.Completed,
+                        EChartStatus.TreatmentPlanB,
+                        EChartStatus.TreatmentPlanC,
+                        EChartStatus.TreatmentPlanA,
                     };
 
                     if (acceptableStatuses.Contains(procedure.ChartStatus))
@@ -137,9 +137,9 @@ namespace Rallato.AccountAPI.TaxDiscounts.DataSource
                 connection.Open();
                 connection.BeginTransaction();
 
-                var result = procedureContainer.DbAdd(connection, patient, procedure.Provider.ProviderId).Result;
+                var result = procedureContainer.DbAdd(connection, patient, procedure.Provider.ProviderId, false).Result;
                 // Either OK result commits; any other result rolls back and returns false.
-                if (result == EDBResult.e_OK || result == EDBResult.e_OK_NoRALLATOData)
+                if (result == EDBResult.Success || result == EDBResult.SuccessTransactionDisabled)
                 {
                     connection.Commit();
                     return true;
@@ -226,9 +226,9 @@ namespace Rallato.AccountAPI.TaxDiscounts.DataSource
                 auditRecord.AdjType, 
                 auditRecord.Guarantor, 
                 auditRecord.PracticeId, 
-                appendDateAndTime: false);
+                isSplit: false);
 
-            WriteAuditLog(EAuditType.EditTransactions, auditLine, ChangedDateAuditLine, appendSafetyChecked: true, connection);
+            WriteAuditLog(Rallato.Common.EAuditType.AuditTypeAdjustment, auditLine, ChangedDateAuditLine, boldSecondLine: true, connection);
         }
 
         protected virtual void UpdateTotals(IFinanceData financeData, Rallato.Persist.Common.IConnection connection)
@@ -284,9 +284,9 @@ namespace Rallato.AccountAPI.TaxDiscounts.DataSource
                 "C", 
                 guarantorName, 
                 practiceId, 
-                appendDateAndTime: false);
+                isSplit: false);
 
-            WriteAuditLog(EAuditType.EditProgressNotes, auditLine, ChangedDateAuditLine, appendSafetyChecked: true, connection);
+            WriteAuditLog(Rallato.Common.EAuditType.AuditTypeCompletedWork, auditLine, ChangedDateAuditLine, boldSecondLine: true, connection);
         }
 
         protected virtual AdjustmentsRecord BuildAdjustmentRecord(ITaxDiscountAdjustment adjustment)

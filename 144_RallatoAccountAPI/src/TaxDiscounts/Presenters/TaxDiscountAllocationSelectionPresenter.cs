@@ -102,9 +102,9 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
 
                     // Only these three default types charge the patient directly; any other type
                     // falls back to the family account.
-                    if (_paymentOptions.AllocationType == EPaymentAllocationType.Patient
-                        || _paymentOptions.AllocationType == EPaymentAllocationType.ByProvider
-                        || _paymentOptions.AllocationType == EPaymentAllocationType.ByFamilyMember)
+                    if (_paymentOptions.AllocationType == EPaymentAllocationType.DoNotSplit_AttachToSpecificPatient
+                        || _paymentOptions.AllocationType == EPaymentAllocationType.BySpecificPatient
+                        || _paymentOptions.AllocationType == EPaymentAllocationType.ByAccount)
                     {
                         SelectFamilyMember(currentPatient);
                         SelectProvider(currentPatient.PrimaryProviderId);
@@ -325,7 +325,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
         {
             View.PaymentAllocationType = GetPaymentAllocationType();
 
-            if (View.PaymentAllocationType == EPaymentAllocationType.ByFamilyMember)
+            if (View.PaymentAllocationType == EPaymentAllocationType.ByAccount)
             {
                 LockOnSplitByProviderItem();
             }
@@ -441,7 +441,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
         {
             UnlockProviderSelection();
 
-            if (_paymentOptions.AllocationType == EPaymentAllocationType.Patient)
+            if (_paymentOptions.AllocationType == EPaymentAllocationType.DoNotSplit_AttachToSpecificPatient)
             {
                 SelectProvider(currentPatient.PrimaryProviderId);
             }
@@ -481,7 +481,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
                 SelectFamilyAccountItem();
                 UnlockProviderSelection();
             }
-            else if (!isFamilyContex && _paymentOptions.AllocationType == EPaymentAllocationType.ByProvider)
+            else if (!isFamilyContex && _paymentOptions.AllocationType == EPaymentAllocationType.BySpecificPatient)
             {
                 SelectFamilyMember(currentPatient);
                 UnlockProviderSelection();
@@ -503,26 +503,26 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
 
             if (viewFamilyMember == _splitByFamilyMembersItem)
             {
-                return EPaymentAllocationType.ByFamilyMember;
+                return EPaymentAllocationType.ByAccount;
             }
             else if (viewFamilyMember == _familyAccountItem)
             {
                 if (viewProvider == _splitByProviderItem)
                 {
-                    return EPaymentAllocationType.FamilyProvider;
+                    return EPaymentAllocationType.ByMultiPatient;
                 }
 
-                return EPaymentAllocationType.Family;
+                return EPaymentAllocationType.DoNotSplit_AttachToFamilyAccount;
             }
             else
             {
                 if (viewProvider == _splitByProviderItem)
                 {
-                    return EPaymentAllocationType.ByProvider;
+                    return EPaymentAllocationType.BySpecificPatient;
                 }
             }
 
-            return EPaymentAllocationType.Patient;
+            return EPaymentAllocationType.DoNotSplit_AttachToSpecificPatient;
         }
         #endregion
     }

@@ -7,7 +7,6 @@ using Rallato.AccountAPI.Payments;
 using Rallato.AccountAPI.TaxDiscounts.Business;
 using Rallato.AccountAPI.TaxDiscounts.Views;
 using Rallato.Common;
-using Rallato.Common.Chart;
 using Rallato.Common.Finance;
 using Rallato.Common.MVPCore;
 using Rallato.POAssist;
@@ -254,8 +253,8 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
             TaxDiscount.Definition = View.SelectedDefinition;
             // No selected provider counts as ToProvider.
             TaxDiscount.ProviderSplitType = View.SplitAllocationSelectionView.SelectedProvider?.IsSplitByProviderItem ?? false
-                ? TaxDiscountProviderSplitType.ByProvider
-                : TaxDiscountProviderSplitType.ToProvider;
+                ? TaxDiscountProviderSplitType.SplitByProvider
+                : TaxDiscountProviderSplitType.ApplyToSpecificProvider;
 
             if (reloadProceduers)
             {

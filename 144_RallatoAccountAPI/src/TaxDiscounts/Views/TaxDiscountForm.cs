@@ -331,7 +331,7 @@ namespace Rallato.AccountAPI.TaxDiscounts.Views
 			var settings = new SettingsArray();
 			// Only the location is saved. The size comes from auto-sizing within the fixed-border
 			// dialog.
-			settings.AddFormInfo(this, saveLocation: true, saveSize: false);
+			settings.AddFormInfo(this, true, false);
 			return settings;
 		}
 

@@ -46,7 +46,7 @@ namespace Pelnero.Common.Main
             PopulateLast4DigitsOfCreditCard(printCreditCardReceiptModel);
 
             // Attaches the HTML to the insurance carrier, not to a patient.
-            SaveReceiptDao.Save(html, carrierId, EAttachmentEntityType.Insurance);
+            SaveReceiptDao.Save(html, carrierId, EAttachmentEntityType.DentalCarrier);
             
             MessageProvider.Show(new MessageDetails
             {

@@ -1,7 +1,5 @@
-// The part of IocContainer (IocContainer.cs) whose factories are not built yet: the factory files named in the
-// project's "gaps" list, ShowHeadOfHouseChangeController (Rallato.Controls.HeadOfHouseChange, in no part) and the
-// namespaces below that no part defines. Kept out of the build (see the project) until they build; moved here
-// from IocContainer.cs as they stood.
+// The part of IocContainer (IocContainer.cs) that sets the card payment factories: the provider-independent
+// ones, then the Worldpay or the Moneris set as the feature switch names the provider.
 using Pelnero.BillingStatements.Education;
 using Pelnero.BillingStatements.VerifyStatements.ViewModels;
 using Pelnero.Common.Entities;
@@ -61,29 +59,7 @@ using Brivino.Core.Entities;
 using Brivino.Pos.Moneris.Core.ManageConnectedDevice.SaveDeviceSettings.KeyExchange;
 using Pelnero.Common.Main.Factories.BillingStatements;
 using Rallato.ApptBook.API.Dao;
-using Pelnero.Common.Main.Factories.WinForms;
-using Pelnero.DorroRix.Core.Settings;
-using Brivino.Pos.Core.Settings.MerchantSettings;
-using Brivino.Pos.Core.Settings.PaymentTypes;
-using Brivino.Pos.Worldpay.Gui.WinForms.IndependentRefund;
-using Brivino.Pos.Worldpay.Core.IndependentRefund;
-using PaymentImport;
-using Rallato.Controls.Notifications.IfBoundaryProblems;
-using Rallato.Controls.Notifications.DorroRix;
-using Rallato.Controls.Notifications.AutoPay;
 using Rallato.Controls.HeadOfHouseChange;
-using Pelnero.DorroRix.Core.AutoPayment;
-using Pelnero.DorroRix.Core.CreditCardAutoPayment;
-using Pelnero.Common.Main.Factories.TransactionPresenters;
-using Pelnero.DorroRix.Core.Notifications;
-using Pelnero.Finance.Core.Configuration;
-using Rallato.Shared.Nondb.Configuration;
-using Pelnero.DorroRix.Core.WorldpayCoreSyncInterface;
-using Brivino.Logging.Entities;
-using Pelnero.Common.Main.Factories.TransactionDetails;
-using Pelnero.DorroRix.Core.DownloadDorroRixPaymentsToPaymentsQueue;
-using Brivino.Pos.Moneris.Core.IndependentRefund;
-using Rallato.Common.InsurancePayor;
 
 namespace Pelnero.Common.Main
 {

@@ -123,10 +123,12 @@ namespace Pelnero.Common.Main
             SignatureManager.SignatureManagerController.Factory = new SignatureManagerControllerFactory();
             SignatureManager.SignatureManagerService.Factory = new SignatureManagerServiceFactory();
             MissingAndUnsignedClinicalNoteCountService.Factory = new MissingAndUnsignedClinicalNoteCountServiceFactory();
+            // The preview that 204 shows before it files a printed document (FilingInfo.ShowPrintPreview).
+            Document.Presentation.Core.UnfiledPreviewController.Factory = new Pelnero.Common.Main.Factories.DocumentPresentation.DocumentPresentationControllerFactory();
             TextConsentViewModel.ViewFactory = new TextConsentViewFactory();
             // The modules' startup services (the survey and the daily auto-update check), which 243's ChartMain runs.
             NetPromoterScore.LaunchStartupServicesController.Factory = new LaunchStartupServicesControllerFactory();
-            // The factories whose parts or gaps are not built yet (IocContainer.Payments.cs, kept out).
+            // The card payment factories (IocContainer.Payments.cs).
             InitializePaymentFactories();
             // Worldpay and Moneris are exclusive: the early return keeps the Moneris set from also
             // running.
@@ -138,8 +140,7 @@ namespace Pelnero.Common.Main
             InitializeMonerisFactories();
         }
 
-        // Implemented in IocContainer.Payments.cs, kept out of the build until its factories build;
-        // until then these calls compile to nothing.
+        // Implemented in IocContainer.Payments.cs.
         static partial void InitializePaymentFactories();
         static partial void InitializeWorldpayFactories();
         static partial void InitializeMonerisFactories();

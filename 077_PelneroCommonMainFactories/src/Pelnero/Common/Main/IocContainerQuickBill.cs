@@ -35,6 +35,8 @@ namespace Pelnero.Common.Main
         {
             global::Pelnero.DorroRix.DataAccess.OptionsDao.Factory = new OptionsDaoFactory();
             FeatureFlipperService.Factory = new FeatureFlipperServiceFactory();
+            // The view models' commands (the generate window's choices, ...), as IocContainer sets them.
+            global::Brivino.Gui.Mvvm.BaseViewModel.CommandFactory = new global::Rallato.Common.Mvvm.CommandFactory();
             global::Pelnero.BillingStatements.Settings.EnableEStatementsController.Factory = new global::Pelnero.Common.Main.Factories.BillingStatements.EnableEStatementsControllerFactory();
             global::Pelnero.BillingStatements.VerifyStatements.EtransAccountExistsService.Factory = new global::Pelnero.Common.Main.Factories.BillingStatements.EtransAccountExistsServiceFactory();
             global::Pelnero.BillingStatements.FormatStatement.FormatStatementController.Factory = new global::Pelnero.Common.Main.Factories.BillingStatements.FormatStatementControllerFactory();
@@ -54,6 +56,21 @@ namespace Pelnero.Common.Main
             global::Pelnero.BillingStatements.VerifyStatements.ViewModels.TextConsentViewModel.ViewFactory = new TextConsentViewFactory();
             global::Pelnero.BillingStatements.Education.NotificationController.Factory = new BillingStatementNotificationControllerFactory();
             global::Rallato.RequestToPay.SendPaymentRequestByTextController.Factory = new SendPaymentRequestByTextControllerFactory();
+            global::Rallato.RequestToPay.DataAccess.SendPaymentRequestService.Factory = new SendPaymentRequestServiceFactory();
+            global::Rallato.RequestToPay.DataAccess.ShowSendPaymentRequestResultService.Factory = new ShowSendPaymentRequestResultServiceFactory();
+            // The statement runs (278's SendElectronicStatementsToWebService, the generate window's choices), their
+            // status windows, the submission history's services and the verify window's notes.
+            global::Brivino.Pos.Entities.BrivinoProductFactory.Instance = new global::Pelnero.BillingStatements.Entities.QuickBillProductFactory();
+            global::Pelnero.BillingStatements.ElectronicBillingStatementsController.Factory = new ElectronicBillingStatementsControllerFactory();
+            global::Pelnero.BillingStatements.ElectronicBillingStatementsForGivenGuarantorsController.Factory = new ElectronicOnlyBillingStatementsControllerFactory();
+            global::Pelnero.BillingStatements.Generate.GenerateBillingStatementController.Factory = new GenerateBillingStatementControllerFactory();
+            global::Pelnero.BillingStatements.Generate.SendToBatchController.Factory = new SendToBatchControllerFactory();
+            global::Pelnero.BillingStatements.Generate.SendToPrintController.Factory = new SendToPrintControllerFactory();
+            global::Pelnero.BillingStatements.Status.StatusPresenter.Factory = new StatusPresenterFactory();
+            global::Pelnero.BillingStatements.MultiStatusPresenter.Factory = new MultiStatusPresenterFactory();
+            global::Pelnero.BillingStatements.History.SubmissionHistoryService.Factory = new SubmissionHistoryServiceFactory();
+            global::Pelnero.BillingStatements.History.GetAccountSubmissionStatusHistoryController.Factory = new GetAccountSubmissionStatusHistoryControllerFactory();
+            global::Pelnero.BillingStatements.GuarantorNoteService.Factory = new GuarantorNoteServiceFactory();
         }
 
         // The payment settings screen (062/244) that LaunchQuickBillSettings opens, its Worldpay
@@ -62,6 +79,9 @@ namespace Pelnero.Common.Main
         {
             global::Pelnero.BillingStatements.Settings.OptionsProviderController.Factory = new global::Pelnero.Common.Main.Factories.BillingStatements.OptionsProviderControllerFactory();
             global::Rallato.PaymentSettings.PaymentSettingsController.Factory = new global::Pelnero.Common.Main.Factories.PaymentSettings.PaymentSettingsControllerFactory();
+            global::Pelnero.DorroRix.DataAccess.PermissionsService.Factory = new PermissionsServiceFactory();
+            global::Pelnero.BillingStatements.Settings.QuickBillSettingsController.Factory = new global::Pelnero.Common.Main.Factories.PaymentSettings.QuickBillSettingsPaymentSettingsControllerFactory();
+            global::Pelnero.BillingStatements.Settings.RegisterETransAccountService.Factory = new global::Pelnero.Common.Main.Factories.PaymentSettings.RegisterETransAccountServiceFactory();
             global::Pelnero.BillingStatements.Settings.LaunchPaymentSettingsController.Factory = new LaunchPaymentSettingsControllerFactory();
             global::Pelnero.BillingStatements.DeliveryMethodDialog.LaunchConsentHistoryDialogController.Factory = new global::Pelnero.Common.Main.Factories.PaymentSettings.LaunchConsentHistoryDialogControllerFactory();
             global::Pelnero.BillingStatements.DeliveryMethodDialog.LaunchDeliveryMethodDialogController.Factory = new global::Pelnero.Common.Main.Factories.PaymentSettings.LaunchDeliveryMethodDialogControllerFactory();

@@ -1,0 +1,2 @@
+namespace Rallato.Common.OptionsFramework { class H12A {} }
+namespace Rallato.POAssist.Progress.Items.Procs { class H12B {} }

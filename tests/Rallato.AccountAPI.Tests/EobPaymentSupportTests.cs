@@ -1,0 +1,50 @@
+using System;
+using AccountAPI.Data;
+using Rallato.AccountAPI.Payment.Batch;
+using Rallato.Persist.Core;
+using Xunit;
+
+namespace Rallato.AccountAPI.Tests
+{
+    /// <summary>
+    /// The batch insurance posting's matching of a remittance's lines to the claim's procedure codes, read
+    /// from the practice database stand-in (the test's own remittance claim).
+    /// </summary>
+    public class EobPaymentSupportTests
+    {
+        const int EobClaim = 944801;
+
+        static void Sql(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery(sql);
+        }
+
+        [Fact]
+        public void EachLinePaysOneProcedureByItsCodeAndAMissingAllowedAmountIsNull()
+        {
+            Sql($"DELETE FROM admin.eobclaimproc WHERE eobclaimid = {EobClaim}");
+            Sql($"DELETE FROM admin.eobclaim WHERE eobclaimid = {EobClaim}");
+            Sql($"INSERT INTO admin.eobclaim (eobclaimid, eobid, estatus, statuscode, claimpayamt, eobclaimamt) VALUES ({EobClaim}, 0, 0, 1, 110, 200)");
+            Sql($"INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, proccharge, procpmtamt, allowedamount) VALUES ({EobClaim}, 1, 'D1110', 100, 80, 90), ({EobClaim}, 2, 'D0120', 60, 30, -1)");
+            try
+            {
+                var support = new EobPaymentSupportClass(new ClaimData { EOBClaimID = EobClaim });
+
+                Assert.Equal(90m, support.GetEOB_AllowedAmount("d1110"));
+                Assert.Null(support.GetEOB_AllowedAmount("D0120"));
+                decimal paid;
+                Assert.True(support.GetEOB_PaymentAmount(out paid, "D1110"));
+                Assert.Equal(80m, paid);
+                Assert.False(support.GetEOB_PaymentAmount(out paid, "D1110"));
+                Assert.True(support.GetEOB_PaymentAmount(out paid, "D0120"));
+                Assert.Equal(30m, paid);
+            }
+            finally
+            {
+                Sql($"DELETE FROM admin.eobclaimproc WHERE eobclaimid = {EobClaim}");
+                Sql($"DELETE FROM admin.eobclaim WHERE eobclaimid = {EobClaim}");
+            }
+        }
+    }
+}
