@@ -53,7 +53,7 @@ namespace Rallato.AccountAPI.PaymentPlan
                 {
                     providerId = procedure.ProviderId;
                     TotalsRecord totalsRecord = new TotalsRecord(month, year, account, providerId, con);
-                    TotalsRecord.TotalTrans(totalsRecord, TotalsRecord.ETotalsFTransType.tFTrans_FinChg, procedure.Amount, 0.0M);
+                    TotalsRecord.TotalTrans(totalsRecord, TotalsRecord.ETotalsFTransType.TRANS_FINCHARGE, procedure.Amount, 0.0M);
                     saveSuccess = totalsRecord.Update(con);
                 }
                 catch (Exception ex)
@@ -92,7 +92,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 
 				// Defaults to 1 when the option is unset. Values other than procedure provider or
 				// specific default use the patient's primary provider.
-				int officeProviderOption	= OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_OfficeProvider, 1);
+				int officeProviderOption	= OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimBillingProvider, 1);
 				
 				if(officeProviderOption == (int)COptionsClaimsEOBs.EClaimsEOBsOfficeProvider.ClaimsEOBs_ProcedureProvider)
 				{
@@ -100,7 +100,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 				}
 				else if(officeProviderOption == (int)COptionsClaimsEOBs.EClaimsEOBsOfficeProvider.ClaimsEOBs_SpecificDefaultProvider)
 				{
-					string defaultProv	= OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_FixedProvider, string.Empty);
+					string defaultProv	= OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimBillingProviderID, string.Empty);
 					_claimRecord.ProvId = defaultProv;
 				}
 				else
@@ -167,7 +167,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 					}
 				}
 				// All we really care about is LGTotal (main estimate) and TotPatIns/TotPatInsCash (insurance paid)
-                InsEstimator.EstimatorSingleton.SetInsEstimator(thePatient.PatientId, 0, GuestimateOptions.GUESTIMATE_Default, false);
+                InsEstimator.EstimatorSingleton.SetInsEstimator(thePatient.PatientId, 0, GuestimateOptions.Default, false);
 				// The estimator is set up for this patient first, because the next call reads from
 				// it.
 				int estimate = InsEstimator.EstimatorSingleton.GetProcedureDataItem(procedure.ProcedureId,(int)InsEstimator.EstimatorSingleton.ProceduresArray.ProceDesc_LGTotal);
@@ -193,7 +193,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 			// based on the selected procedures and user defaults.
 			string renderProvider = string.Empty;
 			
-			renderProvOption = OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_RenderingProvider, 0);
+			renderProvOption = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimRenderingProvider, 0);
 			// The patient's primary provider is the starting value; the options below may replace
 			// it.
 			_claimRecord.RenderProvId = thePatient.PrimaryProvider.ProviderId;
@@ -211,14 +211,14 @@ namespace Rallato.AccountAPI.PaymentPlan
 			}//end if:[if option to use the procedure provider]
 			else if(renderProvOption == (int)COptionsClaimsEOBs.EClaimsEOBsRenderingProvider.ClaimsEOBs_SpecificDefaultProvider)
 			{
-				string tempProvId = OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_RenderingFixedProvider, string.Empty);
+				string tempProvId = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimRenderingProviderID, string.Empty);
 				if(tempProvId.Length > 0)
 				{
 					_claimRecord.RenderProvId = tempProvId;
 				}
 			}//end else if:[if option to use a specific default provider]
 			// Now to get the id for insurance company to pay:
-			payRscOption = OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_PayToProvider, 1);
+			payRscOption = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimPayToProvider, 1);
 
 			_claimRecord.PayRscId = thePatient.PrimaryProvider.ProviderId;
 
@@ -240,7 +240,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 			}//end if:[if payrsc option to use the procedure provider]
 			else if(payRscOption == (int)COptionsClaimsEOBs.EClaimsEOBsPayToProvider.ClaimsEOBs_SpecificDefaultProvider)
 			{
-				string provId = OptionsProvider.Default.GetOptionValue(OptionKey.ClaimsEOBs_PayToFixedProvider, string.Empty);
+				string provId = OptionsProvider.Default.GetOptionValue(OptionKey.DefaultClaimPayToProviderID, string.Empty);
 				// A fixed pay-to ID is applied only when it has more than one character, while the
 				// rendering ID above needs just one.
 				if(provId.Length > 1)

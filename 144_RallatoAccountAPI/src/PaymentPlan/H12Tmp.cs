@@ -1,2 +1,0 @@
-namespace Rallato.Common.OptionsFramework { class H12A {} }
-namespace Rallato.POAssist.Progress.Items.Procs { class H12B {} }
