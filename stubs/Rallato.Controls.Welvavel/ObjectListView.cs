@@ -327,6 +327,11 @@ namespace Rallato.Controls.Welvavel
 		{
 			Application.Idle -= RaiseSelectionChanged;
 			_selectionChangePending = false;
+			// A list closed with its window before the idle came reports nothing.
+			if (IsDisposed)
+			{
+				return;
+			}
 			// Only a real change is reported: rebuilding the rows with the same selection is none.
 			object[] selection = SelectedListItems().Select(i => i.Tag).ToArray();
 			if (selection.SequenceEqual(_lastSelection))
