@@ -184,9 +184,9 @@ namespace Rallato.PORep.Tests
                 Assert.Equal(new[] { patient.PatientId }, entries.Select(h => h.Patid));
                 Assert.Equal("Cleaning", entries[0].Apptreason);
             }
-            // Saving the appointment itself goes to the server's procedure, which is not there.
+            // Saving the appointment itself goes to the server's procedure (sent as c-tree's call text).
             appt.Pattern = new byte[18];
-            Assert.Contains("p_sp_editpatientappointment", Assert.ThrowsAny<Exception>(() => appt.Insert()).Message.ToLowerInvariant());
+            Assert.True(appt.Insert());
         }
 
         [Fact]
