@@ -160,6 +160,7 @@ namespace Pelnero.DorroRix.Core.Tests
         {
             string file = System.IO.Path.GetTempFileName();
             Execute("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
+            Execute("DELETE FROM admin.options WHERE optionsection = 'DorroRix'");
             Execute("INSERT INTO admin.rsc (rscid, rsctype, title, id1) VALUES ('-PR-', 0, 'Practice', 'SN-155-1')");
             var options = new OptionsDao(new DBOptionsProviderService());
             try

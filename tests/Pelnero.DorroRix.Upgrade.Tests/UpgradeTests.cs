@@ -17,9 +17,8 @@ namespace Pelnero.DorroRix.Upgrade.Tests
     /// The upgrade program's steps, run from its start on an office of the test's own: the suite's folder
     /// (General\ExePath) with the PowerPay Le EMV EasyPay32.dll and Ledger.exe.config, the data folder
     /// (General\CommonPath + Data) with RallatoData.inf and the PowerPay global settings, and the practice database
-    /// stand-in (admin.options, DorroRixGlobalSettings). Enabling DorroRix itself is 077's entry point, whose factory
-    /// IocContainer.Initialize does not set yet, and the plug-in's uninstall goes to the Digital Highway (licence
-    /// refused): the steps run up to there.
+    /// stand-in (admin.options, DorroRixGlobalSettings and DorroRix). Enabling DorroRix goes through 077's entry point;
+    /// the plug-in's uninstall goes to the Digital Highway (licence refused): the steps run up to there.
     /// </summary>
     public class UpgradeTests : IDisposable
     {
@@ -38,7 +37,7 @@ namespace Pelnero.DorroRix.Upgrade.Tests
             Directory.CreateDirectory(folder + "/cwd");
             Set("ExePath", exe);
             Set("CommonPath", Path.Combine(folder, "Common") + "/");
-            Sql("DELETE FROM admin.options WHERE optionsection = 'DorroRixGlobalSettings'");
+            Sql("DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix')");
             File.WriteAllText(data + "RallatoData.inf", "[EASYPAY DEFINITION MAP]\r\nInstalled=1\r\nDefID1=7\r\n[Features]\r\nIsProduction=0\r\n");
             File.WriteAllText(data + "PowerPay/DorroRix.EmvLite.GlobalSettings.xml", "<DorroRixGlobalSettings />");
             File.WriteAllText(exe + "Ledger.exe.config", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n  <appSettings>\n    <add key=\"LedgerMode\" value=\"Standard\" />\n  </appSettings>\n</configuration>\n");
@@ -53,7 +52,7 @@ namespace Pelnero.DorroRix.Upgrade.Tests
             Environment.CurrentDirectory = oldDirectory;
             Set("ExePath", oldExePath);
             Set("CommonPath", oldCommonPath);
-            Sql("DELETE FROM admin.options WHERE optionsection = 'DorroRixGlobalSettings'");
+            Sql("DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix')");
             if (oldSettings != null)
                 Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('DorroRixGlobalSettings', 'DorroRix', '" + oldSettings.ToString().Replace("'", "''") + "')");
             Directory.Delete(folder, true);
@@ -71,6 +70,7 @@ namespace Pelnero.DorroRix.Upgrade.Tests
             XElement config = XDocument.Load(exe + "Ledger.exe.config").Root;
             Assert.Equal("v4.0", (string)config.Element("startup").Element("supportedRuntime").Attribute("version"));
             Assert.Equal("Standard", (string)config.Element("appSettings").Element("add").Attribute("value"));
+            Assert.Equal("1", (string)Scalar("SELECT optionvalue FROM admin.options WHERE optionsection = 'DorroRix' AND optionkey = 'IsActivated'"));
 
             // Run again: the payment type is not listed twice, the earlier copy of the settings is kept, the config
             // is not written again.

@@ -55,6 +55,8 @@ namespace Rallato.AccountAPI.Tests
             Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
             Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
             Sql("DELETE FROM admin.options WHERE optionsection = 'OnlinePaymentSettings'");
+            // The allocation's adjustment types as set up by the office (options default to type 1).
+            Sql("DELETE FROM admin.options WHERE optionsection = 'Ledger' AND optionkey LIKE 'DefaultAllocation%'");
             Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Child})");
             Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({Guar}, {Child})");
         }

@@ -12,8 +12,11 @@ namespace Rallato.OptionProvider.Tests
     /// <summary>
     /// Options in the stand-in database (db/setup.sh must have run), the INF file and the registry.
     /// </summary>
-    public class OptionProviderTests
+    public class OptionProviderTests : System.IDisposable
     {
+        // The sections the tests write are left empty, as a new office has them.
+        public void Dispose() => NewConnection("Report", "Ledger", "QuickBill").Dispose();
+
         static Connection NewConnection(params string[] sectionsToClear)
         {
             Connection con = Manager.GetNewConnection();
