@@ -29,7 +29,9 @@ namespace Rallato.POAssist
                     Amount = p.Amount,
                     ProviderId = p.ProviderId ?? string.Empty,
                     ToothNumber = p.RangeStart,
-                    PrimInsurancePaidAmount = p.AmtPInsPaid
+                    PrimInsurancePaidAmount = p.AmtPInsPaid,
+                    PrimPreAuthAmount = p.PrPreAuthAmt,
+                    ScPreAuthAmount = p.ScPreAuthAmt
                 }).ToList();
         }
     }

@@ -24,9 +24,7 @@ namespace Rallato.POAssist
         public Claim(int claimId, IConnection connection)
         {
             record = (connection ?? Manager.GetNewConnection()).GetEntity<ClaimRecord>(claimId) ?? new ClaimRecord();
-            Procedures = record.ClaimId == 0 ? new List<ProcedureContainer>()
-                : GuesClaimProcedures.SelectByClaimId(connection, claimId)
-                    .Select(p => new ProcedureContainer { ProcedureId = p.ProcedureId, Code = p.AdaCode, AdaCode = p.AdaCode }).ToList();
+            Procedures = LoadProcedures(connection);
         }
 
         public int ClaimID => record.ClaimId;

@@ -12,7 +12,9 @@ namespace Rallato.POAssist
         // Done, with something the user is told about (e.g. merged, but a source could not be deleted)
         SuccessWithMessage,
         // The record was deleted at another workstation while it was edited here (the update-patient-info tabs count it as done)
-        RecordDeleted
+        RecordDeleted,
+        // Written in the caller's open transaction, which the caller commits (the payment plan task's run)
+        SuccessWithNoCommit
     }
 
     /// <summary>

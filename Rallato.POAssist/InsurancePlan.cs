@@ -1,3 +1,4 @@
+using Rallato.PORep;
 using Rallato.PORep.ViewBasedClasses;
 
 namespace Rallato.POAssist
@@ -33,6 +34,7 @@ namespace Rallato.POAssist
             PhoneNumber = plan.Phone ?? string.Empty;
             PhoneExt = plan.Phone_ext ?? string.Empty;
             Contact = plan.Contact ?? string.Empty;
+            ClaimFormat = new InsCarrierRecord(plan.Ins_id).ClaimFormat;
         }
 
         public int PlanId { get; set; }
@@ -58,5 +60,8 @@ namespace Rallato.POAssist
         public string PhoneExt { get; set; } = string.Empty;
 
         public string Contact { get; set; } = string.Empty;
+
+        /// <summary>The carrier's claim format (a claim format definition's id; admin.inscarrier claimfmt).</summary>
+        public short ClaimFormat { get; set; }
     }
 }

@@ -25,6 +25,7 @@ namespace Rallato.POAssist
         private string _otherId = string.Empty;
         private short _feeSchedule;
         private short _familyPosition;
+        private int _claimInfId;
         private List<ReferralActsRecord> _referrals;
 
         /// <summary>Makes this patient the one with the given id (an id that no row holds gives an invalid patient).</summary>
@@ -127,6 +128,12 @@ namespace Rallato.POAssist
             get { LoadMore(); return _feeSchedule; }
         }
 
+        /// <summary>The patient's claim information (admin.claiminfo) that a new claim of the patient takes; 0 for none.</summary>
+        public int ClaimInfId
+        {
+            get { LoadMore(); return _claimInfId; }
+        }
+
         /// <summary>The family position: 1 single, 2 married, 3 child, 4 other.</summary>
         public string FamilyPositionString
         {
@@ -194,7 +201,7 @@ namespace Rallato.POAssist
                 connection.Open();
                 using (IDbCommand command = connection.CreateCommand())
                 {
-                    command.CommandText = "SELECT otherid, feesched, fampos FROM admin.patient WHERE patid = ?";
+                    command.CommandText = "SELECT otherid, feesched, fampos, claiminfid FROM admin.patient WHERE patid = ?";
                     IDbDataParameter id = command.CreateParameter();
                     id.ParameterName = "@patid";
                     id.Value = PatientId;
@@ -206,6 +213,7 @@ namespace Rallato.POAssist
                             _otherId = reader.IsDBNull(0) ? string.Empty : Convert.ToString(reader.GetValue(0)).Trim();
                             _feeSchedule = reader.IsDBNull(1) ? (short)0 : Convert.ToInt16(reader.GetValue(1));
                             _familyPosition = reader.IsDBNull(2) ? (short)0 : Convert.ToInt16(reader.GetValue(2));
+                            _claimInfId = reader.IsDBNull(3) ? 0 : Convert.ToInt32(reader.GetValue(3));
                         }
                     }
                 }

@@ -1192,3 +1192,5 @@ BEGIN
   UPDATE admin.provider_view SET perm = p WHERE provid = _provid;
   IF NOT FOUND THEN RAISE EXCEPTION 'no user %', _provid; END IF;
 END $$;
+-- 144's payment plan task (InsuranceClaim): a new claim takes the patient's claim information (POAssist's Patient.ClaimInfId).
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS claiminfid integer;

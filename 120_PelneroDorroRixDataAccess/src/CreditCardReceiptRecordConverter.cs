@@ -160,7 +160,7 @@ namespace Pelnero.DorroRix.DataAccess
                 Status = (Rallato.Common.CreditCard.CreditCardReceiptTransactionStatus)receipt.TransactionStatus,
                 OrderId = receipt.OrderId,
                 TransactionNumber = receipt.TransactionNumber,
-                DataId = receipt.GetValue(ReceiptTypes.TransactionId).ToString(),
+                DataId = receipt.GetValue(ReceiptTypes.TransactionId)?.ToString(),
                 LastFour = receipt.LastFour,
                 ReceiptJson = receiptJson,
                 SignaureId = GetSignatureId(receipt),

@@ -1769,6 +1769,58 @@ internal partial class Module1
 		Rallato.Shared.Nondb.RallatoLauncherFuncs.LaunchPelneroApp(Rallato.Common.EPelneroModule.AUTOTASK, null);
 	}
 
+	internal unsafe static int LaunchCompleteAppointmentProcedures(int apptId, sbyte *szJson)
+	{
+		string json = new string(szJson);
+		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.CompleteApptRecProcedures(apptId, json))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal unsafe static int CreateNewProcedures(void* recordsToSave, int recordCount, int referralIdNumType, sbyte *szReferralIdNumber)
+	{
+		Console.WriteLine("[T]CreateNewProcedures called to generate procedures");
+		int result = 0;
+		// A zero or negative count skips all work and returns 0, and no unit of work is called.
+		if (recordCount > 0)
+		{
+			List<Rallato.POAssist.Progress.Items.ProcedureContainer> list = new List<Rallato.POAssist.Progress.Items.ProcedureContainer>();
+			int created = 0;
+			if (0 < recordCount)
+			{
+				int remaining = recordCount;
+				void* ptr = recordsToSave;
+				// Native records sit back to back with a fixed stride of 186 bytes. The pointer
+				// moves forward before the current record is parsed, so each pass reads exactly
+				// one record.
+				do
+				{
+					PROCEDURE* procedureRecord = (PROCEDURE*)ptr;
+					ptr = (void*)((byte*)ptr + 186);
+					// The int at byte offset 13 of each record is passed where
+					// ParseProcedureRecord takes the patient id, so every record carries its own
+					// patient.
+					Rallato.POAssist.Progress.Items.ProcedureContainer procedureContainer = ProcedureCompleteHelperWrapper.ParseProcedureRecord(procedureRecord, *(int*)((byte*)procedureRecord + 13));
+					// Each created procedure is marked with the override flag before the whole
+					// list is handed over in a single CreateProcedures call.
+					procedureContainer.OverrideProcedureFlag = true;
+					list.Add(procedureContainer);
+					remaining--;
+				}
+				while (remaining > 0);
+			}
+			string idNumber = new string(szReferralIdNumber);
+			if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.CreateProcedures(list, referralIdNumType, idNumber))
+			{
+				created = 1;
+			}
+			result = created;
+		}
+		return result;
+	}
+
 	internal unsafe static int SetTxComplete(PROCEDURE* procedureRecord, int patientId)
 	{
 		if (Rallato.Shared.UIPOAssist.ProcedureUILogicUnitOfWork.SetTxComplete(ProcedureCompleteHelperWrapper.ParseProcedureRecord(procedureRecord, patientId)))
@@ -2028,9 +2080,54 @@ internal partial class Module1
 		return 0;
 	}
 
+	internal static int _LaunchClaimOptionsDialog(int flags, int flavor, short claimFormat)
+	{
+		return Rallato.Shared.Forms.Insurance.ClaimOptionsForm.Launch(flags, flavor, claimFormat);
+	}
+
+	internal static int LaunchBatchPaymentDialog()
+	{
+		if (Rallato.AccountAPI.Payments.Forms.BatchPaymentForm.LaunchBatchPaymentForm() == DialogResult.OK)
+		{
+			return 1;
+		}
+		return 0;
+	}
+
+	internal unsafe static int NETW_LaunchAssignAdjustmentsTypesDialog(HWND__* hWnd, sbyte *szNote, byte parameters)
+	{
+		IntPtr intPtr = new IntPtr((void*)hWnd);
+		if (Rallato.Shared.Forms.AssignAdjustmentsDialog.Launch(intPtr, new string(szNote), (Rallato.Shared.Forms.AssignAdjustmentsDialogOptions)parameters))
+		{
+			return 1;
+		}
+		return 0;
+	}
+
 	internal static int LaunchMedAlertsEditorDlg(int patId)
 	{
 		return Rallato.Shared.Forms.MedAlertsEditor.Launch(patId);
+	}
+
+	internal static int LaunchMergeMedAlertsDlg(int isCalledViaWrapper)
+	{
+		byte calledViaWrapper;
+		if (isCalledViaWrapper == 1)
+			calledViaWrapper = 1;
+		else
+			calledViaWrapper = 0;
+		Rallato.Shared.Forms.MergeMedAlertDlg.IsCalledViaWrapper = (calledViaWrapper != 0);
+		return Rallato.Shared.Forms.MergeMedAlertDlg.Launch();
+	}
+
+	internal unsafe static void _GenerateMyVoiceURL(sbyte* urlString, int urlSize, sbyte* szJSONText)
+	{
+		string jsonString = new string(szJSONText);
+		string url = Rallato.Shared.MVSingleSignOn.CreateURL(jsonString);
+		sbyte* ptr = (sbyte*)(void*)Marshal.StringToHGlobalAnsi(url);
+		// strncpy leaves the URL without a terminator when its length reaches urlSize.
+		strncpy(urlString, ptr, (uint)urlSize);
+		Marshal.FreeHGlobal((IntPtr)(void*)ptr);
 	}
 
 	internal unsafe static void _LaunchFeeScheduleMaintDialog(HWND__* hWnd)
@@ -2051,6 +2148,13 @@ internal partial class Module1
 	internal static int _LaunchPostDatedCheques(int PatientId)
 	{
 		return new PostDatedChequesLaunchWrap().LaunchPostDatedCheques(PatientId);
+	}
+
+	internal unsafe static void _ShowBatchInsurancePaymentsDialog(HINSTANCE__* hInst, [System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)] bool bInitForElectronic)
+	{
+		ShowBatchInsurancePaymentsWrapper showBatchInsurancePaymentsWrapper = new ShowBatchInsurancePaymentsWrapper();
+		IntPtr intPtr = new IntPtr((void*)hInst);
+		showBatchInsurancePaymentsWrapper.ShowDialog(intPtr, bInitForElectronic);
 	}
 
 	internal static int _SendEClaims(int claimTypeSelection)

@@ -113,7 +113,7 @@ namespace Rallato.POAssist.EOB
     }
 
     /// <summary>One adjustment (group, reason, amount) of a remittance claim or of one of its procedures.</summary>
-    public class EOBClaimAdj
+    public partial class EOBClaimAdj
     {
         EOBClaimAdjRecord record = new EOBClaimAdjRecord();
 

@@ -18,6 +18,10 @@ namespace Rallato.Shared.Forms.Pacifiers
         private Thread thread;
         private Form form;
         private ProgressBar bar;
+        private bool ending;
+
+        /// <summary>Raised when the user closes the window before End (the caller stops waiting).</summary>
+        public event EventHandler AbortCallBack;
 
         public GenericPacifier(string title, string label)
         {
@@ -49,6 +53,7 @@ namespace Rallato.Shared.Forms.Pacifiers
             {
                 return;
             }
+            ending = true;
             OnForm(() => form.Close());
             thread.Join();
             thread = null;
@@ -81,6 +86,7 @@ namespace Rallato.Shared.Forms.Pacifiers
                 bar = new ProgressBar { Left = 12, Top = 48, Width = 336, Height = 20 };
                 form.Controls.Add(bar);
                 form.Shown += (s, e) => shown.Set();
+                form.FormClosing += (s, e) => { if (!ending) AbortCallBack?.Invoke(this, EventArgs.Empty); };
                 Application.Run(form);
             }
             catch (Exception)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Brivino.Pos.Core.CreditCardManager;
@@ -24,18 +25,24 @@ namespace Pelnero.Common.Main.Factories.Tests
     /// </summary>
     public class CardPaymentFactoryTests : IDisposable
     {
-        const int Guar = 940601, NewGuar = 940602, PaymentId = 940611, CardId = 940621, Port = 47843;
+        const int Guar = 940601, NewGuar = 940602, Payer = 940603, PaymentId = 940611, CardId = 940621, Port = 47843, Lane = 9406;
+        const byte PayType = 177;
         static readonly string Config = Path.Combine(Environment.CurrentDirectory, "CardPaymentFactoryTests", "triPOS.config");
         readonly PaymentStandIn standIn = new PaymentStandIn(Port);
         readonly List<string> seen = new List<string>();
         readonly Timer timer = new Timer { Interval = 200 };
+        readonly List<Tuple<string, string, object>> kept = new List<Tuple<string, string, object>>();
 
         public CardPaymentFactoryTests()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Config));
             File.WriteAllText(Config, $"<tripos><developerKey>k</developerKey><developerSecret>s</developerSecret><port>{Port}</port></tripos>");
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, 1, 1, 'Cardholder', 'Cass', 'T940'), ({NewGuar}, {NewGuar}, {Guar}, 1, 1, 'Cardholder', 'Nell', 'T940')");
+            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, 1, 1, 'Cardholder', 'Cass', 'T940'), ({NewGuar}, {NewGuar}, {Guar}, 1, 1, 'Cardholder', 'Nell', 'T940'), ({Payer}, {Payer}, {Payer}, 1, 1, 'Payer', 'Pia', 'T940')");
+            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Payer}, {Payer}, 1, 'Payer', 'Pia', 'T940', 'T940')");
+            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Payer}, 100, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T940', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
+            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, {PayType}, 'Pelnero Pay Card')");
             IocContainer.Initialize();
         }
 
@@ -43,6 +50,12 @@ namespace Pelnero.Common.Main.Factories.Tests
         {
             timer.Dispose();
             standIn.Dispose();
+            foreach (var option in kept)
+            {
+                Sql($"DELETE FROM admin.options WHERE optionsection = '{option.Item1}' AND optionkey = '{option.Item2}'");
+                if (option.Item3 is string old)
+                    Sql($"INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('{option.Item1}', '{option.Item2}', '{old.Replace("'", "''")}')");
+            }
             Clean();
         }
 
@@ -55,11 +68,48 @@ namespace Pelnero.Common.Main.Factories.Tests
         static void Clean()
         {
             Sql($"DELETE FROM admin.creditcardreceiptlink WHERE procedurelinkid = {PaymentId}");
-            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid = {Guar}");
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
+            Sql($"DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Payer}))");
+            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Payer})");
+            Sql($"DELETE FROM admin.signedconsent WHERE signedconsentid IN (SELECT consentid FROM admin.creditcardtokens WHERE guarid = {Payer})");
+            Sql($"DELETE FROM admin.creditcardtokens WHERE guarid = {Payer}");
+            Sql("DELETE FROM admin.consent WHERE consentformid = 940660");
+            Sql($"DELETE FROM admin.aging WHERE guarid = {Payer}");
+            Sql("DELETE FROM admin.totals WHERE provid = 'T940'");
+            Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
+            Sql($"DELETE FROM admin.v_patient WHERE patient_id = {Payer}");
+            Sql($"DELETE FROM admin.fullproclog WHERE guarid IN ({Guar}, {Payer})");
             Sql($"DELETE FROM admin.creditcardtokens WHERE creditcardtokenid = {CardId}");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {NewGuar})");
+            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {NewGuar}, {Payer})");
         }
+
+        static object Scalar(string sql)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                return con.ExecuteSQLScalarQuery(sql);
+        }
+
+        /// <summary>Sets an office setting as its settings window keeps it; the office's own value is put back at the end.</summary>
+        void Option(string section, string key, string value)
+        {
+            if (!kept.Any(k => k.Item1 == section && k.Item2 == key))
+                kept.Add(Tuple.Create(section, key, Scalar($"SELECT optionvalue FROM admin.options WHERE optionsection = '{section}' AND optionkey = '{key}'")));
+            Sql($"DELETE FROM admin.options WHERE optionsection = '{section}' AND optionkey = '{key}'");
+            Sql($"INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('{section}', '{key}', '{value}')");
+        }
+
+        static string Post(string path, string body) => new WebClient().UploadString($"http://127.0.0.1:{Port}/{path}", body);
+
+        static object Member(object o, string name, params object[] args)
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var method = o.GetType().GetMethod(name, flags);
+            return method != null ? method.Invoke(o, args) : o.GetType().GetField(name, flags).GetValue(o);
+        }
+
+        static string Texts(Form form) => string.Join(" / ", All(form).Where(c => c.Visible && (c is Label || c is TextBoxBase) && c.Text != "").Select(c => c.Text));
+
+        /// <summary>144's payment window for the guarantor's account, as 118's Enter Payment opens it for an amount due.</summary>
+        static void PaymentWindow(decimal amount) => Rallato.AccountAPI.Payment.Standard_and_Split.Business.PaymentController.LaunchForNewFromPaymentAgreement(Payer, amount);
 
         /// <summary>A card payment of 25.00 as the payment window leaves it: its receipt, and the ledger payment linked to it when linked.</summary>
         static DorroRixDataId Receipt(bool linked)
@@ -225,6 +275,123 @@ namespace Pelnero.Common.Main.Factories.Tests
             Assert.Equal(new[] { "Unable to process Payment Agreement with default payment settings. Please process the Payment Agreement through the Enter Payment window.",
                 "Declined. Credit card has been removed and is no longer saved for this account." }, outcome);
             Assert.Equal(new[] { "PaymentAgreementsWithCreditCardsToProcess:Process Due Amounts" }, seen);
+        }
+
+        [Fact]
+        public void CardPaymentFromThePaymentWindowStopsAtTheTriPosServiceCheck()
+        {
+            bool? zeroCanBeCharged = null;
+            Action<Form> atPayment = f => zeroCanBeCharged = ((Control)Member(f, "_processCardBtn")).Enabled;
+            Answer(new Dictionary<string, Action<Form>>
+            {
+                ["PaymentForm"] = f => f.BeginInvoke((Action)(() => { atPayment(f); f.DialogResult = DialogResult.Cancel; }))
+            });
+            // The mistake its check catches: a $0 card payment (Process Card stays disabled).
+            PaymentWindow(0m);
+            Assert.False(zeroCanBeCharged);
+
+            // Process Card (offered while DorroRix is activated): the device status window shows while the sale asks
+            // the local triPOS, a Windows service that Mono's ServiceController cannot query: triPOS's own message.
+            atPayment = f => Member(f, "ProcessNewCreditCardPayment");
+            PaymentWindow(25m);
+            Assert.Contains(seen, s => s.StartsWith("MessageBoxForm:Unable to communicate with triPOS."));
+            Assert.Equal(0, Convert.ToInt32(Scalar($"SELECT count(*) FROM admin.fullproclog WHERE guarid = {Payer}")));
+        }
+
+        [Fact]
+        public void SavedCardPurchaseFromThePaymentWindowPostsTheApprovedPayment()
+        {
+            // A card saved earlier: its payment account at the processor.
+            string token = System.Xml.Linq.XElement.Parse(Post("", "<PaymentAccountCreateWithTransID xmlns=\"https://transaction.elementexpress.com\"><TransactionID>77</TransactionID></PaymentAccountCreateWithTransID>"))
+                .Descendants().First(x => x.Name.LocalName == "PaymentAccountID").Value;
+            string receipt = null;
+            Answer(new Dictionary<string, Action<Form>>
+            {
+                ["PaymentForm"] = f => f.BeginInvoke((Action)(() =>
+                {
+                    var manager = Member(f, "_manager");
+                    manager.GetType().GetProperty("PaymentType").SetValue(manager, (short)PayType);
+                    var card = new ToolStripMenuItem { Tag = new CreditCardTokenData { CardType = CreditCardType.Visa, LastFour = "4242", Token = token } };
+                    Member(f, "savedCardsContextMenuStrip_ItemClicked", f, new ToolStripItemClickedEventArgs(card));
+                    if (f.Visible)
+                        f.DialogResult = DialogResult.Cancel;
+                })),
+                ["CreditCardTransactionReceiptView"] = f => { receipt = Texts(f); ClickText(f, "Close"); }
+            });
+            // The mistake its check catches: no payment type chosen for card payments in the Pelnero Pay settings.
+            Option("DorroRixGlobalSettings", "DorroRix", "{\"PaymentAgreementPaymentType\":-1}");
+            PaymentWindow(25m);
+            Assert.Contains("MessageBoxForm:Payment type has not been selected in Pelnero Pay Setup.", seen);
+            Assert.Null(receipt);
+
+            Option("DorroRixGlobalSettings", "DorroRix", $"{{\"PaymentAgreementPaymentType\":{PayType}}}");
+            standIn.Approve = true;
+            PaymentWindow(25m);
+            Assert.Contains("Approved", receipt);
+            Assert.Equal(-25m, Convert.ToDecimal(Scalar($"SELECT p.amt FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.guarid = {Payer} AND p.isdorrorix AND r.lastfour = '4242'")));
+        }
+
+        [Fact]
+        public void IndependentRefundFromTheLedgerStopsAtTheTriPosServiceCheck()
+        {
+            Answer(new Dictionary<string, Action<Form>>());
+            // As 278's DorroRixProcessRefund hands on the native adjustment record.
+            var adjustment = new Adjustment { Amount = 15m, PatientId = Payer, GuarantorId = Payer, IsDorroRix = true, ProviderId = "T940", AdjustmentTypeId = 1 };
+            Assert.Equal(DorroRix.DorroRixTransactionResult.Error, DorroRix.ProcessRefund(false, Payer, "Pia Payer", adjustment));
+            Assert.Contains(seen, s => s.StartsWith("MessageBoxForm:Unable to communicate with triPOS."));
+        }
+
+        [Fact]
+        public void CardSavedWithConsentIsListedAndItsConsentShownInTheCardManager()
+        {
+            Sql("INSERT INTO admin.consent (consentformid, consenttype, active, name, consenttext, version) VALUES (940660, 2, true, 'Card on file', 'I authorize the practice to charge my card on file.', 1)");
+            Option("PaymentMerchantCredentials", "DorroRix", "{\"AccountId\":\"1049940\",\"AcceptorId\":\"3928907\",\"AccountToken\":\"TK940\"}");
+            // The approved sale whose card the receipt window's Save Card keeps (its transaction is handed on).
+            Post("api/v1/configuration/lanes/serial", $"{{\"laneId\":{Lane},\"driver\":\"IngenicoRba\"}}");
+            standIn.PresentCard(Lane, "4111111111111111", 7, 29);
+            standIn.Approve = true;
+            string transaction = (string)Newtonsoft.Json.Linq.JObject.Parse(Post("api/v1/sale", $"{{\"laneId\":{Lane},\"transactionAmount\":\"25.00\"}}"))["transactionId"];
+            string consentButton = "Cancel", consent = null;
+            var cards = new List<string>();
+            Answer(new Dictionary<string, Action<Form>>
+            {
+                ["CreditCardConsentForm"] = f => ClickText(f, consentButton),
+                ["CreditCardManagerView"] = f => f.BeginInvoke((Action)(() =>
+                {
+                    var grid = All(f).OfType<DataGridView>().Single();
+                    cards.AddRange(grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))));
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                    ClickText(f, "View Consent");
+                    ClickText(f, "Close");
+                })),
+                ["SignedConsentForm"] = f => { consent = Texts(f); f.Close(); }
+            });
+            var request = new TokenizeTransactionRequest { OrderId = "940", TransactionId = transaction, LastFour = "1111", CardType = CreditCardType.Visa, PatientData = new PatientData { PatientId = Payer, GuarantorId = Payer, PatientName = "Pia Payer", GuarantorName = "Pia Payer" } };
+            var tokenize = Brivino.Pos.Core.TokenizeCreditCard.TokenizeCreditCardController.Factory;
+            // The mistake it checks: the cardholder's consent is cancelled, so nothing is saved.
+            Assert.False(tokenize.Make().Execute(new DorroRixDataId { PatientId = Payer }, request).IsSuccessful);
+            consentButton = "OK";
+            Assert.True(tokenize.Make().Execute(new DorroRixDataId { PatientId = Payer }, request).IsSuccessful);
+
+            DorroRix.LaunchCreditCardManager(Payer);
+            Assert.Equal(new[] { "************1111|Unknown|07/2029|Active" }, cards);
+            Assert.Contains("I authorize the practice to charge my card on file.", consent);
+        }
+
+        [Fact]
+        public void WebSyncPaymentIsPostedToTheLedgerWithItsReceipt()
+        {
+            var receipt = new CreditCardReceipt(PosProvider.Worldpay) { Amount = 30m, TransactionType = CreditCardTransactionType.Payment, CardType = CreditCardType.Visa, LastFour = "4444", TransactionNumber = "WS940", TransactionDateTime = DateTime.Now };
+            var payer = new PatientData { PatientId = Payer, GuarantorId = Payer, PatientName = "Pia Payer", GuarantorName = "Pia Payer" };
+            var post = Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment.PostOnlinePaymentController.Factory;
+            // The mistake its check catches: no payment type set up for online payments, so nothing is written.
+            Option("OnlinePaymentSettings", "Data", "{\"SelectedPaymentDefinitionTypeId\":0}");
+            Assert.False(post.Make().Execute(receipt, payer, "T940", SourceFieldType.Pelnero, "", "", "Paid online").Status);
+
+            Option("OnlinePaymentSettings", "Data", $"{{\"SelectedPaymentDefinitionTypeId\":{PayType}}}");
+            var posted = post.Make().Execute(receipt, payer, "T940", SourceFieldType.Pelnero, "", "", "Paid online");
+            Assert.True(posted.Status);
+            Assert.Equal("-30.0000 4444", Scalar($"SELECT p.amt || ' ' || r.lastfour FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.procid = {posted.PaymentRecordId} AND p.isdorrorix"));
         }
     }
 }

@@ -23,6 +23,11 @@ namespace Rallato.Common.Claims
         EOBProcessStatusReversalOfPrevPayment = 22,
         EOBNotOurClaim = 23,
         EOBPreDeterminationPricingNoPayment = 25,
-        EOBReviewed = 27
+        EOBReviewed = 27,
+        // The statuses that 144's batch insurance payment (AccountManager) reads beside the X12 codes above:
+        // a paid line that maps to no procedure of the claim (primary, secondary), and a provider-level adjustment.
+        ProcedureNotMapped = 100,
+        ProcedureNotMappedSecondary = 101,
+        ProviderAdjustment = 102
     }
 }

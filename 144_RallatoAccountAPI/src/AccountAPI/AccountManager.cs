@@ -13,6 +13,7 @@ using Rallato.POAssist.EOB;
 using Rallato.POAssist.Progress.Items;
 using Rallato.AccountAPI.Payment.Batch;
 using Rallato.AccountAPI.Data;
+using AccountAPI.Data;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Forms.Pacifiers;
 using System.Threading.Tasks;
@@ -82,7 +83,7 @@ namespace AccountAPI
             bool isSel = false;
             sPatientName = string.Empty;
 
-            Rallato.Shared.Forms.SelectPatientForm.Launch(ref patient, ref isSel, "", Rallato.Common.EPelneroModule.ACCOUNT);
+            Rallato.Shared.Forms.SelectPatientForm.Launch(null, ref patient, ref isSel, "", Rallato.Common.EPelneroModule.Ledger);
             if (isSel)
             {
                 sPatientName = patient.Name_LFM;
@@ -324,12 +325,12 @@ namespace AccountAPI
                 // The EOB says it was posted but the claim is not complete. The EOB row is
                 // rewritten as information-only, with its totals reset to the pay amount and zero
                 // adjustment. The reloaded row is then used for the rest of this method.
-                if (eobClaim.EStatus == EEOBeStatusType.LoadedPosted && claim.Status != EClaimStatus.Completed)
+                if (eobClaim.EStatus == EEOBeStatusType.EOBeStatusPosted && claim.Status != EClaimStatus.Paid)
                 {
                     try
                     {
                         EOBClaim newEOBClaim = new EOBClaim(eobClaim.EOBClaimID);
-                        newEOBClaim.EStatus = EEOBeStatusType.InformationOnly;
+                        newEOBClaim.EStatus = EEOBeStatusType.EOBeStatusInvSkipped;
                         newEOBClaim.PaymentTotal = eobClaim.ClaimPayAmount;
                         newEOBClaim.AdjustmentTotal = 0;
                         newEOBClaim.DbUpdate();
@@ -342,10 +343,10 @@ namespace AccountAPI
                     }
                 }
                 //if has claim and eobStatus in pending mode
-                if (claim.Status == EClaimStatus.Completed && eobClaim.EStatus == EEOBeStatusType.Created)
+                if (claim.Status == EClaimStatus.Paid && eobClaim.EStatus == EEOBeStatusType.EOBeStatusUnprocessed)
                 {
                     //set payment type to indicate eob can be posted again
-                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
+                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                     {
                         claimData.PaymentType = PaymentTypes.PRI_ADDITIONAL;
                     }
@@ -359,7 +360,7 @@ namespace AccountAPI
                 if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment)
                 {
                     //set payment type to indicate eob can be posted again
-                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
+                    if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                     {
                         claimData.PaymentType = PaymentTypes.PRI_ADJUSTMENT;
                     }
@@ -368,7 +369,7 @@ namespace AccountAPI
                         claimData.PaymentType = PaymentTypes.SEC_ADJUSTMENT;
                     }
                 }
-                else if (eobClaim.StatusCode == EEOBProcessStatusType.Denied)
+                else if (eobClaim.StatusCode == EEOBProcessStatusType.EOBDenied)
                 {
                     claimData.PaymentType = PaymentTypes.DENIED;
                 }
@@ -379,11 +380,11 @@ namespace AccountAPI
                     {
                         claimData.eStatus = Data.EStatus.OK;
                     }
-                    else if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment && claim.Status == EClaimStatus.Completed)
+                    else if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment && claim.Status == EClaimStatus.Paid)
                     {
                         claimData.eStatus = Data.EStatus.OK;
                     }
-                    else if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment && claim.Status != EClaimStatus.Completed)
+                    else if (eobClaim.StatusCode == EEOBProcessStatusType.ProviderAdjustment && claim.Status != EClaimStatus.Paid)
                     {
                         claimData.eStatus = Data.EStatus.INVALID;
                     }
@@ -415,10 +416,10 @@ namespace AccountAPI
                     {
                         EOBClaim newEOBClaim = new EOBClaim(eobClaim.EOBClaimID);
                         newEOBClaim.RallatoClaimID = 0;
-                        if (newEOBClaim.EStatus != EEOBeStatusType.Created)
+                        if (newEOBClaim.EStatus != EEOBeStatusType.EOBeStatusUnprocessed)
                         {
                             claimData.eStatus = Data.EStatus.DELETED;
-                            newEOBClaim.EStatus = EEOBeStatusType.Other;
+                            newEOBClaim.EStatus = EEOBeStatusType.EOBeStatusNFDeleted;
                         }
                         else
                         {
@@ -448,11 +449,11 @@ namespace AccountAPI
                 //Primary
                 if (!IsInformationEOB(eobClaim.StatusCode))
                 {
-                    if (eobClaim.StatusCode == EEOBProcessStatusType.Payment || eobClaim.StatusCode == EEOBProcessStatusType.ForwardedToDownOther)
+                    if (eobClaim.StatusCode == EEOBProcessStatusType.EOBProcessStatusPrimary || eobClaim.StatusCode == EEOBProcessStatusType.EOBProcessStatusPrimaryForwarded)
                     {
                         claimData.PaymentType = PaymentTypes.PRI_PAYMENT;
                     }
-                    else if (eobClaim.StatusCode == EEOBProcessStatusType.PaymentSecondary || eobClaim.StatusCode == EEOBProcessStatusType.ForwardedToDownOtherSecondary)
+                    else if (eobClaim.StatusCode == EEOBProcessStatusType.EOBProcessStatusSecondary || eobClaim.StatusCode == EEOBProcessStatusType.EOBProcessStatusSecondaryForwarded)
                     {
                         claimData.PaymentType = PaymentTypes.SEC_PAYMENT;
                     }
@@ -464,7 +465,7 @@ namespace AccountAPI
                     {
                         claimData.PaymentType = PaymentTypes.UNKNOWN_ADJ;
                     }
-                    else if (eobClaim.StatusCode == EEOBProcessStatusType.Denied)
+                    else if (eobClaim.StatusCode == EEOBProcessStatusType.EOBDenied)
                     {
                         claimData.PaymentType = PaymentTypes.DENIED;
                     }
@@ -485,17 +486,17 @@ namespace AccountAPI
             // Created or any unlisted state stays pending.
             switch (eobClaim.EStatus)
             {
-                case EEOBeStatusType.LoadedPosted:
+                case EEOBeStatusType.EOBeStatusPosted:
                     claimData.PaidStatus = PaidStatus.POSTED;
                     break;
-                case EEOBeStatusType.CreateManualPayment:
-                case EEOBeStatusType.CreateProviderAdjustment:
-                case EEOBeStatusType.InformationOnly:
-                case EEOBeStatusType.Other:
-                case EEOBeStatusType.ProcessedNoUpdates:
+                case EEOBeStatusType.EOBeStatusSkipped:
+                case EEOBeStatusType.EOBeStatusEOBSkipped:
+                case EEOBeStatusType.EOBeStatusInvSkipped:
+                case EEOBeStatusType.EOBeStatusNFDeleted:
+                case EEOBeStatusType.EOBeStatusNFSkipped:
                     claimData.PaidStatus = PaidStatus.SKIPPED;
                     break;
-                case EEOBeStatusType.Created:
+                case EEOBeStatusType.EOBeStatusUnprocessed:
                 default:
                     claimData.PaidStatus = PaidStatus.PENDING;
                     break;
@@ -503,7 +504,7 @@ namespace AccountAPI
             
             // Posted EOBs show the totals saved at posting. All others show the remittance amount
             // with no adjustment.
-            if (eobClaim.EStatus == EEOBeStatusType.LoadedPosted)
+            if (eobClaim.EStatus == EEOBeStatusType.EOBeStatusPosted)
             {
                 claimData.Paid = eobClaim.PaymentTotal;
                 claimData.Adjustment = eobClaim.AdjustmentTotal;
@@ -557,7 +558,7 @@ namespace AccountAPI
                     checkSum = claim.GetPaymentSumForBatchFilter(date.GetValueOrDefault(DateTime.MinValue), checkNum, bankNum, out count);
                     // This overrides anything SetPaidAmounts set. The claim counts as posted only
                     // when a matching payment exists in the filter.
-                    if ((claim.Status == EClaimStatus.Completed || claim.PartiallyPaid) && count > 0)
+                    if ((claim.Status == EClaimStatus.Paid || claim.PartiallyPaid) && count > 0)
                     {
                         claimData.PaidStatus = PaidStatus.POSTED;
                         claimData.Paid = Math.Abs(checkSum);
@@ -571,7 +572,7 @@ namespace AccountAPI
                     }
                 }
 
-                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
+                if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                 {
                     claimData.PaymentType = PaymentTypes.PRI_PAYMENT;
                 }
@@ -601,7 +602,7 @@ namespace AccountAPI
 
                 // Only primary or payor claims can report a secondary, and only when a secondary
                 // carrier id is set.
-                claimData.HasSecondaryInsurance = (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
+                claimData.HasSecondaryInsurance = (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
                                                     && claim.SecInsID != 0;
 
                 claimData.ClaimStatus = GetClaimStatus(claim);
@@ -613,7 +614,7 @@ namespace AccountAPI
             AccountAPI.Data.ClaimStatus ret;
             switch (claim.Status)
             {
-                case EClaimStatus.Completed:
+                case EClaimStatus.Paid:
                     ret = AccountAPI.Data.ClaimStatus.Received;
                     break;
                 case EClaimStatus.Sent:
@@ -637,7 +638,7 @@ namespace AccountAPI
                         case EClaimSentStatus.eRejected:
                             ret = AccountAPI.Data.ClaimStatus.eRejected;
                             break;
-                        case EClaimSentStatus.EMPTY:
+                        case EClaimSentStatus.SystemSent:
                         default:
                             ret = AccountAPI.Data.ClaimStatus.Sent;
                             break;
@@ -655,7 +656,7 @@ namespace AccountAPI
         {
             // Completed claims are dated by receipt. Others use the sent date, or the created date
             // if never sent.
-            if (claim.Status != EClaimStatus.Completed)
+            if (claim.Status != EClaimStatus.Paid)
             {
                 if (claim.DateSent != DateTime.MinValue)
                 {
@@ -674,7 +675,7 @@ namespace AccountAPI
 
         public static void SetPaidAmounts(Data.ClaimData claimData, Claim claim, bool setPaidAmounts)
         {
-            if (setPaidAmounts && claim.Status == EClaimStatus.Completed)
+            if (setPaidAmounts && claim.Status == EClaimStatus.Paid)
             {
                 claimData.PaidStatus = PaidStatus.POSTED;
                 claimData.Paid = claim.TotalPaid;
@@ -829,11 +830,11 @@ namespace AccountAPI
                             {
                                 claimPayment.AddDeductible(iClaimProcID, eobClaimAdj.ClaimAdjAmount);
                                 EDeductibleType dType = claim.GetProceduresDeductibleType(iClaimProcID);
-                                if (dType == EDeductibleType.Preventative)
+                                if (dType == EDeductibleType.Preventive)
                                 {
                                     claimPayment.DeductiblePrev += eobClaimAdj.ClaimAdjAmount;
                                 }
-                                else if (dType == EDeductibleType.OtherDed)
+                                else if (dType == EDeductibleType.Other)
                                 {
                                     claimPayment.DeductibleOth += eobClaimAdj.ClaimAdjAmount;
                                 }
@@ -853,11 +854,11 @@ namespace AccountAPI
                         //ClaimAdj - DENTALXCHANGE
                         //                - 131 chargeexceedsmax
                         //ClaimAdj - Pat 195 payment refund reason is 45 as well.
-                        else if ((eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.Correction &&
+                        else if ((eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.EOBTransactionHandlingTypeCO &&
                          (eobClaimAdj.ClaimAdjReason.Equals(X12_ChargeExceedsMaximumAllowed)
                          || eobClaimAdj.ClaimAdjReason.Equals(X12_ChargeExceedsMaximumAllowed_OutdatedUse45)))
                          || eobClaimAdj.ClaimAdjReason.Equals(X12_ClaimSpecifiedNegotiatedDiscount)
-                         || (eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.RemittanceNotification &&
+                         || (eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.EOBTransactionHandlingTypeOA &&
                          eobClaimAdj.ClaimAdjReason.Equals(X12_PatientRefundAmount))
                         )
                         {
@@ -876,7 +877,7 @@ namespace AccountAPI
                         //ClaimAdj - 195 - payment recovered - this adjustment was is currently not being forwared due to
                         //created as an adjustment instead of an itemized payment - however if more elements are found this
                         //could be supportedby x12
-                        else if ((eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.RemittanceNotification && eobClaimAdj.ClaimAdjReason.Equals("195")))
+                        else if ((eobClaimAdj.ClaimAdjGroup == EEOBClaimAdjGroupType.EOBTransactionHandlingTypeOA && eobClaimAdj.ClaimAdjReason.Equals("195")))
                         {
                             int iClaimProcID = GetMappedRallatoID(eobClaimAdj.EOBProcID);
                             if (iClaimProcID != 0)
@@ -1007,7 +1008,7 @@ namespace AccountAPI
             {
                 if (m_InsuranceEstimatior == null || m_InsuranceEstimatior.CaseId != claim.ClaimID)
                 {
-                    m_InsuranceEstimatior = new EstimateHelper(claim.PatientId, claim.ClaimID, InsEstimator.GuesEnums.GuestimateOptions.StoredOnly);
+                    m_InsuranceEstimatior = new EstimateHelper(claim.PatientId, claim.ClaimID, InsEstimator.GuesEnums.GuestimateOptions.DontCalculateTreatmentPlan);
                 }
                 return m_InsuranceEstimatior;
             }
@@ -1020,7 +1021,7 @@ namespace AccountAPI
 
             data.ProcedureID = procedure.ProcedureId;
             //the medical code is used for EDI systems
-            if (claim.InsType == EClaimInsType.SecondaryDentalClaim || claim.InsType == EClaimInsType.SecondaryMedical)
+            if (claim.InsType == EClaimInsType.SecondaryDentalClaim || claim.InsType == EClaimInsType.SecondaryMedicalClaim)
             {
                 data.Code = procedure.MedicalLog.AMACode;
             }
@@ -1048,7 +1049,7 @@ namespace AccountAPI
                 data.AllowedAmt = insPaymentMapRecords.FirstOrDefault(i => i.AdaCodeId == procedure.ProcedureCodeId)?.AllowedAmount;
             }
             //pre-authorizations only apply to primary insurance
-            if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.Payor)
+            if (claim.InsType == EClaimInsType.PrimaryDentalClaim || claim.InsType == EClaimInsType.PrimaryMedicalClaim)
             {
                 data.PreAuth = procedure.PrimPreAuthAmount;
                 if (estimator != null)
@@ -1207,15 +1208,15 @@ namespace AccountAPI
                 {
                     Claim tClaim = new Claim(claimID);
                     eDedT = tClaim.GetProceduresDeductibleType(data.ProcedureID);
-                    if (eDedT == EDeductibleType.StandardDed)
+                    if (eDedT == EDeductibleType.Standard)
                     {
                         standard = standard + data.Deductible;
                     }
-                    else if (eDedT == EDeductibleType.Preventative)
+                    else if (eDedT == EDeductibleType.Preventive)
                     {
                         preventive = preventive + data.Deductible;
                     }
-                    else if (eDedT == EDeductibleType.OtherDed)
+                    else if (eDedT == EDeductibleType.Other)
                     {
                         other = other + data.Deductible;
                     }
@@ -1346,34 +1347,17 @@ namespace AccountAPI
             bool infoEOB = true;
             switch (statusCode)
             {
-                case EEOBProcessStatusType.Payment:
-                case EEOBProcessStatusType.PaymentSecondary:
+                case EEOBProcessStatusType.EOBProcessStatusPrimary:
+                case EEOBProcessStatusType.EOBProcessStatusSecondary:
                 case EEOBProcessStatusType.ProcedureNotMapped:
-                case EEOBProcessStatusType.Denied:
-                case EEOBProcessStatusType.ForwardedToDownOther:
-                case EEOBProcessStatusType.ForwardedToDownOtherSecondary:
+                case EEOBProcessStatusType.EOBDenied:
+                case EEOBProcessStatusType.EOBProcessStatusPrimaryForwarded:
+                case EEOBProcessStatusType.EOBProcessStatusSecondaryForwarded:
                 case EEOBProcessStatusType.ProcedureNotMappedSecondary:
                 case EEOBProcessStatusType.ProviderAdjustment:
                     infoEOB = false;
                     break;
-                case EEOBProcessStatusType.UnableToMapProvider:
-                case EEOBProcessStatusType.BadPolicyOrCoverage:
-                case EEOBProcessStatusType.AutoProcessingStopped:
-                case EEOBProcessStatusType.OutOfNetwork:
-                case EEOBProcessStatusType.OutOfNetworkFeeSchedule:
-                case EEOBProcessStatusType.ForwardedToDown:
-                case EEOBProcessStatusType.PrimaryPaidDifference:
-                case EEOBProcessStatusType.Retracted:
-                case EEOBProcessStatusType.ReversedAndCorrected:
-                case EEOBProcessStatusType.Reversal:
-                case EEOBProcessStatusType.RemittanceAdvice:
-                case EEOBProcessStatusType.Correction:
-                case EEOBProcessStatusType.InvalidPriorID:
-                case EEOBProcessStatusType.ForwardedReversal:
-                case EEOBProcessStatusType.ReversalNoRepricingNoForwarding:
-                case EEOBProcessStatusType.SoftMatchedRepricingForwarded:
-                case EEOBProcessStatusType.PlanIsNotRepriced:
-                case EEOBProcessStatusType.MaximumBenefitsReached:
+                case EEOBProcessStatusType.EOBProcessStatusReversalOfPrevPayment:
                 default: 
                     infoEOB = true;
                     break;

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 
 using Rallato.Common;
 using Rallato.Common.Claims;
-using Rallato.Common.Entities;
-using Rallato.Common.Persistence.Inscarriers;
+using Rallato.AccountAPI.Data;
 using Rallato.POAssist;
 
 namespace AccountAPI {
@@ -116,7 +115,7 @@ namespace AccountAPI {
         /// Any value other than Medical selects Dental.
         /// </summary>
         public void SetInsType(EEOBClaimType insType) {
-            if (insType == EEOBClaimType.Medical) {
+            if (insType == EEOBClaimType.EOBClaimMedical) {
                 MedicalRB.Checked = true;
             } else {
                 DentalRB.Checked = true;
@@ -234,7 +233,7 @@ namespace AccountAPI {
                     if (e.Value != null) {
                         // Primary and Single coverage both show as "Pri". Every other value shows
                         // as "Sec".
-                        if ((EClaimInsType)e.Value == EClaimInsType.PrimaryDentalClaim || EClaimInsType.Single == (EClaimInsType)e.Value) {
+                        if ((EClaimInsType)e.Value == EClaimInsType.PrimaryDentalClaim || EClaimInsType.PrimaryMedicalClaim == (EClaimInsType)e.Value) {
                             e.Value = "Pri";
                         } else {
                             e.Value = "Sec";

@@ -10,7 +10,6 @@ using Rallato.POAssist.Progress.Items;
 using Rallato.Persist;
 using Rallato.LegacyReports;
 using Rallato.Common.OptionsFramework;
-using Rallato.POAssist.Progress.Items.Procs;
 using Rallato.Common.Progress;
 using Rallato.Persist.Common;
 using Rallato.Common;
@@ -81,8 +80,8 @@ namespace Rallato.AccountAPI.PaymentPlan
 				Patient insuredPatient		= null;
 
 				_claimRecord.DateOfClaim	= claimDate;	
-				_claimRecord.ClaimType		= (byte)ClaimRecord.EClaimRecType.ClaimRecType_Pending;	
-				_claimRecord.Status			= (byte)ClaimRecord.EClaimRecFStatus.ClaimRecFStatus_pending;
+				_claimRecord.ClaimType		= (byte)EClaimType.Claim;	
+				_claimRecord.Status			= (byte)EClaimStatus.Created;
 
 				_claimRecord.InsType		= (EClaimInsType)insuranceType;
 
@@ -170,7 +169,7 @@ namespace Rallato.AccountAPI.PaymentPlan
                 InsEstimator.EstimatorSingleton.SetInsEstimator(thePatient.PatientId, 0, GuestimateOptions.Default, false);
 				// The estimator is set up for this patient first, because the next call reads from
 				// it.
-				int estimate = InsEstimator.EstimatorSingleton.GetProcedureDataItem(procedure.ProcedureId,(int)InsEstimator.EstimatorSingleton.ProceduresArray.ProceDesc_LGTotal);
+				int estimate = InsEstimator.EstimatorSingleton.GetProcedureDataItem(procedure.ProcedureId,(int)EProcedureEst.TotalInsEst);
 				_claimRecord.Est				= new decimal(estimate);	
 				_claimRecord.TotalBilled		= procedure.Amount;
 
@@ -274,7 +273,7 @@ namespace Rallato.AccountAPI.PaymentPlan
 				if(string.Compare(provider.ProviderId, provId) == 0)
 				{
 					found = true;
-					if(provider.ProviderType == EProviderType.PrimaryProvider)
+					if(provider.ProviderType == EProviderType.Dentist)
 					{
 						isPrimary = true;
 					}
@@ -296,8 +295,8 @@ namespace Rallato.AccountAPI.PaymentPlan
 			try
 			{
 				_claimRecord.RptRecordId		= theReport._reportRec.Rptid;
-				_claimRecord.Status				= (byte)ClaimRecord.EClaimRecFStatus.ClaimRecFStatus_printed;
-				_claimRecord.SentClaimStatus	= (byte)ClaimRecord.EClaimRecFSentStatus.ClaimRecFSentStatus_printed;
+				_claimRecord.Status				= (byte)EClaimStatus.Sent;
+				_claimRecord.SentClaimStatus	= (byte)EClaimSentStatus.Printed;
 				_claimRecord.DateSent			= DateTime.Today;
 				saveSuccess = _claimRecord.Update(con);
 			}//end try

@@ -604,7 +604,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
         /// </summary>
         private string GetResponseMessage(BaseTransactionResponse transactionResponse, TransactionReceiptResponse transactionReceiptResponse)
         {
-            if (transactionResponse.StatusCode == StatusCode.Success) return GetApprovedMessage(transactionResponse);
+            if (transactionResponse.StatusCode == StatusCode.Success || (transactionResponse.StatusCode == StatusCode.Approved && transactionResponse.IsApproved)) return GetApprovedMessage(transactionResponse);
 
             if (transactionResponse.StatusCode == StatusCode.Failed) return GetDeclinedMessage(transactionResponse, transactionReceiptResponse);
 

@@ -37,7 +37,7 @@ namespace Brivino.Pos.Worldpay.Core.Settings
                 AccountToken = globalWorldpaySettings.AccountToken,
                 TriPosInstalled = validateTriPosService.IsInstalled(),
                 Devices = GetDevices(dataId),
-                IsTriPosCloud = posFeatureFlipperService.PosProviderIs(PosProvider.Worldpay),
+                IsTriPosCloud = posFeatureFlipperService.PosProviderIs(PosProvider.WorldpayCloud),
                 DataId = dataId
             };
 

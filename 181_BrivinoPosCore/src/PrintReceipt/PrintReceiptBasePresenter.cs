@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using System.Web;
+using System.Net;
 using Brivino.Core.Entities;
 using Brivino.Logging;
 using Brivino.Pos.Entities;
@@ -220,7 +220,7 @@ namespace Brivino.Pos.Core.PrintReceipt
             {
                 // The footer text is HTML-encoded so that markup typed in the setting shows up as
                 // text on the receipt.
-                var footer = HttpUtility.HtmlEncode(printCreditCardReceipt.CustomFooter);
+                var footer = WebUtility.HtmlEncode(printCreditCardReceipt.CustomFooter);
 
                 return htmlTemplate.Replace(CustomFooterTag, footer);
             }
@@ -281,10 +281,10 @@ namespace Brivino.Pos.Core.PrintReceipt
 
         private static string InsertPracticeInfo(string htmlTemplate, PracticeSettings practiceSettings)
         {
-            return htmlTemplate.Replace("<!--PracticeName-->", HttpUtility.HtmlEncode(practiceSettings.PracticeName))
-                    .Replace("<!--PracticeStreet1-->", HttpUtility.HtmlEncode(practiceSettings.Street1))
-                    .Replace("<!--PracticeStreet2-->", HttpUtility.HtmlEncode(practiceSettings.Street2))
-                    .Replace("<!--PracticeLastLine-->", HttpUtility.HtmlEncode(practiceSettings.LastLine));
+            return htmlTemplate.Replace("<!--PracticeName-->", WebUtility.HtmlEncode(practiceSettings.PracticeName))
+                    .Replace("<!--PracticeStreet1-->", WebUtility.HtmlEncode(practiceSettings.Street1))
+                    .Replace("<!--PracticeStreet2-->", WebUtility.HtmlEncode(practiceSettings.Street2))
+                    .Replace("<!--PracticeLastLine-->", WebUtility.HtmlEncode(practiceSettings.LastLine));
         }
 
         private static string InsertReceiptType(string htmlTemplate, ReceiptType receiptType)

@@ -121,6 +121,8 @@ namespace Rallato.POAssist.Progress.Items
                 ClassFive = surface.Contains("5"),
                 DO_NOT_USE_THIS_SR_FlagEx = (int)SurfaceRestorationCustomizationFlags,
                 TxCaseId = TxCaseId,
+                DonotBillIns = DonotBillToInsurance,
+                ClaimId = ClaimId,
             };
             record.Surface = surface;
             if (WorkStartAndCompleteDatesRequired && ChartStatus == EChartStatus.Completed)

@@ -259,7 +259,7 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
 
                     if (succeed)
                     {
-                        Rallato.Shared.Legacy.LegacyFuncs.RefreshLegacyWindow(Common.EPelneroModule.ManageAccounting);
+                        Rallato.Shared.Legacy.LegacyFuncs.RefreshLegacyWindow(Common.EPelneroModule.Ledger);
                     }
                     else
                     {
@@ -301,10 +301,10 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
             innerClause.Append((isForExcluded == true ? "> 120" : "< 121"));
 
             innerClause.Append(" AND p.firstchargedate <= ");
-            innerClause.Append(DateUtilities.GetSQLDateString(ChargeDate));
+            innerClause.Append(PORep.FamilyFile.SmallPatientRecord.GetSQLDateString(ChargeDate));
 
             innerClause.Append(" AND (p.lastchargedate IS null OR p.lastchargedate < ");
-            innerClause.Append(DateUtilities.GetSQLDateString(dateToCompareBillingDateTo));
+            innerClause.Append(PORep.FamilyFile.SmallPatientRecord.GetSQLDateString(dateToCompareBillingDateTo));
             innerClause.Append(")");
 
             return innerClause.ToString();

@@ -92,6 +92,7 @@ namespace Pelnero.Common.Main
             NotificationOfDuePaymentAgreementsController.Factory = new NotificationOfDuePaymentAgreementsControllerFactory();
             ShowHeadOfHouseChangeController.Factory = new ShowHeadOfHouseChangeControllerFactory();
             UpdateDorroRixPaymentTypes.Factory = new UpdateDorroRixPaymentTypesFactory();
+            PostOnlinePaymentController.Factory = new Pelnero.Common.Main.Factories.WebSync.PostWebSyncPaymentControllerFactory();
         }
 
         /// <summary>
