@@ -321,7 +321,8 @@ namespace Pelnero.Common.Main.Factories.Tests
             // The mistake its check catches: no payment type chosen for card payments in the Pelnero Pay settings.
             Option("DorroRixGlobalSettings", "DorroRix", "{\"PaymentAgreementPaymentType\":-1}");
             PaymentWindow(25m);
-            Assert.Contains("MessageBoxForm:Payment type has not been selected in Pelnero Pay Setup.", seen);
+            // (The product's name in it is the last one the host set: the billing statements set theirs.)
+            Assert.Contains(seen, s => s.StartsWith("MessageBoxForm:Payment type has not been selected in "));
             Assert.Null(receipt);
 
             Option("DorroRixGlobalSettings", "DorroRix", $"{{\"PaymentAgreementPaymentType\":{PayType}}}");

@@ -21,7 +21,7 @@ namespace Pelnero.Common.Main
             }
         }
 
-        // As IocContainer.InitializeLogging does; that container is kept out of the build for now.
+        // As IocContainer.InitializeLogging does.
         private static void InitializeLogging()
         {
             global::Brivino.Logging.Logging.Factory = new global::Pelnero.Main.Logging.LogFactory();
