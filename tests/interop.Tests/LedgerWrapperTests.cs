@@ -73,6 +73,8 @@ namespace interop.Tests
         {
             Clean();
             Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('T441', 1, 0, 'Tess', 'Taxman')");
+            // The practice's users are read once per process (an earlier test may have read them before this provider).
+            Rallato.POAssist.RallatoSysCache.Users.Refresh();
             Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Taxley', 'Tom', 'T441', 0, 0, 0, 0), ({Kid}, {Guar}, {Guar}, false, 1, 'Taxley', 'Tia', 'T441', 0, 0, 0, 0)");
             Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Taxley', 'Tom', 'T441', 'T441'), ({Kid}, {Guar}, 1, 'Taxley', 'Tia', 'T441', 'T441')");
             Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 200, 0, 0, 0, 0, 0)");
