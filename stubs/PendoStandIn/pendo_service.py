@@ -33,6 +33,7 @@ class Handler(BaseHTTPRequestHandler):
         self.send_response(code)
         self.send_header("Content-Type", "application/json")
         self.send_header("Content-Length", str(len(data)))
+        self.send_header("Connection", "close")   # else Mono's client may reuse the socket this server closes
         self.end_headers()
         self.wfile.write(data)
 
