@@ -7,6 +7,7 @@ using BlastASAP.Core.Controls;
 using BlastASAP.Core.Dialogs;
 using Rallato.Common.Appointment;
 using Rallato.Controls.Welvavel;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep.Misc;
 using Rallato.Shared.Nondb;
@@ -33,27 +34,29 @@ namespace BlastASAP.Core.Tests
             Sql("DELETE FROM admin.options WHERE optionsection = 'BlastASAPSettings'");
             OptionsRecord.SetOptionsValue("BlastASAPSettings", "DefaultProviders", prov);
             string today = DateTime.Today.ToString("yyyy-MM-dd");
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, status, lastname, firstname, mi, prefname, pager, patguid, privacyflags) VALUES " +
-                $"({id}, {id}, {id}, 1, 'Blaster', 'Anna', 'Q', 'Annie', '555-0101', 'G{id}', 4), ({id + 1}, {id + 1}, {id + 1}, 1, 'Private', 'Paul', '', '', '555-0102', 'G{id + 1}', 5)");
-            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, brokendate, timehr, timemin, provid, apptreason, apptlen, appttype, status, apptflag, pinboard) VALUES " +
-                $"({id}, {id}, NULL, DATE '{today}' - 3, 9, 30, '{prov}', 'Crown prep', 60, 1, 100, 0, 0), " +
-                $"({id + 1}, {id + 1}, DATE '{today}' + 5, NULL, 14, 0, '{prov}', 'Cleaning', 60, 1, 0, 2, 0), " +
-                $"({id + 2}, {id}, NULL, DATE '{today}' - 1, 8, 0, '{prov}', 'Filling', 30, 1, 101, 0, 0), " +
-                $"({id + 3}, {id + 1}, DATE '{today}' + 2, NULL, 10, 0, '{prov}', 'Exam', 30, 1, 0, 2, 0)");
-            Sql($"INSERT INTO admin.fullnotes (noteid, notetype, notetext) VALUES ({id}, 2, 'Prefers mornings')");
-            Sql($"INSERT INTO admin.v_apptlist (apptid, patid, patname, phone, apptdate, apptreason, apptlen, provid, timehr, timemin, onpinboard) VALUES ({id + 4}, NULL, 'NP- Newman', '555-0199', DATE '{today}' + 1, 'New exam', 60, '{prov}', 11, 0, true)");
-            Sql($"INSERT INTO admin.recalltype (recallid, patid, name, descript) SELECT {id % 30000}, 0, 'Prophy', 'Six month cleaning' WHERE NOT EXISTS (SELECT 1 FROM admin.recalltype WHERE recallid = {id % 30000} AND patid = 0)");
-            Sql($"INSERT INTO admin.recallpending (recallid, patid, apptid, duedate, provtype) VALUES ({id % 30000}, {id}, {id}, DATE '{today}' + 10, 1)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, status, lastname, firstname, mi, prefname, pager, patguid, privacyflags) VALUES " +
+                "(?, ?, ?, 1, 'Blaster', 'Anna', 'Q', 'Annie', '555-0101', ?, 4), (?, ?, ?, 1, 'Private', 'Paul', '', '', '555-0102', ?, 5)",
+                id, id, id, "G" + id, id + 1, id + 1, id + 1, "G" + (id + 1));
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, brokendate, timehr, timemin, provid, apptreason, apptlen, appttype, status, apptflag, pinboard) VALUES " +
+                "(?, ?, NULL, CAST(? AS DATE) - 3, 9, 30, ?, 'Crown prep', 60, 1, 100, 0, 0), " +
+                "(?, ?, CAST(? AS DATE) + 5, NULL, 14, 0, ?, 'Cleaning', 60, 1, 0, 2, 0), " +
+                "(?, ?, NULL, CAST(? AS DATE) - 1, 8, 0, ?, 'Filling', 30, 1, 101, 0, 0), " +
+                "(?, ?, CAST(? AS DATE) + 2, NULL, 10, 0, ?, 'Exam', 30, 1, 0, 2, 0)",
+                id, id, today, prov, id + 1, id + 1, today, prov, id + 2, id, today, prov, id + 3, id + 1, today, prov);
+            Sql("INSERT INTO admin.fullnotes (noteid, notetype, notetext) VALUES (?, 2, 'Prefers mornings')", id);
+            Sql("INSERT INTO admin.v_apptlist (apptid, patid, patname, phone, apptdate, apptreason, apptlen, provid, timehr, timemin, onpinboard) VALUES (?, NULL, 'NP- Newman', '555-0199', CAST(? AS DATE) + 1, 'New exam', 60, ?, 11, 0, true)", id + 4, today, prov);
+            Sql("INSERT INTO admin.recalltype (recallid, patid, name, descript) SELECT ?, 0, 'Prophy', 'Six month cleaning' WHERE NOT EXISTS (SELECT 1 FROM admin.recalltype WHERE recallid = ? AND patid = 0)", id % 30000, id % 30000);
+            Sql("INSERT INTO admin.recallpending (recallid, patid, apptid, duedate, provtype) VALUES (?, ?, ?, CAST(? AS DATE) + 10, 1)", id % 30000, id, id, today);
         }
 
         public void Dispose()
         {
-            Sql($"DELETE FROM admin.recallpending WHERE patid IN ({id}, {id + 1})");
-            Sql($"DELETE FROM admin.recalltype WHERE recallid = {id % 30000} AND patid = 0 AND name = 'Prophy' AND descript = 'Six month cleaning'");
-            Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {id + 4}");
-            Sql($"DELETE FROM admin.fullnotes WHERE noteid = {id} AND notetype = 2");
-            Sql($"DELETE FROM admin.appt WHERE apptid BETWEEN {id} AND {id + 3}");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({id}, {id + 1})");
+            Sql("DELETE FROM admin.recallpending WHERE patid IN (?, ?)", id, id + 1);
+            Sql("DELETE FROM admin.recalltype WHERE recallid = ? AND patid = 0 AND name = 'Prophy' AND descript = 'Six month cleaning'", id % 30000);
+            Sql("DELETE FROM admin.v_apptlist WHERE apptid = ?", id + 4);
+            Sql("DELETE FROM admin.fullnotes WHERE noteid = ? AND notetype = 2", id);
+            Sql("DELETE FROM admin.appt WHERE apptid BETWEEN ? AND ?", id, id + 3);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", id, id + 1);
             Sql("DELETE FROM admin.options WHERE optionsection = 'BlastASAPSettings'");
             foreach (object[] row in oldOptions)
                 OptionsRecord.SetOptionsValue((string)row[0], (string)row[1], Convert.ToString(row[2]));
@@ -155,10 +158,10 @@ namespace BlastASAP.Core.Tests
             }
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         private static List<object[]> Rows(string sql)

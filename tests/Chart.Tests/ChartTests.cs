@@ -72,17 +72,10 @@ public class ChartTests : IDisposable
             connection.ExecuteSQLNonQuery(sql, values.Select((v, i) => new Rallato.Persist.Common.SPParamTuple("@p" + i, v)).ToArray());
     }
 
-    private static object Scalar(string sql)
+    private static object Scalar(string sql, params object[] values)
     {
         using (Connection con = Manager.GetNewConnection())
-        {
-            con.Open();
-            using (var cmd = con.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                return cmd.ExecuteScalar();
-            }
-        }
+            return con.ExecuteSQLScalarQuery(sql, values.Select((v, i) => new Rallato.Persist.Common.SPParamTuple("@p" + i, v)).ToArray());
     }
 
     private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
@@ -119,7 +112,7 @@ public class ChartTests : IDisposable
         ChooseTeethAndCodes(new[] { EToothPosition.Position3 }, "D2740");
         Click("TreatmentPlanStateButton");
 
-        Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.fullproclog WHERE patid = {PatId} AND proccodeid = {CodeId} AND toothrangestart = 3 AND chartstatus = {(int)'i'} AND provid = '{Prov}'")));
+        Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.fullproclog WHERE patid = ? AND proccodeid = ? AND toothrangestart = 3 AND chartstatus = ? AND provid = ?", PatId, CodeId, (int)'i', Prov)));
         var notes = Get<Rallato.Controls.ProgressNotes.ProgressNotes>("ProgressNotes");
         Assert.Contains(notes.ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 3);
         // View > Treatment Plan unchecked: the progress notes list again without the planned work.
@@ -136,7 +129,7 @@ public class ChartTests : IDisposable
         ChooseTeethAndCodes(new[] { EToothPosition.Position3 }, "D9999");
         using (var closer = CloseMessageBoxes())
             Click("CompletedStateButton");
-        Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.fullproclog WHERE patid = {PatId}")));
+        Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.fullproclog WHERE patid = ?", PatId)));
     }
 
     [Fact]
@@ -148,13 +141,13 @@ public class ChartTests : IDisposable
         notes.NoteText = "Crown prep discussed; patient agrees.";
         notes.SaveCurrentNote();
 
-        Assert.Equal("Crown prep discussed; patient agrees.", Convert.ToString(Scalar($"SELECT notetext FROM admin.clinicalnote WHERE patid = {PatId}")).Trim());
-        Assert.Equal(Prov, Convert.ToString(Scalar($"SELECT provid FROM admin.clinicalnote WHERE patid = {PatId}")).Trim());
+        Assert.Equal("Crown prep discussed; patient agrees.", Convert.ToString(Scalar("SELECT notetext FROM admin.clinicalnote WHERE patid = ?", PatId)).Trim());
+        Assert.Equal(Prov, Convert.ToString(Scalar("SELECT provid FROM admin.clinicalnote WHERE patid = ?", PatId)).Trim());
         // A second New Note is a note of its own; the first keeps its text.
         notes.NewNote();
         notes.NoteText = "Second visit.";
         notes.SaveCurrentNote();
-        Assert.Equal(2L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.clinicalnote WHERE patid = {PatId} AND notetext IN ('Crown prep discussed; patient agrees.', 'Second visit.')")));
+        Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.clinicalnote WHERE patid = ? AND notetext IN ('Crown prep discussed; patient agrees.', 'Second visit.')", PatId)));
     }
 
     // The chart's broker hands partners the patient's procedures; a sender that is no partner plug-in
@@ -166,7 +159,7 @@ public class ChartTests : IDisposable
         IBrokerRequestResult result = broker.MakeRequest(this, "Procedure", "Add", "<Procedure><ADACode>D0150</ADACode><ChartStatus>102</ChartStatus><ProvId>" + Prov + "</ProvId></Procedure>");
 
         Assert.False(result.Success);
-        Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.fullproclog WHERE patid = {PatId}")));
+        Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.fullproclog WHERE patid = ?", PatId)));
     }
 
     [Fact]

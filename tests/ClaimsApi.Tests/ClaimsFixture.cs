@@ -36,7 +36,13 @@ public class ClaimsFixture : IDisposable
         Sql("INSERT INTO admin.claim (claimid, claimtype, instype, status, sentclaimstatus, patid, guarid, provid, renderprovid, payrscid, insid, inspartyid, relationtosubscriber, claiminfid, dateofclaim, totalbilled, claimguid, sigonfile, idnum, rptrecordid, attachrptrecid) " +
             "VALUES (?, 2, 0, 1, 15, ?, ?, 'T266', 'T266', 'T266', ?, ?, 0, ?, '2026-12-01', 240, ?, 1, 'MO998877', ?, ?)", c, c, c, c, c, c, ClaimGuid, c, c);
         Sql("INSERT INTO admin.claimproceduresx_view (procid, proccodeid, adacode, amt, provid, patid, procdate, theclaimsclaimid, proclogorder) VALUES (?, 1, 'D0120', 95, 'T266', ?, '2026-12-01', ?, 1), (?, 2, 'D2150', 145, 'T266', ?, '2026-12-01', ?, 2)", c, c, c, c + 1, c, c);
-        Thread.Sleep(700);
+        // Under load python may take over a second to listen: wait until both stand-ins accept (at most 15 s each).
+        foreach (int port in new[] { 8852, 8798 })
+            SpinWait.SpinUntil(() =>
+            {
+                try { using (new System.Net.Sockets.TcpClient("127.0.0.1", port)) return true; }
+                catch (System.Net.Sockets.SocketException) { Thread.Sleep(100); return false; }
+            }, 15000);
     }
 
     private Process Start(string scriptAndPort, string dataServicesUrl)

@@ -10,6 +10,7 @@ using Rallato.Document.CommonUtils.CaptureDevices;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -28,7 +29,7 @@ namespace Document.Center.Tests
 
         public DocCtrFormTests()
         {
-            Sql($"INSERT INTO admin.patient (patid, firstname, lastname) VALUES ({_patId}, 'Dora', 'Dokument')");
+            Sql("INSERT INTO admin.patient (patid, firstname, lastname) VALUES (?, 'Dora', 'Dokument')", _patId);
             Sql("INSERT INTO admin.doccat (name, isreserved, claimrequirementenum, x12defid) SELECT 'X-Rays', false, 0, 0 WHERE NOT EXISTS (SELECT 1 FROM admin.doccat WHERE name = 'X-Rays')");
             _form = new DocCtrForm();
         }
@@ -38,13 +39,13 @@ namespace Document.Center.Tests
             _form.Dispose();
             foreach (DCDocumentAttachment attachment in _acquired)
                 attachment?.Document.DbDelete(null);
-            Sql($"DELETE FROM admin.patient WHERE patid = {_patId}");
-            Sql($"DELETE FROM admin.v_provider WHERE provider_id = 'D{_patId}'");
+            Sql("DELETE FROM admin.patient WHERE patid = ?", _patId);
+            Sql("DELETE FROM admin.v_provider WHERE provider_id = ?", "D" + _patId);
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
-            using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, null);
+            using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         private T Field<T>(string name) => (T)typeof(DocCtrForm).GetField(name, Private).GetValue(_form);
@@ -119,7 +120,7 @@ namespace Document.Center.Tests
         [Fact]
         public void ProviderChosenShowsTheDocumentsFiledUnderTheProvider()
         {
-            Sql($"INSERT INTO admin.v_provider (provider_id, last_name, first_name, mi) VALUES ('D{_patId}', 'Molar', 'Paul', '')");
+            Sql("INSERT INTO admin.v_provider (provider_id, last_name, first_name, mi) VALUES (?, 'Molar', 'Paul', '')", "D" + _patId);
             _form.Setup(new Patient(_patId));
             DCDocumentAttachment acquired = Acquire();
             var provider = new Provider("D" + _patId);

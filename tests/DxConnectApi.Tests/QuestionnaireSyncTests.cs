@@ -2,11 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Microsoft.Win32;
 using Rallato.Common.Questionaire;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Questionnaire;
 using Rallato.Questionnaire.Questions;
@@ -36,8 +38,8 @@ namespace DxConnectApi.Tests
             Directory.CreateDirectory(folder + "Data");
             Set("Ident", "IdentWebServiceURL", "http://127.0.0.1:8783/services2Service");
             Set("General", "CommonPath", folder);
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({patId}, {patId}, {patId}, true, 1, 'Quill', 'Nora', 'DDS9')");
-            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, timehr, timemin, provid) VALUES ({patId}, {patId}, '{DateTime.Today.AddDays(1):yyyy-MM-dd}', 9, 30, 'DDS9')");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES (?, ?, ?, true, 1, 'Quill', 'Nora', 'DDS9')", patId, patId, patId);
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, timehr, timemin, provid) VALUES (?, ?, ?, 9, 30, 'DDS9')", patId, patId, DateTime.Today.AddDays(1));
             form = new Questionnaire { Name = formName, isActive = true };
             foreach (EQResponseType type in new[] { EQResponseType.YesNo, EQResponseType.ShortText })
             {
@@ -52,13 +54,13 @@ namespace DxConnectApi.Tests
         {
             if (service != null && !service.HasExited)
                 service.Kill();
-            Sql($"DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid = {form.UniqueId})");
-            Sql($"DELETE FROM admin.pq_responseset WHERE formuniqueid = {form.UniqueId}");
-            Sql($"DELETE FROM admin.pq_question WHERE questionuniqueid IN (SELECT questionuniqueid FROM admin.pq_formquest WHERE formuniqueid = {form.UniqueId})");
-            Sql($"DELETE FROM admin.pq_formquest WHERE formuniqueid = {form.UniqueId}");
-            Sql($"DELETE FROM admin.pq_form WHERE formuniqueid = {form.UniqueId}");
-            Sql($"DELETE FROM admin.appt WHERE apptid = {patId}");
-            Sql($"DELETE FROM admin.patient WHERE patid = {patId}");
+            Sql("DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid = ?)", form.UniqueId);
+            Sql("DELETE FROM admin.pq_responseset WHERE formuniqueid = ?", form.UniqueId);
+            Sql("DELETE FROM admin.pq_question WHERE questionuniqueid IN (SELECT questionuniqueid FROM admin.pq_formquest WHERE formuniqueid = ?)", form.UniqueId);
+            Sql("DELETE FROM admin.pq_formquest WHERE formuniqueid = ?", form.UniqueId);
+            Sql("DELETE FROM admin.pq_form WHERE formuniqueid = ?", form.UniqueId);
+            Sql("DELETE FROM admin.appt WHERE apptid = ?", patId);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", patId);
             Set("Ident", "IdentWebServiceURL", oldUrl);
             Set("General", "CommonPath", oldCommon);
             Directory.Delete(folder, true);
@@ -98,9 +100,9 @@ namespace DxConnectApi.Tests
             Assert.Equal(2, (int)Invoke(download, "get_NumberQuestsDownloaded"));
             Assert.Equal("", (string)Invoke(download, "get_ErrorString"));
 
-            Assert.Equal("Peanuts", Sql($"SELECT r.responseinfo FROM admin.pq_response r JOIN admin.pq_responseset s ON s.responsesetuniqueid = r.responsesetuniqueid WHERE s.formuniqueid = {form.UniqueId} AND s.respondentpatid = {patId} AND r.responseinfo = 'Peanuts'"));
+            Assert.Equal("Peanuts", Sql("SELECT r.responseinfo FROM admin.pq_response r JOIN admin.pq_responseset s ON s.responsesetuniqueid = r.responsesetuniqueid WHERE s.formuniqueid = ? AND s.respondentpatid = ? AND r.responseinfo = 'Peanuts'", form.UniqueId, patId));
             // A new patient's name is kept with the answers.
-            Assert.Equal("Olga|Pollen|Stark", Sql($"SELECT string_agg(r.responseinfo, '|' ORDER BY r.responseinfo) FROM admin.pq_response r JOIN admin.pq_responseset s ON s.responsesetuniqueid = r.responsesetuniqueid WHERE s.formuniqueid = {form.UniqueId} AND s.newpatguid = 'NP-{patId}'"));
+            Assert.Equal("Olga|Pollen|Stark", Sql("SELECT string_agg(r.responseinfo, '|' ORDER BY r.responseinfo) FROM admin.pq_response r JOIN admin.pq_responseset s ON s.responsesetuniqueid = r.responsesetuniqueid WHERE s.formuniqueid = ? AND s.newpatguid = ?", form.UniqueId, "NP-" + patId));
         }
 
         private static string Unzip(byte[] data)
@@ -152,13 +154,14 @@ namespace DxConnectApi.Tests
             }
         }
 
-        private static object Sql(string sql)
+        private static object Sql(string sql, params object[] values)
         {
+            SPParamTuple[] parameters = values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
             using (Connection con = Db.GetNewConnection())
             {
                 if (sql.StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
-                    return con.ExecuteSQLScalarQuery(sql);
-                con.ExecuteSQLNonQuery(sql, null);
+                    return con.ExecuteSQLScalarQuery(sql, parameters);
+                con.ExecuteSQLNonQuery(sql, parameters);
                 return null;
             }
         }

@@ -6,6 +6,7 @@ using FamilyEdit.Data;
 using FamilyEdit.DTO;
 using FamilyEdit.Presenters;
 using FamilyEdit.Views;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -18,33 +19,35 @@ namespace FamilyEdit.Tests
     public class FamilyEditWizardTests : IDisposable
     {
         const int Hal = 918201, Hanna = 918202, Hugo = 918203, Iris = 918211;
-        const string Where = "BETWEEN 918200 AND 918299";
+        const int First = 918200, Last = 918299;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
-        static decimal Number(string sql)
+        static decimal Number(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                object value = con.ExecuteSQLScalarQuery(sql);
+                object value = con.ExecuteSQLScalarQuery(sql, Parameters(values));
                 return value == null || value == DBNull.Value ? 0m : Convert.ToDecimal(value);
             }
         }
 
+        static SPParamTuple[] Parameters(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
         static void Clean()
         {
-            Sql($"DELETE FROM admin.entitylink WHERE linktype = 6 AND patientid IN (SELECT procid FROM admin.fullproclog WHERE guarid {Where})");
-            Sql($"DELETE FROM admin.entitylink WHERE linktype IN (1, 4) AND guarid {Where}");
-            Sql($"DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT procid FROM admin.fullproclog WHERE guarid {Where})");
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid {Where} OR patid {Where}");
-            Sql($"DELETE FROM admin.patient WHERE patid {Where}");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id {Where}");
-            Sql($"DELETE FROM admin.aging WHERE guarid {Where}");
-            Sql($"DELETE FROM admin.payplan WHERE patid {Where}");
+            Sql("DELETE FROM admin.entitylink WHERE linktype = 6 AND patientid IN (SELECT procid FROM admin.fullproclog WHERE guarid BETWEEN ? AND ?)", First, Last);
+            Sql("DELETE FROM admin.entitylink WHERE linktype IN (1, 4) AND guarid BETWEEN ? AND ?", First, Last);
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT procid FROM admin.fullproclog WHERE guarid BETWEEN ? AND ?)", First, Last);
+            Sql("DELETE FROM admin.fullproclog WHERE guarid BETWEEN ? AND ? OR patid BETWEEN ? AND ?", First, Last, First, Last);
+            Sql("DELETE FROM admin.patient WHERE patid BETWEEN ? AND ?", First, Last);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id BETWEEN ? AND ?", First, Last);
+            Sql("DELETE FROM admin.aging WHERE guarid BETWEEN ? AND ?", First, Last);
+            Sql("DELETE FROM admin.payplan WHERE patid BETWEEN ? AND ?", First, Last);
             Sql("DELETE FROM admin.totals WHERE provid IN ('FT01', 'FT02')");
             Sql("DELETE FROM admin.options WHERE optionsection = 'Family' AND optionkey LIKE 'DefaultFamilyEdit%'");
         }
@@ -53,25 +56,27 @@ namespace FamilyEdit.Tests
         {
             Clean();
             Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, isheadofhouse, status, fampos, gender, lastname, firstname, mi, birthdate, provid1) VALUES " +
-                $"({Hal}, {Hal}, {Hal}, true, true, 1, 1, 1, 'Homer', 'Hal', '', '1970-03-01', 'FT01'), " +
-                $"({Hanna}, {Hal}, {Hal}, false, false, 1, 2, 2, 'Homer', 'Hanna', '', '1972-05-01', 'FT01'), " +
-                $"({Hugo}, {Hal}, {Hal}, false, false, 1, 3, 1, 'Homer', 'Hugo', '', '2000-07-01', 'FT01'), " +
-                $"({Iris}, {Iris}, {Iris}, true, true, 1, 1, 2, 'Irving', 'Iris', '', '1980-01-01', 'FT01')");
+                "(?, ?, ?, true, true, 1, 1, 1, 'Homer', 'Hal', '', '1970-03-01', 'FT01'), " +
+                "(?, ?, ?, false, false, 1, 2, 2, 'Homer', 'Hanna', '', '1972-05-01', 'FT01'), " +
+                "(?, ?, ?, false, false, 1, 3, 1, 'Homer', 'Hugo', '', '2000-07-01', 'FT01'), " +
+                "(?, ?, ?, true, true, 1, 1, 2, 'Irving', 'Iris', '', '1980-01-01', 'FT01')",
+                Hal, Hal, Hal, Hanna, Hal, Hal, Hugo, Hal, Hal, Iris, Iris, Iris);
             Sql("INSERT INTO admin.v_patient (patient_id, guar_id, first_name, last_name, status, gender, birth_date, pri_provider_id) " +
-                $"SELECT patid, guarid, firstname, lastname, status, gender, birthdate, provid1 FROM admin.patient WHERE patid {Where}");
+                "SELECT patid, guarid, firstname, lastname, status, gender, birthdate, provid1 FROM admin.patient WHERE patid BETWEEN ? AND ?", First, Last);
             // Completed procedures (chart status 102) and a payment (90, class 1); Hanna's older visit is in history.
             Sql("INSERT INTO admin.fullproclog (patid, guarid, procdate, createdate, chartstatus, proclogclass, proclogorder, amt, provid, history, proccodeid, surfm) VALUES " +
-                $"({Hanna}, {Hal}, now()::date - 10, now()::date - 10, 102, 9, 0, 120, 'FT01', false, 0, 0), " +
-                $"({Hugo}, {Hal}, now()::date - 10, now()::date - 10, 102, 9, 0, 80, 'FT01', false, 0, 0), " +
-                $"({Hal}, {Hal}, now()::date - 10, now()::date - 10, 102, 9, 0, 50, 'FT01', false, 0, 0), " +
-                $"({Hanna}, {Hal}, now()::date - 5, now()::date - 5, 90, 1, 1, -20, 'FT01', false, 0, 0), " +
-                $"({Hanna}, {Hal}, now()::date - 60, now()::date - 60, 102, 9, 0, 200, 'FT02', true, 0, 0), " +
-                $"({Iris}, {Iris}, now()::date - 3, now()::date - 3, 102, 9, 0, 75, 'FT01', false, 0, 0)");
+                "(?, ?, now()::date - 10, now()::date - 10, 102, 9, 0, 120, 'FT01', false, 0, 0), " +
+                "(?, ?, now()::date - 10, now()::date - 10, 102, 9, 0, 80, 'FT01', false, 0, 0), " +
+                "(?, ?, now()::date - 10, now()::date - 10, 102, 9, 0, 50, 'FT01', false, 0, 0), " +
+                "(?, ?, now()::date - 5, now()::date - 5, 90, 1, 1, -20, 'FT01', false, 0, 0), " +
+                "(?, ?, now()::date - 60, now()::date - 60, 102, 9, 0, 200, 'FT02', true, 0, 0), " +
+                "(?, ?, now()::date - 3, now()::date - 3, 102, 9, 0, 75, 'FT01', false, 0, 0)",
+                Hanna, Hal, Hugo, Hal, Hal, Hal, Hanna, Hal, Hanna, Hal, Iris, Iris);
             Sql("INSERT INTO admin.aging (guarid, agingdate, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt, billingtype) VALUES " +
-                $"({Hal}, now()::date, 230, 0, 200, 0, 0, 0, 0), ({Iris}, now()::date, 75, 0, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.payplan (patid, guarid, total) VALUES ({Hanna}, {Hal}, 300)");
+                "(?, now()::date, 230, 0, 200, 0, 0, 0, 0), (?, now()::date, 75, 0, 0, 0, 0, 0, 0)", Hal, Iris);
+            Sql("INSERT INTO admin.payplan (patid, guarid, total) VALUES (?, ?, 300)", Hanna, Hal);
             // Hanna's emergency contact (an eDex contact, entity 918299) on the family's list.
-            Sql($"INSERT INTO admin.entitylink (linktype, entityid, patientid, guarid, relationship) VALUES (1, 918299, {Hanna}, {Hal}, 'sister'), (4, 918299, 0, {Hal}, '')");
+            Sql("INSERT INTO admin.entitylink (linktype, entityid, patientid, guarid, relationship) VALUES (1, 918299, ?, ?, 'sister'), (4, 918299, 0, ?, '')", Hanna, Hal, Hal);
             Sql("INSERT INTO admin.totals (provid, totalstype, mon, yr, chargesadj, chargesadjytd, paymentsadj, paymentsadjytd, rec0, rec30, rec60, rec90, _rec120, currentcreditbalance, totalcharges) " +
                 "VALUES ('FT01', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0), ('FT02', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
             // The family edit's offsetting adjustment types (charge, credit), as its settings dialog saves them.
@@ -118,16 +123,16 @@ namespace FamilyEdit.Tests
             MoveToNewFamily(presenter, Hanna);
 
             Assert.True(presenter.SaveWork());
-            Assert.Equal(Hanna, Number($"SELECT guarid FROM admin.patient WHERE patid = {Hanna}"));
-            Assert.Equal(Hal, Number($"SELECT guarid FROM admin.patient WHERE patid = {Hugo}"));
-            Assert.Equal(3, Number($"SELECT count(*) FROM admin.fullproclog WHERE patid = {Hanna} AND guarid = {Hanna}"));
-            Assert.Equal(Hanna, Number($"SELECT guarid FROM admin.payplan WHERE patid = {Hanna}"));
-            Assert.Equal(Hanna, Number($"SELECT guarid FROM admin.entitylink WHERE linktype = 1 AND patientid = {Hanna}"));
-            Assert.Equal(1, Number($"SELECT count(*) FROM admin.entitylink WHERE linktype = 4 AND entityid = 918299 AND guarid = {Hanna}"));
+            Assert.Equal(Hanna, Number("SELECT guarid FROM admin.patient WHERE patid = ?", Hanna));
+            Assert.Equal(Hal, Number("SELECT guarid FROM admin.patient WHERE patid = ?", Hugo));
+            Assert.Equal(3, Number("SELECT count(*) FROM admin.fullproclog WHERE patid = ? AND guarid = ?", Hanna, Hanna));
+            Assert.Equal(Hanna, Number("SELECT guarid FROM admin.payplan WHERE patid = ?", Hanna));
+            Assert.Equal(Hanna, Number("SELECT guarid FROM admin.entitylink WHERE linktype = 1 AND patientid = ?", Hanna));
+            Assert.Equal(1, Number("SELECT count(*) FROM admin.entitylink WHERE linktype = 4 AND entityid = 918299 AND guarid = ?", Hanna));
             // Aging recalculated for both families: 120 - 20 + 200 moved, 80 + 50 stay.
-            Assert.Equal(300, Number($"SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = {Hanna}"));
-            Assert.Equal(130, Number($"SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = {Hal}"));
-            Assert.Equal(0, Number($"SELECT count(*) FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND guarid {Where}"));
+            Assert.Equal(300, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hanna));
+            Assert.Equal(130, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hal));
+            Assert.Equal(0, Number("SELECT count(*) FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND guarid BETWEEN ? AND ?", First, Last));
         }
 
         [Fact]
@@ -141,13 +146,13 @@ namespace FamilyEdit.Tests
             Assert.True(presenter.SaveWork());
             // Hanna's history balance with provider FT02 (200) stays with Hal's family: +200 there, -200 in hers,
             // offsetting (surfm 1), of the family edit's adjustment types, linked to each other.
-            Assert.Equal(200, Number($"SELECT amt FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND surfm = 1 AND proclogorder = 125 AND provid = 'FT02' AND guarid = {Hal}"));
-            Assert.Equal(-200, Number($"SELECT amt FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND surfm = 1 AND proclogorder = 124 AND provid = 'FT02' AND guarid = {Hanna}"));
-            Assert.Equal(1, Number($"SELECT count(DISTINCT entityid) FROM admin.entitylink WHERE linktype = 6 AND patientid IN (SELECT procid FROM admin.fullproclog WHERE guarid {Where} AND proclogclass = 2)"));
+            Assert.Equal(200, Number("SELECT amt FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND surfm = 1 AND proclogorder = 125 AND provid = 'FT02' AND guarid = ?", Hal));
+            Assert.Equal(-200, Number("SELECT amt FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 2 AND surfm = 1 AND proclogorder = 124 AND provid = 'FT02' AND guarid = ?", Hanna));
+            Assert.Equal(1, Number("SELECT count(DISTINCT entityid) FROM admin.entitylink WHERE linktype = 6 AND patientid IN (SELECT procid FROM admin.fullproclog WHERE guarid BETWEEN ? AND ? AND proclogclass = 2)", First, Last));
             Assert.Equal(200, Number("SELECT chargesadj FROM admin.totals WHERE provid = 'FT02' AND totalstype = 0"));
             Assert.Equal(-200, Number("SELECT paymentsadj FROM admin.totals WHERE provid = 'FT02' AND totalstype = 0"));
-            Assert.Equal(330, Number($"SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = {Hal}"));
-            Assert.Equal(100, Number($"SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = {Hanna}"));
+            Assert.Equal(330, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hal));
+            Assert.Equal(100, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hanna));
         }
 
         /// <summary>Family 2 chosen in the patient picker, the patient's tile moved to it, "Keep balance on family", Finish.</summary>
@@ -167,15 +172,15 @@ namespace FamilyEdit.Tests
         [Fact]
         public void AnEarlierEditsOffsettingAdjustmentStaysWithItsFamilyWhenThePatientMovesBack()
         {
-            Sql($"INSERT INTO admin.fullproclog (patid, guarid, procdate, createdate, chartstatus, proclogclass, proclogorder, amt, provid, history, proccodeid, surfm) VALUES ({Hugo}, {Hal}, now()::date - 60, now()::date - 60, 102, 9, 0, 90, 'FT02', true, 0, 0)");
+            Sql("INSERT INTO admin.fullproclog (patid, guarid, procdate, createdate, chartstatus, proclogclass, proclogorder, amt, provid, history, proccodeid, surfm) VALUES (?, ?, now()::date - 60, now()::date - 60, 102, 9, 0, 90, 'FT02', true, 0, 0)", Hugo, Hal);
             MoveToOtherFamilyKeepingTheBalance(Hal, Iris, Hugo);
             MoveToOtherFamilyKeepingTheBalance(Iris, Hal, Hugo);
 
-            Assert.Equal(Hal, Number($"SELECT guarid FROM admin.patient WHERE patid = {Hugo}"));
+            Assert.Equal(Hal, Number("SELECT guarid FROM admin.patient WHERE patid = ?", Hugo));
             // The first edit's -90 in Iris's family is linked to its +90 in Hal's: it stays, booked to Iris.
-            Assert.Equal(Iris, Number($"SELECT patid FROM admin.fullproclog WHERE guarid = {Iris} AND proclogclass = 2 AND amt = -90"));
-            Assert.Equal(0, Number($"SELECT sum(amt) FROM admin.fullproclog WHERE guarid = {Iris} AND provid = 'FT02'"));
-            Assert.Equal(90, Number($"SELECT sum(amt) FROM admin.fullproclog WHERE guarid = {Hal} AND provid = 'FT02' AND patid <> {Hanna}"));
+            Assert.Equal(Iris, Number("SELECT patid FROM admin.fullproclog WHERE guarid = ? AND proclogclass = 2 AND amt = -90", Iris));
+            Assert.Equal(0, Number("SELECT sum(amt) FROM admin.fullproclog WHERE guarid = ? AND provid = 'FT02'", Iris));
+            Assert.Equal(90, Number("SELECT sum(amt) FROM admin.fullproclog WHERE guarid = ? AND provid = 'FT02' AND patid <> ?", Hal, Hanna));
         }
 
         /// <summary>Family 2 chosen in the patient picker, every tile merged into Family 1 (its head of house loses the role).</summary>
@@ -193,21 +198,21 @@ namespace FamilyEdit.Tests
             var presenter = MergeIrisIntoHal(out _);
 
             Assert.True(presenter.SaveWork());
-            Assert.Equal(Hal, Number($"SELECT guarid FROM admin.patient WHERE patid = {Iris}"));
-            Assert.Equal(Hal, Number($"SELECT guarid FROM admin.fullproclog WHERE patid = {Iris}"));
-            Assert.Equal(0, Number($"SELECT count(*) FROM admin.aging WHERE guarid = {Iris}"));
-            Assert.Equal(505, Number($"SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = {Hal}"));
+            Assert.Equal(Hal, Number("SELECT guarid FROM admin.patient WHERE patid = ?", Iris));
+            Assert.Equal(Hal, Number("SELECT guarid FROM admin.fullproclog WHERE patid = ?", Iris));
+            Assert.Equal(0, Number("SELECT count(*) FROM admin.aging WHERE guarid = ?", Iris));
+            Assert.Equal(505, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hal));
         }
 
         [Fact]
         public void MergeWithoutAnAgingRowChangesNothing()
         {
-            Sql($"DELETE FROM admin.aging WHERE guarid = {Iris}");
+            Sql("DELETE FROM admin.aging WHERE guarid = ?", Iris);
             var presenter = MergeIrisIntoHal(out _);
 
             Assert.False(presenter.SaveWork());
-            Assert.Equal(Iris, Number($"SELECT guarid FROM admin.patient WHERE patid = {Iris}"));
-            Assert.Equal(Iris, Number($"SELECT guarid FROM admin.fullproclog WHERE patid = {Iris}"));
+            Assert.Equal(Iris, Number("SELECT guarid FROM admin.patient WHERE patid = ?", Iris));
+            Assert.Equal(Iris, Number("SELECT guarid FROM admin.fullproclog WHERE patid = ?", Iris));
         }
     }
 }

@@ -42,7 +42,8 @@ namespace FeeSchedule.Tests
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                return Convert.ToDecimal(con.ExecuteSQLScalarQuery("SELECT amt FROM admin.feeschedule WHERE feeschedcategoryid = " + schedule + " AND proccodeid = " + procCodeId));
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery("SELECT amt FROM admin.feeschedule WHERE feeschedcategoryid = ? AND proccodeid = ?",
+                    new Rallato.Persist.Common.SPParamTuple("@schedule", schedule), new Rallato.Persist.Common.SPParamTuple("@proccodeid", procCodeId)));
             }
         }
 

@@ -9,6 +9,7 @@ using Rallato.POAssist;
 using Rallato.POAssist.eDexEntities;
 
 using Rallato.PORep.HealthHistory;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -22,23 +23,25 @@ namespace HealthHistory.Tests
         public HealthHistoryTests()
         {
             int item = _patId * 10;
-            Sql($"INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid) VALUES ({_patId}, 'Hanna', 'Histori', {_patId}, {_patId})");
-            Sql($"INSERT INTO admin.hhitem (itemid, description, hhtype, status, popup, critical) VALUES ({item + 1}, 'Hypertension {_patId}', 1, true, true, false), ({item + 2}, 'Penicillin {_patId}', 2, true, true, true), ({item + 3}, 'Asthma {_patId}', 1, true, false, false)");
-            Sql($"INSERT INTO admin.hhlinkpat_item (patid, hhitemid, critical, popup, status, note, reporteddate, enddate) VALUES ({_patId}, {item + 1}, false, true, true, 'Controlled', '2025-01-10', '9998-12-31'), ({_patId}, {item + 2}, true, true, false, 'Hives', '2024-03-01', '2024-05-01')");
+            Sql("INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid) VALUES (?, 'Hanna', 'Histori', ?, ?)", _patId, _patId, _patId);
+            Sql("INSERT INTO admin.hhitem (itemid, description, hhtype, status, popup, critical) VALUES (?, ?, 1, true, true, false), (?, ?, 2, true, true, true), (?, ?, 1, true, false, false)",
+                item + 1, "Hypertension " + _patId, item + 2, "Penicillin " + _patId, item + 3, "Asthma " + _patId);
+            Sql("INSERT INTO admin.hhlinkpat_item (patid, hhitemid, critical, popup, status, note, reporteddate, enddate) VALUES (?, ?, false, true, true, 'Controlled', '2025-01-10', '9998-12-31'), (?, ?, true, true, false, 'Hives', '2024-03-01', '2024-05-01')",
+                _patId, item + 1, _patId, item + 2);
         }
 
         public void Dispose()
         {
-            Sql($"DELETE FROM admin.hhlinkpat_item WHERE patid = {_patId}");
-            Sql($"DELETE FROM admin.hhitem WHERE itemid / 10 = {_patId}");
-            Sql($"DELETE FROM admin.fullnotes WHERE notetype = 66 AND noteid = {_patId}");
-            Sql($"DELETE FROM admin.entitylink WHERE patientid = {_patId} OR guarid = {_patId}");
-            Sql($"DELETE FROM admin.patient WHERE patid = {_patId}");
+            Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", _patId);
+            Sql("DELETE FROM admin.hhitem WHERE itemid / 10 = ?", _patId);
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 66 AND noteid = ?", _patId);
+            Sql("DELETE FROM admin.entitylink WHERE patientid = ? OR guarid = ?", _patId, _patId);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", _patId);
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
-            using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, null);
+            using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         private static T Find<T>(Control form, string name) where T : Control
@@ -168,11 +171,11 @@ namespace HealthHistory.Tests
         {
             int defId = 2 + _patId % 59;
             string name = "Legacy alert " + _patId;
-            Sql($"DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = {defId}");
-            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (2, {defId}, '{name}')");
+            Sql("DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = ?", defId);
+            Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (2, ?, ?)", defId, name);
             // The patient has the alert bits alone, no health history item yet.
-            Sql($"DELETE FROM admin.hhlinkpat_item WHERE patid = {_patId}");
-            Sql($"UPDATE admin.patient SET medalertmask1 = {(defId <= 32 ? 1 << (defId - 1) : 0)}, medalertmask2 = {(defId > 32 ? 1 << (defId - 33) : 0)} WHERE patid = {_patId}");
+            Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", _patId);
+            Sql("UPDATE admin.patient SET medalertmask1 = ?, medalertmask2 = ? WHERE patid = ?", defId <= 32 ? 1 << (defId - 1) : 0, defId > 32 ? 1 << (defId - 33) : 0, _patId);
             try
             {
                 using (var form = new MedAlertConversionUtil())
@@ -185,9 +188,9 @@ namespace HealthHistory.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.hhlinkpat_item WHERE hhitemid IN (SELECT itemid FROM admin.hhitem WHERE description = '{name}')");
-                Sql($"DELETE FROM admin.hhitem WHERE description = '{name}'");
-                Sql($"DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = {defId}");
+                Sql("DELETE FROM admin.hhlinkpat_item WHERE hhitemid IN (SELECT itemid FROM admin.hhitem WHERE description = ?)", name);
+                Sql("DELETE FROM admin.hhitem WHERE description = ?", name);
+                Sql("DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = ?", defId);
             }
         }
     }

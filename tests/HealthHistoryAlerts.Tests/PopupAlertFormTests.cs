@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Controls.Welvavel;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Nondb;
 using Xunit;
@@ -19,25 +20,32 @@ namespace HealthHistoryAlerts.Tests
             int item = patId * 10;
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid) VALUES ({patId}, 'Ann', 'Lee', {patId}, {patId})", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.hhitem (itemid, description, hhtype, status, popup) VALUES ({item + 1}, 'Hypertension', 1, true, true), ({item + 2}, 'Penicillin', 2, true, true), ({item + 3}, 'Aspirin', 3, true, true), ({item + 4}, 'Latex', 2, true, true)", null);
+                con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid) VALUES (?, 'Ann', 'Lee', ?, ?)", Parameters(patId, patId, patId));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.hhitem (itemid, description, hhtype, status, popup) VALUES (?, 'Hypertension', 1, true, true), (?, 'Penicillin', 2, true, true), (?, 'Aspirin', 3, true, true), (?, 'Latex', 2, true, true)",
+                    Parameters(item + 1, item + 2, item + 3, item + 4));
                 // The critical alert comes first though reported earlier; a link without popup, and an inactive one, stay out.
                 con.ExecuteSQLNonQuery("INSERT INTO admin.hhlinkpat_item (patid, hhitemid, critical, popup, status, note, reporteddate) VALUES " +
-                    $"({patId}, {item + 1}, false, true, true, 'Controlled', '2025-01-10'), ({patId}, {item + 2}, true, true, true, 'Hives', '2024-03-01'), " +
-                    $"({patId}, {item + 3}, false, false, true, 'no popup', '2025-02-01'), ({patId}, {item + 4}, false, true, false, 'inactive', '2025-03-01')", null);
+                    "(?, ?, false, true, true, 'Controlled', '2025-01-10'), (?, ?, true, true, true, 'Hives', '2024-03-01'), " +
+                    "(?, ?, false, false, true, 'no popup', '2025-02-01'), (?, ?, false, true, false, 'inactive', '2025-03-01')",
+                    Parameters(patId, item + 1, patId, item + 2, patId, item + 3, patId, item + 4));
             }
             RegFuncs.WriteAppSettings("HealthHistory", "PopupModules", string.Empty);
             RegFuncs.WriteAppSettings("HealthHistory", "PopupAlertSkipIds", string.Empty);
             return patId;
         }
 
+        private static SPParamTuple[] Parameters(params object[] values)
+        {
+            return values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+        }
+
         private static void Remove(int patId)
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.hhlinkpat_item WHERE patid = {patId}", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.hhitem WHERE itemid / 10 = {patId}", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.patient WHERE patid = {patId}", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", Parameters(patId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.hhitem WHERE itemid / 10 = ?", Parameters(patId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = ?", Parameters(patId));
             }
             RegFuncs.WriteAppSettings("HealthHistory", "PopupAlertSkipIds", string.Empty);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
@@ -14,10 +15,10 @@ namespace InsEstimator.Tests
     {
         const int Pat = 904201, Today = 904240, TxProc = 904241, ClaimProc = 904242, TxCase = 904260;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         static void Clean()
@@ -32,22 +33,22 @@ namespace InsEstimator.Tests
         static void Family(int deductibleMet = 0, int benefitsUsed = 0)
         {
             Clean();
-            Sql($@"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid, primbenefits, primstdded, primprvded, primotherded, secbenefits)
-                   VALUES ({Pat}, {Pat}, {Pat}, true, 0, 'Estimate', 'Ina', 904210, 0, 0, 0, {benefitsUsed}, {deductibleMet}, 0, 0, 0)");
+            Sql(@"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid, primbenefits, primstdded, primprvded, primotherded, secbenefits)
+                   VALUES (?, ?, ?, true, 0, 'Estimate', 'Ina', 904210, 0, 0, 0, ?, ?, 0, 0, 0)", Pat, Pat, Pat, benefitsUsed, deductibleMet);
             Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, famstddedmet, famprvdedmet, famotherdedmet) VALUES (904210, 904220, 904201, 0, 0, 0, 0)");
             Sql(@"INSERT INTO admin.inscarrier (insid, insconame, instableid, maxcovperson, maxcovfam, renewmon, inscov, stddedperperson, stddedperfam, prvdedperperson, otherdedperperson, insflag, instype)
                   VALUES (904220, 'Test Dental', 904230, 1000, 3000, 1, 0, 50, 150, 0, 0, 0, 0)");
             Sql("INSERT INTO admin.instab2 (instabid, begproc, endproc, percentpay, dedtype, copayment, preauthreq, cutoffage) VALUES (904230, 'D0000', 'D9999', 80, 0, 0, 0, 0)");
             Sql("INSERT INTO admin.proccode (proccodeid, adacode, descript) VALUES (904250, 'D2391', 'Resin one surface')");
-            Sql($@"INSERT INTO admin.guestimatepatientx_view (patid, guarid, famid, priminsuredid, priminsuredinsplanid, primicinstableid, primicmaxcovperson, primicmaxcovfam, primicrenewmon, primicinscov, primicstddedperson, primicstddedfamily, primicprvdedperson, primicotherdedperson, primbenefits, primstdded, secinsuredid)
-                   VALUES ({Pat}, {Pat}, {Pat}, 904210, 904220, 904230, 1000, 3000, 1, 0, 50, 150, 0, 0, {benefitsUsed}, {deductibleMet}, 0)");
-            Proc(Today, 102, "CURRENT_DATE", 200, 0, 0);
+            Sql(@"INSERT INTO admin.guestimatepatientx_view (patid, guarid, famid, priminsuredid, priminsuredinsplanid, primicinstableid, primicmaxcovperson, primicmaxcovfam, primicrenewmon, primicinscov, primicstddedperson, primicstddedfamily, primicprvdedperson, primicotherdedperson, primbenefits, primstdded, secinsuredid)
+                   VALUES (?, ?, ?, 904210, 904220, 904230, 1000, 3000, 1, 0, 50, 150, 0, 0, ?, ?, 0)", Pat, Pat, Pat, benefitsUsed, deductibleMet);
+            Proc(Today, 102, 0, 200, 0, 0);
         }
 
-        static void Proc(int procId, int chartStatus, string date, int amount, int claimId, int txCase)
+        static void Proc(int procId, int chartStatus, int daysAgo, int amount, int claimId, int txCase)
         {
-            Sql($@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, donotbillinsflag, authstatus, authstatus2, history)
-                   VALUES ({procId}, {Pat}, {Pat}, {chartStatus}, {date}, 904250, {amount}, {claimId}, {txCase}, 9, 0, 'DDS1', false, 0, 0, false)");
+            Sql(@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, donotbillinsflag, authstatus, authstatus2, history)
+                   VALUES (?, ?, ?, ?, CURRENT_DATE - ?, 904250, ?, ?, ?, 9, 0, 'DDS1', false, 0, 0, false)", procId, Pat, Pat, chartStatus, daysAgo, amount, claimId, txCase);
         }
 
         static int Output(GuesEnums.EstOutputType type, int input = 0) => EstimatorSingleton.GetInsEstOutput((int)type, input);
@@ -94,7 +95,7 @@ namespace InsEstimator.Tests
         public void TreatmentPlanIsTotalledWithItsOwnEstimate()
         {
             Family(deductibleMet: 50);
-            Proc(TxProc, 105, "CURRENT_DATE", 300, 0, TxCase);
+            Proc(TxProc, 105, 0, 300, 0, TxCase);
             Estimate(TxCase);
             Assert.Equal(24000, Output(GuesEnums.EstOutputType.TotalTxInsEstWMax));
             Assert.Equal(30000, Output(GuesEnums.EstOutputType.TotalTxProcAmount));
@@ -105,7 +106,7 @@ namespace InsEstimator.Tests
         public void SentClaimIsOutstandingAndTakesTheDeductible()
         {
             Family();
-            Proc(ClaimProc, 102, "CURRENT_DATE - 10", 100, 904270, 0);
+            Proc(ClaimProc, 102, 10, 100, 904270, 0);
             Sql(@"INSERT INTO admin.claim (claimid, patid, guarid, inspartyid, insuredid, secinsuredid, secinsid, insid, instype, claimtype, status, dateofclaim, datesent, totalreceived, totalbilled, primclaimid, protherinsid, inscreatedfirst, partialpaidflag, insflags, est, stdded, prvded, otherded)
                   VALUES (904270, 904201, 904201, 904201, 904210, 0, 0, 904220, 0, 2, 1, CURRENT_DATE - 10, CURRENT_DATE - 10, 0, 100, 0, 0, 0, false, 1, 80, 0, 0, 0)");
             Sql(@"INSERT INTO admin.claimproceduresx_view (theclaimsclaimid, insid, status, instype, dateofclaim, datesent, totalreceived, patid, guarid, chartstatus, authstatus, procdate, provid, proccodeid, claimid, preauthid, amt, amtpreauth, amtsecpreauthdollar, amtsecpreauthcents, authstatus2, toothrangestart, donotbillinsflag, txcaseid, proclogorder, procid, adacode, primestoverride4orphaned, secestoverride4orphaned, amtpriminspaid)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Rallato.Common.Claims;
 using Rallato.Common.Insurance;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using InsuranceCoverage;
 using InsuranceCoverage.Controllers.Factories;
@@ -25,10 +26,10 @@ namespace InsuranceCoverage.Tests
     {
         const int Pat = 915910, PlainPat = 915911, NoInsPat = 915912, Carrier = 915920, NoteCarrier = 915921, Provider = 915950;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         static void Clean()
@@ -42,15 +43,15 @@ namespace InsuranceCoverage.Tests
         public InsuranceCoverageTests()
         {
             Clean();
-            Sql($@"INSERT INTO admin.inscarrier (insid, insconame, groupname, missingtoothclause, timelimit, renewmon, insflag, providerparticipation, lastupdate)
-                   VALUES ({Carrier}, 'Test Dental', 'Acme', 1, 90, 1, 0, 0, now()), ({NoteCarrier}, 'Noted Dental', 'Other', 2, 0, 0, 0, 0, now())");
-            Sql($"INSERT INTO admin.fullnotes (noteid, notetype, notetext, notedate) VALUES ({NoteCarrier}, 5, 'Call before crowns', now())");
-            Sql($"INSERT INTO admin.ins_exceptions (planid, outofnetworkflag, beginproc, endproc, servicedescription) VALUES ({Carrier}, 0, 'D1110', 'D1110', 'Prophylaxis')");
-            Sql($@"INSERT INTO admin.insured (insuredid, insplanid, inspartyid, idnum, benefitbegindate)
-                   VALUES (915930, {Carrier}, {Pat}, 'SUB-1', '2026-01-01'), (915931, {NoteCarrier}, {PlainPat}, 'SUB-2', '2026-01-01')");
-            Sql($@"INSERT INTO admin.patient (patid, guarid, famid, lastname, firstname, priminsuredid, secinsuredid)
-                   VALUES ({Pat}, {Pat}, {Pat}, 'Tester', 'Ina', 915930, 915931), ({PlainPat}, {PlainPat}, {PlainPat}, 'Plain', 'Pat', 915931, 0),
-                          ({NoInsPat}, {NoInsPat}, {NoInsPat}, 'None', 'Nia', 0, 0)");
+            Sql(@"INSERT INTO admin.inscarrier (insid, insconame, groupname, missingtoothclause, timelimit, renewmon, insflag, providerparticipation, lastupdate)
+                   VALUES (?, 'Test Dental', 'Acme', 1, 90, 1, 0, 0, now()), (?, 'Noted Dental', 'Other', 2, 0, 0, 0, 0, now())", Carrier, NoteCarrier);
+            Sql("INSERT INTO admin.fullnotes (noteid, notetype, notetext, notedate) VALUES (?, 5, 'Call before crowns', now())", NoteCarrier);
+            Sql("INSERT INTO admin.ins_exceptions (planid, outofnetworkflag, beginproc, endproc, servicedescription) VALUES (?, 0, 'D1110', 'D1110', 'Prophylaxis')", Carrier);
+            Sql(@"INSERT INTO admin.insured (insuredid, insplanid, inspartyid, idnum, benefitbegindate)
+                   VALUES (915930, ?, ?, 'SUB-1', '2026-01-01'), (915931, ?, ?, 'SUB-2', '2026-01-01')", Carrier, Pat, NoteCarrier, PlainPat);
+            Sql(@"INSERT INTO admin.patient (patid, guarid, famid, lastname, firstname, priminsuredid, secinsuredid)
+                   VALUES (?, ?, ?, 'Tester', 'Ina', 915930, 915931), (?, ?, ?, 'Plain', 'Pat', 915931, 0),
+                          (?, ?, ?, 'None', 'Nia', 0, 0)", Pat, Pat, Pat, PlainPat, PlainPat, PlainPat, NoInsPat, NoInsPat, NoInsPat);
         }
 
         public void Dispose() => Clean();
@@ -141,7 +142,7 @@ namespace InsuranceCoverage.Tests
         [Fact]
         public void ParticipatingProvidersAreSavedWithTheCarriersFlag()
         {
-            Sql($"INSERT INTO admin.provider_view (provid, lastname, firstname, provtype, inactive, uniquerscid) VALUES ('TST1', 'Dent', 'Ada', 1, false, {Provider}), ('TST2', 'Other', 'Bo', 1, false, {Provider + 1})");
+            Sql("INSERT INTO admin.provider_view (provid, lastname, firstname, provtype, inactive, uniquerscid) VALUES ('TST1', 'Dent', 'Ada', 1, false, ?), ('TST2', 'Other', 'Bo', 1, false, ?)", Provider, Provider + 1);
             var service = Service();
             Assert.False(service.LoadInsurance(Carrier));
             var ada = service.GetAllProvidersList().Single(p => p.UniqueProvId == Provider);

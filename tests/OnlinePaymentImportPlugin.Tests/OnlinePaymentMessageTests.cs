@@ -41,8 +41,8 @@ namespace OnlinePaymentImportPlugin.Tests
                 Assert.True(run.Wait(30000));
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    Assert.Equal(((int)SourceFieldType.QuickBillEmail) + " 42.5000", con.ExecuteSQLScalarQuery("SELECT sourcefield || ' ' || transactionamount FROM admin.onlinepayment WHERE transactionid = '" + transactionId + "'")?.ToString());
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.onlinepayment WHERE transactionid = '" + transactionId + "'");
+                    Assert.Equal(((int)SourceFieldType.QuickBillEmail) + " 42.5000", con.ExecuteSQLScalarQuery("SELECT sourcefield || ' ' || transactionamount FROM admin.onlinepayment WHERE transactionid = ?", new Rallato.Persist.Common.SPParamTuple("@id", transactionId))?.ToString());
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.onlinepayment WHERE transactionid = ?", new Rallato.Persist.Common.SPParamTuple("@id", transactionId));
                 }
             }
             finally

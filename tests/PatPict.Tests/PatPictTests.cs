@@ -30,7 +30,8 @@ namespace PatPict.Tests
             string file = PatPictureDlg.GetPictureFile(withPicture);
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.patient (patid, firstname, lastname, guarid) VALUES ({withPicture}, 'Pia', 'Picto', {withPicture}), ({without}, 'Paul', 'Picto', {withPicture})", null);
+                con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, firstname, lastname, guarid) VALUES (?, 'Pia', 'Picto', ?), (?, 'Paul', 'Picto', ?)",
+                    new Rallato.Persist.Common.SPParamTuple("@p0", withPicture), new Rallato.Persist.Common.SPParamTuple("@p1", withPicture), new Rallato.Persist.Common.SPParamTuple("@p2", without), new Rallato.Persist.Common.SPParamTuple("@p3", withPicture));
             }
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             using (var bmp = new Bitmap(30, 40)) bmp.Save(file, System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -52,7 +53,7 @@ namespace PatPict.Tests
                 File.Delete(file);
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.patient WHERE patid IN ({withPicture}, {without})", null);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid IN (?, ?)", new Rallato.Persist.Common.SPParamTuple("@p0", withPicture), new Rallato.Persist.Common.SPParamTuple("@p1", without));
                 }
             }
         }

@@ -7,6 +7,7 @@ using Pelnero.Common.Main;
 using Rallato.AccountAPI.PaymentAgreements.Forms;
 using Rallato.Controls.Welvavel;
 using Rallato.POAssist.Finance;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -30,12 +31,14 @@ namespace PaymentAgreementManager.Tests
         public PaymentAgreementManagerTests()
         {
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Paula}, {Paula}, {Paula}, 1, 1, 'Agreeman', 'Paula', 'T118'), ({Zed}, {Zed}, {Zed}, 1, 1, 'Zerobal', 'Zed', 'T118'), ({Newt}, {Newt}, {Newt}, 1, 1, 'Newterms', 'Nora', 'T118')");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id, mobile_phone) VALUES ({Paula}, {Paula}, 1, 'Agreeman', 'Paula', 'T118', 'T118', '5550118'), ({Zed}, {Zed}, 1, 'Zerobal', 'Zed', 'T118', 'T118', NULL), ({Newt}, {Newt}, 1, 'Newterms', 'Nora', 'T118', 'T118', NULL)");
-            Sql($"INSERT INTO admin.aging (guarid, billingtype, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Paula}, 1, 600, 300, 0, 0, 0, 0), ({Zed}, 1, 0, 0, 0, 0, 0, 0), ({Newt}, 1, 1000, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES (?, ?, ?, 1, 1, 'Agreeman', 'Paula', 'T118'), (?, ?, ?, 1, 1, 'Zerobal', 'Zed', 'T118'), (?, ?, ?, 1, 1, 'Newterms', 'Nora', 'T118')",
+                Paula, Paula, Paula, Zed, Zed, Zed, Newt, Newt, Newt);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id, mobile_phone) VALUES (?, ?, 1, 'Agreeman', 'Paula', 'T118', 'T118', '5550118'), (?, ?, 1, 'Zerobal', 'Zed', 'T118', 'T118', NULL), (?, ?, 1, 'Newterms', 'Nora', 'T118', 'T118', NULL)",
+                Paula, Paula, Zed, Zed, Newt, Newt);
+            Sql("INSERT INTO admin.aging (guarid, billingtype, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 1, 600, 300, 0, 0, 0, 0), (?, 1, 0, 0, 0, 0, 0, 0), (?, 1, 1000, 0, 0, 0, 0, 0)", Paula, Zed, Newt);
             Sql("INSERT INTO admin.pmtagree (guarid, agreementtype, agreementdate, pabalance, paymentamt, firstpaymentdate, interval, paymentcount, financecharge, latecharge, minbalancetocharge, minlatecharge, graceperiod, creditcardtokenid) VALUES " +
-                $"({Paula}, 1, date_trunc('day', now()) - interval '70 days', 900, 100, date_trunc('day', now()) - interval '60 days', 0, 9, 0, 0, 0.01, 0, 0, 0), " +
-                $"({Zed}, 1, date_trunc('day', now()) - interval '70 days', 0, 100, date_trunc('day', now()) - interval '60 days', 0, 1, 0, 0, 0.01, 0, 0, 0)");
+                "(?, 1, date_trunc('day', now()) - interval '70 days', 900, 100, date_trunc('day', now()) - interval '60 days', 0, 9, 0, 0, 0.01, 0, 0, 0), " +
+                "(?, 1, date_trunc('day', now()) - interval '70 days', 0, 100, date_trunc('day', now()) - interval '60 days', 0, 1, 0, 0, 0.01, 0, 0, 0)", Paula, Zed);
         }
 
         public void Dispose()
@@ -45,24 +48,24 @@ namespace PaymentAgreementManager.Tests
 
         private static void Clean()
         {
-            string ids = $"{Paula}, {Zed}, {Newt}";
-            Sql($"DELETE FROM admin.pmtagree WHERE guarid IN ({ids})");
-            Sql($"DELETE FROM admin.aging WHERE guarid IN ({ids})");
-            Sql($"DELETE FROM admin.fullnotes WHERE notetype = 32 AND noteid IN ({ids})");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({ids})");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({ids})");
+            object[] ids = { Paula, Zed, Newt };
+            Sql("DELETE FROM admin.pmtagree WHERE guarid IN (?, ?, ?)", ids);
+            Sql("DELETE FROM admin.aging WHERE guarid IN (?, ?, ?)", ids);
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 32 AND noteid IN (?, ?, ?)", ids);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?, ?)", ids);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?, ?)", ids);
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
-        private static object Scalar(string sql)
+        private static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         private static T Field<T>(object form, string name) => (T)form.GetType().GetField(name, Private).GetValue(form);
@@ -165,7 +168,7 @@ namespace PaymentAgreementManager.Tests
                 Assert.Equal(900m, Field<Rallato.Controls.Core.Text.DecimalControl>(window, "TotalAgreedAmtDecimalControl").Value);
                 Assert.True(AnswerMessageBox(() => Call(window, "CopyAgreementBtn_Click", window, EventArgs.Empty)));
             }
-            string note = (string)Scalar($"SELECT notetext FROM admin.fullnotes WHERE notetype = 32 AND noteid = {Paula}");
+            string note = (string)Scalar("SELECT notetext FROM admin.fullnotes WHERE notetype = 32 AND noteid = ?", Paula);
             Assert.StartsWith("***COPIED***", note);
             Assert.Contains("900", note);
         }
@@ -182,7 +185,7 @@ namespace PaymentAgreementManager.Tests
                 Call(window, "OKBtn_Click", window, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, window.DialogResult);
             }
-            Assert.Equal(250m, Convert.ToDecimal(Scalar($"SELECT paymentamt FROM admin.pmtagree WHERE agreementtype = 1 AND guarid = {Newt}")));
+            Assert.Equal(250m, Convert.ToDecimal(Scalar("SELECT paymentamt FROM admin.pmtagree WHERE agreementtype = 1 AND guarid = ?", Newt)));
         }
 
         [Fact]
@@ -193,7 +196,7 @@ namespace PaymentAgreementManager.Tests
                 Call(window, "OKBtn_Click", window, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, window.DialogResult);
             }
-            Assert.Null(Scalar($"SELECT guarid FROM admin.pmtagree WHERE guarid = {Newt}"));
+            Assert.Null(Scalar("SELECT guarid FROM admin.pmtagree WHERE guarid = ?", Newt));
         }
         [Fact]
         public void NewAgreementWithFirstPaymentBeforeTheAgreementDateIsRefused()
@@ -208,7 +211,7 @@ namespace PaymentAgreementManager.Tests
                 Assert.True(AnswerMessageBox(() => Call(window, "OKBtn_Click", window, EventArgs.Empty)));
                 Assert.NotEqual(DialogResult.OK, window.DialogResult);
             }
-            Assert.Null(Scalar($"SELECT guarid FROM admin.pmtagree WHERE guarid = {Newt}"));
+            Assert.Null(Scalar("SELECT guarid FROM admin.pmtagree WHERE guarid = ?", Newt));
         }
         [Fact]
         public void EnterPaymentOpensThePaymentWindowForTheAmountDue()

@@ -11,6 +11,7 @@ using Pelnero.BillingStatements.Entities.Requests;
 using Pelnero.BillingStatements.Submission;
 using Pelnero.Common.Entities.Worldpay;
 using Pelnero.DataAccess.Faircom;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -27,16 +28,16 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
         const int Guar = 904301;
         readonly Process quickBill;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         static void Clean()
@@ -52,14 +53,14 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
         {
             Clean();
             Sql("INSERT INTO admin.address (addrid, street1, street2, city, state, zipcode) VALUES (904302, '1 Main St', '', 'Springfield', 'IL', '62701')");
-            Sql($@"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, mi, addrid, emailaddr, pager, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid)
-                   VALUES ({Guar}, {Guar}, {Guar}, true, 0, 'Statement', 'Stan', '', 904302, 'stan@example.org', '', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.aging (guarid, billingtype) VALUES ({Guar}, 1)");
+            Sql(@"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, mi, addrid, emailaddr, pager, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid)
+                  VALUES (?, ?, ?, true, 0, 'Statement', 'Stan', '', 904302, 'stan@example.org', '', 0, 0, 0, 0)", Guar, Guar, Guar);
+            Sql("INSERT INTO admin.aging (guarid, billingtype) VALUES (?, 1)", Guar);
             Sql("INSERT INTO admin.proccode (proccodeid, adacode, descript) VALUES (904350, 'D1110', 'Prophylaxis - adult')");
             Sql("INSERT INTO admin.fulldef (defid, deftype, descript) VALUES (9301, 6, 'Check payment')");
-            Sql($@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, surfm, checknum, history)
-                   VALUES (904340, {Guar}, {Guar}, 102, CURRENT_DATE - 40, 904350, 300, 0, 0, 9, 0, 'DDS1', 0, '', false),
-                          (904341, {Guar}, {Guar}, 90, CURRENT_DATE - 10, 0, -100, 0, 0, 1, 9301, 'DDS1', 0, '1234', false)");
+            Sql(@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, surfm, checknum, history)
+                  VALUES (904340, ?, ?, 102, CURRENT_DATE - 40, 904350, 300, 0, 0, 9, 0, 'DDS1', 0, '', false),
+                         (904341, ?, ?, 90, CURRENT_DATE - 10, 0, -100, 0, 0, 1, 9301, 'DDS1', 0, '1234', false)", Guar, Guar, Guar, Guar);
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "QuickBillStandIn", "quickbill_service.py");
             quickBill = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" 47861") { UseShellExecute = false });
             for (int i = 0; i < 50 && !Listening(); i++) Thread.Sleep(100);
@@ -170,7 +171,7 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
             var response = new SaveToOfficeJournalService(new JournalDao(), new ConnectionDao())
                 .Execute(new SaveStatementServicesRequest { BillingStatements = new List<BillingStatement> { statement } }, null, new Progress());
             Assert.True(response.Result);
-            string note = (string)Scalar($"SELECT title FROM admin.contact WHERE patid = {Guar}");
+            string note = (string)Scalar("SELECT title FROM admin.contact WHERE patid = ?", Guar);
             Assert.Equal("Billing Statement", note);
         }
 
@@ -180,33 +181,33 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
             var statement = Statement();
             string html = new HtmlStatementFormatService(new HtmlTemplateDao()).FormatStatement(statement, new Sender { Name = "Statement Test Dental", Address = new Address() }, 1, StatementType.DLSTM1, "#000000", true);
             new SaveToDocumentCenterDao().Save(html, Guar);
-            int docId = Convert.ToInt32(Scalar($"SELECT MAX(docid) FROM admin.docattach WHERE attachtoentityid = {Guar}"));
+            int docId = Convert.ToInt32(Scalar("SELECT MAX(docid) FROM admin.docattach WHERE attachtoentityid = ?", Guar));
             try
             {
-                Assert.Equal("Billing Statement", Scalar($"SELECT descript FROM admin.document WHERE docid = {docId}"));
-                Assert.StartsWith("This Billing Statement was generated on", (string)Scalar($"SELECT notetext FROM admin.fullnotes WHERE notetype = 41 AND noteid = {docId}"));
+                Assert.Equal("Billing Statement", Scalar("SELECT descript FROM admin.document WHERE docid = ?", docId));
+                Assert.StartsWith("This Billing Statement was generated on", (string)Scalar("SELECT notetext FROM admin.fullnotes WHERE notetype = 41 AND noteid = ?", docId));
                 Assert.Contains("Stan Statement", File.ReadAllText(Rallato.POAssist.Documents.DCDocument.GetPageFile(docId, Rallato.Common.Documents.EDocumentFormat.RTF)));
             }
             finally
             {
                 File.Delete(Rallato.POAssist.Documents.DCDocument.GetPageFile(docId, Rallato.Common.Documents.EDocumentFormat.RTF));
-                Sql($"DELETE FROM admin.docattach WHERE docid = {docId}");
-                Sql($"DELETE FROM admin.document WHERE docid = {docId}");
-                Sql($"DELETE FROM admin.fullnotes WHERE notetype = 41 AND noteid = {docId}");
+                Sql("DELETE FROM admin.docattach WHERE docid = ?", docId);
+                Sql("DELETE FROM admin.document WHERE docid = ?", docId);
+                Sql("DELETE FROM admin.fullnotes WHERE notetype = 41 AND noteid = ?", docId);
             }
         }
 
         [Fact]
         public void EstimatesTheInsurancePortionOfTheBalance()
         {
-            Sql($"UPDATE admin.patient SET priminsuredid = 904310 WHERE patid = {Guar}");
+            Sql("UPDATE admin.patient SET priminsuredid = 904310 WHERE patid = ?", Guar);
             Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, famstddedmet, famprvdedmet, famotherdedmet) VALUES (904310, 904320, 904301, 0, 0, 0, 0)");
             Sql(@"INSERT INTO admin.inscarrier (insid, insconame, instableid, maxcovperson, maxcovfam, renewmon, inscov, stddedperperson, prvdedperperson, otherdedperperson, insflag, instype)
                   VALUES (904320, 'Test Dental', 904330, 1000, 3000, 1, 0, 0, 0, 0, 0, 0)");
             Sql("INSERT INTO admin.instab2 (instabid, begproc, endproc, percentpay, dedtype, copayment, preauthreq, cutoffage) VALUES (904330, 'D0000', 'D9999', 80, 0, 0, 0, 0)");
-            Sql($@"INSERT INTO admin.guestimatepatientx_view (patid, guarid, famid, priminsuredid, priminsuredinsplanid, primicinstableid, primicmaxcovperson, primicmaxcovfam, primicrenewmon, primicinscov, primicstddedperson, primbenefits, primstdded, secinsuredid)
-                   VALUES ({Guar}, {Guar}, {Guar}, 904310, 904320, 904330, 1000, 3000, 1, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, surfm, history) VALUES (904342, {Guar}, {Guar}, 102, CURRENT_DATE, 904350, 100, 0, 0, 9, 0, 'DDS1', 0, false)");
+            Sql(@"INSERT INTO admin.guestimatepatientx_view (patid, guarid, famid, priminsuredid, priminsuredinsplanid, primicinstableid, primicmaxcovperson, primicmaxcovfam, primicrenewmon, primicinscov, primicstddedperson, primbenefits, primstdded, secinsuredid)
+                  VALUES (?, ?, ?, 904310, 904320, 904330, 1000, 3000, 1, 0, 0, 0, 0, 0)", Guar, Guar, Guar);
+            Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, surfm, history) VALUES (904342, ?, ?, 102, CURRENT_DATE, 904350, 100, 0, 0, 9, 0, 'DDS1', 0, false)", Guar, Guar);
 
             var estimator = new InsuranceEstimator();
             estimator.Initialize();

@@ -10,6 +10,7 @@ using Pelnero.BillingStatements.History;
 using Pelnero.BillingStatements.Status;
 using Pelnero.Common.Entities;
 using Pelnero.Common.Main;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -25,10 +26,10 @@ namespace Pelnero.Common.Main.Factories.Tests
 
         static Connection Con() => Manager.GetNewConnection();
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (var con = Con())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         /// <summary>The statement requests queued for the test's guarantors: guarantor and stored output option.</summary>
@@ -36,20 +37,20 @@ namespace Pelnero.Common.Main.Factories.Tests
         {
             using (var con = Con())
                 return new BillingStatementsRequestDao().Load().Where(q => q.StartGuarantorId > 922500 && q.StartGuarantorId < 922600)
-                    .Select(q => q.StartGuarantorId + "/" + con.ExecuteSQLScalarQuery($"SELECT get_byte(rptdata, 4) FROM admin.reports WHERE rptid = {q.ReportId}")).ToList();
+                    .Select(q => q.StartGuarantorId + "/" + con.ExecuteSQLScalarQuery("SELECT get_byte(rptdata, 4) FROM admin.reports WHERE rptid = ?", new SPParamTuple("@p", q.ReportId))).ToList();
         }
 
         static void CleanQueue()
         {
             foreach (var request in new BillingStatementsRequestDao().Load().Where(q => q.StartGuarantorId > 922500 && q.StartGuarantorId < 922600))
-                Sql($"DELETE FROM admin.reports WHERE rptid = {request.ReportId}");
+                Sql("DELETE FROM admin.reports WHERE rptid = ?", request.ReportId);
         }
 
         [Fact]
         public void GuarantorNotesComeFromTheAccountAndStatementNotes()
         {
-            Sql($"DELETE FROM admin.fullnotes WHERE notetype IN (16, 17, 18) AND noteid = {Guar}");
-            Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notetext) VALUES (16, {Guar}, 'Account'), (17, {Guar}, 'Call us'), (18, {Guar}, '12/31/2026')");
+            Sql("DELETE FROM admin.fullnotes WHERE notetype IN (16, 17, 18) AND noteid = ?", Guar);
+            Sql("INSERT INTO admin.fullnotes (notetype, noteid, notetext) VALUES (16, ?, 'Account'), (17, ?, 'Call us'), (18, ?, '12/31/2026')", Guar, Guar, Guar);
             try
             {
                 IocContainerQuickBill.Initialize();
@@ -62,7 +63,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.fullnotes WHERE notetype IN (16, 17, 18) AND noteid = {Guar}");
+                Sql("DELETE FROM admin.fullnotes WHERE notetype IN (16, 17, 18) AND noteid = ?", Guar);
             }
         }
 

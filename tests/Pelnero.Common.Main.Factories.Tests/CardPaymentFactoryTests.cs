@@ -11,6 +11,7 @@ using Brivino.Pos.Core.Reprint;
 using Brivino.Pos.Entities;
 using Pelnero.DorroRix.DataAccess;
 using Rallato.Common;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using TriPosStandIn;
 using Xunit;
@@ -38,11 +39,12 @@ namespace Pelnero.Common.Main.Factories.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(Config));
             File.WriteAllText(Config, $"<tripos><developerKey>k</developerKey><developerSecret>s</developerSecret><port>{Port}</port></tripos>");
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, 1, 1, 'Cardholder', 'Cass', 'T940'), ({NewGuar}, {NewGuar}, {Guar}, 1, 1, 'Cardholder', 'Nell', 'T940'), ({Payer}, {Payer}, {Payer}, 1, 1, 'Payer', 'Pia', 'T940')");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Payer}, {Payer}, 1, 'Payer', 'Pia', 'T940', 'T940')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Payer}, 100, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES (?, ?, ?, 1, 1, 'Cardholder', 'Cass', 'T940'), (?, ?, ?, 1, 1, 'Cardholder', 'Nell', 'T940'), (?, ?, ?, 1, 1, 'Payer', 'Pia', 'T940')",
+                Guar, Guar, Guar, NewGuar, NewGuar, Guar, Payer, Payer, Payer);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES (?, ?, 1, 'Payer', 'Pia', 'T940', 'T940')", Payer, Payer);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 100, 0, 0, 0, 0, 0)", Payer);
             Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T940', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, {PayType}, 'Pelnero Pay Card')");
+            Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, ?, 'Pelnero Pay Card')", PayType);
             IocContainer.Initialize();
         }
 
@@ -52,49 +54,49 @@ namespace Pelnero.Common.Main.Factories.Tests
             standIn.Dispose();
             foreach (var option in kept)
             {
-                Sql($"DELETE FROM admin.options WHERE optionsection = '{option.Item1}' AND optionkey = '{option.Item2}'");
+                Sql("DELETE FROM admin.options WHERE optionsection = ? AND optionkey = ?", option.Item1, option.Item2);
                 if (option.Item3 is string old)
-                    Sql($"INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('{option.Item1}', '{option.Item2}', '{old.Replace("'", "''")}')");
+                    Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES (?, ?, ?)", option.Item1, option.Item2, old);
             }
             Clean();
         }
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.creditcardreceiptlink WHERE procedurelinkid = {PaymentId}");
-            Sql($"DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Payer}))");
-            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Payer})");
-            Sql($"DELETE FROM admin.signedconsent WHERE signedconsentid IN (SELECT consentid FROM admin.creditcardtokens WHERE guarid = {Payer})");
-            Sql($"DELETE FROM admin.creditcardtokens WHERE guarid = {Payer}");
+            Sql("DELETE FROM admin.creditcardreceiptlink WHERE procedurelinkid = ?", PaymentId);
+            Sql("DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN (?, ?))", Guar, Payer);
+            Sql("DELETE FROM admin.creditcardreceipt WHERE patientid IN (?, ?)", Guar, Payer);
+            Sql("DELETE FROM admin.signedconsent WHERE signedconsentid IN (SELECT consentid FROM admin.creditcardtokens WHERE guarid = ?)", Payer);
+            Sql("DELETE FROM admin.creditcardtokens WHERE guarid = ?", Payer);
             Sql("DELETE FROM admin.consent WHERE consentformid = 940660");
-            Sql($"DELETE FROM admin.aging WHERE guarid = {Payer}");
+            Sql("DELETE FROM admin.aging WHERE guarid = ?", Payer);
             Sql("DELETE FROM admin.totals WHERE provid = 'T940'");
-            Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id = {Payer}");
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid IN ({Guar}, {Payer})");
-            Sql($"DELETE FROM admin.creditcardtokens WHERE creditcardtokenid = {CardId}");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {NewGuar}, {Payer})");
+            Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = ?", PayType);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", Payer);
+            Sql("DELETE FROM admin.fullproclog WHERE guarid IN (?, ?)", Guar, Payer);
+            Sql("DELETE FROM admin.creditcardtokens WHERE creditcardtokenid = ?", CardId);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?, ?)", Guar, NewGuar, Payer);
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         /// <summary>Sets an office setting as its settings window keeps it; the office's own value is put back at the end.</summary>
         void Option(string section, string key, string value)
         {
             if (!kept.Any(k => k.Item1 == section && k.Item2 == key))
-                kept.Add(Tuple.Create(section, key, Scalar($"SELECT optionvalue FROM admin.options WHERE optionsection = '{section}' AND optionkey = '{key}'")));
-            Sql($"DELETE FROM admin.options WHERE optionsection = '{section}' AND optionkey = '{key}'");
-            Sql($"INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('{section}', '{key}', '{value}')");
+                kept.Add(Tuple.Create(section, key, Scalar("SELECT optionvalue FROM admin.options WHERE optionsection = ? AND optionkey = ?", section, key)));
+            Sql("DELETE FROM admin.options WHERE optionsection = ? AND optionkey = ?", section, key);
+            Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES (?, ?, ?)", section, key, value);
         }
 
         static string Post(string path, string body) => new WebClient().UploadString($"http://127.0.0.1:{Port}/{path}", body);
@@ -120,8 +122,8 @@ namespace Pelnero.Common.Main.Factories.Tests
             new CreditCardReceiptDao().Create(receipt, id);
             if (linked)
             {
-                Sql($"INSERT INTO admin.fullproclog (procid, patid, guarid, amt, proclogclass, chartstatus, procdate, createdate, provid, isdorrorix) VALUES ({PaymentId}, {Guar}, {Guar}, -25, 1, 90, current_date, current_date, 'T940', true)");
-                Sql($"INSERT INTO admin.creditcardreceiptlink (procedurelinkid, receiptid) VALUES ({PaymentId}, {id.ReceiptId})");
+                Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, amt, proclogclass, chartstatus, procdate, createdate, provid, isdorrorix) VALUES (?, ?, ?, -25, 1, 90, current_date, current_date, 'T940', true)", PaymentId, Guar, Guar);
+                Sql("INSERT INTO admin.creditcardreceiptlink (procedurelinkid, receiptid) VALUES (?, ?)", PaymentId, id.ReceiptId);
             }
             return id;
         }
@@ -179,7 +181,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             Assert.Equal(ViewReceiptResult.Cancel, ReceiptDetailController.Factory.Make().Execute(CreditCardTransactionType.Payment, Receipt(false)));
             Assert.Contains(seen, s => s.Contains("This void cannot be processed because the amount specified for the void differs"));
 
-            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid = {Guar}");
+            Sql("DELETE FROM admin.creditcardreceipt WHERE patientid = ?", Guar);
             Assert.NotEqual(ViewReceiptResult.Adjustment, ReceiptDetailController.Factory.Make().Execute(CreditCardTransactionType.Payment, Receipt(true)));
             Assert.Contains("ReceiptDetailView:Void Credit Card Payment", seen);
             Assert.Contains(offered, o => o.Contains("T940|25.00"));
@@ -210,7 +212,7 @@ namespace Pelnero.Common.Main.Factories.Tests
         [Fact]
         public void CreditCardManagerListsTheGuarantorsSavedCards()
         {
-            Sql($"INSERT INTO admin.creditcardtokens (creditcardtokenid, guarid, lastfour, token, cardtype, expirationdate, consentid, createdate) VALUES ({CardId}, {Guar}, '4242', 'TK940', 1, '2029-07-01', 0, current_date)");
+            Sql("INSERT INTO admin.creditcardtokens (creditcardtokenid, guarid, lastfour, token, cardtype, expirationdate, consentid, createdate) VALUES (?, ?, '4242', 'TK940', 1, '2029-07-01', 0, current_date)", CardId, Guar);
             var cards = new List<string>();
             Answer(new Dictionary<string, Action<Form>>
             {
@@ -228,7 +230,7 @@ namespace Pelnero.Common.Main.Factories.Tests
         [Fact]
         public void HeadOfHouseChangeWarnsOfTheFormerGuarantorsSavedCards()
         {
-            Sql($"INSERT INTO admin.creditcardtokens (creditcardtokenid, guarid, lastfour, token, cardtype, expirationdate, consentid, createdate) VALUES ({CardId}, {Guar}, '4242', 'TK940', 1, '2029-07-01', 0, current_date)");
+            Sql("INSERT INTO admin.creditcardtokens (creditcardtokenid, guarid, lastfour, token, cardtype, expirationdate, consentid, createdate) VALUES (?, ?, '4242', 'TK940', 1, '2029-07-01', 0, current_date)", CardId, Guar);
             string warning = null;
             Answer(new Dictionary<string, Action<Form>> { ["HeadOfHouseChangeWarningDlg"] = f => { warning = All(f).OfType<Label>().First().Text; ClickText(f, "OK"); } });
             var controller = Rallato.Controls.HeadOfHouseChange.ShowHeadOfHouseChangeController.Factory.Make();
@@ -295,7 +297,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             atPayment = f => Member(f, "ProcessNewCreditCardPayment");
             PaymentWindow(25m);
             Assert.Contains(seen, s => s.StartsWith("MessageBoxForm:Unable to communicate with triPOS."));
-            Assert.Equal(0, Convert.ToInt32(Scalar($"SELECT count(*) FROM admin.fullproclog WHERE guarid = {Payer}")));
+            Assert.Equal(0, Convert.ToInt32(Scalar("SELECT count(*) FROM admin.fullproclog WHERE guarid = ?", Payer)));
         }
 
         [Fact]
@@ -329,7 +331,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             standIn.Approve = true;
             PaymentWindow(25m);
             Assert.Contains("Approved", receipt);
-            Assert.Equal(-25m, Convert.ToDecimal(Scalar($"SELECT p.amt FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.guarid = {Payer} AND p.isdorrorix AND r.lastfour = '4242'")));
+            Assert.Equal(-25m, Convert.ToDecimal(Scalar("SELECT p.amt FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.guarid = ? AND p.isdorrorix AND r.lastfour = '4242'", Payer)));
         }
 
         [Fact]
@@ -392,7 +394,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             Option("OnlinePaymentSettings", "Data", $"{{\"SelectedPaymentDefinitionTypeId\":{PayType}}}");
             var posted = post.Make().Execute(receipt, payer, "T940", SourceFieldType.Pelnero, "", "", "Paid online");
             Assert.True(posted.Status);
-            Assert.Equal("-30.0000 4444", Scalar($"SELECT p.amt || ' ' || r.lastfour FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.procid = {posted.PaymentRecordId} AND p.isdorrorix"));
+            Assert.Equal("-30.0000 4444", Scalar("SELECT p.amt || ' ' || r.lastfour FROM admin.fullproclog p JOIN admin.creditcardreceiptlink l ON l.procedurelinkid = p.procid JOIN admin.creditcardreceipt r ON r.creditcardreceiptid = l.receiptid WHERE p.procid = ? AND p.isdorrorix", posted.PaymentRecordId));
         }
     }
 }

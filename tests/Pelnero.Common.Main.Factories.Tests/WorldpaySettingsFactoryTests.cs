@@ -14,6 +14,7 @@ using Pelnero.Common.Main;
 using Pelnero.DorroRix.DataAccess;
 using Pelnero.DorroRix.DataAccess.Worldpay;
 using Rallato.OptionProvider.Services;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.WorldpaySettings;
 using Xunit;
@@ -32,7 +33,7 @@ namespace Pelnero.Common.Main.Factories.Tests
         static void Clean()
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.options WHERE optionkey = '{Account}'");
+                con.ExecuteSQLNonQuery("DELETE FROM admin.options WHERE optionkey = ?", new SPParamTuple("@p", Account));
         }
 
         [Fact]
@@ -57,16 +58,16 @@ namespace Pelnero.Common.Main.Factories.Tests
             }
         }
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         static string Option(string section, string key)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLQuerySelect($"SELECT optionvalue FROM admin.options WHERE optionsection = '{section}' AND optionkey = '{key}'").FirstOrDefault() as string;
+                return con.ExecuteSQLQuerySelect("SELECT optionvalue FROM admin.options WHERE optionsection = ? AND optionkey = ?", new SPParamTuple("@s", section), new SPParamTuple("@k", key)).FirstOrDefault() as string;
         }
 
         /// <summary>
@@ -120,7 +121,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             Brivino.Pos.Worldpay.Core.ConnectedDevices.ManageConnectedDeviceController.Factory = new ManageConnectedDeviceControllerWorldpayFactory();
         }
 
-        static void CleanMerchant() => Sql($"DELETE FROM admin.options WHERE (optionsection, optionkey) IN (('PaymentMerchantCredentials', 'DorroRix'), ('LocalWorldPaySettings', '{Environment.MachineName}'))");
+        static void CleanMerchant() => Sql("DELETE FROM admin.options WHERE (optionsection, optionkey) IN (('PaymentMerchantCredentials', 'DorroRix'), ('LocalWorldPaySettings', ?))", Environment.MachineName);
 
         static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
@@ -152,7 +153,7 @@ namespace Pelnero.Common.Main.Factories.Tests
         static void CleanDorroRix()
         {
             Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid IN (236, 237)");
-            Sql($"DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix') OR (optionsection, optionkey) = ('TerminalSettings', '{Environment.MachineName}')");
+            Sql("DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix') OR (optionsection, optionkey) = ('TerminalSettings', ?)", Environment.MachineName);
         }
 
         [Fact]
@@ -334,7 +335,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.featureflipper WHERE featurename = '{Feature}'");
+                Sql("DELETE FROM admin.featureflipper WHERE featurename = ?", Feature);
             }
         }
     }

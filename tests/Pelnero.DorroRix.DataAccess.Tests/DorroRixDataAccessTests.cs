@@ -5,6 +5,7 @@ using Pelnero.DorroRix.Core.Utility;
 using Pelnero.DorroRix.DataAccess.Worldpay;
 using Rallato.Common;
 using Rallato.OptionProvider.Services;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep.Finance;
 using Xunit;
@@ -16,10 +17,10 @@ namespace Pelnero.DorroRix.DataAccess.Tests
     /// </summary>
     public class DorroRixDataAccessTests
     {
-        static void Execute(string sql)
+        static void Execute(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         [Fact]
@@ -74,7 +75,7 @@ namespace Pelnero.DorroRix.DataAccess.Tests
             }
             finally
             {
-                Execute($"DELETE FROM admin.creditcardtokens WHERE token IN ('{token}', '{newToken}')");
+                Execute("DELETE FROM admin.creditcardtokens WHERE token IN (?, ?)", token, newToken);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Pelnero.DorroRix.Upgrade.Tests
             Set("CommonPath", oldCommonPath);
             Sql("DELETE FROM admin.options WHERE optionsection IN ('DorroRixGlobalSettings', 'DorroRix')");
             if (oldSettings != null)
-                Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('DorroRixGlobalSettings', 'DorroRix', '" + oldSettings.ToString().Replace("'", "''") + "')");
+                Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('DorroRixGlobalSettings', 'DorroRix', ?)", oldSettings.ToString());
             Directory.Delete(folder, true);
         }
 
@@ -139,10 +139,10 @@ namespace Pelnero.DorroRix.Upgrade.Tests
             }
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new Rallato.Persist.Common.SPParamTuple("@p" + i, v)).ToArray());
         }
 
         private static object Scalar(string sql)

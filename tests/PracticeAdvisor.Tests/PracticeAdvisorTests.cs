@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using Rallato.Persist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.ReportBase;
 using Rallato.Shared.Nondb;
@@ -25,10 +26,10 @@ namespace RptPracticeDiagnostic.Tests
         public readonly DatabaseData Data;
         private readonly string oldOccTypes;
 
-        public static void Sql(string statement)
+        public static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         public AdvisorFixture()
@@ -37,17 +38,21 @@ namespace RptPracticeDiagnostic.Tests
             string today = DateTime.Today.ToString("yyyy-MM-dd"), lastMonth = firstOfMonth.AddMonths(-1).AddDays(9).ToString("yyyy-MM-dd");
             oldOccTypes = RegFuncs.GetInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "");
             RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "201");
-            Sql($"INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('{Provider}', 1, 0, 'Ada', 'Advisor')");
-            Sql($"INSERT INTO admin.provider_view (provid, provtype, provclass, lastname, firstname, inactive) VALUES ('{Provider}', 1, 0, 'Advisor', 'Ada', false)");
+            Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES (?, 1, 0, 'Ada', 'Advisor')", Provider);
+            Sql("INSERT INTO admin.provider_view (provid, provtype, provclass, lastname, firstname, inactive) VALUES (?, 1, 0, 'Advisor', 'Ada', false)", Provider);
             Sql("INSERT INTO admin.patient (patid, guarid, lastname, firstname, isguar, status, provid1, birthdate, firstvisit) VALUES " +
-                $"({Id}, {Id}, 'Advisee', 'Pat', true, 1, '{Provider}', '1980-05-02', '{today}')");
-            Sql($"INSERT INTO admin.proccode (proccodeid, adacode, descript, treatmentarea, addtlcodesflag) VALUES ({Id}, 'D2140', 'Amalgam', 1, 0)");
+                "(?, ?, 'Advisee', 'Pat', true, 1, ?, '1980-05-02', ?)", Id, Id, Provider, today);
+            Sql("INSERT INTO admin.proccode (proccodeid, adacode, descript, treatmentarea, addtlcodesflag) VALUES (?, 'D2140', 'Amalgam', 1, 0)", Id);
             Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, createdate, provid, amt, proclogclass, chartstatus, proclogorder, proccodeid) VALUES " +
-                $"({Id}, {Id}, {Id}, '{today}', '{today}', '{Provider}', 200, 0, 102, 0, {Id}), " +
-                $"({Id + 1}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -50, 1, 90, 201, 0), " +
-                $"({Id + 2}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -30, 1, 90, 202, 0), " +
-                $"({Id + 3}, {Id}, {Id}, '{lastMonth}', '{lastMonth}', '{Provider}', -40, 1, 90, 201, 0)");
-            Sql($"INSERT INTO admin.inspayment_view (paymentid, patid, guarid, paymentdate, createdate, provid, amt) VALUES ({Id}, {Id}, {Id}, '{today}', '{today}', '{Provider}', -100)");
+                "(?, ?, ?, ?, ?, ?, 200, 0, 102, 0, ?), " +
+                "(?, ?, ?, ?, ?, ?, -50, 1, 90, 201, 0), " +
+                "(?, ?, ?, ?, ?, ?, -30, 1, 90, 202, 0), " +
+                "(?, ?, ?, ?, ?, ?, -40, 1, 90, 201, 0)",
+                Id, Id, Id, today, today, Provider, Id,
+                Id + 1, Id, Id, today, today, Provider,
+                Id + 2, Id, Id, today, today, Provider,
+                Id + 3, Id, Id, lastMonth, lastMonth, Provider);
+            Sql("INSERT INTO admin.inspayment_view (paymentid, patid, guarid, paymentdate, createdate, provid, amt) VALUES (?, ?, ?, ?, ?, ?, -100)", Id, Id, Id, today, today, Provider);
 
             Data = new DatabaseData();
             Data.LoadDialogData();
@@ -83,12 +88,12 @@ namespace RptPracticeDiagnostic.Tests
         {
             Data.ClearMemory();
             RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", oldOccTypes);
-            Sql($"DELETE FROM admin.inspayment_view WHERE paymentid = {Id}");
-            Sql($"DELETE FROM admin.fullproclog WHERE procid BETWEEN {Id} AND {Id + 3}");
-            Sql($"DELETE FROM admin.patient WHERE patid = {Id}");
-            Sql($"DELETE FROM admin.proccode WHERE proccodeid = {Id}");
-            Sql($"DELETE FROM admin.provider_view WHERE provid = '{Provider}'");
-            Sql($"DELETE FROM admin.rsc WHERE rscid = '{Provider}'");
+            Sql("DELETE FROM admin.inspayment_view WHERE paymentid = ?", Id);
+            Sql("DELETE FROM admin.fullproclog WHERE procid BETWEEN ? AND ?", Id, Id + 3);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", Id);
+            Sql("DELETE FROM admin.proccode WHERE proccodeid = ?", Id);
+            Sql("DELETE FROM admin.provider_view WHERE provid = ?", Provider);
+            Sql("DELETE FROM admin.rsc WHERE rscid = ?", Provider);
         }
     }
 

@@ -1,7 +1,9 @@
+using System;
 using System.Linq;
 using ProviderCreditBalancesManager.Business.ProviderBalances;
 using ProviderCreditBalancesManager.Data;
 using Rallato.AccountAPI.Calculators;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -15,17 +17,17 @@ namespace ProviderCreditBalancesManager.Tests
     {
         const int CreditGuar = 919101, CreditChild = 919102, ChargeGuar = 919201;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid IN ({CreditGuar}, {ChargeGuar})");
-            Sql($"DELETE FROM admin.aging WHERE guarid IN ({CreditGuar}, {ChargeGuar})");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({CreditGuar}, {CreditChild}, {ChargeGuar})");
+            Sql("DELETE FROM admin.fullproclog WHERE guarid IN (?, ?)", CreditGuar, ChargeGuar);
+            Sql("DELETE FROM admin.aging WHERE guarid IN (?, ?)", CreditGuar, ChargeGuar);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?, ?)", CreditGuar, CreditChild, ChargeGuar);
         }
 
         /// <summary>
@@ -34,12 +36,13 @@ namespace ProviderCreditBalancesManager.Tests
         static void Families()
         {
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({CreditGuar}, {CreditGuar}, {CreditGuar}, true, 1, 'Zcredit', 'Ann', 'DDS9'), ({CreditChild}, {CreditGuar}, {CreditGuar}, false, 1, 'Zcredit', 'Bo', 'DDS9'), ({ChargeGuar}, {ChargeGuar}, {ChargeGuar}, true, 1, 'Zcharge', 'Cy', 'DDS9')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, billingtype) VALUES ({CreditGuar}, -60, 0, 0, 0, 3), ({ChargeGuar}, 50, 0, 0, 0, 5)");
-            Sql($@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, history) VALUES
-                (919301, {CreditChild}, {CreditGuar}, 102, CURRENT_DATE, 0, 40, 0, 0, 9, 0, 'DDS9', false),
-                (919302, 0, {CreditGuar}, 90, CURRENT_DATE, 0, -100, 0, 0, 1, 0, 'DDS9', false),
-                (919303, {ChargeGuar}, {ChargeGuar}, 102, CURRENT_DATE, 0, 50, 0, 0, 9, 0, 'DDS9', false)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES (?, ?, ?, true, 1, 'Zcredit', 'Ann', 'DDS9'), (?, ?, ?, false, 1, 'Zcredit', 'Bo', 'DDS9'), (?, ?, ?, true, 1, 'Zcharge', 'Cy', 'DDS9')",
+                CreditGuar, CreditGuar, CreditGuar, CreditChild, CreditGuar, CreditGuar, ChargeGuar, ChargeGuar, ChargeGuar);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, billingtype) VALUES (?, -60, 0, 0, 0, 3), (?, 50, 0, 0, 0, 5)", CreditGuar, ChargeGuar);
+            Sql(@"INSERT INTO admin.fullproclog (procid, patid, guarid, chartstatus, procdate, proccodeid, amt, claimid, txcaseid, proclogclass, proclogorder, provid, history) VALUES
+                (919301, ?, ?, 102, CURRENT_DATE, 0, 40, 0, 0, 9, 0, 'DDS9', false),
+                (919302, 0, ?, 90, CURRENT_DATE, 0, -100, 0, 0, 1, 0, 'DDS9', false),
+                (919303, ?, ?, 102, CURRENT_DATE, 0, 50, 0, 0, 9, 0, 'DDS9', false)", CreditChild, CreditGuar, CreditGuar, ChargeGuar, ChargeGuar);
         }
 
         [Fact]

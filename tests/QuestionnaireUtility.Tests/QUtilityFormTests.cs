@@ -20,8 +20,8 @@ namespace QuestionnaireUtility.Tests
             File.Delete(_file);
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%')", null);
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE '" + _name + "%'", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?)", new Rallato.Persist.Common.SPParamTuple("@name", _name + "%"));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE ?", new Rallato.Persist.Common.SPParamTuple("@name", _name + "%"));
             }
         }
 
@@ -45,7 +45,7 @@ namespace QuestionnaireUtility.Tests
             Assert.Equal(1, QUtilityForm.Import(_file));
             using (Connection con = Manager.GetNewConnection())
             {
-                object id = con.ExecuteSQLScalarQuery("SELECT MAX(formuniqueid) FROM admin.pq_form WHERE formname = '" + _name + "'");
+                object id = con.ExecuteSQLScalarQuery("SELECT MAX(formuniqueid) FROM admin.pq_form WHERE formname = ?", new Rallato.Persist.Common.SPParamTuple("@name", _name));
                 Questionnaire imported = new Questionnaire(Convert.ToInt32(id));
                 Assert.NotEqual(form.UniqueId, imported.UniqueId);
                 Assert.Equal(new[] { "Q HeaderText", "Q YesNo" }, imported.Questions.Select(q => q.QuestionText).ToArray());

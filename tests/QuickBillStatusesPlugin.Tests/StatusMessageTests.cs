@@ -42,8 +42,8 @@ namespace QuickBillStatusesPlugin.Tests
                 Assert.True(run.Wait(20000));
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    Assert.Equal("7 2 opened", con.ExecuteSQLScalarQuery("SELECT status || ' ' || statustype || ' ' || message FROM admin.accountsubmissionstatus WHERE submissionid = " + submissionId)?.ToString());
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.accountsubmissionstatus WHERE submissionid = " + submissionId);
+                    Assert.Equal("7 2 opened", con.ExecuteSQLScalarQuery("SELECT status || ' ' || statustype || ' ' || message FROM admin.accountsubmissionstatus WHERE submissionid = ?", new SPParamTuple("@id", submissionId))?.ToString());
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.accountsubmissionstatus WHERE submissionid = ?", new SPParamTuple("@id", submissionId));
                 }
             }
             finally

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using QuickLabelsDll;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -20,12 +21,12 @@ namespace QuickLabels.Tests
 
         public QuickLabelsProgramTests()
         {
-            Sql($"INSERT INTO admin.patient (patid, guarid, isguar, lastname, firstname, mi, status) VALUES ({_id}, {_id}, true, 'Labelton', 'Quinn', 'R', 1)");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, last_name, first_name, mi, status, primdentalinsuredid, secdentalinsuredid, privacy_flags) VALUES ({_id}, {_id}, 'Labelton', 'Quinn', 'R', 1, 0, 0, 0)");
-            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, apptreason) VALUES ({_id}, {_id}, '{DateTime.Today.AddDays(7):yyyy-MM-dd} 09:30', 'Cleaning')");
-            Sql($"INSERT INTO admin.address (addrid, street1, street2, city, state, zipcode) VALUES ({_id}, '9 Referral Road', '', 'Shelbyville', 'IL', '62565')");
-            Sql($"INSERT INTO admin.referral (refid, reftype, lastname, firstname, mi, title, addrid) VALUES ({_id}, 2, 'Target', 'Tom', 'J', 'Dr.', {_id})");
-            Sql($"INSERT INTO admin.refacts (refactsid, refid, patid, refactstype, refactdate, refbytype) VALUES ({_id}, {_id}, {_id}, 1, '2026-10-05', 2)");
+            Sql("INSERT INTO admin.patient (patid, guarid, isguar, lastname, firstname, mi, status) VALUES (?, ?, true, 'Labelton', 'Quinn', 'R', 1)", _id, _id);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, last_name, first_name, mi, status, primdentalinsuredid, secdentalinsuredid, privacy_flags) VALUES (?, ?, 'Labelton', 'Quinn', 'R', 1, 0, 0, 0)", _id, _id);
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, apptreason) VALUES (?, ?, ?, 'Cleaning')", _id, _id, DateTime.Today.AddDays(7).AddHours(9).AddMinutes(30));
+            Sql("INSERT INTO admin.address (addrid, street1, street2, city, state, zipcode) VALUES (?, '9 Referral Road', '', 'Shelbyville', 'IL', '62565')", _id);
+            Sql("INSERT INTO admin.referral (refid, reftype, lastname, firstname, mi, title, addrid) VALUES (?, 2, 'Target', 'Tom', 'J', 'Dr.', ?)", _id, _id);
+            Sql("INSERT INTO admin.refacts (refactsid, refid, patid, refactstype, refactdate, refbytype) VALUES (?, ?, ?, 1, '2026-10-05', 2)", _id, _id, _id);
 
             // The default labels' text, as the form writes it on its first start on a workstation.
             using (MainForm first = new MainForm())
@@ -35,13 +36,13 @@ namespace QuickLabels.Tests
         public void Dispose()
         {
             foreach (string table in new[] { "patient WHERE patid", "v_patient WHERE patient_id", "appt WHERE apptid", "address WHERE addrid", "referral WHERE refid", "refacts WHERE refactsid" })
-                Sql($"DELETE FROM admin.{table} = {_id}");
+                Sql($"DELETE FROM admin.{table} = ?", _id);
         }
 
-        private static void Sql(string statement)
+        private static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         /// <summary>Runs the program's argument handling and hands its results to a new form, as Main does.</summary>

@@ -77,7 +77,7 @@ namespace QuickLabelsDll.Tests
             }
             finally
             {
-                LabelPatient.Sql($"DELETE FROM admin.quicklabel WHERE labelname = '{name}'");
+                LabelPatient.Sql("DELETE FROM admin.quicklabel WHERE labelname = ?", name);
                 RegFuncs.WriteAppSettings("Report", "SortOrder", order);
             }
         }

@@ -5,6 +5,7 @@ using Pelnero.DataAccess.Faircom;
 using Pelnero.DorroRix.DataAccess;
 using Rallato.AccountAPI.Payments.Standard_and_Split.Business.PostPayment;
 using Rallato.PaymentImport.DataAccess;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -18,16 +19,18 @@ namespace Rallato.AccountAPI.Tests
         const int Guar = 944101, Child = 944102;
         const byte PayType = 104;
 
-        static void Sql(string sql)
+        static SPParamTuple[] Values(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Values(values));
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Values(values));
         }
 
         /// <summary>
@@ -37,28 +40,30 @@ namespace Rallato.AccountAPI.Tests
         static void Family()
         {
             Clean();
-            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, {PayType}, 'Online Card Payment')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 100, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, ?, 'Online Card Payment')", PayType);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 100, 0, 0, 0, 0, 0)", Guar);
             Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T144', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES ({Guar}, {Guar}, {Guar}, 1, 1, 'Ledgerton', 'Gus', 'T144'), ({Child}, {Guar}, {Guar}, 0, 1, 'Ledgerton', 'Kit', 'T144')");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Ledgerton', 'Gus', 'T144', 'T144'), ({Child}, {Guar}, 1, 'Ledgerton', 'Kit', 'T144', 'T144')");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1) VALUES (?, ?, ?, 1, 1, 'Ledgerton', 'Gus', 'T144'), (?, ?, ?, 0, 1, 'Ledgerton', 'Kit', 'T144')",
+                Guar, Guar, Guar, Child, Guar, Guar);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES (?, ?, 1, 'Ledgerton', 'Gus', 'T144', 'T144'), (?, ?, 1, 'Ledgerton', 'Kit', 'T144', 'T144')",
+                Guar, Guar, Child, Guar);
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child}))");
-            Sql($"DELETE FROM admin.creditcardreceipt WHERE patientid IN ({Guar}, {Child})");
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
-            Sql($"DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT adjustmentid FROM admin.adjustment_view WHERE guarid = {Guar})");
-            Sql($"DELETE FROM admin.adjustment_view WHERE guarid = {Guar}");
-            Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
+            Sql("DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN (?, ?))", Guar, Child);
+            Sql("DELETE FROM admin.creditcardreceipt WHERE patientid IN (?, ?)", Guar, Child);
+            Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT adjustmentid FROM admin.adjustment_view WHERE guarid = ?)", Guar);
+            Sql("DELETE FROM admin.adjustment_view WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
-            Sql($"DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = {PayType}");
+            Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = ?", PayType);
             Sql("DELETE FROM admin.options WHERE optionsection = 'OnlinePaymentSettings'");
             // The allocation's adjustment types as set up by the office (options default to type 1).
             Sql("DELETE FROM admin.options WHERE optionsection = 'Ledger' AND optionkey LIKE 'DefaultAllocation%'");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Child})");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({Guar}, {Child})");
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", Guar, Child);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", Guar, Child);
         }
 
         static PostOnlinePaymentController Controller()
@@ -83,7 +88,8 @@ namespace Rallato.AccountAPI.Tests
             try
             {
                 // A completed procedure of provider T145 and a payment that went to provider T144.
-                Sql($"INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate) VALUES ({Guar}, {Guar}, 'T145', 40, 102, 9, current_date - 10, current_date - 10), ({Guar}, {Guar}, 'T144', -40, 90, 1, current_date - 5, current_date - 5)");
+                Sql("INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate) VALUES (?, ?, 'T145', 40, 102, 9, current_date - 10, current_date - 10), (?, ?, 'T144', -40, 90, 1, current_date - 5, current_date - 5)",
+                    Guar, Guar, Guar, Guar);
                 var manager = new Rallato.AccountAPI.AllocateCreditBalances.Managers.CreditBalanceManager(
                     new Rallato.AccountAPI.AllocateCreditBalance.Models.PatientsModel(Guar), new Rallato.AccountAPI.AllocateCreditBalance.Models.ProvidersModel());
                 var list = manager.GetCreditBalanceList();
@@ -95,7 +101,7 @@ namespace Rallato.AccountAPI.Tests
                     b.Adjustment = -b.Balance;
                 Assert.True(manager.CreateAdjustments(list, DateTime.Today));
                 using (Connection con = Manager.GetNewConnection())
-                    Assert.Equal("T144 40.0000 T145 -40.0000", con.ExecuteSQLScalarQuery($"SELECT string_agg(provid || ' ' || amt, ' ' ORDER BY provid) FROM admin.adjustment_view WHERE guarid = {Guar}"));
+                    Assert.Equal("T144 40.0000 T145 -40.0000", con.ExecuteSQLScalarQuery("SELECT string_agg(provid || ' ' || amt, ' ' ORDER BY provid) FROM admin.adjustment_view WHERE guarid = ?", new SPParamTuple("@g", Guar)));
             }
             finally
             {
@@ -120,7 +126,7 @@ namespace Rallato.AccountAPI.Tests
 
                 // The ledger row itself is removed by the native core (DTXUTILS_DeletePayment), which
                 // is not here; the service's own part is the card receipt and its link.
-                Assert.Equal(0L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.creditcardreceiptlink WHERE procedurelinkid = {posted.PaymentRecordId}")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.creditcardreceiptlink WHERE procedurelinkid = ?", posted.PaymentRecordId)));
                 Assert.Null(Rallato.PORep.Finance.CreditCardReceiptRecord.LoadFromPaymentId(posted.PaymentRecordId));
             }
             finally
@@ -147,14 +153,14 @@ namespace Rallato.AccountAPI.Tests
                 };
                 var posted = useCase.Execute(payment);
                 Assert.True(posted.Result, posted.MessageDetails?.Message);
-                Assert.Equal(-40m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+                Assert.Equal(-40m, Convert.ToDecimal(Scalar("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ?", Guar)));
                 // The family's balance as the ledger tools (allocation, archive) compute it from the posted entries.
                 using (Connection con = Manager.GetNewConnection())
                     Assert.Equal(-40m, Rallato.AccountAPI.Calculators.TransactionBalanceCalculator.CalculateForFamily(
                         Rallato.PORep.Production.ProcLogRecord.ByGuarIdNoZeroForProvider(Guar, "T144", con).Cast<Rallato.Common.Finance.ITransactionEntry>()));
                 // The same payment sent again is recognised and not posted twice.
                 Assert.True(useCase.Execute(payment).Result);
-                Assert.Equal(-40m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+                Assert.Equal(-40m, Convert.ToDecimal(Scalar("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ?", Guar)));
             }
             finally
             {
@@ -167,8 +173,8 @@ namespace Rallato.AccountAPI.Tests
         public void FinanceChargeTaskChargesTheFamilysPastDueBalance()
         {
             Family();
-            Sql($"UPDATE admin.patient SET patguid = 'G{Guar}' WHERE patid = {Guar}");
-            Sql($"UPDATE admin.aging SET aging0to30 = 0, aging31to60 = 400, agingdate = CURRENT_DATE WHERE guarid = {Guar}");
+            Sql("UPDATE admin.patient SET patguid = ? WHERE patid = ?", "G" + Guar, Guar);
+            Sql("UPDATE admin.aging SET aging0to30 = 0, aging31to60 = 400, agingdate = CURRENT_DATE WHERE guarid = ?", Guar);
             try
             {
                 var settings = new Finance_Charges.Managers.ApplyFinanceChargesData { MinDaysPastDue = 1, FinChgPercent = "18", ProvidersString = "T144", BillTypesList = new System.Collections.Generic.List<byte>(), SelAllBillTypes = true };
@@ -176,7 +182,7 @@ namespace Rallato.AccountAPI.Tests
                 Assert.True(task.ProcessTask(settings.Serialize(), (level, text) => { }, () => { }));
                 // A second run the same day finds today's charge and charges nothing more.
                 Assert.True(task.ProcessTask(settings.Serialize(), (level, text) => { }, () => { }));
-                Assert.Equal(6m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar}")));
+                Assert.Equal(6m, Convert.ToDecimal(Scalar("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ?", Guar)));
             }
             finally
             {

@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using AccountAPI.Data;
 using Rallato.AccountAPI.Payment.Batch;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -14,19 +16,19 @@ namespace Rallato.AccountAPI.Tests
     {
         const int EobClaim = 944801;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         [Fact]
         public void EachLinePaysOneProcedureByItsCodeAndAMissingAllowedAmountIsNull()
         {
-            Sql($"DELETE FROM admin.eobclaimproc WHERE eobclaimid = {EobClaim}");
-            Sql($"DELETE FROM admin.eobclaim WHERE eobclaimid = {EobClaim}");
-            Sql($"INSERT INTO admin.eobclaim (eobclaimid, eobid, estatus, statuscode, claimpayamt, eobclaimamt) VALUES ({EobClaim}, 0, 0, 1, 110, 200)");
-            Sql($"INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, proccharge, procpmtamt, allowedamount) VALUES ({EobClaim}, 1, 'D1110', 100, 80, 90), ({EobClaim}, 2, 'D0120', 60, 30, -1)");
+            Sql("DELETE FROM admin.eobclaimproc WHERE eobclaimid = ?", EobClaim);
+            Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim);
+            Sql("INSERT INTO admin.eobclaim (eobclaimid, eobid, estatus, statuscode, claimpayamt, eobclaimamt) VALUES (?, 0, 0, 1, 110, 200)", EobClaim);
+            Sql("INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, proccharge, procpmtamt, allowedamount) VALUES (?, 1, 'D1110', 100, 80, 90), (?, 2, 'D0120', 60, 30, -1)", EobClaim, EobClaim);
             try
             {
                 var support = new EobPaymentSupportClass(new ClaimData { EOBClaimID = EobClaim });
@@ -42,8 +44,8 @@ namespace Rallato.AccountAPI.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.eobclaimproc WHERE eobclaimid = {EobClaim}");
-                Sql($"DELETE FROM admin.eobclaim WHERE eobclaimid = {EobClaim}");
+                Sql("DELETE FROM admin.eobclaimproc WHERE eobclaimid = ?", EobClaim);
+                Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim);
             }
         }
     }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AccountAPI;
 using Rallato.Common.Claims;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -16,26 +17,27 @@ namespace Rallato.AccountAPI.Tests
     {
         const int Guar = 945201, Unpaid = 945202, Paid = 945203, Carrier = 945204;
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.claim WHERE claimid IN ({Unpaid}, {Paid})");
-            Sql($"DELETE FROM admin.patient WHERE patid = {Guar}");
-            Sql($"DELETE FROM admin.inscarrier WHERE insid = {Carrier}");
+            Sql("DELETE FROM admin.claim WHERE claimid IN (?, ?)", Unpaid, Paid);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", Guar);
+            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", Carrier);
         }
 
         [Fact]
         public void ListsTheGuarantorsUnpaidClaimsAndHandsBackThePickedOne()
         {
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Findley', 'Fay', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.inscarrier (insid, insconame) VALUES ({Carrier}, 'Find Dental Co')");
-            Sql($"INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, claimguid) VALUES ({Unpaid}, 2, 1, 3, 0, {Guar}, {Guar}, {Guar}, {Carrier}, 0, current_date - 5, current_date - 6, 90, 60, 'G{Unpaid}'), ({Paid}, 2, 2, 3, 0, {Guar}, {Guar}, {Guar}, {Carrier}, 0, current_date - 50, current_date - 51, 40, 30, 'G{Paid}')");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Findley', 'Fay', 0, 0, 0, 0)", Guar, Guar, Guar);
+            Sql("INSERT INTO admin.inscarrier (insid, insconame) VALUES (?, 'Find Dental Co')", Carrier);
+            Sql("INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, claimguid) VALUES (?, 2, 1, 3, 0, ?, ?, ?, ?, 0, current_date - 5, current_date - 6, 90, 60, ?), (?, 2, 2, 3, 0, ?, ?, ?, ?, 0, current_date - 50, current_date - 51, 40, 30, ?)",
+                Unpaid, Guar, Guar, Guar, Carrier, "G" + Unpaid, Paid, Guar, Guar, Guar, Carrier, "G" + Paid);
             int listed = -1;
             string carrierShown = null;
             var timer = new Timer { Interval = 400 };

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Rallato.AccountAPI.Insurance_Benifits.Managers;
 using Rallato.AccountAPI.Payments.Business;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -16,29 +17,31 @@ namespace Rallato.AccountAPI.Tests
     {
         const int Guar = 944401, Kid = 944402, Plan = 944401;
 
-        static void Sql(string sql)
+        static SPParamTuple[] Values(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Values(values));
         }
 
-        static decimal Number(string sql)
+        static decimal Number(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql));
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Values(values)));
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Kid})");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({Guar}, {Kid})");
-            Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
+            Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", Guar, Kid);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", Guar, Kid);
+            Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.totals WHERE provid = 'T442'");
             Sql("DELETE FROM admin.rsc WHERE rscid = 'T442'");
             Sql("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = 98");
-            Sql($"DELETE FROM admin.insured WHERE insuredid = {Plan}");
-            Sql($"DELETE FROM admin.inscarrier WHERE insid = {Plan}");
+            Sql("DELETE FROM admin.insured WHERE insuredid = ?", Plan);
+            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", Plan);
         }
 
         [Fact]
@@ -46,11 +49,13 @@ namespace Rallato.AccountAPI.Tests
         {
             Clean();
             Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('T442', 1, 0, 'Ada', 'Adjuster')");
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Adjley', 'Al', 'T442', 0, 0, 0, 0), ({Kid}, {Guar}, {Guar}, false, 1, 'Adjley', 'Ann', 'T442', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Adjley', 'Al', 'T442', 'T442'), ({Kid}, {Guar}, 1, 'Adjley', 'Ann', 'T442', 'T442')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 100, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Adjley', 'Al', 'T442', 0, 0, 0, 0), (?, ?, ?, false, 1, 'Adjley', 'Ann', 'T442', 0, 0, 0, 0)",
+                Guar, Guar, Guar, Kid, Guar, Guar);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES (?, ?, 1, 'Adjley', 'Al', 'T442', 'T442'), (?, ?, 1, 'Adjley', 'Ann', 'T442', 'T442')",
+                Guar, Guar, Kid, Guar);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 100, 0, 0, 0, 0, 0)", Guar);
             Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T442', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate, proccodeid) VALUES ({Guar}, {Kid}, 'T442', 100, 102, 9, current_date, current_date, 0)");
+            Sql("INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate, proccodeid) VALUES (?, ?, 'T442', 100, 102, 9, current_date, current_date, 0)", Guar, Kid);
             Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (9, 98, '-Adjley Courtesy')");
             bool okWithoutType = true;
             int step = 0;
@@ -77,8 +82,8 @@ namespace Rallato.AccountAPI.Tests
                 timer.Start();
                 Assert.Equal(1, AdjustmentController.LaunchEnterAdjustmentForm(IntPtr.Zero, Kid, false));
                 Assert.False(okWithoutType);
-                Assert.Equal(-15m, Number($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar} AND proclogclass = 2"));
-                Assert.Equal(85m, Number($"SELECT aging0to30 FROM admin.aging WHERE guarid = {Guar}"));
+                Assert.Equal(-15m, Number("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ? AND proclogclass = 2", Guar));
+                Assert.Equal(85m, Number("SELECT aging0to30 FROM admin.aging WHERE guarid = ?", Guar));
             }
             finally
             {
@@ -91,19 +96,20 @@ namespace Rallato.AccountAPI.Tests
         public void PurgeForSpecificPlan_RollsThisYearsBenefitsIntoLastYear()
         {
             Clean();
-            Sql($"INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES ({Plan}, 'Purge Mutual', 1)");
-            Sql($"INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, fambenefitslastyr, famstddedmet, famprvdedmet, famotherdedmet, famstddedlastyr, famprvdedlastyr, famotherdedlastyr) VALUES ({Plan}, {Plan}, {Guar}, 300, 120, 50, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid, primbenefits, primbenefitslastyr, primstdded, secbenefits, secbenefitslastyr) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Purgely', 'Pam', {Plan}, 0, 0, 0, 300, 10, 50, 0, 0), ({Kid}, {Guar}, {Guar}, false, 1, 'Purgely', 'Pip', 0, {Plan}, 0, 0, 0, 0, 0, 80, 0)");
+            Sql("INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES (?, 'Purge Mutual', 1)", Plan);
+            Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, fambenefitslastyr, famstddedmet, famprvdedmet, famotherdedmet, famstddedlastyr, famprvdedlastyr, famotherdedlastyr) VALUES (?, ?, ?, 300, 120, 50, 0, 0, 0, 0, 0)", Plan, Plan, Guar);
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid, primbenefits, primbenefitslastyr, primstdded, secbenefits, secbenefitslastyr) VALUES (?, ?, ?, true, 1, 'Purgely', 'Pam', ?, 0, 0, 0, 300, 10, 50, 0, 0), (?, ?, ?, false, 1, 'Purgely', 'Pip', 0, ?, 0, 0, 0, 0, 0, 80, 0)",
+                Guar, Guar, Guar, Plan, Kid, Guar, Guar, Plan);
             try
             {
                 // A plan that is not there purges nothing.
                 Assert.False(new PurgeInsBenefitsManager().PurgeForSpecificPlan(Plan + 1));
                 Assert.True(new PurgeInsBenefitsManager().PurgeForSpecificPlan(Plan));
-                Assert.Equal(300m, Number($"SELECT fambenefitslastyr FROM admin.insured WHERE insuredid = {Plan}"));
-                Assert.Equal(0m, Number($"SELECT fambenefits + famstddedmet FROM admin.insured WHERE insuredid = {Plan}"));
+                Assert.Equal(300m, Number("SELECT fambenefitslastyr FROM admin.insured WHERE insuredid = ?", Plan));
+                Assert.Equal(0m, Number("SELECT fambenefits + famstddedmet FROM admin.insured WHERE insuredid = ?", Plan));
                 // Each patient at the position that holds the plan: the guarantor as primary, the child as secondary.
-                Assert.Equal(350m, Number($"SELECT primbenefitslastyr + primstddedlastyr FROM admin.patient WHERE patid = {Guar}"));
-                Assert.Equal(80m, Number($"SELECT secbenefitslastyr - secbenefits FROM admin.patient WHERE patid = {Kid}"));
+                Assert.Equal(350m, Number("SELECT primbenefitslastyr + primstddedlastyr FROM admin.patient WHERE patid = ?", Guar));
+                Assert.Equal(80m, Number("SELECT secbenefitslastyr - secbenefits FROM admin.patient WHERE patid = ?", Kid));
             }
             finally
             {

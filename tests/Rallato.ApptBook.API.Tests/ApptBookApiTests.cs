@@ -8,6 +8,7 @@ using Rallato.ApptBook.API.Dao;
 using Rallato.ApptBook.API.HelperForms;
 using Rallato.Common.RecurringTasks;
 using Rallato.Persist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.POAssist.Appointments;
 using Rallato.PORep;
@@ -25,11 +26,13 @@ namespace Rallato.ApptBook.API.Tests
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         private readonly int _id = new Random().Next(300000, 900000) * 10;
 
-        private static void Sql(string statement)
+        private static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, Parameters(values));
         }
+
+        private static SPParamTuple[] Parameters(params object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
 
@@ -50,8 +53,8 @@ namespace Rallato.ApptBook.API.Tests
 
         private void InsertListRow(int apptId, int patId)
         {
-            Sql($"INSERT INTO admin.v_apptlist (apptid, timehr, timemin, apptlen, apptdate, statusid, status, provid, opid, staffid, apptreason, amt, patid, lastname, firstname, guarid, eligibility) "
-                + $"VALUES ({apptId}, 9, 30, 60, '2026-12-14', 0, 'xFIRM', 'DDS1', 'OP1', 'ST01', 'Prophy', 185.50, {patId}, 'Hoverton', 'Dana', {patId}, 1)");
+            Sql("INSERT INTO admin.v_apptlist (apptid, timehr, timemin, apptlen, apptdate, statusid, status, provid, opid, staffid, apptreason, amt, patid, lastname, firstname, guarid, eligibility) "
+                + "VALUES (?, 9, 30, 60, '2026-12-14', 0, 'xFIRM', 'DDS1', 'OP1', 'ST01', 'Prophy', 185.50, ?, 'Hoverton', 'Dana', ?, 1)", apptId, patId, patId);
         }
 
         [Fact]
@@ -72,11 +75,11 @@ namespace Rallato.ApptBook.API.Tests
         public void HoverWindowShowsTheAppointmentAndClosesWhenTheCursorLeaves()
         {
             InsertListRow(_id, _id + 1);
-            Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, {_id}, '2026-12-01', 'Bring x-rays')");
+            Sql("INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (2, ?, '2026-12-01', 'Bring x-rays')", _id);
             // The guarantor's balance is its aging (c-tree's sp_getpatientbalance).
-            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES ({_id + 1}, 'Hoverton', 'Dana', {_id + 1}, 'H{_id + 1}')");
-            Sql($"INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES ({_id + 1}, 'H{_id + 1}', 'Hoverton', 'Dana', {_id + 1}, 'H{_id + 1}')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus) VALUES ({_id + 1}, 10, 20, 0, 5.5)");
+            Sql("INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES (?, 'Hoverton', 'Dana', ?, ?)", _id + 1, _id + 1, "H" + (_id + 1));
+            Sql("INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES (?, ?, 'Hoverton', 'Dana', ?, ?)", _id + 1, "H" + (_id + 1), _id + 1, "H" + (_id + 1));
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus) VALUES (?, 10, 20, 0, 5.5)", _id + 1);
             string name = null, time = null, note = null, balance = null;
             try
             {
@@ -101,11 +104,11 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {_id}");
-                Sql($"DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = {_id}");
-                Sql($"DELETE FROM admin.patient WHERE patid = {_id + 1}");
-                Sql($"DELETE FROM admin.v_patient WHERE patient_id = {_id + 1}");
-                Sql($"DELETE FROM admin.aging WHERE guarid = {_id + 1}");
+                Sql("DELETE FROM admin.v_apptlist WHERE apptid = ?", _id);
+                Sql("DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = ?", _id);
+                Sql("DELETE FROM admin.patient WHERE patid = ?", _id + 1);
+                Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", _id + 1);
+                Sql("DELETE FROM admin.aging WHERE guarid = ?", _id + 1);
             }
         }
 
@@ -113,11 +116,11 @@ namespace Rallato.ApptBook.API.Tests
         public void HealthHistoryNotesShowTheItemsAndSaveAnEditedNote()
         {
             int pat = _id + 1;
-            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES ({pat}, 'Noted', 'Nia', {pat}, 'G{pat}')");
-            Sql($"INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES ({pat}, 'G{pat}', 'Noted', 'Nia', {pat}, 'G{pat}')");
-            Sql($"INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (3, {pat}, '2026-12-01', 'Old note')");
-            Sql($"INSERT INTO admin.hhitem (itemid, hhtype, status, description) VALUES ({_id}, 1, true, 'Heart murmur')");
-            Sql($"INSERT INTO admin.hhlinkpat_item (linkid, patid, hhitemid, status, reporteddate) VALUES ({_id}, {pat}, {_id}, true, '2026-11-02')");
+            Sql("INSERT INTO admin.patient (patid, lastname, firstname, guarid, patguid) VALUES (?, 'Noted', 'Nia', ?, ?)", pat, pat, "G" + pat);
+            Sql("INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, guar_guid) VALUES (?, ?, 'Noted', 'Nia', ?, ?)", pat, "G" + pat, pat, "G" + pat);
+            Sql("INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (3, ?, '2026-12-01', 'Old note')", pat);
+            Sql("INSERT INTO admin.hhitem (itemid, hhtype, status, description) VALUES (?, 1, true, 'Heart murmur')", _id);
+            Sql("INSERT INTO admin.hhlinkpat_item (linkid, patid, hhitemid, status, reporteddate) VALUES (?, ?, ?, true, '2026-11-02')", _id, pat, _id);
             string[] items = null;
             string shownNote = null;
             try
@@ -137,19 +140,19 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.patient WHERE patid = {pat}");
-                Sql($"DELETE FROM admin.v_patient WHERE patient_id = {pat}");
-                Sql($"DELETE FROM admin.fullnotes WHERE noteid = {pat}");
-                Sql($"DELETE FROM admin.hhitem WHERE itemid = {_id}");
-                Sql($"DELETE FROM admin.hhlinkpat_item WHERE linkid = {_id}");
+                Sql("DELETE FROM admin.patient WHERE patid = ?", pat);
+                Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", pat);
+                Sql("DELETE FROM admin.fullnotes WHERE noteid = ?", pat);
+                Sql("DELETE FROM admin.hhitem WHERE itemid = ?", _id);
+                Sql("DELETE FROM admin.hhlinkpat_item WHERE linkid = ?", _id);
             }
         }
 
         [Fact]
         public void PurgeTakesTheAppointmentsOlderThanTheThreshold()
         {
-            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES ({_id}, 1, '{DateTime.Today.AddYears(-30):yyyy-MM-dd}', 0)");
-            Sql($"INSERT INTO admin.apptevent (appteventrecid, opid, eventdate, eventseriesid) VALUES ({_id}, 'OP1', '{DateTime.Today.AddYears(-30):yyyy-MM-dd}', 0)");
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES (?, 1, ?, 0)", _id, DateTime.Today.AddYears(-30));
+            Sql("INSERT INTO admin.apptevent (appteventrecid, opid, eventdate, eventseriesid) VALUES (?, 'OP1', ?, 0)", _id, DateTime.Today.AddYears(-30));
             var log = new System.Collections.Generic.List<string>();
             try
             {
@@ -159,7 +162,7 @@ namespace Rallato.ApptBook.API.Tests
                 // The 30-year-old appointment and event are purged through c-tree's p_sp_DeleteAppointmentEx and p_sp_DeleteEvent.
                 Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => log.Add(message), null));
                 using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
-                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.appt WHERE apptid = {_id}") + "" + con.ExecuteSQLScalarQuery($"SELECT COUNT(*) FROM admin.apptevent WHERE appteventrecid = {_id}")));
+                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.appt WHERE apptid = ?", Parameters(_id)) + "" + con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.apptevent WHERE appteventrecid = ?", Parameters(_id))));
 
                 Assert.True(manager.GetMonthEndRunSettingsString(DateTime.Today.AddDays(-40), out byte[] data, out string line));
                 Assert.Equal(40, PurgeApptData.Reconstitute(data).UnitValue);
@@ -167,7 +170,7 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.appt WHERE apptid = {_id}");
+                Sql("DELETE FROM admin.appt WHERE apptid = ?", _id);
             }
         }
 
@@ -196,7 +199,7 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.reports WHERE rptid > {last} AND rptname = 'ApptBook'");
+                Sql("DELETE FROM admin.reports WHERE rptid > ? AND rptname = 'ApptBook'", last);
             }
         }
 
@@ -225,7 +228,7 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.v_apptlist WHERE apptid = {_id}");
+                Sql("DELETE FROM admin.v_apptlist WHERE apptid = ?", _id);
             }
         }
 
@@ -233,9 +236,10 @@ namespace Rallato.ApptBook.API.Tests
         public void ClinicalNoteCountsTakeMissingAndBlankNotesOfTheDay()
         {
             int pat = _id + 1;
-            Sql($"INSERT INTO admin.patient (patid, lastname, firstname, guarid) VALUES ({pat}, 'Counted', 'Cy', {pat})");
-            Sql($"INSERT INTO admin.appt (apptid, patid, provid, addlprov, apptdate, apptbrokenclass) VALUES ({_id}, {pat}, 'Z{_id % 1000}', 'Y{_id % 1000}', '1999-02-03', 0)");
-            Sql($"INSERT INTO admin.clinicalnote (cnotesid, patid, provid, entrydatetime, signatureid, notetext) VALUES ({_id}, {pat}, 'Z{_id % 1000}', '1999-02-03 10:00', 0, 'Seen'), ({_id + 1}, {pat}, 'X{_id % 1000}', '1999-02-03 11:00', 0, ' ')");
+            Sql("INSERT INTO admin.patient (patid, lastname, firstname, guarid) VALUES (?, 'Counted', 'Cy', ?)", pat, pat);
+            Sql("INSERT INTO admin.appt (apptid, patid, provid, addlprov, apptdate, apptbrokenclass) VALUES (?, ?, ?, ?, '1999-02-03', 0)", _id, pat, "Z" + _id % 1000, "Y" + _id % 1000);
+            Sql("INSERT INTO admin.clinicalnote (cnotesid, patid, provid, entrydatetime, signatureid, notetext) VALUES (?, ?, ?, '1999-02-03 10:00', 0, 'Seen'), (?, ?, ?, '1999-02-03 11:00', 0, ' ')",
+                _id, pat, "Z" + _id % 1000, _id + 1, pat, "X" + _id % 1000);
             try
             {
                 var service = new MissingAndUnsignedClinicalNoteCountService();
@@ -245,9 +249,9 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.patient WHERE patid = {pat}");
-                Sql($"DELETE FROM admin.appt WHERE apptid = {_id}");
-                Sql($"DELETE FROM admin.clinicalnote WHERE cnotesid IN ({_id}, {_id + 1})");
+                Sql("DELETE FROM admin.patient WHERE patid = ?", pat);
+                Sql("DELETE FROM admin.appt WHERE apptid = ?", _id);
+                Sql("DELETE FROM admin.clinicalnote WHERE cnotesid IN (?, ?)", _id, _id + 1);
             }
         }
 
@@ -256,8 +260,8 @@ namespace Rallato.ApptBook.API.Tests
         {
             int pat = _id + 1;
             short type = (short)(_id % 30000);
-            Sql($"INSERT INTO admin.recallpending (recallid, patid, duedate, status) VALUES ({type}, {pat}, '2027-03-01', 0)");
-            Sql($"INSERT INTO admin.recalltype (recallid, patid, name) VALUES ({type}, 0, 'Six-month prophy')");
+            Sql("INSERT INTO admin.recallpending (recallid, patid, duedate, status) VALUES (?, ?, '2027-03-01', 0)", type, pat);
+            Sql("INSERT INTO admin.recalltype (recallid, patid, name) VALUES (?, 0, 'Six-month prophy')", type);
             try
             {
                 var dao = new ContinuingCarePendingDao();
@@ -271,8 +275,8 @@ namespace Rallato.ApptBook.API.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.recallpending WHERE patid = {pat}");
-                Sql($"DELETE FROM admin.recalltype WHERE recallid = {type} AND patid = 0");
+                Sql("DELETE FROM admin.recallpending WHERE patid = ?", pat);
+                Sql("DELETE FROM admin.recalltype WHERE recallid = ? AND patid = 0", type);
             }
         }
     }

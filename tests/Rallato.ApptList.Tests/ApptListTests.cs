@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Rallato.Common.Appointment;
 using Rallato.Common.Broker;
 using Rallato.Common.RecurringTasks;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Persist;
 using Xunit;
@@ -31,30 +32,32 @@ namespace Rallato.ApptList.Tests
 
         public void Dispose()
         {
-            Sql($"DELETE FROM admin.v_apptlist WHERE apptid BETWEEN {_id} AND {_id + 9}");
-            Sql($"DELETE FROM admin.fulldef WHERE deftype = 7 AND descript = '{_status}'");
+            Sql("DELETE FROM admin.v_apptlist WHERE apptid BETWEEN ? AND ?", _id, _id + 9);
+            Sql("DELETE FROM admin.fulldef WHERE deftype = 7 AND descript = ?", _status);
             Sql("DELETE FROM admin.theme WHERE themekey = 'ApptViewSetup'");
         }
 
-        private static void Sql(string statement)
+        private static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, Parameters(values));
         }
 
-        private static object Scalar(string statement)
+        private static object Scalar(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLQuerySelect(statement).SingleOrDefault();
+                return con.ExecuteSQLQuerySelect(statement, Parameters(values)).SingleOrDefault();
         }
+
+        private static SPParamTuple[] Parameters(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         /// <summary>An appointment of the test, days from today at 9:00 (the date and the time are kept apart).</summary>
         private void Appt(int n, int days, string name)
         {
             Sql("INSERT INTO admin.v_apptlist (apptid, patid, apptdate, apptschdate, timehr, timemin, apptlen, patname, lastname, provid, opid, " +
                 "status, statusid, isbroken, onpinboard, haslabcase, schedule, amt, newpataddrid) VALUES " +
-                $"({_id + n}, 0, current_date + {days}, current_date, 9, 0, 4, '{name}', '{name}', 'DDS1', 'OP1', " +
-                "'^Confirmed', 1, false, false, false, 0, 10, 0)");
+                "(?, 0, current_date + ?, current_date, 9, 0, 4, ?, ?, 'DDS1', 'OP1', " +
+                "'^Confirmed', 1, false, false, false, 0, 10, 0)", _id + n, days, name, name);
         }
 
         /// <summary>
@@ -127,12 +130,12 @@ namespace Rallato.ApptList.Tests
         {
             Appt(1, 1, "Status, Set");
             short defId = Convert.ToInt16(Scalar("SELECT COALESCE(MAX(defid), 0) + 1 FROM admin.fulldef WHERE deftype = 7"));
-            Sql($"INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (7, {defId}, '{_status}')");
+            Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (7, ?, ?)", defId, _status);
             ApptListBroker broker = LoadedBroker();
 
             Assert.True(broker.SetAppointmentStatuses(new[] { Cached(broker, 1) }, _status.Substring(1)));
 
-            Assert.Equal(defId, Convert.ToInt16(Scalar($"SELECT statusid FROM admin.v_apptlist WHERE apptid = {_id + 1}")));
+            Assert.Equal(defId, Convert.ToInt16(Scalar("SELECT statusid FROM admin.v_apptlist WHERE apptid = ?", _id + 1)));
             Assert.Equal(_status.Substring(1), Cached(broker, 1).GetApptStatus);
         }
 
@@ -161,7 +164,7 @@ namespace Rallato.ApptList.Tests
 
             Assert.True(broker.DeleteAppointments(new[] { Cached(broker, 1) }));
 
-            Assert.Null(Scalar($"SELECT apptid FROM admin.v_apptlist WHERE apptid = {_id + 1}"));
+            Assert.Null(Scalar("SELECT apptid FROM admin.v_apptlist WHERE apptid = ?", _id + 1));
             Assert.Null(Cached(broker, 1));
             Assert.NotNull(Cached(broker, 2));
             Assert.Equal(_id + 1, ((IApptListViewRecord)told.Single()).GetApptId);

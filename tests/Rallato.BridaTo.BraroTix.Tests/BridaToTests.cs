@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using Microsoft.Win32;
@@ -37,8 +38,8 @@ namespace Rallato.BridaTo.BraroTix.Tests
             Set("General", "CommonPath", folder);
             Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
             Sql("INSERT INTO admin.webrsc (webrscid, userid, password) VALUES ('-PR-', 'office9', 'pw9')");
-            Sql("DELETE FROM admin.webrequest WHERE identid = " + IdentId);
-            Sql("DELETE FROM admin.webpay WHERE identid = " + IdentId);
+            Sql("DELETE FROM admin.webrequest WHERE identid = ?", IdentId);
+            Sql("DELETE FROM admin.webpay WHERE identid = ?", IdentId);
         }
 
         public void Dispose()
@@ -46,8 +47,8 @@ namespace Rallato.BridaTo.BraroTix.Tests
             if (service != null && !service.HasExited)
                 service.Kill();
             Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
-            Sql("DELETE FROM admin.webrequest WHERE identid = " + IdentId);
-            Sql("DELETE FROM admin.webpay WHERE identid = " + IdentId);
+            Sql("DELETE FROM admin.webrequest WHERE identid = ?", IdentId);
+            Sql("DELETE FROM admin.webpay WHERE identid = ?", IdentId);
             Set("Ident", "IdentWebServiceURL", oldUrl);
             Set("General", "Path", oldPath);
             Set("General", "CommonPath", oldCommon);
@@ -80,10 +81,10 @@ namespace Rallato.BridaTo.BraroTix.Tests
                 var download = new PatientDownload();
                 Assert.True(download.DownloadPatientRequests(ident, user, password), download.ErrorString);
                 Assert.Equal(1, download.NumberAccountRequests);
-                Assert.Equal("Marsh|Ida|Bend|5415550101", Sql("SELECT lastname || '|' || firstname || '|' || city || '|' || phone FROM admin.webrequest WHERE identid = " + IdentId));
+                Assert.Equal("Marsh|Ida|Bend|5415550101", Sql("SELECT lastname || '|' || firstname || '|' || city || '|' || phone FROM admin.webrequest WHERE identid = ?", IdentId));
 
                 Assert.True(download.DownloadPayments(ident, user, password), download.ErrorString);
-                Assert.Equal("1|1|45.5000", Sql("SELECT paymenttype || '|' || status || '|' || amt FROM admin.webpay WHERE identid = " + IdentId));
+                Assert.Equal("1|1|45.5000", Sql("SELECT paymenttype || '|' || status || '|' || amt FROM admin.webpay WHERE identid = ?", IdentId));
 
                 var confirmations = new ApptConfirmDownload();
                 Assert.True(confirmations.DownloadApptConfirm(ident, user, password));
@@ -189,17 +190,18 @@ namespace Rallato.BridaTo.BraroTix.Tests
             }
         }
 
-        private static string Sql(string sql)
+        private static string Sql(string sql, params object[] values)
         {
+            SPParamTuple[] parameters = values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
             using (Connection con = Manager.GetNewConnection())
             {
                 if (!sql.TrimStart().StartsWith("SELECT", StringComparison.OrdinalIgnoreCase))
                 {
                     foreach (string statement in sql.Split(';'))
-                        if (statement.Trim().Length > 0) con.ExecuteSQLNonQuery(statement);
+                        if (statement.Trim().Length > 0) con.ExecuteSQLNonQuery(statement, parameters);
                     return null;
                 }
-                return Convert.ToString(con.ExecuteSQLScalarQuery(sql));
+                return Convert.ToString(con.ExecuteSQLScalarQuery(sql, parameters));
             }
         }
     }

@@ -63,8 +63,10 @@ namespace Rallato.Chart.Engine2D.Tests
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.paintx WHERE toothimageid = {imageId} AND paintcatetoryid = {category} AND surfacesbitmask = {mask}", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.paintx (toothimageid, paintcatetoryid, surfacesbitmask, cmdcount, paintxdata) VALUES ({imageId}, {category}, {mask}, 1, decode('{BitConverter.ToString(data).Replace("-", "")}', 'hex'))", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.paintx WHERE toothimageid = ? AND paintcatetoryid = ? AND surfacesbitmask = ?",
+                    new Rallato.Persist.Common.SPParamTuple("@image", imageId), new Rallato.Persist.Common.SPParamTuple("@category", category), new Rallato.Persist.Common.SPParamTuple("@mask", mask));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.paintx (toothimageid, paintcatetoryid, surfacesbitmask, cmdcount, paintxdata) VALUES (?, ?, ?, 1, decode(?, 'hex'))",
+                    new Rallato.Persist.Common.SPParamTuple("@image", imageId), new Rallato.Persist.Common.SPParamTuple("@category", category), new Rallato.Persist.Common.SPParamTuple("@mask", mask), new Rallato.Persist.Common.SPParamTuple("@data", BitConverter.ToString(data).Replace("-", "")));
             }
         }
 
@@ -87,7 +89,8 @@ namespace Rallato.Chart.Engine2D.Tests
             // for occlusal + class five finds nothing and is retried without it.
             PaintRecord(5, (int)EPaint2DPaintTypeFlags.FilledSurface, (int)EPaint2DSurfMaskFlags.OcculsalMask, Polygon(-25, 20, 25, 20, 25, 120, -25, 120));
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.paintx WHERE toothimageid = 5 AND surfacesbitmask = {(int)(EPaint2DSurfMaskFlags.OcculsalMask | EPaint2DSurfMaskFlags.ClassFiveMask)}", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.paintx WHERE toothimageid = 5 AND surfacesbitmask = ?",
+                    new Rallato.Persist.Common.SPParamTuple("@mask", (int)(EPaint2DSurfMaskFlags.OcculsalMask | EPaint2DSurfMaskFlags.ClassFiveMask)));
 
             var mouth = new ChartMouthFilter();
             mouth[EToothPosition.Position3].PaintCodes = new[]

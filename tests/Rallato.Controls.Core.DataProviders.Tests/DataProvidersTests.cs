@@ -17,8 +17,9 @@ namespace Rallato.Controls.Core.DataProviders.Tests
             using (Connection con = Manager.GetNewConnection())
             {
                 con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname, mi) VALUES " +
-                    $"('{p}D1',1,0,'Zed','Ann','M'), ('{p}D2',1,1,'Old','Bob',''), ('{p}D3',1,0,'Hyg','Dee',''), ('{p}H1',2,0,'Hy','Hal',''), ('{p}S1',3,0,'In','Sue',''), ('{p}S2',3,0,'Out','Tim','')", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.tcsetup (attach2id, includeinreports) VALUES ('{p}S1', true), ('{p}S2', false)", null);
+                    "(?,1,0,'Zed','Ann','M'), (?,1,1,'Old','Bob',''), (?,1,0,'Hyg','Dee',''), (?,2,0,'Hy','Hal',''), (?,3,0,'In','Sue',''), (?,3,0,'Out','Tim','')",
+                    new Rallato.Persist.Common.SPParamTuple("@d1", p + "D1"), new Rallato.Persist.Common.SPParamTuple("@d2", p + "D2"), new Rallato.Persist.Common.SPParamTuple("@d3", p + "D3"), new Rallato.Persist.Common.SPParamTuple("@h1", p + "H1"), new Rallato.Persist.Common.SPParamTuple("@s1", p + "S1"), new Rallato.Persist.Common.SPParamTuple("@s2", p + "S2"));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.tcsetup (attach2id, includeinreports) VALUES (?, true), (?, false)", new Rallato.Persist.Common.SPParamTuple("@s1", p + "S1"), new Rallato.Persist.Common.SPParamTuple("@s2", p + "S2"));
             }
             string before = RegFuncs.GetInfString("Report", "AssignDentist", string.Empty);
             string beforeHyg = RegFuncs.GetInfString("Report", "AssignHygienest", string.Empty);
@@ -49,8 +50,8 @@ namespace Rallato.Controls.Core.DataProviders.Tests
                 RegFuncs.WriteInfString("Report", "AssignHygienest", beforeHyg);
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.rsc WHERE rscid LIKE '{p}%'", null);
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.tcsetup WHERE attach2id LIKE '{p}%'", null);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.rsc WHERE rscid LIKE ?", new Rallato.Persist.Common.SPParamTuple("@p", p + "%"));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.tcsetup WHERE attach2id LIKE ?", new Rallato.Persist.Common.SPParamTuple("@p", p + "%"));
                 }
             }
         }

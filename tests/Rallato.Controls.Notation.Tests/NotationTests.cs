@@ -62,6 +62,6 @@ public class NotationTests
             reopened.Close();
         }
         using (var con = Manager.GetNewConnection())
-            con.ExecuteSQLNonQuery("DELETE FROM admin.notation WHERE entityid = " + patient);
+            con.ExecuteSQLNonQuery("DELETE FROM admin.notation WHERE entityid = ?", new Rallato.Persist.Common.SPParamTuple("@id", patient));
     }
 }

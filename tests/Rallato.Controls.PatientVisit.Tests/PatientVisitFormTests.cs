@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Persist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep.Misc;
 using Xunit;
@@ -14,10 +15,10 @@ namespace Rallato.Controls.PatientVisit.Tests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        private static void Sql(string statement)
+        private static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         [Fact]
@@ -25,8 +26,8 @@ namespace Rallato.Controls.PatientVisit.Tests
         {
             int id = new Random().Next(400000, 900000);
             string op = "V" + (id % 1000);
-            Sql($"INSERT INTO admin.appt (apptid, patid, apptdate) VALUES ({id}, {id + 1}, '2026-03-04 10:00')");
-            Sql($"INSERT INTO admin.operatory_view (opid, idnum, title) VALUES ('{op}', 9, 'Visit test')");
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate) VALUES (?, ?, '2026-03-04 10:00')", id, id + 1);
+            Sql("INSERT INTO admin.operatory_view (opid, idnum, title) VALUES (?, 9, 'Visit test')", op);
             int lastReport = EntityCollection<ReportBasicRecord>.LoadAll().Select(r => r.Rptid).DefaultIfEmpty(0).Max();
             try
             {
@@ -50,9 +51,9 @@ namespace Rallato.Controls.PatientVisit.Tests
             }
             finally
             {
-                Sql($"DELETE FROM admin.appt WHERE apptid = {id}");
-                Sql($"DELETE FROM admin.operatory_view WHERE opid = '{op}'");
-                Sql($"DELETE FROM admin.reports WHERE rptid > {lastReport} AND rptname = 'PatVisit.RTC'");
+                Sql("DELETE FROM admin.appt WHERE apptid = ?", id);
+                Sql("DELETE FROM admin.operatory_view WHERE opid = ?", op);
+                Sql("DELETE FROM admin.reports WHERE rptid > ? AND rptname = 'PatVisit.RTC'", lastReport);
             }
         }
 

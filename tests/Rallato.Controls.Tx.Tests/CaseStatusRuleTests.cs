@@ -22,7 +22,7 @@ public class CaseStatusRuleTests
             Assert.False(implant.IsStatusChangeLegal(ECaseStatus.Undefined, out message));
             Assert.NotEmpty(message);
 
-            TxData.Sql($"UPDATE admin.txcase SET status = {(int)ECaseStatus.Completed} WHERE txcaseid = {data.ImplantCaseId}");
+            TxData.Sql("UPDATE admin.txcase SET status = ? WHERE txcaseid = ?", (int)ECaseStatus.Completed, data.ImplantCaseId);
             Assert.False(Case(data, data.ImplantCaseId).IsStatusChangeLegal(ECaseStatus.Accepted, out message));
             Assert.Contains("completed", message);
         }
@@ -36,7 +36,7 @@ public class CaseStatusRuleTests
         {
             string message;
             Assert.False(Case(data, data.CrownCaseId).IsStatusChangeLegal(ECaseStatus.Completed, out message));
-            TxData.Sql($"UPDATE admin.fullproclog SET chartstatus = {(int)'f'} WHERE txcaseid = {data.CrownCaseId}");
+            TxData.Sql("UPDATE admin.fullproclog SET chartstatus = ? WHERE txcaseid = ?", (int)'f', data.CrownCaseId);
             Assert.True(Case(data, data.CrownCaseId).IsStatusChangeLegal(ECaseStatus.Completed, out message));
         }
     }
@@ -62,12 +62,12 @@ public class CaseStatusRuleTests
     {
         using (TxData data = new TxData())
         {
-            TxData.Sql($"INSERT INTO admin.txcasecase (txcaseid1, txcaseid2, txcaseid3, txcaseid4, recommendedid) VALUES ({data.CrownCaseId}, {data.ImplantCaseId}, 0, 0, 0)");
+            TxData.Sql("INSERT INTO admin.txcasecase (txcaseid1, txcaseid2, txcaseid3, txcaseid4, recommendedid) VALUES (?, ?, 0, 0, 0)", data.CrownCaseId, data.ImplantCaseId);
             TxCase implant = Case(data, data.ImplantCaseId);
             Assert.NotNull(implant.AlternateCaseSet);
             Assert.Equal(EDBResult.Success, implant.ChangeCaseStatus(ECaseStatus.Accepted, "Chosen", new DateTime(2026, 2, 1)).Result);
 
-            Assert.Equal(data.ImplantCaseId, Convert.ToInt32(TxData.Scalar($"SELECT recommendedid FROM admin.txcasecase WHERE txcaseid1 = {data.CrownCaseId}")));
+            Assert.Equal(data.ImplantCaseId, Convert.ToInt32(TxData.Scalar("SELECT recommendedid FROM admin.txcasecase WHERE txcaseid1 = ?", data.CrownCaseId)));
             TxCase crown = Case(data, data.CrownCaseId);
             Assert.Equal(ECaseStatus.Rejected, crown.Status);
             Assert.Equal("Rejected (" + new DateTime(2026, 2, 1).ToShortDateString() + ")", crown.MostRecentHistoryStatusString);

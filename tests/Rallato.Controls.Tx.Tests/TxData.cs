@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 
 /// <summary>
@@ -15,43 +16,37 @@ public sealed class TxData : IDisposable
     {
         int id = 7300000 + new Random(Guid.NewGuid().GetHashCode()).Next(600000);
         PatientId = id; CrownCaseId = id; ImplantCaseId = id + 1; CodeId = id;
-        Sql($"INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES ({id}, {id}, 'Txcase', 'Tess')");
-        Sql($"INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES ({id}, {(primaryInsurance ? id : 0)}, 0)");
-        Sql($"INSERT INTO admin.proccode (proccodeid, adacode, descript) VALUES ({id}, 'D2740', 'Crown - porcelain')");
-        Sql($"INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault, status, priority) VALUES ({CrownCaseId}, {id}, 'Crown case', true, 1, 0), ({ImplantCaseId}, {id}, 'Implant case', false, 1, 0)");
-        Sql($"INSERT INTO admin.fullproclog (procid, patid, proccodeid, procdate, createdate, txcaseid, txcaseindex, chartstatus, amt, toothrangestart, authstatus, authstatus2) VALUES "
-            + $"({id}, {id}, {id}, '2026-01-05', '2026-01-02', {CrownCaseId}, 1, {(int)'i'}, 900, 3, 0, 0), "
-            + $"({id + 1}, {id}, {id}, '2026-01-06', '2026-01-02', {CrownCaseId}, 2, {(int)'i'}, 950, 14, 0, 0), "
-            + $"({id + 2}, {id}, {id}, '2026-01-07', '2026-01-03', {ImplantCaseId}, 1, {(int)'i'}, 2500, 19, 0, 0)");
+        Sql("INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES (?, ?, 'Txcase', 'Tess')", id, id);
+        Sql("INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES (?, ?, 0)", id, primaryInsurance ? id : 0);
+        Sql("INSERT INTO admin.proccode (proccodeid, adacode, descript) VALUES (?, 'D2740', 'Crown - porcelain')", id);
+        Sql("INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault, status, priority) VALUES (?, ?, 'Crown case', true, 1, 0), (?, ?, 'Implant case', false, 1, 0)", CrownCaseId, id, ImplantCaseId, id);
+        Sql("INSERT INTO admin.fullproclog (procid, patid, proccodeid, procdate, createdate, txcaseid, txcaseindex, chartstatus, amt, toothrangestart, authstatus, authstatus2) VALUES "
+            + "(?, ?, ?, '2026-01-05', '2026-01-02', ?, 1, ?, 900, 3, 0, 0), "
+            + "(?, ?, ?, '2026-01-06', '2026-01-02', ?, 2, ?, 950, 14, 0, 0), "
+            + "(?, ?, ?, '2026-01-07', '2026-01-03', ?, 1, ?, 2500, 19, 0, 0)",
+            id, id, id, CrownCaseId, (int)'i', id + 1, id, id, CrownCaseId, (int)'i', id + 2, id, id, ImplantCaseId, (int)'i');
         Rallato.POAssist.RallatoSysCache.Refresh();
     }
 
-    public static void Sql(string sql)
+    public static void Sql(string sql, params object[] values)
     {
-        using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, null);
+        using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
     }
 
-    public static object Scalar(string sql)
+    public static object Scalar(string sql, params object[] values)
     {
         using (Connection con = Manager.GetNewConnection())
-        {
-            con.Open();
-            using (var cmd = con.CreateCommand())
-            {
-                cmd.CommandText = sql;
-                return cmd.ExecuteScalar();
-            }
-        }
+            return con.ExecuteSQLScalarQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
     }
 
     public void Dispose()
     {
-        Sql($"DELETE FROM admin.txcasestatus WHERE caseid IN (SELECT txcaseid FROM admin.txcase WHERE patid = {PatientId})");
-        Sql($"DELETE FROM admin.txcasecase WHERE txcaseid1 IN (SELECT txcaseid FROM admin.txcase WHERE patid = {PatientId})");
-        Sql($"DELETE FROM admin.fullproclog WHERE patid = {PatientId}");
-        Sql($"DELETE FROM admin.txcase WHERE patid = {PatientId}");
-        Sql($"DELETE FROM admin.proccode WHERE proccodeid = {CodeId}");
-        Sql($"DELETE FROM admin.v_patient WHERE patient_id = {PatientId}");
-        Sql($"DELETE FROM admin.patient WHERE patid = {PatientId}");
+        Sql("DELETE FROM admin.txcasestatus WHERE caseid IN (SELECT txcaseid FROM admin.txcase WHERE patid = ?)", PatientId);
+        Sql("DELETE FROM admin.txcasecase WHERE txcaseid1 IN (SELECT txcaseid FROM admin.txcase WHERE patid = ?)", PatientId);
+        Sql("DELETE FROM admin.fullproclog WHERE patid = ?", PatientId);
+        Sql("DELETE FROM admin.txcase WHERE patid = ?", PatientId);
+        Sql("DELETE FROM admin.proccode WHERE proccodeid = ?", CodeId);
+        Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", PatientId);
+        Sql("DELETE FROM admin.patient WHERE patid = ?", PatientId);
     }
 }

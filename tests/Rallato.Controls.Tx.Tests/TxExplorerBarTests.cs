@@ -84,8 +84,8 @@ public class TxExplorerBarTests
             TreeView tree = Find<TxCaseSetup>(bar, "txCaseSetup1").Tree;
             tree.SelectedNode = CaseNode(tree, "Implant case").Nodes[0];
             bar.SetSelectedPreAuthStatuses(Rallato.Common.Progress.EPreAuthStatus.Needed);
-            Assert.Equal((int)Rallato.Common.Progress.EPreAuthStatus.Needed, System.Convert.ToInt32(TxData.Scalar($"SELECT authstatus FROM admin.fullproclog WHERE procid = {data.PatientId + 2}")));
-            Assert.Equal(0, System.Convert.ToInt32(TxData.Scalar($"SELECT authstatus2 FROM admin.fullproclog WHERE procid = {data.PatientId + 2}")));
+            Assert.Equal((int)Rallato.Common.Progress.EPreAuthStatus.Needed, System.Convert.ToInt32(TxData.Scalar("SELECT authstatus FROM admin.fullproclog WHERE procid = ?", data.PatientId + 2)));
+            Assert.Equal(0, System.Convert.ToInt32(TxData.Scalar("SELECT authstatus2 FROM admin.fullproclog WHERE procid = ?", data.PatientId + 2)));
         }
     }
 
@@ -109,8 +109,8 @@ public class TxExplorerBarTests
             Find<Control>(bar, "caseStatusCommentEB").Text = "Given to the patient";
             Find<Button>(bar, "UpdateBtn").PerformClick();
 
-            Assert.Equal(2, System.Convert.ToInt32(TxData.Scalar($"SELECT status FROM admin.txcase WHERE txcaseid = {data.ImplantCaseId}")));
-            Assert.Equal("Given to the patient", TxData.Scalar($"SELECT comment FROM admin.txcasestatus WHERE caseid = {data.ImplantCaseId} AND status = 2"));
+            Assert.Equal(2, System.Convert.ToInt32(TxData.Scalar("SELECT status FROM admin.txcase WHERE txcaseid = ?", data.ImplantCaseId)));
+            Assert.Equal("Given to the patient", TxData.Scalar("SELECT comment FROM admin.txcasestatus WHERE caseid = ? AND status = 2", data.ImplantCaseId));
             Assert.Equal(0, status.SelectedIndex);
 
             tree.SelectedNode = CaseNode(tree, "Crown case");

@@ -24,7 +24,7 @@ namespace Rallato.Document.CompressZed.Tests
             {
                 for (int i = 0; i < kinds.Length; i++)
                 {
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.document (docid, descript, docfmt, pages) VALUES ({first + i}, 'scan {i}', 1, 1)", null);
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.document (docid, descript, docfmt, pages) VALUES (?, ?, 1, 1)", new Rallato.Persist.Common.SPParamTuple("@id", first + i), new Rallato.Persist.Common.SPParamTuple("@descript", "scan " + i));
                     if (kinds[i] == null) continue;
                     string file = Path.ChangeExtension(new DCDocument(null, first + i).ZFileName, kinds[i] == "bad" ? ".ZENI" : kinds[i]);
                     Directory.CreateDirectory(Path.GetDirectoryName(file.Replace('\\', '/')));
@@ -48,7 +48,7 @@ namespace Rallato.Document.CompressZed.Tests
                 {
                     string file = new DCDocument(null, id).ZFileName;
                     if (File.Exists(file)) File.Delete(file);
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.document WHERE docid = {id}", null);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE docid = ?", new Rallato.Persist.Common.SPParamTuple("@id", id));
                 }
             }
         }

@@ -6,15 +6,16 @@ using Rallato.POAssist.Progress.TxCases;
 using Rallato.PORep.Consents;
 using Rallato.PORep.Signature;
 using Rallato.PORep.TreatmentPlan;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
 /// <summary>Treatment consents over the practice database stand-in (db/setup.sh must have run).</summary>
 public class ConsentSavingTests
 {
-    private static void Sql(string sql)
+    private static void Sql(string sql, params object[] values)
     {
-        using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, null);
+        using (Connection con = Manager.GetNewConnection()) con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
     }
 
     // A new treatment consent signed by the patient is saved as the signing control saves it, and
@@ -23,7 +24,7 @@ public class ConsentSavingTests
     public void SavedPatientSignedConsentIsListedForItsCase()
     {
         int caseId = 7100000 + new Random().Next(90000);
-        Sql($"INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES ({caseId}, {caseId}, 'Consent case', false)");
+        Sql("INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES (?, ?, 'Consent case', false)", caseId, caseId);
         ConsentFormRecord form = new ConsentFormRecord { Name = "Extraction " + caseId, Text = "I agree.", Active = true, ConsentType = EConsentType.TreatmentCaseConsent };
         Assert.True(form.Insert());
         try
@@ -47,10 +48,10 @@ public class ConsentSavingTests
         }
         finally
         {
-            Sql($"DELETE FROM admin.signature WHERE signatureid IN (SELECT patsignatureid FROM admin.signedconsent WHERE ownerobjectid = {caseId})");
-            Sql($"DELETE FROM admin.signedconsent WHERE ownerobjectid = {caseId}");
-            Sql($"DELETE FROM admin.consent WHERE consentformid = {form.ConsentFormId}");
-            Sql($"DELETE FROM admin.txcase WHERE txcaseid = {caseId}");
+            Sql("DELETE FROM admin.signature WHERE signatureid IN (SELECT patsignatureid FROM admin.signedconsent WHERE ownerobjectid = ?)", caseId);
+            Sql("DELETE FROM admin.signedconsent WHERE ownerobjectid = ?", caseId);
+            Sql("DELETE FROM admin.consent WHERE consentformid = ?", form.ConsentFormId);
+            Sql("DELETE FROM admin.txcase WHERE txcaseid = ?", caseId);
         }
     }
 
@@ -59,7 +60,7 @@ public class ConsentSavingTests
     public void ActiveTreatmentFormIsOfferedInTheCasePicker()
     {
         int caseId = 7200000 + new Random().Next(90000);
-        Sql($"INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES ({caseId}, {caseId}, 'Picker case', false)");
+        Sql("INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES (?, ?, 'Picker case', false)", caseId, caseId);
         ConsentFormRecord form = new ConsentFormRecord { Name = "Implant " + caseId, Text = "I agree.", Active = true, ConsentType = EConsentType.TreatmentCaseConsent };
         Assert.True(form.Insert());
         try
@@ -72,8 +73,8 @@ public class ConsentSavingTests
         }
         finally
         {
-            Sql($"DELETE FROM admin.consent WHERE consentformid = {form.ConsentFormId}");
-            Sql($"DELETE FROM admin.txcase WHERE txcaseid = {caseId}");
+            Sql("DELETE FROM admin.consent WHERE consentformid = ?", form.ConsentFormId);
+            Sql("DELETE FROM admin.txcase WHERE txcaseid = ?", caseId);
         }
     }
 }

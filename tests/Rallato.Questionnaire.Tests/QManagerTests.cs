@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Common.Questionaire;
 using Rallato.Controls.Welvavel;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Questionnaire.QForms.TabControls;
 using Rallato.Questionnaire.Questions;
@@ -20,30 +21,30 @@ namespace Rallato.Questionnaire.Tests
 
         public QManagerTests()
         {
-            Sql("INSERT INTO admin.patient (patid, firstname, lastname, mi, guarid, famid, isguar, isheadofhouse, status) VALUES (" + _patId + ", 'Mara', 'Manager', 'Q', " + _patId + ", " + _patId + ", true, true, 1)");
-            Sql("INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, guar_id, status, home_phone) VALUES (" + _patId + ", 'g" + _patId + "', 'Mara', 'Manager', 'Q', " + _patId + ", 1, '5550001111')");
+            Sql("INSERT INTO admin.patient (patid, firstname, lastname, mi, guarid, famid, isguar, isheadofhouse, status) VALUES (?, 'Mara', 'Manager', 'Q', ?, ?, true, true, 1)", _patId, _patId, _patId);
+            Sql("INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, guar_id, status, home_phone) VALUES (?, ?, 'Mara', 'Manager', 'Q', ?, 1, '5550001111')", _patId, "g" + _patId, _patId);
         }
 
         public void Dispose()
         {
-            Sql("DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%'))");
-            Sql("DELETE FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%')");
-            Sql("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%')");
-            Sql("DELETE FROM admin.pq_form WHERE formname LIKE '" + _name + "%'");
-            Sql("DELETE FROM admin.v_patient WHERE patient_id = " + _patId + " OR guar_id = " + _patId);
-            Sql("DELETE FROM admin.patient WHERE patid = " + _patId + " OR guarid = " + _patId);
+            Sql("DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?))", _name + "%");
+            Sql("DELETE FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?)", _name + "%");
+            Sql("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?)", _name + "%");
+            Sql("DELETE FROM admin.pq_form WHERE formname LIKE ?", _name + "%");
+            Sql("DELETE FROM admin.v_patient WHERE patient_id = ? OR guar_id = ?", _patId, _patId);
+            Sql("DELETE FROM admin.patient WHERE patid = ? OR guarid = ?", _patId, _patId);
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, null);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
-        private static object Scalar(string sql)
+        private static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         private Questionnaire SavedForm(string name, short monthsToExpire, params EQResponseType[] types)
@@ -143,7 +144,7 @@ namespace Rallato.Questionnaire.Tests
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
             Assert.NotEqual(0, responses.UniqueId);
-            Assert.Equal("Sore gum", Convert.ToString(Scalar("SELECT responseinfo FROM admin.pq_response WHERE responsesetuniqueid = " + responses.UniqueId)));
+            Assert.Equal("Sore gum", Convert.ToString(Scalar("SELECT responseinfo FROM admin.pq_response WHERE responsesetuniqueid = ?", responses.UniqueId)));
         }
 
         [Fact]
@@ -166,8 +167,8 @@ namespace Rallato.Questionnaire.Tests
                 tab.updateButton_Click(tab, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
-            Assert.Equal("5550002222", Convert.ToString(Scalar("SELECT home_phone FROM admin.v_patient WHERE patient_id = " + _patId)));
-            Assert.Equal("7 Birch Rd", Convert.ToString(Scalar("SELECT address_line1 FROM admin.v_patient WHERE patient_id = " + _patId)));
+            Assert.Equal("5550002222", Convert.ToString(Scalar("SELECT home_phone FROM admin.v_patient WHERE patient_id = ?", _patId)));
+            Assert.Equal("7 Birch Rd", Convert.ToString(Scalar("SELECT address_line1 FROM admin.v_patient WHERE patient_id = ?", _patId)));
             Assert.True(ResponseSet.LoadResponseSet(responses.UniqueId).PatientInfoHasUpdated);
         }
 
@@ -177,7 +178,7 @@ namespace Rallato.Questionnaire.Tests
         public void MedicalAlertsMovedToTheFamilyFileAreAddedAndInactivateOpensTheHealthHistoryEditor()
         {
             int itemId = _patId;
-            Sql("INSERT INTO admin.hhitem (itemid, hhtype, description, status, showinquestionaire, critical, popup, olddefid) VALUES (" + itemId + ", 1, 'QMgr asthma', true, true, false, false, 0)");
+            Sql("INSERT INTO admin.hhitem (itemid, hhtype, description, status, showinquestionaire, critical, popup, olddefid) VALUES (?, 1, 'QMgr asthma', true, true, false, false, 0)", itemId);
             try
             {
                 Questionnaire form = SavedForm("Alerts", 0, EQResponseType.MedicalAlerts);
@@ -196,7 +197,7 @@ namespace Rallato.Questionnaire.Tests
                     control.GetType().GetMethod("moveAllButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { control, EventArgs.Empty });
                     tab.updateButton_Click(tab, EventArgs.Empty);
                     Assert.Equal(DialogResult.OK, dialog.DialogResult);
-                    Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.hhlinkpat_item WHERE patid = " + _patId + " AND hhitemid = " + itemId + " AND status")));
+                    Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.hhlinkpat_item WHERE patid = ? AND hhitemid = ? AND status", _patId, itemId)));
 
                     string opened = null;
                     var timer = new Timer { Interval = 300 };
@@ -217,8 +218,8 @@ namespace Rallato.Questionnaire.Tests
             }
             finally
             {
-                Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = " + _patId);
-                Sql("DELETE FROM admin.hhitem WHERE itemid = " + itemId);
+                Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", _patId);
+                Sql("DELETE FROM admin.hhitem WHERE itemid = ?", itemId);
             }
         }
 
@@ -232,13 +233,13 @@ namespace Rallato.Questionnaire.Tests
             try
             {
                 Assert.Equal("Kit", member.FirstName);
-                Assert.Equal(_patId, Convert.ToInt32(Scalar("SELECT guarid FROM admin.patient WHERE patid = " + member.PatientId)));
-                Assert.Equal(head.PatientId, Convert.ToInt32(Scalar("SELECT guarid FROM admin.patient WHERE patid = " + head.PatientId)));
+                Assert.Equal(_patId, Convert.ToInt32(Scalar("SELECT guarid FROM admin.patient WHERE patid = ?", member.PatientId)));
+                Assert.Equal(head.PatientId, Convert.ToInt32(Scalar("SELECT guarid FROM admin.patient WHERE patid = ?", head.PatientId)));
             }
             finally
             {
-                Sql("DELETE FROM admin.v_patient WHERE patient_id IN (" + member.PatientId + ", " + head.PatientId + ")");
-                Sql("DELETE FROM admin.patient WHERE patid IN (" + member.PatientId + ", " + head.PatientId + ")");
+                Sql("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", member.PatientId, head.PatientId);
+                Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", member.PatientId, head.PatientId);
             }
         }
     }

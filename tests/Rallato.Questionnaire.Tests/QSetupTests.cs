@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Common.Questionaire;
 using Rallato.Controls.RallatoUltraGrid;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep.Questionaire;
 using Rallato.Questionnaire.HTTP;
@@ -22,8 +23,8 @@ namespace Rallato.Questionnaire.Tests
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%')", null);
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE '" + _name + "%'", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?)", new SPParamTuple("@n", _name + "%"));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE ?", new SPParamTuple("@n", _name + "%"));
             }
         }
 

@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using Rallato.Common.Questionaire;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Questionnaire;
 using Rallato.Questionnaire.Conversions;
@@ -22,8 +23,8 @@ namespace Rallato.Questionnaire.Tests
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE '" + _name + "%')", null);
-                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE '" + _name + "%'", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname LIKE ?)", new SPParamTuple("@n", _name + "%"));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.pq_form WHERE formname LIKE ?", new SPParamTuple("@n", _name + "%"));
             }
         }
 
@@ -111,7 +112,7 @@ namespace Rallato.Questionnaire.Tests
             Assert.True(new Questionnaire(plain.UniqueId).isActive);
             using (Connection con = Manager.GetNewConnection())
             {
-                object id = con.ExecuteSQLScalarQuery("SELECT formuniqueid FROM admin.pq_form WHERE formname = '" + _name + "(3)' AND isactive");
+                object id = con.ExecuteSQLScalarQuery("SELECT formuniqueid FROM admin.pq_form WHERE formname = ? AND isactive", new SPParamTuple("@n", _name + "(3)"));
                 Questionnaire copy = new Questionnaire(Convert.ToInt32(id));
                 Assert.Equal(new[] { EQResponseType.MedicalAlerts, EQResponseType.NoteText }, copy.Questions.Select(x => x.Type).ToArray());
                 Assert.NotEqual(withHistory.Questions[0].UniqueID, copy.Questions[0].UniqueID);
@@ -125,7 +126,8 @@ namespace Rallato.Questionnaire.Tests
             int patId = 7400000 + new Random().Next(90000);
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid, besttime, ssn) VALUES (" + patId + ", 'Quinn', 'Questa', " + patId + ", " + patId + ", 'Mornings', '123-45-6789')", null);
+                con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, firstname, lastname, guarid, famid, besttime, ssn) VALUES (?, 'Quinn', 'Questa', ?, ?, 'Mornings', '123-45-6789')",
+                    new SPParamTuple("@p", patId), new SPParamTuple("@g", patId), new SPParamTuple("@f", patId));
             }
             try
             {
@@ -140,7 +142,7 @@ namespace Rallato.Questionnaire.Tests
             {
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = " + patId, null);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = ?", new SPParamTuple("@p", patId));
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Rallato.Common.Questionaire;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Questionnaire.QForms;
 using Rallato.Questionnaire.QForms.TabControls;
@@ -21,40 +22,40 @@ namespace Rallato.Questionnaire.Tests
         {
             // A guarantor who is the subscriber of her own dental plan, with an employer.
             int pat = _id, carrier = _id + 1, insured = _id + 2, employer = _id + 3;
-            Sql($"INSERT INTO admin.employer (empid, name, street1, city, state, zipcode) VALUES ({employer}, 'Acme Dental Supply', '1 Mill St', 'Salem', 'OR', '97301')");
-            Sql($"INSERT INTO admin.inscarrier (insid, insconame, groupnum, street1, city, state, zipcode, insflag) VALUES ({carrier}, 'Delta Mutual', 'G-100', '9 Plan Ave', 'Portland', 'OR', '97201', 0)");
-            Sql($"INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name, group_number, address_line1, city, state, zipcode, ins_flag) VALUES ({carrier}, 'Delta Mutual', 'G-100', '9 Plan Ave', 'Portland', 'OR', '97201', 0)");
-            Sql($"INSERT INTO admin.insured (insuredid, insplanid, inspartyid, ins, idnum) VALUES ({insured}, {carrier}, {pat}, 0, 'OLD-1')");
-            Sql($"INSERT INTO admin.v_insured (insured_id, ins_plan_id, ins_party_id, ins_type, id_num) VALUES ({insured}, {carrier}, {pat}, 0, 'OLD-1')");
-            Sql($"INSERT INTO admin.patient (patid, firstname, lastname, mi, guarid, famid, isguar, isheadofhouse, status, priminsuredid, priminsrel, empid, addrid) VALUES ({pat}, 'Ines', 'Insured', 'Q', {pat}, {pat}, true, true, 1, {insured}, 1, {employer}, 0)");
-            Sql($"INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, guar_id, status, primdentalinsuredid, employer_id, address_line1, city, state, zipcode) VALUES ({pat}, 'g{pat}', 'Ines', 'Insured', 'Q', {pat}, 1, {insured}, {employer}, '4 Oak Ln', 'Salem', 'OR', '97301')");
+            Sql("INSERT INTO admin.employer (empid, name, street1, city, state, zipcode) VALUES (?, 'Acme Dental Supply', '1 Mill St', 'Salem', 'OR', '97301')", employer);
+            Sql("INSERT INTO admin.inscarrier (insid, insconame, groupnum, street1, city, state, zipcode, insflag) VALUES (?, 'Delta Mutual', 'G-100', '9 Plan Ave', 'Portland', 'OR', '97201', 0)", carrier);
+            Sql("INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name, group_number, address_line1, city, state, zipcode, ins_flag) VALUES (?, 'Delta Mutual', 'G-100', '9 Plan Ave', 'Portland', 'OR', '97201', 0)", carrier);
+            Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, ins, idnum) VALUES (?, ?, ?, 0, 'OLD-1')", insured, carrier, pat);
+            Sql("INSERT INTO admin.v_insured (insured_id, ins_plan_id, ins_party_id, ins_type, id_num) VALUES (?, ?, ?, 0, 'OLD-1')", insured, carrier, pat);
+            Sql("INSERT INTO admin.patient (patid, firstname, lastname, mi, guarid, famid, isguar, isheadofhouse, status, priminsuredid, priminsrel, empid, addrid) VALUES (?, 'Ines', 'Insured', 'Q', ?, ?, true, true, 1, ?, 1, ?, 0)", pat, pat, pat, insured, employer);
+            Sql("INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, guar_id, status, primdentalinsuredid, employer_id, address_line1, city, state, zipcode) VALUES (?, ?, 'Ines', 'Insured', 'Q', ?, 1, ?, ?, '4 Oak Ln', 'Salem', 'OR', '97301')", pat, "g" + pat, pat, insured, employer);
         }
 
         public void Dispose()
         {
-            Sql("DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = '" + _name + "'))");
-            Sql("DELETE FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = '" + _name + "')");
-            Sql("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = '" + _name + "')");
-            Sql("DELETE FROM admin.pq_form WHERE formname = '" + _name + "'");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id = {_id}");
-            Sql($"DELETE FROM admin.patient WHERE patid = {_id}");
-            Sql($"DELETE FROM admin.v_insured WHERE insured_id = {_id + 2}");
-            Sql($"DELETE FROM admin.insured WHERE insuredid = {_id + 2}");
-            Sql($"DELETE FROM admin.v_insurance_plans WHERE ins_id = {_id + 1}");
-            Sql($"DELETE FROM admin.inscarrier WHERE insid = {_id + 1}");
-            Sql($"DELETE FROM admin.employer WHERE empid = {_id + 3}");
+            Sql("DELETE FROM admin.pq_response WHERE responsesetuniqueid IN (SELECT responsesetuniqueid FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = ?))", _name);
+            Sql("DELETE FROM admin.pq_responseset WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = ?)", _name);
+            Sql("DELETE FROM admin.pq_formquest WHERE formuniqueid IN (SELECT formuniqueid FROM admin.pq_form WHERE formname = ?)", _name);
+            Sql("DELETE FROM admin.pq_form WHERE formname = ?", _name);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", _id);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", _id);
+            Sql("DELETE FROM admin.v_insured WHERE insured_id = ?", _id + 2);
+            Sql("DELETE FROM admin.insured WHERE insuredid = ?", _id + 2);
+            Sql("DELETE FROM admin.v_insurance_plans WHERE ins_id = ?", _id + 1);
+            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", _id + 1);
+            Sql("DELETE FROM admin.employer WHERE empid = ?", _id + 3);
         }
 
-        private static void Sql(string sql)
+        private static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, null);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
-        private static string Scalar(string sql)
+        private static string Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return Convert.ToString(con.ExecuteSQLScalarQuery(sql)).Trim();
+                return Convert.ToString(con.ExecuteSQLScalarQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray())).Trim();
         }
 
         private static void FindAll<T>(Control parent, System.Collections.Generic.List<T> found) where T : Control
@@ -107,8 +108,8 @@ namespace Rallato.Questionnaire.Tests
                 yes.Stop();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
             }
-            Assert.Equal("NEW-77", Scalar($"SELECT id_num FROM admin.v_insured WHERE insured_id = {_id + 2}"));
-            Assert.Equal("G-900", Scalar($"SELECT groupnum FROM admin.inscarrier WHERE insid = {_id + 1}"));
+            Assert.Equal("NEW-77", Scalar("SELECT id_num FROM admin.v_insured WHERE insured_id = ?", _id + 2));
+            Assert.Equal("G-900", Scalar("SELECT groupnum FROM admin.inscarrier WHERE insid = ?", _id + 1));
             Assert.True(ResponseSet.LoadResponseSet(responses.UniqueId).PatientInfoHasUpdated);
         }
     }

@@ -28,7 +28,7 @@ namespace Rallato.Rx.Tests
             {
                 data.AddPrescription("Amoxicillin", "Amoxicillin 500 mg", 1);
                 // A medication prescribed through ePrescribe is listed with them.
-                data.Scalar($"INSERT INTO admin.erxmedicine (medguid, patid, provid1, prescripdate, medname, status, daw) VALUES ('{Guid.NewGuid()}', {data.PatId}, '{data.ProvId}', '2026-02-01', 'Chlorhexidine', 1, false) RETURNING 1");
+                data.Scalar("INSERT INTO admin.erxmedicine (medguid, patid, provid1, prescripdate, medname, status, daw) VALUES (?, ?, ?, '2026-02-01', 'Chlorhexidine', 1, false) RETURNING 1", Guid.NewGuid().ToString(), data.PatId, data.ProvId);
                 string[] before = null, after = null;
                 string patient = null;
                 int result = 0;
@@ -56,7 +56,7 @@ namespace Rallato.Rx.Tests
                 Assert.Equal("Ann M Lee", patient);
                 Assert.Equal(new[] { "Amoxicillin", "Chlorhexidine" }, before);
                 Assert.Equal(new[] { "Amoxicillin", "Chlorhexidine", "Ibuprofen" }, after.OrderBy(r => r).ToArray());
-                Assert.Equal(data.ProvId + "|2|20 tablets|False|False", data.Scalar($"SELECT provid || '|' || refills || '|' || dispense || '|' || istemplate || '|' || isstandard FROM admin.rxrec WHERE patid = {data.PatId} AND drugname = 'Ibuprofen'").ToString().Replace("false", "False"));
+                Assert.Equal(data.ProvId + "|2|20 tablets|False|False", data.Scalar("SELECT provid || '|' || refills || '|' || dispense || '|' || istemplate || '|' || isstandard FROM admin.rxrec WHERE patid = ? AND drugname = 'Ibuprofen'", data.PatId).ToString().Replace("false", "False"));
             }
         }
 
@@ -88,8 +88,8 @@ namespace Rallato.Rx.Tests
                 Assert.Equal("Amoxicillin", shown);
                 Assert.False(editable);
                 Assert.Equal(2, rows);
-                Assert.Equal(2L, Convert.ToInt64(data.Scalar($"SELECT count(*) FROM admin.rxrec WHERE patid = {data.PatId} AND drugname = 'Amoxicillin' AND refills = 1")));
-                Assert.Equal(DateTime.Today, Convert.ToDateTime(data.Scalar($"SELECT max(rxdate) FROM admin.rxrec WHERE patid = {data.PatId} AND rxid <> {old}")).Date);
+                Assert.Equal(2L, Convert.ToInt64(data.Scalar("SELECT count(*) FROM admin.rxrec WHERE patid = ? AND drugname = 'Amoxicillin' AND refills = 1", data.PatId)));
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(data.Scalar("SELECT max(rxdate) FROM admin.rxrec WHERE patid = ? AND rxid <> ?", data.PatId, old)).Date);
             }
         }
 
@@ -112,7 +112,7 @@ namespace Rallato.Rx.Tests
                     (typeof(MessageBox), box => problem = RxTestData.Answer(box, "OK")));
                 Assert.Equal("A prescription cannot be created for an archived patient", refused);
                 Assert.Equal("There was a problem saving this prescription.", problem);
-                Assert.Equal(0L, Convert.ToInt64(data.Scalar($"SELECT count(*) FROM admin.rxrec WHERE patid = {data.PatId}")));
+                Assert.Equal(0L, Convert.ToInt64(data.Scalar("SELECT count(*) FROM admin.rxrec WHERE patid = ?", data.PatId)));
             }
         }
 
@@ -149,7 +149,7 @@ namespace Rallato.Rx.Tests
                 Assert.True(listed);
                 Assert.Equal("You are about to delete a prescription template.", warning);
                 Assert.False(listedAfterDelete);
-                Assert.Equal(0L, Convert.ToInt64(data.Scalar($"SELECT count(*) FROM admin.rxrec WHERE drugname = '{drug}'")));
+                Assert.Equal(0L, Convert.ToInt64(data.Scalar("SELECT count(*) FROM admin.rxrec WHERE drugname = ?", drug)));
             }
         }
     }

@@ -149,7 +149,7 @@ namespace Rallato.Rx.Tests
                             RxTestData.Field<TextBox>(dlg, "IdentificationNumberTextBox").Text = "1234-567-890";
                             RxTestData.Field<Button>(dlg, "OKbut").PerformClick();
                         }));
-                    Assert.Equal("1234-567-890|1", data.Scalar($"SELECT canadarxid || '|' || canadarxidtype FROM admin.patient WHERE patid = {data.PatId}"));
+                    Assert.Equal("1234-567-890|1", data.Scalar("SELECT canadarxid || '|' || canadarxidtype FROM admin.patient WHERE patid = ?", data.PatId));
                     var rx = new RxData();
                     rx.PullData(Prescription(data));
                     Assert.Equal(Rallato.Common.Patient.EPrescriptionType.HealthCard, rx.CanadaRxIdType);
@@ -167,7 +167,7 @@ namespace Rallato.Rx.Tests
             using (var data = new RxTestData())
             {
                 data.AddPrescription("Amoxicillin", "Amoxicillin 500 mg", 1);
-                data.Scalar($"UPDATE admin.rxrec SET rxdate = '2025-06-01' WHERE patid = {data.PatId} RETURNING 1");
+                data.Scalar("UPDATE admin.rxrec SET rxdate = '2025-06-01' WHERE patid = ? RETURNING 1", data.PatId);
                 data.AddPrescription("Ibuprofen", "Ibuprofen 600 mg", 0);
                 // As RxReports.PrintBtn_Click sets up the drug report for one patient.
                 var doc = new ReportDrugPrinting { ClinicName = "Salem Dental", FromDate = "2026-01-01", ToDate = "2026-12-31", FromPatLastName = "<ALL>", ToPatLastName = "<ALL>",

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.POAssist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 
 namespace Rallato.Rx.Tests
@@ -23,11 +24,13 @@ namespace Rallato.Rx.Tests
             PatGuid = Guid.NewGuid().ToString();
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.patient (patid, firstname, lastname, mi, patguid, guarid, famid, status, provid1, birthdate) VALUES ({PatId}, 'Ann', 'Lee', 'M', '{PatGuid}', {PatId}, {PatId}, {status}, '{ProvId}', '1980-04-02')", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, address_line1, city, state, zipcode, home_phone, birth_date, gender, status, pri_provider_id) VALUES ({PatId}, '{PatGuid}', 'Ann', 'Lee', 'M', '12 Elm St', 'Salem', 'OR', '97301', '555-0101', '1980-04-02', 2, {status}, '{ProvId}')", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.rsc (rscid, rsctype, inactive, title, firstname, mi, lastname) VALUES ('{ProvId}', 1, 0, 'DDS', 'Bo', 'K', 'Chan')", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.provider_view (provid, provtype, firstname, mi, lastname, title, drugid, stateid, rxprescribernum, provnum, otherid, inactive) VALUES ('{ProvId}', 1, 'Bo', 'K', 'Chan', 'DDS', 'BC1234563', 'OR-778', 'P-55', 'N-9', 'DPS-3', false)", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.v_provider (provider_id, first_name, last_name, npi) VALUES ('{ProvId}', 'Bo', 'Chan', '1234567893')", null);
+                con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, firstname, lastname, mi, patguid, guarid, famid, status, provid1, birthdate) VALUES (?, 'Ann', 'Lee', 'M', ?, ?, ?, ?, ?, '1980-04-02')",
+                    new SPParamTuple("@p", PatId), new SPParamTuple("@g", PatGuid), new SPParamTuple("@u", PatId), new SPParamTuple("@f", PatId), new SPParamTuple("@s", status), new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.v_patient (patient_id, patient_guid, first_name, last_name, mi, address_line1, city, state, zipcode, home_phone, birth_date, gender, status, pri_provider_id) VALUES (?, ?, 'Ann', 'Lee', 'M', '12 Elm St', 'Salem', 'OR', '97301', '555-0101', '1980-04-02', 2, ?, ?)",
+                    new SPParamTuple("@p", PatId), new SPParamTuple("@g", PatGuid), new SPParamTuple("@s", status), new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, inactive, title, firstname, mi, lastname) VALUES (?, 1, 0, 'DDS', 'Bo', 'K', 'Chan')", new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.provider_view (provid, provtype, firstname, mi, lastname, title, drugid, stateid, rxprescribernum, provnum, otherid, inactive) VALUES (?, 1, 'Bo', 'K', 'Chan', 'DDS', 'BC1234563', 'OR-778', 'P-55', 'N-9', 'DPS-3', false)", new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.v_provider (provider_id, first_name, last_name, npi) VALUES (?, 'Bo', 'Chan', '1234567893')", new SPParamTuple("@r", ProvId));
                 if (Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT count(*) FROM admin.rsc WHERE rscid = '-PR-'")) == 0)
                 {
                     con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, practicename, street1, city, state, zipcode, phone) VALUES ('-PR-', 0, 'Salem Dental', '1 Main St', 'Salem', 'OR', '97301', '555-0100')", null);
@@ -47,27 +50,28 @@ namespace Rallato.Rx.Tests
             using (Connection con = Manager.GetNewConnection())
             {
                 return Convert.ToInt32(con.ExecuteSQLScalarQuery("INSERT INTO admin.rxrec (rxguid, istemplate, isstandard, createdate, rxdate, drugname, descript, dispense, refills, dispenseaswritten, sigtext, notetext, provid, patid) VALUES " +
-                    $"('{Guid.NewGuid()}', false, true, '2026-01-05', '2026-01-05', '{drug}', '{description}', '30 tablets', {refills}, false, 'One tablet three times a day', 'With food', '{ProvId}', {PatId}) RETURNING rxid"));
+                    "(?, false, true, '2026-01-05', '2026-01-05', ?, ?, '30 tablets', ?, false, 'One tablet three times a day', 'With food', ?, ?) RETURNING rxid",
+                    new SPParamTuple("@g", Guid.NewGuid().ToString()), new SPParamTuple("@d", drug), new SPParamTuple("@t", description), new SPParamTuple("@n", refills), new SPParamTuple("@r", ProvId), new SPParamTuple("@p", PatId)));
             }
         }
 
-        public object Scalar(string sql)
+        public object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         public void Dispose()
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.rxrec WHERE patid = {PatId} OR drugname LIKE 'Test {PatId}%'", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.erxmedicine WHERE patid = {PatId}", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.patient WHERE patid = {PatId}", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.v_patient WHERE patient_id = {PatId}", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.rsc WHERE rscid = '{ProvId}'" + (_practiceAdded ? " OR rscid = '-PR-'" : string.Empty), null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.provider_view WHERE provid = '{ProvId}'", null);
-                con.ExecuteSQLNonQuery($"DELETE FROM admin.v_provider WHERE provider_id = '{ProvId}'", null);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.rxrec WHERE patid = ? OR drugname LIKE ?", new SPParamTuple("@p", PatId), new SPParamTuple("@d", "Test " + PatId + "%"));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.erxmedicine WHERE patid = ?", new SPParamTuple("@p", PatId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = ?", new SPParamTuple("@p", PatId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.v_patient WHERE patient_id = ?", new SPParamTuple("@p", PatId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.rsc WHERE rscid = ?" + (_practiceAdded ? " OR rscid = '-PR-'" : string.Empty), new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.provider_view WHERE provid = ?", new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.v_provider WHERE provider_id = ?", new SPParamTuple("@r", ProvId));
             }
             RallatoSysCache.Users.Refresh();
         }

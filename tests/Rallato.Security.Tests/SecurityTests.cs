@@ -68,8 +68,10 @@ namespace Rallato.Security.Tests
                 Sql("INSERT INTO admin.rsc (rscid, rsctype, practicename) VALUES ('-PR-', 0, 'Zz Security Dental')");
             // ZS1 is an administrator mapped to "jdoe" (an Active Directory GUID that no domain here
             // knows), ZS2 a staff user also named "jdoe".
-            Sql($"INSERT INTO admin.provider_view (provid, provtype, firstname, lastname, inactive, perm, externalid) VALUES ('ZS1', 1, 'Ada', 'Zeller', false, decode('{Perm(EPermission.Administrator, EPermission.Administrator3)}', 'hex'), '{{\"ID\":\"0f8fad5b-d9cb-469f-a165-70867728950e\",\"Name\":\"jdoe\"}}')");
-            Sql($"INSERT INTO admin.provider_view (provid, provtype, firstname, lastname, inactive, perm, externalid) VALUES ('ZS2', 2, 'Bo', 'Zeller', false, decode('{Perm()}', 'hex'), '{{\"Name\":\"jdoe\"}}')");
+            Sql("INSERT INTO admin.provider_view (provid, provtype, firstname, lastname, inactive, perm, externalid) VALUES ('ZS1', 1, 'Ada', 'Zeller', false, decode(?, 'hex'), '{\"ID\":\"0f8fad5b-d9cb-469f-a165-70867728950e\",\"Name\":\"jdoe\"}')",
+                new SPParamTuple("@perm", Perm(EPermission.Administrator, EPermission.Administrator3)));
+            Sql("INSERT INTO admin.provider_view (provid, provtype, firstname, lastname, inactive, perm, externalid) VALUES ('ZS2', 2, 'Bo', 'Zeller', false, decode(?, 'hex'), '{\"Name\":\"jdoe\"}')",
+                new SPParamTuple("@perm", Perm()));
         }
 
         void Clean()
@@ -102,7 +104,8 @@ namespace Rallato.Security.Tests
             Assert.Equal(EActiveDirectoryErrorState.NotValid, ada.ErrorState);
             Assert.Equal(EActiveDirectoryErrorState.Undefined, bo.ErrorState);
             Assert.False(vm.DomainValid);
-            Assert.Contains("ZS1/ZS2 cannot have the same UserId(jdoe)", vm.ErrorProviderMessage);
+            // The users come back in the table's row order (the select has no ORDER BY).
+            Assert.Matches(@"(ZS1/ZS2|ZS2/ZS1) cannot have the same UserId\(jdoe\)", vm.ErrorProviderMessage);
             Assert.Contains("At least one Administrator must have a mapped UserId", vm.ErrorProviderMessage);
             Assert.False(vm.OkEnabled);
 

@@ -22,10 +22,12 @@ namespace Rallato.Shared.DswInfrastructure.Tests
             }
         }
 
-        private static object Scalar(Mono.Data.Sqlite.SqliteConnection file, string sql)
+        private static object Scalar(Mono.Data.Sqlite.SqliteConnection file, string sql, params object[] values)
         {
             using (var command = new Mono.Data.Sqlite.SqliteCommand(sql, file))
             {
+                foreach (object value in values)
+                    command.Parameters.Add(new Mono.Data.Sqlite.SqliteParameter { Value = value });
                 return command.ExecuteScalar();
             }
         }
@@ -56,8 +58,8 @@ namespace Rallato.Shared.DswInfrastructure.Tests
                 using (var file = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + SQLiteHelper.DatabaseName))
                 {
                     file.Open();
-                    Assert.Equal("Convert", Scalar(file, "SELECT LASTNAME FROM RSC_org WHERE RSCID = '" + provider + "'"));
-                    Assert.Equal("Changed", Scalar(file, "SELECT LASTNAME FROM RSC WHERE RSCID = '" + provider + "'"));
+                    Assert.Equal("Convert", Scalar(file, "SELECT LASTNAME FROM RSC_org WHERE RSCID = ?", provider));
+                    Assert.Equal("Changed", Scalar(file, "SELECT LASTNAME FROM RSC WHERE RSCID = ?", provider));
                 }
 
                 var changes = new SQLiteEntityList<ChangeDefinitionActionRecord>("DEFCHANGES", true);

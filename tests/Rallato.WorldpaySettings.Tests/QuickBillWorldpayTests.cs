@@ -19,6 +19,7 @@ using Pelnero.DorroRix.DataAccess;
 using Pelnero.DorroRix.DataAccess.Worldpay;
 using Rallato.OptionProvider.Services;
 using Rallato.PaymentImport.DataAccess;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using TriPosStandIn;
 using Xunit;
@@ -47,24 +48,24 @@ namespace Rallato.WorldpaySettings.Tests
             public void DisplayInfoMessage(MessageDetails messageDetails) => Shown.Add(messageDetails.Message);
         }
 
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Array.ConvertAll(values, v => new SPParamTuple("@p", v)));
         }
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.esuserinfo WHERE api_token = '{Account}'");
-            Sql($"DELETE FROM admin.options WHERE optionkey = '{Account}'");
+            Sql("DELETE FROM admin.esuserinfo WHERE api_token = ?", Account);
+            Sql("DELETE FROM admin.options WHERE optionkey = ?", Account);
         }
 
         public QuickBillWorldpayTests()
         {
             Clean();
             // A registered QuickBill account: its logon (esuserinfo type 2) and the statement settings kept with it.
-            Sql($"INSERT INTO admin.esuserinfo (userid, usertype, username, password, api_token) VALUES (918400, 2, 'Front office', 'secret', '{Account}')");
-            Sql($"INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('QuickBill', '{Account}', '{{\"Color\":\"Blue\",\"CreditCard\":\"MV\",\"IsDefault\":true,\"EstatementsEnabled\":1}}')");
+            Sql("INSERT INTO admin.esuserinfo (userid, usertype, username, password, api_token) VALUES (918400, 2, 'Front office', 'secret', ?)", Account);
+            Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('QuickBill', ?, '{\"Color\":\"Blue\",\"CreditCard\":\"MV\",\"IsDefault\":true,\"EstatementsEnabled\":1}')", Account);
             string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "QuickBillStandIn", "quickbill_service.py");
             quickBill = Process.Start(new ProcessStartInfo("python3", $"\"{script}\" 47861") { UseShellExecute = false });
             for (int i = 0; i < 50 && !Listening(); i++) Thread.Sleep(100);

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Rallato.Persist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep.Misc;
 using Rallato.ReportBase;
@@ -23,24 +24,26 @@ namespace RptDailyHuddle.Tests
         public string Provider => "H" + Id;
         public readonly DatabaseData Data;
 
-        public static void Sql(string statement)
+        public static void Sql(string statement, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(statement, null);
+                con.ExecuteSQLNonQuery(statement, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         public HuddleFixture()
         {
-            Sql($"INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('{Provider}', 1, 0, 'Dana', 'Huddle')");
-            Sql($"INSERT INTO admin.provider_view (provid, provtype, provclass, lastname, firstname, inactive) VALUES ('{Provider}', 1, 0, 'Huddle', 'Dana', false)");
-            Sql($"INSERT INTO admin.rsc (rscid, rsctype, inactive, practicename, street1, street2, city, state, zipcode, phone) SELECT '-PR-', 0, 0, 'Huddle Dental {Id}', '1 Main St', '', 'Springfield', 'IL', '62701', '5550001000' WHERE NOT EXISTS (SELECT 1 FROM admin.rsc WHERE rsctype = 0)");
+            Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES (?, 1, 0, 'Dana', 'Huddle')", Provider);
+            Sql("INSERT INTO admin.provider_view (provid, provtype, provclass, lastname, firstname, inactive) VALUES (?, 1, 0, 'Huddle', 'Dana', false)", Provider);
+            Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, practicename, street1, street2, city, state, zipcode, phone) SELECT '-PR-', 0, 0, ?, '1 Main St', '', 'Springfield', 'IL', '62701', '5550001000' WHERE NOT EXISTS (SELECT 1 FROM admin.rsc WHERE rsctype = 0)", "Huddle Dental " + Id);
             Sql("INSERT INTO admin.patient (patid, guarid, lastname, firstname, mi, prefname, emailaddr, isguar, status, provid1, birthdate, firstvisit, workphone, workext, pager, otherphone, fax, chartnum, privacyflags, missedappt) VALUES " +
-                $"({Id}, {Id}, 'Huddleton', 'Alice', '', 'Ally', 'a@example.org', true, 1, '{Provider}', '1980-05-02', CURRENT_DATE, '5551230001', '12', '', '5551230009', '', 'HU{Id}', 0, 0), " +
-                $"({Id + 1}, {Id}, 'Huddleton', 'Bob', 'J', '', '', false, 1, '{Provider}', '2010-12-20', '2020-01-15', '5551230002', '', '', '', '', 'HV{Id}', 1, 2)");
+                "(?, ?, 'Huddleton', 'Alice', '', 'Ally', 'a@example.org', true, 1, ?, '1980-05-02', CURRENT_DATE, '5551230001', '12', '', '5551230009', '', ?, 0, 0), " +
+                "(?, ?, 'Huddleton', 'Bob', 'J', '', '', false, 1, ?, '2010-12-20', '2020-01-15', '5551230002', '', '', '', '', ?, 1, 2)",
+                Id, Id, Provider, "HU" + Id, Id + 1, Id, Provider, "HV" + Id);
             Sql("INSERT INTO admin.appt (apptid, apptdate, timehr, timemin, apptlen, provid, opid, patid, patname, amt, status, apptreason, rsctype, appttype, apptflag) VALUES " +
-                $"({Id}, CURRENT_DATE, 9, 0, 6, '{Provider}', 'OP1', {Id}, 'Huddleton, Alice', 120.00, 0, 'Exam', 1, 0, 0), " +
-                $"({Id + 1}, CURRENT_DATE, 10, 30, 12, '{Provider}', 'OP1', {Id + 1}, 'Huddleton, Bob', 250.00, 0, 'Filling', 1, 0, 0), " +
-                $"({Id + 2}, CURRENT_DATE + 1, 8, 0, 6, '{Provider}', 'OP1', {Id + 1}, 'Huddleton, Bob', 80.00, 0, 'Recheck', 1, 0, 0)");
+                "(?, CURRENT_DATE, 9, 0, 6, ?, 'OP1', ?, 'Huddleton, Alice', 120.00, 0, 'Exam', 1, 0, 0), " +
+                "(?, CURRENT_DATE, 10, 30, 12, ?, 'OP1', ?, 'Huddleton, Bob', 250.00, 0, 'Filling', 1, 0, 0), " +
+                "(?, CURRENT_DATE + 1, 8, 0, 6, ?, 'OP1', ?, 'Huddleton, Bob', 80.00, 0, 'Recheck', 1, 0, 0)",
+                Id, Provider, Id, Id + 1, Provider, Id + 1, Id + 2, Provider, Id + 1);
 
             Data = new DatabaseData();
             Data.LoadDialogData();
@@ -71,10 +74,10 @@ namespace RptDailyHuddle.Tests
 
         public void Dispose()
         {
-            Sql($"DELETE FROM admin.appt WHERE apptid BETWEEN {Id} AND {Id + 2}");
-            Sql($"DELETE FROM admin.patient WHERE patid BETWEEN {Id} AND {Id + 1}");
-            Sql($"DELETE FROM admin.provider_view WHERE provid = '{Provider}'");
-            Sql($"DELETE FROM admin.rsc WHERE rscid = '{Provider}' OR (rsctype = 0 AND practicename = 'Huddle Dental {Id}')");
+            Sql("DELETE FROM admin.appt WHERE apptid BETWEEN ? AND ?", Id, Id + 2);
+            Sql("DELETE FROM admin.patient WHERE patid BETWEEN ? AND ?", Id, Id + 1);
+            Sql("DELETE FROM admin.provider_view WHERE provid = ?", Provider);
+            Sql("DELETE FROM admin.rsc WHERE rscid = ? OR (rsctype = 0 AND practicename = ?)", Provider, "Huddle Dental " + Id);
         }
     }
 
@@ -164,7 +167,7 @@ namespace RptDailyHuddle.Tests
             }
             finally
             {
-                HuddleFixture.Sql($"DELETE FROM admin.reports WHERE rptid > {last} AND rptname = 'PULLRSLP.RTC'");
+                HuddleFixture.Sql("DELETE FROM admin.reports WHERE rptid > ? AND rptname = 'PULLRSLP.RTC'", last);
             }
         }
     }

@@ -176,7 +176,7 @@ namespace SignatureManager.Tests
                     Assert.NotEqual(0, signed.SignatureId);
                     Assert.StartsWith("Exam, no findings.\r\nSigned by T238C on ", signed.Text);
                     using (Connection con = Manager.GetNewConnection())
-                        Assert.Equal("T238C", Convert.ToString(con.ExecuteSQLScalarQuery("SELECT name FROM admin.signature WHERE signatureid = " + signed.SignatureId)));
+                        Assert.Equal("T238C", Convert.ToString(con.ExecuteSQLScalarQuery("SELECT name FROM admin.signature WHERE signatureid = ?", new Rallato.Persist.Common.SPParamTuple("@id", signed.SignatureId))));
                 }
             }
             Assert.Equal("T238C Signed", Rows(UseCase().GetListData(Day, Day)).Where(r => r.PatientId == Pat2).Select(r => r.ProvId + " " + r.Status).Single());

@@ -18,8 +18,8 @@ namespace Rallato.TimeClock.Tests
             string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname, mi) VALUES ('{id}',3,0,'Clock','Tess','')", null);
-                con.ExecuteSQLNonQuery($"INSERT INTO admin.tcsetup (attach2id, includeinreports) VALUES ('{id}', true)", null);
+                con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, inactive, lastname, firstname, mi) VALUES (?,3,0,'Clock','Tess','')", new Rallato.Persist.Common.SPParamTuple("@id", id));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.tcsetup (attach2id, includeinreports) VALUES (?, true)", new Rallato.Persist.Common.SPParamTuple("@id", id));
             }
             try
             {
@@ -44,9 +44,9 @@ namespace Rallato.TimeClock.Tests
             {
                 using (Connection con = Manager.GetNewConnection())
                 {
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.rsc WHERE rscid = '{id}'", null);
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.tcsetup WHERE attach2id = '{id}'", null);
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.tcattach WHERE attach2id = '{id}'", null);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.rsc WHERE rscid = ?", new Rallato.Persist.Common.SPParamTuple("@id", id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.tcsetup WHERE attach2id = ?", new Rallato.Persist.Common.SPParamTuple("@id", id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.tcattach WHERE attach2id = ?", new Rallato.Persist.Common.SPParamTuple("@id", id));
                 }
             }
         }

@@ -38,12 +38,15 @@ public class DataProviderTests
 /// <summary>A partner's patient and appointment jobs through the data provider (the c-tree procedures of db/schema.sql).</summary>
 public class PatientAppointmentTests
 {
-    private static object Scalar(string sql)
+    private static object Scalar(string sql, params object[] values)
     {
         using (var c = new OdbcConnection("DSN=c-treeACE ODBC Driver"))
         {
             c.Open();
-            return new OdbcCommand(sql, c).ExecuteScalar();
+            var command = new OdbcCommand(sql, c);
+            foreach (object value in values)
+                command.Parameters.AddWithValue("?", value);
+            return command.ExecuteScalar();
         }
     }
 
@@ -51,9 +54,9 @@ public class PatientAppointmentTests
     public void AppointmentIsBookedAndThePatientsNotesAndListsFollow()
     {
         int id = new System.Random().Next(5000000, 5999999);
-        Scalar($"INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, status, pri_provider_id, employer_id) VALUES ({id}, 'G{id}', 'Nexton', 'Nia', {id}, 1, 'V{id % 1000}', {id})");
-        Scalar($"INSERT INTO admin.refacts (refid, patid, refactstype, refactdate) VALUES ({id}, {id}, 1, '2026-12-01')");
-        Scalar($"INSERT INTO admin.v_referral (ref_id, ref_type, last_name, first_name) VALUES ({id}, 1, 'Refson', 'Rae')");
+        Scalar("INSERT INTO admin.v_patient (patient_id, patient_guid, last_name, first_name, guar_id, status, pri_provider_id, employer_id) VALUES (?, ?, 'Nexton', 'Nia', ?, 1, ?, ?)", id, "G" + id, id, "V" + id % 1000, id);
+        Scalar("INSERT INTO admin.refacts (refid, patid, refactstype, refactdate) VALUES (?, ?, 1, '2026-12-01')", id, id);
+        Scalar("INSERT INTO admin.v_referral (ref_id, ref_type, last_name, first_name) VALUES (?, 1, 'Refson', 'Rae')", id);
         IRallatoDataProvider provider = DataManager.Create("admin", "ADMIN");
         IRallatoPatient patient = provider.GetPatientByID(id);
         Assert.Equal(0, patient.NextApptID);
@@ -68,15 +71,15 @@ public class PatientAppointmentTests
         appt.Reason = "Exam";
         Assert.True(appt.Save("bring x-rays"));
         Assert.True(appt.UpdateStatus(3));
-        Assert.Equal("3 bring x-rays", Scalar($"SELECT a.status || ' ' || n.notetext FROM admin.appt a JOIN admin.fullnotes n ON n.notetype = 2 AND n.noteid = a.apptid WHERE a.apptid = {appt.Appointment_id}"));
+        Assert.Equal("3 bring x-rays", Scalar("SELECT a.status || ' ' || n.notetext FROM admin.appt a JOIN admin.fullnotes n ON n.notetype = 2 AND n.noteid = a.apptid WHERE a.apptid = ?", appt.Appointment_id));
         Assert.Equal(System.DateTime.Today.AddDays(3).AddHours(10).AddMinutes(15), provider.GetPatientByID(id).NextApptDate);
         appt.Appointment_id = -1;
         Assert.Throws<ValtaNix.Common.Exceptions.InvalidAppointmentIDException>(() => appt.UpdateStatus(4));
 
         Assert.True(patient.AppendPatientNote("first") && patient.AppendPatientNote("second"));
-        Assert.Equal("first\r\nsecond", Scalar($"SELECT notetext FROM admin.fullnotes WHERE notetype = 3 AND noteid = {id}"));
+        Assert.Equal("first\r\nsecond", Scalar("SELECT notetext FROM admin.fullnotes WHERE notetype = 3 AND noteid = ?", id));
         Assert.True(patient.AddOfficeJournalEntry((Rallato.Common.Contacts.EOfficeJournalTypes)1, "DDS1", new System.DateTime(2026, 12, 1, 14, 5, 0), "Called", "left a message"));
-        Assert.Equal("Called 50700 left a message", Scalar($"SELECT c.title || ' ' || c.contacttime || ' ' || n.notetext FROM admin.contact c JOIN admin.fullnotes n ON n.notetype = 49 AND n.noteid = c.contactid WHERE c.patid = {id}"));
+        Assert.Equal("Called 50700 left a message", Scalar("SELECT c.title || ' ' || c.contacttime || ' ' || n.notetext FROM admin.contact c JOIN admin.fullnotes n ON n.notetype = 49 AND n.noteid = c.contactid WHERE c.patid = ?", id));
 
         // The active patient is listed by provider, employer and the referral it was sent to.
         Assert.Single(provider.GetAllPatientsByProvider("V" + id % 1000));

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Nondb;
 using Xunit;
@@ -17,16 +18,18 @@ namespace interop.Tests
     {
         const int Guar = 978401;
 
-        static void Sql(string sql)
+        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Params(values));
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Params(values));
         }
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -125,10 +128,10 @@ namespace interop.Tests
         {
             Action clean = () =>
             {
-                Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
-                Sql($"DELETE FROM admin.patient WHERE patid = {Guar}");
-                Sql($"DELETE FROM admin.v_patient WHERE patient_id = {Guar}");
-                Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
+                Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
+                Sql("DELETE FROM admin.patient WHERE patid = ?", Guar);
+                Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", Guar);
+                Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
                 Sql("DELETE FROM admin.totals WHERE provid = 'D411'");
                 Sql("DELETE FROM admin.rsc WHERE rscid = 'D411'");
                 Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = 241");
@@ -137,9 +140,9 @@ namespace interop.Tests
             // The host sets the factories up at its start.
             Module1.InitializeIocContainer();
             Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('D411', 1, 0, 'Bea', 'Batchprov')");
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Dbatchova', 'Bo', 'D411', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Dbatchova', 'Bo', 'D411', 'D411')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 200, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Dbatchova', 'Bo', 'D411', 0, 0, 0, 0)", Guar, Guar, Guar);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES (?, ?, 1, 'Dbatchova', 'Bo', 'D411', 'D411')", Guar, Guar);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 200, 0, 0, 0, 0, 0)", Guar);
             Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'D411', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
             Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, 241, 'Batch cheque')");
             bool refused = false;
@@ -163,7 +166,7 @@ namespace interop.Tests
                 Assert.Equal(1, Module1.LaunchBatchPaymentDialog());
                 Assert.True(refused);
                 Assert.Equal("1 payment(s), total 75.00", total);
-                Assert.Equal(-75m, Convert.ToDecimal(Scalar($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar} AND proclogclass = 1")));
+                Assert.Equal(-75m, Convert.ToDecimal(Scalar("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ? AND proclogclass = 1", Guar)));
 
                 // A batch that posts nothing answers 0.
                 Steps(On("BatchPaymentForm", f => ((Button)f.CancelButton).PerformClick()));

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -17,16 +18,18 @@ namespace interop.Tests
     {
         const int Guar = 945101, Claim = 945102, Proc1 = 945111, Proc2 = 945112, Eob = 945121, EobClaim = 945131, Carrier = 945141;
 
-        static void Sql(string sql)
+        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Params(values));
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql);
+                return con.ExecuteSQLScalarQuery(sql, Params(values));
         }
 
         static object Get(object o, string name) =>
@@ -37,29 +40,30 @@ namespace interop.Tests
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.inspayment_view WHERE claimid = {Claim}");
-            Sql($"DELETE FROM admin.fullproclog WHERE procid IN ({Proc1}, {Proc2})");
-            Sql($"DELETE FROM admin.claimproceduresx_view WHERE theclaimsclaimid = {Claim}");
-            Sql($"DELETE FROM admin.claim WHERE claimid = {Claim}");
-            Sql($"DELETE FROM admin.patient WHERE patid = {Guar}");
-            Sql($"DELETE FROM admin.inscarrier WHERE insid = {Carrier}");
-            Sql($"DELETE FROM admin.eobclaimproc WHERE eobclaimid = {EobClaim}");
-            Sql($"DELETE FROM admin.eobclaim WHERE eobclaimid = {EobClaim}");
-            Sql($"DELETE FROM admin.eobclaimbatch WHERE eobid = {Eob}");
+            Sql("DELETE FROM admin.inspayment_view WHERE claimid = ?", Claim);
+            Sql("DELETE FROM admin.fullproclog WHERE procid IN (?, ?)", Proc1, Proc2);
+            Sql("DELETE FROM admin.claimproceduresx_view WHERE theclaimsclaimid = ?", Claim);
+            Sql("DELETE FROM admin.claim WHERE claimid = ?", Claim);
+            Sql("DELETE FROM admin.patient WHERE patid = ?", Guar);
+            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", Carrier);
+            Sql("DELETE FROM admin.eobclaimproc WHERE eobclaimid = ?", EobClaim);
+            Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim);
+            Sql("DELETE FROM admin.eobclaimbatch WHERE eobid = ?", Eob);
         }
 
         [Fact]
         public void ElectronicEob_NegativeAmountRefused_ThenPostedToTheClaim()
         {
             Clean();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Batchley', 'Bea', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.inscarrier (insid, insconame) VALUES ({Carrier}, 'Batch Dental Co')");
-            Sql($"INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, totalreceived, claimguid) VALUES ({Claim}, 2, 1, 3, 0, {Guar}, {Guar}, {Guar}, {Carrier}, 0, current_date - 20, current_date - 21, 250, 180, 0, 'G{Claim}')");
-            Sql($"INSERT INTO admin.fullproclog (procid, guarid, patid, amt, proclogclass, chartstatus, procdate, claimid, proccodeid, amtpriminspaid) VALUES ({Proc1}, {Guar}, {Guar}, 150, 9, 102, current_date - 21, {Claim}, 0, 0), ({Proc2}, {Guar}, {Guar}, 100, 9, 102, current_date - 21, {Claim}, 0, 0)");
-            Sql($"INSERT INTO admin.claimproceduresx_view (procid, theclaimsclaimid, claimid, adacode, amt, amtpreauth, amtpriminspaid, procdate, patid, guarid, insid, instype, status, proccodeid, proclogorder) VALUES ({Proc1}, {Claim}, {Claim}, 'D2391', 150, 0, 0, current_date - 21, {Guar}, {Guar}, {Carrier}, 0, 1, 0, 1), ({Proc2}, {Claim}, {Claim}, 'D1110', 100, 0, 0, current_date - 21, {Guar}, {Guar}, {Carrier}, 0, 1, 0, 2)");
-            Sql($"INSERT INTO admin.eobclaimbatch (eobid, status, payorname, amt) VALUES ({Eob}, 0, 'Batch Dental Co', 170)");
-            Sql($"INSERT INTO admin.eobclaim (eobclaimid, eobid, dtxclaimid, estatus, statuscode, claimpayamt, eobclaimamt, patlastname, patfirstname, claimguid) VALUES ({EobClaim}, {Eob}, {Claim}, 0, 1, 170, 250, 'Batchley', 'Bea', 'G{Claim}')");
-            Sql($"INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, rallatoprocid, proccharge, procpmtamt) VALUES ({EobClaim}, 1, 'D2391', {Proc1}, 150, 100), ({EobClaim}, 2, 'D1110', {Proc2}, 100, 70)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Batchley', 'Bea', 0, 0, 0, 0)", Guar, Guar, Guar);
+            Sql("INSERT INTO admin.inscarrier (insid, insconame) VALUES (?, 'Batch Dental Co')", Carrier);
+            Sql("INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, totalreceived, claimguid) VALUES (?, 2, 1, 3, 0, ?, ?, ?, ?, 0, current_date - 20, current_date - 21, 250, 180, 0, ?)", Claim, Guar, Guar, Guar, Carrier, "G" + Claim);
+            Sql("INSERT INTO admin.fullproclog (procid, guarid, patid, amt, proclogclass, chartstatus, procdate, claimid, proccodeid, amtpriminspaid) VALUES (?, ?, ?, 150, 9, 102, current_date - 21, ?, 0, 0), (?, ?, ?, 100, 9, 102, current_date - 21, ?, 0, 0)", Proc1, Guar, Guar, Claim, Proc2, Guar, Guar, Claim);
+            Sql("INSERT INTO admin.claimproceduresx_view (procid, theclaimsclaimid, claimid, adacode, amt, amtpreauth, amtpriminspaid, procdate, patid, guarid, insid, instype, status, proccodeid, proclogorder) VALUES (?, ?, ?, 'D2391', 150, 0, 0, current_date - 21, ?, ?, ?, 0, 1, 0, 1), (?, ?, ?, 'D1110', 100, 0, 0, current_date - 21, ?, ?, ?, 0, 1, 0, 2)",
+                Proc1, Claim, Claim, Guar, Guar, Carrier, Proc2, Claim, Claim, Guar, Guar, Carrier);
+            Sql("INSERT INTO admin.eobclaimbatch (eobid, status, payorname, amt) VALUES (?, 0, 'Batch Dental Co', 170)", Eob);
+            Sql("INSERT INTO admin.eobclaim (eobclaimid, eobid, dtxclaimid, estatus, statuscode, claimpayamt, eobclaimamt, patlastname, patfirstname, claimguid) VALUES (?, ?, ?, 0, 1, 170, 250, 'Batchley', 'Bea', ?)", EobClaim, Eob, Claim, "G" + Claim);
+            Sql("INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, rallatoprocid, proccharge, procpmtamt) VALUES (?, 1, 'D2391', ?, 150, 100), (?, 2, 'D1110', ?, 100, 70)", EobClaim, Proc1, EobClaim, Proc2);
             string refused = null;
             int refusedId = -1, postedId = 0;
             int step = 0;
@@ -102,12 +106,12 @@ namespace interop.Tests
                 Assert.Equal(0, refusedId);
                 Assert.Contains("Negative value not allowed", refused);
                 Assert.NotEqual(0, postedId);
-                Assert.Equal(1L, Convert.ToInt64(Scalar($"SELECT COUNT(*) FROM admin.inspayment_view WHERE claimid = {Claim}")));
-                Assert.Equal(170m, Convert.ToDecimal(Scalar($"SELECT amt FROM admin.inspayment_view WHERE claimid = {Claim}")));
-                Assert.Equal(100m, Convert.ToDecimal(Scalar($"SELECT amtpriminspaid FROM admin.fullproclog WHERE procid = {Proc1}")));
-                Assert.Equal(2, Convert.ToInt32(Scalar($"SELECT status FROM admin.claim WHERE claimid = {Claim}")));
-                Assert.Equal(170m, Convert.ToDecimal(Scalar($"SELECT totalreceived FROM admin.claim WHERE claimid = {Claim}")));
-                Assert.Equal(1, Convert.ToInt32(Scalar($"SELECT estatus FROM admin.eobclaim WHERE eobclaimid = {EobClaim}")));
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.inspayment_view WHERE claimid = ?", Claim)));
+                Assert.Equal(170m, Convert.ToDecimal(Scalar("SELECT amt FROM admin.inspayment_view WHERE claimid = ?", Claim)));
+                Assert.Equal(100m, Convert.ToDecimal(Scalar("SELECT amtpriminspaid FROM admin.fullproclog WHERE procid = ?", Proc1)));
+                Assert.Equal(2, Convert.ToInt32(Scalar("SELECT status FROM admin.claim WHERE claimid = ?", Claim)));
+                Assert.Equal(170m, Convert.ToDecimal(Scalar("SELECT totalreceived FROM admin.claim WHERE claimid = ?", Claim)));
+                Assert.Equal(1, Convert.ToInt32(Scalar("SELECT estatus FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim)));
             }
             finally
             {

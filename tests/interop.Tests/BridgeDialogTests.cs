@@ -3,6 +3,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Forms;
 using Rallato.Shared.Forms.SelectProvider;
@@ -16,10 +17,10 @@ namespace interop.Tests
     /// </summary>
     public unsafe class BridgeDialogTests
     {
-        static void Sql(string sql)
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         static void Answer<T>(Action<T> act) where T : Form
@@ -192,7 +193,7 @@ namespace interop.Tests
         public void ShowPaymentAgreementSetup_ListsTheAgreementTemplatesAlone()
         {
             string name = "Bridge terms " + Guid.NewGuid().ToString("N").Substring(0, 6);
-            Sql("INSERT INTO admin.pmtagree (agreementtype, descript, financecharge, graceperiod, guarid) VALUES (2, '" + name + "', 12, 10, 0), (1, '" + name + "', 0, 0, 987121)");
+            Sql("INSERT INTO admin.pmtagree (agreementtype, descript, financecharge, graceperiod, guarid) VALUES (2, ?, 12, 10, 0), (1, ?, 0, 0, 987121)", name, name);
             try
             {
                 string[] rows = null;
@@ -206,7 +207,7 @@ namespace interop.Tests
             }
             finally
             {
-                Sql("DELETE FROM admin.pmtagree WHERE descript = '" + name + "'");
+                Sql("DELETE FROM admin.pmtagree WHERE descript = ?", name);
             }
         }
         [Fact]
@@ -229,7 +230,7 @@ namespace interop.Tests
             }
             finally
             {
-                Sql("DELETE FROM admin.fulldef WHERE descript = '" + name + "'");
+                Sql("DELETE FROM admin.fulldef WHERE descript = ?", name);
             }
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Rallato.Document.Unfiled;
 using Rallato.Persist;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep;
 using Rallato.PORep.Misc;
@@ -25,6 +26,8 @@ namespace interop.Tests
             int end = Array.IndexOf(buffer, (byte)0);
             return Encoding.ASCII.GetString(buffer, 0, end < 0 ? size : end);
         }
+
+        private static SPParamTuple[] P(params object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         private static sbyte* C(string s, byte[] keep)
         {
@@ -89,7 +92,7 @@ namespace interop.Tests
             {
                 h.Free();
                 using (Connection con = Manager.GetNewConnection())
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.featureflipper WHERE featurename = '" + feature + "'");
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.featureflipper WHERE featurename = ?", P(feature));
             }
         }
 
@@ -129,7 +132,7 @@ namespace interop.Tests
                 finally
                 {
                     h.Free();
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.reports WHERE rptid > " + lastId);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.reports WHERE rptid > ?", P(lastId));
                 }
             }
         }
@@ -146,9 +149,9 @@ namespace interop.Tests
                 try
                 {
                     con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname) VALUES (987001, 987001, 987001, true, 1, 'Docs', 'Dora')");
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.doccat (dcdoctypeid, name, isreserved) VALUES (" + category + ", '" + name + "', 0)");
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.document (descript, docfmt, doctypeid, pages, createdate) VALUES ('Bitewing', 1, " + category + ", 1, CURRENT_TIMESTAMP)");
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.docattach (attachtoentityid, attachtotype, docid, modifieddate) SELECT 987001, 1, docid, CURRENT_TIMESTAMP FROM admin.document WHERE doctypeid = " + category);
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.doccat (dcdoctypeid, name, isreserved) VALUES (?, ?, 0)", P(category, name));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.document (descript, docfmt, doctypeid, pages, createdate) VALUES ('Bitewing', 1, ?, 1, CURRENT_TIMESTAMP)", P(category));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.docattach (attachtoentityid, attachtotype, docid, modifieddate) SELECT 987001, 1, docid, CURRENT_TIMESTAMP FROM admin.document WHERE doctypeid = ?", P(category));
                     Module1._ShowDocumentForCategoriesForm(987001, C(name, cat));
                     var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Text.Contains(name));
                     var list = form.Controls.Find("listBox1", true).OfType<System.Windows.Forms.ListBox>().Single();
@@ -158,9 +161,9 @@ namespace interop.Tests
                 finally
                 {
                     h.Free();
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid IN (SELECT docid FROM admin.document WHERE doctypeid = " + category + ")");
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE doctypeid = " + category);
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.doccat WHERE dcdoctypeid = " + category);
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid IN (SELECT docid FROM admin.document WHERE doctypeid = ?)", P(category));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE doctypeid = ?", P(category));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.doccat WHERE dcdoctypeid = ?", P(category));
                     con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = 987001");
                 }
             }
@@ -175,11 +178,11 @@ namespace interop.Tests
             {
                 try
                 {
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES ({id}, {id}, 'Renew', 'Rita'), ({id + 1}, {id + 1}, 'Renew', 'Ned')");
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES ({id}, {id}, 0), ({id + 1}, 0, 0)");
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_insured (insured_id, ins_plan_id) VALUES ({id}, {id})");
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name) VALUES ({id}, 'Renewal Dental')");
-                    con.ExecuteSQLNonQuery($"INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES ({id}, 'Renewal Dental', {today.Month})");
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES (?, ?, 'Renew', 'Rita'), (?, ?, 'Renew', 'Ned')", P(id, id, id + 1, id + 1));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES (?, ?, 0), (?, 0, 0)", P(id, id, id + 1));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insured (insured_id, ins_plan_id) VALUES (?, ?)", P(id, id));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name) VALUES (?, 'Renewal Dental')", P(id));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES (?, 'Renewal Dental', ?)", P(id, today.Month));
                     Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = Rallato.Common.TxPresenter.EFutureDateRange.PrimInsBenRenewalMonth;
                     // The plan renews this month, which has begun: the next renewal is a year on; no plan: a year from today.
                     Assert.Equal(new DateTime(today.Year + 1, today.Month, 1).ToRallatoDate(), Module1._TxGetFutureDate(id));
@@ -188,11 +191,11 @@ namespace interop.Tests
                 finally
                 {
                     Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = saved;
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.inscarrier WHERE insid = {id}");
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_insurance_plans WHERE ins_id = {id}");
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_insured WHERE insured_id = {id}");
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.v_patient WHERE patient_id IN ({id}, {id + 1})");
-                    con.ExecuteSQLNonQuery($"DELETE FROM admin.patient WHERE patid IN ({id}, {id + 1})");
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.inscarrier WHERE insid = ?", P(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insurance_plans WHERE ins_id = ?", P(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insured WHERE insured_id = ?", P(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", P(id, id + 1));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid IN (?, ?)", P(id, id + 1));
                 }
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
 
@@ -15,16 +16,18 @@ namespace interop.Tests
     {
         const int Guar = 944201, Kid = 944202;
 
-        static void Sql(string sql)
+        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
+
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql);
+                con.ExecuteSQLNonQuery(sql, Params(values));
         }
 
-        static decimal Sum(string sql)
+        static decimal Sum(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql));
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Params(values)));
         }
 
         static T Find<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true)[0];
@@ -59,10 +62,10 @@ namespace interop.Tests
 
         static void Clean()
         {
-            Sql($"DELETE FROM admin.fullproclog WHERE guarid = {Guar}");
-            Sql($"DELETE FROM admin.patient WHERE patid IN ({Guar}, {Kid})");
-            Sql($"DELETE FROM admin.v_patient WHERE patient_id IN ({Guar}, {Kid})");
-            Sql($"DELETE FROM admin.aging WHERE guarid = {Guar}");
+            Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", Guar, Kid);
+            Sql("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", Guar, Kid);
+            Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.totals WHERE provid = 'T441'");
             Sql("DELETE FROM admin.rsc WHERE rscid = 'T441'");
             Sql("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = 97");
@@ -75,11 +78,12 @@ namespace interop.Tests
             Sql("INSERT INTO admin.rsc (rscid, rsctype, inactive, firstname, lastname) VALUES ('T441', 1, 0, 'Tess', 'Taxman')");
             // The practice's users are read once per process (an earlier test may have read them before this provider).
             Rallato.POAssist.RallatoSysCache.Users.Refresh();
-            Sql($"INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES ({Guar}, {Guar}, {Guar}, true, 1, 'Taxley', 'Tom', 'T441', 0, 0, 0, 0), ({Kid}, {Guar}, {Guar}, false, 1, 'Taxley', 'Tia', 'T441', 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES ({Guar}, {Guar}, 1, 'Taxley', 'Tom', 'T441', 'T441'), ({Kid}, {Guar}, 1, 'Taxley', 'Tia', 'T441', 'T441')");
-            Sql($"INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES ({Guar}, 200, 0, 0, 0, 0, 0)");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, provid1, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Taxley', 'Tom', 'T441', 0, 0, 0, 0), (?, ?, ?, false, 1, 'Taxley', 'Tia', 'T441', 0, 0, 0, 0)",
+                Guar, Guar, Guar, Kid, Guar, Guar);
+            Sql("INSERT INTO admin.v_patient (patient_id, guar_id, status, last_name, first_name, provider_id, pri_provider_id) VALUES (?, ?, 1, 'Taxley', 'Tom', 'T441', 'T441'), (?, ?, 1, 'Taxley', 'Tia', 'T441', 'T441')", Guar, Guar, Kid, Guar);
+            Sql("INSERT INTO admin.aging (guarid, aging0to30, aging31to60, aging61to90, aging91plus, lastpayamt, lastinspayamt) VALUES (?, 200, 0, 0, 0, 0, 0)", Guar);
             Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T441', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
-            Sql($"INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate, proccodeid) VALUES ({Guar}, {Kid}, 'T441', 200, 102, 9, current_date, current_date, 0)");
+            Sql("INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate, proccodeid) VALUES (?, ?, 'T441', 200, 102, 9, current_date, current_date, 0)", Guar, Kid);
         }
 
         [Fact]
@@ -103,8 +107,8 @@ namespace interop.Tests
                 Assert.False(okOnEmptyDay);
                 Assert.True(okToday);
                 // 10% of the day's 200, a credit adjustment (class 2) on the guarantor's ledger, and the aging follows.
-                Assert.Equal(-20m, Sum($"SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = {Guar} AND proclogclass = 2"));
-                Assert.Equal(180m, Sum($"SELECT aging0to30 FROM admin.aging WHERE guarid = {Guar}"));
+                Assert.Equal(-20m, Sum("SELECT SUM(amt) FROM admin.fullproclog WHERE guarid = ? AND proclogclass = 2", Guar));
+                Assert.Equal(180m, Sum("SELECT aging0to30 FROM admin.aging WHERE guarid = ?", Guar));
             }
             finally
             {
@@ -116,10 +120,10 @@ namespace interop.Tests
         public void PostDatedCheques_ListsThePatientsChequesUnderItsBalance()
         {
             Family();
-            Sql($"UPDATE admin.patient SET patguid = 'T441-PDC' WHERE patid = {Guar}");
-            Sql($"UPDATE admin.v_patient SET patient_guid = 'T441-PDC' WHERE patient_id = {Guar}");
+            Sql("UPDATE admin.patient SET patguid = 'T441-PDC' WHERE patid = ?", Guar);
+            Sql("UPDATE admin.v_patient SET patient_guid = 'T441-PDC' WHERE patient_id = ?", Guar);
             Sql("DELETE FROM admin.v_postdatedcheque WHERE chequeid = 944601");
-            Sql($"INSERT INTO admin.v_postdatedcheque (chequeid, patid, guarpatid, chequeamt, chequedate, createdate, chequenumber, provid, firstname, lastname, guarfirstname, guarlastname) VALUES (944601, {Guar}, {Guar}, 50, current_date + 10, current_date, '1001', 'T441', 'Tom', 'Taxley', 'Tom', 'Taxley')");
+            Sql("INSERT INTO admin.v_postdatedcheque (chequeid, patid, guarpatid, chequeamt, chequedate, createdate, chequenumber, provid, firstname, lastname, guarfirstname, guarlastname) VALUES (944601, ?, ?, 50, current_date + 10, current_date, '1001', 'T441', 'Tom', 'Taxley', 'Tom', 'Taxley')", Guar, Guar);
             string left = null;
             Steps(f =>
             {

@@ -20,7 +20,7 @@ namespace interop.Tests
                 con.ExecuteSQLNonQuery(sql);
         }
 
-        static object Scalar(string sql)
+        static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
             {
@@ -28,6 +28,12 @@ namespace interop.Tests
                 using (var cmd = con.CreateCommand())
                 {
                     cmd.CommandText = sql;
+                    foreach (object value in values)
+                    {
+                        var p = cmd.CreateParameter();
+                        p.Value = value;
+                        cmd.Parameters.Add(p);
+                    }
                     return cmd.ExecuteScalar();
                 }
             }
@@ -88,11 +94,11 @@ namespace interop.Tests
                 {
                     Assert.Equal(1, Module1._WriteAppointment(null, (APPT_REC*)a, 1, null));
                     int id = BitConverter.ToInt32(appt, 13);
-                    Assert.Equal(987501L, Convert.ToInt64(Scalar("SELECT patid FROM admin.appt WHERE apptid = " + id)));
+                    Assert.Equal(987501L, Convert.ToInt64(Scalar("SELECT patid FROM admin.appt WHERE apptid = ?", id)));
                     Assert.Equal(1, Module1._BreakAppointment((APPT_REC*)a));
-                    Assert.NotNull(Scalar("SELECT brokendate FROM admin.appt WHERE apptid = " + id));
+                    Assert.NotNull(Scalar("SELECT brokendate FROM admin.appt WHERE apptid = ?", id));
                     Assert.Equal(1, Module1._DeleteAppointment((APPT_REC*)a));
-                    Assert.Null(Scalar("SELECT apptid FROM admin.appt WHERE apptid = " + id));
+                    Assert.Null(Scalar("SELECT apptid FROM admin.appt WHERE apptid = ?", id));
 
                     // An appointment that was never saved (id 0) is neither broken nor deleted.
                     BitConverter.GetBytes(0).CopyTo(appt, 13);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
+using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.PORep;
 using Rallato.Shared.Nondb;
@@ -16,11 +17,12 @@ namespace interop.Tests
     /// </summary>
     public unsafe class ProcedureAlertSignOnEntranceTests
     {
-        static void Sql(string sql)
+        /// <summary>Values go to a statement given alone.</summary>
+        static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
                 foreach (string statement in sql.Split(';'))
-                    con.ExecuteSQLNonQuery(statement);
+                    con.ExecuteSQLNonQuery(statement, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
         }
 
         static string Scalar(string sql)
@@ -103,7 +105,7 @@ namespace interop.Tests
             const string clean = "DELETE FROM admin.hhlinkpat_item WHERE patid = 987303; DELETE FROM admin.hhitem WHERE olddefid = 64; DELETE FROM admin.fulldef WHERE deftype = 2 AND defid = 64; DELETE FROM admin.patient WHERE patid = 987303";
             Sql(clean);
             Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (2, 64, 'Merge alert 987303')");
-            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, medalertmask1, medalertmask2) VALUES (987303, 987303, 987303, true, 1, 'Merge', 'Mo', 0, " + int.MinValue + ")");
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, medalertmask1, medalertmask2) VALUES (987303, 987303, 987303, true, 1, 'Merge', 'Mo', 0, ?)", int.MinValue);
             try
             {
                 foreach (string button in new[] { "Cancel", "Merge", "Merge" })
