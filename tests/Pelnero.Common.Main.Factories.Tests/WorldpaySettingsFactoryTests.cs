@@ -101,7 +101,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             protected override void Configure() { base.Configure(); Kernel.Rebind<ITriPosService>().To<InstalledTriPos>(); }
         }
 
-        const int TriPosPort = 39872;
+        const int TriPosPort = 47844;   // in the range .ci/run keeps from outgoing connections
 
         /// <summary>The merchant's Worldpay account (admin.options) and the triPOS.config that App.config names, pointing at the test's stand-in.</summary>
         static void Merchant()
