@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Ink;
 using PMTS.PMTSTo3rdParty.Interfaces.Signature;
 
 namespace Rallato.ESignControl
@@ -11,22 +12,25 @@ namespace Rallato.ESignControl
     public delegate void SignatureChangedHandler(bool HasSignature);
 
     /// <summary>
-    /// A signature box. Without a device the signer draws with the mouse or pen and the signature
-    /// is InkData (the drawn image as BMP bytes); with a signature pad set, a click asks the pad for
-    /// a signature and the signature is the pad's Bitmap. SignatureChanged tells whether the box
-    /// now holds a signature.
+    /// A signature box. Without a device the signer draws with the mouse or pen, collected as ink
+    /// strokes (Microsoft.Ink), and the signature is InkData holding the saved ink, which the
+    /// readers of ink signatures load with Ink.Load; with a signature pad set, a click asks the pad
+    /// for a signature and the signature is the pad's Bitmap. InkData whose bytes are not ink (an
+    /// image, as older signatures were kept) is shown as that image. SignatureChanged tells whether
+    /// the box now holds a signature.
     /// </summary>
     public class ESignControl : UserControl
     {
         private Bitmap image;
         private bool fromDevice;
-        private Point? last;
+        private readonly InkOverlay overlay;
 
         public ESignControl()
         {
             BackColor = Color.White;
             BorderStyle = BorderStyle.FixedSingle;
             DoubleBuffered = true;
+            overlay = new InkOverlay(this) { Enabled = true };
         }
 
         public event SignatureChangedHandler SignatureChanged;
@@ -36,10 +40,10 @@ namespace Rallato.ESignControl
         /// <summary>Whether the box holds a signature; setting false clears it.</summary>
         public bool HasSignature
         {
-            get { return image != null; }
+            get { return image != null || overlay.Ink.Strokes.Count > 0; }
             set
             {
-                if (!value && image != null)
+                if (!value && HasSignature)
                     SignatureData = null;
             }
         }
@@ -49,6 +53,8 @@ namespace Rallato.ESignControl
         {
             get
             {
+                if (overlay.Ink.Strokes.Count > 0)
+                    return new InkData(ClientSize, overlay.Ink.Save(PersistenceFormat.InkSerializedFormat));
                 if (image == null)
                     return null;
                 if (fromDevice)
@@ -62,15 +68,26 @@ namespace Rallato.ESignControl
             set
             {
                 fromDevice = false;
+                image = null;
+                overlay.Ink = new Ink();
                 if (value is InkData)
-                    image = FromBytes((InkData)value);
+                {
+                    try
+                    {
+                        if (((InkData)value).Data != null)
+                            overlay.Ink.Load(((InkData)value).Data);
+                    }
+                    catch (ArgumentException)
+                    {
+                        overlay.Ink = new Ink();
+                        image = FromBytes((InkData)value);
+                    }
+                }
                 else if (value is Bitmap)
                 {
                     image = (Bitmap)value;
                     fromDevice = true;
                 }
-                else
-                    image = null;
                 Invalidate();
                 OnSignatureChanged();
             }
@@ -99,44 +116,27 @@ namespace Rallato.ESignControl
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            // The pad's signature, or an image shown, is not drawn over.
+            bool device = SignatureDevice != null && SignatureDevice.Connected;
+            overlay.Enabled = !device && image == null;
             base.OnMouseDown(e);
             if (!Enabled || e.Button != MouseButtons.Left)
                 return;
-            if (SignatureDevice != null && SignatureDevice.Connected)
+            if (device)
             {
                 IESignReturnObject result = SignatureDevice.GetSignature();
                 if (result != null && result.Signature is Bitmap)
                     SignatureData = result.Signature;
-                return;
             }
-            last = e.Location;
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e)
-        {
-            base.OnMouseMove(e);
-            if (last == null)
-                return;
-            bool first = image == null;
-            if (first)
-            {
-                image = new Bitmap(Math.Max(1, ClientSize.Width), Math.Max(1, ClientSize.Height));
-                using (Graphics g = Graphics.FromImage(image))
-                    g.Clear(Color.White);
-            }
-            using (Graphics g = Graphics.FromImage(image))
-            using (Pen pen = new Pen(Color.Black, 2))
-                g.DrawLine(pen, last.Value, e.Location);
-            last = e.Location;
-            Invalidate();
-            if (first)
-                OnSignatureChanged();
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            // The overlay adds the stroke on the MouseUp event that the base raises.
+            bool had = HasSignature;
             base.OnMouseUp(e);
-            last = null;
+            if (!had && HasSignature)
+                OnSignatureChanged();
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -43,3 +43,16 @@ odbcinst -u -s -l -n "c-treeACE ODBC Driver" >/dev/null 2>&1 || true
 printf '[c-treeACE ODBC Driver]\nDriver=PostgreSQL Unicode\nServername=127.0.0.1\nPort=6597\nDatabase=PelneroSQL\nUsername=admin\nPassword=ADMIN\nBoolsAsChar=0\nBI=4\n' > /tmp/pg-odbc.ini
 odbcinst -i -s -l -f /tmp/pg-odbc.ini
 rm -f /tmp/pg-odbc.ini
+
+# Easy Dental's database (045's ePrescribe back-end): schema easydental, reached as data source "Easy Dental" through the
+# stand-in for Easy Dental's ODBC driver (stubs/EasyDentalOdbc: psqlODBC reading the driver's statement format).
+PGPASSWORD=ADMIN PGOPTIONS=--client-min-messages=warning psql -h 127.0.0.1 -U admin -d PelneroSQL -v ON_ERROR_STOP=1 -q -f "$here/easydental-schema.sql"
+psqlodbc="$(dirname "$(dpkg -L odbc-postgresql | grep -m1 '/psqlodbcw\.so$')")" driver=/usr/local/lib/easydental_odbc.so
+gcc -shared -fPIC -O2 -Wall -o "$driver.new" "$here/../stubs/EasyDentalOdbc/easydental_odbc.c" -Wl,--no-as-needed -L"$psqlodbc" -l:psqlodbcw.so -Wl,-rpath,"$psqlodbc" -ldl
+mv -f "$driver.new" "$driver"
+odbcinst -u -d -n "Easy Dental ODBC Driver" >/dev/null 2>&1 || true
+odbcinst -u -s -l -n "Easy Dental" >/dev/null 2>&1 || true
+printf '[Easy Dental ODBC Driver]\nDriver=%s\n' "$driver" > /tmp/ed-odbc.ini && odbcinst -i -d -f /tmp/ed-odbc.ini >/dev/null
+printf '[Easy Dental]\nDriver=Easy Dental ODBC Driver\nServername=127.0.0.1\nPort=5432\nDatabase=PelneroSQL\nUsername=admin\nPassword=ADMIN\nBoolsAsChar=0\nBI=4\nConnSettings=SET search_path TO easydental\n' > /tmp/ed-odbc.ini
+odbcinst -i -s -l -f /tmp/ed-odbc.ini
+rm -f /tmp/ed-odbc.ini

@@ -47,12 +47,11 @@ namespace BRIVINO.ePrescribe.Data.Specialty
         {
             List<ProviderListItem> retVal = new List<ProviderListItem>();
             SAParameter[] parms = new SAParameter[3];
-            // Minus one asks the procedure for prescribers at every location. The name filter is
-            // added before the id filter here, while the site overload adds them in the other
-            // order.
+            // Minus one asks the procedure for prescribers at every location. The filters go in the
+            // procedure's order, as the site overload adds them.
             parms[0] = new SAParameter("@location_id", -1);  // all locations
-            parms[1] = new SAParameter("@last_name_filter", nameFilter);
-            parms[2] = new SAParameter("@id_filter", idFilter);
+            parms[1] = new SAParameter("@id_filter", idFilter);
+            parms[2] = new SAParameter("@last_name_filter", nameFilter);
             retVal = GetListItems(GetFilteredProviderListProcedureName, parms);
             return retVal;
         }

@@ -36,6 +36,9 @@ namespace RptAdvisor
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size(284, 264);
 			this.Name = "RptAdvisorForm";
+			// Out of the taskbar from the start, so that RunAdvisorReport's ShowInTaskbar = false changes nothing:
+			// Mono recreates the window for it and raises Load again, which would open a second KPI dialog.
+			this.ShowInTaskbar = false;
 			this.Text = "AdvisorForm";
 			this.Load += new System.EventHandler(this.AdvisorForm_Load);
 			this.ResumeLayout(false);

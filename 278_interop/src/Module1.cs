@@ -100,7 +100,7 @@ internal partial class Module1
 		else
 			previewFlag = 0;
 		filingInfo.ShowPrintPreview = (previewFlag != 0);
-		Rallato.Document.Unfiled.FilingInfo.WriteToFile(filingInfo, Path.Combine(tempPath, fileName + ".xml"));
+		Rallato.Document.Unfiled.FilingInfo.WriteToFile(filingInfo, Path.Combine(tempPath, fileName + ".XML"));
 		IntPtr intPtr = Marshal.StringToHGlobalAnsi(fileName);
 		// strcpy_s reports an error rather than truncating when bufferSize is smaller than the
 		// GUID name plus its terminator.

@@ -50,15 +50,15 @@ namespace Rallato.POAssist.Repository
         }
 
         /// <summary>
-        /// Positional parameters for the ? markers; enums go by their underlying value and bytes as
-        /// signed bytes, as the record loads send them.
+        /// Positional parameters for the ? markers; enums go by their underlying value (Rallato.Persist sends a
+        /// byte as its unsigned value).
         /// </summary>
         protected SPParamTuple[] BuildSQLParameters(object[] values)
         {
             return (values ?? new object[0]).Select((value, i) =>
             {
                 value = value is Enum ? Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType())) : value;
-                return new SPParamTuple("@p" + i, value is byte b ? (object)(sbyte)b : value);
+                return new SPParamTuple("@p" + i, value);
             }).ToArray();
         }
     }

@@ -1,7 +1,9 @@
 // Stand-in for Crystal Reports' report document. The real engine lays a report out from its .rpt
 // design, which is not rebuilt here: this one holds the report's data source and lays it out
 // plainly - a title (the report's class name, a TextObject) and, for each table of the data
-// source, a heading and one line a row, a column a FieldObject - in the fonts of those objects.
+// source, a heading and one line a row, a column a FieldObject - in the fonts of those objects; a
+// field whose bytes are a picture (a BLOB picture field, such as a signature) is printed as that
+// picture, an inch high at most, below its line's text, the line's pictures side by side.
 // It prints those pages through the framework's printing and exports them to disk as a PDF
 // (PortableDocFormat) or as the data source's XML (CrystalReport).
 using System;
@@ -10,6 +12,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Text;
 using CrystalDecisions.Shared;
 
@@ -20,6 +23,9 @@ namespace CrystalDecisions.CrystalReports.Engine
 		private DataSet dataSource;
 		private readonly TextObject title;
 		private readonly Section detailSection = new Section();
+		private const float PictureHeight = 72f;   // points
+		// The pictures of a line's cells (null where a cell holds text), by the line's cells.
+		private static readonly ConditionalWeakTable<string[], Image[]> pictures = new ConditionalWeakTable<string[], Image[]>();
 
 		public ReportDocument()
 		{
@@ -84,8 +90,16 @@ namespace CrystalDecisions.CrystalReports.Engine
 				foreach (DataRow row in table.Rows)
 				{
 					var cells = new string[table.Columns.Count];
+					Image[] images = null;
 					for (int i = 0; i < cells.Length; i++)
-						cells[i] = Convert.ToString(row[i]);
+					{
+						Image image = Picture(row[i] as byte[]);
+						if (image != null)
+							(images ?? (images = new Image[cells.Length]))[i] = image;
+						cells[i] = image != null ? string.Empty : Convert.ToString(row[i]);
+					}
+					if (images != null)
+						pictures.Add(cells, images);
 					lines.Add(new KeyValuePair<Font, string[]>(font, cells));
 				}
 			}
@@ -101,7 +115,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 			float y = 0;
 			for (int i = 0; i < lines.Count; i++)
 			{
-				float h = lines[i].Key.SizeInPoints * 1.4f;
+				float h = LineHeight(lines[i]);
 				if (y + h > pageHeight && y > 0)
 				{
 					starts.Add(i);
@@ -113,9 +127,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 		}
 
 		/// <summary>
-		/// Draws one page (numbered from 1) into the bounds, which are in hundredths of an inch.
+		/// Draws one page (numbered from 1) into the bounds, which are in hundredths of an inch, in
+		/// display units or (printing) in points: Mono prints text in points whatever the page
+		/// unit, and pictures in the page unit.
 		/// </summary>
-		internal void DrawPage(Graphics g, RectangleF bounds, int page)
+		internal void DrawPage(Graphics g, RectangleF bounds, int page, GraphicsUnit drawUnit = GraphicsUnit.Display)
 		{
 			List<KeyValuePair<Font, string[]>> lines = GetLines();
 			List<int> starts = Paginate(lines, bounds.Height * 0.72f);
@@ -123,17 +139,55 @@ namespace CrystalDecisions.CrystalReports.Engine
 				return;
 			int end = page < starts.Count ? starts[page] : lines.Count;
 			GraphicsUnit unit = g.PageUnit;
-			g.PageUnit = GraphicsUnit.Display;
-			float y = bounds.Top;
+			g.PageUnit = drawUnit;
+			float scale = drawUnit == GraphicsUnit.Point ? 0.72f : 1f;
+			float left = bounds.Left * scale, width = bounds.Width * scale;
+			float y = bounds.Top * scale;
 			for (int i = starts[page - 1]; i < end; i++)
 			{
 				string[] cells = lines[i].Value;
-				float column = bounds.Width / cells.Length;
+				float column = width / cells.Length;
+				Image[] images;
+				pictures.TryGetValue(cells, out images);
 				for (int c = 0; c < cells.Length; c++)
-					g.DrawString(cells[c], lines[i].Key, Brushes.Black, bounds.Left + c * column, y);
-				y += lines[i].Key.SizeInPoints * 1.4f / 0.72f;
+					g.DrawString(cells[c], lines[i].Key, Brushes.Black, left + c * column, y);
+				if (images != null)
+				{
+					Image[] shown = Array.FindAll(images, image => image != null);
+					float slot = width / shown.Length;
+					for (int k = 0; k < shown.Length; k++)
+					{
+						float height = Math.Min(PictureHeight / 0.72f * scale, slot * shown[k].Height / shown[k].Width);
+						g.DrawImage(shown[k], left + k * slot, y + lines[i].Key.SizeInPoints * 1.4f / 0.72f * scale, height * shown[k].Width / shown[k].Height, height);
+					}
+				}
+				y += LineHeight(lines[i]) / 0.72f * scale;
 			}
 			g.PageUnit = unit;
+		}
+
+		private float LineHeight(KeyValuePair<Font, string[]> line)
+		{
+			Image[] images;
+			float text = line.Key.SizeInPoints * 1.4f;
+			return pictures.TryGetValue(line.Value, out images) ? text + PictureHeight : text;
+		}
+
+		/// <summary>The picture that a field's bytes hold; null for other bytes.</summary>
+		private static Image Picture(byte[] bytes)
+		{
+			if (bytes == null || bytes.Length == 0)
+				return null;
+			try
+			{
+				using (var stream = new MemoryStream(bytes))
+				using (Image image = Image.FromStream(stream))
+					return new Bitmap(image);
+			}
+			catch (Exception e) when (e is ArgumentException || e is OutOfMemoryException)
+			{
+				return null;
+			}
 		}
 
 		internal int PageCount(float pageHeight)
@@ -160,7 +214,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 					int last = PageCount(e.MarginBounds.Height);
 					if (endPageN > 0 && endPageN < last)
 						last = endPageN;
-					DrawPage(e.Graphics, e.MarginBounds, page);
+					DrawPage(e.Graphics, e.MarginBounds, page, GraphicsUnit.Point);
 					page++;
 					e.HasMorePages = page <= last;
 				};

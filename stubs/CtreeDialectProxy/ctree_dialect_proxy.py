@@ -13,8 +13,9 @@ word (188's "<= 5ORDER BY", which PostgreSQL 15 refuses as trailing junk) gets a
 parameter written against it (073's "= ?ORDER BY", which psqlODBC sends as "$1::int4ORDER"), and a select list's
 MONTH(d), YEAR(d) or DAYOFMONTH(d) without a name is named as c-tree names it, by its own text ("month(d)",
 which 026's submission history reads), where PostgreSQL would name it "month"; CAST(x AS BIT) becomes
-CAST(x AS BOOLEAN), c-tree's BIT being a truth value (265's phone-privacy flag). c-tree runs a stored procedure
-by CALL whether or not it returns rows; the stand-in keeps those that the code also reaches through the ODBC call
+CAST(x AS BOOLEAN), c-tree's BIT being a truth value (265's phone-privacy flag), and a select list's alias = expr
+(086's "SELECT EncryptionRequired = CAST(...)", which PostgreSQL reads as a comparison) expr AS alias. c-tree runs a
+stored procedure by CALL whether or not it returns rows; the stand-in keeps those that the code also reaches through the ODBC call
 escape (a SELECT) as functions (db/schema.sql), so a CALL of a name that the schema has only as a function
 (144's "call admin.sp_getpatientbalance(?)", 018's "call admin.p_sp_EditPatientAppointment(?, ?, ?)") becomes
 SELECT * FROM. Nothing in quotes or comments is touched. It refuses TLS so that it can read the messages.
@@ -55,7 +56,7 @@ def schema_functions():
 
 
 def rewrite(sql):
-    if not re.search(r"(?i)^\s*call\b|systimestamp|\bcurrent_timestamp\s*\(|\bconvert\s*\(|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(|\bas\s+bit\b", sql):
+    if not re.search(r"(?i)^\s*call\b|systimestamp|\bcurrent_timestamp\s*\(|\bconvert\s*\(|\bsysdate\b|\btop\b|\bdateadd\b|\b\d+[a-z_]|\?[a-z_]|::(int[248]|float[48]|numeric|varchar|text|bool|date|timestamp)[a-z_]|\b(month|year|dayofmonth)\s*\(|\bas\s+bit\b|(\bselect|,)\s+[a-z_]\w*\s*=", sql):
         return sql
     toks = [(m.lastgroup if m.lastgroup != "tag" else "skip", m.group(), m.start(), m.end()) for m in TOKEN.finditer(sql)]
     code = [t for t in toks if t[0] != "skip"]
@@ -131,7 +132,8 @@ def rewrite(sql):
 
 
 def name_date_parts(code, i, sql, edits):
-    """Names each item of the select list at code[i] that is only MONTH(..), YEAR(..) or DAYOFMONTH(..)."""
+    """Names each item of the select list at code[i] that is only MONTH(..), YEAR(..) or DAYOFMONTH(..),
+    and writes an item alias = expr as expr AS alias."""
     depth, item, start = 0, [], i + 1
     while start < len(code) and code[start][0] == "word" and code[start][1].upper() in ("DISTINCT", "ALL", "TOP", "SKIP"):
         start += 1 + (code[start][1].upper() in ("TOP", "SKIP"))
@@ -143,6 +145,9 @@ def name_date_parts(code, i, sql, edits):
                     and item[1][1] == "(" and item[-1][1] == ")" and all(t[1] not in "()" for t in item[2:-1]):
                 name = re.sub(r"\s+", "", sql[item[0][2]:item[-1][3]]).lower()
                 edits.append((item[-1][3], item[-1][3], ' AS "' + name + '"'))
+            if len(item) >= 3 and item[0][0] == "word" and item[1][1] == "=":
+                edits.append((item[0][2], item[2][2], ""))
+                edits.append((item[-1][3], item[-1][3], " AS " + item[0][1]))
             if text != ",":
                 return
             item = []

@@ -1,8 +1,9 @@
-// Stand-in for SQL Anywhere's client iAnywhere.Data.SQLAnywhere: connection, command, parameter, reader and exception hand on to System.Data.Odbc.
+// Stand-in for SQL Anywhere's client iAnywhere.Data.SQLAnywhere: connection, command, parameter, reader and exception hand on to System.Data.Odbc (the practice database stand-in), with the few SQL Anywhere forms that PostgreSQL words otherwise translated (SACommand.Dialect).
 using System;
 using System.Data;
 using System.Data.Odbc;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace iAnywhere.Data.SQLAnywhere
 {
@@ -36,8 +37,29 @@ namespace iAnywhere.Data.SQLAnywhere
         /// <summary>A procedure is called through ODBC's call escape with one marker per parameter.</summary>
         void Prepare()
         {
-            _inner.CommandText = CommandType != CommandType.StoredProcedure ? CommandText
+            _inner.CommandText = CommandType != CommandType.StoredProcedure ? Dialect(CommandText)
                 : "{call " + CommandText + "(" + string.Join(",", new string[_inner.Parameters.Count].Select(_ => "?")) + ")}";
+        }
+
+        /// <summary>
+        /// SQL Anywhere's forms that PostgreSQL words otherwise: a temporary option is a setting of the connection's
+        /// session (kept, and checked by nothing, as the plain edition does), @@identity the session's last generated key,
+        /// BIT a truth value, a table's RENAME takes TO, and a procedure is a SQL function: its RESULT the table it
+        /// returns (none: void), its BEGIN ... END the function's body.
+        /// </summary>
+        static string Dialect(string sql)
+        {
+            const RegexOptions I = RegexOptions.IgnoreCase;
+            sql = Regex.Replace(sql, @"^\s*SET\s+TEMPORARY\s+OPTION\s+(\w+)\s*=", "SET sa.$1 =", I);
+            sql = Regex.Replace(sql, @"@@identity\b", "lastval()", I);
+            sql = Regex.Replace(sql, @"\bbit\b", "boolean", I);
+            sql = Regex.Replace(sql, @"^(\s*ALTER\s+TABLE\s+\S+\s+RENAME)(\s+\w+\s*)$", "$1 TO$2", I);
+            if (!Regex.IsMatch(sql, @"^\s*(CREATE|DROP)\s+(OR\s+REPLACE\s+)?PROCEDURE\b", I)) return sql;
+            sql = Regex.Replace(sql, @"\bPROCEDURE\b", "FUNCTION", I);
+            bool result = Regex.IsMatch(sql, @"\bRESULT\s*\(", I);
+            sql = Regex.Replace(sql, @"\bRESULT\s*\(", "RETURNS TABLE (", I);
+            sql = new Regex(@"\bBEGIN\b", I).Replace(sql, m => (result ? "" : "RETURNS void ") + "LANGUAGE sql AS $$", 1);
+            return Regex.Replace(sql, @"\bEND\s*$", m => "$$", I);
         }
 
         public int ExecuteNonQuery() { Prepare(); return SAException.Run(() => _inner.ExecuteNonQuery()); }
@@ -82,7 +104,8 @@ namespace iAnywhere.Data.SQLAnywhere
             }
         }
         public ParameterDirection Direction { get { return Inner.Direction; } set { Inner.Direction = value; } }
-        public object Value { get { return Inner.Value; } set { Inner.Value = value ?? DBNull.Value; } }
+        /// <summary>A GUID goes as its text, as the client sends it to a character parameter.</summary>
+        public object Value { get { return Inner.Value; } set { Inner.Value = value is Guid ? value.ToString() : value ?? DBNull.Value; } }
         public int Size { get { return Inner.Size; } set { Inner.Size = value; } }
         public byte Precision { get { return Inner.Precision; } set { Inner.Precision = value; } }
         public byte Scale { get { return Inner.Scale; } set { Inner.Scale = value; } }

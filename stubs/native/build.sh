@@ -12,7 +12,7 @@ mv -f "$bin/librallato_native.so.new" "$bin/librallato_native.so"
 # Named without a folder: Mono looks for a dllmap target beside the assembly first, so bin/ may be copied elsewhere.
 lib=librallato_native.so
 # Whole DLLs stood in for, and the single user32 functions that Mono lacks.
-dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll TotalsRecalc.DLL shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
+dlls="Rallato32.dll ApptbookDLL.dll OfficeDLL.dll Rallato32 Dtxdb32.dll bridato.dll RallatoDb32.dll RallatoUtils_Dll.dll PatAlert.dll Referral.dll ValtaNix.dll MIVIMEX_Wrapper.dll LanvirioWrapper.dll PmBridge.dll ManagedQuicktime.dll FDDUtils.dll img.dll wininet.dll InsEmp.dll Dxprnt32.dll TotalsRecalc.DLL dtxhelp.dll shlwapi.dll api-ms-win-crt-string-l1-1-0.dll api-ms-win-crt-heap-l1-1-0.dll"
 user32="RegisterWindowMessage PostMessage FindWindow GetActiveWindow SetFocus GetWindowRect GetForegroundWindow SetForegroundWindow IsIconic ShowWindow GetLastActivePopup ReleaseCapture SendMessage GetScrollPos
  BeginPaint EndPaint DdeInitialize DdeUninitialize DdeNameService DdeCreateStringHandle DdeFreeStringHandle DdeQueryString DdeCreateDataHandle
  SetClipboardViewer ChangeClipboardChain WinHelp LockWindowUpdate EnableWindow"
@@ -39,9 +39,9 @@ for f in ${d#*:}; do map="$map
 map="$map
   </dllmap> $tag"
 done
-# kernel32: the INI functions and SetLastError, beside the memory functions that Mono's own config serves.
+# kernel32: the INI functions, SetLastError and LoadLibrary/GetProcAddress/FreeLibrary, beside the memory functions that Mono's own config serves.
 k32=""
-for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError QueryPerformanceFrequency QueryPerformanceCounter; do k32="$k32
+for f in GetPrivateProfileString WritePrivateProfileString GetPrivateProfileSection SetLastError QueryPerformanceFrequency QueryPerformanceCounter LoadLibrary GetProcAddress FreeLibrary; do k32="$k32
     <dllentry dll=\"$lib\" name=\"$f\" target=\"$f\"/> $tag"; done
 for f in CopyMemory FillMemory MoveMemory ZeroMemory; do k32="$k32
     <dllentry dll=\"__Internal\" name=\"$f\" target=\"mono_win32_compat_$f\"/> $tag"; done

@@ -84,14 +84,14 @@ namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
             {
                 db.Open();
                 new OdbcCommand("UPDATE admin.erxallscriptsbasetable SET issiteenabled = 1", db).ExecuteNonQuery();
-                new OdbcCommand("INSERT INTO admin.rsc (rscid, rsctype, practicename, city, state) VALUES ('-PR-', 0, 'Site Test Dental', 'Salem', 'OR')", db).ExecuteNonQuery();
+                new OdbcCommand("UPDATE admin.rsc SET practicename = 'Site Test Dental', city = 'Salem', state = 'OR' WHERE rscid = '-PR-'", db).ExecuteNonQuery();
                 try
                 {
                     Assert.True(dal.SiteData.GetList().First(s => s.SiteName == "Site Test Dental").Enabled);
                 }
                 finally
                 {
-                    new OdbcCommand("DELETE FROM admin.rsc WHERE rscid = '-PR-' AND practicename = 'Site Test Dental'", db).ExecuteNonQuery();
+                    new OdbcCommand("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'", db).ExecuteNonQuery();
                 }
             }
             dal.Disconnect();

@@ -33,8 +33,7 @@ namespace ElveNia.Tests
                 key.SetValue("CommonPath", common);
             using (Connection con = Manager.GetNewConnection())
             {
-                con.ExecuteSQLNonQuery("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
-                con.ExecuteSQLNonQuery("INSERT INTO admin.webrsc (webrscid, userid, password) VALUES ('-PR-', ?, ?)",
+                con.ExecuteSQLNonQuery("UPDATE admin.webrsc SET userid = ?, password = ? WHERE webrscid = '-PR-'",
                     new SPParamTuple("@u", "OFFICE7 "), new SPParamTuple("@p", "secret  "));
             }
         }
@@ -42,7 +41,7 @@ namespace ElveNia.Tests
         public void Dispose()
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
+                con.ExecuteSQLNonQuery("UPDATE admin.webrsc SET userid = '', password = '' WHERE webrscid = '-PR-'");
             using (var key = Registry.CurrentUser.CreateSubKey(General))
             {
                 if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);

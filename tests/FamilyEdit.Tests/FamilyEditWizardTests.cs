@@ -9,6 +9,7 @@ using FamilyEdit.Views;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace FamilyEdit.Tests
 {
@@ -35,8 +36,6 @@ namespace FamilyEdit.Tests
                 return value == null || value == DBNull.Value ? 0m : Convert.ToDecimal(value);
             }
         }
-
-        static SPParamTuple[] Parameters(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         static void Clean()
         {

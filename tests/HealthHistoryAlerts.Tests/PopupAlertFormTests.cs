@@ -8,6 +8,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Nondb;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace HealthHistoryAlerts.Tests
 {
@@ -32,11 +33,6 @@ namespace HealthHistoryAlerts.Tests
             RegFuncs.WriteAppSettings("HealthHistory", "PopupModules", string.Empty);
             RegFuncs.WriteAppSettings("HealthHistory", "PopupAlertSkipIds", string.Empty);
             return patId;
-        }
-
-        private static SPParamTuple[] Parameters(params object[] values)
-        {
-            return values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
         }
 
         private static void Remove(int patId)

@@ -46,7 +46,7 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
                                       "insured:insuredid", "inscarrier:insid", "instab2:instabid", "guestimatepatientx_view:patid" })
                 Sql($"DELETE FROM admin.{t.Split(':')[0]} WHERE {t.Split(':')[1]} BETWEEN 904300 AND 904399");
             Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = 9301");
-            Sql("DELETE FROM admin.rsc WHERE rscid = '-PR-' AND practicename = 'Statement Test Dental'");
+            Sql("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'");
         }
 
         public BillingStatementsTests()
@@ -126,7 +126,7 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
         [Fact]
         public void SubmitsTheStatementToQuickBill()
         {
-            Sql("INSERT INTO admin.rsc (rscid, rsctype, practicename, street1, street2, city, state, zipcode, phone, statementinfo) VALUES ('-PR-', 0, 'Statement Test Dental', '9 Elm St', '', 'Springfield', 'IL', '62702', '2175550100', 0)");
+            Sql("UPDATE admin.rsc SET practicename = 'Statement Test Dental', street1 = '9 Elm St', street2 = '', city = 'Springfield', state = 'IL', zipcode = '62702', phone = '2175550100', statementinfo = 0 WHERE rscid = '-PR-'");
             Brivino.Pos.Entities.BrivinoProductFactory.Instance = new QuickBillProductFactory();   // as the statements host sets it
             var service = new BillingStatementsSubmissionService(new QuickBillService(new QuickBillAccountSettingsDao(), new EncryptRsa()), new TutorDao());
             var sender = new SenderService(new PracticeSettingsDao(), new ProviderInfoDao());

@@ -207,6 +207,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             Assert.Contains("Patient NameCardholder, Cass", preview);
             Assert.Contains("CardVISA ************1111", preview);
             Assert.Contains("Amount$25.00", preview);
+            Assert.DoesNotContain("-->", preview);
         }
 
         [Fact]

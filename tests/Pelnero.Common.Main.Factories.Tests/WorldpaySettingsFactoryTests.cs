@@ -184,9 +184,8 @@ namespace Pelnero.Common.Main.Factories.Tests
         public void DorroRixIsEnabledOnlyForARegisteredPracticeThroughItsSettings()
         {
             CleanDorroRix();
-            Sql("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
             Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (6, 236, 'F-Cash'), (6, 237, 'F-Card')");
-            Sql("INSERT INTO admin.rsc (rscid, rsctype, title, id1) VALUES ('-PR-', 0, 'Practice', 'SN-077-F')");
+            Sql("UPDATE admin.rsc SET title = 'Practice', id1 = 'SN-077-F' WHERE rscid = '-PR-'");
             var messages = new List<string>();
             using (var timer = new Timer { Interval = 300 })
             using (var registration = new ProductRegistrationStandIn.RegistrationStandIn(8797))
@@ -216,7 +215,7 @@ namespace Pelnero.Common.Main.Factories.Tests
                 finally
                 {
                     CleanDorroRix();
-                    Sql("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
+                    Sql("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'");
                     Initial();
                 }
             Assert.StartsWith("You have not been registered for DorroRix.", Assert.Single(messages));

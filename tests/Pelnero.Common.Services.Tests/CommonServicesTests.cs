@@ -47,8 +47,7 @@ namespace Pelnero.Common.Services.Tests
         static void WithPractice(string serial, Action<ProductRegistrationService> run)
         {
             string file = Path.GetTempFileName();
-            Execute("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
-            Execute("INSERT INTO admin.rsc (rscid, rsctype, title, id1) VALUES ('-PR-', 0, 'Practice', ?)", new SPParamTuple("id1", serial));
+            Execute("UPDATE admin.rsc SET title = 'Practice', id1 = ? WHERE rscid = '-PR-'", new SPParamTuple("id1", serial));
             try
             {
                 var endPoints = new WebEndPointSettingsDao(new Locator { File = file });
@@ -57,7 +56,7 @@ namespace Pelnero.Common.Services.Tests
             }
             finally
             {
-                Execute("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
+                Execute("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'");
                 File.Delete(file);
             }
         }

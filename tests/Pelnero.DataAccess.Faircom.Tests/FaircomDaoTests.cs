@@ -44,7 +44,8 @@ namespace Pelnero.DataAccess.Faircom.Tests
             Execute("DELETE FROM admin.proccode WHERE adacode = 'D9240'");
             Execute("DELETE FROM admin.fulldef WHERE deftype = 16 AND defid = 240");
             Execute("DELETE FROM admin.reqclaimattach WHERE adacode = 'D9240'");
-            Execute("DELETE FROM admin.rsc WHERE rscid IN ('-PR-', 'DR1')");
+            Execute("DELETE FROM admin.rsc WHERE rscid = 'DR1'");
+            Execute("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'");
         }
 
         [Fact]
@@ -148,7 +149,7 @@ namespace Pelnero.DataAccess.Faircom.Tests
         [Fact]
         public void PracticeSettingsAndProviderInfoAreRead()
         {
-            Execute("INSERT INTO admin.rsc (rscid, rsctype, title, id1, street1, city, state, zipcode, phone, statementinfo) VALUES ('-PR-', 0, 'Smiles', 'SN-924', '9 Elm', 'Springfield', 'IL', '62701', '217-555-0100', 1)");
+            Execute("UPDATE admin.rsc SET title = 'Smiles', id1 = 'SN-924', street1 = '9 Elm', city = 'Springfield', state = 'IL', zipcode = '62701', phone = '217-555-0100', statementinfo = 1 WHERE rscid = '-PR-'");
             var practice = new PracticeSettingsDao().Load(null);
             Assert.Equal(new object[] { "SN-924", "Springfield, IL 62701", true }, new object[] { practice.SerialNumber, practice.LastLine, practice.UseProviderSettings });
 

@@ -159,9 +159,8 @@ namespace Pelnero.DorroRix.Core.Tests
         public void DorroRixIsEnabledOnlyForARegisteredPractice()
         {
             string file = System.IO.Path.GetTempFileName();
-            Execute("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
             Execute("DELETE FROM admin.options WHERE optionsection = 'DorroRix'");
-            Execute("INSERT INTO admin.rsc (rscid, rsctype, title, id1) VALUES ('-PR-', 0, 'Practice', 'SN-155-1')");
+            Execute("UPDATE admin.rsc SET title = 'Practice', id1 = 'SN-155-1' WHERE rscid = '-PR-'");
             var options = new OptionsDao(new DBOptionsProviderService());
             try
             {
@@ -184,7 +183,7 @@ namespace Pelnero.DorroRix.Core.Tests
             }
             finally
             {
-                Execute("DELETE FROM admin.rsc WHERE rscid = '-PR-'");
+                Execute("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'");
                 Execute("DELETE FROM admin.options WHERE optionsection = 'DorroRix'");
                 System.IO.File.Delete(file);
             }

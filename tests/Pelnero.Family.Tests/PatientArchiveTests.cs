@@ -4,6 +4,7 @@ using Pelnero.Family.Business.PatientArchive;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Pelnero.Family.Tests
 {
@@ -26,8 +27,6 @@ namespace Pelnero.Family.Tests
             using (Connection con = Manager.GetNewConnection())
                 return con.ExecuteSQLScalarQuery(sql, Parameters(values));
         }
-
-        static SPParamTuple[] Parameters(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         static void Clean()
         {

@@ -8,6 +8,7 @@ using Rallato.PaymentImport.DataAccess;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Rallato.AccountAPI.Tests
 {
@@ -19,18 +20,16 @@ namespace Rallato.AccountAPI.Tests
         const int Guar = 944101, Child = 944102;
         const byte PayType = 104;
 
-        static SPParamTuple[] Values(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Values(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql, Values(values));
+                return con.ExecuteSQLScalarQuery(sql, Parameters(values));
         }
 
         /// <summary>
@@ -57,6 +56,7 @@ namespace Rallato.AccountAPI.Tests
             Sql("DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT adjustmentid FROM admin.adjustment_view WHERE guarid = ?)", Guar);
             Sql("DELETE FROM admin.adjustment_view WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.pmtagree WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
             Sql("DELETE FROM admin.fulldef WHERE deftype = 6 AND defid = ?", PayType);
             Sql("DELETE FROM admin.options WHERE optionsection = 'OnlinePaymentSettings'");
@@ -105,6 +105,67 @@ namespace Rallato.AccountAPI.Tests
             }
             finally
             {
+                Clean();
+            }
+        }
+
+        // The payment window's OK (PostPaymentUseCase) for a family whose agreement is 900.00 in weekly 100.00 payments,
+        // two of them due; the agreement's standing is the native core's (DTXUTIL_GetPAData).
+        [Fact]
+        public void PaymentAppliedToTheAgreementLowersItsStanding()
+        {
+            Family();
+            Sql("INSERT INTO admin.pmtagree (guarid, agreementtype, agreementdate, pabalance, paymentamt, firstpaymentdate, interval, paymentcount, financecharge, latecharge, minbalancetocharge, minlatecharge, graceperiod, creditcardtokenid) " +
+                "VALUES (?, 1, current_date - 12, 900, 100, current_date - 10, 3, 9, 0, 0, 0.01, 0, 0, 0)", Guar);
+            try
+            {
+                var agreement = new Rallato.POAssist.Finance.PaymentAgreement(Guar);
+                Assert.Equal(200m, agreement.AmtPastDue);
+                var manager = (Payments.Business.PaymentManager)typeof(Payments.Business.PaymentManager).GetMethod("ConstructInstanceForNewPayment",
+                    System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { Child, 150m, 0 });
+                Assert.True(manager.ApplyToPaymentAgreement);
+                new PostPaymentUseCase(manager).Execute();
+                agreement.Reload();
+                Assert.Equal(750m, agreement.RemainingBalance);
+                Assert.Equal(50m, agreement.AmtPastDue);
+                Assert.Equal(1, agreement.NumberOfPaymentsMissed);
+                Assert.Equal(DateTime.Today.AddDays(4), agreement.NextPaymentDate);
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        [Fact]
+        public void AllocateWindowOpensOnTheFamilysProviderBalances()
+        {
+            Family();
+            const string Limits = "DELETE FROM admin.options WHERE optionsection = 'Ledger' AND optionkey LIKE 'PatientBalanceStatementPatient%AllocationLimit'";
+            Sql(Limits);
+            Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('Ledger', 'PatientBalanceStatementPatientOtherCreditAllocationLimit', '100'), ('Ledger', 'PatientBalanceStatementPatientMinGuarPercentAllocationLimit', '50')");
+            try
+            {
+                Sql("INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate) VALUES (?, ?, 'T145', 40, 102, 9, current_date - 10, current_date - 10), (?, ?, 'T144', -40, 90, 1, current_date - 5, current_date - 5)",
+                    Guar, Guar, Guar, Guar);
+                var balances = new System.Collections.Generic.List<decimal>();
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += delegate
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<Rallato.AccountAPI.AllocateCreditBalances.View.AllocateCreditBalanceForm>().FirstOrDefault();
+                    if (form == null)
+                        return;
+                    timer.Stop();
+                    balances.AddRange(form.GetListValues().Select(b => b.Balance));
+                    form.Close();
+                };
+                timer.Start();
+                Rallato.AccountAPI.AllocateCreditBalances.View.AllocateCreditBalanceForm.Launch(Guar);
+                Assert.Equal(new[] { -40m, 40m }, balances.OrderBy(b => b));
+            }
+            finally
+            {
+                Sql(Limits);
                 Clean();
             }
         }

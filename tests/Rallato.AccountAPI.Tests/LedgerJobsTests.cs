@@ -6,6 +6,7 @@ using Rallato.AccountAPI.Payments.Business;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Rallato.AccountAPI.Tests
 {
@@ -17,18 +18,16 @@ namespace Rallato.AccountAPI.Tests
     {
         const int Guar = 944401, Kid = 944402, Plan = 944401;
 
-        static SPParamTuple[] Values(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Values(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static decimal Number(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Values(values)));
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Parameters(values)));
         }
 
         static void Clean()

@@ -5,6 +5,7 @@ using Rallato.AccountAPI.PaymentPlan.Managers;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Rallato.AccountAPI.Tests
 {
@@ -13,19 +14,17 @@ namespace Rallato.AccountAPI.Tests
     {
         const int Pat = 944311, Slip = 944312, Code = 944311, Fmt = 61;
 
-        static SPParamTuple[] Values(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Values(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static string Row(string sql, params object[] parameters)
         {
             using (Connection con = Manager.GetNewConnection())
             {
-                object row = con.ExecuteSQLQuerySelect(sql, Values(parameters))[0];
+                object row = con.ExecuteSQLQuerySelect(sql, Parameters(parameters))[0];
                 return row is System.Collections.Generic.List<object> values ? string.Join("|", values) : Convert.ToString(row);
             }
         }

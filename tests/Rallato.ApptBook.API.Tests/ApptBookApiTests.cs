@@ -14,6 +14,7 @@ using Rallato.POAssist.Appointments;
 using Rallato.PORep;
 using Rallato.PORep.Misc;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Rallato.ApptBook.API.Tests
 {
@@ -31,8 +32,6 @@ namespace Rallato.ApptBook.API.Tests
             using (Connection con = Manager.GetNewConnection())
                 con.ExecuteSQLNonQuery(statement, Parameters(values));
         }
-
-        private static SPParamTuple[] Parameters(params object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         private static T Field<T>(object owner, string name) => (T)owner.GetType().GetField(name, Private).GetValue(owner);
 

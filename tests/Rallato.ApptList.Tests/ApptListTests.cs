@@ -11,6 +11,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Persist;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace Rallato.ApptList.Tests
 {
@@ -48,8 +49,6 @@ namespace Rallato.ApptList.Tests
             using (Connection con = Manager.GetNewConnection())
                 return con.ExecuteSQLQuerySelect(statement, Parameters(values)).SingleOrDefault();
         }
-
-        private static SPParamTuple[] Parameters(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
 
         /// <summary>An appointment of the test, days from today at 9:00 (the date and the time are kept apart).</summary>
         private void Appt(int n, int days, string name)

@@ -36,8 +36,7 @@ namespace Rallato.BridaTo.BraroTix.Tests
             Set("Ident", "IdentWebServiceURL", "http://127.0.0.1:8799/services2Service");
             Set("General", "Path", folder + "Data/");
             Set("General", "CommonPath", folder);
-            Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
-            Sql("INSERT INTO admin.webrsc (webrscid, userid, password) VALUES ('-PR-', 'office9', 'pw9')");
+            Sql("UPDATE admin.webrsc SET userid = 'office9', password = 'pw9' WHERE webrscid = '-PR-'");
             Sql("DELETE FROM admin.webrequest WHERE identid = ?", IdentId);
             Sql("DELETE FROM admin.webpay WHERE identid = ?", IdentId);
         }
@@ -46,7 +45,7 @@ namespace Rallato.BridaTo.BraroTix.Tests
         {
             if (service != null && !service.HasExited)
                 service.Kill();
-            Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
+            Sql("UPDATE admin.webrsc SET userid = '', password = '' WHERE webrscid = '-PR-'");
             Sql("DELETE FROM admin.webrequest WHERE identid = ?", IdentId);
             Sql("DELETE FROM admin.webpay WHERE identid = ?", IdentId);
             Set("Ident", "IdentWebServiceURL", oldUrl);

@@ -55,6 +55,49 @@ public class ConsentSavingTests
         }
     }
 
+    // A consent signed with the mouse in the signing control is saved as ink that 222's consent
+    // report draws into its signature picture (Print... on a signed consent).
+    [Fact]
+    public void MouseSignedConsentPrintsWithItsSignature()
+    {
+        int caseId = 7300000 + new Random().Next(90000);
+        Sql("INSERT INTO admin.txcase (txcaseid, patid, descript, isdefault) VALUES (?, ?, 'Signed case', false)", caseId, caseId);
+        ConsentFormRecord form = new ConsentFormRecord { Name = "Crown " + caseId, Text = "I agree.", Active = true, ConsentType = EConsentType.TreatmentCaseConsent };
+        Assert.True(form.Insert());
+        try
+        {
+            ElectronicTxConsent consent = ElectronicTxConsent.CreateNewConsent(EConsentType.TreatmentCaseConsent, new TxCase(new TxCaseRecord(caseId)), form.ConsentFormId);
+            using (var control = new Rallato.ElectronicConsent.Controls.SignedConsentControl())
+            {
+                control.CreateControl();
+                control.Consent = consent;
+                var box = (Rallato.ESignControl.ESignControl)control.Controls.Find("eSignControlPat", true)[0];
+                Mouse(box, "OnMouseDown", 10, 10);
+                Mouse(box, "OnMouseMove", 60, 30);
+                Mouse(box, "OnMouseUp", 60, 30);
+                control.Controls.Find("tbPatName", true)[0].Text = "Pat Signer";
+                Assert.True(control.SaveForm());
+            }
+            var saved = new ElectronicConsent(new SignedConsentRecord(consent.ConsentRecord.SignedConsentId));
+            var row = new Rallato.RptArchitect.SignedConsent.SignedConsentReport(saved).ConsentDataset.Tables["ReportData"].Rows[0];
+            using (var picture = new System.Drawing.Bitmap(new System.IO.MemoryStream((byte[])row["PatSignature"])))
+                Assert.True(picture.GetPixel(35, 20).GetBrightness() < 0.5f);
+        }
+        finally
+        {
+            Sql("DELETE FROM admin.signature WHERE signatureid IN (SELECT patsignatureid FROM admin.signedconsent WHERE ownerobjectid = ?)", caseId);
+            Sql("DELETE FROM admin.signedconsent WHERE ownerobjectid = ?", caseId);
+            Sql("DELETE FROM admin.consent WHERE consentformid = ?", form.ConsentFormId);
+            Sql("DELETE FROM admin.txcase WHERE txcaseid = ?", caseId);
+        }
+    }
+
+    private static void Mouse(System.Windows.Forms.Control control, string handler, int x, int y)
+    {
+        typeof(System.Windows.Forms.Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(control, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0) });
+    }
+
     // The case's consent picker offers the active treatment consent forms, and the signing control builds (its image list is a resource).
     [Fact]
     public void ActiveTreatmentFormIsOfferedInTheCasePicker()

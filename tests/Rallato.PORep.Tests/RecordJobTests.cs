@@ -196,7 +196,8 @@ namespace Rallato.PORep.Tests
             Assert.True(guarantor.Insert());
             guarantor.GuarantorId = guarantor.PatientId;
             Assert.True(guarantor.Update());
-            var aging = new Rallato.PORep.Finance.AgingRecord { GuarantorId = guarantor.PatientId, Aging0to30 = 100m };
+            // A billing type above 127: a byte column keeps it, as the family's billing type definition has it.
+            var aging = new Rallato.PORep.Finance.AgingRecord { GuarantorId = guarantor.PatientId, Aging0to30 = 100m, BillingType = 211 };
             Assert.True(aging.Insert());
             string provider = NewName().Substring(1, 4);
             // The practice's running totals of the provider, as practice setup makes them.
@@ -225,6 +226,8 @@ namespace Rallato.PORep.Tests
             var after = new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId);
             Assert.Equal(60m, after.TotalBalance);
             Assert.Equal(40m, after.LastPayAmount);
+            using (Connection con = Manager.GetNewConnection())
+                Assert.Equal(211, Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT billingtype FROM admin.aging WHERE guarid = ?", new Rallato.Persist.Common.SPParamTuple("@g", guarantor.PatientId))));
             var totals = new Rallato.PORep.Finance.TotalsRecord();
             Assert.True(totals.Load<Rallato.PORep.Finance.TotalsRecord>((short)0, (short)0, (short)0, provider));
             Assert.Equal(-40m, totals.GuarantorPayments);

@@ -60,8 +60,10 @@ namespace Rallato.Rx.Tests
                 Assert.Equal("1234567893", standard.GetDataStr("ProvNPI"));
                 Assert.Equal("Refills: 3", standard.GetDataStr("Refills"));
 
-                // Texas (DPS) prints the provider's other id where the state id goes.
-                IRxPrintData texas = PatPrescription.GetPrintData("tx03 ", rec, form);
+                // Texas (DPS) prints the provider's other id where the state id goes, which its layout shows.
+                RxForm texasForm = PatPrescription.GetFormFromName("TX03");
+                Assert.True(texasForm.Header.TextItems.Single(i => i.Name == "ProvStateID").Visible);
+                IRxPrintData texas = PatPrescription.GetPrintData("tx03 ", rec, texasForm);
                 Assert.IsType<TXStateFormDPSPrintData>(texas);
                 Assert.Equal("DPS-3", texas.GetDataStr("ProvStateID"));
 
@@ -87,11 +89,11 @@ namespace Rallato.Rx.Tests
             string message = null;
             RxForm form = new RxForm();
             using (new SuiteCommonPath())
-                RxTestData.Drive(() => form = PatPrescription.GetFormFromName("NY03"),
+                RxTestData.Drive(() => form = PatPrescription.GetFormFromName("XX01"),
                 (typeof(MessageBox), box => message = RxTestData.Answer(box, "OK")));
             Assert.Null(form);
             Assert.StartsWith("Could not find file: ", message);
-            Assert.EndsWith("NY03.rx", message);
+            Assert.EndsWith("XX01.rx", message);
         }
 
         [Fact]

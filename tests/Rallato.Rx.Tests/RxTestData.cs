@@ -9,13 +9,11 @@ using Rallato.Persist.Core;
 namespace Rallato.Rx.Tests
 {
     /// <summary>
-    /// A patient with a prescriber and the practice's heading row in the practice database stand-in
-    /// (db/setup.sh must have run); every row goes again on Dispose.
+    /// A patient with a prescriber and the practice's heading (its '-PR-' row, which db/setup.sh makes) in the
+    /// practice database stand-in; every row goes again on Dispose, and the heading is set back.
     /// </summary>
     internal sealed class RxTestData : IDisposable
     {
-        private readonly bool _practiceAdded;
-
         public RxTestData(short status = 1)
         {
             var random = new Random();
@@ -31,11 +29,7 @@ namespace Rallato.Rx.Tests
                 con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, inactive, title, firstname, mi, lastname) VALUES (?, 1, 0, 'DDS', 'Bo', 'K', 'Chan')", new SPParamTuple("@r", ProvId));
                 con.ExecuteSQLNonQuery("INSERT INTO admin.provider_view (provid, provtype, firstname, mi, lastname, title, drugid, stateid, rxprescribernum, provnum, otherid, inactive) VALUES (?, 1, 'Bo', 'K', 'Chan', 'DDS', 'BC1234563', 'OR-778', 'P-55', 'N-9', 'DPS-3', false)", new SPParamTuple("@r", ProvId));
                 con.ExecuteSQLNonQuery("INSERT INTO admin.v_provider (provider_id, first_name, last_name, npi) VALUES (?, 'Bo', 'Chan', '1234567893')", new SPParamTuple("@r", ProvId));
-                if (Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT count(*) FROM admin.rsc WHERE rscid = '-PR-'")) == 0)
-                {
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.rsc (rscid, rsctype, practicename, street1, city, state, zipcode, phone) VALUES ('-PR-', 0, 'Salem Dental', '1 Main St', 'Salem', 'OR', '97301', '555-0100')", null);
-                    _practiceAdded = true;
-                }
+                con.ExecuteSQLNonQuery("UPDATE admin.rsc SET practicename = 'Salem Dental', street1 = '1 Main St', city = 'Salem', state = 'OR', zipcode = '97301', phone = '555-0100' WHERE rscid = '-PR-'", null);
             }
             RallatoSysCache.Users.Refresh();
         }
@@ -69,7 +63,8 @@ namespace Rallato.Rx.Tests
                 con.ExecuteSQLNonQuery("DELETE FROM admin.erxmedicine WHERE patid = ?", new SPParamTuple("@p", PatId));
                 con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = ?", new SPParamTuple("@p", PatId));
                 con.ExecuteSQLNonQuery("DELETE FROM admin.v_patient WHERE patient_id = ?", new SPParamTuple("@p", PatId));
-                con.ExecuteSQLNonQuery("DELETE FROM admin.rsc WHERE rscid = ?" + (_practiceAdded ? " OR rscid = '-PR-'" : string.Empty), new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.rsc WHERE rscid = ?", new SPParamTuple("@r", ProvId));
+                con.ExecuteSQLNonQuery("UPDATE admin.rsc SET title = NULL, practicename = '', street1 = '', street2 = '', city = '', state = '', zipcode = '', phone = '', id1 = '', statementinfo = 0 WHERE rscid = '-PR-'", null);
                 con.ExecuteSQLNonQuery("DELETE FROM admin.provider_view WHERE provid = ?", new SPParamTuple("@r", ProvId));
                 con.ExecuteSQLNonQuery("DELETE FROM admin.v_provider WHERE provider_id = ?", new SPParamTuple("@r", ProvId));
             }

@@ -18,5 +18,21 @@ namespace RptAdvisor.Tests
                 Assert.True((bool)find.Invoke(form, null));
             }
         }
+
+        /// <summary>
+        /// After Preview the runner takes its window out of the taskbar before the report runs. That
+        /// keeps its window: a new one (Mono's way of changing the setting) raises Load again, which
+        /// opens a second options dialog instead of making the report.
+        /// </summary>
+        [Fact]
+        public void LeavingTheTaskbarKeepsTheRunnersWindow()
+        {
+            using (var form = new RptAdvisorForm())
+            {
+                System.IntPtr window = form.Handle;
+                form.ShowInTaskbar = false;
+                Assert.Equal(window, form.Handle);
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Rallato.Persist.Common;
+using Rallato.Persist.Core;
 using ServerAdmin;
 using Xunit;
 
@@ -33,6 +35,32 @@ namespace ServerAdmin.Tests
 
             Exception error = Assert.ThrowsAny<Exception>(() => new Connections(unchecked((int)0x80070005)).GetActiveClients());
             Assert.Equal(unchecked((int)0x80070005), error.HResult);
+        }
+
+        // The window's client list and encryption setting on the practice database stand-in (the native stand-in's
+        // Rallato32GetOpenConnectionsList; the dialect proxy's "alias = expr" select).
+        [Fact]
+        public void ServerWindow_ListsTheOpenConnections_AndReadsTheEncryptionMode()
+        {
+            using (Connection con = Manager.GetNewConnection())
+            {
+                object before = con.ExecuteSQLScalarQuery("SELECT optionvalue FROM admin.options WHERE optionsection = 'General' AND optionkey = 'Security'");
+                int task = Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT pg_backend_pid()"));
+                Assert.Contains(new ActiveClientsService().GetActiveClients(), a => a.TaskId == task && a.ConnectedComputerIpAddress == "127.0.0.1");
+                con.ExecuteSQLNonQuery("DELETE FROM admin.options WHERE optionsection = 'General' AND optionkey = 'Security'");
+                try
+                {
+                    Assert.Null(new EncryptionModeEditor().GetCurrentSetting());
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('General', 'Security', ?)", new SPParamTuple("@v", "1"));
+                    Assert.True(new EncryptionModeEditor().GetCurrentSetting());
+                }
+                finally
+                {
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.options WHERE optionsection = 'General' AND optionkey = 'Security'");
+                    if (before != null && before != DBNull.Value)
+                        con.ExecuteSQLNonQuery("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('General', 'Security', ?)", new SPParamTuple("@v", before));
+                }
+            }
         }
 
         [Fact]

@@ -18,7 +18,7 @@ namespace WebSyncReminderExe.Tests
 
         public void Dispose()
         {
-            Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
+            Sql("UPDATE admin.webrsc SET userid = '', password = '' WHERE webrscid = '-PR-'");
             if (!keyExisted)
                 Registry.CurrentUser.DeleteSubKeyTree(WebSync, false);
             else
@@ -32,8 +32,7 @@ namespace WebSyncReminderExe.Tests
         public void TheAccountsValidityIsRecorded()
         {
             Registry.CurrentUser.CreateSubKey(WebSync).Close();
-            Sql("DELETE FROM admin.webrsc WHERE webrscid = '-PR-'");
-            Sql("INSERT INTO admin.webrsc (webrscid, userid, password) VALUES ('-PR-', 'office9', 'pw9')");
+            Sql("UPDATE admin.webrsc SET userid = 'office9', password = 'pw9' WHERE webrscid = '-PR-'");
             Run();
             Assert.Equal(1, ValidAccount());
 

@@ -7,6 +7,7 @@ using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Rallato.Shared.Nondb;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace interop.Tests
 {
@@ -18,18 +19,16 @@ namespace interop.Tests
     {
         const int Guar = 978401;
 
-        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Params(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql, Params(values));
+                return con.ExecuteSQLScalarQuery(sql, Parameters(values));
         }
 
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace interop.Tests
 {
@@ -18,18 +19,16 @@ namespace interop.Tests
     {
         const int Guar = 945101, Claim = 945102, Proc1 = 945111, Proc2 = 945112, Eob = 945121, EobClaim = 945131, Carrier = 945141;
 
-        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Params(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static object Scalar(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return con.ExecuteSQLScalarQuery(sql, Params(values));
+                return con.ExecuteSQLScalarQuery(sql, Parameters(values));
         }
 
         static object Get(object o, string name) =>

@@ -9,6 +9,7 @@ using Rallato.Persist.Core;
 using Rallato.PORep;
 using Rallato.PORep.Misc;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace interop.Tests
 {
@@ -27,8 +28,6 @@ namespace interop.Tests
             return Encoding.ASCII.GetString(buffer, 0, end < 0 ? size : end);
         }
 
-        private static SPParamTuple[] P(params object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         private static sbyte* C(string s, byte[] keep)
         {
             Encoding.ASCII.GetBytes(s, 0, s.Length, keep, 0);
@@ -45,7 +44,7 @@ namespace interop.Tests
             try
             {
                 string name = Call((buf, size) => Module1.BuildDocumentUnfiledInfo(4711, 1, 2, C("Walkout statement", desc), C("Ledger", cat), 0, 1, (sbyte*)buf, size));
-                string path = Path.Combine(Path.GetTempPath(), name + ".xml");
+                string path = Path.Combine(Path.GetTempPath(), name + ".XML");   // the name 204's DocumentCreator looks for
                 Assert.True(Guid.TryParse(name, out _));
                 FilingInfo info = FilingInfo.ReadFromFile(path);
                 File.Delete(path);
@@ -92,7 +91,7 @@ namespace interop.Tests
             {
                 h.Free();
                 using (Connection con = Manager.GetNewConnection())
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.featureflipper WHERE featurename = ?", P(feature));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.featureflipper WHERE featurename = ?", Parameters(feature));
             }
         }
 
@@ -132,7 +131,7 @@ namespace interop.Tests
                 finally
                 {
                     h.Free();
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.reports WHERE rptid > ?", P(lastId));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.reports WHERE rptid > ?", Parameters(lastId));
                 }
             }
         }
@@ -149,9 +148,9 @@ namespace interop.Tests
                 try
                 {
                     con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname) VALUES (987001, 987001, 987001, true, 1, 'Docs', 'Dora')");
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.doccat (dcdoctypeid, name, isreserved) VALUES (?, ?, 0)", P(category, name));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.document (descript, docfmt, doctypeid, pages, createdate) VALUES ('Bitewing', 1, ?, 1, CURRENT_TIMESTAMP)", P(category));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.docattach (attachtoentityid, attachtotype, docid, modifieddate) SELECT 987001, 1, docid, CURRENT_TIMESTAMP FROM admin.document WHERE doctypeid = ?", P(category));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.doccat (dcdoctypeid, name, isreserved) VALUES (?, ?, 0)", Parameters(category, name));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.document (descript, docfmt, doctypeid, pages, createdate) VALUES ('Bitewing', 1, ?, 1, CURRENT_TIMESTAMP)", Parameters(category));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.docattach (attachtoentityid, attachtotype, docid, modifieddate) SELECT 987001, 1, docid, CURRENT_TIMESTAMP FROM admin.document WHERE doctypeid = ?", Parameters(category));
                     Module1._ShowDocumentForCategoriesForm(987001, C(name, cat));
                     var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Text.Contains(name));
                     var list = form.Controls.Find("listBox1", true).OfType<System.Windows.Forms.ListBox>().Single();
@@ -161,9 +160,9 @@ namespace interop.Tests
                 finally
                 {
                     h.Free();
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid IN (SELECT docid FROM admin.document WHERE doctypeid = ?)", P(category));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE doctypeid = ?", P(category));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.doccat WHERE dcdoctypeid = ?", P(category));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid IN (SELECT docid FROM admin.document WHERE doctypeid = ?)", Parameters(category));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE doctypeid = ?", Parameters(category));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.doccat WHERE dcdoctypeid = ?", Parameters(category));
                     con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid = 987001");
                 }
             }
@@ -178,11 +177,11 @@ namespace interop.Tests
             {
                 try
                 {
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES (?, ?, 'Renew', 'Rita'), (?, ?, 'Renew', 'Ned')", P(id, id, id + 1, id + 1));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES (?, ?, 0), (?, 0, 0)", P(id, id, id + 1));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insured (insured_id, ins_plan_id) VALUES (?, ?)", P(id, id));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name) VALUES (?, 'Renewal Dental')", P(id));
-                    con.ExecuteSQLNonQuery("INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES (?, 'Renewal Dental', ?)", P(id, today.Month));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.patient (patid, guarid, lastname, firstname) VALUES (?, ?, 'Renew', 'Rita'), (?, ?, 'Renew', 'Ned')", Parameters(id, id, id + 1, id + 1));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_patient (patient_id, primdentalinsuredid, secdentalinsuredid) VALUES (?, ?, 0), (?, 0, 0)", Parameters(id, id, id + 1));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insured (insured_id, ins_plan_id) VALUES (?, ?)", Parameters(id, id));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name) VALUES (?, 'Renewal Dental')", Parameters(id));
+                    con.ExecuteSQLNonQuery("INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES (?, 'Renewal Dental', ?)", Parameters(id, today.Month));
                     Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = Rallato.Common.TxPresenter.EFutureDateRange.PrimInsBenRenewalMonth;
                     // The plan renews this month, which has begun: the next renewal is a year on; no plan: a year from today.
                     Assert.Equal(new DateTime(today.Year + 1, today.Month, 1).ToRallatoDate(), Module1._TxGetFutureDate(id));
@@ -191,11 +190,11 @@ namespace interop.Tests
                 finally
                 {
                     Rallato.Controls.TxPresenter.TxCaseHelper.CurrentFDR = saved;
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.inscarrier WHERE insid = ?", P(id));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insurance_plans WHERE ins_id = ?", P(id));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insured WHERE insured_id = ?", P(id));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", P(id, id + 1));
-                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid IN (?, ?)", P(id, id + 1));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.inscarrier WHERE insid = ?", Parameters(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insurance_plans WHERE ins_id = ?", Parameters(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_insured WHERE insured_id = ?", Parameters(id));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.v_patient WHERE patient_id IN (?, ?)", Parameters(id, id + 1));
+                    con.ExecuteSQLNonQuery("DELETE FROM admin.patient WHERE patid IN (?, ?)", Parameters(id, id + 1));
                 }
             }
         }

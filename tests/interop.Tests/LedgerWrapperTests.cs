@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
+using static SqlParameters.TestParameters;
 
 namespace interop.Tests
 {
@@ -16,18 +17,16 @@ namespace interop.Tests
     {
         const int Guar = 944201, Kid = 944202;
 
-        static SPParamTuple[] Params(object[] values) => values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray();
-
         static void Sql(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                con.ExecuteSQLNonQuery(sql, Params(values));
+                con.ExecuteSQLNonQuery(sql, Parameters(values));
         }
 
         static decimal Sum(string sql, params object[] values)
         {
             using (Connection con = Manager.GetNewConnection())
-                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Params(values)));
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery(sql, Parameters(values)));
         }
 
         static T Find<T>(Control c, string name) where T : Control => (T)c.Controls.Find(name, true)[0];

@@ -36,8 +36,8 @@ namespace eDex.DataRecords
 
         /// <summary>
         /// Returns null when the API cannot be initialised; callers that open the result do not
-        /// check for null. Each call asks the provider for a new command and returns that command's
-        /// connection.
+        /// check for null. Each call asks the provider for a new command and returns a copy of that
+        /// command's connection.
         /// </summary>
         public static DbConnection GetPelneroConnection()
         {
@@ -54,9 +54,10 @@ namespace eDex.DataRecords
             // This is not cached here, so whether repeated calls return the same connection object
             // depends on the provider.
             System.Data.Common.DbConnection connection = (System.Data.Common.DbConnection)_rallatoManager.CreateCommand().Connection;
-            // Rallato.Persist opens its connection to hand out a command; the helpers here open it themselves.
+            // Rallato.Persist hands out its one connection, open, and the provider's loads read through it:
+            // the helpers here get a closed copy of it, which they open and close themselves.
             if (connection != _savedConnection)
-                connection.Close();
+                return (System.Data.Common.DbConnection)((ICloneable)connection).Clone();
             return connection;
         }
 

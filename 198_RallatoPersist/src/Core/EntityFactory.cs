@@ -738,15 +738,19 @@ namespace Rallato.Persist.Core
                 }
 
                 // fix for Veltalin, veltalin driver does not like unsigned bytes
-                if (t == typeof(byte))
-                {
-                    // Reinterprets the bits, for example 200 is sent as -56, and SafeByteConverter
-                    // reverses this on read.
-                    theValue = (sbyte)((byte)theValue);
-                }
+                theValue = ByteAsShort(theValue);
             }
 
             param.Value = theValue;
+        }
+
+        /// <summary>
+        /// The one rule for a byte (or a byte enum's value), whichever path sends it: the ODBC drivers take
+        /// no unsigned byte, so it goes as a short of its unsigned value and a byte column keeps 128-255.
+        /// </summary>
+        internal static object ByteAsShort(object value)
+        {
+            return value is byte b ? (object)(short)b : value;
         }
 
         internal static bool IsMappedColumn(Type t, string columnName)
@@ -791,8 +795,7 @@ namespace Rallato.Persist.Core
                 var value = keyvalues[index++];
                 // Enums go by their underlying integral value, as the entity overload sends them.
                 value = value is Enum ? Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType())) : value;
-                // Unsigned bytes go as SetParameterValue sends them: the ODBC drivers take no unsigned byte.
-                param.Value = value is byte b ? (object)(sbyte)b : value;
+                param.Value = ByteAsShort(value);
             }
         }
 

@@ -256,7 +256,7 @@ namespace Rallato.Persist.Core.Generators.Base
                     param.Direction = parm.Direction;
                     // parm.Value must be non-null, since its runtime type picks the DbType.
                     param.DbType = ConvertSystemTypeToDbType(parm.Value.GetType()); ;
-                    param.Value = parm.Value;
+                    param.Value = EntityFactory.ByteAsShort(parm.Value);
                     returnCommand.Parameters.Add(param);
                 }
             }

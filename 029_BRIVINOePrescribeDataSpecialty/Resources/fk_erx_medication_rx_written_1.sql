@@ -1,0 +1,1 @@
+ALTER TABLE dba.erx_medication DROP CONSTRAINT fk_erx_medication_rx_written

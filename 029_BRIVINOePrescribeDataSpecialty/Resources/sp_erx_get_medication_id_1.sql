@@ -1,0 +1,1 @@
+DROP PROCEDURE dba.sp_erx_get_medication_id

@@ -1,0 +1,5 @@
+CREATE PROCEDURE dba.sp_erx_get_rx_id(IN in_guid varchar(40))
+RESULT (rx_id integer)
+BEGIN
+  SELECT rx_id FROM dba.erx_rx WHERE erx_guid = in_guid
+END

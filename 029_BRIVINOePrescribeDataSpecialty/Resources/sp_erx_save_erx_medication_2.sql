@@ -1,0 +1,6 @@
+CREATE PROCEDURE dba.sp_erx_save_erx_medication(IN in_medication_id numeric(12), IN in_guid varchar(40), IN in_last_download timestamp, IN in_last_upload timestamp, IN in_source integer)
+BEGIN
+  UPDATE dba.erx_medication SET erx_guid = in_guid, last_download = in_last_download, last_upload = in_last_upload, source = in_source WHERE medication_id = in_medication_id;
+  INSERT INTO dba.erx_medication (medication_id, erx_guid, last_download, last_upload, source) SELECT in_medication_id, in_guid, in_last_download, in_last_upload, in_source
+  WHERE NOT EXISTS (SELECT 1 FROM dba.erx_medication WHERE medication_id = in_medication_id)
+END

@@ -1,0 +1,1 @@
+DROP PROCEDURE dba.sp_erx_update_medication

@@ -1,0 +1,1 @@
+CREATE TABLE dba.erx_site (location_id integer NOT NULL PRIMARY KEY, license_id varchar(40), last_upload timestamp, enabled bit, member_of_site_id varchar(20), site_grouping smallint, time_zone varchar(64))

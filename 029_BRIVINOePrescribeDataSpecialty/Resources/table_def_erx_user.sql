@@ -1,0 +1,1 @@
+CREATE TABLE dba.erx_user (logon_id integer NOT NULL PRIMARY KEY, provider_id integer, user_guid varchar(40), user_name varchar(64), admin_rights bit, provider_type smallint, email varchar(64), location_id integer, last_upload timestamp, enabled bit, last_modified timestamp, user_password varchar(64), primary_user bit, confirmed bit)

@@ -1,0 +1,1 @@
+ALTER TABLE dba.erx_medication RENAME erx_rx
