@@ -61,10 +61,8 @@ CREATE OR REPLACE FUNCTION admin.bit_of(smallint) RETURNS boolean LANGUAGE sql I
 
 -- ---- issue 7: 091_Automator (provider list and patient ids that PelneroHelper reads) ----
 CREATE TABLE IF NOT EXISTS admin.v_provider (provider_id varchar(10), last_name varchar(32), first_name varchar(32), mi varchar(1));
-CREATE TABLE IF NOT EXISTS admin.v_patient (patient_guid varchar(64), patient_id integer, chart_num varchar(20));
 
 -- ---- issue 9: 035_VALDETIAPelneroUtil (given SQL and the VALDETIA.Common stand-in's patient lookup) ----
-ALTER TABLE admin.v_patient ADD COLUMN IF NOT EXISTS provider_id varchar(10), ADD COLUMN IF NOT EXISTS email varchar(64);
 ALTER TABLE admin.rsc ADD COLUMN IF NOT EXISTS specialty smallint;
 CREATE TABLE IF NOT EXISTS admin.v_appointment (appointment_id integer, appointment_date date, start_hour smallint, start_minute smallint, provider_id varchar(10), patient_guid varchar(64));
 CREATE TABLE IF NOT EXISTS admin.appt (apptid integer PRIMARY KEY, codeid1 integer, codeid2 integer, codeid3 integer, codeid4 integer, codeid5 integer, codeid6 integer, codeid7 integer, codeid8 integer, codeid9 integer, codeid10 integer, codeid11 integer, codeid12 integer, codeid13 integer, codeid14 integer, codeid15 integer, codeid16 integer, codeid17 integer, codeid18 integer, codeid19 integer, codeid20 integer);
@@ -602,10 +600,102 @@ ALTER TABLE admin.v_notes ADD COLUMN IF NOT EXISTS lastmodified timestamp, ADD C
 -- v_DEF_Operatory
 CREATE TABLE IF NOT EXISTS admin.v_operatory ();
 ALTER TABLE admin.v_operatory ADD COLUMN IF NOT EXISTS automodifiedtimestamp timestamp, ADD COLUMN IF NOT EXISTS op_automodifiedtimestamp timestamp, ADD COLUMN IF NOT EXISTS op_id varchar, ADD COLUMN IF NOT EXISTS op_title varchar;
--- v_Patient
-CREATE TABLE IF NOT EXISTS admin.v_patient ();
-ALTER TABLE admin.v_patient ADD COLUMN IF NOT EXISTS address_line1 varchar, ADD COLUMN IF NOT EXISTS address_line2 varchar, ADD COLUMN IF NOT EXISTS birth_date timestamp, ADD COLUMN IF NOT EXISTS chart_num varchar, ADD COLUMN IF NOT EXISTS city varchar, ADD COLUMN IF NOT EXISTS driverslicense varchar, ADD COLUMN IF NOT EXISTS email varchar, ADD COLUMN IF NOT EXISTS employer_id integer, ADD COLUMN IF NOT EXISTS fax varchar, ADD COLUMN IF NOT EXISTS first_name varchar, ADD COLUMN IF NOT EXISTS first_visit_date timestamp, ADD COLUMN IF NOT EXISTS gender smallint, ADD COLUMN IF NOT EXISTS guar_guid varchar, ADD COLUMN IF NOT EXISTS guar_id integer, ADD COLUMN IF NOT EXISTS home_phone varchar, ADD COLUMN IF NOT EXISTS last_missed_appointment timestamp, ADD COLUMN IF NOT EXISTS last_name varchar, ADD COLUMN IF NOT EXISTS last_visit_date timestamp, ADD COLUMN IF NOT EXISTS mi varchar, ADD COLUMN IF NOT EXISTS mobile_phone varchar, ADD COLUMN IF NOT EXISTS note varchar, ADD COLUMN IF NOT EXISTS num_of_missed_appointments smallint, ADD COLUMN IF NOT EXISTS other_phone varchar, ADD COLUMN IF NOT EXISTS patient_guid varchar, ADD COLUMN IF NOT EXISTS patient_id integer, ADD COLUMN IF NOT EXISTS preferred_name varchar, ADD COLUMN IF NOT EXISTS pri_provider_first_name varchar, ADD COLUMN IF NOT EXISTS pri_provider_id varchar, ADD COLUMN IF NOT EXISTS pri_provider_last_name varchar, ADD COLUMN IF NOT EXISTS primdentalinsuredid integer, ADD COLUMN IF NOT EXISTS primmedicalinsuredid integer, ADD COLUMN IF NOT EXISTS privacy_flags smallint, ADD COLUMN IF NOT EXISTS salutation varchar, ADD COLUMN IF NOT EXISTS sec_provider_first_name varchar, ADD COLUMN IF NOT EXISTS sec_provider_id varchar, ADD COLUMN IF NOT EXISTS sec_provider_last_name varchar, ADD COLUMN IF NOT EXISTS secdentalinsuredid integer, ADD COLUMN IF NOT EXISTS secmedicalinsuredid integer, ADD COLUMN IF NOT EXISTS social_sec_num varchar, ADD COLUMN IF NOT EXISTS state varchar, ADD COLUMN IF NOT EXISTS status smallint, ADD COLUMN IF NOT EXISTS title varchar, ADD COLUMN IF NOT EXISTS work_ext varchar, ADD COLUMN IF NOT EXISTS work_phone varchar, ADD COLUMN IF NOT EXISTS zipcode varchar;
-CREATE SEQUENCE IF NOT EXISTS admin.v_patient_patient_id_seq START 100000 OWNED BY admin.v_patient.patient_id; ALTER TABLE admin.v_patient ALTER COLUMN patient_id SET DEFAULT nextval('admin.v_patient_patient_id_seq');
+-- v_Patient: as on the server, a view of admin.patient with its address (admin.address: street, city, state, zip,
+-- home phone), its guarantor's GUID, its providers' names (admin.rsc) and its note (admin.fullnotes, type 3); the
+-- mobile phone is admin.patient.pager, as 026's statement verify writes it. What is written to the view goes to those
+-- tables (admin.v_patient_write). A database made before this held v_patient as a table: it becomes the view.
+DO $$ BEGIN IF (SELECT relkind FROM pg_class WHERE oid = to_regclass('admin.v_patient')) = 'r' THEN DROP TABLE admin.v_patient CASCADE; END IF; END $$;
+ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS empid integer, ADD COLUMN IF NOT EXISTS primmedinsuredid integer, ADD COLUMN IF NOT EXISTS secmedinsuredid integer,
+  ADD COLUMN IF NOT EXISTS title varchar, ADD COLUMN IF NOT EXISTS lastvisitdate timestamp, ADD COLUMN IF NOT EXISTS privacyflags smallint,
+  ADD COLUMN IF NOT EXISTS workext varchar(10), ADD COLUMN IF NOT EXISTS missedappt smallint, ADD COLUMN IF NOT EXISTS lastmissedappt timestamp;
+CREATE OR REPLACE VIEW admin.v_patient AS
+SELECT p.patguid AS patient_guid, p.patid AS patient_id, p.chartnum AS chart_num, p.provid1 AS provider_id, p.emailaddr AS email,
+       a.street1 AS address_line1, a.street2 AS address_line2, p.birthdate AS birth_date, a.city, NULL::varchar AS driverslicense,
+       p.empid AS employer_id, p.fax, p.firstname AS first_name, p.firstvisit AS first_visit_date, p.gender,
+       (SELECT g.patguid FROM admin.patient g WHERE g.patid = p.guarid) AS guar_guid, p.guarid AS guar_id, a.phone AS home_phone,
+       p.lastmissedappt AS last_missed_appointment, p.lastname AS last_name, p.lastvisitdate AS last_visit_date, p.mi,
+       p.pager AS mobile_phone, (SELECT n.notetext FROM admin.fullnotes n WHERE n.notetype = 3 AND n.noteid = p.patid LIMIT 1) AS note,
+       p.missedappt AS num_of_missed_appointments, p.otherphone AS other_phone, p.prefname AS preferred_name,
+       r1.firstname AS pri_provider_first_name, p.provid1 AS pri_provider_id, r1.lastname AS pri_provider_last_name,
+       p.priminsuredid AS primdentalinsuredid, p.primmedinsuredid AS primmedicalinsuredid, p.privacyflags AS privacy_flags,
+       NULL::varchar AS salutation, r2.firstname AS sec_provider_first_name, p.provid2 AS sec_provider_id, r2.lastname AS sec_provider_last_name,
+       p.secinsuredid AS secdentalinsuredid, p.secmedinsuredid AS secmedicalinsuredid, p.ssn AS social_sec_num, a.state, p.status,
+       p.title, p.workext AS work_ext, p.workphone AS work_phone, a.zipcode
+FROM admin.patient p
+LEFT JOIN LATERAL (SELECT * FROM admin.address x WHERE x.addrid = p.addrid LIMIT 1) a ON true
+LEFT JOIN LATERAL (SELECT r.firstname, r.lastname FROM admin.rsc r WHERE r.rscid = p.provid1 LIMIT 1) r1 ON true
+LEFT JOIN LATERAL (SELECT r.firstname, r.lastname FROM admin.rsc r WHERE r.rscid = p.provid2 LIMIT 1) r2 ON true;
+ALTER VIEW admin.v_patient ALTER COLUMN patient_id SET DEFAULT nextval('admin.patient_patid_seq');
+-- A row written to the view: its patient (a new one, or the one with its id, whose columns the row leaves NULL stay),
+-- and its address when the row has one (a patient without an address row gets a new one).
+CREATE OR REPLACE FUNCTION admin.v_patient_write() RETURNS trigger LANGUAGE plpgsql AS $$
+DECLARE addr integer;
+BEGIN
+  IF TG_OP = 'DELETE' THEN
+    DELETE FROM admin.patient WHERE patid = OLD.patient_id;
+    RETURN OLD;
+  END IF;
+  IF TG_OP = 'INSERT' THEN
+    INSERT INTO admin.patient AS p (patid, patguid, chartnum, provid1, emailaddr, birthdate, empid, fax, firstname, firstvisit, gender, guarid,
+        lastmissedappt, lastname, lastvisitdate, mi, pager, missedappt, otherphone, prefname, provid2, priminsuredid, primmedinsuredid,
+        privacyflags, secinsuredid, secmedinsuredid, ssn, status, title, workext, workphone)
+      VALUES (COALESCE(NEW.patient_id, nextval('admin.patient_patid_seq')), NEW.patient_guid, NEW.chart_num, COALESCE(NEW.pri_provider_id, NEW.provider_id), NEW.email, NEW.birth_date,
+        NEW.employer_id, NEW.fax, NEW.first_name, NEW.first_visit_date, NEW.gender, NEW.guar_id, NEW.last_missed_appointment, NEW.last_name,
+        NEW.last_visit_date, NEW.mi, NEW.mobile_phone, NEW.num_of_missed_appointments, NEW.other_phone, COALESCE(NEW.preferred_name, ''),
+        NEW.sec_provider_id, NEW.primdentalinsuredid, NEW.primmedicalinsuredid, NEW.privacy_flags, NEW.secdentalinsuredid,
+        NEW.secmedicalinsuredid, NEW.social_sec_num, NEW.status, NEW.title, NEW.work_ext, NEW.work_phone)
+    ON CONFLICT (patid) DO UPDATE SET patguid = COALESCE(EXCLUDED.patguid, p.patguid), chartnum = COALESCE(EXCLUDED.chartnum, p.chartnum),
+        provid1 = COALESCE(EXCLUDED.provid1, p.provid1), emailaddr = COALESCE(EXCLUDED.emailaddr, p.emailaddr),
+        birthdate = COALESCE(EXCLUDED.birthdate, p.birthdate), empid = COALESCE(EXCLUDED.empid, p.empid), fax = COALESCE(EXCLUDED.fax, p.fax),
+        firstname = COALESCE(EXCLUDED.firstname, p.firstname), firstvisit = COALESCE(EXCLUDED.firstvisit, p.firstvisit),
+        gender = COALESCE(EXCLUDED.gender, p.gender), guarid = COALESCE(EXCLUDED.guarid, p.guarid),
+        lastmissedappt = COALESCE(EXCLUDED.lastmissedappt, p.lastmissedappt), lastname = COALESCE(EXCLUDED.lastname, p.lastname),
+        lastvisitdate = COALESCE(EXCLUDED.lastvisitdate, p.lastvisitdate), mi = COALESCE(EXCLUDED.mi, p.mi), pager = COALESCE(EXCLUDED.pager, p.pager),
+        missedappt = COALESCE(EXCLUDED.missedappt, p.missedappt), otherphone = COALESCE(EXCLUDED.otherphone, p.otherphone),
+        prefname = COALESCE(NULLIF(EXCLUDED.prefname, ''), p.prefname), provid2 = COALESCE(EXCLUDED.provid2, p.provid2),
+        priminsuredid = COALESCE(EXCLUDED.priminsuredid, p.priminsuredid), primmedinsuredid = COALESCE(EXCLUDED.primmedinsuredid, p.primmedinsuredid),
+        privacyflags = COALESCE(EXCLUDED.privacyflags, p.privacyflags), secinsuredid = COALESCE(EXCLUDED.secinsuredid, p.secinsuredid),
+        secmedinsuredid = COALESCE(EXCLUDED.secmedinsuredid, p.secmedinsuredid), ssn = COALESCE(EXCLUDED.ssn, p.ssn),
+        status = COALESCE(EXCLUDED.status, p.status), title = COALESCE(EXCLUDED.title, p.title), workext = COALESCE(EXCLUDED.workext, p.workext),
+        workphone = COALESCE(EXCLUDED.workphone, p.workphone)
+    RETURNING patid, addrid INTO NEW.patient_id, addr;
+    IF num_nonnulls(NEW.address_line1, NEW.address_line2, NEW.city, NEW.state, NEW.zipcode, NEW.home_phone) = 0 THEN
+      RETURN NEW;
+    END IF;
+    IF EXISTS (SELECT 1 FROM admin.address WHERE addrid = addr) THEN
+      SELECT COALESCE(NEW.address_line1, a.street1), COALESCE(NEW.address_line2, a.street2), COALESCE(NEW.city, a.city), COALESCE(NEW.state, a.state),
+          COALESCE(NEW.zipcode, a.zipcode), COALESCE(NEW.home_phone, a.phone)
+        INTO NEW.address_line1, NEW.address_line2, NEW.city, NEW.state, NEW.zipcode, NEW.home_phone FROM admin.address a WHERE a.addrid = addr LIMIT 1;
+    END IF;
+  ELSE
+    UPDATE admin.patient SET patid = NEW.patient_id, patguid = NEW.patient_guid, chartnum = NEW.chart_num,
+        provid1 = CASE WHEN NEW.pri_provider_id IS DISTINCT FROM OLD.pri_provider_id THEN NEW.pri_provider_id ELSE NEW.provider_id END,
+        emailaddr = NEW.email, birthdate = NEW.birth_date, empid = NEW.employer_id, fax = NEW.fax, firstname = NEW.first_name,
+        firstvisit = NEW.first_visit_date, gender = NEW.gender, guarid = NEW.guar_id, lastmissedappt = NEW.last_missed_appointment,
+        lastname = NEW.last_name, lastvisitdate = NEW.last_visit_date, mi = NEW.mi, pager = NEW.mobile_phone,
+        missedappt = NEW.num_of_missed_appointments, otherphone = NEW.other_phone, prefname = NEW.preferred_name, provid2 = NEW.sec_provider_id,
+        priminsuredid = NEW.primdentalinsuredid, primmedinsuredid = NEW.primmedicalinsuredid, privacyflags = NEW.privacy_flags,
+        secinsuredid = NEW.secdentalinsuredid, secmedinsuredid = NEW.secmedicalinsuredid, ssn = NEW.social_sec_num, status = NEW.status,
+        title = NEW.title, workext = NEW.work_ext, workphone = NEW.work_phone
+      WHERE patid = OLD.patient_id RETURNING addrid INTO addr;
+    IF (NEW.address_line1, NEW.address_line2, NEW.city, NEW.state, NEW.zipcode, NEW.home_phone)
+        IS NOT DISTINCT FROM (OLD.address_line1, OLD.address_line2, OLD.city, OLD.state, OLD.zipcode, OLD.home_phone) THEN
+      RETURN NEW;
+    END IF;
+  END IF;
+  IF addr IS NOT NULL AND EXISTS (SELECT 1 FROM admin.address WHERE addrid = addr) THEN
+    -- An address row that another open transaction is writing is left to it (224's review writes the address in the
+    -- transaction that calls the patient's update, which writes it again on a connection of its own).
+    UPDATE admin.address SET street1 = NEW.address_line1, street2 = NEW.address_line2, city = NEW.city, state = NEW.state,
+        zipcode = NEW.zipcode, phone = NEW.home_phone WHERE addrid IN (SELECT x.addrid FROM admin.address x WHERE x.addrid = addr FOR UPDATE SKIP LOCKED);
+  ELSE
+    INSERT INTO admin.address (street1, street2, city, state, zipcode, phone)
+      VALUES (NEW.address_line1, NEW.address_line2, NEW.city, NEW.state, NEW.zipcode, NEW.home_phone) RETURNING addrid INTO addr;
+    UPDATE admin.patient SET addrid = addr WHERE patid = NEW.patient_id;
+  END IF;
+  RETURN NEW;
+END $$;
+CREATE OR REPLACE TRIGGER v_patient_write INSTEAD OF INSERT OR UPDATE OR DELETE ON admin.v_patient FOR EACH ROW EXECUTE FUNCTION admin.v_patient_write();
 -- v_PatientRecall
 CREATE TABLE IF NOT EXISTS admin.v_patient_recall ();
 ALTER TABLE admin.v_patient_recall ADD COLUMN IF NOT EXISTS due_date timestamp, ADD COLUMN IF NOT EXISTS first_name varchar, ADD COLUMN IF NOT EXISTS last_name varchar, ADD COLUMN IF NOT EXISTS patient_id integer, ADD COLUMN IF NOT EXISTS prov_id varchar, ADD COLUMN IF NOT EXISTS provider_first_name varchar, ADD COLUMN IF NOT EXISTS provider_last_name varchar, ADD COLUMN IF NOT EXISTS recall_description varchar, ADD COLUMN IF NOT EXISTS recall_type varchar;
@@ -867,7 +957,7 @@ ALTER TABLE admin.eobclaim ADD COLUMN IF NOT EXISTS rallatoclaimid integer GENER
 -- 230 Procedure Summary: a procedure code's condition flag is a BIT (the report's filter binds false).
 DO $$ BEGIN IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'proccode' AND column_name = 'condition') = 'smallint' THEN ALTER TABLE admin.proccode ALTER COLUMN condition TYPE boolean USING condition <> 0; END IF; END $$;
 -- A patient's preferred name is empty, not NULL, unless written so (223's FormatName_LFMP reads its length).
-ALTER TABLE admin.v_patient ALTER COLUMN preferred_name SET DEFAULT '';
+ALTER VIEW admin.v_patient ALTER COLUMN preferred_name SET DEFAULT '';
 ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';
 -- c-tree's appointment delete (018's AppointmentRecord.Delete/Purge: mode 1 a delete, 0 a purge): the appointment,
 -- its appointment-list row and its note go; both modes alike here.
@@ -928,11 +1018,10 @@ CREATE OR REPLACE FUNCTION admin.p_sp_editpatientappointment(_data varchar, _app
   WHERE l.apptid = s.apptid $$;
 -- 242 FamilyEdit: the queue of imported online payments whose patient reference a family edit points at the new guarantor.
 CREATE TABLE IF NOT EXISTS admin.onlinepaymentqueue (patientid varchar(64), patientname varchar(64));
--- 242 FamilyEdit: admin.v_patient stands in for the view over the patients, so a patient moved to another family
--- (admin.patient.guarid) is listed under that family there too.
-CREATE OR REPLACE FUNCTION admin.v_patient_follow_guarantor() RETURNS trigger LANGUAGE plpgsql AS $$
-BEGIN UPDATE admin.v_patient SET guar_id = NEW.guarid WHERE patient_id = NEW.patid; RETURN NEW; END $$;
-CREATE OR REPLACE TRIGGER v_patient_follow_guarantor AFTER UPDATE OF guarid ON admin.patient FOR EACH ROW EXECUTE FUNCTION admin.v_patient_follow_guarantor();
+-- 242 FamilyEdit: admin.v_patient is a view of admin.patient, so a patient moved to another family is listed under it there
+-- too; the trigger that copied admin.patient.guarid into the former v_patient table goes.
+DROP TRIGGER IF EXISTS v_patient_follow_guarantor ON admin.patient;
+DROP FUNCTION IF EXISTS admin.v_patient_follow_guarantor();
 
 -- ---- issue 29: 058 (Daily Huddle): a provider's default week and dated exceptions (Rallato.PORep.Practice.ProviderSchedule,
 -- ProviderScheduleException), the practice's dated exceptions (PracticeScheduleException: "call admin.sp_getpracticeschedexceptions(?, ?)";

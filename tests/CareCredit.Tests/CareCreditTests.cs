@@ -134,8 +134,8 @@ public class CareCreditTests : IDisposable
         Assert.Equal(99.5, prefill.PurchaseAmount);
         Assert.Null(prefill.RefundAmount);
 
-        // A full state name and a zip with letters are left blank; a return carries the refund amount.
-        Sql("UPDATE admin.v_patient SET state = ?, zipcode = ? WHERE patient_id = ?", "Idaho", "8370A", PatId);
+        // A state that is not two letters and a zip with letters are left blank; a return carries the refund amount.
+        Sql("UPDATE admin.v_patient SET state = ?, zipcode = ? WHERE patient_id = ?", "I", "8370A", PatId);
         prefill = CareCreditHelper.PreparePrefillRecord(new Patient(PatId), LandingPage.Return, 40);
         Assert.Null(prefill.State);
         Assert.Null(prefill.Zipcode);

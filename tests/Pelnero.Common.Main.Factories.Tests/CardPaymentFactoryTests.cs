@@ -272,10 +272,10 @@ namespace Pelnero.Common.Main.Factories.Tests
             };
             var statuses = Pelnero.DorroRix.Core.PaymentAgreements.ShowCreditCardPaymentAgreementsToProcessController.Factory.Make().Execute(agreements);
 
-            // The first stops at 144's check of the payment against the guarantor's account (no payment type or balance
-            // set up for it here), before the processor; the second at the removed card.
+            // The first passes 144's check of the payment against the guarantor's account and stops at the agreements'
+            // payment type (none set up here), before the processor; the second at the removed card.
             Assert.Equal(new[] { Pelnero.Common.Entities.ProcessStatus.Error, Pelnero.Common.Entities.ProcessStatus.Unsuccessful }, statuses.Select(x => x.Status).ToArray());
-            Assert.Equal(new[] { "Unable to process Payment Agreement with default payment settings. Please process the Payment Agreement through the Enter Payment window.",
+            Assert.Equal(new[] { "Payment type has not been selected in Pelnero Pay Setup. ",
                 "Declined. Credit card has been removed and is no longer saved for this account." }, outcome);
             Assert.Equal(new[] { "PaymentAgreementsWithCreditCardsToProcess:Process Due Amounts" }, seen);
         }

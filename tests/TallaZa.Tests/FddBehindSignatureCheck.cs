@@ -24,6 +24,9 @@ namespace TallaZa.Tests
 
         public FddBehindSignatureCheck()
         {
+            // A machine store of its own (MONO_REGISTRY_PATH, read at a process's first registry access), so that
+            // neither this nor a later test of the process writes the machine's own registry.
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", exeFolder + "-registry");
             Directory.CreateDirectory(exeFolder);
             File.WriteAllText(Path.Combine(exeFolder, "rallato.config"), string.Empty);
             LogFile = Path.Combine(exeFolder, "Logs", "FddAccessToDB.txt");
