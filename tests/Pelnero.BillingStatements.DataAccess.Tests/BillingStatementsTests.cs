@@ -110,6 +110,35 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
             Assert.Equal(new[] { 300m, -100m }, lines.Select(l => l.TotalAmount));
         }
 
+        // A finance charge as 144's charge task writes it and an adjustment posted through the ledger's Adjustment_View
+        // (p_sp_AddTransaction) are lines of the family's statement.
+        [Fact]
+        public void FinanceChargeAndAdjustmentAreStatementLines()
+        {
+            Sql("INSERT INTO admin.fulldef (defid, deftype, descript) VALUES (93, 9, '-Courtesy credit')");
+            // What a charge is posted against: the family's aging of the day and the provider's current totals.
+            Sql("UPDATE admin.aging SET agingdate = CURRENT_DATE WHERE guarid = ?", Guar);
+            Sql("INSERT INTO admin.totals (totalstype, yr, mon, provid, payments, paymentsytd, paymentsadj, paymentsadjytd, chargesadj, chargesadjytd, rec0, rec30, rec60, rec90, currentcreditbalance, payplan) VALUES (0, 0, 0, 'T188', 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0)");
+            try
+            {
+                using (Connection con = Manager.GetNewConnection())
+                {
+                    Assert.True(new Rallato.PORep.Finance.ChargesRecord { Patid = Guar, ChargeId = Guar, GuarantorId = Guar, PatientId = Guar, ChargeDate = DateTime.Today, Amount = 6m, ProviderId = "T188",
+                        ChargeClass = Rallato.Common.Progress.EProcLogClass.FinanceCharge, Chart_Status = Rallato.Common.Progress.EChartStatus.Financial }.Insert(con));
+                    Assert.True(new Rallato.PORep.Finance.AdjustmentRecord { PatId = Guar, Date = DateTime.Today, Amount = -25m, ProviderId = "T188", DefinitionId = 93 }.Insert(con));
+                }
+                var lines = Lines(Statement()).Skip(2).ToList();
+                Assert.Equal(new[] { "Finance Charge", "Courtesy credit" }, lines.Select(l => l.Description));
+                Assert.Equal(new[] { 6m, -25m }, lines.Select(l => l.TotalAmount));
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
+                Sql("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = 93");
+                Sql("DELETE FROM admin.totals WHERE provid = 'T188'");
+            }
+        }
+
         [Fact]
         public void RendersTheStatementFromTheHtmlTemplate()
         {
@@ -120,6 +149,7 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
             Assert.Contains("Statement for Stan Statement", html);
             Assert.Contains("Check payment Ch # 1234", html);
             Assert.Contains("Amount due 200.00", html);
+            Assert.Contains("31-60 300.00", html);
             Assert.Contains("1 Main St", new HtmlStatementFormatService(new HtmlTemplateDao()).FormatStatement(statement, sender, 42, StatementType.DLSTM1, "#336699", true));
         }
 

@@ -52,7 +52,7 @@ namespace RptPracticeDiagnostic.Tests
                 Id + 1, Id, Id, today, today, Provider,
                 Id + 2, Id, Id, today, today, Provider,
                 Id + 3, Id, Id, lastMonth, lastMonth, Provider);
-            Sql("INSERT INTO admin.inspayment_view (paymentid, patid, guarid, paymentdate, createdate, provid, amt) VALUES (?, ?, ?, ?, ?, ?, -100)", Id, Id, Id, today, today, Provider);
+            Sql("INSERT INTO admin.inspayment_view (paymentid, patid, guarid, paymentdate, createdate, provid, amt) VALUES (?, ?, ?, ?, ?, ?, -100)", Id + 4, Id, Id, today, today, Provider);
 
             Data = new DatabaseData();
             Data.LoadDialogData();
@@ -88,7 +88,7 @@ namespace RptPracticeDiagnostic.Tests
         {
             Data.ClearMemory();
             RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", oldOccTypes);
-            Sql("DELETE FROM admin.inspayment_view WHERE paymentid = ?", Id);
+            Sql("DELETE FROM admin.inspayment_view WHERE paymentid = ?", Id + 4);
             Sql("DELETE FROM admin.fullproclog WHERE procid BETWEEN ? AND ?", Id, Id + 3);
             Sql("DELETE FROM admin.patient WHERE patid = ?", Id);
             Sql("DELETE FROM admin.proccode WHERE proccodeid = ?", Id);
@@ -134,6 +134,26 @@ namespace RptPracticeDiagnostic.Tests
             DataRow patients = report.Tables["PracticeTotals"].Rows.Cast<DataRow>().Single(r => (string)r["Name"] == "Collections from Patients");
             Assert.Equal(Rallato.ReportBase.Utilities.GetMoneyString(80M, true), patients["Actual"]);
             Assert.Equal(Rallato.ReportBase.Utilities.GetMoneyString(40M, true), patients["PrevActual"]);
+            runner.ClearMemory();
+        }
+
+        /// <summary>
+        /// With no benchmarks of the practice's own in the data folder, the report reads the
+        /// defaults that ship with 169 through the XML engine (160): every value of each file
+        /// reaches the benchmarks, which the engine writes back as the same document.
+        /// </summary>
+        [Fact]
+        public void DefaultBenchmarksAreReadByTheEngine()
+        {
+            var runner = new KeyPerformanceRunner(f.Data.m_allProviders, f.Data);
+            object formatter = typeof(KeyPerformanceRunner).GetField("m_formatter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(runner);
+            foreach (string kind in new[] { "Prod", "Other" })
+            {
+                var file = (System.Xml.XmlDocument)formatter.GetType().GetField("m_xml" + kind + "Doc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(formatter);
+                object benchmarks = formatter.GetType().GetField(kind == "Prod" ? "m_productionBenchmarks" : "m_otherBenchmarks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(formatter);
+                Assert.EndsWith("Default" + kind + "Benchmark.xml", file.BaseURI);
+                Assert.Equal(file.InnerXml, new Rallato.XMLEngine.XLMGenerator().ToXML(benchmarks));
+            }
             runner.ClearMemory();
         }
     }

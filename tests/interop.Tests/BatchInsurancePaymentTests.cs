@@ -3,6 +3,8 @@ using System.Collections;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ClaimsApi.Dao.ClaimStatus;
+using Pelnero.DataAccess.Faircom;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
@@ -13,7 +15,7 @@ namespace interop.Tests
     /// <summary>
     /// 144's batch insurance payment window as the native ledger opens it (Module1._ShowBatchInsurancePaymentsDialog,
     /// electronic EOBs): the test's remittance pays the test's claim; a negative paid amount is refused, then the
-    /// EOB's amounts are posted.
+    /// EOB's amounts are posted: a ledger credit that 266's claim status reads as the claim's payment.
     /// </summary>
     public unsafe class BatchInsurancePaymentTests
     {
@@ -106,11 +108,14 @@ namespace interop.Tests
                 Assert.Contains("Negative value not allowed", refused);
                 Assert.NotEqual(0, postedId);
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.inspayment_view WHERE claimid = ?", Claim)));
-                Assert.Equal(170m, Convert.ToDecimal(Scalar("SELECT amt FROM admin.inspayment_view WHERE claimid = ?", Claim)));
+                Assert.Equal(-170m, Convert.ToDecimal(Scalar("SELECT amt FROM admin.fullproclog WHERE claimid = ? AND proclogclass = 3 AND chartstatus = 90", Claim)));
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("SELECT amtpriminspaid FROM admin.fullproclog WHERE procid = ?", Proc1)));
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT status FROM admin.claim WHERE claimid = ?", Claim)));
                 Assert.Equal(170m, Convert.ToDecimal(Scalar("SELECT totalreceived FROM admin.claim WHERE claimid = ?", Claim)));
                 Assert.Equal(1, Convert.ToInt32(Scalar("SELECT estatus FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim)));
+                var claimInfo = new ClaimStatusDao().GetClaimRecordInformation(Claim, new ConnectionDao().Get());
+                Assert.True(claimInfo.ClaimHasPayment);
+                Assert.False(claimInfo.IsHistory);
             }
             finally
             {

@@ -204,7 +204,7 @@ namespace AccountAPI
                     ClaimId = claim.ClaimId,
                     InsPayType = EPaymentType.CheckPayment,
                     Date = date,
-                    Amount = total,
+                    Amount = -total, // a credit in the ledger, as the readers of insurance payments take it
                     CheckNumber = checkNum,
                 };
                 byte[] bank = Encoding.ASCII.GetBytes(bankNum);
