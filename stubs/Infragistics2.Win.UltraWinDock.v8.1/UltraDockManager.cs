@@ -257,7 +257,9 @@ namespace Infragistics.Win.UltraWinDock
 				if (pane is DockableControlPane controlPane && !OnBeforeShowFlyout(controlPane))
 					return;
 				Control content = BuildPane(pane);
-				content.Size = (pane as DockableControlPane)?.FlyoutSize ?? pane.Size;
+				Size size = (pane as DockableControlPane)?.FlyoutSize ?? pane.Size;
+				// A side of -1 (the designer's) takes the length of the edge that the pane flies out from.
+				content.Size = new Size(size.Width > 0 ? size.Width : button.Parent.Width, size.Height > 0 ? size.Height : button.Parent.Height);
 				ToolStripDropDown flyout = new ToolStripDropDown { AutoClose = true };
 				flyout.Items.Add(new ToolStripControlHost(content) { AutoSize = false, Size = content.Size });
 				flyout.Show(button, new Point(button.Width, 0));

@@ -296,9 +296,25 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			set
 			{
 				_activeItem = value;
-				if (_itemList != null && value != null && value.Group == ActiveGroup)
-					_itemList.SelectedItem = value;
+				SelectActiveItem();
 			}
+		}
+
+		/// <summary>
+		/// The list box shows the active item once it is tall enough for one: Mono's ListBox, given a
+		/// selection while it has no height, scrolls past its items and throws at the next change.
+		/// </summary>
+		private void SelectActiveItem()
+		{
+			if (_itemList != null && _activeItem != null && _activeItem.Group == ActiveGroup && _itemList.ClientSize.Height >= _itemList.ItemHeight)
+				_itemList.SelectedItem = _activeItem;
+		}
+
+		/// <summary>Once laid out, the list box may have grown tall enough for the active item.</summary>
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			SelectActiveItem();
 		}
 
 		/// <summary>Shows the items again (the bar draws each change at once).</summary>
@@ -361,8 +377,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
 			foreach (UltraExplorerBarItem item in group.Items)
 				_itemList.Items.Add(item);
 			_itemList.EndUpdate();
-			if (_activeItem != null && _activeItem.Group == group)
-				_itemList.SelectedItem = _activeItem;
+			SelectActiveItem();
 			_itemList.Visible = true;
 			_itemList.BringToFront();
 		}

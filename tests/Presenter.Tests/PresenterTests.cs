@@ -111,6 +111,11 @@ public class PresenterTests : IDisposable
         throw new MissingMemberException(owner.GetType().Name, name);
     }
 
+    private static IEnumerable<Control> Descendants(Control parent)
+    {
+        return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+    }
+
     private static void Call(object owner, string name, params object[] args)
     {
         owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
@@ -176,7 +181,8 @@ public class PresenterTests : IDisposable
         Image played = Get<Image>(Get<object>(form, "guru"), "currentMedia");
         Assert.Equal(new Size(40, 30), played.Size);
 
-        Get<Infragistics.Win.UltraWinDock.UltraDockManager>(form, "ultraDockManager1").PaneFromKey("PatEdPane").Pin();
+        // The pane is flown out from its tab, as the user opens it on a fresh layout.
+        Descendants(form).OfType<Button>().Single(b => b.Text == "Patient Education").PerformClick();
         Application.DoEvents();
         patientedu topics = Get<patientedu>(form, "patientedu3");
         UltraExplorerBar bar = Get<UltraExplorerBar>(topics, "patEduExplore");
@@ -185,9 +191,13 @@ public class PresenterTests : IDisposable
         Assert.Equal("Crowns", bar.Groups[CategoryId.ToString()].Text);
 
         Get<object>(form, "guru").GetType().GetField("currentMedia", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Get<object>(form, "guru"), null);
-        // Both topics are listed in the bar; a double click on one plays it.
+        // Both topics are listed in the bar, in room enough to show them, and the categories after theirs
+        // (Uncategorized comes last); a double click on one plays it.
         ListBox listed = Get<ListBox>(bar, "_itemList");
         Assert.Equal(2, listed.Items.Count);
+        Assert.True(listed.ClientSize.Height >= 2 * listed.ItemHeight, listed.Size.ToString());
+        Assert.NotNull(bar.Groups["100"]);
+        Assert.Same(bar.ActiveItem, listed.SelectedItem);
         listed.SelectedItem = item;
         Call(listed, "OnDoubleClick", EventArgs.Empty);
         Assert.Equal(new Size(40, 30), Get<Image>(Get<object>(form, "guru"), "currentMedia").Size);
