@@ -1194,15 +1194,29 @@ BEGIN
   IF id IS NULL THEN RAISE EXCEPTION 'no patient %', _patientguid; END IF;
   IF COALESCE(_note, '') <> '' THEN INSERT INTO admin.fullnotes (notetype, noteid, notedate, notetext) VALUES (49, id, LOCALTIMESTAMP, _note); END IF;
 END $$;
--- A family's adjustment (018's AdjustmentRecord.Insert, ProcLog XML): the adjustment row (class 2); answers its id.
+-- A family's adjustment (018's AdjustmentRecord.Insert, ProcLog XML): the adjustment row (class 2); answers its id. The caller
+-- updates neither aging nor totals, so the transaction does, as 018's TotalsRecord posts an adjustment: the family's aging recalculated,
+-- the adjustment's provider's current charge (above 0) or credit (below 0) adjustments, the guarantor's primary provider's aging bins
+-- and credit balance by the aging's change.
 CREATE OR REPLACE PROCEDURE admin.p_sp_addtransaction(_xml varchar, INOUT adjustmentid integer DEFAULT NULL) LANGUAGE plpgsql AS $$
+DECLARE g integer; prov varchar; a numeric; o admin.aging; n admin.aging;
 BEGIN
   INSERT INTO admin.adjustment_view (patid, guarid, claimid, adjustmentdate, adjustmentclass, payadjustpatid, adjustmentorder, provid, history, amt, createdate, isdorrorix, surfm)
   SELECT p, (SELECT g.guarid FROM admin.patient g WHERE g.patid = p), COALESCE(admin.xml_value(_xml, 'ClaimId')::integer, 0), admin.xml_value(_xml, 'procDate')::timestamp,
       2, COALESCE(admin.xml_value(_xml, 'ProccodeId')::integer, 0), admin.xml_value(_xml, 'ProcLogOrder')::smallint, admin.xml_value(_xml, 'Provid'), false,
       admin.xml_value(_xml, 'Amt')::numeric, LOCALTIMESTAMP, COALESCE(admin.xml_value(_xml, 'isdorrorix')::boolean, false), COALESCE(admin.xml_value(_xml, 'surfm')::boolean::integer, 0)
   FROM (SELECT admin.xml_value(_xml, 'PatId')::integer AS p) x
-  RETURNING adjustment_view.adjustmentid INTO adjustmentid;
+  RETURNING adjustment_view.adjustmentid, adjustment_view.guarid, adjustment_view.provid, adjustment_view.amt INTO adjustmentid, g, prov, a;
+  SELECT * INTO o FROM admin.aging WHERE guarid = g;
+  CALL admin.p_sp_recalculateaging(g);
+  SELECT * INTO n FROM admin.aging WHERE guarid = g;
+  UPDATE admin.totals SET chargesadj = chargesadj + GREATEST(a, 0), chargesadjytd = chargesadjytd + GREATEST(a, 0),
+      paymentsadj = paymentsadj + LEAST(a, 0), paymentsadjytd = paymentsadjytd + LEAST(a, 0)
+    WHERE totalstype = 0 AND yr = 0 AND mon = 0 AND provid = prov;
+  UPDATE admin.totals SET rec0 = rec0 + n.aging0to30 - COALESCE(o.aging0to30, 0), rec30 = rec30 + n.aging31to60 - COALESCE(o.aging31to60, 0),
+      rec60 = rec60 + n.aging61to90 - COALESCE(o.aging61to90, 0), rec90 = rec90 + n.aging91plus - COALESCE(o.aging91plus, 0),
+      currentcreditbalance = currentcreditbalance + LEAST(n.aging0to30, 0) - LEAST(COALESCE(o.aging0to30, 0), 0)
+    WHERE totalstype = 0 AND yr = 0 AND mon = 0 AND provid = (SELECT provid1 FROM admin.patient WHERE guarid = g AND isguar = 1);
 END $$;
 -- A payment's change and removal (018's PaymentRecord with its stored procedure; the payments are ledger rows, admin.payment_view).
 CREATE OR REPLACE FUNCTION admin.p_sp_editpayment(_data varchar, _note varchar, _executinguser varchar) RETURNS void LANGUAGE sql AS $$

@@ -52,9 +52,9 @@ namespace Rallato.AccountAPI.Tests
         {
             Sql("DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid IN (?, ?))", Guar, Child);
             Sql("DELETE FROM admin.creditcardreceipt WHERE patientid IN (?, ?)", Guar, Child);
+            Sql("DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT procid FROM admin.fullproclog WHERE guarid = ?)", Guar);
+            Sql("DELETE FROM admin.entitylink WHERE patientid IN (SELECT procid FROM admin.fullproclog WHERE guarid = ?)", Guar);
             Sql("DELETE FROM admin.fullproclog WHERE guarid = ?", Guar);
-            Sql("DELETE FROM admin.fullnotes WHERE notetype = 1 AND noteid IN (SELECT adjustmentid FROM admin.adjustment_view WHERE guarid = ?)", Guar);
-            Sql("DELETE FROM admin.adjustment_view WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.aging WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.pmtagree WHERE guarid = ?", Guar);
             Sql("DELETE FROM admin.totals WHERE provid = 'T144'");
@@ -102,6 +102,11 @@ namespace Rallato.AccountAPI.Tests
                 Assert.True(manager.CreateAdjustments(list, DateTime.Today));
                 using (Connection con = Manager.GetNewConnection())
                     Assert.Equal("T144 40.0000 T145 -40.0000", con.ExecuteSQLScalarQuery("SELECT string_agg(provid || ' ' || amt, ' ' ORDER BY provid) FROM admin.adjustment_view WHERE guarid = ?", new SPParamTuple("@g", Guar)));
+                // Read back from the ledger, as the window opened again lists them: no provider is left in credit; the provider's
+                // current totals take the charge adjustment (the transaction's own work).
+                Assert.All(new Rallato.AccountAPI.AllocateCreditBalances.Managers.CreditBalanceManager(new Rallato.AccountAPI.AllocateCreditBalance.Models.PatientsModel(Guar),
+                    new Rallato.AccountAPI.AllocateCreditBalance.Models.ProvidersModel()).GetCreditBalanceList(), b => Assert.Equal(0m, b.Balance));
+                Assert.Equal(40m, Convert.ToDecimal(Scalar("SELECT chargesadj FROM admin.totals WHERE provid = 'T144' AND totalstype = 0")));
             }
             finally
             {

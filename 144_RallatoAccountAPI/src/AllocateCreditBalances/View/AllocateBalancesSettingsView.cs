@@ -22,11 +22,18 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.View
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = false;
             _allocateBalancesView = new AllocateBalancesView { Location = new Point(8, 8) };
-            ClientSize = new Size(Math.Max(_allocateBalancesView.Width + 16, 320), _allocateBalancesView.Height + 56);
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Size = new Size(75, 23) };
             var cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Size = new Size(75, 23) };
-            cancel.Location = new Point(ClientSize.Width - 83, ClientSize.Height - 33);
-            ok.Location = new Point(cancel.Left - 81, cancel.Top);
+            // The view grows once it is laid out (its group box and table size to their contents),
+            // so the dialog and its buttons follow it.
+            void FitToView()
+            {
+                ClientSize = new Size(Math.Max(_allocateBalancesView.Width + 16, 320), _allocateBalancesView.Height + 56);
+                cancel.Location = new Point(ClientSize.Width - 83, ClientSize.Height - 33);
+                ok.Location = new Point(cancel.Left - 81, cancel.Top);
+            }
+            FitToView();
+            _allocateBalancesView.SizeChanged += delegate { FitToView(); };
             Controls.AddRange(new Control[] { _allocateBalancesView, ok, cancel });
             AcceptButton = ok;
             CancelButton = cancel;
