@@ -58,7 +58,7 @@ namespace interop.Tests
             Clean();
             Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid) VALUES (?, ?, ?, true, 1, 'Batchley', 'Bea', 0, 0, 0, 0)", Guar, Guar, Guar);
             Sql("INSERT INTO admin.inscarrier (insid, insconame) VALUES (?, 'Batch Dental Co')", Carrier);
-            Sql("INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, totalreceived, claimguid) VALUES (?, 2, 1, 3, 0, ?, ?, ?, ?, 0, current_date - 20, current_date - 21, 250, 180, 0, ?)", Claim, Guar, Guar, Guar, Carrier, "G" + Claim);
+            Sql("INSERT INTO admin.claim (claimid, claimtype, status, sentclaimstatus, instype, guarid, patid, inspartyid, insid, secinsid, datesent, dateofclaim, totalbilled, est, totalreceived, claimguid, provid) VALUES (?, 2, 1, 3, 0, ?, ?, ?, ?, 0, current_date - 20, current_date - 21, 250, 180, 0, ?, 'BIP1')", Claim, Guar, Guar, Guar, Carrier, "G" + Claim);
             Sql("INSERT INTO admin.fullproclog (procid, guarid, patid, amt, proclogclass, chartstatus, procdate, claimid, proccodeid, amtpriminspaid) VALUES (?, ?, ?, 150, 9, 102, current_date - 21, ?, 0, 0), (?, ?, ?, 100, 9, 102, current_date - 21, ?, 0, 0)", Proc1, Guar, Guar, Claim, Proc2, Guar, Guar, Claim);
             Sql("INSERT INTO admin.claimproceduresx_view (procid, theclaimsclaimid, claimid, adacode, amt, amtpreauth, amtpriminspaid, procdate, patid, guarid, insid, instype, status, proccodeid, proclogorder) VALUES (?, ?, ?, 'D2391', 150, 0, 0, current_date - 21, ?, ?, ?, 0, 1, 0, 1), (?, ?, ?, 'D1110', 100, 0, 0, current_date - 21, ?, ?, ?, 0, 1, 0, 2)",
                 Proc1, Claim, Claim, Guar, Guar, Carrier, Proc2, Claim, Claim, Guar, Guar, Carrier);
@@ -109,6 +109,9 @@ namespace interop.Tests
                 Assert.NotEqual(0, postedId);
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.inspayment_view WHERE claimid = ?", Claim)));
                 Assert.Equal(-170m, Convert.ToDecimal(Scalar("SELECT amt FROM admin.fullproclog WHERE claimid = ? AND proclogclass = 3 AND chartstatus = 90", Claim)));
+                // It lands with the claim's provider and the day it was entered, as the payment searches and reports read it.
+                Assert.Equal("BIP1", Scalar("SELECT provid FROM admin.inspayment_view WHERE claimid = ?", Claim));
+                Assert.Equal(DateTime.Today, Convert.ToDateTime(Scalar("SELECT createdate FROM admin.inspayment_view WHERE claimid = ?", Claim)).Date);
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("SELECT amtpriminspaid FROM admin.fullproclog WHERE procid = ?", Proc1)));
                 Assert.Equal(2, Convert.ToInt32(Scalar("SELECT status FROM admin.claim WHERE claimid = ?", Claim)));
                 Assert.Equal(170m, Convert.ToDecimal(Scalar("SELECT totalreceived FROM admin.claim WHERE claimid = ?", Claim)));

@@ -116,6 +116,18 @@ namespace Rallato.PORep.Finance
         }
 
         /// <summary>
+        /// Gets or sets the provider the payment is credited to
+        /// </summary>
+        [ColumnMapping("ProvId")]
+        public String ProviderId { get; set; }
+
+        /// <summary>
+        /// Gets or sets the date the payment was entered
+        /// </summary>
+        [ColumnMapping("CreateDate")]
+        public DateTime CreateDate { get; set; }
+
+        /// <summary>
         /// Gets or sets the Family linkage
         /// </summary>
         [ColumnMapping("FamLink")]

@@ -204,6 +204,8 @@ namespace AccountAPI
                     ClaimId = claim.ClaimId,
                     InsPayType = EPaymentType.CheckPayment,
                     Date = date,
+                    ProviderId = claim.ProviderId,
+                    CreateDate = DateTime.Now,
                     Amount = -total, // a credit in the ledger, as the readers of insurance payments take it
                     CheckNumber = checkNum,
                 };
