@@ -1,12 +1,14 @@
 using System.Drawing;
 using System.Xml.Serialization;
+using Rallato.XMLEngine;
 
 namespace Rallato.Shared.Settings.Chart
 {
 	/// <summary>
 	/// One set of chart display settings (colours, background, tooth set), as the chart saves it
-	/// in its layout (XML).
+	/// in its layout and theme files (160's XML engine).
 	/// </summary>
+	[XMLDocument("DisplayTheme")]
 	public partial class XMLDisplayTheme
 	{
 		public XMLDisplayTheme()
@@ -26,17 +28,17 @@ namespace Rallato.Shared.Settings.Chart
 			TeethSet = EToothSets.Shaded;
 		}
 
-		[XmlIgnore] public Color TreatmentPlanColor { get; set; }
-		[XmlIgnore] public Color CompletedWorkColor { get; set; }
-		[XmlIgnore] public Color ExistingWorkColor { get; set; }
-		[XmlIgnore] public Color ExistingOtherWorkColor { get; set; }
-		[XmlIgnore] public Color ConditionColor { get; set; }
-		[XmlIgnore] public Color InnerColor { get; set; }
-		[XmlIgnore] public Color GingivaColor { get; set; }
-		[XmlIgnore] public Color SelectionColor { get; set; }
-		[XmlIgnore] public Color NumberColor { get; set; }
+		[XmlIgnore, XMLSingleNode("TreatmentPlanColor")] public Color TreatmentPlanColor { get; set; }
+		[XmlIgnore, XMLSingleNode("CompletedWorkColor")] public Color CompletedWorkColor { get; set; }
+		[XmlIgnore, XMLSingleNode("ExistingWorkColor")] public Color ExistingWorkColor { get; set; }
+		[XmlIgnore, XMLSingleNode("ExistingOtherWorkColor")] public Color ExistingOtherWorkColor { get; set; }
+		[XmlIgnore, XMLSingleNode("ConditionColor")] public Color ConditionColor { get; set; }
+		[XmlIgnore, XMLSingleNode("InnerColor")] public Color InnerColor { get; set; }
+		[XmlIgnore, XMLSingleNode("GingivaColor")] public Color GingivaColor { get; set; }
+		[XmlIgnore, XMLSingleNode("SelectionColor")] public Color SelectionColor { get; set; }
+		[XmlIgnore, XMLSingleNode("NumberColor")] public Color NumberColor { get; set; }
 
-		// Colours go to XML as ARGB numbers.
+		// Colours as ARGB numbers, for XmlSerializer.
 		public int TreatmentPlanArgb { get { return TreatmentPlanColor.ToArgb(); } set { TreatmentPlanColor = Color.FromArgb(value); } }
 		public int CompletedWorkArgb { get { return CompletedWorkColor.ToArgb(); } set { CompletedWorkColor = Color.FromArgb(value); } }
 		public int ExistingWorkArgb { get { return ExistingWorkColor.ToArgb(); } set { ExistingWorkColor = Color.FromArgb(value); } }
@@ -47,10 +49,10 @@ namespace Rallato.Shared.Settings.Chart
 		public int SelectionArgb { get { return SelectionColor.ToArgb(); } set { SelectionColor = Color.FromArgb(value); } }
 		public int NumberArgb { get { return NumberColor.ToArgb(); } set { NumberColor = Color.FromArgb(value); } }
 
-		public bool ShowGingivaLines { get; set; }
-		public EBackgroundStyle BackgroundStyle { get; set; }
-		public bool ShowLandRLegend { get; set; }
-		public EToothSets TeethSet { get; set; }
+		[XMLSingleNode("ShowGingivaLines")] public bool ShowGingivaLines { get; set; }
+		[XMLSingleNode("BackgroundStyle")] public EBackgroundStyle BackgroundStyle { get; set; }
+		[XMLSingleNode("ShowLandRLegend")] public bool ShowLandRLegend { get; set; }
+		[XMLSingleNode("TeethSet")] public EToothSets TeethSet { get; set; }
 
 		/// <summary>The flags of every setting in which this theme differs from <paramref name="other"/>.</summary>
 		public EChangedSettingsFlag Differences(XMLDisplayTheme other)

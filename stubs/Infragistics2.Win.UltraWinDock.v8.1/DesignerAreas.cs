@@ -11,6 +11,7 @@ namespace Infragistics.Win.UltraWinDock
 		public DockAreaContainerBase()
 		{
 			Size = System.Drawing.Size.Empty;
+			Visible = false;   // also when the designer leaves it at its default visibility
 		}
 
 		public UltraDockManager Owner { get; set; }

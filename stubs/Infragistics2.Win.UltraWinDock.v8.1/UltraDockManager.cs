@@ -1,7 +1,8 @@
 // Stand-in for Infragistics' UltraDockManager: a component that keeps dock areas of panes and
 // lays them out in its host control with the framework's own controls: each area a panel on its
 // side with a splitter (or a tool window when floating), split groups as nested panels, tab
-// groups as a TabControl, and unpinned panes as buttons that fly the pane out.
+// groups as a TabControl, and unpinned panes as buttons that fly the pane out from its edge; an area
+// whose shown panes are all unpinned takes only a strip of those buttons on its edge.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -17,6 +18,7 @@ namespace Infragistics.Win.UltraWinDock
 		private readonly List<DockablePaneBase> knownPanes = new List<DockablePaneBase>();
 		private readonly List<Control> builtControls = new List<Control>();
 		private readonly Dictionary<DockAreaPane, Form> floatingForms = new Dictionary<DockAreaPane, Form>();
+		private readonly Dictionary<DockedLocation, Panel> tabStrips = new Dictionary<DockedLocation, Panel>();
 		private int initializing;
 		private bool refreshing;
 
@@ -103,6 +105,7 @@ namespace Infragistics.Win.UltraWinDock
 			try
 			{
 				ClearBuilt();
+				tabStrips.Clear();
 				foreach (DockAreaPane area in DockAreas)
 				{
 					if (!area.IsVisible || !area.Panes.Any(p => p.IsVisible))
@@ -111,12 +114,26 @@ namespace Infragistics.Win.UltraWinDock
 							hidden.Hide();
 						continue;
 					}
-					Control content = BuildGroup(area);
 					if (area.DockedLocation == DockedLocation.Floating)
-						ShowFloating(area, content);
+					{
+						ShowFloating(area, BuildGroup(area));
+						continue;
+					}
+					if (floatingForms.TryGetValue(area, out Form form))
+						form.Hide();
+					if (area.Panes.Any(p => p.IsVisible && p.Pinned))
+						DockInHost(area, BuildGroup(area));
 					else
-						DockInHost(area, content);
+						foreach (DockablePaneBase pane in area.Panes.Where(p => p.IsVisible))
+						{
+							Control tab = BuildFlyoutButton(pane, true);
+							TabStrip(area).Controls.Add(tab);
+							tab.BringToFront();   // after the tabs before it on the strip
+						}
 				}
+				// The strips of unpinned tabs lie on the edges, outside the areas; toolbars (a toolbars manager's panels) keep the outer edges.
+				foreach (Control edge in tabStrips.Values.Concat<Control>(host.Controls.OfType<ToolStripPanel>().ToList()))
+					edge.SendToBack();
 			}
 			finally
 			{
@@ -130,16 +147,7 @@ namespace Infragistics.Win.UltraWinDock
 
 		private void DockInHost(DockAreaPane area, Control content)
 		{
-			if (floatingForms.TryGetValue(area, out Form form))
-				form.Hide();
-			DockStyle dock;
-			switch (area.DockedLocation)
-			{
-				case DockedLocation.DockedBottom: dock = DockStyle.Bottom; break;
-				case DockedLocation.DockedLeft: dock = DockStyle.Left; break;
-				case DockedLocation.DockedRight: dock = DockStyle.Right; break;
-				default: dock = DockStyle.Top; break;
-			}
+			DockStyle dock = DockOf(area);
 			content.Dock = dock;
 			content.Size = area.Size;
 			content.SizeChanged += (s, e) => area.SizeFromLayout(content.Size);
@@ -147,9 +155,29 @@ namespace Infragistics.Win.UltraWinDock
 			// Added splitter first, then the area, so the area lies nearer the edge.
 			AddBuilt(host, splitter);
 			AddBuilt(host, content);
-			// Toolbars (a toolbars manager's panels) keep the outer edges.
-			foreach (ToolStripPanel toolbars in host.Controls.OfType<ToolStripPanel>().ToList())
-				toolbars.SendToBack();
+		}
+
+		private static DockStyle DockOf(DockAreaPane area)
+		{
+			switch (area.DockedLocation)
+			{
+				case DockedLocation.DockedBottom: return DockStyle.Bottom;
+				case DockedLocation.DockedLeft: return DockStyle.Left;
+				case DockedLocation.DockedRight: return DockStyle.Right;
+				default: return DockStyle.Top;
+			}
+		}
+
+		/// <summary>The strip of unpinned panes' tabs on the area's edge, as thick as a tab.</summary>
+		private Panel TabStrip(DockAreaPane area)
+		{
+			if (!tabStrips.TryGetValue(area.DockedLocation, out Panel strip))
+			{
+				strip = new Panel { Dock = DockOf(area), Size = new Size(22, 22) };
+				AddBuilt(host, strip);
+				tabStrips[area.DockedLocation] = strip;
+			}
+			return strip;
 		}
 
 		private void ShowFloating(DockAreaPane area, Control content)
@@ -211,7 +239,7 @@ namespace Infragistics.Win.UltraWinDock
 					panel.Controls.Add(new Splitter { Dock = dock });
 			}
 			foreach (DockablePaneBase pane in shown.Except(pinned))
-				panel.Controls.Add(BuildFlyoutButton(pane));
+				panel.Controls.Add(BuildFlyoutButton(pane, false));
 			return panel;
 		}
 
@@ -249,9 +277,22 @@ namespace Infragistics.Win.UltraWinDock
 			return caption;
 		}
 
-		private Control BuildFlyoutButton(DockablePaneBase pane)
+		/// <summary>
+		/// The button of an unpinned pane: in its area's panel, or a tab in its edge's strip (read downwards on a
+		/// left or right edge); a click flies the pane out from the edge into the host.
+		/// </summary>
+		private Control BuildFlyoutButton(DockablePaneBase pane, bool tab)
 		{
-			Button button = new Button { Text = pane.TextTab, Dock = DockStyle.Top, Height = 22 };
+			DockablePaneBase area = pane;
+			while (area.Parent != null)
+				area = area.Parent;
+			DockedLocation edge = (area as DockAreaPane)?.DockedLocation ?? DockedLocation.DockedLeft;
+			bool side = edge == DockedLocation.DockedLeft || edge == DockedLocation.DockedRight;
+			Button button = tab && side ? new SideTab() : new Button();
+			button.Text = pane.TextTab;
+			int length = TextRenderer.MeasureText(button.Text, button.Font).Width + 16;
+			button.Dock = tab && !side ? DockStyle.Left : DockStyle.Top;
+			button.Size = tab && side ? new Size(22, length) : new Size(length, 22);
 			button.Click += (s, e) =>
 			{
 				if (pane is DockableControlPane controlPane && !OnBeforeShowFlyout(controlPane))
@@ -260,11 +301,32 @@ namespace Infragistics.Win.UltraWinDock
 				Size size = (pane as DockableControlPane)?.FlyoutSize ?? pane.Size;
 				// A side of -1 (the designer's) takes the length of the edge that the pane flies out from.
 				content.Size = new Size(size.Width > 0 ? size.Width : button.Parent.Width, size.Height > 0 ? size.Height : button.Parent.Height);
-				ToolStripDropDown flyout = new ToolStripDropDown { AutoClose = true };
+				ToolStripDropDown flyout = openFlyout = new ToolStripDropDown { AutoClose = true };
 				flyout.Items.Add(new ToolStripControlHost(content) { AutoSize = false, Size = content.Size });
-				flyout.Show(button, new Point(button.Width, 0));
+				// From the edge into the host, along the edge from the start of the strip or panel.
+				switch (edge)
+				{
+					case DockedLocation.DockedRight: flyout.Show(button, new Point(-content.Width, -button.Top)); break;
+					case DockedLocation.DockedBottom: flyout.Show(button, new Point(-button.Left, -content.Height)); break;
+					case DockedLocation.DockedTop: flyout.Show(button, new Point(-button.Left, button.Height)); break;
+					default: flyout.Show(button, new Point(button.Width, -button.Top)); break;
+				}
 			};
 			return button;
+		}
+
+		/// <summary>A tab on a left or right edge: its caption reads downwards.</summary>
+		private class SideTab : Button
+		{
+			protected override void OnPaint(PaintEventArgs e)
+			{
+				ControlPaint.DrawButton(e.Graphics, ClientRectangle, ButtonState.Normal);
+				e.Graphics.TranslateTransform(Width, 0);
+				e.Graphics.RotateTransform(90);
+				using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+				using (Brush brush = new SolidBrush(ForeColor))
+					e.Graphics.DrawString(Text, Font, brush, new RectangleF(0, 0, Height, Width), format);
+			}
 		}
 
 		/// <summary>
@@ -290,6 +352,7 @@ namespace Infragistics.Win.UltraWinDock
 		}
 
 		private Panel parking;
+		private ToolStripDropDown openFlyout;
 		private readonly HashSet<DockableControlPane> watched = new HashSet<DockableControlPane>();
 
 		/// <summary>Raises PaneActivate/PaneDeactivate as the pane's control gains or loses the focus.</summary>
@@ -309,7 +372,8 @@ namespace Infragistics.Win.UltraWinDock
 
 		private void ClearBuilt()
 		{
-			// The panes' controls outlive the layout: they wait, hidden, in the host before the frames go.
+			// The panes' controls outlive the layout: they wait, hidden, in the host before the frames go (a pane flown out closes).
+			openFlyout?.Close();
 			foreach (DockableControlPane pane in ControlPanes)
 				Park(pane.Control);
 			foreach (Control control in builtControls)

@@ -43,24 +43,20 @@ namespace Infragistics.Win.UltraWinEditors
 		public new UIElementBorderStyle BorderStyle
 		{
 			get { return borderStyle; }
-			set
-			{
-				borderStyle = value;
-				switch (value)
-				{
-					case UIElementBorderStyle.None:
-					case UIElementBorderStyle.Default:
-						base.BorderStyle = System.Windows.Forms.BorderStyle.None;
-						break;
-					case UIElementBorderStyle.Solid:
-					case UIElementBorderStyle.Dotted:
-						base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-						break;
-					default:
-						base.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-						break;
-				}
-			}
+			set { borderStyle = value; Invalidate(); }
+		}
+
+		/// <summary>
+		/// Draws the border on the picture's edge: the window's own border style would give the box a new window
+		/// (under Mono), which loses a double click whose first click changed the border.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (borderStyle == UIElementBorderStyle.Solid || borderStyle == UIElementBorderStyle.Dotted)
+				ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.WindowFrame, borderStyle == UIElementBorderStyle.Solid ? ButtonBorderStyle.Solid : ButtonBorderStyle.Dotted);
+			else if (borderStyle != UIElementBorderStyle.None && borderStyle != UIElementBorderStyle.Default)
+				ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, borderStyle == UIElementBorderStyle.Etched ? Border3DStyle.Etched : borderStyle == UIElementBorderStyle.Inset ? Border3DStyle.Sunken : Border3DStyle.Raised);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -10,6 +11,7 @@ using Rallato.Common.Mouth;
 using Rallato.Controls.ClinicalNotes;
 using Rallato.Persist.Core;
 using Rallato.POAssist;
+using Rallato.Shared.Settings.Chart;
 using Xunit;
 
 /// <summary>
@@ -56,6 +58,11 @@ public class ChartTests : IDisposable
 
     private static void Cleanup()
     {
+        // The chart saves its startup layout on closing; each test starts from the default one.
+        string cust = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Pelnero", "Cust");
+        if (System.IO.Directory.Exists(cust))
+            foreach (string file in System.IO.Directory.GetFiles(cust, "Chart.*Startup"))
+                System.IO.File.Delete(file);
         Sql("DELETE FROM admin.clinicalnote WHERE patid = ?", PatId);
         Sql("DELETE FROM admin.fullproclog WHERE patid = ?", PatId);
         Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", PatId);
@@ -121,6 +128,27 @@ public class ChartTests : IDisposable
         Click("TreatmentPlanMenuItem");
         // The state goes back to "none" after posting, as auto charting is off.
         Assert.True(((StateButtonTool)Get<UltraToolbarsManager>("ToolbarsManager").Tools["ToggleStateButton"]).Checked);
+    }
+
+    // Job: the chart's layout (241's layout manager) is saved on closing and applied at the next start, its display theme with it.
+    [Fact]
+    public void TheStartupLayoutBringsBackTheChartsDisplayTheme()
+    {
+        var layouts = Get<Rallato.SettingsEngine.Layouts.LayoutManager>("m_layoutManager");
+        XMLDisplayTheme before = ChartAppearance.TheInstance.CurrentTheme;
+        try
+        {
+            ChartAppearance.TheInstance.CurrentTheme = new XMLDisplayTheme { TreatmentPlanColor = Color.Lime, ShowGingivaLines = false };
+            Assert.True(layouts.SaveAsStartupLayout());
+            ChartAppearance.TheInstance.CurrentTheme = new XMLDisplayTheme();
+            Assert.True(layouts.ApplyStartupLayout());
+            Assert.Equal(Color.Lime, ChartAppearance.TheInstance.CurrentTheme.TreatmentPlanColor);
+            Assert.False(ChartAppearance.TheInstance.CurrentTheme.ShowGingivaLines);
+        }
+        finally
+        {
+            ChartAppearance.TheInstance.CurrentTheme = before;
+        }
     }
 
     [Fact]

@@ -153,6 +153,14 @@ public class PresenterTests : IDisposable
     }
 
     [Fact]
+    public void Viewer_HasTheMiddleOfTheWindow_InTheFreshLayout()
+    {
+        PresenterMainForm form = Launch();
+        Control viewer = Get<Control>(form, "guru");
+        Assert.True(viewer.Width > form.ClientSize.Width / 2 && form.ClientRectangle.Contains(viewer.Bounds), viewer.Bounds + " in " + form.ClientSize);
+    }
+
+    [Fact]
     public void CaseOutline_IsTheDefaultOutlineKeptWithTheCase_AndPresentsTheCaseDetail()
     {
         PresenterMainForm form = Launch();
