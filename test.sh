@@ -19,7 +19,7 @@ for t in *.Tests.dll; do
   # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
   # opening: it runs with its backslash names as they are (see the README).
   if [ "$t" = iCATClient.Tests.dll ]; then iomap=; else iomap=all; fi
-  # A runner that hangs is stopped after 15 minutes and counts as failed (no summary). Mono may also hang
+  # A runner that hangs is stopped after 25 minutes (the Chart's tests take about 15) and counts as failed (no summary). Mono may also hang
   # unloading the tests' AppDomain after the last test (its timer scheduler faults on the unloaded domain's
   # timers): a minute after the runner reports the assembly finished, it is stopped, and the tests are
   # counted from its per-test lines.
@@ -29,7 +29,7 @@ for t in *.Tests.dll; do
   while kill -0 $pid 2>/dev/null; do
     sleep 0.2; waited=$((waited + 1))   # fifths of a second
     if [ $finished -eq 0 ] && grep -qE "^  Finished: +${t%.dll}\$" "$log"; then finished=$waited; fi
-    if [ $waited -ge 4500 ] || { [ $finished -gt 0 ] && [ $((waited - finished)) -ge 300 ]; }; then kill -9 $pid; break; fi
+    if [ $waited -ge 7500 ] || { [ $finished -gt 0 ] && [ $((waited - finished)) -ge 300 ]; }; then kill -9 $pid; break; fi
   done
   wait $pid 2>/dev/null
   out="$(grep -vE '\[(STARTING|FINISHED)\]' "$log")"
