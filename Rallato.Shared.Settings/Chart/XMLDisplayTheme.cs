@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Xml.Serialization;
 using Rallato.XMLEngine;
 
 namespace Rallato.Shared.Settings.Chart
@@ -28,26 +27,15 @@ namespace Rallato.Shared.Settings.Chart
 			TeethSet = EToothSets.Shaded;
 		}
 
-		[XmlIgnore, XMLSingleNode("TreatmentPlanColor")] public Color TreatmentPlanColor { get; set; }
-		[XmlIgnore, XMLSingleNode("CompletedWorkColor")] public Color CompletedWorkColor { get; set; }
-		[XmlIgnore, XMLSingleNode("ExistingWorkColor")] public Color ExistingWorkColor { get; set; }
-		[XmlIgnore, XMLSingleNode("ExistingOtherWorkColor")] public Color ExistingOtherWorkColor { get; set; }
-		[XmlIgnore, XMLSingleNode("ConditionColor")] public Color ConditionColor { get; set; }
-		[XmlIgnore, XMLSingleNode("InnerColor")] public Color InnerColor { get; set; }
-		[XmlIgnore, XMLSingleNode("GingivaColor")] public Color GingivaColor { get; set; }
-		[XmlIgnore, XMLSingleNode("SelectionColor")] public Color SelectionColor { get; set; }
-		[XmlIgnore, XMLSingleNode("NumberColor")] public Color NumberColor { get; set; }
-
-		// Colours as ARGB numbers, for XmlSerializer.
-		public int TreatmentPlanArgb { get { return TreatmentPlanColor.ToArgb(); } set { TreatmentPlanColor = Color.FromArgb(value); } }
-		public int CompletedWorkArgb { get { return CompletedWorkColor.ToArgb(); } set { CompletedWorkColor = Color.FromArgb(value); } }
-		public int ExistingWorkArgb { get { return ExistingWorkColor.ToArgb(); } set { ExistingWorkColor = Color.FromArgb(value); } }
-		public int ExistingOtherWorkArgb { get { return ExistingOtherWorkColor.ToArgb(); } set { ExistingOtherWorkColor = Color.FromArgb(value); } }
-		public int ConditionArgb { get { return ConditionColor.ToArgb(); } set { ConditionColor = Color.FromArgb(value); } }
-		public int InnerArgb { get { return InnerColor.ToArgb(); } set { InnerColor = Color.FromArgb(value); } }
-		public int GingivaArgb { get { return GingivaColor.ToArgb(); } set { GingivaColor = Color.FromArgb(value); } }
-		public int SelectionArgb { get { return SelectionColor.ToArgb(); } set { SelectionColor = Color.FromArgb(value); } }
-		public int NumberArgb { get { return NumberColor.ToArgb(); } set { NumberColor = Color.FromArgb(value); } }
+		[XMLSingleNode("TreatmentPlanColor")] public Color TreatmentPlanColor { get; set; }
+		[XMLSingleNode("CompletedWorkColor")] public Color CompletedWorkColor { get; set; }
+		[XMLSingleNode("ExistingWorkColor")] public Color ExistingWorkColor { get; set; }
+		[XMLSingleNode("ExistingOtherWorkColor")] public Color ExistingOtherWorkColor { get; set; }
+		[XMLSingleNode("ConditionColor")] public Color ConditionColor { get; set; }
+		[XMLSingleNode("InnerColor")] public Color InnerColor { get; set; }
+		[XMLSingleNode("GingivaColor")] public Color GingivaColor { get; set; }
+		[XMLSingleNode("SelectionColor")] public Color SelectionColor { get; set; }
+		[XMLSingleNode("NumberColor")] public Color NumberColor { get; set; }
 
 		[XMLSingleNode("ShowGingivaLines")] public bool ShowGingivaLines { get; set; }
 		[XMLSingleNode("BackgroundStyle")] public EBackgroundStyle BackgroundStyle { get; set; }

@@ -275,7 +275,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             // The first passes 144's check of the payment against the guarantor's account and stops at the agreements'
             // payment type (none set up here), before the processor; the second at the removed card.
             Assert.Equal(new[] { Pelnero.Common.Entities.ProcessStatus.Error, Pelnero.Common.Entities.ProcessStatus.Unsuccessful }, statuses.Select(x => x.Status).ToArray());
-            Assert.Equal(new[] { "Payment type has not been selected in Pelnero Pay Setup. ",
+            Assert.Equal(new[] { $"Payment type has not been selected in {BrivinoProductFactory.ApplicationName} Setup. ",
                 "Declined. Credit card has been removed and is no longer saved for this account." }, outcome);
             Assert.Equal(new[] { "PaymentAgreementsWithCreditCardsToProcess:Process Due Amounts" }, seen);
         }
