@@ -42,6 +42,51 @@ namespace RptDailyHuddle
                 totalSeen += provider.TotalProviderPatientsSeen;
             }
 
+            ProductionData production = all.ProductionData;
+            if (m_databaseData.m_filterOptions.Production)
+            {
+                AddRow("Production", "Total Provider Production", Money(production.m_prevDayTotalProviderProduction),
+                    Money(production.m_todayTotalProviderProduction), Money(production.m_MTD_TotalProviderProduction),
+                    Money(production.m_scheduledTotalProviderProduction), Money(Sum(p => p.TotalProviderProduction)), string.Empty);
+                AddRow("Production", "Practice Goal", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
+                    Money(all.totalPracticeGoalsAmount));
+            }
+
+            if (m_databaseData.m_filterOptions.Collections)
+            {
+                CollectionsData collections = all.m_collectionsData;
+                AddRow("Collections", "Total Collections", Money(collections.prevDayTotalCollections), string.Empty,
+                    Money(collections.MTD_totalCollections), string.Empty, string.Empty, string.Empty);
+                AddRow("Collections", "% of Production", collections.prevDayTotalCollections_percent + "%", string.Empty,
+                    collections.MTD_totalCollections_percent + "%", string.Empty, string.Empty, string.Empty);
+            }
+
+            if (m_databaseData.m_filterOptions.CaseAcceptance)
+            {
+                AddRow("Case Acceptance", "Amount of Tx Diagnosed", Money(production.m_prevDayTotalAmountOfTxDiagnosed), string.Empty,
+                    Money(production.m_MTD_totalAmountOfTxDiagnosed), string.Empty, string.Empty, string.Empty);
+                AddRow("Case Acceptance", "Amount of Tx Accepted", Money(production.m_prevDayTotalAmountOfTxAccepted), string.Empty,
+                    Money(production.m_MTD_totalAmountOfTxAccepted), string.Empty, string.Empty, string.Empty);
+            }
+
+            if (m_databaseData.m_filterOptions.NewPatients)
+            {
+                AddCountRow("New Patients", "# of New Patients Seen/Scheduled", p => p.prevDayProviderNewPatients, p => p.todayProviderNewPatients,
+                    p => p.MTD_providerNewPatients, p => p.scheduledProviderNewPatients, p => p.TotalProviderNewPatients);
+                AddCountRow("New Patients", "# of New Patients Referred BY Patient", p => p.prevDayProviderNewPatientsReferredBYPatient,
+                    p => p.todayProviderNewPatientsReferredBYPatient, p => p.MTD_providerNewPatientsReferredBYPatient,
+                    p => p.scheduledProviderNewPatientsReferredBYPatient, p => p.TotalProviderNewPatientsReferredBYPatient);
+                AddCountRow("New Patients", "# of New Patients Referred BY Doctor/Person", p => p.prevDayProviderNewPatientsReferredBYDrPerson,
+                    p => p.todayProviderNewPatientsReferredBYDrPerson, p => p.MTD_providerNewPatientsReferredBYDrPerson,
+                    p => p.scheduledProviderNewPatientsReferredBYDrPerson, p => p.TotalProviderNewPatientsReferredBYDrPerson);
+                AddCountRow("New Patients", "# of New Patients Referred BY Marketing", p => p.prevDayProviderNewPatientsReferredBYMarketing,
+                    p => p.todayProviderNewPatientsReferredBYMarketing, p => p.MTD_providerNewPatientsReferredBYMarketing,
+                    p => p.scheduledProviderNewPatientsReferredBYMarketing, p => p.TotalProviderNewPatientsReferredBYMarketing);
+                AddCountRow("New Patients", "# of New Patients Referred BY all", p => p.prevDayProviderNewPatientsReferredBYAll,
+                    p => p.todayProviderNewPatientsReferredBYAll, p => p.MTD_providerNewPatientsReferredBYAll,
+                    p => p.scheduledProviderNewPatientsReferredBYAll, p => p.TotalProviderNewPatientsReferredBYAll);
+            }
+
             if (m_databaseData.m_filterOptions.Scheduling)
             {
                 AddRow("Scheduling", "# of Patients Seen/Scheduled", prevSeen.ToString(), todaySeen.ToString(),
@@ -56,12 +101,26 @@ namespace RptDailyHuddle
                     Utilities.GetMoneyString(all.todayHygienistUnfilledHours), Utilities.GetMoneyString(all.MTD_HygienistUnfilledHours),
                     Utilities.GetMoneyString(all.scheduledHygienistUnfilledHours), Utilities.GetMoneyString(all.totalHygienistUnfilledHours), string.Empty);
             }
+        }
 
-            if (m_databaseData.m_filterOptions.Production)
-            {
-                AddRow("Production", "Practice Goal", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-                    Utilities.GetMoneyString(all.totalPracticeGoalsAmount, true));
-            }
+        private static string Money(decimal amount)
+        {
+            return Utilities.GetMoneyString(amount, true);
+        }
+
+        private decimal Sum(Func<ProviderData, decimal> figure)
+        {
+            decimal sum = 0;
+            foreach (ProviderData provider in m_databaseData.m_allProviders.m_providerCollection)
+                sum += figure(provider);
+            return sum;
+        }
+
+        private void AddCountRow(string section, string rowName, Func<ProviderData, decimal> priorDay, Func<ProviderData, decimal> today,
+            Func<ProviderData, decimal> mtd, Func<ProviderData, decimal> scheduled, Func<ProviderData, decimal> total)
+        {
+            AddRow(section, rowName, Sum(priorDay).ToString(), Sum(today).ToString(), Sum(mtd).ToString(),
+                Sum(scheduled).ToString(), Sum(total).ToString(), string.Empty);
         }
 
         private void AddRow(string section, string rowName, string priorDay, string today, string mtd,

@@ -15,8 +15,9 @@ namespace RptDailyHuddle.Tests
 {
     /// <summary>
     /// A dentist with two patients seen today (one new, one with two missed appointments who asked for
-    /// no phone calls) and one tomorrow, on the practice database stand-in (db/setup.sh must have run;
-    /// needs a display). The report's data is loaded once, as the report's own steps load it.
+    /// no phone calls) and one tomorrow, and an insurance payment entered today, on the practice database
+    /// stand-in (db/setup.sh must have run; needs a display). The report's data is loaded once, as the
+    /// report's own steps load it.
     /// </summary>
     public class HuddleFixture : IDisposable
     {
@@ -44,6 +45,7 @@ namespace RptDailyHuddle.Tests
                 "(?, CURRENT_DATE, 10, 30, 12, ?, 'OP1', ?, 'Huddleton, Bob', 250.00, 0, 'Filling', 1, 0, 0), " +
                 "(?, CURRENT_DATE + 1, 8, 0, 6, ?, 'OP1', ?, 'Huddleton, Bob', 80.00, 0, 'Recheck', 1, 0, 0)",
                 Id, Provider, Id, Id + 1, Provider, Id + 1, Id + 2, Provider, Id + 1);
+            Sql("INSERT INTO admin.inspayment_view (paymentid, patid, guarid, claimid, paymentdate, provid, history, amt, createdate, checknum) VALUES (?, ?, ?, 0, CURRENT_DATE, ?, false, -225.00, CURRENT_DATE, '')", Id, Id, Id, Provider);
 
             Data = new DatabaseData();
             Data.LoadDialogData();
@@ -74,6 +76,7 @@ namespace RptDailyHuddle.Tests
 
         public void Dispose()
         {
+            Sql("DELETE FROM admin.fullproclog WHERE procid = ?", Id);
             Sql("DELETE FROM admin.appt WHERE apptid BETWEEN ? AND ?", Id, Id + 2);
             Sql("DELETE FROM admin.patient WHERE patid BETWEEN ? AND ?", Id, Id + 1);
             Sql("DELETE FROM admin.provider_view WHERE provid = ?", Provider);
@@ -127,6 +130,15 @@ namespace RptDailyHuddle.Tests
             Assert.Equal(f.Provider + " - Dana Huddle", row["RowName"]);
             Assert.Equal("370.00", row["Today"]);
             Assert.Equal("450.00", row["Scheduled"]);
+        }
+
+        [Fact]
+        public void HuddleSummaryHoldsTheChosenSectionsFigures()
+        {
+            var rows = Rows(new HuddleSummaryFormatter(f.Data).m_HuddleSummaryDataSet, "RowInformation").ToDictionary(r => (string)r["RowName"]);
+            Assert.Equal("370.00", rows["Total Provider Production"]["Today"]);
+            Assert.Equal("225.00", rows["Total Collections"]["MTD"]);
+            Assert.Equal("1", rows["# of New Patients Seen/Scheduled"]["Today"]);
         }
 
         [Fact]
