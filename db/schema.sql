@@ -965,9 +965,11 @@ ALTER TABLE admin.eobclaim ADD COLUMN IF NOT EXISTS rallatoclaimid integer GENER
 
 -- 230 Procedure Summary: a procedure code's condition flag is a BIT (the report's filter binds false).
 DO $$ BEGIN IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'proccode' AND column_name = 'condition') = 'smallint' THEN ALTER TABLE admin.proccode ALTER COLUMN condition TYPE boolean USING condition <> 0; END IF; END $$;
--- A patient's preferred name is empty, not NULL, unless written so (223's FormatName_LFMP reads its length).
+-- A patient's preferred name, middle initial, e-mail and phones are empty, not NULL, unless written so (223's
+-- FormatName_LFMP and 058's PatientData read their length).
 ALTER VIEW admin.v_patient ALTER COLUMN preferred_name SET DEFAULT '';
-ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '';
+ALTER TABLE admin.patient ALTER COLUMN prefname SET DEFAULT '', ALTER COLUMN mi SET DEFAULT '', ALTER COLUMN emailaddr SET DEFAULT '',
+  ALTER COLUMN workphone SET DEFAULT '', ALTER COLUMN fax SET DEFAULT '', ALTER COLUMN pager SET DEFAULT '', ALTER COLUMN otherphone SET DEFAULT '';
 -- c-tree's appointment delete (018's AppointmentRecord.Delete/Purge: mode 1 a delete, 0 a purge): the appointment,
 -- its appointment-list row and its note go; both modes alike here.
 -- A function, as the ODBC driver turns its call into a SELECT.
