@@ -36,6 +36,8 @@ namespace SearchPayments
         private readonly SearchPaymentCache cache = new SearchPaymentCache();
         private List<SearchPaymentHybrid> found = new List<SearchPaymentHybrid>();
         private int printedRows;
+        /// <summary>A printed row: measured to fit, so not clipped (Mono's print surface draws no clipped text).</summary>
+        private static readonly StringFormat RowFormat = new StringFormat(StringFormatFlags.NoClip);
 
         public SearchPaymentsForm()
         {
@@ -201,14 +203,24 @@ namespace SearchPayments
         {
             using (var font = new Font("Arial", 8))
             {
-                float y = e.MarginBounds.Top;
+                // Drawn in points (the margins are in hundredths of an inch): Mono's print surface draws text where it measures it only in points.
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                var margins = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
+                float y = margins.Top;
                 SearchPaymentInfo criteria = Criteria;
-                e.Graphics.DrawString(Caption + "  " + (criteria.AllDatesFrom ? "All" : criteria.DateFrom.ToShortDateString()) + " - " + (criteria.AllDatesTo ? "All" : criteria.DateTo.ToShortDateString()), font, Brushes.Black, e.MarginBounds.Left, y);
+                e.Graphics.DrawString(Caption + "  " + (criteria.AllDatesFrom ? "All" : criteria.DateFrom.ToShortDateString()) + " - " + (criteria.AllDatesTo ? "All" : criteria.DateTo.ToShortDateString()), font, Brushes.Black, margins.Left, y);
                 y += font.GetHeight(e.Graphics) * 2;
-                while (printedRows < found.Count && y < e.MarginBounds.Bottom)
+                while (printedRows < found.Count)
                 {
-                    e.Graphics.DrawString(string.Join("  ", Cells(found[printedRows])), font, Brushes.Black, e.MarginBounds.Left, y);
-                    y += font.GetHeight(e.Graphics);
+                    // The row wraps within the margins; one that would pass the bottom margin goes on the next page.
+                    string row = string.Join("  ", Cells(found[printedRows]));
+                    float height = e.Graphics.MeasureString(row, font, (int)margins.Width, RowFormat).Height;
+                    if (y + height > margins.Bottom)
+                    {
+                        break;
+                    }
+                    e.Graphics.DrawString(row, font, Brushes.Black, new RectangleF(margins.Left, y, margins.Width, height), RowFormat);
+                    y += height;
                     printedRows++;
                 }
                 e.HasMorePages = printedRows < found.Count;
