@@ -25,10 +25,17 @@ namespace Infragistics.Win.UltraWinDock
 		{
 		}
 
+		/// <summary>The pane's control; one taken off leaves the pane's frame, so the frame does not dispose it with itself.</summary>
 		public Control Control
 		{
 			get { return control; }
-			set { control = value; Changed(); }
+			set
+			{
+				if (control != null && control != value)
+					control.Parent?.Controls.Remove(control);
+				control = value;
+				Changed();
+			}
 		}
 
 		/// <summary>The size of the pane while it flies out unpinned.</summary>

@@ -151,6 +151,24 @@ public class ChartTests : IDisposable
         }
     }
 
+    // Job: closing the chart writes its startup layout; the next chart applies it and lists the patient's procedures.
+    [Fact]
+    public void AChartStartedFromTheStartupLayoutListsTheProgressNotes()
+    {
+        ChooseTeethAndCodes(new[] { EToothPosition.Position3 }, "D2740");
+        Click("TreatmentPlanStateButton");
+        _form.Close();
+        using (var again = new ChartForm())
+        {
+            again.Show();
+            Application.DoEvents();
+            again.SetStartupPatient(PatId);
+            Application.DoEvents();
+            var notes = (Rallato.Controls.ProgressNotes.ProgressNotes)typeof(ChartForm).GetField("ProgressNotes", Any).GetValue(again);
+            Assert.Contains(notes.ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 3);
+        }
+    }
+
     [Fact]
     public void AnUnknownCodeIsNotPosted()
     {

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
@@ -180,6 +181,21 @@ public class SettingsEngineTests : IDisposable
             Assert.Contains("missing-class", host.Removed);
             Assert.Contains("ledger-only", host.Removed);
             Assert.False(ThirdPartyControlIntegrator.AttachComponent("ledger-only"));
+
+            // The next chart window, whose startup layout put the pane back closed: View > Windows shows it with its panel.
+            using (var next = new ChartHost())
+            {
+                var area = new DockAreaPane(DockedLocation.DockedRight);
+                next.DockManager.DockAreas.Add(area);
+                var laidOut = new DockableControlPane(smartImage);
+                area.Panes.Add(laidOut);
+                laidOut.Close();
+                ThirdPartyControlIntegrator.ApplyComponents(next, EPelneroModule.Chart);
+                typeof(UltraToolbarsManager).GetMethod("OnToolClick", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolBase) }, null)
+                    .Invoke(next.ToolbarsManager, new object[] { next.ToolbarsManager.Tools[smartImage] });
+                Assert.True(laidOut.IsVisible);
+                Assert.IsType<Automator.ChartPanel>(laidOut.Control);
+            }
         }
     }
 }

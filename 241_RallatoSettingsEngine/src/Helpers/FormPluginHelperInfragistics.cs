@@ -60,6 +60,9 @@ namespace Rallato.SettingsEngine.Helpers
         {
             if (_dockManager == null)
                 return false;
+            // A pane that a layout put back is the plug-in's too: its menu button shows it.
+            if (!_panels.Contains(key))
+                _panels.Add(key);
             if (PanelExist(key))
                 return true;
 
@@ -70,8 +73,6 @@ namespace Rallato.SettingsEngine.Helpers
             }
             DockableControlPane pane = GetPane(key) ?? new DockableControlPane(key);
             _defaultArea.Panes.Add(pane);
-            if (!_panels.Contains(key))
-                _panels.Add(key);
             return true;
         }
 
