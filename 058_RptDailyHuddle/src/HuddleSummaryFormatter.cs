@@ -45,28 +45,30 @@ namespace RptDailyHuddle
             ProductionData production = all.ProductionData;
             if (m_databaseData.m_filterOptions.Production)
             {
-                AddRow("Production", "Total Provider Production", Money(production.m_prevDayTotalProviderProduction),
-                    Money(production.m_todayTotalProviderProduction), Money(production.m_MTD_TotalProviderProduction),
-                    Money(production.m_scheduledTotalProviderProduction), Money(Sum(p => p.TotalProviderProduction)), string.Empty);
+                AddRow("Production", "Total Provider Production", Utilities.GetMoneyString(production.m_prevDayTotalProviderProduction, true),
+                    Utilities.GetMoneyString(production.m_todayTotalProviderProduction, true),
+                    Utilities.GetMoneyString(production.m_MTD_TotalProviderProduction, true),
+                    Utilities.GetMoneyString(production.m_scheduledTotalProviderProduction, true),
+                    Utilities.GetMoneyString(Sum(p => p.TotalProviderProduction), true), string.Empty);
                 AddRow("Production", "Practice Goal", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty,
-                    Money(all.totalPracticeGoalsAmount));
+                    Utilities.GetMoneyString(all.totalPracticeGoalsAmount, true));
             }
 
             if (m_databaseData.m_filterOptions.Collections)
             {
                 CollectionsData collections = all.m_collectionsData;
-                AddRow("Collections", "Total Collections", Money(collections.prevDayTotalCollections), string.Empty,
-                    Money(collections.MTD_totalCollections), string.Empty, string.Empty, string.Empty);
+                AddRow("Collections", "Total Collections", Utilities.GetMoneyString(collections.prevDayTotalCollections, true), string.Empty,
+                    Utilities.GetMoneyString(collections.MTD_totalCollections, true), string.Empty, string.Empty, string.Empty);
                 AddRow("Collections", "% of Production", collections.prevDayTotalCollections_percent + "%", string.Empty,
                     collections.MTD_totalCollections_percent + "%", string.Empty, string.Empty, string.Empty);
             }
 
             if (m_databaseData.m_filterOptions.CaseAcceptance)
             {
-                AddRow("Case Acceptance", "Amount of Tx Diagnosed", Money(production.m_prevDayTotalAmountOfTxDiagnosed), string.Empty,
-                    Money(production.m_MTD_totalAmountOfTxDiagnosed), string.Empty, string.Empty, string.Empty);
-                AddRow("Case Acceptance", "Amount of Tx Accepted", Money(production.m_prevDayTotalAmountOfTxAccepted), string.Empty,
-                    Money(production.m_MTD_totalAmountOfTxAccepted), string.Empty, string.Empty, string.Empty);
+                AddRow("Case Acceptance", "Amount of Tx Diagnosed", Utilities.GetMoneyString(production.m_prevDayTotalAmountOfTxDiagnosed, true), string.Empty,
+                    Utilities.GetMoneyString(production.m_MTD_totalAmountOfTxDiagnosed, true), string.Empty, string.Empty, string.Empty);
+                AddRow("Case Acceptance", "Amount of Tx Accepted", Utilities.GetMoneyString(production.m_prevDayTotalAmountOfTxAccepted, true), string.Empty,
+                    Utilities.GetMoneyString(production.m_MTD_totalAmountOfTxAccepted, true), string.Empty, string.Empty, string.Empty);
             }
 
             if (m_databaseData.m_filterOptions.NewPatients)
@@ -101,11 +103,6 @@ namespace RptDailyHuddle
                     Utilities.GetMoneyString(all.todayHygienistUnfilledHours), Utilities.GetMoneyString(all.MTD_HygienistUnfilledHours),
                     Utilities.GetMoneyString(all.scheduledHygienistUnfilledHours), Utilities.GetMoneyString(all.totalHygienistUnfilledHours), string.Empty);
             }
-        }
-
-        private static string Money(decimal amount)
-        {
-            return Utilities.GetMoneyString(amount, true);
         }
 
         private decimal Sum(Func<ProviderData, decimal> figure)

@@ -191,8 +191,8 @@ public class SettingsEngineTests : IDisposable
                 area.Panes.Add(laidOut);
                 laidOut.Close();
                 ThirdPartyControlIntegrator.ApplyComponents(next, EPelneroModule.Chart);
-                typeof(UltraToolbarsManager).GetMethod("OnToolClick", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolBase) }, null)
-                    .Invoke(next.ToolbarsManager, new object[] { next.ToolbarsManager.Tools[smartImage] });
+                typeof(FormPluginHelperInfragistics).GetMethod("bt_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(next.DockHand, new object[] { next.ToolbarsManager, new ToolClickEventArgs(next.ToolbarsManager.Tools[smartImage], null) });
                 Assert.True(laidOut.IsVisible);
                 Assert.IsType<Automator.ChartPanel>(laidOut.Control);
             }
