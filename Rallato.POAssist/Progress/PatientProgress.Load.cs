@@ -20,6 +20,8 @@ namespace Rallato.POAssist.Progress
                     return;
                 _patientId = value;
                 _loaded = false;
+                // The procedures are read at once: the chart's views hold this items object, not the getter.
+                LoadFromDatabase();
                 // Cases read before are read again in place, so that their listeners see the new patient's.
                 if (_treatmentCases != null)
                     _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.changePatient);
@@ -36,6 +38,7 @@ namespace Rallato.POAssist.Progress
         public void Reload()
         {
             _loaded = false;
+            LoadFromDatabase();
             if (_treatmentCases != null)
                 _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.ProcedureChanged);
         }

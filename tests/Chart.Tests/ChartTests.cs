@@ -64,12 +64,12 @@ public class ChartTests : IDisposable
             foreach (string file in System.IO.Directory.GetFiles(cust, "Chart.*Startup"))
                 System.IO.File.Delete(file);
         Sql("DELETE FROM admin.clinicalnote WHERE patid = ?", PatId);
-        Sql("DELETE FROM admin.fullproclog WHERE patid = ?", PatId);
+        Sql("DELETE FROM admin.fullproclog WHERE patid IN (?, ?)", PatId, PatId + 1);
         Sql("DELETE FROM admin.hhlinkpat_item WHERE patid = ?", PatId);
         Sql("DELETE FROM admin.hhitem WHERE itemid = ?", PatId);
         Sql("DELETE FROM admin.proccode WHERE proccodeid IN (?, ?)", CodeId, CodeId + 1);
         Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", PatId);
-        Sql("DELETE FROM admin.patient WHERE patid = ?", PatId);
+        Sql("DELETE FROM admin.patient WHERE patid IN (?, ?)", PatId, PatId + 1);
         Sql("DELETE FROM admin.rsc WHERE rscid = ?", Prov);
     }
 
@@ -151,12 +151,14 @@ public class ChartTests : IDisposable
         }
     }
 
-    // Job: closing the chart writes its startup layout; the next chart applies it and lists the patient's procedures.
+    // Job: closing the chart writes its startup layout; the next chart applies it and lists the patient's procedures,
+    // also when that layout holds the Treatment Cases pane closed (nothing then reads the patient's cases).
     [Fact]
     public void AChartStartedFromTheStartupLayoutListsTheProgressNotes()
     {
         ChooseTeethAndCodes(new[] { EToothPosition.Position3 }, "D2740");
         Click("TreatmentPlanStateButton");
+        Get<Infragistics.Win.UltraWinDock.UltraDockManager>("DockManager").PaneFromKey("PresenterPane").Close();
         _form.Close();
         using (var again = new ChartForm())
         {
@@ -167,6 +169,32 @@ public class ChartTests : IDisposable
             var notes = (Rallato.Controls.ProgressNotes.ProgressNotes)typeof(ChartForm).GetField("ProgressNotes", Any).GetValue(again);
             Assert.Contains(notes.ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 3);
         }
+    }
+
+    // Job: Select Pat picks another patient in the same window; the notes list and the chart paints that patient's work.
+    [Fact]
+    public void APatientChosenInTheChartHasTheirProceduresListedAndPainted()
+    {
+        Sql("INSERT INTO admin.patient (patid, guarid, lastname, firstname, status) VALUES (?, ?, ?, ?, ?)", PatId + 1, PatId + 1, "Chosenlater", "Cy", (short)1);
+        Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, provid, history, amt, createdate, toothrangestart, toothrangeend, chartstatus, proclogclass) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+            PatId + 1, PatId + 1, PatId + 1, DateTime.Today, CodeId, Prov, false, 900m, DateTime.Today, 14, 14, (short)'i', (short)0);
+        var picker = new Timer { Interval = 300 };
+        picker.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Select Patient").ToList())
+            {
+                f.Controls.OfType<TextBox>().Single().Text = "Chosenlater";
+                f.DialogResult = DialogResult.OK;
+            }
+        };
+        using (picker)
+        {
+            picker.Start();
+            Click("SelectPatMenuItem");
+        }
+
+        Assert.Contains(Get<Rallato.Controls.ProgressNotes.ProgressNotes>("ProgressNotes").ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 14);
+        Assert.NotEmpty(Get<Rallato.POAssist.Progress.ProgressFilter>("m_chartPaintFilter").MouthFilter[EToothPosition.Position14].PaintCodes);
     }
 
     [Fact]
