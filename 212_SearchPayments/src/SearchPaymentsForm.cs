@@ -179,7 +179,7 @@ namespace SearchPayments
             return new[]
             {
                 row.Date.ToShortDateString(), row.CreateDate.ToShortDateString(), row.PatientName, row.SubscriberName, row.PaymentDescription,
-                row.InsuranceCarrier, row.BankNumber, row.CheckNum, row.Amount, row.ProviderId,
+                row.InsuranceCarrier, row.BankNumber.TrimEnd('\0'), row.CheckNum, row.Amount, row.ProviderId,
             };
         }
 

@@ -29,11 +29,14 @@ namespace SearchPayments.Tests
             Run("INSERT INTO admin.claim (claimid, patid, guarid, inspartyid, insid) VALUES (9301, 9301, 9301, 9301, 9301)");
             Run("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, proclogorder, provid, history, amt, createdate, checknum, surfacestring, proclogclass, chartstatus, claimid) VALUES " +
                 "(9304, 9301, 9301, '2026-12-04', 0, 0, 'DDS1', false, 1234.56, '2026-12-04', 'TS9304', 'BNK-0456-7789', 3, 90, 9301)");
+            // A check payment entered with no bank number (NULL).
+            Run("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, proclogorder, provid, history, amt, createdate, checknum, proclogclass, chartstatus) VALUES " +
+                "(9305, 9301, 9301, '2026-12-05', 0, 201, 'DDS1', false, 88.88, '2026-12-05', 'TS9305', 1, 90)");
         }
 
         public void Dispose()
         {
-            Run("DELETE FROM admin.fullproclog WHERE procid IN (9301, 9302, 9303, 9304)");
+            Run("DELETE FROM admin.fullproclog WHERE procid IN (9301, 9302, 9303, 9304, 9305)");
             Run("DELETE FROM admin.claim WHERE claimid = 9301");
             Run("DELETE FROM admin.inscarrier WHERE insid = 9301");
             Run("DELETE FROM admin.patient WHERE patid = 9301");
@@ -74,6 +77,18 @@ namespace SearchPayments.Tests
         [Fact]
         public void APrintedRowKeepsEveryColumnWithinTheMargins()
         {
+            Assert.InRange(RightmostInkOfPrintedCheck("TS9304"), 450, 539);
+        }
+
+        // The row of a payment without a bank number goes on past its description (x 321) to its check, amount and provider (x 442).
+        [Fact]
+        public void APrintedPaymentWithoutABankNumberKeepsItsLastColumns()
+        {
+            Assert.InRange(RightmostInkOfPrintedCheck("TS9305"), 400, 539);
+        }
+
+        private static int RightmostInkOfPrintedCheck(string checkNum)
+        {
             var form = new SearchPaymentsForm();
             var page = new Bitmap(612, 792);
             page.SetResolution(72, 72);
@@ -82,7 +97,7 @@ namespace SearchPayments.Tests
             {
                 ((CheckBox)form.Controls.Find("checkAllDatesFrom", true).Single()).Checked = true;
                 ((CheckBox)form.Controls.Find("checkAllDatesTo", true).Single()).Checked = true;
-                form.Controls.Find("textCheckNum", true).Single().Text = "TS9304";
+                form.Controls.Find("textCheckNum", true).Single().Text = checkNum;
                 ((Button)form.Controls.Find("buttonSearch", true).Single()).PerformClick();
                 args.Graphics.Clear(Color.White);
                 typeof(SearchPaymentsForm).GetMethod("PrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, args });
@@ -93,7 +108,7 @@ namespace SearchPayments.Tests
             Application.Run(form);
 
             Assert.False(args.HasMorePages);
-            Assert.InRange((from x in Enumerable.Range(0, 612) from y in Enumerable.Range(0, 792) where page.GetPixel(x, y).R < 128 select x).Max(), 450, 539);
+            return (from x in Enumerable.Range(0, 612) from y in Enumerable.Range(0, 792) where page.GetPixel(x, y).R < 128 select x).Max();
         }
     }
 }
