@@ -55,6 +55,8 @@ namespace Rallato.POAssist.Progress
         {
             FilterModified?.Invoke(this, e);
             FilterModifiedEvent?.Invoke(this, e);
+            if (_mouth != null)
+                RepaintMouth(EInfoChangedReason.FilterModified);
         }
 
         protected bool DateIsInRange(DateTime date)
@@ -105,34 +107,69 @@ namespace Rallato.POAssist.Progress
             }
         }
 
-        /// <summary>The 32 tooth positions with the paint of the procedures that the view shows.</summary>
+        private ChartMouthFilter _mouth;
+
+        /// <summary>
+        /// The 32 tooth positions with the paint of the procedures that the view shows: one mouth that
+        /// the filter keeps and paints again (its InfoChangedEvent) as the view or its items change.
+        /// </summary>
         public ChartMouthFilter MouthFilter
         {
             get
             {
-                ChartMouthFilter mouth = new ChartMouthFilter();
-                foreach (ProcedureContainer item in FilteredProcedures)
+                if (_mouth == null)
                 {
-                    if (item.ToothNumber < 1 || item.ToothNumber > 32)
-                        continue;
-                    string surface = (item.Surface ?? string.Empty).ToUpperInvariant();
-                    PaintInformation paint = new PaintInformation
+                    _mouth = new ChartMouthFilter();
+                    if (_filterItems is ProgressItems items)
                     {
-                        PaintType = item.GetProcedureCode().PaintId,
-                        ChartStatus = item.ChartStatus,
-                        Mesial = surface.Contains("M"),
-                        Occulsal = surface.Contains("O") || surface.Contains("I"),
-                        Distal = surface.Contains("D"),
-                        Lingual = surface.Contains("L"),
-                        Facial = surface.Contains("F") || surface.Contains("B"),
-                        Classfive = surface.Contains("5"),
-                    };
-                    DisplayTooth tooth = mouth[(EToothPosition)item.ToothNumber];
-                    List<PaintInformation> codes = new List<PaintInformation>(tooth.PaintCodes);
-                    codes.Add(paint);
-                    tooth.PaintCodes = codes.ToArray();
+                        // Held weakly: a filter made for one print leaves the patient's items once it is dropped.
+                        WeakReference<ProgressFilter> filter = new WeakReference<ProgressFilter>(this);
+                        InfoChanged repaint = null;
+                        repaint = (sender, e) =>
+                        {
+                            if (filter.TryGetTarget(out ProgressFilter target))
+                                target.RepaintMouth(EInfoChangedReason.ProcedureChanged);
+                            else
+                                items.InfoChangedEvent -= repaint;
+                        };
+                        items.InfoChangedEvent += repaint;
+                    }
                 }
-                return mouth;
+                FillMouth();
+                return _mouth;
+            }
+        }
+
+        private void RepaintMouth(EInfoChangedReason reason)
+        {
+            FillMouth();
+            _mouth.OnInfoChanged(reason);
+        }
+
+        private void FillMouth()
+        {
+            foreach (DisplayTooth tooth in _mouth.AllTeeth)
+                tooth.PaintCodes = new PaintInformation[0];
+            foreach (ProcedureContainer item in FilteredProcedures)
+            {
+                if (item.ToothNumber < 1 || item.ToothNumber > 32)
+                    continue;
+                string surface = (item.Surface ?? string.Empty).ToUpperInvariant();
+                PaintInformation paint = new PaintInformation
+                {
+                    PaintType = item.GetProcedureCode().PaintId,
+                    ChartStatus = item.ChartStatus,
+                    Mesial = surface.Contains("M"),
+                    Occulsal = surface.Contains("O") || surface.Contains("I"),
+                    Distal = surface.Contains("D"),
+                    Lingual = surface.Contains("L"),
+                    Facial = surface.Contains("F") || surface.Contains("B"),
+                    Classfive = surface.Contains("5"),
+                };
+                DisplayTooth tooth = _mouth[(EToothPosition)item.ToothNumber];
+                List<PaintInformation> codes = new List<PaintInformation>(tooth.PaintCodes);
+                codes.Add(paint);
+                tooth.PaintCodes = codes.ToArray();
             }
         }
     }
