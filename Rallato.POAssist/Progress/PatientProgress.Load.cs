@@ -19,9 +19,7 @@ namespace Rallato.POAssist.Progress
                 if (_patientId == value)
                     return;
                 _patientId = value;
-                _loaded = false;
-                // The procedures are read at once: the chart's views hold this items object, not the getter.
-                LoadFromDatabase();
+                ReadItemsAgain();
                 // Cases read before are read again in place, so that their listeners see the new patient's.
                 if (_treatmentCases != null)
                     _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.changePatient);
@@ -37,10 +35,20 @@ namespace Rallato.POAssist.Progress
         /// <summary>Reads the procedures again, and the cases (in place) where they were read before.</summary>
         public void Reload()
         {
-            _loaded = false;
-            LoadFromDatabase();
+            ReadItemsAgain();
             if (_treatmentCases != null)
                 _treatmentCases.Reload(_patientId, Items, EInfoChangedReason.ProcedureChanged);
+        }
+
+        /// <summary>
+        /// Reads the procedures at once and tells the items' listeners: the chart's views hold this
+        /// items object, not the getter.
+        /// </summary>
+        private void ReadItemsAgain()
+        {
+            _loaded = false;
+            LoadFromDatabase();
+            _items.OnInfoChanged(EPOAEventSpecifics.Update);
         }
 
         private void LoadFromDatabase()
