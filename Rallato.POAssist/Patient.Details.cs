@@ -64,7 +64,7 @@ namespace Rallato.POAssist
         {
             get
             {
-                string name = Name_LFM;
+                string name = Name_LFM.TrimEnd();
                 if (!string.IsNullOrEmpty(PreferredName))
                     name += " (" + PreferredName + ")";
                 if (Details.Privacy_flags != EPrivacyFlag.NoPrivacyRequest)

@@ -31,6 +31,7 @@ namespace Rallato.POAssist
             get { return GuarantorId == PatientId ? this : new Patient(GuarantorId); }
         }
 
+        /// <summary>"Last, First M. " with its trailing space: the form that 018's SelectPatientRecord.Name_LFM gives, with which picked names are compared.</summary>
         public string Name_LFM
         {
             get
@@ -38,9 +39,9 @@ namespace Rallato.POAssist
                 string name = LastName + ", " + FirstName + " ";
                 if (!string.IsNullOrEmpty(MiddleName))
                 {
-                    name += MiddleName + ".";
+                    name += MiddleName + ". ";
                 }
-                return name.Trim();
+                return name;
             }
         }
 

@@ -12,7 +12,7 @@ namespace Rallato.POAssist
         /// <summary>"Last, First M. (Preferred)".</summary>
         public string Name_LFMP
         {
-            get { return string.IsNullOrEmpty(PreferredName) ? Name_LFM : Name_LFM + " (" + PreferredName + ")"; }
+            get { return string.IsNullOrEmpty(PreferredName) ? Name_LFM : Name_LFM.TrimEnd() + " (" + PreferredName + ")"; }
         }
 
         /// <summary>

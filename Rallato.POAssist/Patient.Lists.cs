@@ -9,7 +9,7 @@ namespace Rallato.POAssist
     public partial class Patient
     {
         /// <summary>
-        /// The patients whose name ("Last, First M.") falls between the two names, both ends
+        /// The patients whose name ("Last, First M. ") falls between the two names, both ends
         /// included and compared without case; an end that is not a name (empty, or the report's
         /// "All" text) leaves that end open. In order of last, first name.
         /// </summary>
