@@ -197,6 +197,20 @@ public class ChartTests : IDisposable
         Assert.NotEmpty(Get<Rallato.POAssist.Progress.ProgressFilter>("m_chartPaintFilter").MouthFilter[EToothPosition.Position14].PaintCodes);
     }
 
+    // Job: File > Refresh lists and paints a procedure written for the patient meanwhile (from another window).
+    [Fact]
+    public void RefreshListsAndPaintsAProcedureWrittenMeanwhile()
+    {
+        Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, provid, history, amt, createdate, toothrangestart, toothrangeend, chartstatus, proclogclass) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+            PatId, PatId, PatId, DateTime.Today, CodeId, Prov, false, 900m, DateTime.Today, 14, 14, (short)'i', (short)0);
+        Click("RefreshMenuItem");
+
+        Assert.Contains(Get<Rallato.Controls.ProgressNotes.ProgressNotes>("ProgressNotes").ListedProcedures, p => p.AdaCode == "D2740" && p.ToothNumber == 14);
+        object manager = Get<object>("_chartingEngineManager");
+        var mouth = (Rallato.POAssist.Progress.Mouth.ChartMouthFilter)((Rallato.Chart.IChartEngine)manager.GetType().GetProperty("ChartingEngine").GetValue(manager)).Mouth;
+        Assert.NotEmpty(mouth[EToothPosition.Position14].PaintCodes);
+    }
+
     [Fact]
     public void AnUnknownCodeIsNotPosted()
     {

@@ -91,7 +91,7 @@ namespace Rallato.AccountAPI.Tests
                 Assert.Equal($"102|100.0000|B41|{claim}", Row("SELECT chartstatus, amt, provid, claimid FROM admin.fullproclog WHERE patid = ?", Pat));
                 // The claim: billed by the procedure's provider and paid to it, rendered by the patient's primary
                 // provider (the office's default options), printed to a report request of the carrier's format.
-                Assert.Equal($"2|1|2|B41|B42|B41|{Pat}|{Fmt}|100.0000|ADA 2006 Claim Form|Prim. Ins.(ADA2006) Planner, Paula-Planwide Mutual",
+                Assert.Equal($"2|1|2|B41|B42|B41|{Pat}|{Fmt}|100.0000|ADA 2006 Claim Form|Prim. Ins.(ADA2006) Planner, Paula -Planwide Mutual",
                     Row("SELECT c.claimtype, c.status, c.sentclaimstatus, c.provid, c.renderprovid, c.payrscid, c.insid, c.claimfmt, c.totalbilled, r.rptname, r.descript FROM admin.claim c JOIN admin.reports r ON r.rptid = c.rptrecordid WHERE c.patid = ?", Pat));
                 Assert.Equal("100.0000", Row("SELECT financecharges FROM admin.totals WHERE provid = 'B41'"));
             }

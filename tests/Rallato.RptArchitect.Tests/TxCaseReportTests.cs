@@ -86,6 +86,25 @@ namespace Rallato.RptArchitect.Tests
             Assert.Equal(2250m, data.Tables["TotalsData"].Rows[0]["TreatmentPlan"]);
         }
 
+        // Job: a practice case report for a range of patients picked with From and To prints the To patient's cases.
+        [Fact]
+        public void APracticeCaseReportForAPickedRangeKeepsItsToPatient()
+        {
+            var biz = new PracticeCaseReportBiz();
+            WithWindows(() => biz.RunReport(), form =>
+            {
+                if (form is PracticeCaseReport dlg && dlg.DialogResult == System.Windows.Forms.DialogResult.None)
+                {
+                    // As the From and To buttons fill the boxes with the patient picked.
+                    Field<UltraTextEditor>(dlg, "editPatientFrom").Text = Field<UltraTextEditor>(dlg, "editPatientTo").Text = new Patient(PatId).Name_LFM;
+                    dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+            });
+
+            DataSet data = Field<PracticeCaseDataset>(biz, "_practiceCaseDataset");
+            Assert.Equal(3, data.Tables["RxCasesData"].Rows.Cast<DataRow>().Count(c => (int)c["PatId"] == PatId));
+        }
+
         [Fact]
         public void PracticeCaseReportListsThePatientsCasesWithHistory()
         {

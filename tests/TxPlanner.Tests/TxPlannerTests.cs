@@ -108,6 +108,15 @@ public class TxPlannerTests : IDisposable
         Assert.Contains("Planner, Pia", _form.Text);
     }
 
+    // Job: the tooth chart, handed the case filter's mouth once, paints the procedures of the case chosen.
+    [Fact]
+    public void TheToothChartPaintsTheChosenCasesProcedure()
+    {
+        SelectCrown();
+        var mouth = (Rallato.POAssist.Progress.Mouth.ChartMouthFilter)Get<Rallato.Chart.Engine2D.Rallato2DTeethControl>(_form, "_rallato2DTeethControl1").Mouth;
+        Assert.NotEmpty(mouth[Rallato.Common.Mouth.EToothPosition.Position3].PaintCodes);
+    }
+
     [Fact]
     public void CaseDetailWithPatientChartShowsTheToothChart()
     {
