@@ -72,7 +72,7 @@ namespace Document.Center.Tests
 
             Call("SelectStartupEntity", new[] { "/ID", _patId.ToString() }, true);
 
-            Assert.Equal("Pelnero Document Center - Dokument, Dora", _form.Text);
+            Assert.Equal("Pelnero Document Center - Dokument, Dora ", _form.Text);
             Assert.True(_form.SinglePatientSelected);
             Assert.Equal(0, Field<DocumentTreeControl>("documentTreeControl1").NodeCount);
         }

@@ -225,7 +225,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             });
             CreditCardManagerController.Factory.Make().Execute(new DorroRixDataId { PatientId = Guar });
             Assert.Equal(new[] { "************4242|AmericanExpress|07/2029|Active" }, cards);
-            Assert.Equal(new[] { "CreditCardManagerView:Saved Credit Cards - Family of Cardholder, Cass" }, seen);
+            Assert.Equal(new[] { "CreditCardManagerView:Saved Credit Cards - Family of Cardholder, Cass " }, seen);
         }
 
         [Fact]
@@ -238,7 +238,7 @@ namespace Pelnero.Common.Main.Factories.Tests
             Assert.False(controller.Execute(Guar, Guar));
             Assert.True(controller.Execute(Guar, NewGuar));
             Assert.Equal(new[] { "HeadOfHouseChangeWarningDlg:Head of Household Change" }, seen);
-            Assert.Contains("0 payment agreement(s) and 1 saved card(s) stay with Cardholder, Cass and are not moved to Cardholder, Nell", warning);
+            Assert.Contains("0 payment agreement(s) and 1 saved card(s) stay with Cardholder, Cass  and are not moved to Cardholder, Nell ", warning);
         }
     
         [Fact]

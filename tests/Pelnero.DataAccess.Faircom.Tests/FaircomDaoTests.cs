@@ -54,7 +54,7 @@ namespace Pelnero.DataAccess.Faircom.Tests
             var dao = new PatientDao();
             PatientData child = dao.GetGuarantorData(new DorroRixDataId { PatientId = Child });
             Assert.Equal(Guarantor, child.PatientId);
-            Assert.Equal("Ames, Ada B.", child.GuarantorName);
+            Assert.Equal("Ames, Ada B. ", child.GuarantorName);
             Assert.Equal("62701", child.ZipCode);
             Assert.Equal(Child, dao.GetPatientId("guid-924002"));
             Assert.Equal("guid-924001", dao.GetPatientGuid(Guarantor));

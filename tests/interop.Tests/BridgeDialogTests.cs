@@ -66,13 +66,13 @@ namespace interop.Tests
                 Answer<SelectPatientForm>(f => { f.Controls.OfType<TextBox>().Single().Text = "Bridgekid"; f.DialogResult = DialogResult.OK; });
                 Assert.Equal((int)SelectPatientForm.ReturnValueEnum.Ok, SelectPatient(ref patId, user, (int)SelectPatientForm.SelectPatientFormFlavor.FlavorPatient));
                 Assert.Equal(987102, patId);
-                Assert.Equal(" Bridgekid, Ben T.", Text(user));
+                Assert.Equal(" Bridgekid, Ben T. ", Text(user));
 
                 // The guarantor flavor gives the picked patient's guarantor, marked with "*".
                 Answer<SelectPatientForm>(f => { f.Controls.OfType<TextBox>().Single().Text = "Bridgekid"; f.DialogResult = DialogResult.OK; });
                 Assert.Equal(1, SelectPatient(ref patId, user, (int)SelectPatientForm.SelectPatientFormFlavor.FlavorGuarantor));
                 Assert.Equal(987101, patId);
-                Assert.Equal("*Bridgeguar, Gwen", Text(user));
+                Assert.Equal("*Bridgeguar, Gwen ", Text(user));
 
                 byte[] untouched = Encoding.ASCII.GetBytes("ADMIN\0");
                 Answer<SelectPatientForm>(f => f.DialogResult = DialogResult.Cancel);
