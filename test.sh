@@ -32,12 +32,14 @@ for t in *.Tests.dll; do
     if [ $waited -ge 7500 ] || { [ $finished -gt 0 ] && [ $((waited - finished)) -ge 300 ]; }; then kill -9 $pid; break; fi
   done
   wait $pid 2>/dev/null
+  # Mono may instead end the runner there (a window's finalizer faulting as the domain unloads), between two looks at its log.
+  if [ $finished -eq 0 ] && grep -qE "^  Finished: +${t%.dll}\$" "$log"; then finished=$((waited + 1)); fi
   out="$(grep -vE '\[(STARTING|FINISHED)\]' "$log")"
   echo "$out"
   line="$(echo "$out" | grep -E "^ +${t%.dll} +Total:" | tail -1)"
   if [ -z "$line" ] && [ $finished -gt 0 ]; then
     total="$(grep -c '\[FINISHED\]' "$log")"; bad="$(grep -c '\[FAIL\]' "$log")"; skipped="$(grep -c '\[SKIP\]' "$log")"
-    echo "$t: the runner hung after its last test (AppDomain unload); counted $total tests, $bad failed"
+    echo "$t: the runner hung or ended after its last test (AppDomain unload); counted $total tests, $bad failed"
     [ "$bad" -gt 0 ] && failing="$failing ${t%.dll}"
     rm -f "$log"; passed=$((passed + total - bad - skipped)); failed=$((failed + bad)); continue
   fi
