@@ -33,7 +33,7 @@ for t in *.Tests.dll; do
   done
   wait $pid 2>/dev/null
   # Mono may instead end the runner there (a window's finalizer faulting as the domain unloads), between two looks at its log.
-  if [ $finished -eq 0 ] && grep -qE "^  Finished: +${t%.dll}\$" "$log"; then finished=$((waited + 1)); fi
+  if [ $finished -eq 0 ] && grep -qE "^  Finished: +${t%.dll}\$" "$log"; then finished=1; fi
   out="$(grep -vE '\[(STARTING|FINISHED)\]' "$log")"
   echo "$out"
   line="$(echo "$out" | grep -E "^ +${t%.dll} +Total:" | tail -1)"
