@@ -111,6 +111,20 @@ namespace Rallato.Chart
 					m_progressFilter.ViewBySelectedTeeth = null;
 					ProgressNotesFilterChanged();
 					break;
+				case "ViewProgNotesByDateMenuItem":
+					// Checked asks for the days to show (Cancel keeps the filter); unchecked shows every day.
+					if (!isChecked)
+					{
+						m_progressFilter.FromDate = DateTime.MinValue;
+						m_progressFilter.ToDate = DateTime.MaxValue;
+					}
+					else if (ProgNotesDateRangeForm.AskDateRange(this, out DateTime from, out DateTime to))
+					{
+						m_progressFilter.FromDate = from;
+						m_progressFilter.ToDate = to;
+					}
+					ProgressNotesFilterChanged();
+					break;
 				case "ViewProgNotesBySelectedTeethMenuItem":
 					if (isChecked)
 					{
@@ -128,6 +142,7 @@ namespace Rallato.Chart
 					break;
 				case "PaintBySelectViewMenuItem":
 					_chartingEngineManager.SetMouthFilter(isChecked ? m_progressFilter.MouthFilter : m_chartPaintFilter.MouthFilter);
+					SetTitleBarText();
 					break;
 				case "SetupDoNotViewCondDiagMenuItem": if (isChecked) SetInvalidCondViewOption(EViewInvalidCondition.DoNotView); break;
 				case "SetupViewWithConditionsMenuItem": if (isChecked) SetInvalidCondViewOption(EViewInvalidCondition.ViewWithConditions); break;
@@ -182,12 +197,13 @@ namespace Rallato.Chart
 			}
 		}
 
-		/// <summary>The progress notes and the chart's menus follow a change of the viewing filter.</summary>
+		/// <summary>The progress notes, the chart's menus and the title (its date range) follow a change of the viewing filter.</summary>
 		private void ProgressNotesFilterChanged()
 		{
 			SetProgressFilterMenuItems(m_progressFilter);
 			if (MenuItemIsChecked("PaintBySelectViewMenuItem"))
 				_chartingEngineManager.SetMouthFilter(m_progressFilter.MouthFilter);
+			SetTitleBarText();
 		}
 
 		/// <summary>Hands the chart engine the mouth to paint: the viewing filter's when painting by it, else the chart's own.</summary>

@@ -43,6 +43,8 @@ namespace Rallato.POAssist.Progress
             ToDate = DateTime.Now;
         }
 
-        public DateTime ToDate { get; set; }
+        private DateTime _toDate;
+        /// <summary>The last day shown; DateTime.MaxValue for no end.</summary>
+        public DateTime ToDate { get { return _toDate; } set { SetView(ref _toDate, value); } }
     }
 }

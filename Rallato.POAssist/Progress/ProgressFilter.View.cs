@@ -17,10 +17,12 @@ namespace Rallato.POAssist.Progress
 
         public event EventHandler<POAEventArgs> FilterModified;
 
-        public DateTime FromDate { get; set; } = DateTime.MinValue;
+        private DateTime _fromDate = DateTime.MinValue;
+        /// <summary>The first day shown; DateTime.MinValue for no start.</summary>
+        public DateTime FromDate { get { return _fromDate; } set { SetView(ref _fromDate, value); } }
         private bool _viewTreatementPlan, _viewProgressNotes, _viewExistingWork, _viewExams, _viewConditions, _viewCompletedWork, _viewClinicalNotes;
 
-        // A kind shown or hidden lists again, as the teeth and provider filters do.
+        // A kind shown or hidden, or a date changed, lists again, as the teeth and provider filters do.
         public bool ViewTreatementPlan { get { return _viewTreatementPlan; } set { SetView(ref _viewTreatementPlan, value); } }
         public bool ViewProgressNotes { get { return _viewProgressNotes; } set { SetView(ref _viewProgressNotes, value); } }
         public bool ViewExistingWork { get { return _viewExistingWork; } set { SetView(ref _viewExistingWork, value); } }
@@ -29,9 +31,9 @@ namespace Rallato.POAssist.Progress
         public bool ViewCompletedWork { get { return _viewCompletedWork; } set { SetView(ref _viewCompletedWork, value); } }
         public bool ViewClinicalNotes { get { return _viewClinicalNotes; } set { SetView(ref _viewClinicalNotes, value); } }
 
-        private void SetView(ref bool view, bool value)
+        private void SetView<T>(ref T view, T value)
         {
-            if (view == value)
+            if (EqualityComparer<T>.Default.Equals(view, value))
                 return;
             view = value;
             RaiseFilterModified();
@@ -61,7 +63,7 @@ namespace Rallato.POAssist.Progress
 
         protected bool DateIsInRange(DateTime date)
         {
-            return date >= FromDate && date <= ToDate;
+            return date.Date >= FromDate.Date && date.Date <= ToDate.Date;
         }
 
         /// <summary>Whether the view shows the procedure: its kind is shown, it is in range and valid.</summary>
