@@ -211,6 +211,53 @@ public class ChartTests : IDisposable
         Assert.NotEmpty(mouth[EToothPosition.Position14].PaintCodes);
     }
 
+    // Job: View > Progress Notes > By Date asks for the days to show; the notes, the check marks, the title and
+    // (Paint by Selected View) the 2D chart follow them. Unchecked shows every day again; Cancel changes nothing.
+    [Fact]
+    public void ByDateListsAndPaintsOnlyTheChosenDays()
+    {
+        int[] teeth = { 3, 14, 19 };
+        for (int i = 0; i < 3; i++)
+            Sql("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, proccodeid, provid, history, amt, createdate, toothrangestart, toothrangeend, chartstatus, proclogclass) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                PatId + i, PatId, PatId, DateTime.Today.AddDays(10 * i - 20), CodeId, Prov, false, 900m, DateTime.Today, teeth[i], teeth[i], (short)'i', (short)0);
+        Click("RefreshMenuItem");
+        Click("PaintBySelectViewMenuItem");
+        var notes = Get<Rallato.Controls.ProgressNotes.ProgressNotes>("ProgressNotes");
+        var tools = Get<UltraToolbarsManager>("ToolbarsManager").Tools;
+        bool ok = true;
+        var dialog = new Timer { Interval = 300 };
+        dialog.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Text == "Progress Notes by Date").ToList())
+            {
+                var range = f.Controls.OfType<Rallato.Controls.RallatoDateRangePickerControl>().Single();
+                range.FromDate = DateTime.Today.AddDays(-12);
+                range.ToDate = DateTime.Today.AddDays(-8);
+                f.DialogResult = ok ? DialogResult.OK : DialogResult.Cancel;
+            }
+        };
+        using (dialog)
+        {
+            dialog.Start();
+            Click("ViewProgNotesByDateMenuItem");
+            Assert.Equal(new[] { 14 }, notes.ListedProcedures.Select(p => p.ToothNumber).ToArray());
+            Assert.True(((StateButtonTool)tools["ViewProgNotesByDateMenuItem"]).Checked);
+            Assert.False(((StateButtonTool)tools["ViewAllProgressNotesMenuItem"]).Checked);
+            Assert.Contains(" - for the date range " + DateTime.Today.AddDays(-12).ToShortDateString() + " to " + DateTime.Today.AddDays(-8).ToShortDateString(), _form.Text);
+            var mouth = (Rallato.POAssist.Progress.Mouth.ChartMouthFilter)Get<Rallato.Chart.IChartEngine>("m_teeth2dControl").Mouth;
+            Assert.NotEmpty(mouth[EToothPosition.Position14].PaintCodes);
+            Assert.Empty(mouth[EToothPosition.Position3].PaintCodes);
+
+            Click("ViewProgNotesByDateMenuItem");
+            Assert.Equal(teeth, notes.ListedProcedures.Select(p => p.ToothNumber).OrderBy(t => t).ToArray());
+            ok = false;
+            Click("ViewProgNotesByDateMenuItem");
+        }
+        Assert.Equal(3, notes.ListedProcedures.Count());
+        Assert.False(((StateButtonTool)tools["ViewProgNotesByDateMenuItem"]).Checked);
+        Assert.DoesNotContain("date range", _form.Text);
+    }
+
     [Fact]
     public void AnUnknownCodeIsNotPosted()
     {
