@@ -139,7 +139,7 @@ namespace ERA
 		/// </summary>
 		private WriteResult WriteEraJsonToDB(IDataModel eraBatch, out int insuranceId, out int eobBatchId)
 		{
-            IConnection connection = GetConnection();
+            using IConnection connection = GetConnection();
 			insuranceId = 0;
 			eobBatchId = 0;
 
@@ -224,7 +224,7 @@ namespace ERA
 			}
 
 			string htmlBlock = HtmlDocFuncs.CreateMultiClaimForm(batch);
-            IConnection c = GetConnection();
+            using IConnection c = GetConnection();
 			DocCenterBiz biz = new DocCenterBiz(c);
 			biz.SaveHTML_InsCarrierToDocCenter(batch.Payer.InsuranceId, htmlBlock, batch.Payer.PayerName, out int documentId);
 			ClaimBatchDAL.Update_DCAttachmentId(eobClaimId, documentId, c);
