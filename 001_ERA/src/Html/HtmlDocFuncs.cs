@@ -41,9 +41,6 @@ namespace ERA.Html
 
             htmlPage.Append(html4);
             htmlPage.Append(html5);
-            // This opens an adjustment section before any service lines and before the check
-            // below, so the heading appears even when no adjustment rows follow.
-            htmlPage.Append(HtmlPageTemplates.GetProviderAdjustmentSection());
 
             for (int j = 0; j < _data.ClaimInfo[claimIndex].ServiceInfo.Count; j++)
             {
@@ -51,6 +48,8 @@ namespace ERA.Html
                 string html6 = HtmlPageTemplates.GetServicePaymentInfoProcedure(curr_service, _ServiceDateFrom);
                 htmlPage.Append(html6);
             }
+            // The service table is closed before any adjustments, as on the multi-claim page.
+            htmlPage.Append(HtmlPageTemplates.ClaimSectionFooter);
 
             // The check looks only at the first adjustment's first amount; when it is non-zero,
             // every adjustment is printed, including ones whose own amounts are zero.
@@ -59,7 +58,6 @@ namespace ERA.Html
                 GetProviderAdjustments(_data, htmlPage, claimIndex);
             }
 
-            htmlPage.Append(HtmlPageTemplates.ClaimSectionFooter);
             htmlPage.Append(HtmlPageTemplates.EndDocument);
 
             return htmlPage.ToString();
