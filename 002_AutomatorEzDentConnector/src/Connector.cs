@@ -360,7 +360,7 @@ namespace Automator.EzDentConnector
                         Guid = imageResult.ImgFileName,
                         Categories = new[] { EzModalityToAssetCategory(imageResult.Modality) },
                         AcquisitionDate = DateTime.Parse(imageResult.AcqDateTime).ToUniversalTime(),
-                        ToothNumbers = EzAcqModeToToothNumbers(imageResult.AcqMode),
+                        ToothNumbers = EzAcqModeToToothNumbers(imageResult.AcqMode, workerArgs.Patient),
                         IsDiagnosticAvailable = true,
                         DiagnosticFormat = DataFormat.Bitmap,
                         IsAssetViewset = false,
@@ -662,7 +662,7 @@ namespace Automator.EzDentConnector
         }
 
         // Tooth positions follow the FDI numbering (see http://www.world-dental-fed.org/content/notation-permanent-teeth).
-        private int[] EzAcqModeToToothNumbers(string acqMode)
+        private int[] EzAcqModeToToothNumbers(string acqMode, Patient patient)
         {
             // Examples: "36" gives {36}; "R6" gives {16, 46}. An AcqMode shorter than 2 characters
             // makes Substring throw.
@@ -679,9 +679,9 @@ namespace Automator.EzDentConnector
                 return new int[0];
 
             // Age is computed from calendar years only. For example, a patient born in December
-            // 2012 counts as 13 throughout 2025. The check reads _patient, the currently selected
-            // patient, not the worker's snapshot, so it throws if the patient has been cleared.
-            if ((DateTime.Now.Year - _patient.DateOfBirth.Year) >= 13)
+            // 2012 counts as 13 throughout 2025. The check reads the metadata worker's patient
+            // snapshot, not the currently selected patient.
+            if ((DateTime.Now.Year - patient.DateOfBirth.Year) >= 13)
             {
                 // permanent dentition
                 switch (acqMode)
