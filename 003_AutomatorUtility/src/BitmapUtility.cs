@@ -230,7 +230,10 @@ namespace Automator.Utility
 			{
 				var encoder = new PngBitmapEncoder { Frames = { BitmapFrame.Create(image) } };
 				encoder.Save(memoryStream);
-				return new Bitmap(memoryStream);
+				using (var bitmap = new Bitmap(memoryStream))
+				{
+					return CopyBitmap(bitmap);
+				}
 			}
 		}
 
