@@ -20,7 +20,7 @@ namespace Automator.Utility
             GetPrivateProfileSection(category, buffer, buffer.Length, iniFile);
             // Entries come back as key=value strings, each ended by a null, so trimming the
             // trailing nulls and splitting on null yields one entry per line.
-            string[] tmp = System.Text.Encoding.ASCII.GetString(buffer).Trim('\0').Split('\0');
+            string[] tmp = System.Text.Encoding.ASCII.GetString(buffer).Trim('\0').Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
             var result = new List<string>();
             foreach (string entry in tmp)
             {
