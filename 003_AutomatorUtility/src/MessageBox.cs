@@ -33,13 +33,14 @@ namespace Automator.Utility
                 {
                     // Close must run on the thread that owns the window, so calls from other
                     // threads are marshalled through Invoke.
+                    _messageBox.FormClosed -= _messageBox_FormClosed;
                     if (_messageBox.InvokeRequired) _messageBox.Invoke(new Action(_messageBox.Close));
                     else _messageBox?.Close();
                 }
 
                 _messageBox = new MessageBox { Message = message, Text = caption };
-                // Closing, whether by OK or by a replacing call, resets the flags and disposes the
-                // window through this handler.
+                // Closing by OK resets the flags and disposes the window through this handler; a
+                // replacing call detaches it first and sets the flags itself.
                 _messageBox.FormClosed += _messageBox_FormClosed;
                 IsCreated = true;
                 // Centres on the parent's desktop bounds, or on the primary screen's working area
