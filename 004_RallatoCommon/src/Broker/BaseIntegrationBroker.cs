@@ -81,8 +81,8 @@ namespace Rallato.Common.Broker
         }
 
         /// <summary>
-        /// Looks up callbacks and runs them without taking the lock. The count is read again on
-        /// each loop pass because DynamicInvoke may remove the current delegate.
+        /// Looks up callbacks and runs them without taking the lock. The callbacks are copied
+        /// before the loop because DynamicInvoke may remove the current delegate.
         /// </summary>
         public virtual void Execute(SubscriptionKey key, object[] param)
         {
@@ -90,9 +90,10 @@ namespace Rallato.Common.Broker
 
             if (foundTuple != null)
             {
-                for (int i = 0; i < foundTuple.Delegates.Count; i++)
+                var delegates = foundTuple.Delegates.ToArray();
+                for (int i = 0; i < delegates.Length; i++)
                 {
-                    var subscriber = foundTuple.Delegates[i];
+                    var subscriber = delegates[i];
                     DynamicInvoke(key, subscriber, param);
                 }
             }
