@@ -261,11 +261,11 @@ namespace Rallato.Common.Documents
                         case FileDialogFilterOptions.Office2007:
                             return $"Word Document(*.docx) |*.docx";
 
-                        // The Default label says both the old and new extensions, but the pattern
-                        // only matches the older one, for example "*.doc" and not "*.docx".
+                        // The Default label says both the old and new extensions, and the pattern
+                        // matches both, for example "*.doc" and "*.docx".
                         case FileDialogFilterOptions.Default:
                         default:
-                            return $"Word Document(*.doc, *.docx) |*.doc";
+                            return $"Word Document(*.doc, *.docx) |*.doc;*.docx";
                     }
 
                 case EDocumentFormat.Excel:
@@ -279,7 +279,7 @@ namespace Rallato.Common.Documents
 
                         case FileDialogFilterOptions.Default:
                         default:
-                            return $"Excel Document(*.xls, *.xlsx) |*.xls";
+                            return $"Excel Document(*.xls, *.xlsx) |*.xls;*.xlsx";
                     }
 
                 case EDocumentFormat.PowerPoint:
@@ -293,7 +293,7 @@ namespace Rallato.Common.Documents
 
                         case FileDialogFilterOptions.Default:
                         default:
-                            return $"PowerPoint Document(*.ppt, *.pptx) |*.ppt";
+                            return $"PowerPoint Document(*.ppt, *.pptx) |*.ppt;*.pptx";
                     }
 
                 case EDocumentFormat.Text:
