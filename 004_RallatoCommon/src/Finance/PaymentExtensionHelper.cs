@@ -152,9 +152,8 @@ namespace Rallato.Common.Finance
 		public static EPaymentAllocationType ParsePaymentAllocationType(this string allocationTypeString)
 		{
 			var allocationType = EPaymentAllocationType.Undefined;
-			// Steps through the numeric range from Undefined to BySpecificPatient, so values
-			// outside that range are never matched. Unmatched text returns Undefined.
-			for (var a = EPaymentAllocationType.Undefined; a <= EPaymentAllocationType.BySpecificPatient; a++)
+			// Steps through every defined allocation type. Unmatched text returns Undefined.
+			foreach (EPaymentAllocationType a in Enum.GetValues(typeof(EPaymentAllocationType)))
 			{
 				if (a.StringValue() == allocationTypeString)
 				{
@@ -170,7 +169,7 @@ namespace Rallato.Common.Finance
 			var splitMethod = EPaymentSplitMethod.Undefined;
 			// Matches only the option wording: "Equal Payments/Adjustments" parses, but the
 			// payment text "Equal Payments" returns Undefined.
-			for (var m = EPaymentSplitMethod.Undefined; m <= EPaymentSplitMethod.GuarEstimate; m++)
+			foreach (EPaymentSplitMethod m in Enum.GetValues(typeof(EPaymentSplitMethod)))
 			{
 				if (m.StringValueOptions() == splitMethodString)
 				{
