@@ -22,7 +22,7 @@ namespace Rallato.Common.Forms
         /// </summary>
         public DialogResult Show(MessageDetails details)
         {
-            return MessageBox.Show(details.Text, details.Title, details.Buttons, details.Icon);
+            return MessageBox.Show(details.Text, details.Title, details.Buttons, details.Icon, details.DefaultButton);
         }
     }
 }
