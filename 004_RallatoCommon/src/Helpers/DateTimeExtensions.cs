@@ -219,10 +219,10 @@ namespace Rallato.Common.Helpers
         /// </summary>
         public static DateTime AddDaysOrMaxValue(this DateTime dateTime, int days)
         {
-            // int.MaxValue is excluded outright, and Math.Abs(int.MinValue) would overflow, so the
+            // int.MinValue is excluded outright because Math.Abs(int.MinValue) would overflow; the
             // check is against the absolute day count. Any value that fails goes straight to
             // MaxValue, including a large negative count.
-            if (days != int.MaxValue && (DateTime.MaxValue - dateTime).Days >= Math.Abs(days))
+            if (days != int.MinValue && (DateTime.MaxValue - dateTime).Days >= Math.Abs(days))
             {
                 return dateTime.AddDaysOrMaxValue((double)days);
             }
