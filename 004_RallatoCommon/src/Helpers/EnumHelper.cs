@@ -53,6 +53,8 @@ namespace Rallato.Common.Helpers
         {
             var type = source.GetType();
             var fieldInfo = type.GetField(source.ToString());
+            if (fieldInfo == null)
+                return source.ToString();
             var description = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false).OfType<DescriptionAttribute>().FirstOrDefault();
 
             var descAttribute = description as Attributes.DescriptionAttribute;
