@@ -26,9 +26,9 @@ namespace Rallato.Common.Helpers
                 if (jsonSerializer == null)
                 {
                     jsonSerializer = new JsonSerializer();
-                    // A very large MaxDepth means deeply nested JSON is not rejected for its
-                    // depth.
-                    jsonSerializer.MaxDepth = 86753090;
+                    // MaxDepth matches the library's default limit, so deeply nested JSON is
+                    // rejected for its depth.
+                    jsonSerializer.MaxDepth = 64;
                 }
 
                 return jsonSerializer;
