@@ -80,7 +80,7 @@ namespace Rallato.Common.Helpers
 				if (!found)
 				{
 					uniqueFile = string.Format("{0} ({1})", fn, counter);
-					uniqueFile = Path.ChangeExtension(uniqueFile, ext);
+					uniqueFile = uniqueFile + ext;
 					uniqueFile = Path.Combine(dir, uniqueFile);
 				}
 				found = !files.Any(f => f.Equals(uniqueFile, StringComparison.OrdinalIgnoreCase));
