@@ -43,7 +43,7 @@ namespace Rallato.Common.Helpers
 		/// </summary>
 		public static void AppendCSV(this StringBuilder builder, string value, string separator, bool isLastInRow)
 		{
-			builder.Append("\"" + value + "\"");
+			builder.Append("\"" + value?.Replace("\"", "\"\"") + "\"");
 
 			if (isLastInRow)
 			{
