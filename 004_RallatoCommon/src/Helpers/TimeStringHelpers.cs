@@ -173,6 +173,10 @@ namespace Rallato.Common.Helpers
 							{
 								hour = hour - 12;
 							}
+							else if (hour == 12)
+							{
+								rounded = rounded.Contains("AM") ? rounded.Replace("AM", "PM") : rounded.Replace("PM", "AM");
+							}
 						}
 
 						rounded = rounded.Replace(rounded.IndexOf(split[0], StringComparison.Ordinal), split[0].Length, hour == 24 ? "00" : hour.ToString());
