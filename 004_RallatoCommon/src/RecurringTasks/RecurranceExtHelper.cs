@@ -165,9 +165,8 @@ namespace Rallato.Common.RecurringTasks
 					tmpFinalDate = DateTime.MinValue;
 					break;
 				case EDateOption.Today:
-					// Uses the machine's current date, not asOfDate, so Today ignores the date
-					// passed in.
-					tmpFinalDate = DateTime.Today;
+					// Uses the date part of asOfDate, so Today follows the date passed in.
+					tmpFinalDate = asOfDate.Date;
 					break;
 				// The date option combo of Rallato.Controls.Core names its choices On, Ago and After: the date
 				// itself, and the same offsets as Previous and Next.
