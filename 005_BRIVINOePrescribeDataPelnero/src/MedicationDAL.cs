@@ -173,7 +173,7 @@ namespace BRIVINO.ePrescribe.Data.Pelnero
                             TraceLog.LogError("  " + ex.InnerException.Message);
                         TraceLog.LogError("  " + saveErxMedicationCommand.CommandText);
                         foreach (OdbcParameter parm in saveErxMedicationCommand.Parameters)
-                            TraceLog.LogError("Param: " + parm.ToString() + "Value: " + parm.Value.ToString());
+                            TraceLog.LogError("Param: " + parm.ToString() + "Value: " + Convert.ToString(parm.Value));
                         retVal = false;
                     }
                 }
