@@ -35,7 +35,7 @@ namespace BRIVINO.ePrescribe.Data.Pelnero
 
                     object result = databaseCmd.ExecuteScalar();
 
-                    if (result != null)
+                    if (result != null && result != DBNull.Value)
                     {
                         retVal = Convert.ToInt32(result);
                     }
