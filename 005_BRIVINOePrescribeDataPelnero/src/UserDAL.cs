@@ -35,7 +35,7 @@ namespace BRIVINO.ePrescribe.Data.Pelnero
         private const string CountStr = "SELECT COUNT(*) FROM admin.ErxUser WHERE urscid = ?";
         private const string InsertStr = "INSERT INTO admin.ERXUser (uRscId, UserGUID, username, AdminRights, TypeId, Enabled, Password, PrimaryFlag, Confirmed, lastupload) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, SYSTIMESTAMP)";
         private const string DeleteStr = "DELETE FROM admin.ERXUser WHERE uRscId = ?";
-        private const string UpdateStr = "UPDATE admin.ERXUser SET uRscId = ?, UserGUID = ?, AdminRights = ?, TypeId = ?, Enabled = ?, Password = ?, PrimaryFlag = ?, Confirmed = ?, lastupload = SYSTIMESTAMP where uRscID = ?";
+        private const string UpdateStr = "UPDATE admin.ERXUser SET uRscId = ?, UserGUID = ?, username = ?, AdminRights = ?, TypeId = ?, Enabled = ?, Password = ?, PrimaryFlag = ?, Confirmed = ?, lastupload = SYSTIMESTAMP where uRscID = ?";
         /// <summary>
         /// The t.uRscId filter discards rows with no ERXUser match, so the left join behaves as an
         /// inner join. A row also requires an erxscripts row with allscriptsid &gt; 0.
@@ -111,6 +111,7 @@ namespace BRIVINO.ePrescribe.Data.Pelnero
 
                         databaseCmd.Parameters.Add(new OdbcParameter("uRscId", user.LocalUserId1));
                         databaseCmd.Parameters.Add(new OdbcParameter("UserGUID", user.eRxUserGuid.ToString()));
+                        databaseCmd.Parameters.Add(new OdbcParameter("username", user.eRxUserName));
                         databaseCmd.Parameters.Add(new OdbcParameter("AdminRights", adminRights));
                         databaseCmd.Parameters.Add(new OdbcParameter("TypeId", (int)user.ProviderType));
                         databaseCmd.Parameters.Add(new OdbcParameter("Enabled", isActive));
