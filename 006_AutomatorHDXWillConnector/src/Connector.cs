@@ -104,7 +104,7 @@ namespace Automator.HDXWillConnector
             Logger.LogInfo($"ClearPatient.");
 
             _patient = null;
-            _modalityDictionary.Clear();
+            lock (_modalityDictionary) _modalityDictionary.Clear();
         }
 
         public void RequestMetadata()
@@ -213,7 +213,9 @@ namespace Automator.HDXWillConnector
                 // with the bridge. The lookup throws KeyNotFoundException for a guid that no
                 // metadata pass has recorded, including any guid requested after ClearPatient
                 // emptied the dictionary.
-                if (_modalityDictionary[guid] != 1)
+                int modality;
+                lock (_modalityDictionary) modality = _modalityDictionary[guid];
+                if (modality != 1)
                     hdxHelper.RegisterPatient(_patient);
                 else
                     hdxHelper.Open3DViewer(_patient.Guid, guid);
@@ -301,9 +303,10 @@ namespace Automator.HDXWillConnector
 
         private void _metadataWorker_DoWork(object sender, DoWorkEventArgs e)
         {
+            var args = (WorkerArgs)e.Argument;
             using (var hdxHelper = new HdxHelper())
             {
-                hdxHelper.SearchImages(_patient.Guid);
+                hdxHelper.SearchImages(args.Patient.Guid);
 
                 for (var i = 0; i <= ConnectorSettings.HdxBridgeTimeout; i += CommandSleepTime)
                 {
@@ -356,8 +359,9 @@ namespace Automator.HDXWillConnector
                     // The first modality recorded for a file name is kept; a duplicate name later
                     // in the list, or in a later metadata pass, does not overwrite it. Entries are
                     // removed only by ClearPatient.
-                    if (!_modalityDictionary.ContainsKey(image.FileName))
-                        _modalityDictionary.Add(image.FileName, (int)image.Modality);
+                    lock (_modalityDictionary)
+                        if (!_modalityDictionary.ContainsKey(image.FileName))
+                            _modalityDictionary.Add(image.FileName, (int)image.Modality);
 
                     // UserState carries either the asset or an exception, and ProgressChanged
                     // tells the two apart by type; the percentage is unused and always 0.
@@ -430,7 +434,7 @@ namespace Automator.HDXWillConnector
                     string filePath;
                     using (var hdxHelper = new HdxHelper())
                     {
-                        filePath = hdxHelper.DownloadImage(_patient.Guid, guid, false);
+                        filePath = hdxHelper.DownloadImage(args.Patient.Guid, guid, false);
 
                         for (var i = 0; i <= ConnectorSettings.HdxBridgeTimeout; i += CommandSleepTime)
                         {
@@ -531,7 +535,7 @@ namespace Automator.HDXWillConnector
                     {
                         // Passing true fetches the full image, where the preview worker passes
                         // false. The handling after the download mirrors the preview worker.
-                        filePath = hdxHelper.DownloadImage(_patient.Guid, guid, true);
+                        filePath = hdxHelper.DownloadImage(args.Patient.Guid, guid, true);
 
                         for (var i = 0; i <= ConnectorSettings.HdxBridgeTimeout; i += CommandSleepTime)
                         {
