@@ -77,9 +77,9 @@ namespace CareCredit
                 prefillData.ClientLName = CleanNameField(patient.LastName);
                 prefillData.ClientMName = CleanNameField(patient.MiddleName);
                 // Inside a character class the commas are literal, so commas are also accepted;
-                // the check runs before the null test, so a null Street reaches Regex.Replace
-                // first.
-                var isValidString = Regex.Replace(patient.Address.Street, @"[A-Z,a-z,0-9, ,.,-,-,#,_]", "").Length == 0;
+                // the check runs before the null test, so a null Street is read as empty
+                // there.
+                var isValidString = Regex.Replace(patient.Address.Street ?? string.Empty, @"[A-Z,a-z,0-9, ,.,-,-,#,_]", "").Length == 0;
 
                 if (!string.IsNullOrEmpty(patient.Address.Street) && !(patient.Address.Street.Length > 25) && isValidString)
                 {
@@ -90,7 +90,7 @@ namespace CareCredit
                     prefillData.MailingAddress1 = null;
                 }
 
-                isValidString = Regex.Replace(patient.Address.Street2, @"[A-Z,a-z,0-9, ,.,-,-,#,_]", "").Length == 0;
+                isValidString = Regex.Replace(patient.Address.Street2 ?? string.Empty, @"[A-Z,a-z,0-9, ,.,-,-,#,_]", "").Length == 0;
 
                 if (!string.IsNullOrEmpty(patient.Address.Street2) && !(patient.Address.Street2.Length > 25) && isValidString)
                 {
@@ -103,7 +103,7 @@ namespace CareCredit
 
                 // A zip of up to 10 digits, hyphens and commas passes, for example 12345-6789 with
                 // its 10 characters.
-                isValidString = Regex.Replace(patient.Address.Zip, @"[0-9,-]", "").Length == 0;
+                isValidString = Regex.Replace(patient.Address.Zip ?? string.Empty, @"[0-9,-]", "").Length == 0;
 
                 if (!string.IsNullOrEmpty(patient.Address.Zip) && !(patient.Address.Zip.Length > 10) && isValidString)
                 {
@@ -114,7 +114,7 @@ namespace CareCredit
                     prefillData.Zipcode = null;
                 }
 
-                isValidString = Regex.Replace(patient.Address.City, @"[A-Z,a-z, ]", "").Length == 0;
+                isValidString = Regex.Replace(patient.Address.City ?? string.Empty, @"[A-Z,a-z, ]", "").Length == 0;
 
                 if (!string.IsNullOrEmpty(patient.Address.City) && !(patient.Address.City.Length > 20) && isValidString)
                 {
@@ -126,7 +126,7 @@ namespace CareCredit
                 }
 
                 // State must be exactly two letters; digits or a full state name leave it null.
-                isValidString = Regex.Replace(patient.Address.State, @"[A-Z,a-z]", "").Length == 0;
+                isValidString = Regex.Replace(patient.Address.State ?? string.Empty, @"[A-Z,a-z]", "").Length == 0;
 
                 if (!string.IsNullOrEmpty(patient.Address.State) && patient.Address.State.Length == 2 && isValidString)
                 {
@@ -210,7 +210,7 @@ namespace CareCredit
         private static string CleanNameField(string name)
         {
             var regex = new Regex("[^a-z,A-Z, ]", RegexOptions.Compiled);
-            var cleanName = regex.Replace(name, "");
+            var cleanName = regex.Replace(name ?? string.Empty, "");
 
             if (string.IsNullOrWhiteSpace(cleanName) || cleanName.Length > 25)
             {
