@@ -92,7 +92,7 @@ namespace CareCredit
 
         private void OnTextChanged(TextBox textBox)
         {
-            if (Regex.IsMatch(textBox.Text, "  ^ [0-9]"))
+            if (Regex.IsMatch(textBox.Text, "[^0-9]"))
             {
                 textBox.Text = "";
             }
