@@ -80,7 +80,7 @@ namespace Rallato.UsageTracker
         public void TrackEvent(string serial, string eventCategory, string eventName, string eventValue, string userId, int pid)
         {
             var hashedValue = GetHashedValue(eventValue);
-            var sessionId = hasher.ComputeHash(serial + userId);
+            var sessionId = hasher.ComputeHash(serial + (string.IsNullOrWhiteSpace(userId) ? Environment.MachineName : userId));
             var returnValue = UserProcessesManager.AddProcId(sessionId, pid);
             if (returnValue == UserProcessesManager.AddProcIdReturnValue.SessionAdded)
             {
@@ -104,7 +104,7 @@ namespace Rallato.UsageTracker
 
         public void Stop(string userId, string serial)
         {
-            var sessionId = hasher.ComputeHash(serial + userId);
+            var sessionId = hasher.ComputeHash(serial + (string.IsNullOrWhiteSpace(userId) ? Environment.MachineName : userId));
             tracker.StopSession(sessionId);
             UserProcessesManager.Remove(sessionId);
         }
