@@ -112,7 +112,7 @@ namespace UsageTracker
             var propertyValues = eventValue.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             foreach (var propertyValue in propertyValues)
             {
-                var propertyNameValue = propertyValue.Split(':');
+                var propertyNameValue = propertyValue.Split(new[] { ':' }, 2);
                 AddFormattedProperty(trackEvent, propertyNameValue[0].Trim(), propertyNameValue[1].Trim());
                 if (GetCurrentPropertiesSize(trackEvent) == MaxPropertySize)
                 {
@@ -132,7 +132,7 @@ namespace UsageTracker
                 // remove return characters
                 propertyValue = ExtraWhitespace.Replace(propertyValue, " ");
                 propertyValue = propertyValue.Length > availablePropertyStringSize ? propertyValue.Substring(0, availablePropertyStringSize) : propertyValue;
-                trackEvent.Properties.Add(propertyName, propertyValue);
+                trackEvent.Properties[propertyName] = propertyValue;
             }
         }
 
