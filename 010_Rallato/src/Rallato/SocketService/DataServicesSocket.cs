@@ -176,12 +176,11 @@ public class DataServicesSocket
                 throw new DatabaseException("Unable to initialize the database");
             }
             log?.Info("Db Initialized");
-            // Set before the tutor-mode check, so in tutor mode later retries return without
-            // starting anything.
-            IsInitialized = true;
 
             if (GetSharedHelper().IsInTutorMode())
             {
+                // Set in tutor mode, so later retries return without starting anything.
+                IsInitialized = true;
                 log?.Error("This service cannot be run in Tutor mode");
                 return;
             }
@@ -191,13 +190,16 @@ public class DataServicesSocket
 
             var socketManager = GetSocketManager(EServicesUserType.DataSocket);
             socketManager.MessageReceived += SocketManager_MessageReceived;
+            socketManagers.Clear();
             socketManagers.Add(socketManager);
             log?.Info("SocketManagers Created");
             
             handlers = GetPlugins();
             log?.Info($"Plugins Loaded [{handlers?.Count}]");
+            StopManageTimer();
             StartManageTimer();
             socketManagers.ForEach(m => m.Start());
+            IsInitialized = true;
         }
     }
 
