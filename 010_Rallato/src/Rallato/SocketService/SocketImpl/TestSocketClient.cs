@@ -81,7 +81,7 @@ namespace Rallato.SocketService.SocketImpl
 
         private Task<string> GetJavaWebToken()
         {
-            return new Task<string>(() => { return "TestWebToken"; });
+            return Task.FromResult("TestWebToken");
         }
 
         private void OnChanged(object sender, FileSystemEventArgs e)
