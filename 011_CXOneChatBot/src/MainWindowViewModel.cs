@@ -96,8 +96,9 @@ namespace CXOneChatBot
             var chatContext = ChatContextService.GetChatContext();
          
             // The page is written under the user's roaming AppData in a Pelnero folder;
-            // WriteAllText throws if that folder does not exist.
+            // that folder is created first if it does not exist.
             Uri uri = new Uri(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Pelnero\Chatbot.html"));
+            Directory.CreateDirectory(Path.GetDirectoryName(uri.LocalPath));
             
 
 
