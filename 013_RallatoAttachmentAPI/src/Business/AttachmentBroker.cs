@@ -195,7 +195,9 @@ namespace Rallato.AttachmentAPI.Business
                 }
 
             }
-            return _attachmentProviders.ToArray();
+            // The shared cache holds every provider. The VALDETIA provider is offered only for
+            // regular claim targets.
+            return _attachmentProviders.Where(x => EATarget == ElectronicAttachmentTarget.Claim || x.GUID != VALDETIA_ATTACHMENT_SOURCE_PROVIDER_GUID).ToArray();
         }
 
         private BrokerRequestResult GetAttachmentSources(string key, string operation, object[] items)
@@ -215,10 +217,8 @@ namespace Rallato.AttachmentAPI.Business
             List<AttachmentProviderRecord> sources = PartnerComponentBaseRecord.GetComponentList<AttachmentProviderRecord>(string.Empty, EPartnerComponentType.Interface_AttachmentProvider, true);
             foreach (AttachmentProviderRecord partner in sources)
             {
-                bool isVALDETIAAttachment = partner.GUID == VALDETIA_ATTACHMENT_SOURCE_PROVIDER_GUID;
-                // The VALDETIA provider is offered only for regular claim targets. It is skipped for
-                // VALDETIA claims and any other target.
-                if (EATarget == ElectronicAttachmentTarget.Claim || !isVALDETIAAttachment)
+                // Every provider is cached, since the list is shared by all targets. The VALDETIA
+                // provider is filtered per target when sources are returned.
                 {
                     try
                     {
