@@ -69,7 +69,8 @@ namespace Rallato.AttachmentAPI.UI
         private void TextBox_KeyEvent(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // prevent most keys
-            e.Handled = true;
+            if (e.KeyCode != System.Windows.Forms.Keys.Left && e.KeyCode != System.Windows.Forms.Keys.Right)
+                e.Handled = true;
         }
 
         /// <summary>
@@ -124,7 +125,7 @@ namespace Rallato.AttachmentAPI.UI
             this._textBox.Size = new System.Drawing.Size(144, 144);
             this._textBox.TabIndex = 0;
             this._textBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.TextBox_KeyPress);
-            this._textBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.TextBox_KeyEvent);
+            this._textBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.TextBox_KeyEvent);
             // 
             // DisplayClaimAttachRequirementsControl
             // 
