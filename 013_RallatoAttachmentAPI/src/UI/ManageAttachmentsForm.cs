@@ -108,10 +108,11 @@ namespace Rallato.AttachmentAPI.UI
             settings.ApplyFormInfo( this );
             int index = 0;
             // The view index is applied without a range check. Setting SelectedIndex in code does
-            // not raise SelectionChangeCommitted, so the list view is not switched here.
+            // not raise SelectionChangeCommitted, so the handler is called directly to switch the list view.
             if ( settings.TryGetItem<int>( VIEW_SELECTION_KEY, ref index ) )
             {
                 _viewComboBox.SelectedIndex = index;
+                ViewComboBox_SelectionChangeCommitted( _viewComboBox, EventArgs.Empty );
             }
 
             // The saved source index is checked against the current item count because the set of
