@@ -207,9 +207,10 @@ namespace Automator.VALDETIAConnector
             Logger.LogInfo("RequestMetadata.");
 
             // Unlike previews and diagnostics there is no in-progress check, so a second call
-            // replaces the source and the first run's continuation disposes and clears whichever
-            // source is current.
-            _requestMetadataCts = new CancellationTokenSource();
+            // replaces the source; each run keeps its own source, and its continuation clears the
+            // field only while the field still holds that source.
+            var cts = new CancellationTokenSource();
+            _requestMetadataCts = cts;
 
             var metadataReadyProgress = new Progress<AssetMetadata>((asset) =>
             {
@@ -233,7 +234,7 @@ namespace Automator.VALDETIAConnector
                 Logger.LogInfo("Practice Id retrieved.");
 
                 // Get the case list
-                var cases = await _valdetiaInterface.GetCaseList(_patient.Guid, _requestMetadataCts.Token);
+                var cases = await _valdetiaInterface.GetCaseList(_patient.Guid, cts.Token);
                 Logger.LogInfo("Case list retrieved.");
                 
                 // Request the individual case files
@@ -250,7 +251,7 @@ namespace Automator.VALDETIAConnector
                             continue;
 
                         // Some cases do have files, so query those
-                        var _caseFiles = await _valdetiaInterface.GetCaseFiles(practiceId, _case, _requestMetadataCts.Token);
+                        var _caseFiles = await _valdetiaInterface.GetCaseFiles(practiceId, _case, cts.Token);
                         // Files whose category cannot be determined are dropped here, which is why
                         // the later cast of AssetCategoryFromCaseFile to a non-nullable value
                         // cannot fail.
@@ -282,14 +283,15 @@ namespace Automator.VALDETIAConnector
                         DiagnosticFormat = category == AssetCategory.Photo ? DataFormat.STL : DataFormat.None
                     });
                 }
-            }, _requestMetadataCts.Token).ContinueWith((task) =>
+            }, cts.Token).ContinueWith((task) =>
             {
                 // The continuation runs on the caller's synchronization context, so
                 // RequestMetadata must be called from a thread that has one (the UI thread);
                 // clearing the field here is what lets CancelMetadataRequest become a no-op
                 // afterwards.
-                _requestMetadataCts.Dispose();
-                _requestMetadataCts = null;
+                if (_requestMetadataCts == cts)
+                    _requestMetadataCts = null;
+                cts.Dispose();
 
                 if (task.IsFaulted)
                 {
