@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
@@ -43,12 +44,12 @@ namespace Brivino.TriPos.Api.Express
         public decimal TransactionAmountDecimal
         {
             // A null, empty or unparsable amount reads back as 0 rather than throwing, so 0 cannot
-            // tell "missing" from a real zero. Parsing uses the current culture.
+            // tell "missing" from a real zero. Parsing uses the invariant culture.
             get
             {
                 try
                 {
-                    return decimal.Parse(TransactionAmount);
+                    return decimal.Parse(TransactionAmount, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -58,8 +59,8 @@ namespace Brivino.TriPos.Api.Express
             set
             {
                 // Always two decimals, e.g. 12.5m becomes "12.50" and 3.456m becomes "3.46".
-                // ToString uses the current culture, so the separator may not be a dot.
-                this.TransactionAmount = value.ToString("F2");
+                // ToString uses the invariant culture, so the separator is always a dot.
+                this.TransactionAmount = value.ToString("F2", CultureInfo.InvariantCulture);
             }
         }
 
