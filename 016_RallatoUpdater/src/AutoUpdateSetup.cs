@@ -275,6 +275,7 @@ namespace Rallato.Updater
                     else
                     {
                         ErrorProvider.SetError(DownloadTimePicker, SERVICE_ERROR_PROVIDER_TEXT);
+                        e.Cancel = true;
                     }
                 }
                 catch (FaultException<UpdaterServiceFault> ex)
