@@ -226,11 +226,13 @@ namespace Rallato.Updater.Core.Proxy
             var period = (PostponePeriod)intPeriod;
             IsSuspended = CoreUpdateManagerProxy.Inst.SuspendUpdate(PkCode, period);
             DescriptionText = CoreUpdateManagerProxy.Inst.GetDescriptionText(this);
+            if (!IsSuspended)
+                return;
             // UpdateGroup is read after IsSuspended has changed, so these flags apply to the group
             // the item now falls in.
-            UpdateGroup.IsDownloadAllEnabled = !UpdateGroup.IsDownloadAllEnabled;
-            UpdateGroup.IsInstallAllEnabled = !UpdateGroup.IsInstallAllEnabled;
-            UpdateGroup.IsActionsEnabled = !UpdateGroup.IsActionsEnabled;
+            UpdateGroup.IsDownloadAllEnabled = true;
+            UpdateGroup.IsInstallAllEnabled = true;
+            UpdateGroup.IsActionsEnabled = true;
         }
 
         public void SuspendUpdate(int period)
@@ -247,6 +249,11 @@ namespace Rallato.Updater.Core.Proxy
         /// </summary>
         private void RaiseItemChanged()
         {
+            RaisePropertyChanged(nameof(DescriptionText));
+            RaisePropertyChanged(nameof(IsAvailable));
+            RaisePropertyChanged(nameof(IsUpdated));
+            RaisePropertyChanged(nameof(IsUpToDate));
+            RaisePropertyChanged(nameof(IsUpdating));
             RaisePropertyChanged(nameof(IsInstallEnabled));
             RaisePropertyChanged(nameof(IsInstalling));
             RaisePropertyChanged(nameof(IsInstalled));
