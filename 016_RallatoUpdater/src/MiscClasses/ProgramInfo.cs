@@ -49,7 +49,7 @@ namespace Rallato.Updater.MiscClasses
 		/// </summary>
 		public static bool CanExecuteInstruction(this ProgramInfo programInfo, bool isSilentMode)
 		{
-			return isSilentMode || programInfo.SilentModeParameters != null;
+			return !isSilentMode || programInfo.SilentModeParameters != null;
 		}
 	}
 }
