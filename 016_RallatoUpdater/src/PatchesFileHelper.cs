@@ -673,9 +673,9 @@ namespace Rallato.Updater
             try
             {
                 var fileContent = this.FileSystemHelper.FileReadAllText(patchesFilePath);
-                // Removes every character from U+0000 to U+007F, all of ASCII, and keeps the rest.
+                // Removes every character outside U+0000 to U+007F, so only ASCII is kept.
                 // A 3-second timeout bounds the regex.
-                var validatedContent = Regex.Replace(fileContent, @"[\u0000-\u007F]", string.Empty, RegexOptions.None, TimeSpan.FromSeconds(3));
+                var validatedContent = Regex.Replace(fileContent, @"[^\u0000-\u007F]", string.Empty, RegexOptions.None, TimeSpan.FromSeconds(3));
                 if (validatedContent != fileContent)
                 {
                     this.FileSystemHelper.WriteAllTextToFile(patchesFilePath, validatedContent);
