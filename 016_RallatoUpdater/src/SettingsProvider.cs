@@ -493,7 +493,7 @@ namespace Rallato.Updater
             {
                 SetAsServer();
             }
-            else if (!serviceFound && (IsRallatoServer || !IsRallatoWorkstation)) //we are setting this to workstation
+            else if (!serviceFound && InstallCategory != "3" && (IsRallatoServer || !IsRallatoWorkstation)) //we are setting this to workstation
             {
                 //If we can't find the server service than we can't possibly be on the server... BUT, what if we're just running this from the server?
                 SetAsWorkstation();
