@@ -235,18 +235,18 @@ namespace Rallato.PORep
                 {
                     retVal = (string.CompareOrdinal(xNote, yNote) != 0);
                 }
-                else if (xNote.Length > 4000 && yNote.Length < 4000)
+                else if (xNote.Length >= 4000 && yNote.Length < 4000)
                 {
                     retVal = (string.CompareOrdinal(
                                             xNote.Substring(0, 4000),
                                             yNote) != 0);
                 }
-                else if (xNote.Length < 4000 && yNote.Length > 4000)
+                else if (xNote.Length < 4000 && yNote.Length >= 4000)
                 {
                     retVal = (string.CompareOrdinal(xNote,
                         yNote.Substring(0, 4000)) != 0);
                 }
-                else if (xNote.Length > 4000 && yNote.Length > 4000)
+                else if (xNote.Length >= 4000 && yNote.Length >= 4000)
                 {
                     retVal = (string.CompareOrdinal(
                                             xNote.Substring(0, 4000),
