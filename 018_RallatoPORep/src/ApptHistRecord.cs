@@ -513,7 +513,7 @@ namespace Rallato.PORep
 
         public ApptHistRecord(Int32 parentapptid, Int32 apptid)
         {
-            Load<ApptHistRecord>(parentapptid);
+            Load<ApptHistRecord>(apptid);
         }
 
         public String s_ScheduleFlag
@@ -684,9 +684,9 @@ namespace Rallato.PORep
             {
                 if (t.DefId == status)
                 {
-                    // A one-character description is used whole; longer ones drop their first
-                    // character.
-                    if (t.Description.Length == 1)
+                    // A description of at most one character is used whole; longer ones drop their
+                    // first character.
+                    if (t.Description.Length <= 1)
                     {
                         str.Append(t.Description);
                         break;
