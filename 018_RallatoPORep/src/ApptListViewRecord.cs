@@ -638,8 +638,10 @@ namespace Rallato.PORep
 		public static EntityCollection<ApptListViewRecord> GetByIDs(List<int> idList, IConnection con)
 		{
 			// The ids are written into the SQL text one after another, so [4, 9] gives "... WHERE
-			// apptid IN (4, 9)". The trailing ", " is cut off after the loop, which relies on the
-			// list holding at least one id.
+			// apptid IN (4, 9)". The trailing ", " is cut off after the loop; an empty list loads
+			// nothing.
+			if (idList.Count == 0)
+				return EntityCollection<ApptListViewRecord>.EmptyCollection();
 			string stmt = "SELECT * FROM admin.v_apptlist WHERE apptid IN (";
 			string id = string.Empty;
 
@@ -701,6 +703,8 @@ namespace Rallato.PORep
 				myCon = Manager.GetNewConnection();			
 
 			String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
+			if (con == null && myCon is IDisposable)
+				((IDisposable)myCon).Dispose();
 			// Both bounds are inclusive. The provider, operatory and type filters are ANDed after
 			// the date condition.
 			string whereClause = string.Format(" WHERE apptDate >= {0} AND apptDate <= {1} ", SQLUtilities.StringFromDate(fromDate), 
@@ -758,6 +762,8 @@ namespace Rallato.PORep
                 myCon = Manager.GetNewConnection();
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
+            if (con == null && myCon is IDisposable)
+                ((IDisposable)myCon).Dispose();
             string whereClause = string.Format(" WHERE apptDate >= {0} AND apptDate <= {1} ", SQLUtilities.StringFromDate(fromDate),
                 SQLUtilities.StringFromDate(toDate));
 
@@ -796,6 +802,8 @@ namespace Rallato.PORep
                     myCon = Manager.GetNewConnection();			
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
+			if (con == null && myCon is IDisposable)
+				((IDisposable)myCon).Dispose();
 			// There is no date bound here, so the row count is capped at MAX_RECORDS_TO_LOAD
 			// before any WHERE text is added.
 			stmt = ApptListViewRecord.UpdateBaseStatementWithMax(stmt);
@@ -886,6 +894,9 @@ namespace Rallato.PORep
                 whereClause += apptClause;
             }
 
+            if (con == null && myCon is IDisposable)
+                ((IDisposable)myCon).Dispose();
+
             // When no filter applies, the statement has no WHERE clause, and unlike
             // LoadByNonDateRanges there is no row cap here.
             if (whereClause.Length > 0)
@@ -926,6 +937,9 @@ namespace Rallato.PORep
 				myCon = Manager.GetNewConnection();			
 
 			String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
+
+			if (con == null && myCon is IDisposable)
+				((IDisposable)myCon).Dispose();
 
 			// This is an exact match on the appointment date, unlike the range loaders.
 			string whereClause = string.Format(" WHERE apptDate = {0} ", SQLUtilities.StringFromDate(date));
@@ -970,6 +984,9 @@ namespace Rallato.PORep
                 myCon = Manager.GetNewConnection();
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
+
+            if (con == null && myCon is IDisposable)
+                ((IDisposable)myCon).Dispose();
 
             string whereClause = string.Format(" WHERE apptDate = {0} ", SQLUtilities.StringFromDate(date));
 
