@@ -244,7 +244,7 @@ namespace Rallato.PORep
                 }
 				else
                 {
-					return _date.Add(Time);
+					return _date.Date.Add(Time);
                 }
 			}
 			// Date keeps the full value including its time of day, and Time then copies only the
@@ -1328,8 +1328,10 @@ namespace Rallato.PORep
 			{
 				// Despite the variable's name, ordering by DueDate descending picks the recall
 				// with the latest due date. With no pending recalls, FirstOrDefault returns null
-				// and the next line throws NullReferenceException.
+				// and an empty string is returned.
 				RecallPendingRecord firstRecall = recallPendingRecords.OrderByDescending(item => item.DueDate).FirstOrDefault();
+				if (firstRecall == null)
+					return string.Empty;
 				// This replaces the values from InitializeSaveRecallDate/InitializeSaveRecallId,
 				// so those values are used only on the path that lists all recalls, where they are
 				// not read at all.
