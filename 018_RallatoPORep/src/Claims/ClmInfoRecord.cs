@@ -656,16 +656,25 @@ namespace Rallato.PORep.Claims
       /// </summary>
       public static ClmInfoRecord LoadForClaimId(IConnection conn, int claimId)
       {
-         // Falls back to a new connection when conn is null; that connection is not disposed here.
+         // Falls back to a new connection when conn is null; that connection is disposed before returning.
          var myConnection = conn ?? Manager.GetNewConnection();
-         // Convert.ToInt32 turns a null result into 0, so a missing claim also yields an empty
-         // record.
-         int claimInfId = Convert.ToInt32(myConnection.ExecuteSQLScalarQuery("SELECT claiminfid FROM admin.claim WHERE claimid = ?",
-            new SPParamTuple("@claimid", claimId)));
-         if (claimInfId != 0)
-            return new ClmInfoRecord(claimInfId);
+         try
+         {
+            // Convert.ToInt32 turns a null result into 0, so a missing claim also yields an empty
+            // record.
+            int claimInfId = Convert.ToInt32(myConnection.ExecuteSQLScalarQuery("SELECT claiminfid FROM admin.claim WHERE claimid = ?",
+               new SPParamTuple("@claimid", claimId)));
+            if (claimInfId != 0)
+               return new ClmInfoRecord(claimInfId, myConnection);
 
-         return new ClmInfoRecord();
+            return new ClmInfoRecord();
+         }
+         finally
+         {
+            var ownedConnection = conn == null ? myConnection as IDisposable : null;
+            if (ownedConnection != null)
+               ownedConnection.Dispose();
+         }
       }
    }
 }
