@@ -13,6 +13,7 @@ namespace Rallato.PORep.Consents
     [TableMapping("SignedConsent")]
     [DefineFilter("SearchSignedConsentsByOwner", "ConsentType = ? AND OwnerObjectId = ?", "@ConsentType", "@OwnerObjectId")]
     [DefineFilter("SearchSignedConsentsByForm", "ConsentFormId =  ?", "@ConsentFormId")]
+    [DefineFilter("SearchSignedConsentsById", "SignedConsentId = ?", "@SignedConsentId")]
     [DefineFilter("SearchSignedConsentsByOwnerAndForm", "ConsentType = ? AND OwnerObjectId = ? AND ConsentFormId = ?", "@ConsentType", "@OwnerObjectId", "@ConsentFormId")]
     public class SignedConsentRecord : Persistent
     {
