@@ -85,7 +85,7 @@ namespace Rallato.PORep
         }
 
         /// <summary>
-        /// The eSort argument is ignored; SortSytle keeps its default.
+        /// The eSort argument sets SortSytle.
         /// </summary>
         public DUGMetaDataElement(string dataColumnName, string columnAlias, EDefaultColumnState eState, int ordinal, int columnWidth, EColumnSortStyle eSort)
         {
@@ -94,6 +94,7 @@ namespace Rallato.PORep
             _eState = eState;
             _OrgX = ordinal;
             _columnWidth = columnWidth;
+            this.SortSytle = eSort;
         }
 
         /// <summary>
