@@ -369,7 +369,7 @@ namespace Rallato.PORep
 
         private string GetProv(string prov) { if (string.IsNullOrEmpty(prov)) { return "ALL"; } else { return prov; } }
         private string GetBill(short bill) { if (bill == 0) { return "ALL"; } else { return bill.ToString(); } }
-        private string GetDate(byte unit, byte qty) { if (unit == 255) { return "ALL"; } else { return qty.ToString() + _units[unit - 1].ToString(); } }
+        private string GetDate(byte unit, byte qty) { if (unit == 255 || unit == 0) { return "ALL"; } else { return qty.ToString() + _units[unit - 1].ToString(); } }
         private static char[] _units = new char[] { 'D', 'W', 'M', 'Y' };  
     }
 }
