@@ -474,18 +474,18 @@ namespace Rallato.PORep.EOB
         /// </summary>
         public bool IsValid()
         {
-            // Each field is dereferenced directly, so any of these strings being null throws
-            // NullReferenceException instead of returning false. Callers must set all nine fields
-            // before calling this.
+            // Middle names and the control number may be null. The other fields are dereferenced
+            // directly, so any of those strings being null throws NullReferenceException instead
+            // of returning false. Callers must set those six fields before calling this.
             return _claimGUID.Length <= 36 &&
                    _patLastName.Length <= 35 &&
                    _patFirstName.Length <= 25 &&
-                   _patMIName.Length <= 25 &&
+                   (_patMIName == null || _patMIName.Length <= 25) &&
                    _subScLastName.Length <= 35 &&
                    _subScFirstName.Length <= 25 &&
-                   _subScMIName.Length <= 25 &&
+                   (_subScMIName == null || _subScMIName.Length <= 25) &&
                    _subscriberID.Length <= 80 &&
-                   _claimControlNumber.Length <= 35;
+                   (_claimControlNumber == null || _claimControlNumber.Length <= 35);
         }
         #endregion
 
