@@ -144,6 +144,9 @@ namespace Rallato.PORep.FamilyFile {
 		//Method to retrieve list of adjustment items from the given list of adjustment ids
 		public static List<AdjustmentRecFamilyEdit> GetByAdjustmentIdInList(List<int> adjIdList, IConnection con) {
 			var retval = new List<AdjustmentRecFamilyEdit>();
+			if(adjIdList.Count == 0) {
+				return retval;
+			}
 			var sql = "SELECT * FROM admin.FullProcLog WHERE ProcId IN (";
 			var tokens = CreateInJoinString(adjIdList);
 			sql += tokens + ")";
