@@ -105,10 +105,9 @@ namespace Rallato.PORep.FamilyFile
             {
                 returnValue |= (EPendingLedgerItems)4;
             }
-            // ORing with 4 and comparing to 4 is false for both 0 and 4, so this block runs only
-            // when flag 1 is set. Its result is assigned, not ORed, so when it matches, flag 1 is
-            // replaced by 4.
-            if (((int)returnValue | 4) != 4)
+            // This block runs only when flag 4 is not already set. Its result is ORed in, so
+            // flag 1 is kept when it matches.
+            if (((int)returnValue & 4) != 4)
             {
                 sqlQuery = "SELECT count(*) FROM admin.FullProcLog " +
                 "WHERE guarId = " + guarId.ToString() +
@@ -117,7 +116,7 @@ namespace Rallato.PORep.FamilyFile
                 " AND procLogClass <> " + ((int)ProcLogClass.FullLog).ToString();
                 if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
                 {
-                    returnValue = (EPendingLedgerItems)4;
+                    returnValue |= (EPendingLedgerItems)4;
                 }
             }
             if (editFlavor == EPatientEditFlavor.PaymentManager || editFlavor == EPatientEditFlavor.ChattyCathy)
