@@ -748,8 +748,9 @@ namespace Rallato.PORep.Finance
                     {
                         throw new InvalidOperationException("Error write new adjustment to the database.");
                     }
+                    return true;
                 }
-                return true;
+                return false;
             }
             catch (Exception ex)
             {
