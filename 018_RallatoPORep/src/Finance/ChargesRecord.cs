@@ -423,6 +423,8 @@ namespace Rallato.PORep.Finance
                 else
                     con.Rollback();
             }
+            if (needToRelease)
+                (con as Connection).Close();
             return returnValue;
         }
 
@@ -521,6 +523,8 @@ namespace Rallato.PORep.Finance
                 else
                     con.Rollback();
             }
+            if (needToRelease)
+                (con as Connection).Close();
             return returnValue;
         }
 
@@ -533,12 +537,11 @@ namespace Rallato.PORep.Finance
         private void UpdateAgingTotalsAndTxCaseRecordsForDelete(IConnection con, ref bool returnValue, ref decimal remainingPayAmountNotAppliedToPayAgree)
         {
             AgingRecord aging = new AgingRecord((int)GuarantorId, con);
+            // Aging is reversed by negating Amount in place, so after a delete this object
+            // holds the negative amount. The totals update below uses that negated amount too.
+            Amount = -Amount;
             if (aging.GuarantorId != 0)
             {
-                // Aging is reversed by negating Amount in place, so after a delete this object
-                // holds the negative amount. The totals update below uses that negated amount only
-                // if the aging step ran.
-                Amount = -Amount;
                 returnValue = AgingRecord.ApplyTransactionAmountToAgingAndTotals(this, false, con);
             }
 
