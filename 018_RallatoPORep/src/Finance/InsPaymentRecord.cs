@@ -205,12 +205,20 @@ namespace Rallato.PORep.Finance
         /// <returns>Collection of payment records for that claim</returns>
         public static List<InsPaymentRecord> LoadByClaimId(IConnection conn, Int32 claimId)
         {
-            // A connection opened here for a null argument is not closed by this method.
+            // A connection opened here for a null argument is released before this method returns.
             IConnection useConnection = conn;
             if (conn == null)
                 useConnection = Manager.GetNewConnection();
 
-            return useConnection.GetEntities<InsPaymentRecord>(SELBY_CLAIMID, claimId);
+            try
+            {
+                return useConnection.GetEntities<InsPaymentRecord>(SELBY_CLAIMID, claimId);
+            }
+            finally
+            {
+                if (conn == null)
+                    (useConnection as IDisposable)?.Dispose();
+            }
         }
 
         #region Static Methods
@@ -223,9 +231,16 @@ namespace Rallato.PORep.Finance
         public static decimal TotalPaymentsForClaim(Int32 claimId)
         {
             Manager m = new Manager();
-            // The connection created here is passed on and never closed or disposed in this
-            // method.
-            return TotalPaymentsForClaim(m.CreateConnection(), claimId);
+            // The connection created here is passed on and disposed before this method returns.
+            var con = m.CreateConnection();
+            try
+            {
+                return TotalPaymentsForClaim(con, claimId);
+            }
+            finally
+            {
+                ((object)con as IDisposable)?.Dispose();
+            }
         }
 
         /// <summary>
