@@ -121,19 +121,24 @@ namespace Rallato.PORep.Finance
             var c = con ?? Manager.GetNewConnection();
 			SPParamTuple param = new SPParamTuple("@patientGuid", patientGuid);
 
-			var retval = c.ExecuteStoredProcSelect<PatientBalanceRecord>("call admin.sp_getpatientbalance( ? ) ", param);
-
-
-			if (con == null)
+			try
 			{
-				c.Close();
-				c.Dispose();
+				var retval = c.ExecuteStoredProcSelect<PatientBalanceRecord>("call admin.sp_getpatientbalance( ? ) ", param);
+
+				// Returns null when the procedure returns no rows. Any rows after the first are
+				// ignored.
+				return retval.Count > 0 ? retval[0] : null;
+			}
+			finally
+			{
+				if (con == null)
+				{
+					c.Close();
+					c.Dispose();
+				}
 			}
 
 
-			// Returns null when the procedure returns no rows. Any rows after the first are
-			// ignored.
-			return retval.Count > 0 ? retval[0] : null;
         }
     }
 }
