@@ -451,9 +451,9 @@ namespace Rallato.PORep.Finance
         {
             get
             {
-                // This overload creates an empty notes object for an unsaved payment, so "None" is
-                // returned instead of null.
-                this.LoadCareCreditNoteRecord();
+                // An unsaved payment gets no notes object here, so "None" is returned for it
+                // instead of null.
+                this.LoadCareCreditNoteRecord(false);
                 if (_careCreditNotes == null || String.IsNullOrEmpty(_careCreditNotes.PracticeMemoText))
                 {
                     return "None";
@@ -469,12 +469,12 @@ namespace Rallato.PORep.Finance
         {
             get
             {
-                // This does the same load as LoadCareCreditNoteRecord(true).
+                // This does the same load as LoadCareCreditNoteRecord(false).
                 if (_careCreditNotes == null)
                 {
                     if (PaymentId == 0)
                     {
-                        _careCreditNotes = new CareCreditNotes();
+                        return "None";
                     }
                     else
                     {
@@ -611,6 +611,8 @@ namespace Rallato.PORep.Finance
                 else
                 {
                     retVal = false;
+                    if (mustCommit)
+                        con.Rollback();
                 }
             }
             catch (Exception ex)
@@ -894,12 +896,15 @@ namespace Rallato.PORep.Finance
                 // the aging update and the note insert.
                 returnValue = InsertPayment(returnValue, useConnection, insertMe);
 			}
-			// Only a connection opened here is committed and closed. The commit happens even when
-			// validation or the insert failed, and nothing is rolled back. A caller that passes
+			// Only a connection opened here is committed and closed. It is committed only when
+			// the insert succeeded, and rolled back otherwise. A caller that passes
 			// its own connection owns that transaction.
 			if (con == null)
 			{
-				useConnection.Commit();
+				if (returnValue)
+					useConnection.Commit();
+				else
+					useConnection.Rollback();
 				useConnection.Close();
 			}
 			return returnValue;
