@@ -83,9 +83,18 @@ namespace Rallato.PORep.Finance
 			// A null connection opens a new connection just for this load.
 			IConnection connection = con ?? Rallato.Persist.Core.Manager.GetNewConnection();
 
-			// Loads the row with the key (type, month, year, provider). When it is absent, the key
-			// fields keep their defaults.
-			base.Load<TotalsRecord>((new object[] { totalsType, month, year, providerId }), connection);
+			try
+			{
+				// Loads the row with the key (type, month, year, provider). When it is absent, the key
+				// fields keep their defaults.
+				base.Load<TotalsRecord>((new object[] { totalsType, month, year, providerId }), connection);
+			}
+			finally
+			{
+				IDisposable ownedConnection = connection as IDisposable;
+				if (con == null && ownedConnection != null)
+					ownedConnection.Dispose();
+			}
 		}
 
 		[ColumnMapping("totalstype"), KeyColumn]
@@ -1198,7 +1207,7 @@ namespace Rallato.PORep.Finance
             TotalsRecord trec = new TotalsRecord(type, month, yr, provid, con);
             // Only a row that loaded carries a provider id, so an empty id here means the key did
             // not match and the row is not updated.
-            if (trec.ProviderId != string.Empty)
+            if (!string.IsNullOrEmpty(trec.ProviderId))
             {
                 TotalsRecord tRec = trec;
 
