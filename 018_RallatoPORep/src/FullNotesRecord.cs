@@ -101,10 +101,9 @@ namespace Rallato.PORep
 
         public static string GetNoteForAppt(int apptID, IConnection con)
         {
-            // The connection argument is not passed to the load, so this runs on the default
-            // connection.
+            // Runs on the given connection, or on a new one when none is given.
             EntityCollection<FullNotesRecord> records = EntityCollection<FullNotesRecord>
-                .LoadByFilter(FullNotesRecord.APPTNOTE_FILTER, apptID);
+                .LoadByFilter(con, FullNotesRecord.APPTNOTE_FILTER, apptID);
 
             // No appointment note yields an empty string, never null.
             if (records == null || records.Count < 1)
