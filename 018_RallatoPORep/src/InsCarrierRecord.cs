@@ -1433,9 +1433,11 @@ namespace Rallato.PORep
             else
                 f.AddHocFilter += " And InsFlag = 1";
 
-            // The connection made above is never disposed here, unlike in LoadAll, so its lifetime
-            // is left to the Manager and the connection type.
-            return c.GetEntitiesAdHoc<InsCarrierRecord>(f);
+            // The connection made above is disposed when the block ends, as in LoadAll.
+            using (c)
+            {
+                return c.GetEntitiesAdHoc<InsCarrierRecord>(f);
+            }
         }
 
         /// <summary>
