@@ -197,13 +197,12 @@ namespace Rallato.PORep.Insurance
             Familyannualamount = amtRec?.FamilyAnnualAmount ?? 0;
             Indivlifetimeamount = amtRec?.IndvLifetimeAmount ?? 0;
 
-            // Both lookups fall back to an empty record rather than null, so the ?. and ?? guards
-            // below never apply. InsuredId and Patid then take the empty record's defaults.
-            var subRec = maximumDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Subscriber && rec.YearFlag == yearFlag) ?? new InsPlanCustomDedMaxAmountsRecord();
+            // A missing patient row falls back to an empty record and a missing subscriber row stays
+            // null, so the met values default instead of failing.
+            var subRec = maximumDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Subscriber && rec.YearFlag == yearFlag);
             var patRec = maximumDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Patient && rec.YearFlag == yearFlag) ?? new InsPlanCustomDedMaxAmountsRecord();
             
-            // subRec is never null, so the fallback to patRec.InsuredId is never reached;
-            // InsuredId always comes from the subscriber-entity record.
+            // The subscriber row's insured id wins over the patient's.
             InsuredId = subRec?.InsuredId ?? patRec?.InsuredId ?? 0;
             Patid = patRec?.PatientId ?? 0;
 
@@ -252,14 +251,14 @@ namespace Rallato.PORep.Insurance
         /// <summary>
         /// Returns a row only when ins_dedmaxamts has at least one current-year, in-network row
         /// with dedmaxdefid 0 for this plan, insured and patient; otherwise it returns null. A null
-        /// con is replaced with a new connection from Manager.
+        /// con is replaced with a new connection from Manager, disposed afterwards.
         /// </summary>
         public static InsuranceMaximum LoadLifetimeMaximumMetForPatient(int patid, int insuredid, int planid, IConnection con)
         {
             if (con == null)
             {
-                Manager manager = new Manager();
-                con = manager.CreateConnection();
+                using (Connection ownConnection = new Manager().CreateConnection())
+                    return LoadLifetimeMaximumMetForPatient(patid, insuredid, planid, ownConnection);
             }
 
             string strCount = "SELECT COUNT(*) FROM admin.ins_dedmaxamts WHERE dedmaxdefid = 0 " +
@@ -273,10 +272,10 @@ namespace Rallato.PORep.Insurance
             if (maxcount > 0)
             {
                 var maximums = LoadMaximumsByPatId(patid, con);
-                // The final pick filters only by plan and dedmaxdefid. The insured, year and
-                // network conditions from the count query are not applied again, so the first
-                // matching row by patient is returned.
-                return maximums.FirstOrDefault(max => max.Planid == planid && max.Dedmaxdefid == 0);
+                // The final pick applies the plan, dedmaxdefid, insured, year and network
+                // conditions from the count query to the patient's rows.
+                return maximums.FirstOrDefault(max => max.Planid == planid && max.Dedmaxdefid == 0 && max.InsuredId == insuredid &&
+                                                      (int)max.YearFlag == 1 && max.OutOfNetworkFlag == EInsOutOfNetworkFlag.False);
             }
 
             return null;
@@ -291,8 +290,8 @@ namespace Rallato.PORep.Insurance
         {
             if (con == null)
             {
-                Manager manager = new Manager();
-                con = manager.CreateConnection();
+                using (Connection ownConnection = new Manager().CreateConnection())
+                    return LoadLifetimeRequirementForCarrier(planid, isOutOfNetwork, ownConnection);
             }
 
             string strCount = string.Format("SELECT COUNT(*) FROM admin.ins_dedmaxamts WHERE dedmaxdefid = 0 " +
