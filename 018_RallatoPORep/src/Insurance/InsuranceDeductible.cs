@@ -213,10 +213,10 @@ namespace Rallato.PORep.Insurance
             this.Indvannualamount = insuranceTotals?.IndvAnnualAmount ?? decimal.Zero;
             this.Familyannualamount = insuranceTotals?.FamilyAnnualAmount ?? decimal.Zero;
             this.Indivlifetimeamount = insuranceTotals?.IndvLifetimeAmount ?? decimal.Zero;
-            // Family and patient rows fall back to empty records, so the met values come from an
-            // empty record's defaults instead of failing.
+            // A missing patient row falls back to an empty record and a missing family row stays
+            // null, so the met values default instead of failing.
             var family = deductibleDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Family
-                 && rec.YearFlag == yearFlag) ?? new InsPlanCustomDedMaxAmountsRecord();
+                 && rec.YearFlag == yearFlag);
             var patient = deductibleDefinitions.FirstOrDefault(rec => rec.EntityFlag == EEntityFlag.Patient
                  && rec.YearFlag == yearFlag) ?? new InsPlanCustomDedMaxAmountsRecord();
             // The family row's insured id wins over the patient's.
