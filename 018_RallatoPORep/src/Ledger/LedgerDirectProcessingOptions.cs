@@ -61,8 +61,8 @@ namespace Rallato.PORep.Ledger
 
 
         /// <summary>
-        /// Writes all seven options back. It returns true even when a write throws, because the
-        /// exception is only written to the console.
+        /// Writes all seven options back. It returns false when a write throws, and the
+        /// exception is written to the console.
         /// </summary>
         public override bool Update(IConnection con = null)
         {
@@ -83,6 +83,7 @@ namespace Rallato.PORep.Ledger
             catch (Exception x)
             {
                 System.Console.WriteLine("[E]Unable tp load direct processing options: " + x.Message);
+                return false;
             }
             return true;
         }
