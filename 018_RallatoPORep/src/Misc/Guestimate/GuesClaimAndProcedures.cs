@@ -62,6 +62,8 @@ namespace Rallato.PORep.Misc.Guestimate
                 // secondary date.
                 this.InitializeClaimAndProcedures(useCon, this.PrimClaimId, false);
             }
+            if (conn == null)
+                useCon.Dispose();
         }
 
         private void InitializeClaimAndProcedures(IConnection useCon, int claimid, bool isPrimary)
@@ -356,10 +358,11 @@ namespace Rallato.PORep.Misc.Guestimate
                 #region Loading claims and procedures
 
                 // Without a caller connection a new one is opened and used for the claim load and
-                // every procedure query.
+                // every procedure query, and disposed afterwards.
                 if (con == null)
                 {
-                    con = Manager.GetNewConnection();
+                    using (IConnection ownConnection = Manager.GetNewConnection())
+                        return LoadClaimByGuarIdAndInsParty(ownConnection, guarId, InsPartyID, today, out guestimateProcedureCollection, out todaysProcedureCollection);
                 }
 
                 claims = EntityCollection<GuesClaimAndProcedures>.LoadByFilter(
@@ -429,9 +432,10 @@ namespace Rallato.PORep.Misc.Guestimate
             //Adds the claim procedures to the procedure collection
             if (guestimateProcedureCollection == null)
             {
-                // The first outstanding claim's list becomes the aggregate itself. Later AddRange
-                // calls therefore also grow that claim's _procedures.
-                guestimateProcedureCollection = claim._procedures;
+                // The first outstanding claim starts a new aggregate list, so that claim's own
+                // _procedures is not grown by later AddRange calls.
+                guestimateProcedureCollection = EntityCollection<GuesProcedureRecord>.EmptyCollection();
+                guestimateProcedureCollection.AddRange(claim._procedures);
             }
             else
             {
@@ -480,10 +484,11 @@ namespace Rallato.PORep.Misc.Guestimate
             //Adds to todays procedure collection
             if (todaysProcedureCollection == null && claim._procedures != null)
             {
-                todaysProcedureCollection = claim._procedures;
+                todaysProcedureCollection = EntityCollection<GuesProcedureRecord>.EmptyCollection();
 
-                //Removes all the procedures not from today
-                todaysProcedureCollection.RemoveAll(record => record.Date != today);
+                //Copies only the procedures from today
+                todaysProcedureCollection.AddRange(claim._procedures.Where((GuesProcedureRecord proc) =>
+                proc.Date == today));
             }
             else if (claim._procedures != null)
             {
