@@ -529,8 +529,8 @@ namespace Rallato.PORep.Misc.Guestimate{
       guesClaim.DateofclaimSec = procRec.DateofclaimSec;
       guesClaim._donotbillinsflag = procRec.DonotBillIns;
       guesClaim._guarid = procRec.GuarId;
-      // Insid always takes the primary plan id, whichever position isPrimary selects.
-      guesClaim._insid = procRec._primaryInsId;
+      // Insid takes the plan id of the position that isPrimary selects.
+      guesClaim._insid = isPrimary ? procRec._primaryInsId : procRec._secondaryInsId;
       if (isPrimary) {
         guesClaim._instype = 0;
       } else {
@@ -594,28 +594,29 @@ namespace Rallato.PORep.Misc.Guestimate{
     }
 
     public static EntityCollection<GuesClaimProcedures> SelectByGTE_Date(IConnection con, DateTime Procdate) {
-      if (con == null) {
-        Manager thisManager = new Manager();
-        con = thisManager.CreateConnection();
-      }
+      // A null connection is handed on: LoadByFilter then uses a new one and disposes it.
       return EntityCollection<GuesClaimProcedures>.LoadByFilter(con, SELECT_BY_GTEDATE, Procdate);
     }
 
     public static EntityCollection<GuesClaimProcedures> GetGuesClaimProceduresByFamIdAndInsPlanID(int FamilyId, int InsPlanID, EntityCollection<GuesClaimProcedures> guesClaimProcRecords){
       // BinarySearch requires guesClaimProcRecords to be sorted by GuarId, as
       // SelectByGuarIdAndInsPlanID leaves it. The probe has ProcedureId 0 and SortByGuarId false,
-      // so whenever a match is found it may land on any record of that guarantor. The top and
+      // so it seldom compares equal and the insertion point is used instead, which lands on a
+      // record of that guarantor when one exists. The top and
       // bottom scans then widen the range to the whole block.
       int bestMatchIndex = guesClaimProcRecords.BinarySearch(new GuesClaimProcedures(){GuarId = FamilyId});
-      if (bestMatchIndex < 0 || bestMatchIndex >= guesClaimProcRecords.Count) {//Records you are looking for were not found
+      if (bestMatchIndex < 0) {
+        bestMatchIndex = ~bestMatchIndex;
+      }
+      if (bestMatchIndex >= guesClaimProcRecords.Count || guesClaimProcRecords[bestMatchIndex].GuarId != FamilyId) {//Records you are looking for were not found
         return EntityCollection<GuesClaimProcedures>.EmptyCollection();
       } else {
         int topIndex = GetTopIndex(guesClaimProcRecords, FamilyId, bestMatchIndex);
         int bottomIndex = GetBottomIndex(guesClaimProcRecords, FamilyId, bestMatchIndex);
         EntityCollection<GuesClaimProcedures> claimRecordsForFamilyMember = EntityCollection<GuesClaimProcedures>.EmptyCollection();
         for(int i = topIndex; i <= bottomIndex; i++) {
-          // This compares against Insid, which FillGuesClaimProcedure sets from the primary plan
-          // id even for secondary-position records.
+          // This compares against Insid, which FillGuesClaimProcedure sets from the plan id of
+          // the record's insurance position.
           if (guesClaimProcRecords[i].Insid == InsPlanID) {
             claimRecordsForFamilyMember.Add(guesClaimProcRecords[i]);
           }
