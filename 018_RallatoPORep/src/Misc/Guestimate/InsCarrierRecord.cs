@@ -590,19 +590,28 @@ namespace Rallato.PORep.Misc.Guestimate
 		/// </summary>
 		public static List<InsCarrierRecord> LoadByInsuranceIdList(List<int> idList, IGenerationConnection con)
 		{
+			bool ownsConnection = con == null;
 			if (con == null)
 				con = Manager.GetNewConnection();
 
-			// For the ids 4, 9 and 12 this gives "4,9,12", and the clause becomes "WHERE InsId IN
-			// (4,9,12)". An empty list gives "IN ()", which SQL rejects. A null list throws before
-			// any query is sent.
-			var filterValue = string.Join(",", idList);
-			var sqlString = con.GenerateBaseSelectStatementStringForAdhocQuery<InsCarrierRecord>();
-			// Appended straight after the generated base select, so that statement must not
-			// already end in a WHERE clause.
-			sqlString += " WHERE InsId IN (" + filterValue + ")";
+			try
+			{
+				// For the ids 4, 9 and 12 this gives "4,9,12", and the clause becomes "WHERE InsId IN
+				// (4,9,12)". An empty list gives "IN ()", which SQL rejects. A null list throws before
+				// any query is sent.
+				var filterValue = string.Join(",", idList);
+				var sqlString = con.GenerateBaseSelectStatementStringForAdhocQuery<InsCarrierRecord>();
+				// Appended straight after the generated base select, so that statement must not
+				// already end in a WHERE clause.
+				sqlString += " WHERE InsId IN (" + filterValue + ")";
 
-			return con.ExecuteSQLQuerySelect<InsCarrierRecord>(sqlString);
+				return con.ExecuteSQLQuerySelect<InsCarrierRecord>(sqlString);
+			}
+			finally
+			{
+				if (ownsConnection && con is System.IDisposable)
+					((System.IDisposable)con).Dispose();
+			}
 		}
 		/// <summary>
 		///		Returns an EntityCollection of InsCarrier records by the following filter:
