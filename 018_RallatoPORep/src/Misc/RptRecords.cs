@@ -71,10 +71,10 @@ namespace Rallato.PORep.Misc
             _apptDodaRec = newDodaRec;
 
             GCHandle dotNet = GCHandle.Alloc(RptData, GCHandleType.Pinned);
-            // The bytes are written in place into the existing array without raising Dirty, so the
-            // change is persisted only if something else marks the record dirty.
+            // The bytes are written in place into the existing array, so Dirty is raised here.
             Marshal.StructureToPtr(_apptDodaRec, dotNet.AddrOfPinnedObject(), false);
             dotNet.Free();
+            base.Dirty = true;
         }
 
         [ColumnMapping("Rptid"), AutoNumber]
@@ -274,11 +274,13 @@ namespace Rallato.PORep.Misc
 			// which relies on the buffer already holding a valid struct.
 			Marshal.StructureToPtr(newTotDodaRec, dotNet.AddrOfPinnedObject(), true);
 		    dotNet.Free();
+			base.Dirty = true;
 		}
 
 		public void SetDodaRec(StandardReport_DODA newDodaRec)
 		{
 			this._dodaRec = newDodaRec;
+			base.Dirty = true;
 
 			GCHandle dotNet = GCHandle.Alloc(this.Rptdata, GCHandleType.Pinned);
           
