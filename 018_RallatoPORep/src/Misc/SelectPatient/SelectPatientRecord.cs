@@ -18,6 +18,8 @@ namespace Rallato.PORep.Misc.SelectPatient
 	//Name and location filters
 	[DefineFilterAttribute("SearchPatients", "FirstName LIKE ? AND LastName LIKE ? AND PrefName LIKE ? AND ChartNum LIKE ? AND SSN LIKE ?", "@fnameFilter", "@lnameFilter", "@prefNameFilter", "@chartNumFilter", "@ssnFilter")]
 	[DefineFilterAttribute("SearchPatientsWithBirthDate", "FirstName LIKE ? AND LastName LIKE ? AND PrefName LIKE ? AND ChartNum LIKE ? AND SSN LIKE ? AND BirthDate = ?", "@fnameFilter", "@lnameFilter", "@prefNameFilter", "@chartNumFilter", "@ssnFilter", "@birthDate")]
+	[DefineFilterAttribute("SearchPatientsWithPhone", "FirstName LIKE ? AND LastName LIKE ? AND PrefName LIKE ? AND ChartNum LIKE ? AND SSN LIKE ? AND ( Pager LIKE ? OR WorkPhone LIKE ? OR OtherPhone LIKE ? OR Fax LIKE ?)", "@fnameFilter", "@lnameFilter", "@prefNameFilter", "@chartNumFilter", "@ssnFilter", "@pager", "@workPhone", "@otherPhone", "@fax")]
+	[DefineFilterAttribute("SearchPatientsWithPhoneAndBirthDate", "FirstName LIKE ? AND LastName LIKE ? AND PrefName LIKE ? AND ChartNum LIKE ? AND SSN LIKE ? AND ( Pager LIKE ? OR WorkPhone LIKE ? OR OtherPhone LIKE ? OR Fax LIKE ?) AND BirthDate = ?", "@fnameFilter", "@lnameFilter", "@prefNameFilter", "@chartNumFilter", "@ssnFilter", "@pager", "@workPhone", "@otherPhone", "@fax", "@birthDate")]
     [DefineFilterAttribute("SearchPatientsAddress", "p.AddrId = ?", "@addrId")]
 	[DefineFilterAttribute("SearchPatientsChartNumber", "ChartNum LIKE ?", "@ChartNum")]
 	[DefineFilterAttribute("SearchPatientsSSN", "ssn LIKE ?", "@ssn")]
@@ -682,7 +684,7 @@ namespace Rallato.PORep.Misc.SelectPatient
             // prefixes.
             if (birthDate != DateTime.MinValue)
             {
-                filterName = "SearchPatientsWithBirthDate";
+                filterName = "SearchPatientsWithPhoneAndBirthDate";
                 searchParams = new object[]
                 {firstName + "%",
                 lastName + "%",
@@ -690,17 +692,23 @@ namespace Rallato.PORep.Misc.SelectPatient
                 chartNumber + "%",
                 ssn + "%",
                 phone + "%",
+                phone + "%",
+                phone + "%",
+                phone + "%",
                 birthDate};
             }
             else
             {
-                filterName = "SearchPatients";
+                filterName = "SearchPatientsWithPhone";
                 searchParams = new object[]
                 {firstName + "%",
                 lastName + "%",
                 preferredName + "%",
                 chartNumber + "%",
                 ssn + "%",
+                phone + "%",
+                phone + "%",
+                phone + "%",
                 phone + "%"};
             }
 
