@@ -174,7 +174,7 @@ namespace Rallato.PORep
 						NextPmtDate = dLast[ dLast.Count - 1 ];
 						{
 							Int32 plastpmt = MonthlyPmts + 1;
-							CalcAmtDue = AmtOwed + Source.GetLastPmt( Source.PABalance, NextPmtDate, Source.Interval, Source.FinanceCharge, ref plastpmt, Source.PmtAmount );
+							CalcAmtDue = AmtOwed + Source.GetLastPmt( Source.PABalance, dFirstPmt, Source.Interval, Source.FinanceCharge, ref plastpmt, Source.PmtAmount );
 						}
 					}
 					else if ( MonthlyPmts >= Source.PmtCount )
