@@ -55,9 +55,10 @@ namespace Rallato.PORep.Practice
         }
 
         /// <summary>
-        /// The flag is static, so it is shared by every instance on every thread, and it is not
-        /// reset if the load throws.
+        /// The flag is per thread, so it is shared by every instance on the same thread, and it is
+        /// reset even if the load throws.
         /// </summary>
+        [System.ThreadStatic]
         private static bool _alreadyLoading;
 
         /// <summary>
@@ -71,9 +72,15 @@ namespace Rallato.PORep.Practice
             if (!_alreadyLoading)
             {
                 _alreadyLoading = true;
-                // The practice row is always read with the fixed key "-PR-".
-                Load<PracticeRecord>("-PR-", con);
-                _alreadyLoading = false;
+                try
+                {
+                    // The practice row is always read with the fixed key "-PR-".
+                    Load<PracticeRecord>("-PR-", con);
+                }
+                finally
+                {
+                    _alreadyLoading = false;
+                }
             }
         }
 
