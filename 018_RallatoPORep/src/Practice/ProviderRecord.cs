@@ -835,10 +835,10 @@ namespace Rallato.PORep.Practice
                 int idx = (int)right.Permission / 8;
                 int shf = (int)right.Permission % 8;
                 
-                // This reads the field and not the Permissions property, so a record without
-                // stored permissions throws here. A permission number of 1024 or more runs past
+                // This reads the Permissions property, so a record without stored permissions
+                // uses its empty default. A permission number of 1024 or more runs past
                 // the array.
-                if ((this._perm[idx] & (1 << shf)) != 0)
+                if ((this.Permissions[idx] & (1 << shf)) != 0)
                     ret.Add(right);
             }
 
