@@ -88,5 +88,10 @@ namespace Rallato.PORep.Practice
             UserRightEntry ure = obj as UserRightEntry;
             return ure != null && ure.Permission == this.Permission;
         }
+
+        public override int GetHashCode()
+        {
+            return this.Permission.GetHashCode();
+        }
     }
 }
