@@ -191,7 +191,7 @@ namespace Rallato.PORep.Production
 
         // Holiday entries in DayUse are 4 bytes long, starting at 143: month, day, year offset
         // from 1990 (0 means every year), and a type where 2 means holiday. Entries with month 0
-        // are skipped.
+        // or above 12 are skipped.
         public bool IsPracticeHoliday(DateTime theDay)
         {
             // The time of day is dropped so the check compares calendar days only.
@@ -203,7 +203,7 @@ namespace Rallato.PORep.Production
                 x += 4)
             {
 
-                if (DayUse[x] > 0)
+                if (DayUse[x] > 0 && DayUse[x] <= 12)
                 {
                     int year = DayUse[x + 2];
 
