@@ -1102,7 +1102,7 @@ namespace Rallato.PORep.Progress
                 if (_orphanPrimInsAmt != value)
                 {
                     Dirty = true;
-                    _orphanPrimInsAmt = (value / 100);
+                    _orphanPrimInsAmt = value;
                 }
             }
         }
@@ -1119,7 +1119,7 @@ namespace Rallato.PORep.Progress
                 if (_orphanSecInsAmt != value)
                 {
                     Dirty = true;
-                    _orphanSecInsAmt = (value / 100);
+                    _orphanSecInsAmt = value;
                 }
             }
         }
@@ -1406,6 +1406,18 @@ namespace Rallato.PORep.Progress
             newRecord._txCaseId = this._txCaseId;
             newRecord._txCaseColor = this._txCaseColor;
             newRecord._txCasePosition = this._txCasePosition;
+            newRecord._procedureClass = this._procedureClass;
+            newRecord._cDALabCode2 = this._cDALabCode2;
+            newRecord._labFee2 = this._labFee2;
+            newRecord._workStartAndCompleteDatesRequired = this._workStartAndCompleteDatesRequired;
+            newRecord._startedOnDate = this._startedOnDate;
+            newRecord._completedOnDate = this._completedOnDate;
+            newRecord._orphanPrimInsAmt = this._orphanPrimInsAmt;
+            newRecord._orphanSecInsAmt = this._orphanSecInsAmt;
+            newRecord._checkNumber = this._checkNumber;
+            newRecord._isDorroRix = this._isDorroRix;
+            newRecord._donotSetLastVisit = this._donotSetLastVisit;
+            newRecord._applyToPaymentAgreement = this._applyToPaymentAgreement;
             // The note is cloned as its own object, so edits to the clone's note text do not reach
             // this record's note.
             if (this._procedureNote != null)
