@@ -240,8 +240,10 @@ namespace Rallato.PORep.Questionaire
 			}
 			set 
 			{ 
-				// A setter here changes only the fields already loaded. If the XML has not been
-				// parsed yet, the other values are regenerated from blank defaults.
+				// A setter here parses the stored XML first if needed, so the other values are kept.
+				if (_parsedQuestionInfo == false)
+					ParseQuestionInfo();
+				Dirty = true;
 				_questionData.QuestionText = value; 
 				GenerateQuestionInfo();
 			}
@@ -263,6 +265,8 @@ namespace Rallato.PORep.Questionaire
 			set 
 			{ 
 				Dirty = true;
+				if (_parsedQuestionInfo == false)
+					ParseQuestionInfo();
 				_questionData.DefaultResponseText = value; 
 				GenerateQuestionInfo();
 			}
@@ -280,6 +284,8 @@ namespace Rallato.PORep.Questionaire
 			set 
 			{ 
 				Dirty = true;
+				if (_parsedQuestionInfo == false)
+					ParseQuestionInfo();
 				_questionData.IsRequired = value; 
 				GenerateQuestionInfo();
 			}
@@ -297,6 +303,8 @@ namespace Rallato.PORep.Questionaire
 			set 
 			{
 				Dirty = true;
+				if (_parsedQuestionInfo == false)
+					ParseQuestionInfo();
 				_questionData.IsUsedInPatientInfo = value; 
 				GenerateQuestionInfo();
 			}
