@@ -480,7 +480,7 @@ namespace Rallato.PORep.Questionaire
         {
             // Response records will have the infomration. Look 'em up!
             Manager persMgr = new Manager();
-            // This connection is opened here and not closed in this method.
+            // This connection is opened here and closed once the response rows are read.
             Connection con = persMgr.CreateConnection();
 
             EntityCollection<QResponseRecord> responseRecords
@@ -507,6 +507,8 @@ namespace Rallato.PORep.Questionaire
                         && _MiddleInitial != null)
                         break;
                 }
+
+            con.Close();
 
             // Make sure we are not still null
             _LastName   = _LastName     ?? string.Empty;
