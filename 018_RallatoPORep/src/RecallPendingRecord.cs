@@ -437,6 +437,10 @@ namespace Rallato.PORep
                 }
                 
             }
+            else
+            {
+                items = EntityCollection<RecallPendingRecord>.LoadByFilter(LOAD_BY_PATIENTID, patientId);
+            }
             items.RemoveAll(item => item._dueDate.DayOfYear <= 0);
             
             return items;
