@@ -244,7 +244,8 @@ namespace Rallato.PORep
                 // The low bits of _unit select D, W, M or Y, counting from 1. The 0x80 bit appends
                 // " +1". Example: qty 6 with unit 0x83 gives "6M +1". Without the flag, padding
                 // spaces keep the text width the same.
-                s += units[(_unit & ~0x80) - 1];
+                int unitIndex = (_unit & ~0x80) - 1;
+                s += (unitIndex >= 0 && unitIndex < units.Length) ? units[unitIndex] : ' ';
                 s += ((_unit & 0x80) != 0) ? " +1" : "     ";
                 return s;
             }
