@@ -115,9 +115,10 @@ namespace Rallato.PORep.RecurringTask
 
         protected override Boolean PackData()
         {
-            // Packing depends on a successful unpack, so a record with no stored data returns
-            // false and is never inserted or updated until the data loads cleanly.
-            Boolean packSuccess = this.UnpackData();
+            // Packing depends on a successful unpack, so a record whose stored data cannot be read
+            // returns false and is never inserted or updated until the data loads cleanly. A record
+            // with no stored data packs the defaults.
+            Boolean packSuccess = this.UnpackData() || this.Additionalinfo == null;
             if (packSuccess)
             {
                 try
