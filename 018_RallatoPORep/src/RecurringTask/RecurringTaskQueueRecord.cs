@@ -214,14 +214,17 @@ namespace Rallato.PORep.RecurringTask
 
             /// <summary>
             /// Steps by OccursEveryNItterations years from the start year until the date is not
-            /// before asOfDate. Only the year advances, so the weekday from the first calculation
-            /// carries over unchanged.
+            /// before asOfDate. Each step recomputes the ordinal weekday in OrdinalMonth of the
+            /// new year.
             /// </summary>
             private DateTime CalcNextYearRelPattern(DateTime asOfDate, int startCalcYear)
             {
                 DateTime newDateNext = FindNextDayOfWeek_WithOrdinalOffset((int)startCalcYear, (int)this.OrdinalMonth);
                 while (newDateNext < (DateTime)asOfDate)
-                    newDateNext = newDateNext.AddYears(this.OccursEveryNItterations);
+                {
+                    startCalcYear += this.OccursEveryNItterations;
+                    newDateNext = FindNextDayOfWeek_WithOrdinalOffset((int)startCalcYear, (int)this.OrdinalMonth);
+                }
                 
                 return newDateNext;
             }
@@ -278,14 +281,14 @@ namespace Rallato.PORep.RecurringTask
             }
 
             /// <summary>
-            /// True only when newDate falls before the last selected weekday and that weekday's
+            /// True only when newDate falls on or before the last selected weekday and that weekday's
             /// next date is not before asOfDate. WeekArray must be sorted and not empty.
             /// </summary>
             private bool NextRunIsThisWeek(DateTime newDate, DateTime asOfDate)
             {
                 bool isThisWeek = false;
 
-                if (newDate.DayOfWeek < this.WeekArray[this.WeekArray.Count - 1])
+                if (newDate.DayOfWeek <= this.WeekArray[this.WeekArray.Count - 1])
                 {
                     isThisWeek = FindNextDayOfWeek(newDate, (DayOfWeek)this.WeekArray[this.WeekArray.Count - 1]) >= asOfDate;
                 }
