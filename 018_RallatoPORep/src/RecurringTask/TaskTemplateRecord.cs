@@ -199,9 +199,9 @@ namespace Rallato.PORep.RecurringTask
                         XmlSerializer ser = new XmlSerializer(typeof(TaskXLMData));
                         using (MemoryStream mStream = new MemoryStream())
                         {
-                            // ASCII is used both here and when converting back to bytes;
-                            // characters outside ASCII in the description or category are lost.
-                            using (XmlTextWriter xtw = new XmlTextWriter(mStream, Encoding.ASCII))
+                            // UTF-8 is used both here and when converting back to bytes so that
+                            // all characters in the description or category are kept.
+                            using (XmlTextWriter xtw = new XmlTextWriter(mStream, Encoding.UTF8))
                             {
                                 if (xtw.Settings != null)
                                 {
@@ -220,7 +220,7 @@ namespace Rallato.PORep.RecurringTask
                                 xtw.Close();
                                 // Additionalinfo is only replaced after serialization succeeds; on
                                 // an exception it keeps its previous bytes.
-                                this.Additionalinfo = Encoding.ASCII.GetBytes(data);
+                                this.Additionalinfo = Encoding.UTF8.GetBytes(data);
                                 bRetVal = true;
                             }
                         }
@@ -338,10 +338,11 @@ namespace Rallato.PORep.RecurringTask
                     else
                     {
                         using (MemoryStream mStream = new MemoryStream(value))
+                        using (Bitmap streamBitmap = new Bitmap(mStream))
                         {
-                            // The stream is disposed right after the Bitmap is built; GDI+ bitmaps
-                            // from a stream may need that stream to stay open for later use.
-                            this.IconImage = new Bitmap(mStream);
+                            // A copy is kept so the icon does not depend on the stream, which is
+                            // disposed right after the Bitmap is built.
+                            this.IconImage = new Bitmap(streamBitmap);
                         }
                     }
                 }
