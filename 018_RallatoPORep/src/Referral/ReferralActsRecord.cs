@@ -187,7 +187,7 @@ namespace Rallato.PORep.Referral
         /// <summary>
         /// the referral specialty id
         /// </summary>
-        [ForeignColumn("Referral", "SpecialtyId", "ReferralId")]
+        [ForeignColumn("Referral", "SpecialtyId", "RefId")]
         public byte ReferralSpecialtyId
         {
             get { return this._referralSpecialtyId; }
@@ -197,7 +197,7 @@ namespace Rallato.PORep.Referral
         /// <summary>
         /// The referral training title
         /// </summary>
-        [ForeignColumn("Referral", "Title", "ReferralId")]
+        [ForeignColumn("Referral", "Title", "RefId")]
         public string Title
         {
             get { return this._title; }
