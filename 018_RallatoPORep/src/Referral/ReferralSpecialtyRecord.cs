@@ -117,7 +117,7 @@ namespace Rallato.PORep.Referral
                 {
                     return string.Empty;
                 }
-                return this.DO_NOT_USE_CompositeDescription.Substring(11);
+                return this.DO_NOT_USE_CompositeDescription.Substring(DESCRIPTION_OFFSET);
             }
 
             set
