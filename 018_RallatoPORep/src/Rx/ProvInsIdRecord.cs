@@ -112,7 +112,18 @@ namespace Rallato.PORep.Rx
 		public static EntityCollection<ProvInsIdRecord> GetUnlinkedProviderNum(String provId, Int16 type, Int16 defId)
 		{
 			IConnection con = new Manager().CreateConnection();
-			return EntityCollection<ProvInsIdRecord>.LoadByFilter(con, NOT_LINKED_TO_INS, provId, type, defId);
+			try
+			{
+				return EntityCollection<ProvInsIdRecord>.LoadByFilter(con, NOT_LINKED_TO_INS, provId, type, defId);
+			}
+			finally
+			{
+				IDisposable disposable = con as IDisposable;
+				if (disposable != null)
+				{
+					disposable.Dispose();
+				}
+			}
 		}
 		#endregion Load Methods
 	}
