@@ -17,9 +17,9 @@ namespace Rallato.PORep
         public int CompareTo(Object obj)
         {
             // Dates in year 9999 are unscheduled. Returning a positive value puts this entry after
-            // any other.
+            // any scheduled one; two unscheduled entries tie.
             if (_dateTime.Year >= 9999)
-                return DayOfWeek.Tuesday.CompareTo(DayOfWeek.Monday);
+                return (obj as SortableTimeString)._dateTime.Year >= 9999 ? 0 : DayOfWeek.Tuesday.CompareTo(DayOfWeek.Monday);
             else
             {
                 // A scheduled entry goes before an unscheduled one, so the result is negative.
