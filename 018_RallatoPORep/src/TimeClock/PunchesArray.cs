@@ -349,6 +349,8 @@ namespace Rallato.PORep.TimeClock
 					{
 						if (other.PType == ETCPunchType.DeletedPunch)
 							return 0;
+						else if (other.PType == ETCPunchType.NotPunched)
+							return -1;
 						else
 							return 1;
 					}
