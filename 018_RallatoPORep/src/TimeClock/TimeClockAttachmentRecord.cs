@@ -601,7 +601,7 @@ namespace Rallato.PORep.TimeClock
             if (base.Delete(con))
             {
                 // Reading Note here forces the note to load if it has not been loaded already.
-                if (string.IsNullOrEmpty(Note))
+                if (!string.IsNullOrEmpty(Note))
                 {
                     _note.Delete(con);
                 }
@@ -620,7 +620,11 @@ namespace Rallato.PORep.TimeClock
                 if (Note.Length > 0 || Punches.Count > 0)
                 {
                     ApplyArrayPriorToUpdate();
-                    return Insert(con);
+                    if (Insert(con))
+                    {
+                        _isFakePlaceHolderRecord = false;
+                        return true;
+                    }
                 }
                 else
                 {
