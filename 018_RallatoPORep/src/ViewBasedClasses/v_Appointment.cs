@@ -1683,10 +1683,13 @@ namespace Rallato.PORep.ViewBasedClasses
                 Console.WriteLine("An exception occured executing SAVE Appt: " + dexe.Message);
                 throw dexe;
             }
-            if (connectionLocal)
+            finally
             {
-                pcon.Close();
-                pcon.Dispose();
+                if (connectionLocal)
+                {
+                    pcon.Close();
+                    pcon.Dispose();
+                }
             }
 
             return dsuccess;
