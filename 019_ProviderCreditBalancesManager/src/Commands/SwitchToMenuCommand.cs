@@ -18,13 +18,18 @@ namespace ProviderCreditBalancesManager.Commands
         }
 
         /// <summary>
-        /// The parameter is cast without a check, so a null or wrong-typed parameter throws here,
+        /// A null or wrong-typed parameter returns false here,
         /// unlike Execute, which throws ArgumentException.
         /// </summary>
         public bool CanExecute(object parameter)
         {
             // Only the modules and extensions listed below need a guarantor. All others can run
             // when GuarantorID is 0.
+            if (!(parameter is SwitchToParam))
+            {
+                return false;
+            }
+
             SwitchToParam param = (SwitchToParam)parameter;
 
             if (param.IsSwitchToModule())
