@@ -154,11 +154,15 @@ namespace ProviderCreditBalancesManager.Controls.Helpers
             // lookup waits for Loaded.
             RetrieveTextBox();
 
-            // Events are subscribed only in the Loaded handler, so a handler that finds the text
-            // box straight away never subscribes.
+            // Events are subscribed at once when the text box is found straight away, otherwise
+            // in the Loaded handler.
             if (_textBox == null)
             {
                 _comboBox.Loaded += new RoutedEventHandler(OnComboBoxLoaded);
+            }
+            else
+            {
+                SubscribeComboBox();
             }
         }
 
@@ -206,7 +210,10 @@ namespace ProviderCreditBalancesManager.Controls.Helpers
             _comboBox.PreviewKeyDown += new KeyEventHandler(OnComboBoxPreviewKeyDown);
             _comboBox.DropDownClosed += new EventHandler(OnComBoxDropDownClosed);
 
-            _textBox.TextChanged += new TextChangedEventHandler(OnTextBoxTextChanged);
+            if (_textBox != null)
+            {
+                _textBox.TextChanged += new TextChangedEventHandler(OnTextBoxTextChanged);
+            }
         }
 
         /// <summary>
@@ -218,7 +225,11 @@ namespace ProviderCreditBalancesManager.Controls.Helpers
             _comboBox.LostFocus -= new RoutedEventHandler(OnComboBoxLostFocus);
             _comboBox.PreviewKeyDown -= new KeyEventHandler(OnComboBoxPreviewKeyDown);
             _comboBox.DropDownClosed -= new EventHandler(OnComBoxDropDownClosed);
-            _textBox.TextChanged -= new TextChangedEventHandler(OnTextBoxTextChanged);
+            _comboBox.Loaded -= new RoutedEventHandler(OnComboBoxLoaded);
+            if (_textBox != null)
+            {
+                _textBox.TextChanged -= new TextChangedEventHandler(OnTextBoxTextChanged);
+            }
         }
 
         /// <summary>
@@ -362,7 +373,7 @@ namespace ProviderCreditBalancesManager.Controls.Helpers
                     return;
                 }
 
-                _textBox.Select(_textBox.Text.Length, 0); // Keep cursor at end of textbox
+                _textBox?.Select(_textBox.Text.Length, 0); // Keep cursor at end of textbox
                 _comboBox.Items.Filter = null;
             }
             finally
