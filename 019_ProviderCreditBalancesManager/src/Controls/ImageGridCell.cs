@@ -91,10 +91,15 @@ namespace ProviderCreditBalancesManager.Controls
 
         private void DrawImage()
         {
-            // With no source nothing is redrawn, so an image drawn before Source was cleared stays
-            // in Childrens.
+            // With no source nothing is redrawn, and an image drawn before Source was cleared is
+            // removed from Childrens.
             if (this.Source == null)
             {
+                if (this._imageVisual != null)
+                {
+                    this.Childrens.Remove(this._imageVisual as Visual);
+                    this._imageVisual = null;
+                }
                 return;
             }
 
