@@ -41,9 +41,9 @@ namespace ProviderCreditBalancesManager.Controls
             ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(SearchableComboBox), new PropertyMetadata(null));
             SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(SearchableComboBox), new PropertyMetadata(null));
             TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SearchableComboBox), new PropertyMetadata(null));
-            // The default here is null, but the property getter unboxes the value to bool, so
-            // reading it before a value is set throws an exception.
-            IsTextSearchEnabledProperty = DependencyProperty.Register("IsTextSearchEnabled", typeof(bool), typeof(SearchableComboBox), new PropertyMetadata(null));
+            // The default here is false, so the property getter can unbox the value to bool
+            // before a value is set.
+            IsTextSearchEnabledProperty = DependencyProperty.Register("IsTextSearchEnabled", typeof(bool), typeof(SearchableComboBox), new PropertyMetadata(false));
 
             // Points to the default style for this type. That style must supply the PART_ComboBox
             // and PART_TextBlock parts.
@@ -110,12 +110,12 @@ namespace ProviderCreditBalancesManager.Controls
 
         private void OnComboBoxLostFocus(object sender, RoutedEventArgs e)
         {
-            var visibility = Visibility.Collapsed;
+            var visibility = string.IsNullOrWhiteSpace(_comboBox.Text) ? Visibility.Visible : Visibility.Collapsed;
 
             // Typed text that matches no item is cleared on leaving, so free text never persists.
             // Items.Contains compares the items themselves, so non-string items never match the
-            // text.
-            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && !_comboBox.Items.Contains(_comboBox.Text))
+            // text; a selected item is therefore kept as well.
+            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && _comboBox.SelectedItem == null && !_comboBox.Items.Contains(_comboBox.Text))
             {
                 _comboBox.Text = string.Empty;
                 visibility = Visibility.Visible;
