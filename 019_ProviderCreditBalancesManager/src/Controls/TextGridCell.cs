@@ -109,7 +109,7 @@ namespace ProviderCreditBalancesManager.Controls
 
                 // PixelsPerDip comes from the new visual, so the text is laid out for the
                 // display's DPI.
-                FormattedText text = new FormattedText(this.Text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeFace, this.FontSize, this.Foreground, VisualTreeHelper.GetDpi(this._textVisual).PixelsPerDip);
+                FormattedText text = new FormattedText(this.Text ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeFace, this.FontSize, this.Foreground, VisualTreeHelper.GetDpi(this._textVisual).PixelsPerDip);
 
                 Point p = new Point();
 
