@@ -333,15 +333,15 @@ namespace ProviderCreditBalancesManager.ViewModels
 
         private async Task CancelLoadingAsync()
         {
-            // Waits until the worker's catch sets IsCanceled. If the worker stops only through the
-            // IsCancellationRequested check, IsCanceled stays false and this loop does not exit.
+            // Waits until the worker's catch sets IsCanceled, or until the load has finished and
+            // released its token source.
             if (_dataLoadCancellationTokenSource != null)
             {
 	            IsCanceled = false;
                 // Passing true makes callbacks run before Cancel returns and lets their exceptions
                 // propagate to this caller.
                 _dataLoadCancellationTokenSource.Cancel(true);
-                while (!IsCanceled)
+                while (!IsCanceled && _dataLoadCancellationTokenSource != null)
                 {
                     await Task.Delay(50);
                 }
@@ -588,7 +588,7 @@ namespace ProviderCreditBalancesManager.ViewModels
 
 		private async Task RefreshSingleAsync(IProviderBalanceInfo balanceInfo)
 		{
-			var guarantorModel = await _unitOfWork.Patients.LoadByIDAsync(balanceInfo.Guarantor.Id);
+			var guarantorModel = await (IsLoading ? new MainUnitOfWork() : _unitOfWork).Patients.LoadByIDAsync(balanceInfo.Guarantor.Id);
 			var newBalanceInfo = await CalculateProviderBalancesAsync(guarantorModel);
 			// Keeps the row position. If the family no longer has a credit balance it is removed
 			// and not reinserted.
