@@ -226,6 +226,8 @@ namespace Rallato.TimeClock
 
             if (timeClockHistoryControl1.QueryCommitChanges(true))
                 Close();
+            else
+                DialogResult = DialogResult.None;
         }
 
         private bool LaunchSelectProviderDlg(ref Provider provider)
