@@ -165,6 +165,7 @@ namespace Rallato.TimeClock
 				if( this.LaunchSelectProviderDialog( ref this._historyProvider ) )
 				{
 					this.HistUserEdit.Text = this._historyProvider?.ProviderId;
+					this.Abort();
 					await this.RepopulateAsync();
 				}
 			}
@@ -322,6 +323,11 @@ namespace Rallato.TimeClock
 			catch( Exception ex )
 			{
 				Console.WriteLine( "Error populating history control :" + ex.Message );
+				this.TotHoursEdit.Text = "Not Available";
+				if( !(ex is OperationCanceledException) )
+				{
+					MessageBox.Show( this, ex.Message, TCStrTable.RallatoTimeClock, MessageBoxButtons.OK, MessageBoxIcon.Error );
+				}
 			}
 			finally
 			{
