@@ -240,9 +240,9 @@ namespace Rallato.TimeClock
 			else
 			{
 				// With OK, closing is stopped while the current entries are invalid. Otherwise the
-				// selected employee is saved. This assumes an employee has been selected.
+				// selected employee, if any, is saved.
 				e.Cancel = !DataValidation();
-				if (!e.Cancel)
+				if (!e.Cancel && _previouslySelectedEmployee != null)
 				{
 					SyncAndSaveSetupRecord(_previouslySelectedEmployee.TimeClockSetup);
 				}
@@ -284,6 +284,7 @@ namespace Rallato.TimeClock
 						selectProviderList.SelectionChanged -= OnProviderSelectionChanged;
 						selectProviderList.SelectItemByProviderId(_previouslySelectedEmployee.ProviderId, true);
 						selectProviderList.SelectionChanged += OnProviderSelectionChanged;
+						return;
 					}
 					else
 					{
@@ -546,14 +547,13 @@ namespace Rallato.TimeClock
 
 		/// <summary>
 		/// Turning overtime on restores the employee's stored rate, or 150 when the record has
-		/// none. Turning it off resets the hours and clears the percent. This runs only after an
-		/// employee is selected.
+		/// none or no employee is selected. Turning it off resets the hours and clears the percent.
 		/// </summary>
 		private void OnPercentPayRadioButtonCheckedChanged(object sender, EventArgs e)
 		{
 			if (UsePercentPay)
 			{
-				var provider = _previouslySelectedEmployee.TimeClockSetup.OvertimePayrate;
+				var provider = _previouslySelectedEmployee?.TimeClockSetup.OvertimePayrate ?? (short) 0;
 				PayPercent = provider == 0 ? DefaultPercentPay : provider;
 			}
 			else
