@@ -12,7 +12,7 @@ namespace Rallato.TimeClock
     {
         /// <summary>
         /// Shared by every row. It is loaded from the options once, when the first data source is
-        /// assigned while it still equals periNone.
+        /// assigned while it still equals InvalidFormat.
         /// </summary>
         private static TcHelper.EDateStringFormat _useFormat = TcHelper.EDateStringFormat.InvalidFormat;
         private static Image _UserModNote = global::Rallato.TimeClock.Properties.Resources.UserMod_Note_PNG;
@@ -339,6 +339,10 @@ namespace Rallato.TimeClock
             {
                timeEditBox1.Text = TcHelper.TimeString(_useFormat, DataSource.Punches[_editingIndex].PTime);
             }
+            else
+            {
+               timeEditBox1.Text = string.Empty;
+            }
             timeEditBox1_Leave(sender,System.EventArgs.Empty);
         }
 
@@ -537,12 +541,12 @@ namespace Rallato.TimeClock
 
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // The Delete item is disabled when the sender is a label with empty text. Only in that
-            // case is the slot under the mouse remembered for deletion.
+            // The Delete item is disabled when the sender is a label with empty text. The slot
+            // under the mouse is always remembered for deletion.
+            _contextMenuIndex = GetIndexAtMousePosition();
             if(sender is Label && (sender as Label).Text == string.Empty)
             {
                 contextMenuStrip1.Items[0].Enabled = false;
-                _contextMenuIndex = GetIndexAtMousePosition();
             }
             else
             {
