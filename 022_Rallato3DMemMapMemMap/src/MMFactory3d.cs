@@ -1220,13 +1220,13 @@ namespace Rallato._3DMemMap.MemMap
 		public void DisposeAllTempDataObjects()
 		{
 			m_teethMeshesData.Clear();
-			m_gumsTongueData.Clear();
-			m_priGumsTongueData.Clear();
-			m_mixedGumsTongueData.Clear();
-			m_implantsData.Clear();
-			m_newCrownMeshesData.Clear();
-			m_newRootMeshesData.Clear();
-			m_newBridgeMeshesData.Clear();
+			m_gumsTongueData?.Clear();
+			m_priGumsTongueData?.Clear();
+			m_mixedGumsTongueData?.Clear();
+			m_implantsData?.Clear();
+			m_newCrownMeshesData?.Clear();
+			m_newRootMeshesData?.Clear();
+			m_newBridgeMeshesData?.Clear();
 		}
 
 		/// <summary>
@@ -1375,7 +1375,7 @@ namespace Rallato._3DMemMap.MemMap
         [SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void Load3DGumsTongueModelsFromMemoryMap(ref ArrayList GumsTongueMeshes, Device device)
 		{
-			m_gumsTongueData.Clear();
+			m_gumsTongueData?.Clear();
 			Cache disk_Cache = new Cache();
 			// The field is replaced by the cache result. On a null result the method returns early
 			// and leaves disk_Cache undisposed.
@@ -1396,7 +1396,7 @@ namespace Rallato._3DMemMap.MemMap
         [SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadPri3DGumsTongueModelsFromMemoryMap(ref ArrayList PriGumsTongueMeshes, Device device)
 		{
-			m_priGumsTongueData.Clear();
+			m_priGumsTongueData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_priGumsTongueData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.PriGumsAndTongue");
 			if (m_priGumsTongueData == null)
@@ -1414,7 +1414,7 @@ namespace Rallato._3DMemMap.MemMap
         [SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadMixed3DGumsTongueModelsFromMemoryMap(ref ArrayList MixedGumsTongueMeshes, Device device)
 		{
-			m_mixedGumsTongueData.Clear();
+			m_mixedGumsTongueData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_mixedGumsTongueData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.MixedGumsAndTongue");
 			if (m_mixedGumsTongueData == null)
@@ -1477,7 +1477,7 @@ namespace Rallato._3DMemMap.MemMap
 		[SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadImplantModelsFromMemoryMap(ref ArrayList ImplantMeshes, Device device)
 		{
-			m_implantsData.Clear();
+			m_implantsData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_implantsData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.Implants");
 			if (m_implantsData == null)
@@ -1495,7 +1495,7 @@ namespace Rallato._3DMemMap.MemMap
 		[SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadNewRootModelsFromMemoryMap(ref ArrayList NewRootMeshes, Device device)
 		{
-			m_newRootMeshesData.Clear();
+			m_newRootMeshesData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_newRootMeshesData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.NewRoots");
 			if (m_newRootMeshesData == null)
@@ -1514,7 +1514,7 @@ namespace Rallato._3DMemMap.MemMap
 		[SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadNewCrownModelsFromMemoryMap(ref ArrayList NewCrownMeshes, Device device)
 		{
-			m_newCrownMeshesData.Clear();
+			m_newCrownMeshesData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_newCrownMeshesData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.NewCrowns");
 			if (m_newCrownMeshesData == null)
@@ -1532,7 +1532,7 @@ namespace Rallato._3DMemMap.MemMap
 		[SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
 		public void LoadBridgeModelsFromMemoryMap(ref ArrayList BridgeMeshes, Device device)
 		{
-			m_newBridgeMeshesData.Clear();
+			m_newBridgeMeshesData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_newBridgeMeshesData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.Bridges");
 			if (m_newBridgeMeshesData == null)
@@ -1732,13 +1732,13 @@ namespace Rallato._3DMemMap.MemMap
 		public void Load3DTeethCrownSoftTissueMeshes()
 		{
 			m_teethMeshesData.Clear();
-			m_gumsTongueData.Clear();
-			m_priGumsTongueData.Clear();
-			m_mixedGumsTongueData.Clear();
-			m_implantsData.Clear();
-			m_newCrownMeshesData.Clear();
-			m_newRootMeshesData.Clear();
-			m_newBridgeMeshesData.Clear();
+			m_gumsTongueData?.Clear();
+			m_priGumsTongueData?.Clear();
+			m_mixedGumsTongueData?.Clear();
+			m_implantsData?.Clear();
+			m_newCrownMeshesData?.Clear();
+			m_newRootMeshesData?.Clear();
+			m_newBridgeMeshesData?.Clear();
 			Cache disk_Cache = new Cache();
 			m_gumsTongueData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.GumsAndTongue");
 			m_priGumsTongueData = (ArrayList)disk_Cache.GetChartObject("Pelnero.3D.PriGumsAndTongue");
@@ -1756,13 +1756,13 @@ namespace Rallato._3DMemMap.MemMap
 		public void Load3DTeethCrownSoftTissueMeshes(ArrayList threeDData, Device device)
 		{
 			m_teethMeshesData.Clear();
-			m_gumsTongueData.Clear();
-			m_priGumsTongueData.Clear();
-			m_mixedGumsTongueData.Clear();
-			m_implantsData.Clear();
-			m_newCrownMeshesData.Clear();
-			m_newRootMeshesData.Clear();
-			m_newBridgeMeshesData.Clear();
+			m_gumsTongueData?.Clear();
+			m_priGumsTongueData?.Clear();
+			m_mixedGumsTongueData?.Clear();
+			m_implantsData?.Clear();
+			m_newCrownMeshesData?.Clear();
+			m_newRootMeshesData?.Clear();
+			m_newBridgeMeshesData?.Clear();
 			// threeDData must hold at least seven ArrayLists in this order: new roots, new crowns,
 			// gums, primary gums, mixed gums, bridges, implants.
 			m_gumsTongueData = (ArrayList)threeDData[2];
@@ -1789,33 +1789,32 @@ namespace Rallato._3DMemMap.MemMap
 
 		public void LoadMeshesFromVertexData(Device device)
 		{
-			// Each list must be non-null. Lists that GetChartObject found missing come back null
-			// and make Count throw.
-			if (m_gumsTongueData.Count > 0)
+			// Lists that GetChartObject found missing are null and are skipped.
+			if (m_gumsTongueData?.Count > 0)
 			{
 				LoadGumsTongueModelsFromCache(m_gumsTongueData, device);
 			}
-			if (m_priGumsTongueData.Count > 0)
+			if (m_priGumsTongueData?.Count > 0)
 			{
 				LoadPriGumsTongueModelsFromCache(m_priGumsTongueData, device);
 			}
-			if (m_mixedGumsTongueData.Count > 0)
+			if (m_mixedGumsTongueData?.Count > 0)
 			{
 				LoadMixedGumsTongueModelsFromCache(m_mixedGumsTongueData, device);
 			}
-			if (m_implantsData.Count > 0)
+			if (m_implantsData?.Count > 0)
 			{
 				LoadImplantModelsFromCache(m_implantsData, device);
 			}
-			if (m_newCrownMeshesData.Count > 0)
+			if (m_newCrownMeshesData?.Count > 0)
 			{
 				LoadNewCrownModelsFromCache(m_newCrownMeshesData, device);
 			}
-			if (m_newRootMeshesData.Count > 0)
+			if (m_newRootMeshesData?.Count > 0)
 			{
 				LoadNewRootModelsFromCache(m_newRootMeshesData, device);
 			}
-			if (m_newBridgeMeshesData.Count > 0)
+			if (m_newBridgeMeshesData?.Count > 0)
 			{
 				LoadBridgeModelsFromCache(m_newBridgeMeshesData, device);
 			}
@@ -1829,14 +1828,14 @@ namespace Rallato._3DMemMap.MemMap
 			NewBridgesLoaded = true;
 			// Clearing after the build drops the vertex data. A second call rebuilds nothing
 			// unless the data is loaded again.
-			m_gumsTongueData.Clear();
-			m_priGumsTongueData.Clear();
+			m_gumsTongueData?.Clear();
+			m_priGumsTongueData?.Clear();
 			m_teethMeshesData.Clear();
-			m_mixedGumsTongueData.Clear();
-			m_implantsData.Clear();
-			m_newCrownMeshesData.Clear();
-			m_newRootMeshesData.Clear();
-			m_newBridgeMeshesData.Clear();
+			m_mixedGumsTongueData?.Clear();
+			m_implantsData?.Clear();
+			m_newCrownMeshesData?.Clear();
+			m_newRootMeshesData?.Clear();
+			m_newBridgeMeshesData?.Clear();
 		}
 
 		#endregion
