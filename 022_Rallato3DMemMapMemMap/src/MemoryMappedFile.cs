@@ -38,11 +38,11 @@ namespace Rallato._3DMemMap.MemMap
 				m_hMap = ApiMethods.OpenFileMapping((int) access, false, name);
 				if (m_hMap == NULL_HANDLE) {
 					int dwDesiredAccess = GENERIC_READ;
-					if (protection == MapProtection.PageReadWrite
-						|| protection == MapProtection.PageWriteCopy)
+					if ((protection & MapProtection.PageReadWrite) == MapProtection.PageReadWrite
+						|| (protection & MapProtection.PageWriteCopy) == MapProtection.PageWriteCopy)
 						dwDesiredAccess |= GENERIC_WRITE;
 					hFile = ApiMethods.CreateFile(GetMMFDir() + fileName, dwDesiredAccess, 0, IntPtr.Zero, OPEN_ALWAYS, 0, IntPtr.Zero);
-					if (hFile != NULL_HANDLE)
+					if (hFile != NULL_HANDLE && hFile != INVALID_HANDLE_VALUE)
 						m_hMap = ApiMethods.CreateFileMapping(hFile, IntPtr.Zero, (int) protection, 0, (int) (maxSize & 0xffffffffL), name);
 					else
 						throw new FileMapIOException(Marshal.GetHRForLastWin32Error());
@@ -84,11 +84,11 @@ namespace Rallato._3DMemMap.MemMap
 			try {
 				if (fileName != null) {
 					int dwDesiredAccess = GENERIC_READ;
-					if (protection == MapProtection.PageReadWrite
-						|| protection == MapProtection.PageWriteCopy)
+					if ((protection & MapProtection.PageReadWrite) == MapProtection.PageReadWrite
+						|| (protection & MapProtection.PageWriteCopy) == MapProtection.PageWriteCopy)
 						dwDesiredAccess |= GENERIC_WRITE;
 					hFile = ApiMethods.CreateFile(GetMMFDir() + fileName, dwDesiredAccess, 0, IntPtr.Zero, OPEN_ALWAYS, 0, IntPtr.Zero);
-					if (hFile != NULL_HANDLE) {
+					if (hFile != NULL_HANDLE && hFile != INVALID_HANDLE_VALUE) {
 						m_hMap = ApiMethods.CreateFileMapping(
 							hFile,
 							IntPtr.Zero,
@@ -103,6 +103,7 @@ namespace Rallato._3DMemMap.MemMap
 					if (m_hMap == NULL_HANDLE) {
 						throw new FileMapIOException(Marshal.GetHRForLastWin32Error());
 					}
+					m_maxSize = maxSize;
 				}
 			} catch (Exception ex) {
 				throw ex;
@@ -152,7 +153,8 @@ namespace Rallato._3DMemMap.MemMap
 					if (protection == MapProtection.PageReadWrite
 						|| protection == MapProtection.PageWriteCopy)
 						dwDesiredAccess |= GENERIC_WRITE;
-					m_hMap = ApiMethods.CreateFileMapping(
+					if (hFile != INVALID_HANDLE_VALUE)
+						m_hMap = ApiMethods.CreateFileMapping(
 						hFile,
 						IntPtr.Zero,
 						(int) protection,
@@ -161,7 +163,7 @@ namespace Rallato._3DMemMap.MemMap
 						name);
 					if (hFile != NULL_HANDLE)
 						ApiMethods.CloseHandle(hFile);
-					retVal = true;
+					retVal = m_hMap != NULL_HANDLE;
 				}
 			} else {
 				retVal = true;
@@ -207,7 +209,7 @@ namespace Rallato._3DMemMap.MemMap
 
 					if (path != "") {
 						FileInfo fi = new FileInfo(GetMMFDir() + path);
-						m_maxSize = (int) fi.Length;
+						m_maxSize = size != 0 ? size : (int) fi.Length - offset;
 					}
 
 					return new MapViewStream(address, m_maxSize, prot);
