@@ -94,6 +94,7 @@ namespace Rallato._3DMemMap.MemMap
 				}
 				else
 				{
+					ApiMethods.CloseHandle(new IntPtr(_Mutex));
 					_Mutex = 0;
 				}
 			} //if
