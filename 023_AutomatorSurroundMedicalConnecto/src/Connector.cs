@@ -135,12 +135,11 @@ namespace Automator.SurroundMedicalConnector
 				{
 					Thread.Sleep(SleepTime);
 
-					// Because this exception is caught just below, cancellation during the sleep
-					// is reported as a MetadataError. The task then ends normally and raises
-					// Complete rather than Cancelled.
+					// Cancellation during the sleep is not caught below, so the task ends as
+					// canceled and raises Cancelled.
 					_requestMetadataCts.Token.ThrowIfCancellationRequested();
 				}
-				catch (Exception ex)
+				catch (Exception ex) when (!(ex is OperationCanceledException))
 				{
 					Logger.LogError("Error retrieving metadata asset.");
 					metadataErrorProgress.Report(ex);
@@ -217,8 +216,8 @@ namespace Automator.SurroundMedicalConnector
 
 			System.Threading.Tasks.Task.Run(() =>
 			{
-				// Each guid gets its own try block, so after cancellation every remaining guid
-				// raises a PreviewError instead of the loop stopping. An empty array goes straight
+				// Each guid gets its own try block. Cancellation is not caught there, so the loop
+				// stops and the task ends as canceled. An empty array goes straight
 				// to PreviewsComplete.
 				foreach (string guid in guids)
 				{
@@ -228,7 +227,7 @@ namespace Automator.SurroundMedicalConnector
 
 						_requestPreviewsCts.Token.ThrowIfCancellationRequested();
 					}
-					catch (Exception ex)
+					catch (Exception ex) when (!(ex is OperationCanceledException))
 					{
 						Logger.LogError("Error retrieving preview: " + guid);
 						previewErrorProgress.Report(ex);
@@ -299,7 +298,7 @@ namespace Automator.SurroundMedicalConnector
 
 			System.Threading.Tasks.Task.Run(() =>
 			{
-				// As with previews, cancellation produces one DiagnosticError per remaining guid.
+				// As with previews, cancellation stops the loop and the task ends as canceled.
 				// includeAIDiagnostics is not read.
 				foreach (string guid in guids)
 				{
@@ -309,7 +308,7 @@ namespace Automator.SurroundMedicalConnector
 
 						_requestDiagnosticsCts.Token.ThrowIfCancellationRequested();
 					}
-					catch (Exception ex)
+					catch (Exception ex) when (!(ex is OperationCanceledException))
 					{
 						Logger.LogError("Error retrieving diagnostic: " + guid);
 						diagnosticErrorProgress.Report(ex);
