@@ -32,9 +32,11 @@ namespace Pelnero.BillingStatements.Consent
         /// </summary>
         public void Execute(int patientId, string providerId, string addedOrRemoved, string resource)
         {
-            var connection = connectionDao.Get();
-            connection.Open();
-            journalDao.SavePhoneTextConsent(patientId, providerId, addedOrRemoved, resource, connection);
+            using (var connection = connectionDao.Get())
+            {
+                connection.Open();
+                journalDao.SavePhoneTextConsent(patientId, providerId, addedOrRemoved, resource, connection);
+            }
         }
     }
 }
