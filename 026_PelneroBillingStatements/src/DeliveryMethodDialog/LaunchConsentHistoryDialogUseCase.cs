@@ -42,14 +42,20 @@ namespace Pelnero.BillingStatements.DeliveryMethodDialog
         private string GetConsentHistoryText(int guarantorId)
         {
             var connection = connectionDao.Get();
-            // This connection is opened and never closed here.
+            // This connection is opened here and closed once the entries are read.
             connection.Open();
+            try
+            {
+                var consentHistoryLines = journalDao.LoadPhoneTextConsent(guarantorId, connection);
 
-            var consentHistoryLines = journalDao.LoadPhoneTextConsent(guarantorId, connection);
-
-            // Entries are joined with CRLF for a multiline text box; an empty list gives an empty
-            // string.
-            return string.Join("\r\n", consentHistoryLines);
+                // Entries are joined with CRLF for a multiline text box; an empty list gives an empty
+                // string.
+                return string.Join("\r\n", consentHistoryLines);
+            }
+            finally
+            {
+                connection.Close();
+            }
         }
     }
 }
