@@ -64,12 +64,12 @@ namespace Pelnero.BillingStatements.Generate
             {
                 return _sendElectronicallyHasFocus;
             }
-            // Each setter also asks the view to focus its button, whether the value is true or
-            // false.
+            // Each setter also asks the view to focus its button when the value is true.
             private set
             {
                 _sendElectronicallyHasFocus = value;
-                _view.FocusOnElectronically();
+                if (value)
+                    _view.FocusOnElectronically();
             }
         }
 
@@ -82,7 +82,8 @@ namespace Pelnero.BillingStatements.Generate
             private set
             {
                 _sendToPrintHasFocus = value;
-                _view.FocusOnPrint();
+                if (value)
+                    _view.FocusOnPrint();
             }
         }
         public bool SendToBatchHasFocus
@@ -94,7 +95,8 @@ namespace Pelnero.BillingStatements.Generate
             private set
             {
                 _sendToBatchHasFocus = value;
-                _view.FocusOnBatch();
+                if (value)
+                    _view.FocusOnBatch();
             }
         }
         private bool IsShowPromosEnabled
@@ -121,8 +123,7 @@ namespace Pelnero.BillingStatements.Generate
             Request = request;
             _view = view; 
             // Order matters: _view must be assigned first because each focus setter calls it. All
-            // three setters run, so the view gets all three focus calls in turn and the last call
-            // is always FocusOnBatch.
+            // three setters run, and only the one given a true flag asks the view for focus.
             SendElectronicallyHasFocus = SetFocusForSendElectronically(Request.DirectPrintOption);
             SendToPrintHasFocus = SetFocusForSendToPrint(Request.DirectPrintOption);
             SendToBatchHasFocus = SetFocusForSendToBatch(Request.DirectPrintOption);
