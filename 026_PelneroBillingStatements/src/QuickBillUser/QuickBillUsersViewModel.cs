@@ -115,6 +115,9 @@ namespace Pelnero.BillingStatements.QuickBillUser
             NotifyPropertyChanged(nameof(SelectedUserId));
             NotifyPropertyChanged(nameof(ManageQBUsersButtonImage));
             NotifyPropertyChanged(nameof(WarningText));
+            NotifyPropertyChanged(nameof(ShowErrorLabel));
+            NotifyPropertyChanged(nameof(ShowWarningLabel));
+            NotifyPropertyChanged(nameof(OkButtonEnabled));
         }
 
         private bool RegistrationCodeIsValid => AccountState == AccountCredentialsState.Valid;
