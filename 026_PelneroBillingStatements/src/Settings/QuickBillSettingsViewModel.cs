@@ -1027,7 +1027,10 @@ namespace Pelnero.BillingStatements.Settings
 			// switch then goes ahead whatever the user answered.
 			if (HasUnsavedChanges() && SaveQuickBillSettingsController.Factory.Make().UserWantsToSaveChanges())
 			{
+				Saving = false;
 				Save(parameters);
+				savingTask?.Wait();
+				Saving = true;
 			}
 
 			return true;
