@@ -126,13 +126,13 @@ namespace Pelnero.BillingStatements.Settings
         }
 
         /// <summary>
-        /// Load, add or update, and eTrans creation share one try; a failure there is only logged
-        /// and the settings are still saved below.
+        /// Load, add or update, and eTrans creation share one try; a failure there is logged
+        /// and rethrown, so the settings are not saved below.
         /// </summary>
         private QuickBillSettings SaveAccountSettings(QuickBillAccount account, bool isNewAccount)
         {
-            // Keeps a non-null object if Load throws, so the save below still runs on an empty
-            // settings object.
+            // Keeps a non-null object if Load throws; the failure is rethrown, so no save runs on
+            // an empty settings object.
             var quickBillSettings = new QuickBillSettings();
             try
             {
@@ -155,6 +155,7 @@ namespace Pelnero.BillingStatements.Settings
             catch (Exception ex)
             {
                 log.Error("Could not save QuickBill account or create eTrans account.", ex);
+                throw;
             }
 
             // Runs after the add or update so the saved account is already in the list when
