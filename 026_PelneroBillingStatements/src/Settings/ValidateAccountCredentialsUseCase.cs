@@ -41,9 +41,14 @@ namespace Pelnero.BillingStatements.Settings
                 return AccountCredentialsState.NoQuickBillUsers;
             }
 
-            // If the id is not among stored accounts, account is null and the checks below
-            // dereference it.
+            // If the id is not among stored accounts, account is null and it is reported as
+            // having no QuickBill user.
             var account = settings.QuickBillAccounts.Find(a => a.AccountId == accountId);
+            if (account == null)
+            {
+                log.Info("No QuickBill User for account");
+                return AccountCredentialsState.NoQuickBillUsers;
+            }
             var worldpaySettings = globalWorldpaySettingsService.GetGlobalWorldpaySettings(new QuickBillDataId { AccountId = accountId });
 
             if (IsPaymentsDisabled(account))
