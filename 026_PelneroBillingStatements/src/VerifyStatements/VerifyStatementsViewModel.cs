@@ -224,6 +224,7 @@ namespace Pelnero.BillingStatements.VerifyStatements
                 toSendCount = value;
                 NotifyPropertyChanged(nameof(GroupBoxStatementsLabel));
                 NotifyPropertyChanged(nameof(TotalAmountLabel));
+                NotifyPropertyChanged(nameof(SendEnabled));
             }
         }
 
@@ -490,6 +491,9 @@ namespace Pelnero.BillingStatements.VerifyStatements
             NotifyPropertyChanged(nameof(SelectedQuickBillUserId));
             NotifyPropertyChanged(nameof(ManageQBUsersButtonImage));
             NotifyPropertyChanged(nameof(WarningText));
+            NotifyPropertyChanged(nameof(ShowErrorLabel));
+            NotifyPropertyChanged(nameof(ShowWarningLabel));
+            NotifyPropertyChanged(nameof(SendEnabled));
         }
 
         private void SetEnableStatements()
