@@ -34,7 +34,7 @@ namespace Pelnero.DataAccess.File
 			try
 			{
 				EnsureDirectoryExists(FileLocation);
-				var xmlSerializer = new XmlSerializer(typeof(T));
+				var xmlSerializer = string.IsNullOrEmpty(overrideRootElementName) ? GetSerializer() : GetSerializerWithRootElementOverride();
 				// Entitize writes newlines inside values as character references, so they survive
 				// a round trip unnormalised.
 				var xmlSettings = new XmlWriterSettings { NewLineHandling = NewLineHandling.Entitize };
@@ -90,7 +90,7 @@ namespace Pelnero.DataAccess.File
 			{
 				var xmlReaderSettings = new XmlReaderSettings { XmlResolver = null }; // no resolve of external DTD references
 				var xmlReader = XmlReader.Create(fileStream, xmlReaderSettings);
-				// The override is applied only when reading. An empty override counts as none.
+				// The override is applied when reading and writing. An empty override counts as none.
 				XmlSerializer serializer = string.IsNullOrEmpty(overrideRootElementName) ? GetSerializer() : GetSerializerWithRootElementOverride();
 				return (T) serializer.Deserialize(xmlReader);
 			}
