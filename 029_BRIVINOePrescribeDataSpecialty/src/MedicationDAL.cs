@@ -188,9 +188,12 @@ namespace BRIVINO.ePrescribe.Data.Specialty
                     object medIdObject = medCommand.ExecuteScalar();
                     if (medIdObject != null)
                     {
-                        // When the parse fails, TryParse sets result to 0, not -1. Save then
-                        // treats that as "found" and tries an update with id 0.
-                        int.TryParse(medIdObject.ToString(), out result);
+                        // When the parse fails, TryParse sets result to 0, not -1, so it is
+                        // reset to -1 and Save treats the record as not found.
+                        if (!int.TryParse(medIdObject.ToString(), out result))
+                        {
+                            result = -1;
+                        }
                     }
                 }
             }
