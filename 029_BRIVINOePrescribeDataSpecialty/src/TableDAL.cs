@@ -82,9 +82,9 @@ namespace BRIVINO.ePrescribe.Data.Specialty
                     object o = command.ExecuteScalar();
                     if (o != null)
                     {
-                        // A DBNull result is not null, so Convert.ToInt32 turns it into zero
+                        // A DBNull result is not null, so it is turned into zero
                         // rather than minus one.
-                        retVal = System.Convert.ToInt32(o);
+                        retVal = (o is System.DBNull) ? 0 : System.Convert.ToInt32(o);
                     }
                 }
                 TraceLog.LogInformation(string.Format("ExecuteScalarProcedureInt: returnVal = {0}", retVal));
