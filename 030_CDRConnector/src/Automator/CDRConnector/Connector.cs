@@ -131,6 +131,11 @@ namespace Automator.CDRConnector
         {
             Logger.LogInfo("SelectPatient. Id: " + patient.Guid);
             _patient = patient;
+            if (_cdrPatient != null)
+            {
+                Marshal.ReleaseComObject(_cdrPatient);
+                _cdrPatient = null;
+            }
 
             ReleaseCdrAutomation();
             CloseCdrInstances();
@@ -140,7 +145,7 @@ namespace Automator.CDRConnector
         {
             Logger.LogInfo("ClearPatient.");
 
-            // The cached application patient is released here but not in SelectPatient; the next
+            // The cached application patient is released here and in SelectPatient; the next
             // lookup depends on this having been cleared.
             _patient = null;
             if (_cdrPatient != null)
