@@ -146,7 +146,7 @@ namespace Rallato.Pexi
 
 			// Zero failures counts as Success. With no topics, or when every topic fails, both
 			// counts equal and UndefinedError is returned.
-			if (failureCt == thePatEdTopics.TheTopics.Count)
+			if (failureCt == thePatEdTopics.TheTopics.Count || (updateCt == 0 && failureCt > 0))
 				return EIntergratorValue.UndefinedError;
 			else if (updateCt > 0 && failureCt > 0)
 				return EIntergratorValue.PartialSucess;
