@@ -77,7 +77,7 @@ namespace Rallato.SettingsEngine.Themes
         }
 
         /// <summary>
-        /// Reacquires the lock and restores the nesting depth saved by SuspendLock. Lock bumps the
+        /// Reacquires the lock and, if that succeeds, restores the nesting depth saved by SuspendLock. Lock bumps the
         /// count to 1, so the count is overwritten with the saved depth. For example, a depth of 3
         /// before suspending gives 3 again.
         /// </summary>
@@ -86,10 +86,9 @@ namespace Rallato.SettingsEngine.Themes
             if (_suspendCount != 0)
             {
                 //time to kick it back into action
-                Lock();
-
-                //restore the previous lock count and reset the suspend count
-                _lockCount = _suspendCount;
+                //restore the previous lock count only if the lock was reacquired, then reset the suspend count
+                if (Lock())
+                    _lockCount = _suspendCount;
             }
 
             _suspendCount = 0;
