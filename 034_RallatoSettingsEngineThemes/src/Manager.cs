@@ -119,6 +119,11 @@ namespace Rallato.SettingsEngine.Themes
 
             //Write the shared settings file
             List<ITheme> lst = new List<ITheme>();
+            if (_sharedThemes == null)
+            {
+                Console.WriteLine("The Theme Lists are not yet created");
+                return false;
+            }
             foreach (ITheme c in _sharedThemes)
             {
                 if (c.ThemeType == EThemeType.Shared)
@@ -306,8 +311,8 @@ namespace Rallato.SettingsEngine.Themes
         }
 
         /// <summary>
-        /// Temporary themes are filtered out again before serialising. The result of WriteAllText
-        /// is ignored, so a write failure inside the locker still returns true.
+        /// Temporary themes are filtered out again before serialising. Returns false when
+        /// serialising or the locker's write fails.
         /// </summary>
         private bool WriteFile(List<ITheme> values, FileLocker fileLocker)
         {
@@ -324,13 +329,12 @@ namespace Rallato.SettingsEngine.Themes
                 //serialize what we have
                 XLMGenerator gen = new XLMGenerator();
                 string tmpXml = gen.ListToXML(ThemeType, localThemes);
-                fileLocker.WriteAllText(tmpXml);
-
-                ret = true;
+                ret = fileLocker.WriteAllText(tmpXml);
             }
             catch (Exception ex)
             {
                 Console.WriteLine(string.Format("Error writing theme File. Error = {0}", ex.Message));
+                ret = false;
             }
             return ret;
         }
