@@ -532,6 +532,10 @@ namespace Rallato.SettingsEngine.Themes
 				{
 					HandleSavedClick( false ) ;
 				}
+				else
+				{
+					result = System.Windows.Forms.DialogResult.Cancel ;
+				}
 			}
 			return result ;
 		}
