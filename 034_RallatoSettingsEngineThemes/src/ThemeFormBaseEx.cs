@@ -268,7 +268,7 @@ namespace Rallato.SettingsEngine.Themes
 			// back for the clone taken before the edit, and the edited object becomes the single
 			// temporary entry with "[Modified]" appended once. For example, "Blue" becomes
 			// "Blue[Modified]", while "Blue" itself stays in the list unchanged.
-			if (this.CurrentlySelectedTheme.ThemeType != EThemeType.Temporary)
+			if (!this.CurrentlySelectedTheme.ThemeType.IsTemporary())
 			{
 				//And make sure what's currently selected gets reselected.
 				IThemeEx currentlySelected = this.CurrentlySelectedTheme;
@@ -491,6 +491,10 @@ namespace Rallato.SettingsEngine.Themes
 					// is reported to the caller as Cancel.
 					result = HandleSavedClick(false);
 				}
+				else
+				{
+					result = System.Windows.Forms.DialogResult.Cancel;
+				}
 			}
 			return result;
 		}
@@ -524,8 +528,9 @@ namespace Rallato.SettingsEngine.Themes
 				this.ThemeToRestoreOnCancel = null;
 			}
 
-			// This handler is also attached by InitializeComponent, so from here on it is
-			// subscribed twice and every selection change runs it twice.
+			// This handler is also attached by InitializeComponent, so it is detached first to
+			// keep a single subscription.
+			this.themeComboBox.SelectedIndexChanged -= new System.EventHandler(this.ThemeComboBox_SelectedIndexChanged);
 			this.themeComboBox.SelectedIndexChanged += new System.EventHandler(this.ThemeComboBox_SelectedIndexChanged);
 
 			if (!this.DesignMode)
