@@ -440,7 +440,9 @@ namespace VALDETIA.Pelnero.Util
                                 v_appointment.start_hour,
                                 v_appointment.start_minute,
                                 v_appointment.provider_id,
-                                v_appointment.patient_guid
+                                v_appointment.patient_guid,
+                                lc_ddxlabcase.ddxlabcaseid,
+                                lc_ddxlabcase.ddxlabid
                             FROM
                                 admin.v_appointment
                             LEFT JOIN
@@ -482,7 +484,9 @@ namespace VALDETIA.Pelnero.Util
                                 v_appointment.start_hour,
                                 v_appointment.start_minute,
                                 v_appointment.provider_id,
-                                v_appointment.patient_guid
+                                v_appointment.patient_guid,
+                                lc_ddxlabcase.ddxlabcaseid,
+                                lc_ddxlabcase.ddxlabid
                             FROM
                                 admin.v_appointment
                             LEFT JOIN
@@ -571,6 +575,14 @@ namespace VALDETIA.Pelnero.Util
 				if (!(await r.IsDBNullAsync(5)))
 				{
 					result.PatientGuid = r.GetString(5);
+				}
+				if (!(await r.IsDBNullAsync(6)))
+				{
+					result.CaseId = Convert.ToInt32(r.GetValue(6));
+				}
+				if (!(await r.IsDBNullAsync(7)))
+				{
+					result.LabId = Convert.ToInt32(r.GetValue(7));
 				}
 				// Opens separate connections for procedures and teeth while the current reader is
 				// still open on cmd's connection.
