@@ -137,8 +137,11 @@ namespace Automator.MivimexConnector
 			Logger.LogInfo("ClearPatient.");
 
 			_patient = null;
-			_viewsetBoxesDictionary.Clear();
-			_viewsetSizesDictionary.Clear();
+			lock (_viewsetBoxesDictionary)
+			{
+				_viewsetBoxesDictionary.Clear();
+				_viewsetSizesDictionary.Clear();
+			}
 		}
 
 		public void RequestMetadata()
@@ -297,8 +300,11 @@ namespace Automator.MivimexConnector
 		{
 			var args = (WorkerArgs)e.Argument;
 
-			_viewsetBoxesDictionary.Clear();
-			_viewsetSizesDictionary.Clear();
+			lock (_viewsetBoxesDictionary)
+			{
+				_viewsetBoxesDictionary.Clear();
+				_viewsetSizesDictionary.Clear();
+			}
 
 			MivimexItemResult[] items;
 			lock (_locker)
@@ -368,8 +374,11 @@ namespace Automator.MivimexConnector
 
 						// Add throws on a duplicate viewset GUID, which is then reported as an
 						// error for that item.
-						_viewsetBoxesDictionary.Add(mivimexMetadata.Guid, mivimexMetadata.ViewsetBoxes);
-						_viewsetSizesDictionary.Add(mivimexMetadata.Guid, new Size(int.Parse(mivimexMetadata.ViewsetWidth), int.Parse(mivimexMetadata.ViewsetHeight)));
+						lock (_viewsetBoxesDictionary)
+						{
+							_viewsetBoxesDictionary.Add(mivimexMetadata.Guid, mivimexMetadata.ViewsetBoxes);
+							_viewsetSizesDictionary.Add(mivimexMetadata.Guid, new Size(int.Parse(mivimexMetadata.ViewsetWidth), int.Parse(mivimexMetadata.ViewsetHeight)));
+						}
 
 						assetMetadata.IsAssetViewset = true;
 						assetMetadata.IsDiagnosticAvailable = false;
@@ -471,21 +480,24 @@ namespace Automator.MivimexConnector
 					var previewResult = new AssetPreview { Guid = item.Guid };
 
 					// Check if this is a viewset and set the subitem rects
-					if (_viewsetBoxesDictionary.ContainsKey(item.Guid))
+					lock (_viewsetBoxesDictionary)
 					{
-						var boxes = _viewsetBoxesDictionary[item.Guid];
-						previewResult.AssetRects = new Rectangle[boxes.Length];
-						for (var i = 0; i < previewResult.AssetRects.Length; i++)
+						if (_viewsetBoxesDictionary.ContainsKey(item.Guid))
 						{
-							previewResult.AssetRects[i] = new Rectangle(boxes[i].X, boxes[i].Y, boxes[i].Width, boxes[i].Height);
+							var boxes = _viewsetBoxesDictionary[item.Guid];
+							previewResult.AssetRects = new Rectangle[boxes.Length];
+							for (var i = 0; i < previewResult.AssetRects.Length; i++)
+							{
+								previewResult.AssetRects[i] = new Rectangle(boxes[i].X, boxes[i].Y, boxes[i].Width, boxes[i].Height);
+							}
+							// A box entry always has a size entry, because the metadata worker adds
+							// both for the same GUID.
+							previewResult.ViewsetSize = _viewsetSizesDictionary[item.Guid];
 						}
-						// A box entry always has a size entry, because the metadata worker adds
-						// both for the same GUID.
-						previewResult.ViewsetSize = _viewsetSizesDictionary[item.Guid];
-					}
-					else
-					{
-						previewResult.AssetRects = null;
+						else
+						{
+							previewResult.AssetRects = null;
+						}
 					}
 
 					string itemPath;
