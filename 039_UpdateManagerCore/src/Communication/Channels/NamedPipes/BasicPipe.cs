@@ -110,7 +110,7 @@ namespace UpdateManager.Core.Communication.Channels.NamedPipes
 			// 4 first bytes, followed by the actual data.
 			var bDataLength = new byte[HeaderSize];
 
-			PipeStream.ReadAsync(bDataLength, 0, HeaderSize).ContinueWith(t =>
+			ReadFullyAsync(bDataLength, HeaderSize).ContinueWith(t =>
 			{
 				var nBytesRead = t.Result;
 
@@ -124,7 +124,7 @@ namespace UpdateManager.Core.Communication.Channels.NamedPipes
 
 				var data = new byte[toRead];
 
-				PipeStream.ReadAsync(data, 0, toRead).ContinueWith(t2 =>
+				ReadFullyAsync(data, toRead).ContinueWith(t2 =>
 				{
 					nBytesRead = t2.Result;
 					if (nBytesRead == 0)
@@ -139,6 +139,19 @@ namespace UpdateManager.Core.Communication.Channels.NamedPipes
 			});
 		}
 
+
+		private async Task<int> ReadFullyAsync(byte[] buffer, int count)
+		{
+			var total = 0;
+			while (total < count)
+			{
+				var n = await PipeStream.ReadAsync(buffer, total, count - total);
+				if (n == 0)
+					return 0;
+				total += n;
+			}
+			return total;
+		}
 
 		protected virtual void OnPipeClosed() { }
 	}
