@@ -139,12 +139,22 @@ namespace UpdateManager.Core.Communication.Channels.UDP
 					LogExt.TraceLog(this, $"{"Read"} - " + $"{message.Body.Content}");
 					OnChannelMessageReceived(new ChannelEventArgs(message));
 				}
-				Listen();
 			}
 			catch (Exception ex)
 			{
 				if (!(ex is ArgumentException))
 					LogExt.ErrorLog(this, ex.Message);
+			}
+			finally
+			{
+				try
+				{
+					Listen();
+				}
+				catch (Exception ex)
+				{
+					LogExt.ErrorLog(this, ex.Message);
+				}
 			}
 		}
 
