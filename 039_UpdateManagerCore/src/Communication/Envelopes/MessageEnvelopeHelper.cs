@@ -1,6 +1,7 @@
 using UpdateManager.Core.Communication.Messages;
 using UpdateManager.Core.Logging;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using System;
 using System.Text;
 
@@ -58,7 +59,8 @@ namespace UpdateManager.Core.Communication.Envelopes
                     var str = Encoding.UTF8.GetString(data);
                     var settings = new JsonSerializerSettings()
                     {
-                        TypeNameHandling = TypeNameHandling.All
+                        TypeNameHandling = TypeNameHandling.All,
+                        SerializationBinder = new EnvelopeTypeBinder()
                     };
 
                     message = JsonConvert.DeserializeObject<NetworkEnvelope>(str, settings);
@@ -70,6 +72,50 @@ namespace UpdateManager.Core.Communication.Envelopes
             }
 
             return message;
+        }
+
+        private sealed class EnvelopeTypeBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new JsonSerializationException("Type not permitted: " + typeName);
+                }
+
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+
+                if (type.IsGenericType)
+                {
+                    foreach (var arg in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(arg))
+                        {
+                            return false;
+                        }
+                    }
+
+                    type = type.GetGenericTypeDefinition();
+                }
+
+                if (type.Assembly == typeof(NetworkEnvelope).Assembly)
+                {
+                    return true;
+                }
+
+                return type.IsPrimitive || type == typeof(string) || type == typeof(decimal)
+                    || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid)
+                    || type == typeof(Nullable<>) || type.Namespace == "System.Collections.Generic";
+            }
         }
     }
 }
