@@ -72,7 +72,13 @@ namespace UpdateManager.Core.Communication
 		private void SuspendMessagesProcess(int suspendCounter)
 		{
 			if (suspendCounter > SuspendCounterConst)
-				_closing = true;
+			{
+				lock (_lock)
+				{
+					if (_concurrentMessagesQueue.IsEmpty)
+						_closing = true;
+				}
+			}
 		}
 
 		private void TryProcessMessages()
@@ -178,8 +184,11 @@ namespace UpdateManager.Core.Communication
 
 		public void Send(IMessageEnvelope messageEnvelope)
 		{
-			_concurrentMessagesQueue.Enqueue(messageEnvelope);
-			StartMessagesProcess();
+			lock (_lock)
+			{
+				_concurrentMessagesQueue.Enqueue(messageEnvelope);
+				StartMessagesProcess();
+			}
 		}
 		#region Nested type: MessageManagerEventHandler
 
