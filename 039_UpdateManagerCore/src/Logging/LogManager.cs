@@ -7,12 +7,13 @@ namespace UpdateManager.Core.Logging
 {
     /// <summary>
     /// Messages are queued and written by a background thread to a single default writer. Before
-    /// Register is called, GetCurrentLogger throws on the null name inside the worker thread.
+    /// Register is called, GetCurrentLogger returns null and dequeued messages are not written.
     /// </summary>
     public sealed class LogManager : IDisposable
     {
         private const int SuspendCounterConst = 5;
         private static LogManager _inst;
+        private readonly object _lock = new object();
         private readonly ConcurrentDictionary<string, ILogWriter> _containers = new ConcurrentDictionary<string, ILogWriter>();
         private readonly ConcurrentQueue<string> _concurrentLogQueue;
         private volatile bool _closing;
@@ -98,22 +99,26 @@ namespace UpdateManager.Core.Logging
         private void SuspendMessagesProcess(int suspendCounter)
         {
             if (suspendCounter > SuspendCounterConst)
-                _closing = true;            
+            {
+                lock (_lock)
+                {
+                    if (_concurrentLogQueue.IsEmpty)
+                        _closing = true;
+                }
+            }
         }
 
         public void Log(string value, bool isTrace)
         {
             // With tracing enabled, every message is queued whether or not it is a trace message.
-            if (TraceEnabled)
+            if (TraceEnabled || !isTrace)
             {
-                _concurrentLogQueue.Enqueue(value);
-                StartLogsProcess();
+                lock (_lock)
+                {
+                    _concurrentLogQueue.Enqueue(value);
+                    StartLogsProcess();
+                }
             }
-            else if (!isTrace)
-            {
-                _concurrentLogQueue.Enqueue(value);
-                StartLogsProcess();
-            }            
         }
 
         private void Add(ILogWriter entity)
@@ -125,7 +130,10 @@ namespace UpdateManager.Core.Logging
         private ILogWriter GetCurrentLogger()
         {
             // Writer names are matched case-insensitively by upper-casing both sides.
-            _containers.TryGetValue(_defaultLogger.ToUpperInvariant(), out var logger);
+            var defaultLogger = _defaultLogger;
+            if (defaultLogger == null)
+                return null;
+            _containers.TryGetValue(defaultLogger.ToUpperInvariant(), out var logger);
             return logger;
         }
     }
