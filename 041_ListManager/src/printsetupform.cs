@@ -165,12 +165,17 @@ namespace ListManager
                 pageSettings.Landscape = false;
             }
 
+            marginLeftTextBox_Leave(marginLeftTextBox, EventArgs.Empty);
+            marginRightTextBox_Leave(marginRightTextBox, EventArgs.Empty);
+            marginTopTextBox_Leave(marginTopTextBox, EventArgs.Empty);
+            marginBottomTextBox_Leave(marginBottomTextBox, EventArgs.Empty);
+
             // Converts inches to hundredths and drops any digits past the second decimal. For
             // example, 1.257 becomes 125.
-            int marginLeft = (int) (Convert.ToDecimal(marginLeftTextBox.Text) * 100);
-            int marginRight = (int) (Convert.ToDecimal(marginRightTextBox.Text) * 100);
-            int marginTop = (int) (Convert.ToDecimal(marginTopTextBox.Text) * 100);
-            int marginBottom = (int) (Convert.ToDecimal(marginBottomTextBox.Text) * 100);
+            int marginLeft = (int) (Convert.ToDecimal(marginLeftTextBox.Text, CultureInfo.InvariantCulture) * 100);
+            int marginRight = (int) (Convert.ToDecimal(marginRightTextBox.Text, CultureInfo.InvariantCulture) * 100);
+            int marginTop = (int) (Convert.ToDecimal(marginTopTextBox.Text, CultureInfo.InvariantCulture) * 100);
+            int marginBottom = (int) (Convert.ToDecimal(marginBottomTextBox.Text, CultureInfo.InvariantCulture) * 100);
 
             Dlm.Margins.Left = marginLeft;
             Dlm.Margins.Right = marginRight;
@@ -198,6 +203,7 @@ namespace ListManager
 
             Dlm.IsShrinkToFit = shrinkToFitCheckBox.Checked;
             PrinterDocument.PrinterSettings = printerSettings;
+            PrinterDocument.DefaultPageSettings = pageSettings;
             // Marks the settings as saved, so the next Load restores them instead of using the
             // defaults.
             Dlm.BPageSetup = true;
@@ -290,8 +296,9 @@ namespace ListManager
             // PrintableArea is in hundredths of an inch, the same unit as the margins.
             float printableAreaLeftMargin = PrinterDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Left;
 
-            if (marginLeftTextBox.Text.Length == 0 ||
-                Convert.ToDecimal(marginLeftTextBox.Text)*100 < (decimal) printableAreaLeftMargin)
+            decimal inches;
+            if (!decimal.TryParse(marginLeftTextBox.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out inches) ||
+                inches*100 < (decimal) printableAreaLeftMargin)
             {
                 Dlm.Margins.Left = (int) printableAreaLeftMargin;
                 // Converts back to inches for display. For example, 25 is shown as 0.25.
@@ -308,8 +315,9 @@ namespace ListManager
                 PrinterDocument.PrinterSettings.DefaultPageSettings.PaperSize.Width -
                 PrinterDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Right;
 
-            if (marginRightTextBox.Text.Length == 0 ||
-                Convert.ToDecimal(marginRightTextBox.Text)*100 < (decimal) printableAreaRightMargin)
+            decimal inches;
+            if (!decimal.TryParse(marginRightTextBox.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out inches) ||
+                inches*100 < (decimal) printableAreaRightMargin)
             {
                 Dlm.Margins.Right = (int) printableAreaRightMargin;
                 float margin = Dlm.Margins.Right/100f;
@@ -321,8 +329,9 @@ namespace ListManager
         {
             float printableAreaTopMargin = PrinterDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Top;
 
-            if (marginTopTextBox.Text.Length == 0 ||
-                Convert.ToDecimal(marginTopTextBox.Text)*100 < (decimal) printableAreaTopMargin)
+            decimal inches;
+            if (!decimal.TryParse(marginTopTextBox.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out inches) ||
+                inches*100 < (decimal) printableAreaTopMargin)
             {
                 Dlm.Margins.Top = (int) printableAreaTopMargin;
                 float margin = Dlm.Margins.Top/100f;
@@ -338,8 +347,9 @@ namespace ListManager
                 PrinterDocument.PrinterSettings.DefaultPageSettings.PaperSize.Height -
                 PrinterDocument.PrinterSettings.DefaultPageSettings.PrintableArea.Bottom;
 
-            if (marginBottomTextBox.Text.Length == 0 ||
-                Convert.ToDecimal(marginBottomTextBox.Text)*100 < (decimal) printableAreaBottomMargin)
+            decimal inches;
+            if (!decimal.TryParse(marginBottomTextBox.Text, NumberStyles.Number, CultureInfo.InvariantCulture, out inches) ||
+                inches*100 < (decimal) printableAreaBottomMargin)
             {
                 Dlm.Margins.Bottom = (int) printableAreaBottomMargin;
                 float margin = Dlm.Margins.Bottom/100f;
