@@ -74,9 +74,10 @@ namespace InsEstimator.Data
 
 
         /// <summary>
-        /// Only a negative owed amount is passed on; zero or positive results report 0.
+        /// Only a positive owed amount is passed on; zero, or the unlimited marker of a maximum
+        /// without amounts, reports 0.
         /// </summary>
-        public decimal EstBenefitsRemainingYTD => MaxBenefitOwed < 0 ? MaxBenefitOwed : 0;
+        public decimal EstBenefitsRemainingYTD => MaxBenefitOwed > 0 && MaxBenefitOwed < Constants.UnlimitedBenefits / 2 ? MaxBenefitOwed : 0;
 
 
         public decimal EstPaidBenefitsYTD
