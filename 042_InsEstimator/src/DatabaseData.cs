@@ -59,8 +59,8 @@ namespace InsEstimator {
         public bool PrimaryInsuranceFlag { get; }
 
         /// <summary>
-        /// A zero insuredId falls back to orphanedInsuredId for _insuredId, but LoadGuestimateData
-        /// still receives the original insuredId, so the patient lookup uses zero in that case.
+        /// A zero insuredId falls back to orphanedInsuredId for _insuredId, and LoadGuestimateData
+        /// receives _insuredId, so the patient lookup uses the fallback id in that case.
         /// </summary>
         public DatabaseData(IDataAccess dataAccess, GuesPatientRecord guesPatientRec, bool primaryInsuranceFlag, PatRecord patRec, int insuredId, int orphanedInsuredId, int caseId, bool calculateTxPlanProcedures, EntityCollection<GuesProcedureRecord> unpaidProcedures) {
             this._guesPatientRec = guesPatientRec;
@@ -80,7 +80,7 @@ namespace InsEstimator {
 
             // Loading runs inside the constructor, so every collection is filled or null before
             // the caller sees the object.
-            LoadGuestimateData(patRec, insuredId, unpaidProcedures);
+            LoadGuestimateData(patRec, _insuredId, unpaidProcedures);
         }
 
         /// <summary>
@@ -173,6 +173,7 @@ namespace InsEstimator {
             // Fills missing plan ids. In primary mode a row that already has a primary id falls
             // through to the secondary branch. The secondary id falls back to the current plan
             // when the subscriber has no other plan.
+            if (_unpaidClaimProcedureCollection != null)
             foreach (GuesClaimProcedures rec in _unpaidClaimProcedureCollection) {
                 if (PrimaryInsuranceFlag && rec._primaryInsId == 0) {
                     rec._primaryInsId = insuranceId;
