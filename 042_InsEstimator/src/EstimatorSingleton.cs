@@ -468,8 +468,8 @@ namespace InsEstimator
         public static int DecimalToMoney(decimal dValue)
         {
             int retVal = 0;
-            // Values outside the Int32 range return 0.
-            if (dValue < Int32.MaxValue && dValue > Int32.MinValue)
+            // Values whose cent amount falls outside the Int32 range return 0.
+            if (dValue < Int32.MaxValue / 100m && dValue > Int32.MinValue / 100m)
             {
                 retVal = Convert.ToInt32(dValue * 100);
             }
