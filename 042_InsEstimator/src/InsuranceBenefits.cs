@@ -133,8 +133,8 @@ namespace InsEstimator
                 //We are calculating "paid amount" based on patient remaining.
                 _paidIndBenefitsYTD = _annualPlanBenefits - patBenefits.PatBenefitRemaining;
 
-                // In the individual branch this holds the annual maximum, not the amount paid.
-                PaidBenefitsYTD = _annualPlanBenefits;
+                // In the individual branch this holds the amount paid by the individual.
+                PaidBenefitsYTD = _paidIndBenefitsYTD;
 
                 _pendingInsEstYTD = pendingInsEstYTD;
                 _EstBenefitsRemainingYTD = procPatientData.GetPatBenefitRemain(position, true);
