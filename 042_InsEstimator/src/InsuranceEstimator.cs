@@ -131,7 +131,7 @@ namespace InsEstimator
                         if (_otherInsuranceEstimator.PatId != otherPatId)
                         {
                             int otherPat2Id = 0;
-                            if (((EstimateHelper)_otherInsuranceEstimator).IsProcedureTiedToPatWithOtherIns(otherPatId, out otherPat2Id))
+                            if (((EstimateHelper)_otherInsuranceEstimator).IsProcedureTiedToPatWithOtherIns(procId, out otherPat2Id))
                             {
                                 _otherInsuranceEstimator.ClearMemory();
                                 _otherInsuranceEstimator = new EstimateHelper(otherPatId, this.CaseId, this.GuesOptions);
@@ -1969,8 +1969,8 @@ namespace InsEstimator
                             if (procToAdd._GuesProcedureRec.ProcedureId == this.AllInsProcedures[j]._GuesProcedureRec.ProcedureId)
                             {
                                 // A copy whose primary is paid and whose secondary is also paid
-                                // replaces the existing entry. The existing entry is removed, but
-                                // the new copy is not added, because foundProc is already true.
+                                // replaces the existing entry. The existing entry is removed and
+                                // the new copy is put in its place.
                                 // Otherwise the orphan flags are ORed together, the larger orphan
                                 // amounts are kept, and plan ids fill in only where they are still
                                 // zero.
@@ -1994,6 +1994,7 @@ namespace InsEstimator
                                 else
                                 {
                                     this.AllInsProcedures.RemoveAt(j);
+                                    this.AllInsProcedures.Insert(j, procToAdd);
                                 }
                             }
 
@@ -2543,6 +2544,7 @@ namespace InsEstimator
                                 insTotals = this._totalsLastYear;
                             }
 
+                            procPatientData = null;
                             if (procData._GuesProcedureRec.Date >= TwoYearsBefore)
                             {
                                 procPatientData = this.PrimaryInsEstimator.GetPatientById(procData._GuesProcedureRec.PatId);
@@ -2591,6 +2593,7 @@ namespace InsEstimator
                                     specialLastYear = true;
                                 }
 
+                                secprocPatientData = null;
                                 if (procData._GuesProcedureRec.Date >= TwoYearsBefore)
                                 {
 
@@ -3928,9 +3931,9 @@ namespace InsEstimator
                         }
                     }
 
-                    // Only procedures whose allowed amount is at least the fee are counted. That
-                    // gives fee minus allowed, which is zero or less.
-                    if (useProcedure && procEstData.HasAllowedAmount(EInsurancePosition.Primary) && procEstData.GetAllowedAmount(EInsurancePosition.Primary) >= procEstData._GuesProcedureRec.Amount)
+                    // Only procedures whose allowed amount is below the fee are counted; the sum of
+                    // fee minus allowed is negated on return, so write-offs show as negative.
+                    if (useProcedure && procEstData.HasAllowedAmount(EInsurancePosition.Primary) && procEstData.GetAllowedAmount(EInsurancePosition.Primary) < procEstData._GuesProcedureRec.Amount)
                     {
                         if (totalEstimatedAdjustments.HasValue)
                         {
@@ -3949,7 +3952,7 @@ namespace InsEstimator
                 System.Console.WriteLine("An error occurred while calculating Today's Total Estimated Adjustments: " + ex.Message);
             }
 
-            return totalEstimatedAdjustments;
+            return (totalEstimatedAdjustments * -1.0m);
         }
 
         /// <summary>
@@ -3978,7 +3981,7 @@ namespace InsEstimator
                         useProcedure = true;
                     }
 
-                    if (useProcedure && procEstData.HasAllowedAmount(EInsurancePosition.Primary) && procEstData.GetAllowedAmount(EInsurancePosition.Primary) >= procEstData._GuesProcedureRec.Amount)
+                    if (useProcedure && procEstData.HasAllowedAmount(EInsurancePosition.Primary) && procEstData.GetAllowedAmount(EInsurancePosition.Primary) < procEstData._GuesProcedureRec.Amount)
                     {
                         if (totalEstimatedAdjustments.HasValue)
                         {
