@@ -220,7 +220,11 @@ namespace InsEstimator
                     if (insuredId != 0 && currentInsured.Count() > 0)
                     {
                         InsuredRecord insured = insuredRecs.FirstOrDefault(rec => rec.InsuredId == (pos == EInsurancePosition.Primary ? patRec.PrInsuredId : patRec.ScInsuredId));
-                        InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == (insured?.CarrierId ?? 0));
+                        InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec?.CarrierId == (insured?.CarrierId ?? 0));
+                        if (carrier == null)
+                        {
+                            continue;
+                        }
 
                         EInsYearFlag[] yearflags = new[] { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear };
                         foreach (EInsYearFlag yearFlag in yearflags)
@@ -250,7 +254,7 @@ namespace InsEstimator
                     InsuredRecord insured = insuredRecs.FirstOrDefault(rec => rec.InsuredId == insuredId);
                     if (insuredId != 0 && insured != null)
                     {
-                        InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec.CarrierId == insured.CarrierId);
+                        InsCarrierRecord carrier = carrierRecs.Values.FirstOrDefault(rec => rec?.CarrierId == insured.CarrierId);
                         foreach (EInsYearFlag yearFlag in new[] { EInsYearFlag.CurrentYear, EInsYearFlag.PreviousYear })
                         {
                             max.Add(new InsuranceMaximum(carrier, insured, patRec, pos, EInsOutOfNetworkFlag.False, yearFlag));
@@ -394,7 +398,10 @@ namespace InsEstimator
 
             int carrierId = insLink.CarrierId;
             InsCarrierRecord carrier = carrierRecs[carrierId];
-            procEst.SetCoPayOption(pos, carrier.CoPayOption);
+            if (carrier != null)
+            {
+                procEst.SetCoPayOption(pos, carrier.CoPayOption);
+            }
             procEst.SetInsuredId(pos, insLink.InsuredId);
 
             // Procedures older than two years, or marked not to bill, get a zero estimate but
@@ -852,7 +859,7 @@ namespace InsEstimator
         private DateTime GetRenewalDateForCarrier(int carrierId)
         {
             DateTime now = dataAccess.GetCurrentDate();
-            if (!carrierRecs.ContainsKey(carrierId))
+            if (!carrierRecs.ContainsKey(carrierId) || carrierRecs[carrierId] == null)
             {
                 // With no carrier record, renewal is next January 1. Procedures dated before that
                 // are treated as last year's benefits.
