@@ -666,7 +666,7 @@ namespace InsEstimator
                     else if (myDate < otherDate)
                         retVal = -1;
 
-                    if (_GuesProcedureRec.Date > other._GuesProcedureRec.Date)
+                    else if (_GuesProcedureRec.Date > other._GuesProcedureRec.Date)
                         retVal = 1;
                     else if (_GuesProcedureRec.Date < other._GuesProcedureRec.Date)
                         retVal = -1;
