@@ -112,13 +112,18 @@ namespace InsEstimator
         }
 
         /// <summary>
-        /// Only the two flags are updated before the insured patients are rebuilt from scratch.
+        /// Only the two flags are updated before the insured patients are rebuilt from scratch;
+        /// the family totals and running estimates then start again from the rebuilt patients.
         /// </summary>
         public void RecalculateProcedureEstimates(bool useDentalPlanMaximums, bool calculateTxPlanProcedures, SingleInsuranceEstimator otherInsEstimator, int caseId)
         {
             _calculateTxPlanProcedures = calculateTxPlanProcedures;
             _useDentalPlanMaximums = useDentalPlanMaximums;
             FillInsuredPatientsArray(true);
+            _famBenefitEstThisYear = 0;
+            _famBenefitEstLastYear = 0;
+            _totalsThisYear.FamBenefitRemain = _insuredPatients.FamBenefitRemaining;
+            _totalsLastYear.FamBenefitRemain = _insuredPatients.LastYrFamBenefitRemaining;
         }
 
         public bool BothPrimAndSecAreSameInsPlan()
