@@ -135,21 +135,21 @@ namespace InsEstimator
                 if (_guesClaimProcRecords != null)
                 {
                     _guesClaimProcRecords.Sort();
-                }
-                // This loop has no null check on the loaded collection, unlike the Sort call above
-                // it.
-                foreach (GuesClaimProcedures item in _guesClaimProcRecords)
-                {
-                    // Each item gets this flag after Sort has already run, so the order just
-                    // produced does not follow it.
-                    item.SortByGuarId = true;
+                    // This loop runs only when the collection was loaded, like the Sort call above
+                    // it.
+                    foreach (GuesClaimProcedures item in _guesClaimProcRecords)
+                    {
+                        // Each item gets this flag after Sort has already run, so the order just
+                        // produced does not follow it.
+                        item.SortByGuarId = true;
+                    }
                 }
             }
 
             // Builds one entry per claim procedure that keeps its claim id, procedure id and
             // position in _guesClaimProcRecords. The index must be taken before this list is
             // sorted, so it still points into the sorted record collection.
-            if (_claimProcIndices == null)
+            if (_claimProcIndices == null && _guesClaimProcRecords != null)
             {
                 _claimProcIndices = new List<ClaimProcIndice>();
                 int index = 0;
