@@ -256,14 +256,17 @@ namespace iCATClient
             FileInfo xmlInfo = new FileInfo(pleft);
 
             patInfoXML.Append("<Patient>\r\n");
-            // Expects one element per line. A line with no '<' or '>' makes Substring throw
-            // outside the try block below.
+            // Expects one element per line. A line with no tag is skipped.
             using (StreamReader sReader = xmlInfo.OpenText())
             {
                 while ((singleLine = sReader.ReadLine()) != null)
                 {
                     start = singleLine.IndexOf('<');
                     end = singleLine.IndexOf('>') + 1;
+                    if (start < 0 || end <= start)
+                    {
+                        continue;
+                    }
                     tag = singleLine.Substring(start, end - start);
                     start = end;
                     end = singleLine.IndexOf("</");
@@ -445,13 +448,16 @@ namespace iCATClient
                 try
                 {
                     // Creates pm.xml if it is missing, so the later OpenText in SendBtn_Click can
-                    // find it. An IOException is ignored and Send stays enabled.
+                    // find it. An IOException or refused access is ignored and Send stays enabled.
                     System.IO.FileStream fs = new System.IO.FileStream(ExchangeFolderBrowserDlg.SelectedPath + "\\pm.xml",
                             System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write,
                             System.IO.FileShare.None, 255);
                     fs.Close();
                 }
                 catch (System.IO.IOException)
+                {
+                }
+                catch (System.UnauthorizedAccessException)
                 {
                 }
                 SendBtn.Enabled = true;
@@ -487,6 +493,9 @@ namespace iCATClient
                 fs.Close();
             }
             catch (System.IO.IOException )
+            {
+            }
+            catch (System.UnauthorizedAccessException)
             {
             }
         }
@@ -535,12 +544,18 @@ namespace iCATClient
 
             // Returned scans are removed before the current patient is appended, so a patient sent
             // again after a return is not removed at once.
-            CheckReturnFolderForCompletedScans(fs);
-            WriteDataToExchangeFolder(fs);
-            this.Cursor = Cursors.Default;
-            if (fs != null)
+            try
             {
-                fs.Close();
+                CheckReturnFolderForCompletedScans(fs);
+            }
+            finally
+            {
+                WriteDataToExchangeFolder(fs);
+                this.Cursor = Cursors.Default;
+                if (fs != null)
+                {
+                    fs.Close();
+                }
             }
             Close();
         }
