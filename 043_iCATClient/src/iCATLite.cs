@@ -57,10 +57,13 @@ namespace iCATClient
             {
                 while ((singleLine = sReader.ReadLine()) != null)
                 {
-                    // A line with no angle brackets makes Substring throw outside the try block,
-                    // ending the program.
+                    // A line with no tag is skipped.
                     start = singleLine.IndexOf('<');
                     end = singleLine.IndexOf('>') + 1;
+                    if (start < 0 || end <= start)
+                    {
+                        continue;
+                    }
                     tag = singleLine.Substring(start, end - start);
                     start = end;
                     end = singleLine.IndexOf("</");
