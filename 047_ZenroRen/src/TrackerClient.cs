@@ -145,11 +145,11 @@ namespace ZenroRen
         }
 
         /// <summary>
-        /// Only a proxy in the Closed or Faulted state is replaced; a null proxy is left as it is.
+        /// A proxy in the Closed or Faulted state is replaced, and a null proxy is rebuilt.
         /// </summary>
         void ValidateProxy()
         {
-            bool bRecycleProxy = false;
+            bool bRecycleProxy = proxy == null;
 
             ICommunicationObject commObject = proxy as ICommunicationObject;
 
