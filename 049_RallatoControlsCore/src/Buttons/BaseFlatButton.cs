@@ -181,12 +181,12 @@ namespace Rallato.Controls.Core.Buttons
 
             if(_state == PushButtonState.Disabled)
             {
-                // Each output channel is 0.3R + 0.89G + 0.11B, a greyscale that weights green;
+                // Each output channel is 0.3R + 0.59G + 0.11B, a greyscale that weights green;
                 // alpha passes through unchanged.
                 System.Drawing.Imaging.ColorMatrix matrix = new ColorMatrix(
                     new float[][]{
                         new float[]{.3f, .3f, .3f, 0, 0},
-                        new float[]{.89f, .89f, .89f, 0, 0},
+                        new float[]{.59f, .59f, .59f, 0, 0},
                         new float[]{.11f, .11f, .11f, 0, 0},
                         new float[]{0, 0, 0, 1, 0},
                         new float[]{0, 0, 0, 0, 1 }
