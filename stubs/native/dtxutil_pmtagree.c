@@ -219,7 +219,7 @@ int DTXUTIL_GetPAData(int paId, int asOfDate, PAInfo *data)
         owed = due * a.pmt - a.paid + a.lc;
         if (due == a.count - 1) {
             int last = due + 1;
-            amtDue = owed + last_pmt(&a, a.balance, next, &last);
+            amtDue = owed + last_pmt(&a, a.balance, a.first, &last);
         } else if (due >= a.count) {
             int last = due;
             amtDue = owed - a.pmt + last_pmt(&a, a.balance, a.first, &last);

@@ -8,15 +8,16 @@ namespace Rallato.Common.eDexEntities
 	{
 		/// <summary>
 		/// Returns the [Description] text when the member has one and the member name otherwise.
-		/// The value must match a single named member. Otherwise GetField returns null and the
-		/// attribute lookup throws.
+		/// A value with no single named member, such as a combined flags value, has no field and
+		/// also gives its name.
 		/// </summary>
 		public static string GetDescription(this Enum currentEnum)
 		{
 			string desc = string.Empty;
 
+			FieldInfo field = currentEnum.GetType().GetField(currentEnum.ToString());
 			DescriptionAttribute descAttribute
-				= (DescriptionAttribute)Attribute.GetCustomAttribute(currentEnum.GetType().GetField(currentEnum.ToString()), typeof(DescriptionAttribute));
+				= field == null ? null : (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute));
 			if (descAttribute != null)
 			{
 				desc = descAttribute.Description;

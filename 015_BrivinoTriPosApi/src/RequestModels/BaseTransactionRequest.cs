@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
@@ -50,11 +51,11 @@ namespace Brivino.TriPos.Api.RequestModels
         {
             get
             {
-                // decimal.Parse uses the current culture. Null, empty or unparsable text gives 0
+                // decimal.Parse uses the invariant culture. Null, empty or unparsable text gives 0
                 // instead of throwing.
                 try
                 {
-                    return decimal.Parse(TransactionAmount);
+                    return decimal.Parse(TransactionAmount, CultureInfo.InvariantCulture);
                 }
                 catch
                 {
@@ -63,9 +64,9 @@ namespace Brivino.TriPos.Api.RequestModels
             }
             set
             {
-                // F2 always writes two decimals in the current culture, e.g. 12.5 becomes "12.50"
+                // F2 always writes two decimals in the invariant culture, e.g. 12.5 becomes "12.50"
                 // and 3 becomes "3.00".
-                TransactionAmount = value.ToString("F2");
+                TransactionAmount = value.ToString("F2", CultureInfo.InvariantCulture);
             }
         }
         [DataMember(Name = "address", IsRequired = false)]

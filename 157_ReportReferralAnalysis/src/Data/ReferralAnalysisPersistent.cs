@@ -205,9 +205,9 @@ namespace Report.ReferralAnalysis.Data
             if (options.IsProductionAdjustmentIncluded)
             {
                 parameters.Add(EChartStatus.Financial);
-                parameters.Add(EProcLogClass.Adjustment);
                 parameters.Add(EProcLogClass.FinanceCharge);
                 parameters.Add(EProcLogClass.LateCharge);
+                parameters.Add(EProcLogClass.Adjustment);
 
                 if (adjustments.Any())
                 {
@@ -231,9 +231,9 @@ namespace Report.ReferralAnalysis.Data
             if (options.IsProductionAdjustmentIncluded)
             {
                 parameters.Add(EChartStatus.Financial);
-                parameters.Add(EProcLogClass.Adjustment);
                 parameters.Add(EProcLogClass.FinanceCharge);
                 parameters.Add(EProcLogClass.LateCharge);
+                parameters.Add(EProcLogClass.Adjustment);
 
                 if (adjustments.Any())
                 {

@@ -84,9 +84,9 @@ namespace Report.ScheduleSummary.Data
 			if (options.IsProductionAdjustmentsIncluded)
 			{
 				@params.Add(EChartStatus.Financial);
-				@params.Add(EProcLogClass.Adjustment);
 				@params.Add(EProcLogClass.FinanceCharge);
 				@params.Add(EProcLogClass.LateCharge);
+				@params.Add(EProcLogClass.Adjustment);
 
 				if (adjustments.Any())
 				{
