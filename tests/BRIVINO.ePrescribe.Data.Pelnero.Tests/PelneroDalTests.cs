@@ -77,6 +77,16 @@ namespace BRIVINO.ePrescribe.Data.Pelnero.Tests
         }
 
         [Fact]
+        public void FailedMedicationSaveWithoutProvider_ReturnsFalse()
+        {
+            var dal = Connected();
+            var medication = new Medication { ePrescribeId = Guid.NewGuid(), LocalPatientId1 = "4242", MedicationName = "Amoxicillin",
+                PrescriptionDate = DateTime.Today, ExpirationDate = DateTime.Today.AddYears(1), Quantity = "" };
+            Assert.False(dal.MedicationData.Save(medication));
+            dal.Disconnect();
+        }
+
+        [Fact]
         public void EnabledSite_IsListedAndReadAsEnabled()
         {
             var dal = Connected();

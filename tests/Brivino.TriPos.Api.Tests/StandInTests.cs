@@ -59,6 +59,24 @@ namespace Brivino.TriPos.Api.Tests
         }
 
         [Fact]
+        public void AmountsGoOutWithADotWhereTheMachineWritesDecimalsWithAComma()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                triPos.CreateCloudLaneRequest(new CloudLaneRequest { ActivationCode = "123456" }, header);
+                Assert.Equal(12.5m, triPos.Sale(new SaleRequest { LaneId = 1, TransactionAmountDecimal = 12.5m }, header).TotalAmount);
+                standIn.Approve = true;
+                Assert.Equal(5.25m, triPos.Return(new ExpressReturnRequest { TransactionId = "T9", TransactionAmount = 5.25m }, header).TotalAmount);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void ExpressVoidReturnAndReversalsEchoTheTransactionAndDeclineByDefault()
         {
             var request = new ExpressVoidRequest { TransactionId = "T9", TransactionAmount = 5m, ReferenceNumber = "R1" };

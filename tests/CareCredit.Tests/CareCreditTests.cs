@@ -206,6 +206,14 @@ public class CareCreditTests : IDisposable
     }
 
     [Fact]
+    public void PastedMerchantIdWithLettersIsCleared()
+    {
+        var box = Field<TextBox>(new CareCreditPracticeSetupForm(), "MidTextBox");
+        box.Text = "12345678901234AB";
+        Assert.Equal("", box.Text);
+    }
+
+    [Fact]
     public void OptionsStoreTheChosenTypes()
     {
         Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (?, ?, ?), (?, ?, ?)", 6, 251, "CareCredit", 9, 251, "CareCredit Refund");

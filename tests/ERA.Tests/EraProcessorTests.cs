@@ -100,4 +100,11 @@ public class EraProcessorTests : IDisposable
         Thread.Sleep(300);
         Assert.Equal(2, Acks.Count(a => a.Contains("/ds/ack/" + eobId + " HTTP/1.1\" 200")));
     }
+
+    [Fact]
+    public void ClaimPageWithoutProviderAdjustmentsHasNoAdjustmentSection()
+    {
+        string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(Message()).Data, 0);
+        Assert.DoesNotContain("Provider Adjustments", page);
+    }
 }

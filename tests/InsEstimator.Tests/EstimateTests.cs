@@ -139,6 +139,50 @@ namespace InsEstimator.Tests
         }
 
         [Fact]
+        public void AmountTooLargeForCentsGivesZero()
+        {
+            Assert.Equal(0, EstimatorSingleton.DecimalToMoney(30000000m));               // 3 billion cents overflows an int
+            Assert.Equal(2147483600, EstimatorSingleton.DecimalToMoney(21474836m));
+        }
+
+        static void WithNewEngine(Action run)
+        {
+            bool wasOn = FeatuerFlipperHelper.FeatureFlipperHelper.IsFeatureEnabled("NewEstimates");
+            FeatuerFlipperHelper.FeatureFlipperHelper.EnableFeature("NewEstimates");
+            EstimateHelper.ResetFeatureFlipperFlags();
+            try { run(); }
+            finally
+            {
+                if (!wasOn) FeatuerFlipperHelper.FeatureFlipperHelper.DisableFeature("NewEstimates");
+                EstimateHelper.ResetFeatureFlipperFlags();
+            }
+        }
+
+        [Fact]
+        public void NewEngineReportsTheBenefitsLeftThisYear()
+        {
+            WithNewEngine(() =>
+            {
+                Family();
+                var benefits = new EstimateHelper(Pat, 0, GuesEnums.GuestimateOptions.Default).GetInsuranceBenefits(Pat, Rallato.Common.Insurance.EInsurancePosition.Primary, false);
+                Assert.Equal(880m, benefits.EstBenefitsRemainingYTD);   // 1000 less today's 120
+            });
+        }
+
+        [Fact]
+        public void NewEngineEstimatesThePrimaryWhenTheSecondaryPlanIsMissing()
+        {
+            WithNewEngine(() =>
+            {
+                Family();
+                Sql("UPDATE admin.patient SET secinsuredid = 904211 WHERE patid = ?", Pat);
+                Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, famstddedmet, famprvdedmet, famotherdedmet) VALUES (904211, 904221, 904201, 0, 0, 0, 0)");
+                Estimate();
+                Assert.Equal(12000, Output(GuesEnums.EstOutputType.TodaysPatientInsEst));
+            });
+        }
+
+        [Fact]
         public void HelpTextExplainsTheEstimate()
         {
             Family(deductibleMet: 50);

@@ -56,6 +56,10 @@ namespace PEXI.Tests
             Assert.Equal(EIntergratorValue.PartialSucess, new Integrator().IntergrateXML(file));
             Assert.Equal("c.avi", Find("Topic" + tag).MultimediaFileName);
 
+            // A failed add beside a skipped delete (of a topic that is not there) does nothing.
+            file = WriteXml(Topic("add", "Topic" + tag, "Cat" + tag, "d.avi", "D" + tag) + Topic("delete", "None" + tag, "Cat" + tag, "", "D" + tag));
+            Assert.Equal(EIntergratorValue.UndefinedError, new Integrator().IntergrateXML(file));
+
             file = WriteXml(Topic("delete", "Topic" + tag, "Cat" + tag, "", "D" + tag));
             Assert.Equal(EIntergratorValue.Success, new Integrator().IntergrateXML(file));
             Assert.Null(Find("Topic" + tag));

@@ -55,5 +55,21 @@ namespace Pelnero.DataAccess.File.Tests
                 System.IO.File.Delete(file);
             }
         }
+
+        [Fact]
+        public void RootElementOverrideIsUsedWhenSaving()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            try
+            {
+                var dao = new XmlDao<WebEndPointSettings>(file, "Endpoints");
+                dao.Save(new WebEndPointSettings { ProductRegistrationBaseUri = "http://127.0.0.1/s" });
+                Assert.Equal("http://127.0.0.1/s", dao.Load().ProductRegistrationBaseUri);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
     }
 }

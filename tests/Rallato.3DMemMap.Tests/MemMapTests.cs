@@ -86,6 +86,20 @@ namespace Rallato._3DMemMap.Tests
         }
 
         [Fact]
+        public void LoadingAgainAfterAMissingMapBuildsWhatIsThere()
+        {
+            MMFactory3d f = MMFactory3d.Instance;
+            f.RemoveObject("Pelnero.3D.Implants");
+            ArrayList implants = new ArrayList();
+            f.LoadImplantModelsFromMemoryMap(ref implants, device);
+            f.LoadImplantModelsFromMemoryMap(ref implants, device);
+            f.Load3DTeethCrownSoftTissueMeshes();
+            f.LoadMeshesFromVertexData(device);
+            Assert.Empty(implants);
+            Assert.True(f.ImplantsLoaded);
+        }
+
+        [Fact]
         public void ObjectsAreSharedThroughTheMapAndCloned()
         {
             MMFactory3d f = MMFactory3d.Instance;

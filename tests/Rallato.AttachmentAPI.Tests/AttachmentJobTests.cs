@@ -54,6 +54,12 @@ public class AttachmentJobTests : IClassFixture<AttachmentFixture>, IDisposable
         }
     }
 
+    /// <summary>The VALDETIA partner component's source, as the loader caches it.</summary>
+    private class ValdetiaSource : ScannerSource, IAttachmentProvider
+    {
+        public new string GUID => "BD11DFB7-F2C7-4AB0-B21F-6495315E055A";
+    }
+
     /// <summary>X12 "RB", Radiology Films: counted as an oral image.</summary>
     private const byte RadiologyFilms = 16;
 
@@ -151,6 +157,32 @@ public class AttachmentJobTests : IClassFixture<AttachmentFixture>, IDisposable
         Assert.True(broker.DeleteAttachmentsForTarget());
         Assert.Equal(0, Rows(db.ClaimId));
         Assert.Equal(0.0, (double)broker.MakeRequest(this, "Attachment", "GetSize").Results[0].Data);
+    }
+
+    [Fact]
+    public void TheVALDETIASourceIsOfferedForRegularClaimsOnly()
+    {
+        LoadedProviders.Add(new ValdetiaSource());
+        Assert.Single(new AttachmentBroker(ElectronicAttachmentTarget.Claim, db.ClaimId).GetAttachmentSources());
+        Assert.Empty(new AttachmentBroker(ElectronicAttachmentTarget.VALDETIA_Claim, db.ClaimId).GetAttachmentSources());
+    }
+
+    [Fact]
+    public void TheRequirementsBoxKeepsItsTextWhenDeleteIsPressed()
+    {
+        using (var form = new Form())
+        {
+            var control = new DisplayClaimAttachRequirementsControl { Requirements = "D2150 requires X-RAY" };
+            form.Controls.Add(control);
+            form.Show();
+            var box = Field<TextBox>(control, "_textBox");
+            box.Focus();
+            box.Select(0, 0);
+            // The Delete key as the window receives it.
+            var keyDown = Message.Create(box.Handle, 0x0100, (IntPtr)(int)Keys.Delete, IntPtr.Zero);
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { keyDown });
+            Assert.Equal("D2150 requires X-RAY", box.Text);
+        }
     }
 
     [Fact]

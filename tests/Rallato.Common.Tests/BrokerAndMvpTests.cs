@@ -39,6 +39,24 @@ namespace Rallato.Common.Tests
             Assert.Equal((2, 0), (heard, self));
         }
 
+        class IntegrationBroker : BaseIntegrationBroker { }
+
+        class ClosedPanel : Control { public void Heard(SubscriptionKey key, object[] data) { } }
+
+        [Fact]
+        public void IntegrationBrokerStillNotifiesTheSubscriberAfterAClosedOne()
+        {
+            var broker = new IntegrationBroker();
+            var key = new SubscriptionKey(EViewOperationType.EntityOperation, EOperationType.Changed);
+            var panel = new ClosedPanel();
+            int heard = 0;
+            broker.Subscribe(key, panel.Heard);
+            broker.Subscribe(key, (k, data) => heard++);
+            panel.Dispose();
+            broker.Execute(key, null);
+            Assert.Equal(1, heard);
+        }
+
         [Fact]
         public void PresenterDecidesWhetherItsFormMayClose()
         {

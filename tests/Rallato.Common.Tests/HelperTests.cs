@@ -27,6 +27,24 @@ namespace Rallato.Common.Tests
         }
 
         [Fact]
+        public void CsvValueKeepsItsQuotes()
+        {
+            var builder = new System.Text.StringBuilder();
+            builder.AppendCSV("Smith \"Jr\"", ",", false);
+            Assert.Equal("\"Smith \"\"Jr\"\"\",", builder.ToString());
+        }
+
+        [Fact]
+        public void UniqueFileNameKeepsADottedName()
+        {
+            var dir = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            var file = System.IO.Path.Combine(dir, "Plan v1.2.pdf");
+            System.IO.File.WriteAllText(file, "");
+            Assert.Equal(System.IO.Path.Combine(dir, "Plan v1.2 (2).pdf"), file.MakeFileNameUnique());
+            System.IO.Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void JsonRoundTripsAndExtractsNodes()
         {
             var json = JsonHelper.ToJson(new Dto { Name = "Lab", Count = 2 });
@@ -42,6 +60,12 @@ namespace Rallato.Common.Tests
             Assert.Equal(new TimeSpan(13, 0, 0), "13:00PM".ParseOutTimeSpan());
             Assert.False("25:99".TryParseOutTimeSpan(out var none));
             Assert.Throws<FormatException>(() => "13:00PM".ParseOutTimeSpan(TimeStringParseStyles.NormalizeTimeString));
+        }
+
+        [Fact]
+        public void PseudoDecimalTimeRoundsIntoNoon()
+        {
+            Assert.Equal(new TimeSpan(12, 0, 0), "11.75 am".ParseOutTimeSpan());
         }
 
         [Fact]

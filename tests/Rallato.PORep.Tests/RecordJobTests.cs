@@ -239,6 +239,14 @@ namespace Rallato.PORep.Tests
         }
 
         [Fact]
+        public void UnsavedPaymentIsNotCareCreditOnceItsMemoIsShown()
+        {
+            var payment = new Rallato.PORep.Finance.PaymentRecord();
+            Assert.Equal("None", payment.PracticeMemoText);
+            Assert.False(payment.IsCareCredit());
+        }
+
+        [Fact]
         public void ClaimStatusAndItsNoteAreSaved()
         {
             var claim = new ClaimRecord { GuarId = 1, PatientId = 1, ProviderId = "DDS", Status = Rallato.Common.Claims.EClaimStatus.Created, DateOfClaim = new DateTime(2026, 2, 1), TotalBilled = 250m };
@@ -308,6 +316,24 @@ namespace Rallato.PORep.Tests
                     con.ExecuteSQLNonQuery("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = ?", new Rallato.Persist.Common.SPParamTuple("@defid", defId));
                 }
             }
+        }
+
+        [Fact]
+        public void FinanceChargeOfAFamilyWithoutAgingComesOffTheTotalsWhenDeleted()
+        {
+            string provider = NewName().Substring(1, 4);
+            int guarantor = new Random().Next(4000000, 4999999);
+            Assert.True(new Rallato.PORep.Finance.TotalsRecord { ProviderId = provider }.Insert());
+            // As 144's finance charge run makes it: the charge id is the guarantor's.
+            var charge = new Rallato.PORep.Finance.ChargesRecord
+            {
+                Patid = guarantor, ChargeId = guarantor, GuarantorId = guarantor, PatientId = guarantor, ChargeDate = DateTime.Today,
+                ChargeClass = Rallato.Common.Progress.EProcLogClass.FinanceCharge, Amount = 12m, ProviderId = provider
+            };
+            Assert.True(charge.Insert((Rallato.Persist.Common.IConnection)null));
+            Assert.Equal(12m, new Rallato.PORep.Finance.TotalsRecord(0, 0, 0, provider).FinCharges);
+            Assert.True(charge.Delete((Rallato.Persist.Common.IConnection)null));
+            Assert.Equal(0m, new Rallato.PORep.Finance.TotalsRecord(0, 0, 0, provider).FinCharges);
         }
 }
 }

@@ -112,5 +112,24 @@ namespace Rallato.PORep.Tests
             Assert.True(contact.Insert());
             Assert.Equal("left a message", new ContactRecord(contact.ContactId).Data);
         }
+
+        [Fact]
+        public void HistoryEntryAndSignedConsentAreLoadedByTheirOwnIds()
+        {
+            var history = new ApptHistRecord { Parentapptid = _id, Patid = _id, Apptreason = "Recall" };
+            Assert.True(history.Insert());
+            Assert.Equal("Recall", new ApptHistRecord(_id, history.Apptid).Apptreason);
+
+            var consent = new Rallato.PORep.Consents.SignedConsentRecord { OwnerObjectId = _id, ConsentFormId = 7 };
+            Assert.True(consent.Insert());
+            Assert.Equal(_id, Rallato.PORep.Consents.SignedConsentRecord.LoadBySignedConsentId(consent.SignedConsentId).Single().OwnerObjectId);
+        }
+
+        [Fact]
+        public void AppointmentDateKeepsItsTimeOfDayOnce()
+        {
+            var appt = new ApptRecord { ApptDate = new DateTime(2026, 12, 21, 9, 30, 0) };
+            Assert.Equal(new DateTime(2026, 12, 21, 9, 30, 0), appt.ApptDate);
+        }
     }
 }

@@ -129,6 +129,21 @@ public class ThemeTests : IDisposable
         }
     }
 
+    // Another editor takes the lock file while this one has it released for a write.
+    [Fact]
+    public void LockTakenElsewhereDuringAWriteIsNotReportedAsHeld()
+    {
+        string file = Path.Combine(cust, "Shared." + key + ".theme");
+        using (var locker = new FileLocker(file))
+        {
+            Assert.True(locker.Lock());
+            locker.SuspendLock();
+            using (File.Open(file + ".locked", FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+                locker.ResumeLock();
+            Assert.False(locker.IsLocked);
+        }
+    }
+
     // Job: apply a theme from the dialog, then revert it on cancel.
     [Fact]
     public void DialogAppliesThemesAndCancelRevertsToTheOriginal()

@@ -104,6 +104,17 @@ namespace Rallato.Updater.Tests
         }
 
         [Fact]
+        public void CheckingTheServersUpdatesListKeepsItsPackages()
+        {
+            install.Reset();
+            var patches = Path.Combine(install.CommonFolder, "Installs", "Patches.enc");
+            File.WriteAllText(patches, new ObfuscationService().Obfuscate("[PKG1]\r\nRequiredPMVersion=6.0.0.0\r\nInstallOrder=1\r\nInstalled=T\r\n"));
+
+            Assert.True(SilentContainer().ResolvePatchesFileHelper().ValidatePatchesFile(patches, patches, Path.Combine(install.ExeFolder, "Logs", "Patches.enc")));
+            Assert.Contains("Installed=T", new ObfuscationService().DeObfuscate(File.ReadAllText(patches)));
+        }
+
+        [Fact]
         public void UpdateManagerDownloadsAndInstallsTheHotfix()
         {
             install.Reset();

@@ -67,6 +67,15 @@ public class UsageTrackerTests : IDisposable
     }
 
     [Fact]
+    public void SessionWithoutUserIsStoppedWithoutUser()
+    {
+        var tracker = new Tracker();
+        tracker.Start("123456-DAB12H34", "", Process.GetCurrentProcess().Id);
+        tracker.Stop("", "123456-DAB12H34");
+        Assert.Empty(UserProcessesManager.GetSessionIds());
+    }
+
+    [Fact]
     public void SessionsOfExitedProcessesAreDropped()
     {
         var tracker = new Tracker();

@@ -45,6 +45,15 @@ public class ConnectorTests
 	}
 
 	[Fact]
+	public void MetadataKeepsItsPatientWhenThePatientIsCleared()
+	{
+		_connector.SelectPatient(_patient);
+		var errors = new List<Exception>();
+		List<AssetMetadata> metadata = Harness.Run<AssetMetadata>(_connector, "Metadata", "MetadataComplete", () => { _connector.RequestMetadata(); _connector.ClearPatient(); }, errors);
+		Assert.Equal(new[] { 16, 46 }, metadata.Single(m => m.Guid == "IOSensor_R6_a.png").ToothNumbers);
+	}
+
+	[Fact]
 	public void PreviewsAndDiagnosticsDownloadEachImage()
 	{
 		_connector.SelectPatient(_patient);

@@ -43,6 +43,15 @@ public class ConnectorTests
 	}
 
 	[Fact]
+	public void PreviewsKeepTheirPatientWhenThePatientIsCleared()
+	{
+		var errors = new List<Exception>();
+		List<AssetPreview> previews = Harness.Run<AssetPreview>(_connector, "Preview", "PreviewsComplete", () => { _connector.RequestPreviews(new[] { "pan.png" }); _connector.ClearPatient(); }, errors);
+		Assert.Equal(8, previews.Single().PreviewImage.Width);
+		Assert.Empty(errors);
+	}
+
+	[Fact]
 	public void RegistrationAndAcquisitionReachTheBridge()
 	{
 		_connector.RequestIntegration(new Patient { Guid = "H-2", FirstName = "Bo", LastName = "Yu", DateOfBirth = new DateTime(1984, 3, 7) });

@@ -49,4 +49,20 @@ public class ConnectorTests
 		Assert.Equal(3, completed);
 		Assert.Equal(0, items);
 	}
+
+	[Fact]
+	public void ACancelledPreviewRequestEndsCancelledWithoutErrors()
+	{
+		System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+		int cancelled = 0, completed = 0, errors = 0;
+		_connector.PreviewError += (s, e) => errors++;
+		_connector.PreviewsCancelled += (s, e) => cancelled++;
+		_connector.PreviewsComplete += (s, e) => completed++;
+		_connector.RequestPreviews(new[] { "X1", "X2", "X3" });
+		System.Threading.Thread.Sleep(100);
+		_connector.CancelPreviewsRequest();
+		for (int i = 0; i < 100 && cancelled + completed == 0; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+		Application.DoEvents();
+		Assert.Equal(new[] { 1, 0, 0 }, new[] { cancelled, completed, errors });
+	}
 }

@@ -112,6 +112,23 @@ public class DataServicesSocketTests : IDisposable
         }
     }
 
+    private class FailingOnceSocket : BehindSocket
+    {
+        private bool failed;
+
+        public override IGenerationConnection GetConnection()
+        {
+            if (!failed)
+            {
+                failed = true;
+                throw new InvalidOperationException("connection not ready");
+            }
+            return base.GetConnection();
+        }
+
+        public void Retry() => InitializeTimer_TimerElapsed(null, EventArgs.Empty);
+    }
+
     public DataServicesSocketTests()
     {
         string script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "DataServicesStandIn", "dataservices_service.py");
@@ -177,6 +194,20 @@ public class DataServicesSocketTests : IDisposable
 
         Assert.Equal(new[] { "{\"serviceDataType\":\"TestAppointment\",\"id\":7}|token" }, TestAppointmentHandler.Handled.ToArray());
         Assert.Equal(1, socket.Unhandled);
+    }
+
+    [Fact]
+    public void AStartThatFailsAfterTheDatabaseStartsOnTheRetry()
+    {
+        while (TestAppointmentHandler.Handled.TryDequeue(out _)) { }
+        var socket = new FailingOnceSocket();
+        socket.StartProcessing();
+        socket.Retry();
+        Thread.Sleep(500);
+        Deliver("{\"serviceDataType\":\"TestAppointment\",\"id\":9}");
+        Thread.Sleep(300);
+        socket.StopProcessing();
+        Assert.Single(TestAppointmentHandler.Handled);
     }
 
     [Fact]

@@ -50,5 +50,45 @@ namespace Rallato.TimeClock.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SetupWithNoEmployeePickedTakesPercentOvertimeAndClosesWithOk()
+        {
+            using (var setup = new TimeClockSetup())
+            {
+                // Percent overtime before any employee is picked: the default rate.
+                setup.UsePercentPay = true;
+                Assert.Equal(150, setup.PayPercent);
+
+                setup.UsePercentPay = false;
+                setup.DialogResult = DialogResult.OK;
+                var closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                typeof(TimeClockSetup).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setup, new object[] { closing });
+                Assert.False(closing.Cancel);
+            }
+        }
+
+        [Fact]
+        public void ATimeTypedIntoAnEmptySlotAndCancelledAddsNoPunch()
+        {
+            var history = new TimeClockHistoryControl();
+            typeof(TimeClockHistoryControl).GetProperty("EditEnabled", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(history, true);
+            var day = new TimeClockAttachmentRecord();
+            var row = new TimePunchControl { DataSource = day, ParentHistoryControl = history };
+            using (var form = new Form())
+            {
+                form.Controls.Add(row);
+                form.Show();
+                typeof(TimePunchControl).GetMethod("HandleTimeEditRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { new System.Drawing.RectangleF(5, 5, 60, 15), 0 });
+                var box = (Control)typeof(TimePunchControl).GetField("timeEditBox1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(row);
+                Assert.True(box.Visible);
+
+                box.Text = "9:00 AM";
+                typeof(TimePunchControl).GetMethod("timeEditBox1_CancelChangeRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(row, new object[] { box, EventArgs.Empty });
+
+                Assert.False(box.Visible);
+                Assert.Equal(0, day.Punches.Count);
+            }
+        }
     }
 }

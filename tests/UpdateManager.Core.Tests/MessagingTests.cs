@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using UpdateManager.Core.Communication;
 using UpdateManager.Core.Communication.Channels;
+using UpdateManager.Core.Communication.Channels.UDP;
 using UpdateManager.Core.Communication.Envelopes;
 using UpdateManager.Core.Communication.Messages;
 using UpdateManager.Core.Communication.Registrations;
@@ -74,6 +75,29 @@ namespace UpdateManager.Core.Tests
             Assert.Equal(EUpdateProgressStatus.AskingUser, message.Data.ComputerStatus);
             Assert.Equal("SERVER1|RALLATO", message.Data.ServerName);
             Assert.True(message.Data.CloseModulesRequired);
+        }
+
+        [Fact]
+        public void UdpListenerGoesOnAfterASubscriberFails()
+        {
+            var port = 47892;
+            var data = MessageEnvelopeHelper.GetByteArray(new NetworkEnvelope(new TextMessage("ping"), typeof(TextMessage)));
+            var calls = 0;
+            using (var second = new ManualResetEventSlim())
+            using (var listener = new UdpHandler("127.0.0.1", port))
+            {
+                listener.ChannelMessageReceived += (s, e) =>
+                {
+                    if (Interlocked.Increment(ref calls) == 1) throw new InvalidOperationException("subscriber failed");
+                    second.Set();
+                };
+                using (var sender = new System.Net.Sockets.UdpClient())
+                {
+                    sender.Send(data, data.Length, "127.0.0.1", port);
+                    sender.Send(data, data.Length, "127.0.0.1", port);
+                }
+                Assert.True(second.Wait(TimeSpan.FromSeconds(10)));
+            }
         }
 
         [Fact]

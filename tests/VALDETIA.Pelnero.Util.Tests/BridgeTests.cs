@@ -72,6 +72,22 @@ public class BridgeTests
     }
 
     [Fact]
+    public void AppointmentByGuidCarriesItsLabCase()
+    {
+        const string clean = "DELETE FROM admin.v_appointment WHERE appointment_id = 99701; DELETE FROM admin.lc_ddxlabcase WHERE ddxlabcaseid = 997";
+        Sql(clean);
+        Sql("INSERT INTO admin.v_appointment VALUES (99701, '2024-07-08', 11, 30, 'P7', 't13-guid'); INSERT INTO admin.lc_ddxlabcase (ddxlabcaseid, ddxlabid, appointmentid, patientid, statusid) VALUES (997, 5, 99701, 9971, 1)");
+        try
+        {
+            Assert.Contains("\"date\":\"2024-07-08 11:30:00\",\"provider_id\":\"P7\",\"case_id\":997,\"lab_id\":5", Run("--get-appointment-by-guid", "t13-guid", "2024-07-08").Out);
+        }
+        finally
+        {
+            Sql(clean);
+        }
+    }
+
+    [Fact]
     public void BadDateAndUnknownCommandExitWithTheirCodes()
     {
         Assert.Equal((2, ""), Run("--get-patient-appts", "t9-guid", "01/02/2024"));

@@ -29,12 +29,20 @@ namespace ZenroRen.Tests
             public bool Start() { return true; }
         }
 
+        class ServiceState : IServiceController
+        {
+            public ServiceControllerStatus Status;
+            public ServiceControllerStatus GetStatus() { return Status; }
+            public bool Start() { return true; }
+        }
+
         class LocalClient : TrackerClient
         {
             readonly ITrackerService service;
-            public LocalClient(ITrackerService service) { this.service = service; }
+            readonly IServiceController controller;
+            public LocalClient(ITrackerService service, IServiceController controller = null) { this.service = service; this.controller = controller ?? new RunningService(); }
             protected override ITrackerService GetWCFTrackerProxy() { return service; }
-            protected override IServiceController GetUsageServiceController() { return new RunningService(); }
+            protected override IServiceController GetUsageServiceController() { return controller; }
         }
 
         [Fact]
@@ -63,6 +71,21 @@ namespace ZenroRen.Tests
             Assert.Equal("Track SER1 Chart Open Screen", service.Next());
             Assert.Equal(1, client.OverrideModuleTrackSynchronous("Ledger", "Open", "WS1"));
             Assert.Equal("Track SER1 Ledger Open WS1", service.Next());
+        }
+
+        [Fact]
+        public void TrackingStartsOnceTheServiceRunsAfterAFailedInitialize()
+        {
+            // The proxy is process-wide: this test starts as a new process does, with none.
+            typeof(TrackerClient).GetField("proxy", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+            var service = new RecordingService();
+            var state = new ServiceState { Status = ServiceControllerStatus.Stopped };
+            var client = new LocalClient(service, state);
+            string error;
+            Assert.False(client.Initialize(out error));
+            state.Status = ServiceControllerStatus.Running;
+            Assert.Equal(1, client.Start("Chart", "SER1"));
+            Assert.Equal("Start SER1", service.Next());
         }
 
         [Fact]
