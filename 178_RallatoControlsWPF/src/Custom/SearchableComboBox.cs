@@ -18,7 +18,7 @@ namespace Rallato.Controls.WPF.Custom
         public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(SearchableComboBox), new PropertyMetadata(null));
         public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register("SelectedItem", typeof(object), typeof(SearchableComboBox), new PropertyMetadata(null));
         public static readonly DependencyProperty TextProperty = DependencyProperty.Register("Text", typeof(string), typeof(SearchableComboBox), new PropertyMetadata(null));
-        public static readonly DependencyProperty IsTextSearchEnabledProperty = DependencyProperty.Register("IsTextSearchEnabled", typeof(bool), typeof(SearchableComboBox), new PropertyMetadata(null));
+        public static readonly DependencyProperty IsTextSearchEnabledProperty = DependencyProperty.Register("IsTextSearchEnabled", typeof(bool), typeof(SearchableComboBox), new PropertyMetadata(false));
 
         static SearchableComboBox()
         {
@@ -70,11 +70,11 @@ namespace Rallato.Controls.WPF.Custom
 
         private void OnComboBoxLostFocus(object sender, RoutedEventArgs e)
         {
-            Visibility textBlockVisibility = Visibility.Collapsed;
+            Visibility textBlockVisibility = string.IsNullOrWhiteSpace(_comboBox.Text) ? Visibility.Visible : Visibility.Collapsed;
 
-            // Text that matches no item is cleared on leaving focus, and the placeholder returns;
-            // matching text keeps the placeholder hidden.
-            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && !_comboBox.Items.Contains(_comboBox.Text))
+            // Text that matches no item and selects none is cleared on leaving focus, and the
+            // placeholder returns; matching text or a selected item keeps the placeholder hidden.
+            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && _comboBox.SelectedItem == null && !_comboBox.Items.Contains(_comboBox.Text))
             {
                 _comboBox.Text = string.Empty;
                 textBlockVisibility = Visibility.Visible;

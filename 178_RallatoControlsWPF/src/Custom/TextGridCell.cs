@@ -110,7 +110,7 @@ namespace Rallato.Controls.WPF.Custom
             using (var context = _textVisual.RenderOpen())
             {
                 var typeface = new Typeface(Font, FontStyles.Normal, FontWeights.Normal, FontStretches.Normal);
-                var formattedText = new FormattedText(Text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface, FontSize, Foreground, VisualTreeHelper.GetDpi(this).PixelsPerDip);
+                var formattedText = new FormattedText(Text ?? string.Empty, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, typeface, FontSize, Foreground, VisualTreeHelper.GetDpi(this).PixelsPerDip);
 
                 var point = new Point
                 {

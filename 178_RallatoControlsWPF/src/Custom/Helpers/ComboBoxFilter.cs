@@ -132,7 +132,8 @@ public class ComboBoxFilter
         _comboBox.GotFocus      += OnComboBoxGotFocus;
         _comboBox.PreviewKeyDown += OnComboBoxPreviewKeyDown;
         _comboBox.DropDownClosed += OnComBoxDropDownClosed;
-        _textBox!.TextChanged   += OnTextBoxTextChanged;
+        if (_textBox != null)
+            _textBox.TextChanged += OnTextBoxTextChanged;
     }
     
     private void OnComboBoxGotFocus(object sender, RoutedEventArgs e)
@@ -151,7 +152,9 @@ public class ComboBoxFilter
         _comboBox.GotFocus      -= OnComboBoxGotFocus;
         _comboBox.PreviewKeyDown -= OnComboBoxPreviewKeyDown;
         _comboBox.DropDownClosed -= OnComBoxDropDownClosed;
-        _textBox!.TextChanged   -= OnTextBoxTextChanged;
+        _comboBox.Loaded        -= OnComboBoxLoaded;
+        if (_textBox != null)
+            _textBox.TextChanged -= OnTextBoxTextChanged;
     }
     private void OnComboBoxLostFocus(object sender, RoutedEventArgs e)
     {
@@ -236,7 +239,7 @@ public class ComboBoxFilter
                 SelectFirstItem();
             else
             {
-                _textBox!.Select(_textBox.Text.Length, 0);
+                _textBox?.Select(_textBox.Text.Length, 0);
                 _comboBox.Items.Filter = null;
             }
 
