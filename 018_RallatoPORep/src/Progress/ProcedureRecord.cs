@@ -1278,13 +1278,10 @@ namespace Rallato.PORep.Progress
 
         public static bool LoadProgressNotes(Rallato.Persist.Core.Connection con, EntityCollection<ProcedureRecord> procedureCollection)
         {
-            // With no connection supplied, a new one is created from a Manager here and used for
-            // the whole loop.
-            if (con == null)
-            {
-                Rallato.Persist.Core.Manager manager = new Persist.Core.Manager();
-                con = manager.CreateConnection();
-            }
+            // With no connection supplied, a new one is created from a Manager here, used for
+            // the whole loop and disposed when the method returns.
+            using Rallato.Persist.Core.Connection ownConnection = con == null ? new Persist.Core.Manager().CreateConnection() : null;
+            con = con ?? ownConnection;
 
             foreach (ProcedureRecord record in procedureCollection)
             {

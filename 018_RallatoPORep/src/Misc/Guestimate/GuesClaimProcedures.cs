@@ -439,13 +439,14 @@ namespace Rallato.PORep.Misc.Guestimate{
     #region static methods
     public static EntityCollection<GuesClaimProcedures> SelectByClaimId(IConnection con, int ClaimId) {
       EntityCollection<GuesClaimProcedures> retVal = null;
+      IConnection ownCon = null;
       try {
         if (con == null) {
           Manager thisManager = new Manager();
-          con = thisManager.CreateConnection();
+          con = ownCon = thisManager.CreateConnection();
         }
         // A null connection is replaced with a new one from Manager. That connection is only used
-        // here and in the catch block.
+        // here and in the catch block, and is disposed in the finally block.
         retVal = EntityCollection<GuesClaimProcedures>.LoadByFilter(con, SELECT_BY_CLAIMID, ClaimId);
       } catch (System.Exception exc) {
         //This is a work around of the Faircom parsing error in GuesClaimProcedures because view contains null results
@@ -461,6 +462,8 @@ namespace Rallato.PORep.Misc.Guestimate{
           // means the load failure is real and must reach the caller.
           throw exc;
         }
+      } finally {
+        if (ownCon != null) ownCon.Dispose();
       }
       return retVal;
     }

@@ -526,7 +526,7 @@ namespace Rallato.PORep.Misc.SelectPatient
             // Each call opens its own connection from a new manager; results are returned as a
             // detached collection.
             Manager mgr = new Manager();
-            Connection con = mgr.CreateConnection();
+            using Connection con = mgr.CreateConnection();
             string filterName;
             object[] searchParams;
 
@@ -766,7 +766,7 @@ namespace Rallato.PORep.Misc.SelectPatient
 		public static EntityCollection<SelectPatientRecord> LoadBySSN(string ssn)
 		{
             Manager mgr = new Manager();
-            Connection con = mgr.CreateConnection();
+            using Connection con = mgr.CreateConnection();
             EntityCollection<SelectPatientRecord> ec = EntityCollection<SelectPatientRecord>.EmptyCollection();
             // Formatting is stripped before searching; if nothing is left, every patient is
             // returned rather than none.
@@ -981,7 +981,7 @@ namespace Rallato.PORep.Misc.SelectPatient
             internal static EntityCollection<SelectPatientRecord> LoadPatientsByPhoneNumber(string phoneNumber)
             {
                 Manager mgr = new Manager();
-                Connection con = mgr.CreateConnection();
+                using Connection con = mgr.CreateConnection();
                 EntityCollection<SearchPatientPhoneRecord> pprEntityCollection = EntityCollection<SearchPatientPhoneRecord>.EmptyCollection();
                 phoneNumber = phoneNumber.StripPhone();
                 // Trailing placeholder and separator characters are removed so that a partly typed
