@@ -67,6 +67,17 @@ public class UsageTrackerTests : IDisposable
     }
 
     [Fact]
+    public void PropertyValueKeepsItsColonsAndARepeatedNameIsSent()
+    {
+        var tracker = new Tracker();
+        int pid = Process.GetCurrentProcess().Id;
+        tracker.Start("123456-DAB12H34", "DRSMITH", pid);
+        tracker.TrackEvent("123456-DAB12H34", "Schedule", "Move Appointment", "Time: 10:30\nTime: 11:15", "DRSMITH", pid);
+        Assert.Contains("\"_Time_\": \"11:15\"", Sent().Single());
+        tracker.Stop("DRSMITH", "123456-DAB12H34");
+    }
+
+    [Fact]
     public void SessionWithoutUserIsStoppedWithoutUser()
     {
         var tracker = new Tracker();

@@ -139,8 +139,7 @@ namespace UsageTracker
         {
             foreach (var line in eventValue.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
             {
-                // Text after a second colon is dropped.
-                var propertySplit = line.Split(':');
+                var propertySplit = line.Split(new[] { ':' }, 2);
                 AddFormattedProperty(trackEvent, propertySplit[0].Trim(), propertySplit[1].Trim());
                 // Stops only on an exact size of 500; later lines are still skipped by
                 // AddFormattedProperty once the budget is gone.
@@ -168,7 +167,7 @@ namespace UsageTracker
             propertyValue = ExtraWhitespace.Replace(propertyValue, " ");
             propertyValue = propertyValue.Length > availableValueSize ? propertyValue.Substring(0, availableValueSize) : propertyValue;
 
-            trackEvent.Properties.Add(propertyName, propertyValue);
+            trackEvent.Properties[propertyName] = propertyValue;
         }
 
         private static int GetCurrentPropertiesSize(PendoTrackEvent trackEvent)
