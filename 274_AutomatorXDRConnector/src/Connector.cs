@@ -280,7 +280,7 @@ namespace Automator.XDRConnector
         }
 
         /// <summary>
-        /// Reads _patient directly rather than args.Patient, so SelectPatient must have been called
+        /// Reads the patient snapshot in args.Patient, so SelectPatient must have been called
         /// before RequestMetadata or this throws inside the worker and surfaces through
         /// RunWorkerCompleted as an error.
         /// </summary>
@@ -294,7 +294,7 @@ namespace Automator.XDRConnector
             {
                 // XDR ids are at most 20 characters, matching the truncation in
                 // XdrHelper.GetXdrPatient; both must stay in step or lookups miss the patient.
-                string examId = _patient.Guid.Length > 20 ? _patient.Guid.Substring(0, 20) : _patient.Guid;
+                string examId = args.Patient.Guid.Length > 20 ? args.Patient.Guid.Substring(0, 20) : args.Patient.Guid;
 
                 _xdrImages = XDRSmartImageLink.GetPatientExamMetaData(examId).ToArray();
 

@@ -286,9 +286,10 @@ namespace Automator.LanvirioConnector
         #region Worker event handlers
         private void _metadataWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // The folder comes from the _patient field at run time, not from the WorkerArgs
-            // patient. A patient change during the run therefore changes which folder is read.
-            var patDir = GetPatientDirectory(_patient);
+            // The folder comes from the WorkerArgs patient, so a patient change during the run
+            // does not change which folder is read.
+            var args = (WorkerArgs)e.Argument;
+            var patDir = GetPatientDirectory(args.Patient);
             if (!Directory.Exists(patDir))
             {
                 // nothing to do...
@@ -412,8 +413,8 @@ namespace Automator.LanvirioConnector
         private void _previewWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             var args = (WorkerArgs)e.Argument;
-            // Asset Guids are file names relative to the current patient's folder.
-            var patDir = GetPatientDirectory(_patient);
+            // Asset Guids are file names relative to the requested patient's folder.
+            var patDir = GetPatientDirectory(args.Patient);
             foreach (var guid in args.Guids)
             {
                 if (_previewWorker.CancellationPending) { break; }
@@ -494,7 +495,7 @@ namespace Automator.LanvirioConnector
         private void _diagnosticWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             var args = (WorkerArgs)e.Argument;
-            var patDir = GetPatientDirectory(_patient);
+            var patDir = GetPatientDirectory(args.Patient);
             foreach (var guid in args.Guids)
             {
                 if (_diagnosticWorker.CancellationPending) { break; }

@@ -51,6 +51,19 @@ public class ConnectorTests : IDisposable
 	}
 
 	[Fact]
+	public void MetadataKeepsItsPatientWhenThePatientIsCleared()
+	{
+		ConnectorSettings.PatientPath = _root;
+		var metadata = new List<AssetMetadata>(); var errors = new List<Exception>();
+		_connector.MetadataReady += (s, m) => { lock (metadata) metadata.Add(m); };
+		_connector.MetadataError += (s, e) => { lock (errors) errors.Add(e); };
+		_connector.RequestMetadata();
+		_connector.ClearPatient();
+		Assert.True(SpinWait.SpinUntil(() => metadata.Count + errors.Count == 1, 30000));
+		Assert.Empty(errors);
+	}
+
+	[Fact]
 	public void PreviewsAndDiagnosticsComeFromTheImageFiles()
 	{
 		ConnectorSettings.PatientPath = _root;

@@ -41,6 +41,15 @@ public class ConnectorTests : IDisposable
 	}
 
 	[Fact]
+	public void MetadataKeepsItsPatientWhenThePatientIsCleared()
+	{
+		var errors = new List<Exception>();
+		List<AssetMetadata> metadata = Harness.Run<AssetMetadata>(_connector, "Metadata", "MetadataComplete", () => { _connector.RequestMetadata(); _connector.ClearPatient(); }, errors);
+		Assert.Equal(new[] { "pa", "pan" }, metadata.Select(m => m.Guid).OrderBy(g => g));
+		Assert.Empty(errors);
+	}
+
+	[Fact]
 	public void PreviewsAndDiagnosticsLoadTheImages()
 	{
 		var errors = new List<Exception>();
