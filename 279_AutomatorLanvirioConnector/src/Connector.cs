@@ -120,7 +120,7 @@ namespace Automator.LanvirioConnector
             // Cached image info is keyed by file name within the current patient's folder. It must
             // be cleared along with the patient, or file names from one patient would resolve to
             // another's entries.
-            _imageInfoDictionary.Clear();
+            lock (_imageInfoDictionary) _imageInfoDictionary.Clear();
         }
         #endregion
 
@@ -305,28 +305,32 @@ namespace Automator.LanvirioConnector
                 {
                     ImageInfo info = new ImageInfo();
                     var guid = Path.GetFileName(img);
-                    // File info is read through RALoadImage only the first time a file name is
-                    // seen. Later requests for the same patient reuse the cached entry.
-                    if (!_imageInfoDictionary.ContainsKey(guid))
+                    // ClearPatient empties the cache on the caller's thread, so it is read under a lock.
+                    lock (_imageInfoDictionary)
                     {
-                        if (RALoadImage(img, ref info))
-                        { _imageInfoDictionary.Add(guid, info); }
-                        else
-                        { Logger.LogWarning("Could not load: " + img); }
-                    }
-                    // A file that failed to load has no entry, so it is skipped without reporting
-                    // an error.
-                    if (!_imageInfoDictionary.ContainsKey(guid))
-                    {
-                        continue;
-                    }
+                        // File info is read through RALoadImage only the first time a file name is
+                        // seen. Later requests for the same patient reuse the cached entry.
+                        if (!_imageInfoDictionary.ContainsKey(guid))
+                        {
+                            if (RALoadImage(img, ref info))
+                            { _imageInfoDictionary.Add(guid, info); }
+                            else
+                            { Logger.LogWarning("Could not load: " + img); }
+                        }
+                        // A file that failed to load has no entry, so it is skipped without reporting
+                        // an error.
+                        if (!_imageInfoDictionary.ContainsKey(guid))
+                        {
+                            continue;
+                        }
 
-                    // Images of type IMAGE_FMS are never reported as assets.
-                    if (_imageInfoDictionary[guid].eImageType == E_IMAGE_TYPE.IMAGE_FMS)
-                    {
-                        continue;
+                        // Images of type IMAGE_FMS are never reported as assets.
+                        if (_imageInfoDictionary[guid].eImageType == E_IMAGE_TYPE.IMAGE_FMS)
+                        {
+                            continue;
+                        }
+                        info = _imageInfoDictionary[guid];
                     }
-                    info = _imageInfoDictionary[guid];
 
                     // The date and time strings are concatenated and parsed with the invariant
                     // culture. For example, "20230115" plus "143005" gives 15 Jan 2023 14:30:05
