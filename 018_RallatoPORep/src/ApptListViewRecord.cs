@@ -703,8 +703,8 @@ namespace Rallato.PORep
 				myCon = Manager.GetNewConnection();			
 
 			String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
-			if (con == null && myCon is IDisposable)
-				((IDisposable)myCon).Dispose();
+			if (con == null)
+				myCon.Dispose();
 			// Both bounds are inclusive. The provider, operatory and type filters are ANDed after
 			// the date condition.
 			string whereClause = string.Format(" WHERE apptDate >= {0} AND apptDate <= {1} ", SQLUtilities.StringFromDate(fromDate), 
@@ -762,8 +762,8 @@ namespace Rallato.PORep
                 myCon = Manager.GetNewConnection();
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
-            if (con == null && myCon is IDisposable)
-                ((IDisposable)myCon).Dispose();
+            if (con == null)
+                myCon.Dispose();
             string whereClause = string.Format(" WHERE apptDate >= {0} AND apptDate <= {1} ", SQLUtilities.StringFromDate(fromDate),
                 SQLUtilities.StringFromDate(toDate));
 
@@ -802,8 +802,8 @@ namespace Rallato.PORep
                     myCon = Manager.GetNewConnection();			
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
-			if (con == null && myCon is IDisposable)
-				((IDisposable)myCon).Dispose();
+			if (con == null)
+				myCon.Dispose();
 			// There is no date bound here, so the row count is capped at MAX_RECORDS_TO_LOAD
 			// before any WHERE text is added.
 			stmt = ApptListViewRecord.UpdateBaseStatementWithMax(stmt);
@@ -894,8 +894,8 @@ namespace Rallato.PORep
                 whereClause += apptClause;
             }
 
-            if (con == null && myCon is IDisposable)
-                ((IDisposable)myCon).Dispose();
+            if (con == null)
+                myCon.Dispose();
 
             // When no filter applies, the statement has no WHERE clause, and unlike
             // LoadByNonDateRanges there is no row cap here.
@@ -938,8 +938,8 @@ namespace Rallato.PORep
 
 			String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
 
-			if (con == null && myCon is IDisposable)
-				((IDisposable)myCon).Dispose();
+			if (con == null)
+				myCon.Dispose();
 
 			// This is an exact match on the appointment date, unlike the range loaders.
 			string whereClause = string.Format(" WHERE apptDate = {0} ", SQLUtilities.StringFromDate(date));
@@ -985,8 +985,8 @@ namespace Rallato.PORep
 
             String stmt = (myCon as Connection).GenerateBaseSelectStatementStringForAdhocQuery<ApptListViewRecord>();
 
-            if (con == null && myCon is IDisposable)
-                ((IDisposable)myCon).Dispose();
+            if (con == null)
+                myCon.Dispose();
 
             string whereClause = string.Format(" WHERE apptDate = {0} ", SQLUtilities.StringFromDate(date));
 

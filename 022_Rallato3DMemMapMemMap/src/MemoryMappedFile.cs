@@ -155,12 +155,12 @@ namespace Rallato._3DMemMap.MemMap
 						dwDesiredAccess |= GENERIC_WRITE;
 					if (hFile != INVALID_HANDLE_VALUE)
 						m_hMap = ApiMethods.CreateFileMapping(
-						hFile,
-						IntPtr.Zero,
-						(int) protection,
-						(int) ((fileSize >> 32) & 0xffffffffL),
-						(int) (fileSize & 0xffffffffL),
-						name);
+							hFile,
+							IntPtr.Zero,
+							(int) protection,
+							(int) ((fileSize >> 32) & 0xffffffffL),
+							(int) (fileSize & 0xffffffffL),
+							name);
 					if (hFile != NULL_HANDLE)
 						ApiMethods.CloseHandle(hFile);
 					retVal = m_hMap != NULL_HANDLE;

@@ -144,8 +144,8 @@ namespace Rallato.Pexi
 				}
 			}
 
-			// Zero failures counts as Success. With no topics, or when every topic fails, both
-			// counts equal and UndefinedError is returned.
+			// Zero failures counts as Success. With no topics, when every topic fails, or when
+			// some fail and none is added or updated, UndefinedError is returned.
 			if (failureCt == thePatEdTopics.TheTopics.Count || (updateCt == 0 && failureCt > 0))
 				return EIntergratorValue.UndefinedError;
 			else if (updateCt > 0 && failureCt > 0)

@@ -137,13 +137,6 @@ namespace Rallato.SettingsEngine.Themes
                 //We do not want to save the file unless we have the lock
                 if (IsLocked)
                 {
-
-                    if (_sharedThemes == null)
-                    {
-                        Console.WriteLine("The Theme Lists are not yet created");
-                        return false;
-                    }
-
                     //write the new file just to be safe
                     ret = WriteFile(lst, _fileLocker);
                 }

@@ -120,7 +120,10 @@ namespace Automator.LanvirioConnector
             // Cached image info is keyed by file name within the current patient's folder. It must
             // be cleared along with the patient, or file names from one patient would resolve to
             // another's entries.
-            lock (_imageInfoDictionary) _imageInfoDictionary.Clear();
+            lock (_imageInfoDictionary)
+            {
+                _imageInfoDictionary.Clear();
+            }
         }
         #endregion
 

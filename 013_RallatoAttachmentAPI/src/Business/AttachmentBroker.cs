@@ -219,29 +219,27 @@ namespace Rallato.AttachmentAPI.Business
             {
                 // Every provider is cached, since the list is shared by all targets. The VALDETIA
                 // provider is filtered per target when sources are returned.
+                try
                 {
-                    try
+                    if (partner.Instantiate())
                     {
-                        if (partner.Instantiate())
+                        IAttachmentProvider provider = partner.Instance as IAttachmentProvider;
+                        if (provider != null)
                         {
-                            IAttachmentProvider provider = partner.Instance as IAttachmentProvider;
-                            if (provider != null)
-                            {
-                                // Added to the shared list before SetBroker. If SetBroker throws,
-                                // the provider stays cached but unbound.
-                                _attachmentProviders.Add(provider);
-                                provider.SetBroker(this);
-                            }
-                        }
-                        else
-                        {
-                            log?.Error("Unable to instantiate the attachment provider " + partner.Title);
+                            // Added to the shared list before SetBroker. If SetBroker throws,
+                            // the provider stays cached but unbound.
+                            _attachmentProviders.Add(provider);
+                            provider.SetBroker(this);
                         }
                     }
-                    catch (Exception ex)
+                    else
                     {
-                        log?.Error("There was an issue hooking the broker to a component " + partner.Title + " :", ex);
+                        log?.Error("Unable to instantiate the attachment provider " + partner.Title);
                     }
+                }
+                catch (Exception ex)
+                {
+                    log?.Error("There was an issue hooking the broker to a component " + partner.Title + " :", ex);
                 }
             }
         }

@@ -671,9 +671,8 @@ namespace Rallato.PORep.Claims
          }
          finally
          {
-            var ownedConnection = conn == null ? myConnection as IDisposable : null;
-            if (ownedConnection != null)
-               ownedConnection.Dispose();
+            if (conn == null)
+               myConnection.Dispose();
          }
       }
    }

@@ -217,7 +217,7 @@ namespace Rallato.PORep.Finance
             finally
             {
                 if (conn == null)
-                    (useConnection as IDisposable)?.Dispose();
+                    useConnection.Dispose();
             }
         }
 
@@ -239,7 +239,7 @@ namespace Rallato.PORep.Finance
             }
             finally
             {
-                ((object)con as IDisposable)?.Dispose();
+                con.Dispose();
             }
         }
 

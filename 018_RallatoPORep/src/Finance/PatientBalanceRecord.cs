@@ -137,8 +137,6 @@ namespace Rallato.PORep.Finance
 					c.Dispose();
 				}
 			}
-
-
         }
     }
 }

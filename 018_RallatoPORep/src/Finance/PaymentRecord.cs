@@ -469,18 +469,7 @@ namespace Rallato.PORep.Finance
         {
             get
             {
-                // This does the same load as LoadCareCreditNoteRecord(false).
-                if (_careCreditNotes == null)
-                {
-                    if (PaymentId == 0)
-                    {
-                        return "None";
-                    }
-                    else
-                    {
-                        _careCreditNotes = CareCreditNotes.Load(PaymentId);
-                    }
-                }
+                this.LoadCareCreditNoteRecord(false);
                 if (_careCreditNotes == null || String.IsNullOrEmpty(_careCreditNotes.FinanceOptionText))
                 {
                     return "None";

@@ -91,9 +91,8 @@ namespace Rallato.PORep.Finance
 			}
 			finally
 			{
-				IDisposable ownedConnection = connection as IDisposable;
-				if (con == null && ownedConnection != null)
-					ownedConnection.Dispose();
+				if (con == null)
+					connection.Dispose();
 			}
 		}
 

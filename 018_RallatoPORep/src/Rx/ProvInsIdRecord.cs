@@ -118,11 +118,7 @@ namespace Rallato.PORep.Rx
 			}
 			finally
 			{
-				IDisposable disposable = con as IDisposable;
-				if (disposable != null)
-				{
-					disposable.Dispose();
-				}
+				con.Dispose();
 			}
 		}
 		#endregion Load Methods

@@ -609,8 +609,8 @@ namespace Rallato.PORep.Misc.Guestimate
 			}
 			finally
 			{
-				if (ownsConnection && con is System.IDisposable)
-					((System.IDisposable)con).Dispose();
+				if (ownsConnection)
+					con.Dispose();
 			}
 		}
 		/// <summary>
