@@ -55,7 +55,7 @@ namespace Rallato.Controls.Core.DateRecurrance
 
         [Category("Data")]
         [Description("gets sets an enumeration represented by the combo box part of the control")]
-        [DefaultValue(ERelativeDateOffset.Next)]
+        [DefaultValue(ERelativeDateOffset.Previous)]
         public ERelativeDateOffset RelativeDateOffset
         {
             get
@@ -100,7 +100,7 @@ namespace Rallato.Controls.Core.DateRecurrance
 
         [Category("Data")]
         [Description("gets/sets the maxium value allowed by this control")]
-        [DefaultValue(200)]
+        [DefaultValue(100)]
         public int MaxUnitValue
         {
             get
