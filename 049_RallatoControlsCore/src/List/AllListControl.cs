@@ -331,7 +331,7 @@ namespace Rallato.Controls.Core.List
 		
 		[Category("Misc"),
 		Description("How does the user indicate that they want to edit a cell?"),
-		DefaultValue(global::Rallato.Controls.Welvavel.ObjectListView.CellEditActivateMode.None)]
+		DefaultValue(global::Rallato.Controls.Welvavel.ObjectListView.CellEditActivateMode.DoubleClick)]
 		public global::Rallato.Controls.Welvavel.ObjectListView.CellEditActivateMode CellEditActivation
 		{
 			set {_welvavelControl.CellEditActivation = value;}
@@ -392,8 +392,8 @@ namespace Rallato.Controls.Core.List
         private bool AllItemsAreSelected
         {
             // Counts as all selected only when no filter hides rows; a filtered list with every
-            // visible row selected leaves "all" unchecked.
-            get { return this.NoItemsFiltered && _welvavelControl.SelectedObjects.Count == _welvavelControl.GetItemCount(); }
+            // visible row selected leaves "all" unchecked. An empty list keeps "all" as it is.
+            get { return this.NoItemsFiltered && (_welvavelControl.GetItemCount() == 0 ? _allCheckBox.Checked : _welvavelControl.SelectedObjects.Count == _welvavelControl.GetItemCount()); }
         }
 
         private bool NoItemsFiltered
