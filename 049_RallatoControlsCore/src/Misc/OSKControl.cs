@@ -98,9 +98,12 @@ namespace Rallato.Controls.Core.Misc
             }
 
             // The toggle is tested first and the bottom row last; the first line that holds the
-            // click wins, and since rectangles only exist once drawn, a hidden keyboard reacts
-            // only to its toggle.
+            // click wins, and a hidden keyboard reacts only to its toggle.
             bool buttonPressed = HandleHideShowOSKPress(e);
+            if (!ShowOSK)
+            {
+                return;
+            }
             if (!buttonPressed)
             {
                 buttonPressed = CheckLineForButtonPress(e, _numberLine);
