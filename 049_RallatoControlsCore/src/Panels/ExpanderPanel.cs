@@ -104,7 +104,7 @@ namespace Rallato.Controls.Core.Panels
         /// </summary>
         [Bindable(true)]
         [Browsable(true)]
-        [DefaultValue("Expand")]
+        [DefaultValue("")]
         [EditorBrowsable(EditorBrowsableState.Always)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public override string Text
