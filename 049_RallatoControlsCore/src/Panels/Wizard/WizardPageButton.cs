@@ -82,6 +82,13 @@ namespace Rallato.Controls.Core.Panels.Wizard
             get { return _isSelected; }
             set
             {
+                if ( value && !_isSelected )
+                {
+                    _initialBackColor = BackColor;
+                    if ( Enabled )
+                        _initialForeColor = ForeColor;
+                }
+
                 _isSelected = value;
                 BackColor = value ? SelectedColor : _initialBackColor;
                 // Selection beats the disabled state: a selected disabled button shows
@@ -181,6 +188,9 @@ namespace Rallato.Controls.Core.Panels.Wizard
         {
             base.OnEnabledChanged( e );
 
+            if ( !Enabled && !IsSelected )
+                _initialForeColor = ForeColor;
+
             // Same priority as IsSelected: selected, then enabled original color, then disabled
             // color.
             ForeColor = IsSelected ? SelectedForeColor : Enabled ? _initialForeColor : DisabledForeColor;
@@ -194,10 +204,12 @@ namespace Rallato.Controls.Core.Panels.Wizard
             base.OnCreateControl();
 
             // Colors are captured once the handle exists, so designer-set values win over the
-            // constructor defaults; until then both captured colors are Color.Empty, so setting
-            // IsSelected false before creation restores empty colors.
-            _initialBackColor = BackColor;
-            _initialForeColor = ForeColor;
+            // constructor defaults; colors shown while selected or disabled are not captured, and
+            // the colors seen on entering those states are kept instead.
+            if ( !IsSelected )
+                _initialBackColor = BackColor;
+            if ( !IsSelected && Enabled )
+                _initialForeColor = ForeColor;
         }
 
         /// <summary>
