@@ -147,9 +147,15 @@ namespace Rallato.Controls.Core.Panels
             get => _currentPage;
             set
             {
-                // The field is set before LoadPage runs, so LoadPage already sees the new page as
-                // CurrentPage. When LoadPage assigns this property itself, _isPageLoading makes
-                // the nested call return at once.
+                // The page being left hears OnNavigatedFrom here. The field is then set before
+                // LoadPage runs, so LoadPage sees the new page as CurrentPage and the page keeps
+                // the DataContext its caller gave it. When LoadPage assigns this property itself,
+                // _isPageLoading makes the nested call return at once.
+                if (!_isPageLoading && _currentPage != value && _currentPage?.Content is IWizardPageContent pageContent)
+                {
+                    pageContent.OnNavigatedFrom(_currentPage);
+                }
+
                 _currentPage = value;
 
                 LoadPage(_currentPage);
