@@ -123,12 +123,14 @@ namespace Rallato.Controls.Core.Text
             // TextChanged again.
             _editCtrl.TextChanged -= EditCtrl_TextChanged;
             var sp = _editCtrl.SelectionStart;
-            // Only digits, '.' and '-' are kept. A removal shifts later characters left, so i and
-            // the caret step back. For example, "1,2a3" with the caret at 5 becomes "123" with the
-            // caret at 3.
+            // Only digits, '.', the culture's decimal separator and '-' are kept. A removal shifts
+            // later characters left, so i and the caret step back. For example, with a '.' decimal
+            // separator, "1,2a3" with the caret at 5 becomes "123" with the caret at 3.
+            var decSep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
             for (var i = 0; i < _editCtrl.Text.Length; ++i)
                 if (!char.IsDigit(_editCtrl.Text[i])
-                    && _editCtrl.Text[i] != '.' && _editCtrl.Text[i] != '-')
+                    && _editCtrl.Text[i] != '.' && _editCtrl.Text[i] != '-'
+                    && decSep.IndexOf(_editCtrl.Text[i]) < 0)
                 {
                     var s = _editCtrl.Text;
                     _editCtrl.Text = s.Remove(i, 1);
