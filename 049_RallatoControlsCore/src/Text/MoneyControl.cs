@@ -152,7 +152,7 @@ namespace Rallato.Controls.Core.Text
             else
             {
                 for (var i = 0; i < vals[0].Length; ++i)
-                    if (vals[0][i] >= '0' && vals[0][i] <= '9')
+                    if ((vals[0][i] >= '0' && vals[0][i] <= '9') || (i == 0 && vals[0][i] == '-'))
                         newText.Append(vals[0][i]);
             }
 
@@ -172,11 +172,11 @@ namespace Rallato.Controls.Core.Text
 
             try
             {
-                // Empty text counts as zero.
-                if (_editCtrl.Text.Length == 0)
+                // Empty text or a lone '-' counts as zero.
+                if (_editCtrl.Text.Length == 0 || _editCtrl.Text == "-")
                     _value = 0;
                 else
-                    _value = Convert.ToDecimal(_editCtrl.Text);
+                    _value = Convert.ToDecimal(_editCtrl.Text, CultureInfo.InvariantCulture);
                 CheckRange();
                 OnMoneyValueChanged?.Invoke(this, new MoneyEventArgs(_value));
             }
@@ -334,7 +334,7 @@ namespace Rallato.Controls.Core.Text
             // 500 and value 60, 600 is over the bound, so whole-part digits are blocked.
             if (e.KeyChar >= '0' && e.KeyChar <= '9')
                 if ((lastVal * 10) > UpperRange
-                    || (lastVal * 10) < LowerRange)
+                    || (lastVal < 0 && (lastVal * 10) < LowerRange))
                 {
                     if (_editCtrl.Text.Contains("."))
                     {
