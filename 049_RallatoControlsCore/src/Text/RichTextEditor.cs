@@ -193,7 +193,7 @@ namespace Rallato.Controls.Core.Text
                 }
                 // Scrolls the box back to the vertical position read before the check, so the
                 // background spell check does not leave the view moved.
-                Win32.SendMessage(_richTextBox.Handle, (uint) WindowMessages.WM_VSCROLL, (int) ScrollBarCommands.SB_THUMBPOSITION + (iVertPos << 4), 0);
+                Win32.SendMessage(_richTextBox.Handle, (uint) WindowMessages.WM_VSCROLL, (int) ScrollBarCommands.SB_THUMBPOSITION + (iVertPos << 16), 0);
 
                 if (NoteTextChanged != null)
                 {
