@@ -70,7 +70,7 @@ namespace Rallato.Controls.Core.Text
         [Category("Layout")]
         public bool Autosize { get; set; }
 
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [Category("Appearance")]
         public bool UseTransparentBackground
         {
@@ -398,9 +398,9 @@ namespace Rallato.Controls.Core.Text
 
         private void SetPadding(int left, int top, int right, int bottom)
         {
-            var currentRect = GetFormattingRect();
+            var currentRect = ClientRectangle;
 
-            // The formatting rectangle is moved in from the current one, e.g. width 200 with left
+            // The formatting rectangle is moved in from the client area, e.g. width 200 with left
             // 5 and right 5 becomes width 190 starting at x 5.
             var newRect = new Rectangle(left, top, currentRect.Width - left - right, currentRect.Height - top - bottom);
 
