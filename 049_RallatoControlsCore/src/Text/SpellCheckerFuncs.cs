@@ -104,7 +104,7 @@ namespace Rallato.Controls.Core.Text
 		{
 			if (m_nKey == 0) m_nKey = SetKey();
 
-			SpellCheckerProtector protector = (bEnableProtector) ? new SpellCheckerProtector("~", hControl, true) : null;
+			SpellCheckerProtector protector = (bEnableProtector) ? new SpellCheckerProtector("~", hControl, false) : null;
 			SpellingCheckerEngine.CheckCtrlBackgroundMenu(hControl, xPos, yPos, 1, Color.Red);
             if (protector != null)
             {
