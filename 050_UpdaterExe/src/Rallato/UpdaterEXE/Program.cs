@@ -91,6 +91,7 @@ namespace Rallato.UpdaterEXE
                 // The logger is still null if the failure happened before it was resolved. In that
                 // case nothing is written, and without info no flag is set either.
                 LogLastError(logger, ex);
+                exitCode = -3;
                 if (info != null)
                 {
                     info.IocContainer.ResolveMessageService().ShowError($"Error occurred: {ex.Message}\n{ex.StackTrace}");
