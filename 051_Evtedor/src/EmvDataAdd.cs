@@ -76,13 +76,13 @@ namespace Evtedor {
 		
     public string TCACC {
       set {
-	transactionParams.Add("tc_acc", value);
+	transactionParams.Add("tcacc", value);
       }
     }
 		
     public string TvrTCACC {
       set {
-	transactionParams.Add("tvr_tc_acc", value);
+	transactionParams.Add("tvr_tcacc", value);
       }
     }
 		
