@@ -104,7 +104,7 @@ namespace Rallato.RequestToPay.UI {
 			// places, so "12.349" becomes "12.34". The result is formatted with "n2" and keeps no
 			// "$".
 			if ( Decimal.TryParse( workingString.Replace( "$", "" ), out resultDecimal ) ) {
-				return ( 0.01 * Math.Floor( ( double )resultDecimal * 100 ) ).ToString( "n2" );
+				return ( 0.01m * Math.Floor( resultDecimal * 100 ) ).ToString( "n2" );
 			}
 
 			// Unparseable text, such as two periods, keeps only its digits, so "1.2.3" becomes
