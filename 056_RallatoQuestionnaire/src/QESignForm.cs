@@ -126,7 +126,7 @@ namespace Rallato.Questionnaire
                     }
                     else
                     {
-                        if (m_ResponseSet.ResponseSetProviderId != null && m_ResponseSet.ProviderId.Length > 0)
+                        if (m_ResponseSet.ResponseSetProviderId != null && m_ResponseSet.ResponseSetProviderId.Length > 0)
                         {
                             if (m_ResponseSet.ProviderId == m_ResponseSet.ResponseSetProviderId)
                             {
@@ -299,10 +299,8 @@ namespace Rallato.Questionnaire
 
         private bool SaveForm()
         {
-            // The flag is cleared first, so a save that stops on a validation message leaves the
-            // form marked as unchanged until the user edits again.
-            m_Changed = false;
-
+            // The flag is cleared only when the save completes, so a save that stops on a
+            // validation message leaves the form marked as changed.
             bool return_value = false;
 
             // A section is saved only if it is shown, has no stored signature yet, and its pad
@@ -389,6 +387,8 @@ namespace Rallato.Questionnaire
                 m_ResponseSet.SaveResponseSetRecord(false, null);
 
             CheckSaveBtn();
+
+            m_Changed = false;
 
             // This returns true even when nothing was stored, for example when no pad has a
             // signature. False only means a validation message stopped the save.
