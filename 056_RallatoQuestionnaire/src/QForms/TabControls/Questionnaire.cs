@@ -251,6 +251,7 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                         this.EnableFamFileGrid(true);
 
                         this.bdifferentEmployerSelected = true;
+                        this.CreateNewEmployer = false;
 
                         this._currentEmployer = this._searchEmployer;
                     }
