@@ -1330,7 +1330,7 @@
 
                             ProcedureRecord pr = new ProcedureRecord(progressId);
 
-                            long insEst = GetInsEstForProc(patientId, progressId, true);
+                            long insEst = GetInsEstForProc(patientId, progressId, clearPrimary);
 
                             // A zero estimate leaves the procedure record unwritten.
                             if (insEst != 0)
