@@ -128,7 +128,7 @@ namespace Rallato.Questionnaire.QForms.TabControls
 				unsavedChangesContact = ((UpdatePatientInfoControl)sender).UnsavedChanges;
 			}
 
-			bool anyControlEditChanged = ((UpdatePatientInfoControl)sender).UnsavedChanges;
+			bool anyControlEditChanged = unsavedChangesBasic || unsavedChangesContact;
 
 			skipButtonEnabledToggle(anyControlEditChanged);
 
