@@ -189,9 +189,9 @@ namespace Rallato.Questionnaire.QForms
                         comboCell.FlatStyle = FlatStyle.Flat;
                         comboCell.Items.Add(GenderList[0]);
                         comboCell.Items.Add(GenderList[1]);
-                        // "Other" is offered only while the IgnoreOtherGender feature is off. A
-                        // stored "Other" is still assigned as the value below either way.
-                        if (!FeatureFlipperHelper.IsFeatureEnabled("IgnoreOtherGender"))
+                        // "Other" is offered while the IgnoreOtherGender feature is off, or when
+                        // it is the stored value assigned below.
+                        if (!FeatureFlipperHelper.IsFeatureEnabled("IgnoreOtherGender") || Equals(row.Data, GenderList[2]))
                         {
                             comboCell.Items.Add(GenderList[2]);
                         }
@@ -292,7 +292,7 @@ namespace Rallato.Questionnaire.QForms
         }
         public void OnlyShowDifferences(bool onlyShowDifferences)
         {
-            if (dataGridViewQuestionnaire.DataSource == null || dataGridViewFamFile.DataSource == null)
+            if (dataGridViewQuestionnaire.DataSource == null)
             {
                 return; // No data sources bound, so no additional work required
             }
@@ -307,8 +307,8 @@ namespace Rallato.Questionnaire.QForms
                 // active.
                 CurrencyManager cm = (CurrencyManager)BindingContext[dataGridViewQuestionnaire.DataSource];
                 cm.SuspendBinding();
-                CurrencyManager cm2 = (CurrencyManager)BindingContext[dataGridViewFamFile.DataSource];
-                cm2.SuspendBinding();
+                CurrencyManager cm2 = dataGridViewFamFile.DataSource != null ? (CurrencyManager)BindingContext[dataGridViewFamFile.DataSource] : null;
+                cm2?.SuspendBinding();
                 foreach (DataGridViewRow row in dataGridViewQuestionnaire.Rows)
                 {
                     if ((bool)row.Cells[1].Value == true)
@@ -327,7 +327,7 @@ namespace Rallato.Questionnaire.QForms
                     }
                 }
                 cm.ResumeBinding();
-                cm2.ResumeBinding();
+                cm2?.ResumeBinding();
             }
             else
             {
@@ -603,7 +603,7 @@ namespace Rallato.Questionnaire.QForms
                         // _Formatting is one shared field, set each time an editing control is
                         // shown. The key filter reads it at keypress time, so it always reflects
                         // the cell currently being edited.
-                        _Formatting = FORMAT_TYPES.SLASH;
+                        _Formatting = FORMAT_TYPES.NUMERIC | FORMAT_TYPES.SLASH;
                         e.Control.KeyPress += new KeyPressEventHandler(Control_KeyPress);
                         break;
 
@@ -614,7 +614,7 @@ namespace Rallato.Questionnaire.QForms
                     case 75:
                     case 85:
                         intMaxLength = 13;
-                        _Formatting = FORMAT_TYPES.LETTER;
+                        _Formatting = FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH | FORMAT_TYPES.PARENS;
                         e.Control.KeyPress += new KeyPressEventHandler(Control_KeyPress);
                         break;
 
@@ -678,7 +678,7 @@ namespace Rallato.Questionnaire.QForms
                         break;
                     case 86:
                         intMaxLength = 24;
-                        _Formatting = FORMAT_TYPES.LETTER;
+                        _Formatting = FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH | FORMAT_TYPES.LETTER;
                         e.Control.KeyPress += new KeyPressEventHandler(Control_KeyPress);
                         break;
                 }
@@ -699,12 +699,12 @@ namespace Rallato.Questionnaire.QForms
             switch (nation)
             {
                 case Common.EBusinessRuleRegion.USA:
-                    return FORMAT_TYPES.DASH;
+                    return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH;
                 case Common.EBusinessRuleRegion.Canada:
-                    return FORMAT_TYPES.LETTER;
+                    return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH | FORMAT_TYPES.LETTER;
             }
 
-            return FORMAT_TYPES.DASH;
+            return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH;
         }
 
         /// <summary>
@@ -715,12 +715,12 @@ namespace Rallato.Questionnaire.QForms
             switch (nation)
             {
                 case Common.EBusinessRuleRegion.USA:
-                    return FORMAT_TYPES.DASH;
+                    return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH;
                 case Common.EBusinessRuleRegion.Canada:
-                    return FORMAT_TYPES.LETTER;
+                    return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH | FORMAT_TYPES.LETTER;
             }
 
-            return FORMAT_TYPES.DASH;
+            return FORMAT_TYPES.NUMERIC | FORMAT_TYPES.DASH;
         }
 
         private void LastColumnComboSelectionChanged(object sender, EventArgs e)
@@ -1184,6 +1184,7 @@ namespace Rallato.Questionnaire.QForms
 
         #endregion
 
-        enum FORMAT_TYPES { NUMERIC = 0, DASH = 1, PARENS = 2, LETTER = 3, SLASH = 4 };
+        [Flags]
+        enum FORMAT_TYPES { NUMERIC = 1, DASH = 2, PARENS = 4, LETTER = 8, SLASH = 16 };
     }
 }
