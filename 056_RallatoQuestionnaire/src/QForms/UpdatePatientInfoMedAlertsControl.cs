@@ -240,6 +240,8 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                     // item, and yields null if there is none.
                     EntityCollection<HealthHistLinkRecord> links = HealthHistLinkRecord.LoadByPat_HHItem(patient.PatientId, item.Id);
                     HealthHistLinkRecord link = links.Where(p => p.Status == true).SingleOrDefault();
+                    if(link == null)
+                        return;
                     // 063's AddItemForm: HealthHistory.dll references this assembly, so the form is bound by name at run time.
                     var f = (Form)Activator.CreateInstance(Type.GetType("HealthHistory.AddItemForm, HealthHistory", true), link.Type, patient, HealthHistItemRecord.LoadByOriginalId(item.Id), false, link, true, links, false);
                     if(DialogResult.OK == f.ShowDialog(this)) {
