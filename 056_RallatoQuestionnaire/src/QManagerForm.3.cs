@@ -159,10 +159,10 @@ namespace Rallato.Questionnaire
                             // The in-memory patient and the grids change only when the save
                             // reports success, so the screen never shows a name that was not
                             // stored.
-                            if (responseSet.SavePatientInfo(patientNameList[1], patientNameList[0], patientNameList[2]))
+                            if (responseSet.SavePatientInfo(patientNameList[0], patientNameList[1], patientNameList[2]))
                             {
-                                ResponseSetPatient.LastName = patientNameList[1];
-                                ResponseSetPatient.FirstName = patientNameList[0];
+                                ResponseSetPatient.LastName = patientNameList[0];
+                                ResponseSetPatient.FirstName = patientNameList[1];
                                 ResponseSetPatient.MiddleName = patientNameList[2];
 
                                 //refresh everything when we get done
