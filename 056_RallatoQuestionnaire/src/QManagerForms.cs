@@ -407,7 +407,8 @@ namespace Rallato.Questionnaire
                     if (Password.CheckRights(EPermission.EditPatientInformation, 1))
                     {
                         // Check if the current Questionnaire has any Patient Info Questions/Responses to update
-                        if (!GetCurrentResponseSet(false).HasPatientInfo)
+                        ResponseSet patInfoSet = GetCurrentResponseSet(false);
+                        if (patInfoSet == null || !patInfoSet.HasPatientInfo)
                         {
                             MessageBox.Show("This Questionnaire does not have any questions/responses for updating the patient's information in the Family File.", "Questionnaires", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             // Leaves before the wait cursor is set, so there is no cursor to
@@ -810,7 +811,8 @@ namespace Rallato.Questionnaire
                 case "QuestSigMenuItem":
                     if (Password.CheckRights(EPermission.PatQuestionnaireOpen, 1))
                     {
-                        if (GetCurrentResponseSet(false).IsNewPatient)
+                        ResponseSet sigResponseSet = GetCurrentResponseSet(false);
+                        if (sigResponseSet != null && sigResponseSet.IsNewPatient)
                         {
                             NewPatientMessage();
                         }
