@@ -168,10 +168,11 @@ namespace PreViserClient {
             while ((s = sr.ReadLine()) != null)
             {
                 // Each line is read as one element of the form <tag>value</tag>. A line with no
-                // '<' makes IndexOf return -1, so Substring throws before the try block and the
-                // exception ends the whole load.
+                // opening tag, such as a blank line, is skipped and the load goes on to the next
+                // line.
                 q = s.IndexOf('<');
                 r = s.IndexOf('>') + 1;
+                if (q < 0 || r <= q) continue;
                 b1 = s.Substring(q, r - q);
                 q = r;
                 // The value runs from just after the opening tag up to the first "</". For
