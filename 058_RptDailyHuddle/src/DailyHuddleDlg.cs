@@ -257,8 +257,9 @@ namespace RptDailyHuddle
         /// <returns>True if the report ran, false otherwise.</returns>
         public static bool CreateReport(Form theRunningForm, bool runPreview, HuddleOptions huddleOptions, DatabaseData dbData)
         {
-            bool theMainReportRan = true;
+            bool theMainReportRan = false;
             bool error = false;
+            ReportStatusForm reportStatus = null;
 
             try
             {
@@ -274,7 +275,7 @@ namespace RptDailyHuddle
                 }
 
                 PrintPreviewDlg crPrintDlg;
-                var reportStatus = new ReportStatusForm();
+                reportStatus = new ReportStatusForm();
                 reportStatus.SetDialogTitle("Processing Daily Huddle Report");
                 reportStatus.SetMessageBoxTitle("Daily Huddle Report");
                 reportStatus.SetupAndShow(theRunningForm, "Starting Time - " + DateTime.Now, false, 11, true);
@@ -386,6 +387,7 @@ namespace RptDailyHuddle
                         .SetDataSource(m_phoneNumberFormatter.m_phoneNumbersDataSet);
                     // The status window is closed before the preview opens.
                     reportStatus.Finish(theRunningForm);
+                    reportStatus = null;
                     CR_Runner.ResetDialog();
 
                     crPrintDlg = CR_Runner.GetPrintPreviewDlg(m_mainFormatter.m_mainDataSet, m_mainReport);
@@ -397,6 +399,8 @@ namespace RptDailyHuddle
                         crPrintDlg.Collate = true;
                         crPrintDlg.PreviewReport();
                     }
+
+                    theMainReportRan = true;
                 }
                 else
                 {
@@ -408,6 +412,10 @@ namespace RptDailyHuddle
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                if (reportStatus != null)
+                {
+                    reportStatus.Finish(theRunningForm);
+                }
             }
 
             return theMainReportRan;
@@ -630,8 +638,8 @@ namespace RptDailyHuddle
             }
 
             this.numericUpDownNumCopies.Value = numCopies;
-            this.ApplyAppointedPatListSetupOptions(options);
             _databaseData.m_filterOptions = options;
+            this.ApplyAppointedPatListSetupOptions(options);
 
             // Enabled states are worked out only after every Checked value is set, since the
             // change handlers above ran while the values were only partly loaded.
