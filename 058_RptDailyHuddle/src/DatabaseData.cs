@@ -301,7 +301,7 @@ namespace RptDailyHuddle
 
                if (searchId == apptTypeRec.DefId)
                {
-                  if (apptTypeRec.Description.Length >= 10)
+                  if (apptTypeRec.Description.Length > 10)
                   {
                      retStr = apptTypeRec.Description.Substring(1, 10);
                   }
@@ -584,10 +584,10 @@ namespace RptDailyHuddle
          {
             currentDate = currentDate.AddDays(1);
             dayOfWeek = (int)currentDate.DayOfWeek;
-            // Walking forward, the schedule is reloaded only when Saturday is reached.
-            if (dayOfWeek >= 6)
+            // Walking forward, the schedule is reloaded only when Sunday, the start of a new week, is reached.
+            if (dayOfWeek == 0)
             {
-               wkTime = currentDate.AddDays(dayOfWeek);
+               wkTime = currentDate.AddDays(-dayOfWeek);
                m_PracticeSchedule = new PracticeSchedule(wkTime);
             }
             isHoliday = m_PracticeSchedule.IsPracticeHoliday(currentDate);
