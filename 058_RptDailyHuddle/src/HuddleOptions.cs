@@ -569,6 +569,8 @@ namespace RptDailyHuddle
 
             // The two section lists are paired by position, so both are copied whole and in the
             // same order.
+            result.SectionsAndOrderSavedOrder.Clear();
+            result.SectionsAndOrderCheckState.Clear();
             foreach (EHuddleSectionAndOrder selection in this.SectionsAndOrderSavedOrder)
             {
                 result.SectionsAndOrderSavedOrder.Add(selection);
