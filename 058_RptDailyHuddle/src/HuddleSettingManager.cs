@@ -81,8 +81,8 @@ namespace RptDailyHuddle
             if (lastSettings != null)
             {
                 XLMGenerator gen = new XLMGenerator();
-                // Decoded with the system default encoding, but line 740 encodes with ASCII. Round
-                // trips stay consistent only while the XML is plain ASCII.
+                // Decoded with the system default encoding, the same encoding used when the settings
+                // are saved below.
                 string rawString = System.Text.Encoding.Default.GetString(lastSettings);
                 CurrentTheme = (HuddleOptions)gen.ToClass(typeof(HuddleOptions), rawString);
             }
@@ -100,7 +100,7 @@ namespace RptDailyHuddle
                 // for the scheduler list
                 XLMGenerator gen = new XLMGenerator();
                 // The bytes saved for the scheduler are what ProcessTask later decodes.
-                settingsData = System.Text.Encoding.ASCII.GetBytes(gen.ToXML(CurrentTheme));
+                settingsData = System.Text.Encoding.Default.GetBytes(gen.ToXML(CurrentTheme));
                 lineDescription = CurrentTheme.ThemeName;
 
                 return true; // success
