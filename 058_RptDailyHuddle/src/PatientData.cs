@@ -1209,6 +1209,11 @@ namespace RptDailyHuddle
                 int yearDif = ((databaseData.m_huddleDate.Year) - birthDateTime.Year);
                 birthDateTime = birthDateTime.AddYears(yearDif);
 
+                if (birthDateTime > huddleDateEndSearch)
+                {
+                    birthDateTime = birthDateTime.AddYears(-1);
+                }
+
                 if (birthDateTime < huddleDateToUse)
                 {
                     birthDateTime = birthDateTime.AddYears(1);
