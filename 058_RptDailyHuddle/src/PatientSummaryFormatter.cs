@@ -271,7 +271,7 @@ namespace RptDailyHuddle
 
       patientApptTime = patient.GetPatientApptTime();
       //Loop throuth the list of unused appointments
-      for( int j=patientSummaryTupleList.Count - 1; j>=0; j-- )
+      for( int j=0; j<patientSummaryTupleList.Count; j++ )
       {
         PatientSummaryTuple patientSummaryTuple = patientSummaryTupleList[j];
         PatientData comparePatient = patientDataCollection[patientSummaryTuple.PatientIndex];
@@ -290,6 +290,7 @@ namespace RptDailyHuddle
           //Add the patient.
           AddPatientToRow( patientDataCollection[patientSummaryTuple.PatientIndex] );
           patientSummaryTupleList.RemoveAt( j );
+          j--;
           m_appointmentIndex = appointmentIndexTemp;
         }
       }
@@ -416,7 +417,7 @@ namespace RptDailyHuddle
         }
 
         //Otherwise, stor the appointment index. We need to fill in the extras.
-        else
+        else if( m_databaseData.IsAppointmentIncluded( patient, patient.ApptDataList[m_appointmentIndex] ) )
         {
           PatientSummaryTuple patientSummaryTuple = new PatientSummaryTuple( patIndex, m_appointmentIndex );
           patientSummaryTupleList.Add( patientSummaryTuple );
