@@ -87,7 +87,7 @@ namespace RptDailyHuddle
             RscUseRecord weekSchedule = m_practiceDefaultSchedule;
             bool found = false;
 
-            for (int index = 0; index < m_practiceSchedule.Count && found == false; index++)
+            for (int index = 0; m_practiceSchedule != null && index < m_practiceSchedule.Count && found == false; index++)
             {
                 if (m_practiceSchedule[index].Date == firstDayOfWeek)
                 {
