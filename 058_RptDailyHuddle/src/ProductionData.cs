@@ -372,6 +372,7 @@ namespace RptDailyHuddle
                                                                                   prevMonthEndDate,
                                                                                   m_databaseData.m_filterOptions.ByEntryDate);
 
+            m_prevMTD_totalAmountOfTxDiagnosed += production.ProductionPrevMTD;
             m_prevDayTotalAmountOfTxDiagnosed += production.PrevDayTotalAmountOfTx;
             m_MTD_totalAmountOfTxDiagnosed += production.ProductionMTD;
         }
