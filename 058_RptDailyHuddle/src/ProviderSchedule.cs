@@ -217,7 +217,7 @@ namespace RptDailyHuddle
             cnt = 0;
             foundRsc = false;
             // Returns the first week record whose date matches exactly; a day that is not a week
-            // start falls back to DefaultSchedule.
+            // start returns null.
             while ((cnt < m_scheduledWeeks.Count) && (foundRsc == false ))
             {
                 if (m_scheduledWeeks[cnt].Date == day)
@@ -230,7 +230,7 @@ namespace RptDailyHuddle
 
             if (foundRsc)
                 return m_scheduledWeeks[rscCnt];
-            else return DefaultSchedule;
+            else return null;
         }
 
         private bool DayIsWithinTimeFrame(DateTime day)
