@@ -101,11 +101,11 @@ namespace Report.Common.Models.Charts
             switch (firstObject)
             {
                 case int _:
-                    return data.Select(d => d.OfType<int>().Max()).Max().ToString("n0");
+                    return data.SelectMany(d => d.OfType<int>()).Max().ToString("n0");
                 case decimal _:
-                    return data.Select(d => d.OfType<decimal>().Max()).Max().ToString("n");
+                    return data.SelectMany(d => d.OfType<decimal>()).Max().ToString("n");
                 case double _:
-                    return data.Select(d => d.OfType<double>().Max()).Max().ToString("n");
+                    return data.SelectMany(d => d.OfType<double>()).Max().ToString("n");
                 default:
                     return dataList.FirstOrDefault()?.ToString();
             }
