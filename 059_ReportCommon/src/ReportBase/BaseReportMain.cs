@@ -189,7 +189,7 @@ namespace Report.Common.ReportBase
             if (IsGenerateReportInNewThreadEnabled && _initialThreadId == Thread.CurrentThread.ManagedThreadId)
             {
                 CultureInfo.CurrentCulture = BuildReportCultureInfo();
-                Task.Run(() => (result = Generate(generationSettings, reportModule))).Wait();
+                Task.Run(() => (result = Generate(generationSettings, reportModule))).GetAwaiter().GetResult();
             }
             else
             {
@@ -256,7 +256,7 @@ namespace Report.Common.ReportBase
             if (IsGenerateReportInNewThreadEnabled && _initialThreadId == Thread.CurrentThread.ManagedThreadId)
             {
                 CultureInfo.CurrentCulture = BuildReportCultureInfo();
-                Task.Run(() => (result = Generate(generationSettings, reportModule))).Wait();
+                Task.Run(() => (result = Generate(generationSettings, reportModule))).GetAwaiter().GetResult();
             }
             else
             {
