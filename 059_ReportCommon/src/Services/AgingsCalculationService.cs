@@ -114,13 +114,13 @@ namespace Report.Common.Services
         private IEnumerable<DateTime> GetAgingDatesForRange(DateTime start, DateTime end)
         {
             var today = _dateService.GetToday();
-            // One date per month; a range inside a single month yields just that month end, or
-            // today if it falls later.
+            // One date per month up to today, with later months sharing today's date; a range inside
+            // a single month yields just that month end, or today if it falls later.
             return start.EachMonthTo(end).Select(m =>
             {
                 var aging = m.MonthEnd();
                 return aging > today ? today : aging;
-            });
+            }).Distinct();
         }
     }
 
