@@ -23,7 +23,7 @@ namespace Report.Common.ValidationRules
             if (!CanValidate)
                 return ValidationResult.ValidResult;
 
-            if (decimal.TryParse(value?.ToString(), out decimal result) && result > MaxValue)
+            if (decimal.TryParse(value?.ToString(), NumberStyles.Currency, cultureInfo, out decimal result) && result > MaxValue)
                 return new ValidationResult(false, string.Format(Resources.MaxCurrencyValidationMessage, MaxValue.ToString("C")));
             else
                 return ValidationResult.ValidResult;
