@@ -51,7 +51,7 @@ namespace Report.Common.Views
             //handle commands
             CommandBindings.Add(new CommandBinding(ReportFilterCommands.SaveOptions, SaveOptionsExecuted, SaveOptionsCanExecute));
             CommandBindings.Add(new CommandBinding(ReportFilterCommands.RemoveOptions, RemoveOptionsExecuted, RemoveOptionsCanExecute));
-            CommandBindings.Add(new CommandBinding(ReportFilterCommands.ManageOptions, ManageOptionsExecuted));    //We don't care if it can be saved... they can still remove it
+            CommandBindings.Add(new CommandBinding(ReportFilterCommands.ManageOptions, ManageOptionsExecuted, RemoveOptionsCanExecute));    //We don't care if it can be saved... they can still remove it
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Close, CloseCommandExecuted, CloseCommandCanExecuted));
             CommandBindings.Add(new CommandBinding(ReportFilterCommands.Help, HelpCommandExecuted, HelpCommandCanExecuted));
             
