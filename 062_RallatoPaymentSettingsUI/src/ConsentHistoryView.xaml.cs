@@ -33,14 +33,14 @@ namespace Rallato.PaymentSettings.UI
         }
 
         /// <summary>
-        /// Runs the action on the calling thread either way; nothing is marshalled through the
-        /// Dispatcher.
+        /// Runs the action directly on the UI thread; from any other thread it is marshalled
+        /// through the Dispatcher.
         /// </summary>
         public void ExecuteOrInvoke(Action method)
         {
             if (!Dispatcher.CheckAccess())
             {
-                method?.Invoke();
+                if (method != null) Dispatcher.Invoke(method);
             }
             else
             {
