@@ -48,14 +48,14 @@ namespace Rallato.PaymentSettings.UI
         }
 
         /// <summary>
-        /// Both branches call the action directly on the current thread; only the first tolerates a
-        /// null action.
+        /// The first branch runs the action on the Dispatcher thread, the second directly on the
+        /// current thread; only the first tolerates a null action.
         /// </summary>
         public void ExecuteOrInvoke(Action method)
         {
             if (!Dispatcher.CheckAccess())
             {
-                method?.Invoke();
+                Dispatcher.Invoke(() => method?.Invoke());
             }
             else
             {
