@@ -65,13 +65,13 @@ namespace Rallato.PaymentSettings.UI
         }
 
         /// <summary>
-        /// Runs the action synchronously on the caller's thread in both branches.
+        /// Runs the action synchronously, on the UI thread through the dispatcher when called from another thread.
         /// </summary>
         public void ExecuteOrInvoke(Action method)
         {
             if (!Dispatcher.CheckAccess())
             {
-                method();
+                Dispatcher.Invoke(method);
             }
             else
             {
