@@ -201,7 +201,7 @@ namespace Rallato.PaymentSettings.UI
         {
             if (!Dispatcher.CheckAccess())
             {
-                method();
+                Dispatcher.Invoke(method);
             }
             else
             {
