@@ -64,13 +64,13 @@ namespace Rallato.PaymentSettings.UI
         }
 
         /// <summary>
-        /// Runs the action on the current thread whether or not it is the dispatcher's thread.
+        /// Runs the action on the dispatcher's thread, invoking it there when called from another thread.
         /// </summary>
         public void ExecuteOrInvoke(System.Action method)
         {
             if (!Dispatcher.CheckAccess())
             {
-                method();
+                Dispatcher.Invoke(method);
             }
             else
             {
