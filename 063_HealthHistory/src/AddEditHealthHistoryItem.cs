@@ -49,8 +49,8 @@ namespace HealthHistory
                 if (string.Compare(curentRecord.Description, description, true) != 0)
 		        {
                     // Look up the previous value that may have been saved in the DB
-                    Connection con = new Manager().CreateConnection();
                     string sqlString = "select count(*) from admin.HHItem where Description = ? AND HHType = ? and Status = 1";
+                    using (Connection con = new Manager().CreateConnection())
                     // The description is checked untrimmed, while OKBtn_Click saves the trimmed
                     // text. " Aspirin" can therefore pass here yet be saved as a duplicate of
                     // "Aspirin".
@@ -67,8 +67,8 @@ namespace HealthHistory
             {
                // With no current record this is a new item, so the type passed in is used instead
                // of the record's Hhtype.
-               Connection con = new Manager().CreateConnection();
                string sqlString = "select count(*) from admin.HHItem where Description = ? AND HHType = ? and Status = 1";
+               using (Connection con = new Manager().CreateConnection())
                if ((int)con.ExecuteSQLScalarQuery(sqlString, new SPParamTuple("@Description", description), new SPParamTuple("@HHType", (byte)type)) > 0)
                {
 		            // Any matching found in Health History Item table with same description and same type
@@ -260,9 +260,12 @@ namespace HealthHistory
             catch (Exception ex)
             {
                 Console.WriteLine("Exception while trying to write HealthItem to DB.  Msg: " + ex.Message);
+                MessageBox.Show("The item could not be saved.  " + ex.Message, "Pelnero Dental Systems", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                this.DialogResult = DialogResult.None;
+                return;
             }
 
-            // Reached after a caught exception too, so callers get OK even when nothing was saved.
+            // Reached only when the save completed, so callers get OK only after the item was saved.
             DialogResult = DialogResult.OK;
             		this.Close();
         }
