@@ -153,9 +153,9 @@ namespace HealthHistory.Forms
                     this.PhoneTB.SelectionLength = 0;
                     this.PhoneErrorProvider.Clear();
                     SetOKBtnState();
-                    // Forces OK on even when the name is empty, overriding the check just made by
+                    // Keeps OK on only when a name has been entered, matching the check just made by
                     // SetOKBtnState.
-                    OkBtn.Enabled = true;
+                    OkBtn.Enabled = FirstTB.Text.Length > 0;
                     PhoneTB.TextChanged += new EventHandler(PhoneTB_TextChanged);
                 }
             }
@@ -163,12 +163,13 @@ namespace HealthHistory.Forms
 
         private void FirstTB_TextChanged(object sender, EventArgs e)
         {
-            // Clearing text does not re-disable OK here; that waits for the Leave check.
+            // Clearing text re-disables OK here as well as in the Leave check.
             if (!string.IsNullOrEmpty(FirstTB.Text.Trim()))
             {
                 FirstNameErrorProvider.Clear();
-                SetOKBtnState();
             }
+
+            SetOKBtnState();
         }
     }
 }
