@@ -258,11 +258,16 @@ namespace HealthHistory.Forms
         {
             bool createNew = false;
             Manager m = new Manager();
-            var connection = m.CreateConnection();
-            // Counts links of this contact held by other patients. When there is at least one, the
-            // user chooses whether the edit applies to everyone or creates a new copy for this
-            // family.
-            if ((int)connection.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.EntityLink WHERE linktype = 1 AND EntityId = " + this.SelectedEntity.ContactID.ToString() + " AND PatientId != " + this.PatId.ToString()) >= 1)
+            bool sharedWithOthers;
+            using (var connection = m.CreateConnection())
+            {
+                // Counts links of this contact held by other patients. When there is at least one, the
+                // user chooses whether the edit applies to everyone or creates a new copy for this
+                // family.
+                sharedWithOthers = (int)connection.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.EntityLink WHERE linktype = 1 AND EntityId = " + this.SelectedEntity.ContactID.ToString() + " AND PatientId != " + this.PatId.ToString()) >= 1;
+            }
+
+            if (sharedWithOthers)
             {
                 ContactChange chgDlg = new ContactChange();
                 if (chgDlg.ShowDialog() == DialogResult.Cancel)
