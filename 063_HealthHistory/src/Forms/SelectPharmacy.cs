@@ -123,11 +123,11 @@ namespace HealthHistory.Forms
             {
                 if (MessageBox.Show("At least one patient has this pharmacy. Deleting this pharmacy will remove it from all patients who currently have it selected. Are you sure you want to delete this pharmacy?", "Delete Pharmacy", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) != DialogResult.Yes)
                 {
+                    c.Close();
                     return;
                 }
             }
-            // The connection is opened only after the user has confirmed, so answering No leaves
-            // nothing open.
+            // The count above opened the connection; answering No closes it again.
             c.Open();
             c.BeginTransaction();
             try
@@ -143,11 +143,13 @@ namespace HealthHistory.Forms
                 }
 
                 _selectedEntityLink.Record.Delete(c);
+                c.Commit();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("error removing Pharmacy from EntityLink and Entity tables, transaction rolledback : " + ex.Message);
                 c.Rollback();
+                return;
             }
             finally
             {
