@@ -73,9 +73,12 @@ namespace HealthHistory
 					// Contact kinds are passed as 1, 2 and 3 for emergency, physician and
 					// pharmacy, the same codes RepopulateLists uses. Contacts reload only when a
 					// different patient is assigned.
-					EmergencyContact = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 1);
-					PhysicianContact = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 2);
-					Pharmacy = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 3);
+					if(_pat != null)
+					{
+						EmergencyContact = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 1);
+						PhysicianContact = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 2);
+						Pharmacy = EntityLinkRecord.GetContactForPatientid(null, _pat.PatientId, 3);
+					}
 
 				}
 			}
