@@ -311,7 +311,7 @@ namespace HealthHistory
             {
                 // The part is measured together with the heading, because both go into the same
                 // box.
-                var textInfo = PrintPatientNote(patientNoteWordsThatFitOnPage + notePartition,
+                var textInfo = PrintPatientNote(patientNoteWordsThatFitOnPage + seperator + notePartition,
                     graphics, MeasureText);
                 if (IsNotEnoughSpaceOnCurrentPage(textInfo))
                     break;
