@@ -120,6 +120,7 @@ namespace HealthHistory
         private void PopulateCurrent()
         {
 
+            if (_pat != null)
             foreach (HealthHistLinkRecord rec in HealthHistLinkRecord.LoadByPat(_pat.PatientId))
             {
                 // Only links whose Status is true count as the current history; the others neither
@@ -229,7 +230,16 @@ namespace HealthHistory
                 }
             }
             // The database is only opened when there is at least one new link.
-            if (addlist.Count > 0) AddMultipleItemstoDB(addlist);
+            try
+            {
+                if (addlist.Count > 0) AddMultipleItemstoDB(addlist);
+            }
+            catch (Exception)
+            {
+                // Nothing was saved, so the dialog stays open instead of reporting success.
+                MessageBox.Show(this, "Unable to add the health history items.", this.Text);
+                return;
+            }
             // Dismiss the dialog.
             DialogResult = DialogResult.OK;
             Close();
@@ -257,6 +267,8 @@ namespace HealthHistory
                 System.Console.WriteLine("[W]Unalble to add Health history links : " + e.Message);
                 // Any failed insert undoes all the links inserted before it.
                 connection.Rollback();
+                connection.Close();
+                throw;
             }
             connection.Close();
         }
