@@ -176,26 +176,12 @@ namespace Rallato.ReportManager.Core.Data
         }
 
         /// <summary>
-        /// The hash mixes every field, not just the id, so two records that are equal can give
-        /// different hashes; hash-based collections may treat them as different.
+        /// Only the id is hashed, as only the id is compared by Equals, so two records that are
+        /// equal always give the same hash.
         /// </summary>
         public override int GetHashCode()
         {
-            unchecked
-            {
-                var hashCode = _id;
-                hashCode = (hashCode * 397) ^ _createdDate.GetHashCode();
-                hashCode = (hashCode * 397) ^ _generateDate.GetHashCode();
-                hashCode = (hashCode * 397) ^ (int)_status;
-                hashCode = (hashCode * 397) ^ _statusDate.GetHashCode();
-                hashCode = (hashCode * 397) ^ (_description != null ? _description.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (_sourceGUID != null ? _sourceGUID.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (int)_reportDataType;
-                // The byte array hashes by reference, so equal contents in separate arrays hash
-                // differently.
-                hashCode = (hashCode * 397) ^ (_reportSettings != null ? _reportSettings.GetHashCode() : 0);
-                return hashCode;
-            }
+            return _id.GetHashCode();
         }
         #endregion
     }    
