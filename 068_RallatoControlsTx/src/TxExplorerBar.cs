@@ -566,6 +566,8 @@ namespace Rallato.Controls.Tx
 				catch(System.Exception e)
 				{
 					System.Console.WriteLine("error changing preauths: " + e.Message);
+					MessageBox.Show("An error occurred while changing pre-treatment estimates. Some of the selected procedures may not have been updated.\r\n\r\n" + e.Message,
+						"PELNERO Treatment Planner", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				// Resume sits after the catch, so events come back on even when an update fails
 				// partway. Procedures already saved by DbUpdate stay changed.
