@@ -447,6 +447,8 @@ namespace Rallato.Controls.Tx
 			if (!this.DesignMode)
 			{
 
+				EstExpireComboBox.Items.Clear();
+
 				foreach (EFutureDateRange fdr in Enum.GetValues(typeof(EFutureDateRange)))
 				{
 					string strFutureDate = null;
@@ -579,9 +581,9 @@ namespace Rallato.Controls.Tx
                 // added and the helper is not updated.
                 if (!bFoundDefaultOutlineTheme)
                 {
-                    // This tests the full theme count, so if every theme is a Developer theme the
-                    // combo may be empty when index 0 is set.
-                    if (themes.Themes.Length > 0)
+                    // This tests the listed theme count, so Developer themes alone lead to the
+                    // placeholder entry.
+                    if (DefaultCasePresentationCombobox.Items.Count > 0)
                     {
                         DefaultCasePresentationCombobox.SelectedIndex = 0;
                         TxCaseHelper.DefaultCasePresentationOutline = DefaultCasePresentationCombobox.Text;
