@@ -150,7 +150,10 @@ namespace Automator.DBSWINConnector
 
             // Removes the shared INI so no keys or MMO entries from the previous patient survive.
             // File.Delete does not throw when the file is absent.
-            File.Delete(VDDSLink.VDDSLink.VddsFile);
+            lock (_locker)
+            {
+                File.Delete(VDDSLink.VDDSLink.VddsFile);
+            }
         }
 
         public void ClearPatient()
