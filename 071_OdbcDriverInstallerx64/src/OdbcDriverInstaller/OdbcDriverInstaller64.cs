@@ -356,7 +356,7 @@ namespace OdbcDriverInstaller
         /// Retrieves errors associated with the ODBCCP32.dll.
         /// </summary>
         [DllImport("odbccp32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern int SQLInstallerError(int iError, ref ushort pfErrorCode,
+        private static extern int SQLInstallerError(int iError, ref uint pfErrorCode,
             [MarshalAs(UnmanagedType.LPStr)][Out] StringBuilder lpszErrorMsg, ushort cchErrorMsgMax,
             ref ushort pcchErrorMsg);
 
@@ -468,7 +468,7 @@ namespace OdbcDriverInstaller
 
             // Only the first queued error record is read.
             var iError = 1;
-            ushort pfErrorCode = 0;
+            uint pfErrorCode = 0;
 
             var cchErrorMsg = new StringBuilder(SQL_MAX_MESSAGE_LENGTH);
             ushort pcchErrorMsg = 0;
