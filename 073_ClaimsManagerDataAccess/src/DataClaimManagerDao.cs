@@ -39,8 +39,8 @@ namespace ClaimsManager.DataAccess
         private DataAccessHelper helper = new DataAccessHelper();
 
         /// <summary>
-        /// Holds the last successful load. When a load fails, LoadClaims returns the previous
-        /// results.
+        /// Holds the last successful load. When a load fails, LoadClaims rethrows and this list
+        /// keeps the previous results.
         /// </summary>
         private List<ClaimModel> claimModels = new List<ClaimModel>();
 
@@ -51,8 +51,7 @@ namespace ClaimsManager.DataAccess
         }
 
         /// <summary>
-        /// Exceptions are logged and swallowed, never rethrown. Callers get the previous list, or
-        /// an empty one on the first call.
+        /// Exceptions are logged and then rethrown to the caller.
         /// </summary>
         public List<ClaimModel> LoadClaims(DateTime dateFrom, DateTime dateTo, IConnection connection)
         {
@@ -66,6 +65,7 @@ namespace ClaimsManager.DataAccess
                 msg += ex.InnerException != null ? " - " + ex.InnerException.Message : "";
                 log.Error(msg);
                 Console.WriteLine(ex.Message);
+                throw;
             }
 
             return claimModels;
