@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Runtime.Serialization;
 using EvoPdf;
 
@@ -257,6 +258,21 @@ namespace Rallato.Questionnaire.Conversions
 
         #endregion
 
+        private static PdfPageSize GetPdfPageSize(string name)
+        {
+            FieldInfo field = typeof(PdfPageSize).GetField(name, BindingFlags.Public | BindingFlags.Static);
+            if (field != null && field.FieldType == typeof(PdfPageSize))
+            {
+                return (PdfPageSize)field.GetValue(null);
+            }
+            PropertyInfo prop = typeof(PdfPageSize).GetProperty(name, BindingFlags.Public | BindingFlags.Static);
+            if (prop != null && prop.PropertyType == typeof(PdfPageSize))
+            {
+                return (PdfPageSize)prop.GetValue(null, null);
+            }
+            return PdfPageSize.Letter;
+        }
+
         public bool Convert(HTMLToPDFObject pdfObject, out byte[] pdfData, ref int pdfDataLen)
         {
             pdfData = null;
@@ -278,7 +294,7 @@ namespace Rallato.Questionnaire.Conversions
             htmlToPdfConverter.HtmlViewerWidth = 768;
             htmlToPdfConverter.TriggeringMode = EvoPdf.TriggeringMode.Delayed;
             htmlToPdfConverter.PdfDocumentOptions.PdfPageSize =
-                (pdfObject.PaperSize == HTMLToPDFObject.PAPER_SIZE.Legal) ? PdfPageSize.Legal : PdfPageSize.Letter;
+                GetPdfPageSize(pdfObject.getPaperSize());
             htmlToPdfConverter.PdfDocumentOptions.RightMargin = pdfObject.RightMargin * DOTS_PER_INCH;
             htmlToPdfConverter.PdfDocumentOptions.LeftMargin = pdfObject.LeftMargin * DOTS_PER_INCH;
             htmlToPdfConverter.PdfDocumentOptions.TopMargin = pdfObject.TopMargin * DOTS_PER_INCH;
