@@ -299,9 +299,9 @@ namespace Rallato.Questionnaire.Conversions
 
 								// These are in the signature element, but we parse them differently
 								
-								bool sigRead = xmlReader.Read();
+								bool sigRead = !xmlReader.IsEmptyElement && xmlReader.Read();
 								// This loop uses the main reader, not a subtree, and continues
-								// until Read returns false.
+								// until the end of the signatures element.
 								while (sigRead)
 								{
 									if (xmlReader.NodeType == XmlNodeType.Element)
@@ -416,7 +416,9 @@ namespace Rallato.Questionnaire.Conversions
 										inSignature = false;
 									}
 
-									sigRead = xmlReader.Read();
+									sigRead = !(xmlReader.NodeType == XmlNodeType.EndElement
+										&& QuestionnaireToXml.SIGNATURES_ELEMENT_TEXT.Equals(xmlReader.Name, StringComparison.CurrentCultureIgnoreCase))
+										&& xmlReader.Read();
 								}
 
 								Console.WriteLine("Questionnaire: DONE parsing SIGNATURES_ELEMENT_TEXT");
