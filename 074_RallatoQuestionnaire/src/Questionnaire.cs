@@ -371,11 +371,13 @@ namespace Rallato.Questionnaire
                 valid = this._QFormRecord.Update(thisConnection);
             }
 
+            //First, delete all the Questions from this Form 
+            this.LoadQuestions(thisConnection);
+            QFormQuestionLinkRecord.DeleteLinkRecords(thisConnection, this.UniqueId);
+
             //Now save the Questions in the Questionnaire (_Questions)
             if (this.Questions.Count > 0)
             {
-                //First, delete all the Questions from this Form 
-                QFormQuestionLinkRecord.DeleteLinkRecords(thisConnection, this.UniqueId);
                 
                 //Loop through all the Questions, saving them and linking each one
                 //to the form with its order.
@@ -471,9 +473,9 @@ namespace Rallato.Questionnaire
                 if (connection == null)
                 {
                     thisConnection = new Manager().CreateConnection();
+                    thisConnection.Open();
+                    thisConnection.BeginTransaction();
                 }
-                thisConnection.Open();
-                thisConnection.BeginTransaction();
 
                 // Questions are loaded before any row is removed. LoadQuestions does nothing if
                 // they are already in memory.
@@ -492,6 +494,7 @@ namespace Rallato.Questionnaire
                 }
 
                 questionnaire.Delete(thisConnection);
+                valid = true;
             }
             catch (Exception e)
             {
@@ -505,10 +508,11 @@ namespace Rallato.Questionnaire
             {
                 if (thisConnection != null && connection == null)
                 {
-                    thisConnection.Commit();
+                    if (valid)
+                    {
+                        thisConnection.Commit();
+                    }
                     thisConnection.Close();
-
-                    valid = true;
                 }
             }
 
