@@ -88,9 +88,9 @@ namespace Rallato.Questionnaire.Questions
             // The base responses are saved even when the head-of-household save has failed.
             bool baseresult = base.SaveResponses(responseSetUniqueId, con);
 
-            // Returns true when either part saved. For example, a failed head-of-household save
-            // with a successful base save still reports true.
-            return (result || baseresult);
+            // Returns true only when both parts saved. For example, a failed head-of-household save
+            // with a successful base save reports false.
+            return (result && baseresult);
         }
 
         public override bool MarkChanges(Question other)
