@@ -109,13 +109,13 @@ namespace Rallato.Questionnaire.Questions
         }
 
         /// <summary>
-        /// The getter creates an empty response on first read, so the null check never fails.
+        /// The Response getter creates an empty response on first read, so the backing field is checked.
         /// </summary>
         public override bool HasChanged
         {
             get
             {
-                return ((Response != null) && Response.hasChanged);
+                return ((_Response != null) && _Response.hasChanged);
             }
             // Setting always marks the response changed, whatever value is assigned.
             set
