@@ -171,7 +171,7 @@ public class Question
                 // row carries the new number. A clean record counts as saved without a database
                 // call. A negative UniqueID leaves the result false.
                 ++this.Version;
-                flag = this._QQuestionRecord.Update();
+                flag = this._QQuestionRecord.Update((IConnection) con);
             }
             else
                 flag = true;
@@ -589,7 +589,7 @@ public class QuestionChoice : QuestionNoResponse
         if (this.UniqueID == other.UniqueID)
         {
             var response = (QuestionChoice) other;
-            for (var index = 0; index < this.Choices.Count; ++index)
+            for (var index = 0; index < this.Choices.Count && index < response.Choices.Count; ++index)
             {
                 if (this.Choices[index].Id == response.Choices[index].Id)
                 {
