@@ -1253,10 +1253,8 @@ namespace Rallato.Questionnaire
         public bool SaveResponseSetRecord(bool updateResponseDate, Connection con = null)
         {
             bool retVal = false;
-            // This adds the current time of day to the current time, so the stored time is moved
-            // forward. For example, 10:00 becomes 20:00 on the same day, and 14:00 becomes 04:00
-            // the next day.
-            ResponseSetRecord.ModifiedDate = DateTime.Now.Add(DateTime.Now.TimeOfDay);
+            // The modified date is stamped with the current time.
+            ResponseSetRecord.ModifiedDate = DateTime.Now;
             if (RespondentType == EQFormRespondentTypes.Patient && PatientId == 0)
             {
                 ResponseSetRecord.NewPatient = true;
