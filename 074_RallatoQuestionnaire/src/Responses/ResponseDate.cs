@@ -62,10 +62,11 @@ namespace Rallato.Questionnaire.Responses
                     if (rgx.IsMatch(ResponseInfo))
                     {
                         // Text that matches the pattern but is not a valid date in the current
-                        // culture, e.g. "13/45/2020", throws here.
-                        _value = DateTime.Parse(ResponseInfo,
-                                                CultureInfo.CurrentCulture,
-                                                DateTimeStyles.RoundtripKind);
+                        // culture, e.g. "13/45/2020", leaves the value as MinValue.
+                        DateTime.TryParse(ResponseInfo,
+                                          CultureInfo.CurrentCulture,
+                                          DateTimeStyles.RoundtripKind,
+                                          out _value);
                     }
                     else
                     {
