@@ -69,8 +69,8 @@ namespace Rallato.Questionnaire.Responses
                         _Value = respValue;
                     }
                     else {
-                        // Unparsable text caches 0, so later reads cannot tell blank from zero.
-                        _Value = default (decimal);
+                        // Unparsable text reads as 0 but is not cached, so blank stays distinct from zero.
+                        return default (decimal);
                     }
                 }
 
@@ -92,8 +92,7 @@ namespace Rallato.Questionnaire.Responses
             get
             {
                 decimal respValue;
-                // Must run before Value does; once Value has cached 0 for blank text, this returns
-                // "0.00" instead of "".
+                // Value never caches 0 for blank text, so blank text still returns "".
                 if(!_Value.HasValue && Decimal.TryParse(
                         this.ResponseInfo,
                         NumberStyles.Currency,
