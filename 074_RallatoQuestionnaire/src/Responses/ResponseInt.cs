@@ -60,7 +60,7 @@ namespace Rallato.Questionnaire.Responses
                     int respValue;
 
                     // Currency style allows grouping, so "1,234" parses to 1234; a decimal part
-                    // like "12.5" fails and caches 0.
+                    // like "12.5" fails and reads as 0.
                     if (Int32.TryParse(
                         this.ResponseInfo,
                         NumberStyles.Currency,
@@ -69,9 +69,9 @@ namespace Rallato.Questionnaire.Responses
                         _Value = respValue;
                     }
                     else {
-                        // Caches 0 for blank or bad text, making DefaultValue return "0"
-                        // afterwards rather than "".
-                        _Value = 0;
+                        // Returns 0 for blank or bad text without caching it, so DefaultValue
+                        // still returns "".
+                        return 0;
                     }
                 }
 
