@@ -116,7 +116,10 @@ namespace Automator.ThreeShapeConnector
             _patient = null;
             // Clearing this means previews requested after a patient change fall back to the icon
             // instead of fetching images under the old patient's cases.
-            _attachedImageIds.Clear();
+            lock (_attachedImageIds)
+            {
+                _attachedImageIds.Clear();
+            }
         }
 
         public void RequestMetadata()
@@ -185,8 +188,11 @@ namespace Automator.ThreeShapeConnector
                                         // The same image id can show up again on a repeated
                                         // metadata run, and Dictionary.Add would throw on a
                                         // duplicate. The first case id recorded wins.
-                                        if (_attachedImageIds.ContainsKey(image.Id) == false)
-                                            _attachedImageIds.Add(image.Id, caseInfo.CaseId);
+                                        lock (_attachedImageIds)
+                                        {
+                                            if (_attachedImageIds.ContainsKey(image.Id) == false)
+                                                _attachedImageIds.Add(image.Id, caseInfo.CaseId);
+                                        }
                                         metadataReadyProgress.Report(new AssetMetadata
                                         {
                                             Guid = image.Id,
@@ -277,10 +283,16 @@ namespace Automator.ThreeShapeConnector
                                 Bitmap bitmap;
                                 // Ids not recorded by RequestMetadata, such as case ids, get the
                                 // toolbar icon as their preview instead of a fetched image.
-                                if (_attachedImageIds.ContainsKey(guid))
+                                string previewCaseId;
+                                bool isAttached;
+                                lock (_attachedImageIds)
+                                {
+                                    isAttached = _attachedImageIds.TryGetValue(guid, out previewCaseId);
+                                }
+                                if (isAttached)
                                 {
                                     using (var acquiredImage = BitmapUtility.LoadBitmapFromBytes(
-                                        await ThreeShapeClient.GetAttachedImage(_attachedImageIds[guid], guid,
+                                        await ThreeShapeClient.GetAttachedImage(previewCaseId, guid,
                                             _requestPreviewsCts.Token)))
                                     {
                                         // The thumbnail is sized to fit a 640x480 box. The full
@@ -375,19 +387,30 @@ namespace Automator.ThreeShapeConnector
                             {
                                 // The indexer throws KeyNotFoundException for an id missing from
                                 // the map. The catch below turns that into a per-id
-                                // DiagnosticError. This loop never checks the token between ids,
-                                // so cancellation only acts through the fetch call.
-                                byte[] bytes = await ThreeShapeClient.GetAttachedImage(_attachedImageIds[guid], guid,
+                                // DiagnosticError. The token is checked after each id, so a
+                                // cancellation ends the run as cancelled.
+                                string diagnosticCaseId;
+                                lock (_attachedImageIds)
+                                {
+                                    diagnosticCaseId = _attachedImageIds[guid];
+                                }
+                                byte[] bytes = await ThreeShapeClient.GetAttachedImage(diagnosticCaseId, guid,
                                     _requestDiagnosticsCts.Token);
                                 diagnosticReadyProgress.Report(new AssetDiagnostic
                                 {
                                     Guid = guid, DiagnosticImage = BitmapUtility.LoadBitmapFromBytes(bytes)
                                 });
                             }
+                            catch (OperationCanceledException) when (_requestDiagnosticsCts.Token.IsCancellationRequested)
+                            {
+                                throw;
+                            }
                             catch (Exception ex)
                             {
                                 diagnosticErrorProgress.Report(ex);
                             }
+
+                            _requestDiagnosticsCts.Token.ThrowIfCancellationRequested();
                         }
                     }, _requestDiagnosticsCts.Token)
                     .ContinueWith(task =>
