@@ -202,6 +202,11 @@ namespace Automator.ThreeShapeConnector._3Shape
                 else
                 {
                     RequestStatus status = WaitForRequestResult(stop - System.DateTime.Now, requestIdTask.Result);
+
+                    if (status.StatusCode == 107)
+                    {
+                        throw new Exception($"Case was not found. Code: {status.StatusCode} Description: {status.StatusDescription}");
+                    }
                 }
             }
         }
@@ -346,8 +351,8 @@ namespace Automator.ThreeShapeConnector._3Shape
             string requestId = Guid.NewGuid().ToString();
 
             await Get(
-                @"CreatePatient?FirstName=" + patient.FirstName +
-                @"&LastName=" + patient.LastName +
+                @"CreatePatient?FirstName=" + Uri.EscapeDataString(patient.FirstName ?? string.Empty) +
+                @"&LastName=" + Uri.EscapeDataString(patient.LastName ?? string.Empty) +
                 @"&DateOfBirth=" + patient.DateOfBirth.ToShortDateString() +
                 @"&PatientId=" + patient.Guid +
                 @"&IntegrationId=" + patient.Guid +
@@ -368,8 +373,8 @@ namespace Automator.ThreeShapeConnector._3Shape
             string requestId = Guid.NewGuid().ToString();
 
             await Get(
-                @"UpdatePatient?FirstName=" + patient.FirstName +
-                @"&LastName=" + patient.LastName +
+                @"UpdatePatient?FirstName=" + Uri.EscapeDataString(patient.FirstName ?? string.Empty) +
+                @"&LastName=" + Uri.EscapeDataString(patient.LastName ?? string.Empty) +
                 @"&DateOfBirth=" + patient.DateOfBirth.ToShortDateString() +
                 @"&PatientId=" + patient.Guid +
                 @"&IntegrationId=" + patient.Guid +
