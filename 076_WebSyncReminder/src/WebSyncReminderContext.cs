@@ -145,6 +145,7 @@ namespace WebSyncReminder
             if (currentDBVersion != _startingDBVersion)
             {
                 ExitThread(); // the data version changed, so shut down this exe
+                return;
             }
 
             alreadyRunning = true;
@@ -315,8 +316,16 @@ namespace WebSyncReminder
             else
             {
                 // For nonzero intervals, the value is in hours since LastDone.
-                if (dt > DateTime.Parse(sLast).AddHours(nInterval))
-                    bDoIt = true; // we've passed the interval
+                try
+                {
+                    if (dt > DateTime.Parse(sLast).AddHours(nInterval))
+                        bDoIt = true; // we've passed the interval
+                }
+                catch
+                {
+                    // If parsing the stored time fails, the reminder is shown rather than skipped.
+                    bDoIt = true;
+                }
             }
 
             // A double-click always shows the reminder, whatever the schedule says.
@@ -480,7 +489,7 @@ namespace WebSyncReminder
                 retVal = false;
             //If WS last ran 12 hours in the future or 1 hours ago, the lastrun time is from a different day.
             //We are just going to go the WebSync...
-            else if (dtLast.Date >= dtNow.Date.AddHours(12) || dtLast.Date <= dtNow.Date.AddHours(-1))
+            else if (dtLast >= dtNow.AddHours(12) || dtLast <= dtNow.AddHours(-1))
                 retVal = false;
 
             return retVal;
