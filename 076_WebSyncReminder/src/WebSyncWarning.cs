@@ -177,8 +177,8 @@ namespace WebSyncReminder
             {
                 RegistryKey Key;
 
-                // If the WebSync key does not exist, OpenSubKey returns null and SetValue throws.
-                Key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Pelnero Dental Systems, Inc.\\Pelnero\\IDENT\\WebSync", true);
+                // CreateSubKey opens the WebSync key for writing, creating it if it does not exist.
+                Key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Pelnero Dental Systems, Inc.\\Pelnero\\IDENT\\WebSync");
 
                 // Setting StartTime and Interval to 0 makes the scheduler return early on every
                 // tick, so this workstation is never reminded again.
