@@ -11,9 +11,9 @@ namespace Pelnero.Common.Main.HtmlToPdf
         {
             // The HTML viewer width is fixed at 380 pixels here, whatever page size is asked for.
             var width = 380;
-            // Both page dimensions are divided by 100 before being passed on, so 300 inches
-            // becomes 3.
-            var size = new PdfPageSize(pageWidthInches/100, pageHeightInches/100);
+            // Both page dimensions are converted from inches to points (72 points per inch)
+            // before being passed on.
+            var size = new PdfPageSize(pageWidthInches * 72f, pageHeightInches * 72f);
             var converter = CreateConverterInstance(width, size);
 
             // No base URL is given, so relative links in the HTML have nothing to resolve against.
