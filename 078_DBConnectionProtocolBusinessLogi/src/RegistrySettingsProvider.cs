@@ -24,11 +24,12 @@ namespace DBConnectionProtocol.BusinessLogic
         }
 
         /// <summary>
-        /// Only registryHelper is set by this constructor.
+        /// Uses the given registryHelper and a default message service.
         /// </summary>
         public RegistrySettingsProvider(IRegistryHelper registryHelper)
         {
             this.registryHelper = registryHelper;
+            messageService = new MessageService();
         }
 
         public string GetPelneroInstallType()
