@@ -165,7 +165,11 @@ namespace Rallato.PaymentImport.ImportOnlinePayments
 
         private void RemovePayment(OnlinePaymentWithPatientDataWrapper payment)
         {
-            ImportOnlinePaymentsController.Factory.Make().RemovePayment(payment);
+            if (ImportOnlinePaymentsController.Factory.Make().RemovePayment(payment))
+            {
+                ImportOnlinePayments?.Remove(payment);
+                SelectedPayments?.Remove(payment);
+            }
         }
 
         public ICommand SettingsCommand => _settingsCommand ?? (_settingsCommand = CommandFactory.Make(OpenSettings));
