@@ -179,11 +179,14 @@ namespace Rallato.PaymentImport.ImportSettings
             // the form dirty and the save button enabled.
             if (saveController.SaveSettings(onlinePaymentSettings))
             {
-                OriginalSettings.ApplyToPaymentAgreement = ApplyToPaymentAgreement;
-                OriginalSettings.AutomaticallyImportOnlinePayments = AutomaticallyImportOnlinePayments;
-                OriginalSettings.SelectedPaymentDefinitionTypeId = SelectedPaymentDefinitionTypeId;
-                OriginalSettings.AsPostedDate = AsPostedDate;
-                OriginalSettings.DisplayOnlinePaymentsNotificationOnThisMachine = DisplayOnlinePaymentsNotificationOnThisMachine;
+                if (OriginalSettings != null)
+                {
+                    OriginalSettings.ApplyToPaymentAgreement = ApplyToPaymentAgreement;
+                    OriginalSettings.AutomaticallyImportOnlinePayments = AutomaticallyImportOnlinePayments;
+                    OriginalSettings.SelectedPaymentDefinitionTypeId = SelectedPaymentDefinitionTypeId;
+                    OriginalSettings.AsPostedDate = AsPostedDate;
+                    OriginalSettings.DisplayOnlinePaymentsNotificationOnThisMachine = DisplayOnlinePaymentsNotificationOnThisMachine;
+                }
                 NotifyPropertyChanged("IsSaveButtonEnabled");
                 NotifyPropertyChanged("SaveButtonTooltipText");
                 NotifyPropertyChanged("EtransSetupButtonToolTipText");
