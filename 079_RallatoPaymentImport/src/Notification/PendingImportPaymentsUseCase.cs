@@ -60,6 +60,11 @@ namespace Rallato.PaymentImport.Notification
 		private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			// Runs back on the starting thread; a count of zero shows nothing.
+			if (e.Error != null)
+			{
+				IsBackgroundThreadComplete = true;
+				return;
+			}
 			ResultCount = ((int)e.Result);
 			if (ResultCount > 0)
 			{
