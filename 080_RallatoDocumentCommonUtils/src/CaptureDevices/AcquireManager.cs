@@ -208,8 +208,9 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 buttonTool.SharedProps.Tag = device;
                 buttonTool.SharedProps.Enabled = device.IsEnabled;
 
-                // Attached even to a reused tool, so each repopulate adds another handler and one
-                // click can start the acquire several times.
+                // Removed before it is attached, so a reused tool keeps a single handler and one
+                // click starts the acquire once.
+                buttonTool.ToolClick -= new ToolClickEventHandler(AcquireMenu_ToolClicked);
                 buttonTool.ToolClick += new ToolClickEventHandler(AcquireMenu_ToolClicked);
 
                 if (wasNewToolBarTool)
@@ -368,8 +369,9 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 
                 // Disabled when there are no scanners and no webcams.
                 scannerPopup.SharedProps.Enabled = _scannerDevices.Count + _webcamDevices.Count > 0 ;
-                // Like the button handlers, this is attached again on each populate of an existing
-                // popup.
+                // Like the button handlers, this is removed before it is attached, so an existing
+                // popup keeps a single handler.
+                scannerPopup.ToolClick -= new ToolClickEventHandler(AcquireMenu_RootClicked);
                 scannerPopup.ToolClick += new ToolClickEventHandler(AcquireMenu_RootClicked);
 
                 if (acquireToolbar != null)
