@@ -40,7 +40,10 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
                 // Sized to the full monitor so mouse coordinates on the picture box equal
                 // screenshot pixel coordinates.
                 this.Size = new Size(theScreen.Bounds.Width, theScreen.Bounds.Height);
-                BackgroundPictureBox.Image = Image.FromStream(theMemoryStream);
+                using(Image theStreamImage = Image.FromStream(theMemoryStream))
+                {
+                    BackgroundPictureBox.Image = new Bitmap(theStreamImage);
+                }
             }
 
         }
@@ -120,7 +123,10 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
             // Draws straight onto the control outside Paint, so the rectangle lasts only until the
             // next repaint. viewModel is dereferenced without a null check here, unlike in the
             // mouse handlers.
-            BackgroundPictureBox.CreateGraphics().DrawRectangle(pen, viewModel.DrawRectangle);
+            using(Graphics selectionGraphics = BackgroundPictureBox.CreateGraphics())
+            {
+                selectionGraphics.DrawRectangle(pen, viewModel.DrawRectangle);
+            }
         }
 
         /// <summary>
