@@ -367,6 +367,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices.CaptureForms
         /// </summary>
         private void UnfiledForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            _device.Filter.InfoChangedEvent -= new InfoChanged(OnFilterChanged);
             if( unfiledDocumentTree1.SelectedAttachments != null )
                 unfiledDocumentTree1.SelectedAttachments.Clear();
             unfiledDocumentTree1.SelectedAttachments = null;
