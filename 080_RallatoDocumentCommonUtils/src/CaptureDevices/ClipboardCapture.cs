@@ -178,13 +178,12 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                 {
                     EDocumentFormat docFormat = FromFileCapture.GetDocumentFormat(file);
 
-                    // Both branches add the same document, so a non-image file is still added here
-                    // even under the image restriction.
+                    // Under the image restriction only image files are added.
                     if (RestrictAcqusitionToImageType && docFormat == EDocumentFormat.Image)
                     {
                         docs.Add(new CapturedDocument(file, docFormat, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer));
                     }
-                    else
+                    else if (!RestrictAcqusitionToImageType)
                     {
                         docs.Add(new CapturedDocument( file, docFormat, ECapturedObjectDataFormat.DocumentFormatIsAFilePointer));
                     }
