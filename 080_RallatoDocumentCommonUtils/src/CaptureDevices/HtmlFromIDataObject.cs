@@ -17,6 +17,9 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
         [DllImport("kernel32.dll", ExactSpelling = true, CharSet = CharSet.Auto, SetLastError = true)]
         private static extern int GlobalSize( HandleRef handle );
 
+        [DllImport("ole32.dll")]
+        private static extern void ReleaseStgMedium( ref System.Runtime.InteropServices.ComTypes.STGMEDIUM medium );
+
         /// <summary>
         /// Grabbing the clipboard contents of the type HTMl and return a byte array to the caller with the array
         /// contents being the HTML of the clipboard data object
@@ -87,9 +90,10 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             }
             finally
             {
-                // The unlock runs even when the copy fails; the global memory itself is not
-                // released here.
+                // The unlock runs even when the copy fails; the storage medium is then
+                // released.
                 GlobalUnlock( hRef );
+                ReleaseStgMedium( ref stgMedium );
             }
             // Null if the copy failed before the array was created.
             return html;
