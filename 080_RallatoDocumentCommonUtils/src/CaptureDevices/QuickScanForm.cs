@@ -243,6 +243,10 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             float hRes;
             float vRes;
             PixelType pt;
+            if (listView1.SelectedIndices.Count == 0)
+            {
+                return;
+            }
             // Called outside the try, so a failure here skips Cleanup in the finally block.
             GetResAndTypeInfo(out hRes, out vRes, out pt);
 
@@ -279,6 +283,10 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
             float hRes;
             float vRes;
             PixelType pt;
+            if (listView1.SelectedIndices.Count == 0)
+            {
+                return;
+            }
             GetResAndTypeInfo(out hRes, out vRes, out pt);
 
             try
