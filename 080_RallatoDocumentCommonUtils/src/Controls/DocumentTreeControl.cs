@@ -1744,6 +1744,10 @@ namespace Rallato.Document.CommonUtils.Controls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DCSettingsManager.DCSettingsChangedEvent -= new DCSettingsManager.DCSettingChanged(DCSettingsManager_DCSettingsChangedEvent);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
