@@ -82,6 +82,7 @@ namespace Rallato.Document.CommonUtils.Controls
     {
       //reasons to bypass validation and restructuring of text
       if ( e.KeyCode == Keys.Right || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down
+      || e.KeyCode == Keys.Left || e.KeyCode == Keys.Enter
       || e.KeyCode == Keys.End || e.KeyCode == Keys.Home || (e.Alt && e.KeyCode == Keys.P)
       || e.KeyValue == 18 || ( e.Shift && e.KeyCode == Keys.End ) || ( e.Shift && e.KeyCode == Keys.Home )
       || e.KeyValue == 16 || e.KeyValue == 17 )
