@@ -77,10 +77,9 @@ namespace Rallato.Document.CommonUtils.Export
                     }
                     string defaultSubject = string.Empty;
                     string defaultMessage = string.Empty;
-                    if (mostRecentDocument != null)
+                    if (mostRecentDocument != null && mostRecentDocument.Document != null)
                     {
-                        // Assumes the newest document has a Document; one whose Document is null
-                        // makes this throw, and nothing is sent.
+                        // When the newest document has no Document, the subject and body stay empty.
                         defaultSubject = mostRecentDocument.Document.Description;
                         defaultMessage = mostRecentDocument.Document.Note;
                     }
