@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Rallato.Controls.Core.DateRecurrance;
 using Rallato.Controls.Welvavel;
@@ -24,6 +25,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
         private Button _closeButton;
         private Button _cancleButton;
         private WelvavelControl _welvavelControl;
+        private readonly List<Action> _undoActions = new List<Action>();
 
         private ClaimAttachmentSettingsForm()
         {
@@ -53,7 +55,13 @@ namespace Rallato.Document.CommonUtils.HelperForms
         {
             ClaimAttachmentSettingsForm claimAttachmentSettingsForm = new ClaimAttachmentSettingsForm();
             claimAttachmentSettingsForm._welvavelControl.SetObjects(man.Categories);
-            claimAttachmentSettingsForm.ShowDialog();
+            if (claimAttachmentSettingsForm.ShowDialog() != DialogResult.OK)
+            {
+                for (int i = claimAttachmentSettingsForm._undoActions.Count - 1; i >= 0; i--)
+                {
+                    claimAttachmentSettingsForm._undoActions[i]();
+                }
+            }
         }
 
         private void OKButton_Click(object sender, EventArgs e)
@@ -73,6 +81,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
             // leaves them unchanged.
             DCSettingsManager.AutoAttachRelativeValue = relativeDateControl1.UnitValue;
             DCSettingsManager.AutoAttachRelativeOffset = relativeDateControl1.RelativeDateOffset;
+            DialogResult = DialogResult.OK;
             Close();
         }
 
@@ -105,6 +114,9 @@ namespace Rallato.Document.CommonUtils.HelperForms
             {
                 if ((e.Control as ComboBox).SelectedItem != null)
                 {
+                    DCDocumentCategory category = e.RowObject as DCDocumentCategory;
+                    var original = category.ClaimAttachmentRequirement;
+                    _undoActions.Add(() => category.ClaimAttachmentRequirement = original);
                     (e.RowObject as DCDocumentCategory).ClaimAttachmentRequirement = ((DCDocumentCategory.ClaimAttachmentRequirementWrapper)(e.Control as ComboBox).SelectedItem).ClaimAttachmentRequirement;
                     _welvavelControl.RefreshItem(e.ListViewItem);
                 }
