@@ -525,11 +525,11 @@ namespace Rallato.Document.CommonUtils.HelperForms
 		{
 			int currentLength = _descriptionTextBox.Text.Trim().Length;
 
-			// Here OK depends only on the description, ignoring any category error in the mask; a
-			// category error stays flagged but OK can be re-enabled until validation runs again.
+			// Here OK depends on the description and on any category error in the mask; a
+			// category error keeps OK disabled.
 			bool ok = (currentLength > 0);
 
-			theOkayButton.Enabled = ok;
+			theOkayButton.Enabled = ok && (_errorMask & EErrorMask.Category) == EErrorMask.None;
 
 			theErrorProvider.SetError(_descriptionTextBox, ok ? "" : "A description is required");
 
