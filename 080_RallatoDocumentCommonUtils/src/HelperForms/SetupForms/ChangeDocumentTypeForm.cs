@@ -33,9 +33,9 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             //Update the object if the user hit the okay button
             if (result == DialogResult.OK)
             {
-				// The combo is filled even when hidden, so the cast to byte works in every region
-				// as long as the stored value matches an X12Id.
-				cat.X12DefId = (byte)frm._x12CategoryCombo.SelectedValue;
+				// The combo is filled even when hidden; when the stored value matches no X12Id
+				// nothing is selected and the old id is kept.
+				cat.X12DefId = frm._x12CategoryCombo.SelectedValue != null ? (byte)frm._x12CategoryCombo.SelectedValue : oldDefId;
                 cat.Name = frm._newCategoryTextBox.Text.Trim();
 
                 //Attempt to save.. if there is a failure... then set back to old data
