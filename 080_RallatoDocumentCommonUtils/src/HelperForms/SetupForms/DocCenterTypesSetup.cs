@@ -347,6 +347,10 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
             }
             // The user picks the target type in a separate dialog.
             DCDocumentCategory otherCat = ReassignDocTypeCategory.Launch(catToRemove, _man);
+            if (otherCat == null)
+            {
+                return 0;
+            }
             // If the documents cannot all be moved, 0 is returned so that the type is not deleted
             // while documents still refer to it.
             if (otherCat != null && !_man.ReassignDocumentCategories(catToRemove, otherCat))
