@@ -124,7 +124,7 @@ namespace Rallato.Document.CommonUtils.ImageForms
 			ultraPictureBox1.Appearance.BackGradientStyle = GradientStyle.Vertical;
 			ultraPictureBox1.Click += new System.EventHandler(ultraPictureBox1_Click);
 			// The subscription is on a static event, so the settings manager holds a reference to
-			// this control from here on.
+			// this control until Dispose removes it.
 			DCSettingsManager.DCSettingsChangedEvent += new DCSettingsManager.DCSettingChanged (DCSettingsManager_DCSettingsChangedEvent);
 		}
 
@@ -1000,6 +1000,7 @@ namespace Rallato.Document.CommonUtils.ImageForms
 		{
 			if( disposing )
 			{
+				DCSettingsManager.DCSettingsChangedEvent -= new DCSettingsManager.DCSettingChanged (DCSettingsManager_DCSettingsChangedEvent);
 				if (components != null)
 				{
 					components.Dispose();
