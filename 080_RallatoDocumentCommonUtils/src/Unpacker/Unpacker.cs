@@ -92,8 +92,8 @@ namespace Rallato.Document.CommonUtils.Unpacker
         }
 
         /// <summary>
-        /// Only requests cancellation and waits one second; the export loop never reads
-        /// CancellationPending, so it carries on.
+        /// Requests cancellation and waits one second; the export loop stops before its
+        /// next document.
         /// </summary>
         public void Abort()
         {
@@ -155,6 +155,11 @@ namespace Rallato.Document.CommonUtils.Unpacker
             {
                 foreach (var documentId in pair.Value.DocumentIds)
                 {
+                    if (((BackgroundWorker)sender).CancellationPending)
+                    {
+                        e.Cancel = true;
+                        return;
+                    }
                     try
                     {
                         string ZEDFile;
@@ -209,10 +214,8 @@ namespace Rallato.Document.CommonUtils.Unpacker
             if (this._worker != null && _worker.IsBusy)
             {
                 _worker.CancelAsync();
-                // Spins until the worker acknowledges cancellation, and the worker is disposed
-                // only when it was busy.
-                while (_worker.CancellationPending) { }
-                _worker.Dispose();
+                // The worker is disposed once it has finished, and only when it was busy.
+                _worker.RunWorkerCompleted += (s, a) => ((BackgroundWorker)s).Dispose();
             }
         }
         #endregion
