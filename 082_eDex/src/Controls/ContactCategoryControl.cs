@@ -66,7 +66,7 @@ namespace eDex.Controls
             for (int index = 0; index < comboBox1.ImageList.Images.Count; ++index)
                 comboBox1.Items.Add(new ComboBoxExItem("", index));
             // The list only offers categories that can be edited. After a change,
-            // RefreshCategories loads it from GetCategories(true) instead.
+            // RefreshCategories reloads the categories and offers the same set.
             listBox1.DataSource = _filter.GetEdittableCategories(false);
             listBox1.DisplayMember = "Description";
         }
@@ -92,7 +92,9 @@ namespace eDex.Controls
                     case DialogResult.Yes:
                         updateOverride = true;
                         updateButton_Click(this, new EventArgs());
-                        break;
+                        if (!_edited)
+                            break;
+                        goto case DialogResult.Cancel;
                     case DialogResult.Cancel:
                         // The handler is detached while the old index is restored. Otherwise
                         // putting the selection back would raise this handler again and show the
@@ -118,10 +120,9 @@ namespace eDex.Controls
                 descriptionTB.Text = selectedItem.Description;
                 descriptionTB.Enabled = selectedItem.ReserveType <= ContactCategoryType.UnReserved;
                 pictureBox1.BackColor = selectedItem.Color;
-                // An ImageIndex of -1 means the category has no image, and the combo then keeps
-                // its previous selection.
-                if (selectedItem.ImageIndex != -1)
-                    comboBox1.SelectedIndex = selectedItem.ImageIndex;
+                // An ImageIndex of -1 means the category has no image, and the combo then shows
+                // no selection.
+                comboBox1.SelectedIndex = selectedItem.ImageIndex;
                 _preview = new Previewable(selectedItem.Color, selectedItem.ImageIndex);
                 UpdatePreview();
                 // Filling the fields above raises TextChanged and SelectedIndexChanged, which set
@@ -208,6 +209,7 @@ namespace eDex.Controls
                 {
                     MessageBox.Show("A Description must be entered", "eDex", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     descriptionTB.Focus();
+                    updateOverride = false;
                     return;
                 }
                 else if (!selectedItem.UpdateRecord())
@@ -232,7 +234,8 @@ namespace eDex.Controls
             // back to the last row, for example 5 becomes 3 when four rows remain, or becomes -1
             // when the list is empty.
             int selectedIndex = listBox1.SelectedIndex;
-            listBox1.DataSource = _filter.GetCategories(true);
+            _filter.GetCategories(true);
+            listBox1.DataSource = _filter.GetEdittableCategories(false);
             while (listBox1.Items.Count <= selectedIndex)
                 --selectedIndex;
             listBox1.SelectedIndex = selectedIndex;
