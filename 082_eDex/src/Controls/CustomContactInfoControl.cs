@@ -109,6 +109,7 @@ namespace eDex.Controls
             AddressLB.Items.Clear();
             EmailTB.Text = string.Empty;
             ContactName.Text = string.Empty;
+            ContactImageBox.Image = null;
             CustomNotes.Clear();
         }
 
