@@ -271,7 +271,10 @@ namespace ExtendedListBoxControl
             if (e.KeyCode == Keys.Down ||
                 e.KeyCode == Keys.Up)
             {
-                this.SetSelected(this.SelectedIndex, true);
+                int next = this.SelectedIndex + (e.KeyCode == Keys.Down ? 1 : -1);
+                if (IsValidIndex(next))
+                    this.SetSelected(next, true);
+                e.Handled = true;
             }
         }
         #endregion
