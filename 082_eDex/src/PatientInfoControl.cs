@@ -512,7 +512,7 @@ namespace eDex
         private void _bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // if our form is disposed get out of this method
-            if (e.Cancelled == false && this.IsDisposed == false &&
+            if (e.Error == null && e.Cancelled == false && this.IsDisposed == false &&
                 e.Result is Dictionary<LoadDataType, object>)
             {
                 Dictionary<LoadDataType, object> data = (Dictionary<LoadDataType, object>)e.Result;
@@ -598,9 +598,8 @@ namespace eDex
         {
             HelperFunction.Trace("");
 
-            // SuspendLayout has no matching ResumeLayout here. FillData calls SuspendLayout and
-            // ResumeLayout(true) right after, so layout resumes only when this is followed by
-            // FillData.
+            // SuspendLayout is matched by ResumeLayout at the end of this method. FillData calls
+            // SuspendLayout and ResumeLayout(true) on its own when it runs afterwards.
             SuspendLayout();
 
             // save the note before clearing out
@@ -645,6 +644,8 @@ namespace eDex
 
             appendPatNoteBtn.Enabled = false;
             openApptBookbyIDbtn.Enabled = false;
+
+            ResumeLayout(false);
         }
 
         private void menuStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
