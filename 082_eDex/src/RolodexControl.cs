@@ -115,7 +115,7 @@ namespace eDex
                                 else
                                 {
                                     //this category is no longer included in the search, so we must remove it's contacts from the filter
-                                    RequestingClear(null, null);
+                                    RequestingClear?.Invoke(null, null);
                                     this._filter.RemoveCategory((ContactCategory)o);
                                 }
                                 break;
@@ -170,7 +170,8 @@ namespace eDex
                             case EChangeReason.Delete:
                                 int loc = dataListBox.SelectedIndex;
 
-                                if (dataListBox.SelectedItem.DBID == (o as PelneroEDexContact).DBID)
+                                if (dataListBox.SelectedItem != null
+                                    && dataListBox.SelectedItem.DBID == (o as PelneroEDexContact).DBID)
                                 {
 
                                     this._filter.RemoveItem(loc);
@@ -352,7 +353,7 @@ namespace eDex
             // through DataFitlerCompleted.
             _filter.ThreadFilterLoadedItems(searchTextBox.Text.TrimEnd());
 
-            SelectedIndexChanged(null, null);
+            SelectedIndexChanged?.Invoke(null, null);
 
             // Stopping here makes each pause fire exactly one search.
             this._searchTimer.Stop();
