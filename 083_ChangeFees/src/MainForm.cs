@@ -71,11 +71,12 @@ namespace ChangeFees
                 feeComboBox.SelectedIndex = 0;
             }
             bFeeFileSetByCode = false;
-            // Close() here does not stop the constructor; the calls that follow still run, and
-            // they use m_databaseData.
+            // Close() here does not stop the constructor, so it returns at once; the calls that
+            // follow use m_databaseData.
             if (!LoadFeeNamesData())
             {
                 Close();
+                return;
             }
             // Order matters: GetFeeScheduleData sets columnCount and columnNames,
             // SetupFeeScheduleLists builds CanadaFees from them, and the grid combo column binds
@@ -610,6 +611,10 @@ namespace ChangeFees
 
         private void ClearButton_Click(object sender, EventArgs e)
         {
+            if (m_databaseData == null)
+            {
+                return;
+            }
             Mappings.Clear();
             foreach (var feeName in m_databaseData.FeeScheduleNames)
             {
@@ -619,6 +624,10 @@ namespace ChangeFees
 
         private void ResetButton_Click(object sender, EventArgs e)
         {
+            if (m_databaseData == null)
+            {
+                return;
+            }
             // Defaults are applied first, and saved settings then replace them only if any are
             // stored.
             SetDefaultMappings();
