@@ -91,9 +91,15 @@ namespace ChangeFees
                     UpdateProcedureList();
                 }
             }
-            catch // User selected <None> in fee schedule DD
+            catch (NullReferenceException) // User selected <None> in fee schedule DD
             {
                 CanadaFeeGuideName.Text = "";
+            }
+            catch (Exception ex)
+            {
+                CanadaFeeGuideName.Text = "";
+                PreviewListview.Items.Clear();
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -105,6 +111,8 @@ namespace ChangeFees
 
 
             PreviewListview.BeginUpdate();
+            try
+            {
             PreviewListview.Items.Clear();      // must clear list view first
 
             if (columnNumber == 0) return;      // 0th index in the listview container is <none>
@@ -134,8 +142,11 @@ namespace ChangeFees
 
             if (FeeCount > 0)
                 PreviewListview.Items[k].Selected = true; // select the first element
-
+            }
+            finally
+            {
             PreviewListview.EndUpdate();
+            }
         }
 
         private void UpdateProcedureList()
