@@ -56,7 +56,7 @@ namespace LockingClient.WcfHelper
 
                 // Results from this interface walk are cached only inside the recursive call that
                 // found them.
-                return type.GetInterfaces().Select(interfaceType => FindMethod(interfaceType, methodName)).FirstOrDefault();
+                return type.GetInterfaces().Select(interfaceType => FindMethod(interfaceType, methodName)).FirstOrDefault(found => found != null);
             }
         }
     }
