@@ -48,8 +48,7 @@ namespace ServerAdmin
 
                 //use GetHDCapacity to test to see if the service is available.
                 ServerHDinfoProxy.CreateProxy();
-                // If ProxyIsValid is false, no message is shown and startup goes on to the main
-                // window.
+                // If ProxyIsValid is false, a message is shown and the application shuts down.
                 if (ServerHDinfoProxy.ProxyIsValid)
                 {
                     // A proxy object was created but that doesn't necessarily mean the service is available
@@ -71,6 +70,12 @@ namespace ServerAdmin
                         this.Shutdown();
                         return;
                     }
+                }
+                else
+                {
+                    MessageBox.Show("Cannot establish connection with Server.", AppTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                    this.Shutdown();
+                    return;
                 }
             }
             catch (EndpointNotFoundException)
