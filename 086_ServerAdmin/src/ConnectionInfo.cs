@@ -103,7 +103,7 @@ namespace ServerAdmin
 
       public override int GetHashCode()
       {
-         return String.Concat( this.ApplicationName, ',', this.IPAddress, ',', this.ComputerName, ',', this.TaskId.ToString() ).GetHashCode();
+         return String.Concat( this.ApplicationName, ',', this.IPAddress, ',', this.TaskId.ToString() ).GetHashCode();
       }
    }
 }
