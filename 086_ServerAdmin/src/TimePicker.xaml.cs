@@ -31,6 +31,11 @@ namespace ServerAdmin
         {
             InitializeComponent();
             _lastKeyDown = System.DateTime.Now;
+            // Show the parts of the current Value, which may still be the registered default
+            TimeSpan tsInitial = this.Value;
+            this.Hours = tsInitial.Hours % 12 > 0 ? tsInitial.Hours % 12 : 12;
+            this.Minutes = tsInitial.Minutes;
+            this.DayHalf = tsInitial.Hours - 12 >= 0 ? pmText : amText;
         }
 
         public TimeSpan Value
