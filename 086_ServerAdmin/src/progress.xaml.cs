@@ -213,8 +213,6 @@ namespace ServerAdmin
             connectionCreated = true;
          }
 
-         this.snapshotProxy.CreateProxy();
-
          // With /MinimalRestore, the FCS restore is skipped and RestoreBackup runs. RestoreBackup
          // also runs when the FCS restore returns false.
          if( this.ShouldRestoreFCSFile() && this.snapshotProxy.Proxy.RestoreBackupIncludeFCS( msg ) )
@@ -252,6 +250,8 @@ namespace ServerAdmin
 
       void PerformDbOperation()
       {
+         try
+         {
          this.snapshotProxy.CreateProxy();
          (this.snapshotProxy.Proxy as System.ServiceModel.IClientChannel).OperationTimeout = new TimeSpan( 0, 5, 0 );
 
@@ -264,9 +264,12 @@ namespace ServerAdmin
             this.PerformRestore();
 
          this.snapshotProxy.Proxy.Unsubscribe();
-         this.snapshotProxy.CloseProxy();
-
-         this.EnableCloseButton();
+         }
+         finally
+         {
+            this.EnableCloseButton();
+            this.snapshotProxy.CloseProxy();
+         }
       }
 
       private void CloseButton_Click( object sender, RoutedEventArgs e )
