@@ -60,6 +60,7 @@ namespace MkDbCopy
                 }
             }
             catch {
+                System.Windows.Application.Current.Shutdown();
             }
         }
 
