@@ -22,7 +22,13 @@ namespace Rallato.Security
 
 		public bool ShowLogin(int loginType, int securityRight, StringBuilder userNameBuffer)
 		{
-			userNameBuffer.Append("DDS1");
+			string userName = this.Login(userNameBuffer.ToString(), (Common.Security.EPermission)securityRight, (Common.Security.ELoginType)loginType);
+			if (string.IsNullOrEmpty(userName))
+			{
+				return false;
+			}
+
+			userNameBuffer.Clear().Append(userName);
 			return true;
 		}
 
