@@ -47,6 +47,14 @@ namespace Rallato.Security.Management.UI
             this.Close();
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (this.ViewModel != null)
+                this.ViewModel.PropertyChanged -= this.ViewModel_PropertyChanged;
+            this.olvColumnMustChange.ValueChanged -= this.ExpiredPassword_ValueChanged;
+            base.OnFormClosed(e);
+        }
+
         public void ExecuteOrInvoke(Action method)
         {
             // Invoke blocks until the UI thread has run the method.
