@@ -184,6 +184,7 @@ namespace Rallato.Security.UI
             // opens the editor on that row's ExternalName instead.
             if (e.Column != columnExternal)
             {
+                e.Cancel = true;
                 welvavelControlUsers.EditSubItem(e.ListViewItem, welvavelControlUsers.Columns.IndexOf(columnExternal));
                 return;
             }
@@ -208,7 +209,7 @@ namespace Rallato.Security.UI
 
         private void WelvavelControlUsers_CellEditFinishing(object sender, CellEditEventArgs e)
         {
-            if (e is null || e.Column != columnExternal)
+            if (e is null || e.Cancel || e.Column != columnExternal)
             {
                 return;
             }
