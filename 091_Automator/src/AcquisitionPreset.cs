@@ -156,9 +156,9 @@ namespace Automator
                     // "A.bak2" give 2, so the next one becomes "A.bak3".
                     var files = Directory.GetFiles(dir, fileName + ".bak*");
                     var backupFile = Path.Combine(dir, fileName);
-                    // ChangeExtension would replace anything after a dot in the name. Combining
-                    // without an extension first keeps the whole file name ahead of ".bakN".
-                    backupFile = Path.ChangeExtension(backupFile, String.Format(".bak{0}", files.Length + 1));
+                    // ChangeExtension would replace anything after a dot in the name. Appending
+                    // the suffix instead keeps the whole file name ahead of ".bakN".
+                    backupFile = backupFile + String.Format(".bak{0}", files.Length + 1);
                     // Copy does not overwrite, so if numbering ever collides with an existing file
                     // this throws and the method returns false.
                     File.Copy(presetFile, backupFile);
