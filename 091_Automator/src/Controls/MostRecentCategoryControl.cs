@@ -342,7 +342,7 @@ namespace Automator.Controls
                     var y = (Preview.ViewsetSize.Height - panelDiagnostic.ClientSize.Height * ratio) / 2;
 
                     /* Calculate point in the base coordinate system by mouse position in diagnostic area */
-                    var detectionPoint = Point.Round(new PointF(_mouseClickPoint.X * ratio - x, _mouseClickPoint.Y * ratio - y));
+                    var detectionPoint = Point.Round(new PointF(_mouseClickPoint.X * ratio + x, _mouseClickPoint.Y * ratio + y));
 
                     /* Test the rectangles to see which one matches */
                     for (var i = 0; i < Preview.AssetRects.Length; ++i)
