@@ -240,6 +240,16 @@ namespace Automator.Dialogs
                 {
                     Utility.MessageBox.Show(Resources.StringAcquisitionNotSupportedError, Resources.StringError, this);
                     treeViewPresets.SelectedNode = null;
+                    textBoxPreset.Text = string.Empty;
+                    textBoxCodes.Text = string.Empty;
+                    checkBoxDoNotPost.Checked = checkBoxDoNotApply.Checked = checkBoxDoNotBill.Checked = false;
+                    checkBoxDoNotPost.Enabled = checkBoxDoNotApply.Enabled = checkBoxDoNotBill.Enabled = false;
+                    comboBoxProvider.SelectedIndex = -1;
+                    comboBoxConnector.Enabled = comboBoxProvider.Enabled = false;
+                    checkBoxCreateVALDETIACase.Checked = checkBoxCreateVALDETIACase.Visible = false;
+                    buttonAcquire.Enabled = false;
+                    _updatingCheckboxes = false;
+                    return;
                 }
 
                 textBoxPreset.Text = preset.Description;
