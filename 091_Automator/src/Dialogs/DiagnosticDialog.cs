@@ -334,7 +334,12 @@ namespace Automator.Dialogs
                 if(SelectViewsetAssetDialog.DialogResult == DialogResult.OK && !IsDisposed)
                     Show();
                 else
+                {
                     OnFormClosed(new FormClosedEventArgs(CloseReason.None));
+                    SelectViewsetAssetDialog.Dispose();
+                    SelectViewsetAssetDialog = null;
+                    return;
+                }
             }
             Metadata = SelectViewsetAssetDialog.GetSelectedAsset();
             ResetCaption();
