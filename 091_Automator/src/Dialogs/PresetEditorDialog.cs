@@ -364,6 +364,12 @@ namespace Automator.Dialogs
             // name because the Name box is read-only.
             if (!textBoxName.ReadOnly)
             {
+                if (string.IsNullOrEmpty(textBoxName.Text))
+                {
+                    MessageBox.Show(this, "Enter a preset name.", Properties.Resources.StringError);
+                    return;
+                }
+
                 if (AcquisitionPreset.UserPresets.Any(p => p.Name == textBoxName.Text))
                 {
                     MessageBox.Show(this, Properties.Resources.StringPresetDuplicateNameWarning, Properties.Resources.StringError);
@@ -408,8 +414,7 @@ namespace Automator.Dialogs
             else
             {
                 preset = new AcquisitionPreset();
-                path = Path.Combine(AutomatorSettings.AcquisitionPresetsPath, textBoxName.Text);
-                path = Path.ChangeExtension(path, ".json");
+                path = Path.Combine(AutomatorSettings.AcquisitionPresetsPath, textBoxName.Text + ".json");
             }
 
             preset.Name = textBoxName.Text;
@@ -442,7 +447,9 @@ namespace Automator.Dialogs
             }
             catch (Exception ex)
             {
-                Logger.LogError($"Error deleting: {path} Message: {ex.Message}");
+                Logger.LogError($"Error saving: {path} Message: {ex.Message}");
+                MessageBox.Show(this, ex.Message, Properties.Resources.StringError);
+                AcquisitionPreset.LoadUserPresets(Logger);
             }
         }
 
