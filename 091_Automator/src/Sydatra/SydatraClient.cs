@@ -216,7 +216,10 @@ namespace Automator.Sydatra
 
             _analysisSubmissionCtsList.Clear();
 
-            _analysisSubmissionPairList.Clear();
+            lock (_locker)
+            {
+                _analysisSubmissionPairList.Clear();
+            }
         }
 
         public bool IsAICandidate(ConnectorMetadata metadata)
@@ -581,13 +584,16 @@ namespace Automator.Sydatra
 
                 // Releases keys left in the list by iterations that returned early, threw or never
                 // ran, so the images can be submitted again.
-                foreach (AnalysisRequestPair pair in requestPairs)
+                lock (_locker)
                 {
-                    string pairHashKey = pair.RequestPair.GetHashKey();
-
-                    if (_analysisSubmissionPairList.Contains(pairHashKey))
+                    foreach (AnalysisRequestPair pair in requestPairs)
                     {
-                        _analysisSubmissionPairList.Remove(pairHashKey);
+                        string pairHashKey = pair.RequestPair.GetHashKey();
+
+                        if (_analysisSubmissionPairList.Contains(pairHashKey))
+                        {
+                            _analysisSubmissionPairList.Remove(pairHashKey);
+                        }
                     }
                 }
 
