@@ -491,7 +491,7 @@ namespace Automator.Sydatra
                     // missing; those columns simply come back empty.
                     var treatmentQuery = "SELECT P.first_name as PatientFirstName, P.last_name as PatientLastName, PROC.patid AS PatientId, P.patient_guid as PelneroPatientGuid, code.adacode AS AdaProcedureCode, " +
                                          "code.category AS TreatmentCategory, code.diagcode as DiagnoseCode, PCC.descript AS TreatmentCategoryDescription, PROC.procid AS ProcedureId, PROC.proccodeid AS ProcedureCodeId, " +
-                                         "PROC.amt AS Amount, PROC.chartstatus AS Status, PROC.startdate as StartDate, PROC.completiondate as CompletionDate, PROC.entrydate as EntryDate, PV.PROVIDER_ID as ProviderId, PV.FIRST_NAME AS ProviderFirstName, PV.LAST_NAME AS ProviderLastName, " +
+                                         "PROC.amt AS Amount, PROC.chartstatus AS Status, PROC.startdate as StartDate, PROC.completiondate as CompletionDate, PROC.entrydate as EntryDate, PV.PROVIDER_ID as ProviderId, PV.FIRST_NAME AS ProviderFirstName, PV.LAST_NAME AS ProviderLasttName, " +
                                          "PROC.automodifiedtimestamp as LastModifiedTimeStamp, PROC.procdate as ProcedureDate, PROC.toothrangestart as ToothRangeStart, PROC.toothrangeend as ToothRangeEnd, PROC.surfacestring, PROC.surfm,PROC.surfo, PROC.surfd, PROC.surff, PROC.surfl, PROC.surf5 " +
                                          "FROM admin.v_proclog PROC " +
                                          "LEFT JOIN admin.v_proccodes code " +
