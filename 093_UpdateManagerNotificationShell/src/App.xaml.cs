@@ -28,9 +28,9 @@ namespace UpdateManager.Notification.Shell
     public partial class App : IDisposable
     {
         /// <summary>
-        /// Disabled at the start of every update check and re-enabled only when the update list is
-        /// handled or a "HideUpdate" command arrives, so a check that never reaches the update list
-        /// leaves the periodic check off.
+        /// Disabled at the start of every update check and re-enabled when the update list is
+        /// handled, when a "HideUpdate" command arrives, or when the core updater returns a
+        /// negative result or throws.
         /// </summary>
         DispatcherTimer _checkUpdatesTimer;
 
@@ -296,13 +296,14 @@ namespace UpdateManager.Notification.Shell
             LogExt.TraceLog(this, "Check Updates CoreUpdater_Main called with args=" + string.Join(" ", args));
             try
             {
-                // A negative result is only logged. The auto-update notice and Close still run
-                // afterwards.
+                // A negative result is logged and turns periodic checking back on. The
+                // auto-update notice and Close still run afterwards.
                 var res = CoreUpdateManagerProxy.Inst.CoreUpdater_Main(args);
 
                 if (res < 0)
                 {
                     LogExt.TraceLog(this, $"Application Failed to Init the CoreUpdater_Main with Error Number : {res}");
+                    _checkUpdatesTimer.IsEnabled = true;
                 }
 
                 ShowAutoUpdatesEnabledNotification();
@@ -311,6 +312,7 @@ namespace UpdateManager.Notification.Shell
             catch (Exception ex)
             {
                 LogExt.ErrorLog(this, ex);
+                _checkUpdatesTimer.IsEnabled = true;
             }
         }
 
