@@ -43,7 +43,7 @@ namespace UpdateManager.Notification.Shell.ViewModel
         IsUpdateManagerOpened = true;
       }
       _updates = updates.Where((UpdateItem x) => !x.IsInstalled && !x.IsSuspended).ToList();
-      if (updates.Count >= 1)
+      if (_updates.Count >= 1)
       {
         HandleUpdates(_updates);
       }
