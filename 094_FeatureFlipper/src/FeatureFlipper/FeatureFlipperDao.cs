@@ -39,9 +39,9 @@ namespace FeatureFlipper
 
 		public int GetDBFeatureEnabled(string key)
 		{
-			// Stays 1 when the query throws, so a failed database read reports the feature as
-			// enabled to callers comparing against 1.
-			int enabled = 1;
+			// Stays 0 when the query throws, so a failed database read reports the feature as
+			// disabled to callers comparing against 1.
+			int enabled = 0;
             var parms = new[]
             {
                 new SPParamTuple("featureName", key),
@@ -53,7 +53,7 @@ namespace FeatureFlipper
                 try
                 {
                     // Assumes the procedure returns at least one row whose first value casts to
-                    // int; an empty result throws and is caught, leaving 1.
+                    // int; an empty result throws and is caught, leaving 0.
                     enabled = (int) con.ExecuteSQLQuerySelect("CALL admin.p_sp_isfeatureenabled(?)", parms).First();
 
                 }
@@ -89,8 +89,9 @@ namespace FeatureFlipper
                 }
                 catch (Exception ex)
                 {
-                    // Failures are swallowed, so callers cannot tell whether the write happened.
+                    // Failures are logged and rethrown, so callers can tell the write did not happen.
                     Console.WriteLine("An error occurred getting feature flipper data: " + ex.Message);
+                    throw;
                 }
             }
 
