@@ -132,7 +132,7 @@ namespace Rallato.Snapshot.Server
                 adjustedPercent = prevComplete + (percent / progressParts);
             }
 
-            subscribers.ForEach(callback =>
+            GetSubscribers().ForEach(callback =>
             {
                 try
                 {
@@ -151,7 +151,7 @@ namespace Rallato.Snapshot.Server
         {
             // Only RequestBackup and RestoreBackup attach this handler, so only those operations
             // push error text.
-            subscribers.ForEach(callback =>
+            GetSubscribers().ForEach(callback =>
             {
                 try
                 {
@@ -164,9 +164,17 @@ namespace Rallato.Snapshot.Server
             });
         }
 
+        private static List<ISnapshotCallback> GetSubscribers()
+        {
+            lock (subscribers)
+            {
+                return new List<ISnapshotCallback>(subscribers);
+            }
+        }
+
         private void SF_FileDone(object sender, string fileName)
         {
-            subscribers.ForEach(callback =>
+            GetSubscribers().ForEach(callback =>
             {
                 try
                 {
@@ -364,9 +372,12 @@ namespace Rallato.Snapshot.Server
                 ISnapshotCallback callback = OperationContext.Current.GetCallbackChannel<ISnapshotCallback>();
                 // The Contains check stops one channel from being added twice and then receiving
                 // duplicate notifications.
-                if (!subscribers.Contains(callback))
+                lock (subscribers)
                 {
-                    subscribers.Add(callback);
+                    if (!subscribers.Contains(callback))
+                    {
+                        subscribers.Add(callback);
+                    }
                 }
                 return true; 
             }
@@ -381,10 +392,13 @@ namespace Rallato.Snapshot.Server
             try
             {
                 ISnapshotCallback callback = OperationContext.Current.GetCallbackChannel<ISnapshotCallback>();
-                if (subscribers.Contains(callback))
+                lock (subscribers)
                 {
-                    // Removing a channel that was never subscribed still returns true.
-                    subscribers.Remove(callback);
+                    if (subscribers.Contains(callback))
+                    {
+                        // Removing a channel that was never subscribed still returns true.
+                        subscribers.Remove(callback);
+                    }
                 }
                 return true;
             }
