@@ -149,6 +149,11 @@ namespace Rallato.crPrint
 
     public void ResetAbortDlg(int NumberOfCycles, string title)
     {
+      if (InvokeRequired)
+      {
+        Invoke(new MethodInvoker(delegate { ResetAbortDlg(NumberOfCycles, title); }));
+        return;
+      }
       try
       {
         // Just set the flag if requested so OnPaint will clear the progress bar.
