@@ -127,21 +127,22 @@ namespace Rallato.crPrint
 
         public void ResetReports(crReport[] crReportArray, bool ResetToolbar)
         {
+            m_crReportArray = crReportArray;
             if (ResetToolbar)
             {
+                m_currentReportIndex = 0;
                 ultraToolbarsManager1.Tools["ComboBoxToolReports"].SharedProps.Enabled = true;
 
                 Infragistics.Win.UltraWinToolbars.ComboBoxTool comboBoxTools = (Infragistics.Win.UltraWinToolbars.ComboBoxTool)ultraToolbarsManager1.Tools["ComboBoxToolReports"];
                 comboBoxTools.ValueList.ValueListItems.Clear();
-                // Ascending sort here can make combo positions differ from array positions when
-                // names are not already in order.
-                comboBoxTools.ValueList.SortStyle = Infragistics.Win.ValueListSortStyle.Ascending;
+                // No sort here, so combo positions match array positions.
+                comboBoxTools.ValueList.SortStyle = Infragistics.Win.ValueListSortStyle.None;
                 foreach (crReport crReportz in crReportArray)
                 {
                     comboBoxTools.ValueList.ValueListItems.Add(crReportz.ReportName);
                 }
-                // Setting Text can raise ToolValueChanged; m_reportIndexChanging is reset to 0
-                // only after this, so that handler can run against the old array.
+                // Setting Text can raise ToolValueChanged; the new array is already held, so
+                // that handler runs against it.
                 comboBoxTools.Text = crReportArray[0].ReportName;
             }
 
@@ -844,10 +845,11 @@ namespace Rallato.crPrint
                         PrinterSettings printerSettings = new PrinterSettings();
                         string currentDefaultPrinterName = printerSettings.PrinterName;
 
+                        ReportClass shownReport = m_internalReport;
                         foreach (crReport report in m_crReportArray)
                         {
-                            // Printing all reports leaves m_internalReport pointing at the last
-                            // one, while the viewer keeps showing the report it had.
+                            // m_internalReport points at each report in turn and is set back to
+                            // the shown report after the loop.
                             m_internalReport = report.CrystalReport;
                             if (m_printOptionsDlg.PrinterName.Length > 0)
                             {
@@ -867,6 +869,7 @@ namespace Rallato.crPrint
                             // dialog's printer.
                             this.PrintToPrinter(selections);
                         }
+                        m_internalReport = shownReport;
 					}
 					else 
 					{
@@ -1050,11 +1053,15 @@ namespace Rallato.crPrint
                 Infragistics.Win.UltraWinToolbars.ComboBoxTool reportsTool = (Infragistics.Win.UltraWinToolbars.ComboBoxTool)ultraToolbarsManager1.Tools["ComboBoxToolReports"];
                 // The combo index is used as an index into m_crReportArray, so the list must keep
                 // the array's order; the list is not sorted in the constructor for this reason.
-                m_currentReportIndex = reportsTool.SelectedIndex;
-                m_internalReport = m_crReportArray[m_currentReportIndex].CrystalReport;
-                crystalReportViewer.ReportSource = m_internalReport;
-                crystalReportViewer.Refresh();
-                DisableToolbarButtons();
+                int selectedIndex = reportsTool.SelectedIndex;
+                if (selectedIndex > -1 && selectedIndex < m_crReportArray.Length)
+                {
+                    m_currentReportIndex = selectedIndex;
+                    m_internalReport = m_crReportArray[m_currentReportIndex].CrystalReport;
+                    crystalReportViewer.ReportSource = m_internalReport;
+                    crystalReportViewer.Refresh();
+                    DisableToolbarButtons();
+                }
                 m_reportIndexChanging--;
             }
         }
