@@ -250,6 +250,7 @@ namespace Rallato.ApptBook.API.HelperForms
                     richEditorMedAlertNotes.ReadOnly,
                     richEditorMedAlertNotes.Text);
 
+                DialogResult = DialogResult.OK;
                 Close();
             }
             catch (Exception ex)
