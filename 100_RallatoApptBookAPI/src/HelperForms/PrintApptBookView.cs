@@ -783,11 +783,15 @@ namespace Rallato.ApptBook.API.HelperForms
 			SetLineDisplay(comboBoxLine9, (byte)applyMe.ApptDisplayInfo9);
 			if (!applyMe.AllProviders)
 			{
+				m_listBoxChanging = true;
+				checkBoxAllProv.Checked = false;
 				SelectProviders(applyMe.SelectedProviders);
 			}
 			checkBoxAllProv.Checked = applyMe.AllProviders;
 			if (!applyMe.AllOperatories)
 			{
+				m_listBoxChanging = true;
+				checkBoxAllOps.Checked = false;
 				SelectOperatories(applyMe.SelectedOperatories);
 			}
 			checkBoxAllOps.Checked = applyMe.AllOperatories;
