@@ -33,8 +33,8 @@ namespace Rallato.ApptBook.API
         /// </summary>
         protected AddLogData _logDataDelegate;
         /// <summary>
-        /// Set only by AbortHandler and never cleared here, so once an abort arrives every later
-        /// run on this instance stops at the first record and rolls back.
+        /// Set by AbortHandler and cleared when a purge starts, so an abort stops only the run in
+        /// progress at the next record and rolls it back.
         /// </summary>
         private bool _abortProcess = false;
         private LifePulse Pulse { get; set; }
@@ -170,6 +170,7 @@ namespace Rallato.ApptBook.API
             {
                 // Pulse is held only while the purge runs, so the loops can call it without
                 // passing it along, and it is cleared afterwards.
+                _abortProcess = false;
                 Pulse = stillAliveCallback;
                 if (PurgeUnscheduled)
                 {
