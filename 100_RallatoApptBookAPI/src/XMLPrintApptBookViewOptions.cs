@@ -92,9 +92,9 @@ namespace Rallato.ApptBook.API
                 string selectedProviders = XMLPrintApptBookViewOptions.GetProvidersFromReg();
 
                 bool allProviders = false;
-                // Any list shorter than four characters counts as all providers. For example "0"
-                // (the default) or "12" selects all, while "12,3" does not.
-                if (selectedProviders.Length < 4)
+                // Any list shorter than four characters and without a comma counts as all providers.
+                // For example "0" (the default) or "12" selects all, while "1,2" or "12,3" does not.
+                if (selectedProviders.Length < 4 && selectedProviders.IndexOf(',') < 0)
                 {
                     allProviders = true;
                 }
@@ -102,9 +102,9 @@ namespace Rallato.ApptBook.API
                 string selectedOperatories = XMLPrintApptBookViewOptions.GetOperatoriesFromReg();
 
                 bool allOperatories = false;
-                // Same rule as for providers: an operatory list shorter than four characters, such
-                // as the default "0", means all operatories.
-                if (selectedOperatories.Length < 4)
+                // Same rule as for providers: an operatory list shorter than four characters and
+                // without a comma, such as the default "0", means all operatories.
+                if (selectedOperatories.Length < 4 && selectedOperatories.IndexOf(',') < 0)
                 {
                     allOperatories = true;
                 }
