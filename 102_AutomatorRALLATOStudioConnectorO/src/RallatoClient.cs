@@ -23,6 +23,7 @@ namespace Automator.RALLATOStudioConnector.OPPWebAPI
 		private string MessageUrl { get; set; }
 		private readonly JavaScriptSerializer _jss = new JavaScriptSerializer();
 		private readonly HttpClient _httpClient = new HttpClient();
+		private readonly HttpClient _pollClient = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
 
 		public HttpStatusCode LastHttpStatusCode { get; private set; }
 
@@ -136,8 +137,8 @@ namespace Automator.RALLATOStudioConnector.OPPWebAPI
 		{
 			Connector.Logger.LogInfo("Contacting LongPollURL");
 
-			_httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", AuthorizationToken);
-			using (var response = await _httpClient.GetAsync(url, cancellationToken))
+			_pollClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", AuthorizationToken);
+			using (var response = await _pollClient.GetAsync(url, cancellationToken))
 			{
 				response.EnsureSuccessStatusCode();
 
