@@ -159,6 +159,7 @@ namespace DocumentCenter
             {
                 _IJustTiggeredTheReload = true;
                 _document.Reload();
+                _modifiedPages = null;
                 _IJustTiggeredTheReload = false;
             }
             return true;
