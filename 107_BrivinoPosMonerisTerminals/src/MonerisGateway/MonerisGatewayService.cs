@@ -79,9 +79,12 @@ namespace Brivino.Pos.Moneris.Terminals.MonerisGateway
                 var requestDetails = BuildRequestDetails(request);
                 var gatewayReceipt = PostRequestToGateway(monerisHostDetails, requestDetails);
                 var creditCardReceipt = BuildCreditCardReceipt(gatewayReceipt);
-                // Assumes the converter always fills ApprovedReceipt; if it is null this throws
-                // and the caller gets the error response, not a partial receipt.
-                creditCardReceipt.ApprovedReceipt.TransactionType = transactionType;
+                // The converter leaves ApprovedReceipt null on an error response; that response is
+                // returned as it is, keeping its own message.
+                if (creditCardReceipt.ApprovedReceipt != null)
+                {
+                    creditCardReceipt.ApprovedReceipt.TransactionType = transactionType;
+                }
                 return creditCardReceipt;
             }
             catch (Exception ex)
