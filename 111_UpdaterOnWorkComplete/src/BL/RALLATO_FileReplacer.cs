@@ -102,11 +102,15 @@ namespace Updater_OnWorkComplete.BL
         {
             // The log is closed before the form is touched, so any later LogMessage calls on this
             // pass are dropped by a stopped writer thread.
+            if (e.Error != null)
+            {
+                this.ErrorLog(string.Format("Exception {0} encountered:\r\n{1}\r\n\r\n", e.Error.Message, e.Error.StackTrace));
+            }
             LogManager.Inst.Close();
 
             // The completion banner is shown only when nothing remains; otherwise form is cleared
             // at once, which makes Closing true right away.
-            if (!MessageService.Instance.IsSilentMode && !ufr.IsAnyInstructionsRemaining())
+            if (e.Error == null && !MessageService.Instance.IsSilentMode && !ufr.IsAnyInstructionsRemaining())
             {
                 form.SetLabel(_CompleteMsg);
                 form.FillProgressToFull();
@@ -118,7 +122,10 @@ namespace Updater_OnWorkComplete.BL
             {
                 form = null;
             }
-            RegistryHelper.Instance.ClearInstallStatusFlag();
+            if (e.Error == null && !ufr.IsAnyInstructionsRemaining())
+            {
+                RegistryHelper.Instance.ClearInstallStatusFlag();
+            }
         }
 
         void Bkgrnd_DoWork(object sender, DoWorkEventArgs e)
