@@ -279,10 +279,10 @@ namespace Updater_OnWorkComplete.BL
             WriteRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "Install", "InstallStatusFailedDt", today);
             WriteRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "Install", "InstallStatus", "Failed");
 
-            // ToString on a null result throws here if Installed Version is missing; the flags
-            // above have already been written by then.
-            var currentVersion = GetRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "General", "Installed Version").ToString();
-            var machineName = GetRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "General", "ServerMachineName").ToString();
+            // A missing Installed Version or ServerMachineName is reported as an empty string; the
+            // flags above have already been written by then.
+            var currentVersion = Convert.ToString(GetRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "General", "Installed Version"));
+            var machineName = Convert.ToString(GetRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "General", "ServerMachineName"));
             LogExt.LogMessage(this, "Sending the event UpdateManager.AutoUpdate.Error with properties [" + currentVersion + "," + targetVersion + "," + machineName + "," + packageId + "," + errorMessage + "] to Pendo.");
             PendoHelper.PublishUpdateManagerErrorToPendo(currentVersion, targetVersion, machineName, packageId, errorMessage);
         }
