@@ -50,7 +50,7 @@ namespace DrataLin.ApiLayer
         /// <param name="dest">The destination pointer.</param>
         /// <param name="src">The source pointer.</param>
         /// <param name="length">The size of the block of memory to move.</param>
-        [DllImport("Kernel32.dll", EntryPoint = "CopyMemory")]
+        [DllImport("Kernel32.dll", EntryPoint = "RtlMoveMemory")]
         static extern void CopyMemory(IntPtr dest, IntPtr src, uint length);
 
         /// <summary>
@@ -1598,13 +1598,13 @@ namespace DrataLin.ApiLayer
                 string sqlQuery = "SELECT * FROM ClioImages WHERE PatientId=@patientId AND (";
 
                 // Matches a tooth number anywhere in the comma-separated ToothNumbers column by
-                // three patterns: in the middle (,n,), at the end (,n) and at the start (n,). A
-                // column holding a single number with no commas is not matched by any of them. The
+                // four patterns: in the middle (,n,), at the end (,n), at the start (n,) and as a
+                // single number with no commas (n, the parameter @toothN). The
                 // numbers are ints concatenated into the query text, so no quoting is needed.
-                sqlQuery += "(ToothNumbers LIKE '%," + toothNumbers[0] + ",%' or ToothNumbers LIKE '%," + toothNumbers[0] + "' or ToothNumbers LIKE '" + toothNumbers[0] + ",%')";
+                sqlQuery += "(ToothNumbers LIKE '%," + toothNumbers[0] + ",%' or ToothNumbers LIKE '%," + toothNumbers[0] + "' or ToothNumbers LIKE '" + toothNumbers[0] + ",%' or ToothNumbers = @tooth0)";
                 for (int count = 1; count < toothNumbers.Count; count++)
                 {
-                    sqlQuery += "OR (ToothNumbers LIKE '%," + toothNumbers[count] + ",%' or ToothNumbers LIKE '%," + toothNumbers[count] + "' or ToothNumbers LIKE '" + toothNumbers[count] + ",%')";
+                    sqlQuery += "OR (ToothNumbers LIKE '%," + toothNumbers[count] + ",%' or ToothNumbers LIKE '%," + toothNumbers[count] + "' or ToothNumbers LIKE '" + toothNumbers[count] + ",%' or ToothNumbers = @tooth" + count + ")";
                 }
 
                 sqlQuery += ")";
@@ -1612,6 +1612,10 @@ namespace DrataLin.ApiLayer
                 using (var dataAdapter = DataAccessLayer.GetDbDataAdapter(sqlQuery))
                 {
                     DataAccessLayer.AddParameterWithValue(dataAdapter.SelectCommand.Parameters, "patientId", PatientId);
+                    for (int count = 0; count < toothNumbers.Count; count++)
+                    {
+                        DataAccessLayer.AddParameterWithValue(dataAdapter.SelectCommand.Parameters, "tooth" + count, toothNumbers[count].ToString());
+                    }
                     using (var ds = new DataSet())
                     {
                         dataAdapter.Fill(ds);
