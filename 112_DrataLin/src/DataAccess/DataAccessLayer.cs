@@ -596,8 +596,8 @@ namespace DrataLin.DataAccess
                                 throw new System.Exception("Cannot upgrade from 0.2 to 0.3");
 
                             // Minors 9 and 10 share one step, and 16 and 17 share the next. This
-                            // chain ends at the 1.0 step; the 1.x steps are not run for a 0.x
-                            // schema.
+                            // chain continues past the 1.0 step through the 1.x steps up to
+                            // 1.3.
                             case 9:
                             case 10:
                                 UpdateSchema0Point10To0Point16(command);
@@ -606,6 +606,9 @@ namespace DrataLin.DataAccess
                             case 16:
                             case 17:
                                 UpdateSchema0Point16To1Point0(command);
+                                UpdateSchema1Point0To1Point1(command);
+                                UpdateSchema1Point1To1Point2(command);
+                                UpdateSchema1Point2To1Point3(command);
                                 break;
 
                             default:
@@ -855,8 +858,9 @@ namespace DrataLin.DataAccess
                 // identifiers from FixSeeds are passed in.
                 var command = GetDbCommand("SELECT MAX(" + primaryKey + ") FROM " + table, connection);
                 connection.Open();
-                // Convert.ToInt32 throws on DBNull, which is what MAX returns for an empty table.
-                var seedIncrement = System.Convert.ToInt32(command.ExecuteScalar());
+                // MAX returns DBNull for an empty table, which is treated as a maximum of 0.
+                var maxValue = command.ExecuteScalar();
+                var seedIncrement = maxValue == null || maxValue is System.DBNull ? 0 : System.Convert.ToInt32(maxValue);
                 command = GetDbCommand("ALTER TABLE " + table + " ALTER COLUMN " + primaryKey + " INT IDENTITY(" + (seedIncrement + 1).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",1) NOT NULL", connection);
                 command.ExecuteNonQuery();
                 connection.Close();
