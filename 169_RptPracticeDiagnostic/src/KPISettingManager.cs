@@ -116,9 +116,9 @@ namespace RptPracticeDiagnostic
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 XLMGenerator gen = new XLMGenerator();
-                // Serialized to XML and encoded as ASCII. ProcessTask later reads these bytes
-                // back.
-                settingsData = ASCIIEncoding.ASCII.GetBytes(gen.ToXML(dlg.CurrentKPIOption));
+                // Serialized to XML and encoded with the system default encoding, which ProcessTask
+                // later decodes these bytes with.
+                settingsData = ASCIIEncoding.Default.GetBytes(gen.ToXML(dlg.CurrentKPIOption));
 
                 lineDescription = dlg.CurrentKPIOption.ThemeName; 
                 return true;

@@ -169,7 +169,7 @@ namespace RptPracticeDiagnostic
                 if (week.Date == day)
                     return week;
             }
-            return DefaultSchedule;
+            return null;
         }
 
         /// <summary>A worked day: its scheduled hours, and the day itself where it has any.</summary>

@@ -16,9 +16,8 @@ namespace Report.Common.ValidationRules
             if (!CanValidate)
                 return ValidationResult.ValidResult;
 
-            // Parses with the current culture, not the binding culture that the incorrect-currency
-            // rule uses.
-            if (decimal.TryParse(value?.ToString(), out var castValue))
+            // Parses as the incorrect-currency rule does, so symbols and group separators count.
+            if (decimal.TryParse(value?.ToString(), NumberStyles.Currency, cultureInfo, out var castValue))
                 if (castValue < 0)
                     return new ValidationResult(false, Resources.CurrencyValidationMessage);
             return ValidationResult.ValidResult;
