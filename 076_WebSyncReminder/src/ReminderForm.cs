@@ -251,7 +251,7 @@ namespace WebSyncReminder
             DateTime dt = DateTime.Now;
             RegistryKey Key;
 
-            Key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\Pelnero Dental Systems, Inc.\\Pelnero\\IDENT\\WebSync", true);
+            Key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Pelnero Dental Systems, Inc.\\Pelnero\\IDENT\\WebSync");
 
             // Written in the current culture's format, but the scheduler reads it back with
             // DateTime.Parse under the same culture.

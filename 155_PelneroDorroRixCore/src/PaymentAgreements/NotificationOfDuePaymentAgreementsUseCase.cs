@@ -70,6 +70,10 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         /// UI thread.
         /// </summary>
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
+            if (e.Error != null) {
+                IsBackgroundThreadComplete = true;
+                return;
+            }
             ResultCount = (int)e.Result;
             // No alert is shown when zero agreements are due.
             if (ResultCount > 0) {

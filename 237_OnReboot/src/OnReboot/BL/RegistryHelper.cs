@@ -369,10 +369,9 @@ namespace OnReboot.BL
 
             WriteRegistryObject(Registry.LocalMachine, "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\Install", "InstallStatus", "Failed");
 
-            // If either value is missing, GetRegistryObject returns null and ToString throws, so
-            // the analytics event is never sent.
-            var currentVersion = GetRegistryObject(Registry.LocalMachine, @"Software\Pelnero Dental Systems, Inc.\Pelnero\General", "Installed Version").ToString();
-            var computerName = GetRegistryObject(Registry.LocalMachine, @"Software\Pelnero Dental Systems, Inc.\Pelnero\General", "ServerMachineName").ToString();
+            // A missing value is reported as an empty string.
+            var currentVersion = Convert.ToString(GetRegistryObject(Registry.LocalMachine, @"Software\Pelnero Dental Systems, Inc.\Pelnero\General", "Installed Version"));
+            var computerName = Convert.ToString(GetRegistryObject(Registry.LocalMachine, @"Software\Pelnero Dental Systems, Inc.\Pelnero\General", "ServerMachineName"));
 
             LogExt.LogMessage(this, "Sending the event UpdateManager.AutoUpdate.Error with properties [" + currentVersion + "," + targetVersion + "," + computerName + "," + packageId + "," + errorMessage + "] to Pendo.");
 
