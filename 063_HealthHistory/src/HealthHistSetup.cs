@@ -858,11 +858,11 @@ namespace HealthHistory
         private bool CanRemove(HealthHistItemRecord rec)
         {
             Manager mgr = new Manager();
-            Connection conn = mgr.CreateConnection();
-            
             // Any patient link row, whatever its status, blocks deletion. The item can then only
             // be inactivated.
-            object objval = conn.ExecuteSQLScalarQuery("select count(*) from admin.HHLinkPat_Item where HHItemId = " + rec.Itemid.ToString());
+            object objval;
+            using (Connection conn = mgr.CreateConnection())
+                objval = conn.ExecuteSQLScalarQuery("select count(*) from admin.HHLinkPat_Item where HHItemId = " + rec.Itemid.ToString());
             // The scalar is cast directly to int, so this depends on the count coming back as a
             // 32-bit integer.
             int count = (int)objval;

@@ -23,7 +23,7 @@ namespace Pelnero.BillingStatements.UI
     {
       if (!this.Dispatcher.CheckAccess())
       {
-        method.Invoke();
+        this.Dispatcher.Invoke(method);
         return;
       }
 
