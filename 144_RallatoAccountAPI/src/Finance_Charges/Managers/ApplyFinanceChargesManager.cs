@@ -74,6 +74,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 					// ProcessTask call.
 					_logger = new StandardizedLogHandler( addLogEntryCallback );
 					_pulseDelegate = stillAliveCallback;
+					this._abortProcess = false;
 
 					returnValue = this.CreateFinanceCharge( theData );
 

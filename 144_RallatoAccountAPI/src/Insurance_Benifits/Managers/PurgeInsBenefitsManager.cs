@@ -220,6 +220,7 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
       _logger = new StandardizedLogHandler(addLogEntryCallback);
       _successString = _mLogText = DESCRIPTION;
       _ohOhOhOhStayingAliveStayingAlive = stillAliveCallback;
+      _abortRequested = false;
       DateTime purgeDate = ParseSettingsData(settingsData);
 
       bool success = PurgeBenefitsByDate(purgeDate);
@@ -245,8 +246,8 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
 
     public void AbortHandler(object sender, EventArgs e)
     {
-      // This flag is only checked between carriers and between claims. It is never reset, so once
-      // it is set, every later purge on this instance aborts.
+      // This flag is only checked between carriers and between claims. ProcessTask clears it, so
+      // an abort stops only the scheduled run in progress.
       _abortRequested = true;
     }
 

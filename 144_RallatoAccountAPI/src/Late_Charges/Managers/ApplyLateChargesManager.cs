@@ -99,6 +99,7 @@ namespace Rallato.AccountAPI.Late_Charges.Managers
 
       _logger = new StandardizedLogHandler(addLogEntryCallback);
       _pulseDelegate = stillAliveCallback;
+      _abortProcess = false;
       try
       {
         // Set out settings field again

@@ -144,6 +144,7 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
 
             // The logger is created before the try block because the catch below writes to it.
             _logger = new StandardizedLogHandler(addLogEntryCallback);
+            _abortProcess = false;
 
             try
             {
