@@ -51,6 +51,29 @@ public class AutomatorTests
         Assert.Throws<System.FormatException>(() => helper.XmlToPatient("<Patient><PatId>42</PatId></Patient>"));
     }
 
+    // Job: edit acquisition presets: every save over a preset backs it up, also when its name
+    // holds a dot, so the second backup does not collide with the first.
+    [Fact]
+    public void PresetWithADotInItsNameIsBackedUpOnEverySave()
+    {
+        string name = "Preset" + System.Guid.NewGuid().ToString("N") + " v1.2";
+        string preset = Path.Combine(Path.GetTempPath(), name + ".json");
+        string backupDir = Path.Combine(AutomatorSettings.AcquisitionPresetsPath, "Backup");
+        File.WriteAllText(preset, "{}");
+        try
+        {
+            Assert.True(AcquisitionPreset.BackupUserPreset(Logger, preset));
+            Assert.True(AcquisitionPreset.BackupUserPreset(Logger, preset));
+            Assert.True(File.Exists(Path.Combine(backupDir, name + ".bak2")));
+        }
+        finally
+        {
+            File.Delete(preset);
+            foreach (string file in Directory.GetFiles(backupDir, name.Substring(0, 38) + "*"))
+                File.Delete(file);
+        }
+    }
+
     // Job: show images for teeth: the chart's dentition and odontogram messages, as 243 sends them.
     [Fact]
     public void ChartToothMessagesAreRead()

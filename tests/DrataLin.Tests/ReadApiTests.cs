@@ -12,6 +12,8 @@ public class ReadApiTests
         Assert.Equal("1001", patient.BridgeId);
         var image = Assert.Single(BRATAVEXReadAPI.BRATAVEX_GetImagesWithTeeth(patient.PatientId, new List<int> { 3 }));
         Assert.Equal(new[] { 1, 240, 60 }, new[] { image.ImageId, image.ImageDimX, image.ImageThumbDimX });
+        // An image tagged with a single tooth (no commas) is found by it too.
+        Assert.Equal(2, Assert.Single(BRATAVEXReadAPI.BRATAVEX_GetImagesWithTeeth(patient.PatientId, new List<int> { 30 })).ImageId);
     }
 
     [Fact]

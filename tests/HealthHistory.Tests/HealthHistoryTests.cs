@@ -112,6 +112,22 @@ namespace HealthHistory.Tests
         }
 
         [Fact]
+        public void EmergencyContactOkNeedsANameAndATenDigitNumber()
+        {
+            using (var form = new AddEditEmergencyContact())
+            {
+                form.Show();
+                var ok = Find<Button>(form, "OkBtn");
+                Find<TextBox>(form, "PhoneTB").Text = "5551234567";
+                Assert.False(ok.Enabled);
+                Find<TextBox>(form, "FirstTB").Text = "Ed Histori";
+                Assert.True(ok.Enabled);
+                Find<TextBox>(form, "FirstTB").Text = "";
+                Assert.False(ok.Enabled);
+            }
+        }
+
+        [Fact]
         public void ReportPrintsAtLeastOnePage()
         {
             var model = new HHFormViewModel { CurrentPatient = new Patient(_patId) };
@@ -147,7 +163,24 @@ namespace HealthHistory.Tests
         [Fact]
         public void PharmacyChosenFromTheListIsLinkedToThePatient()
         {
-            var pharmacy = new eDexContact { ContactCategoryID = ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.Pharmacies), CompanyName = "Corner Drugs " + _patId, ContactName = "Corner Drugs " + _patId, LocationNote = "Main St" };
+            ClickOnPharmacy("Corner Drugs ", "OkBtn", pharmacy =>
+            {
+                var model = new HHFormViewModel { CurrentPatient = new Patient(_patId) };
+                Assert.Equal("Corner Drugs " + _patId, model.PharmacyName);
+                Assert.Equal("Main St", model.PharmacyLocation);
+            });
+        }
+
+        [Fact]
+        public void RemovedPharmacyIsDeleted()
+        {
+            ClickOnPharmacy("Closed Drugs ", "RemoveBtn", pharmacy =>
+                Assert.DoesNotContain(eDexContact.LoadAllByCategoryID(pharmacy.ContactCategoryID), c => c.ContactID == pharmacy.ContactID));
+        }
+
+        private void ClickOnPharmacy(string name, string button, Action<eDexContact> check)
+        {
+            var pharmacy = new eDexContact { ContactCategoryID = ContactCategory.GeCategoryIDFromReserveType(ECategoryReservedType.Pharmacies), CompanyName = name + _patId, ContactName = name + _patId, LocationNote = "Main St" };
             Assert.True(pharmacy.Save(null));
             try
             {
@@ -157,11 +190,9 @@ namespace HealthHistory.Tests
                     var list = Find<Rallato.Controls.Welvavel.WelvavelControl>(form, "PharmacyWelvavelCtrl");
                     list.SelectedObject = list.Objects.Cast<eDexContact>().Single(c => c.ContactID == pharmacy.ContactID);
                     Application.RaiseIdle(EventArgs.Empty);
-                    Find<Button>(form, "OkBtn").PerformClick();
+                    Find<Button>(form, button).PerformClick();
                 }
-                var model = new HHFormViewModel { CurrentPatient = new Patient(_patId) };
-                Assert.Equal("Corner Drugs " + _patId, model.PharmacyName);
-                Assert.Equal("Main St", model.PharmacyLocation);
+                check(pharmacy);
             }
             finally { pharmacy.Delete(null); }
         }

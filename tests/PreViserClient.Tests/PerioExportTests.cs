@@ -27,13 +27,14 @@ public class PerioExportTests
     }
 
     [Fact]
-    public void LineWithoutTagStopsTheLoad()
+    public void LineWithoutTagIsSkipped()
     {
         var type = Type.GetType("PreViserClient.PreViserClientPgm, PreViserClient");
+        var pgm = Activator.CreateInstance(type, true);
         string file = Path.GetTempFileName();
-        File.WriteAllText(file, "no tag here\n");
-        var ex = Assert.Throws<TargetInvocationException>(() => type.GetMethod("LoadPreViserPerioData").Invoke(Activator.CreateInstance(type, true), new object[] { file }));
+        File.WriteAllText(file, "no tag here\n\n<patID>42</patID>\n");
+        type.GetMethod("LoadPreViserPerioData").Invoke(pgm, new object[] { file });
         File.Delete(file);
-        Assert.IsType<ArgumentOutOfRangeException>(ex.InnerException);
+        Assert.Equal("42", type.GetField("patID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pgm));
     }
 }

@@ -174,6 +174,25 @@ namespace Rallato.ApptBook.API.Tests
         }
 
         [Fact]
+        public void AnAbortStopsOnlyThePurgeInProgress()
+        {
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES (?, 1, ?, 0)", _id, DateTime.Today.AddYears(-30));
+            try
+            {
+                var manager = new PurgeAppointmentManager();
+                ((IAbortableRecurringTaskManager)manager).AbortHandler(null, EventArgs.Empty);
+                // The next scheduled run on the same manager purges as usual.
+                Assert.True(manager.ProcessTask(new PurgeApptData { PurgeAppointments = true, UnitValue = 29, UnitOffset = ERelativeDateOffset.Years }, (level, message) => { }, null));
+                using (var con = Rallato.Persist.Core.Manager.GetNewConnection())
+                    Assert.Equal(0L, Convert.ToInt64(con.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.appt WHERE apptid = ?", Parameters(_id))));
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.appt WHERE apptid = ?", _id);
+            }
+        }
+
+        [Fact]
         public void BatchQueuesTheAppointmentBookViewForTheBatchProcessor()
         {
             int last = EntityCollection<ReportApptRecord>.LoadAll().Select(r => r.RptId).DefaultIfEmpty(0).Max();

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using Rallato.Common.Controls.Core;
 using Rallato.Common.RecurringTasks;
 using Rallato.Controls.Core.List;
+using Rallato.Controls.Core.Panels;
+using Rallato.Controls.Core.Panels.Wizard;
 using Rallato.Controls.Core.Range;
 using Rallato.Controls.Core.Text;
 using Rallato.Controls.Welvavel;
@@ -27,6 +29,12 @@ namespace Rallato.Controls.Core.Tests
         public string ColumnName { get { return "Operatory"; } }
         public string AspectName { get { return "Name"; } }
         public string IdentiferName { get { return "OpId"; } }
+    }
+
+    public class NavigationLog : WizardPageUserControl
+    {
+        public readonly List<string> Calls = new List<string>();
+        public override void OnNavigatedFrom(IWizardPage page) { Calls.Add("from"); base.OnNavigatedFrom(page); }
     }
 
     public class TestTwoLists : TwoListControl
@@ -124,6 +132,46 @@ namespace Rallato.Controls.Core.Tests
             money.Controls[0].Text = "150";
             Assert.Equal(100m, money.Value);
             Assert.Equal(new[] { 42.5m, 100m }, typed);
+        }
+
+        [Fact]
+        public void WizardPageAssignedAsCurrentKeepsItsContextAndThePageLeftIsTold()
+        {
+            var wizard = Add(new WizardControl());
+            var first = new WizardPage { Title = "First", Content = new NavigationLog() };
+            var second = new WizardPage { Title = "Second", Content = new NavigationLog() };
+            wizard.Pages.Add(first);
+            wizard.Pages.Add(second);
+            wizard.CurrentPage = first;
+            ((NavigationLog)first.Content).Calls.Clear();
+
+            var context = new object();
+            second.DataContext = context;
+            wizard.CurrentPage = second;
+
+            Assert.Same(context, second.DataContext);
+            Assert.Equal(new[] { "from" }, ((NavigationLog)first.Content).Calls);
+        }
+
+        [Fact]
+        public void AmountsTypedUnderACommaCultureKeepTheirDecimals()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var number = Add(new DecimalControl());
+                number.Controls[0].Text = "1,5";
+                Assert.Equal(1.5m, number.Value);
+
+                var money = Add(new MoneyControl());
+                money.Controls[0].Text = "42.5";
+                Assert.Equal(42.5m, money.Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -3,10 +3,14 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Rallato.Common.Documents;
+using Rallato.Common.Security;
 using Rallato.Document.CommonUtils.CaptureDevices;
+using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.Export;
 using Rallato.Document.CommonUtils.Import;
+using Rallato.Document.CommonUtils.Settings;
 using Rallato.POAssist;
 using Rallato.POAssist.Documents;
 using Xunit;
@@ -135,6 +139,36 @@ namespace Rallato.Document.CommonUtils.Tests
 
             var empty = new DCDocument(new Rallato.PORep.Documents.DCDocumentRecord { DocumentFormat = EDocumentFormat.Image });
             Assert.Equal((int)EEformRes.rNO_DATA, Exporter.SaveToFileForEAttachment(exportDir, "none", empty, 80, 60));
+        }
+
+        [Fact]
+        public void PasteUnderTheImageRestrictionTakesOnlyTheImageFiles()
+        {
+            string text = Path.Combine(_dir, "note.txt");
+            File.WriteAllText(text, "note");
+            var files = new System.Collections.Specialized.StringCollection { Png("paste.png", Color.Red), text };
+            Clipboard.SetFileDropList(files);
+            var clipboard = new ClipboardCapture { CheckRightRestriction = (EPermission)(-1), AllowMultipleSelection = true };
+            List<CapturedDocument> pasted = null;
+            clipboard.DocumentsAcquiredHandler += (device, documents) => pasted = documents;
+
+            clipboard.DoDeviceAcquire();
+
+            Assert.Equal(EDocumentFormat.Image, pasted.Single().EDocumentFormat);
+        }
+
+        [Fact]
+        public void EnterOnANamedZoomKeepsIt()
+        {
+            using (var zoom = new PreviewZoomCombo())
+            {
+                zoom.SelectedPreviewZoom = new ZoomPreviewFactor(EZoomPreviewType.WholeDocument);
+                ComboBox combo = zoom.Controls.OfType<ComboBox>().Single();
+                typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(combo, new object[] { new KeyEventArgs(Keys.Enter) });
+
+                Assert.Equal(new ZoomPreviewFactor(EZoomPreviewType.WholeDocument).ToString(), combo.Text);
+            }
         }
 
         private class DCDocumentRecordProbe

@@ -61,6 +61,15 @@ namespace Rallato.Questionnaire.Tests
         }
 
         [Fact]
+        public void QuestionsRemovedFromASavedFormStayRemoved()
+        {
+            Questionnaire form = SavedForm(EQResponseType.YesNo, EQResponseType.NoteText);
+            form.Questions.Clear();
+            form.Save();
+            Assert.Empty(new Questionnaire(form.UniqueId).Questions);
+        }
+
+        [Fact]
         public void ResponseSetRoundTripsThroughJson()
         {
             ResponseSet blank = ResponseSet.CreateBlankResponseSet(SavedForm(EQResponseType.YesNo, EQResponseType.ShortText));

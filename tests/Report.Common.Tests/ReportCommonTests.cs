@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Rallato.Common.Progress;
@@ -61,6 +62,15 @@ namespace Report.Common.Tests
             Assert.Contains("labels: ['Cash','Check']", chart.Script);
             Assert.Contains("120.5", chart.Script);
             Assert.DoesNotContain("/*#", chart.Script);
+        }
+
+        [Fact]
+        public void BarChartTakesAnEmptyLaterSeries()
+        {
+            var data = new List<IEnumerable> { new object[] { 120.5m, 80m }, new object[0] };
+            var chart = new BarChartDataBuilder().Build("Payments by type", new[] { "Cash", "Check" }, data, BarChartOptions.Default);
+
+            Assert.Contains("120.5", chart.Script);
         }
 
         /// <summary>

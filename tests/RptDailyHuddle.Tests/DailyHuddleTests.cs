@@ -114,6 +114,17 @@ namespace RptDailyHuddle.Tests
         }
 
         [Fact]
+        public void CopiedOptionsKeepTheSavedSectionOrder()
+        {
+            HuddleOptions options = f.Options();
+            options.SectionsAndOrderSavedOrder.Reverse();
+            options.SectionsAndOrderCheckState[0] = false;
+            HuddleOptions copy = options.Copy();
+            Assert.Equal(options.SectionsAndOrderSavedOrder, copy.SectionsAndOrderSavedOrder);
+            Assert.Equal(options.SectionsAndOrderCheckState, copy.SectionsAndOrderCheckState);
+        }
+
+        [Fact]
         public void CoverPageSummarisesThePracticeAndTheChosenOptions()
         {
             DataRow cover = Rows(new CoverPageFormatter(f.Data).m_coverPageDataSet, "MainDataTable").Single();

@@ -101,8 +101,8 @@ namespace WebSyncReminder.Tests
             DueDaily();
             Set(@"IDENT\WebSync", "Interval", 24);
             Set(@"IDENT\WebSync", "LastDone", DateTime.Now.AddDays(-2).ToString());
-            // Inside the 24-hour interval, yet on an earlier day: a run from today counts as one that may still be going.
-            DateTime lastRun = DateTime.Today.AddMinutes(-1);
+            // Inside the 24-hour interval, yet over an hour ago: a run from the last hour counts as one that may still be going.
+            DateTime lastRun = DateTime.Now.AddHours(-2);
             File.AppendAllText(folder + "RallatoData.inf", "[WebSync]\nLastRun=" + lastRun.ToString("MM/dd/yyyy HH:mm:ss") + " FRONTDESK\n");
             string warning = null;
 
