@@ -117,6 +117,29 @@ namespace Rallato.Security.Tests
         }
 
         [Fact]
+        public void EscapeInTheDirectoryUserCellKeepsTheName()
+        {
+            var vm = new ActiveDirectoryManageViewModel(new Invoker(), new ActiveDirectoryDao(new ConnectionDao()), new NoCaptcha(), new ActiveDirectoryParser(), new ActiveDirectoryFeatureFlipper());
+            var bo = vm.UserList.Single(u => u.ProviderId == "ZS2");
+            using (var form = new Form())
+            {
+                var control = new ActiveDirectoryManageControl { Dock = DockStyle.Fill };
+                form.Controls.Add(control);
+                control.Bind(vm);
+                form.Show();
+                var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+                var list = (Rallato.Controls.Welvavel.WelvavelControl)typeof(ActiveDirectoryManageControl).GetField("welvavelControlUsers", flags).GetValue(control);
+                var column = (Rallato.Controls.Welvavel.OLVColumn)typeof(ActiveDirectoryManageControl).GetField("columnExternal", flags).GetValue(control);
+                list.SelectedObject = bo;
+                list.EditSubItem(list.SelectedItems[0], list.Columns.IndexOf(column));
+                list.Controls.OfType<TextBox>().Single().Text = "someone";
+                list.FinishCellEdit(true);
+                Assert.Equal("jdoe", bo.ExternalName);
+                Assert.False(vm.IsChanged);
+            }
+        }
+
+        [Fact]
         public void PermissionTemplateIsTickedSavedAndReloaded()
         {
             var manager = new ThemeManager(new ThemeDataAccess(), Key);

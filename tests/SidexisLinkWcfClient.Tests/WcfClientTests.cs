@@ -5,6 +5,10 @@ using Xunit;
 
 public class WcfClientTests
 {
+    public interface IMedia { void List(); }
+    public interface IImages { void Count(); }
+    public interface IService : IMedia, IImages { }
+
     private static string Run(string url, string mediaList)
     {
         var file = Path.GetTempFileName();
@@ -29,5 +33,13 @@ public class WcfClientTests
             Assert.Contains("\"ImageNumber\":0", output);
             Assert.Equal("", Run(sidexis.MediaServiceUrl, "{\"MediaInfos\":[{\"Id\":\"not-a-guid_1\"}]}"));
         }
+    }
+
+    [Fact]
+    public void FindsTheMethodsOfEveryInheritedInterface()
+    {
+        var resolver = new LockingClient.WcfHelper.MethodResolver();
+        Assert.NotNull(resolver.FindMethod(typeof(IService), "List"));
+        Assert.NotNull(resolver.FindMethod(typeof(IService), "Count"));
     }
 }

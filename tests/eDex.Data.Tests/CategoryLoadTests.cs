@@ -1,5 +1,9 @@
 using System.Data.Odbc;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using eDex;
+using eDex.Controls;
 using eDex.DataRecords;
 using Rallato.Common.eDexEntities;
 using Rallato.POAssist.eDexEntities;
@@ -43,6 +47,29 @@ public class CategoryLoadTests
         {
             Sql("DELETE FROM admin.v_edexcontacts WHERE contactid = 943143");
             Sql("DELETE FROM admin.edex_categories WHERE contactcategoryid = 943143");
+        }
+    }
+
+    [Fact]
+    public void CategoryEditorReloadsTheEditableCategories()
+    {
+        Sql("DELETE FROM admin.edex_categories WHERE contactcategoryid IN (943144, 943145)");
+        PelneroConnection.GetPelneroConnection();
+        using (var control = new ContactCategoryControl())
+        {
+            control.Setup(new Filter());
+            Sql("INSERT INTO admin.edex_categories (contactcategoryid, description, reservetype, includeinsearches) VALUES (943144, 'Florists', 0, true), (943145, 'Unsorted', -1, false)");
+            try
+            {
+                typeof(ContactCategoryControl).GetMethod("RefreshCategories", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, null);
+                var names = ((ListBox)control.Controls.Find("listBox1", true).Single()).Items.Cast<IRallatoContactCategory>().Select(c => c.Description).ToList();
+                Assert.Contains("Florists", names);
+                Assert.DoesNotContain("Unsorted", names);
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.edex_categories WHERE contactcategoryid IN (943144, 943145)");
+            }
         }
     }
 }
