@@ -139,6 +139,34 @@ namespace InsuranceCoverage.Tests
             Assert.Equal("Basic", Assert.Single(service.GetCoverageTableEntries(Carrier, true)).Category);
         }
 
+        class Invoker : Brivino.Gui.Mvvm.IInvoker
+        {
+            public void ExecuteOrInvoke(Action method) { method(); }
+        }
+
+        [Fact]
+        public void EscapeInTheCoPayCellKeepsTheCoverageUnchanged()
+        {
+            Service().SaveCoverageTableEntries(Carrier, new List<CoverageModel> { new CoverageModel { BeginProc = "D2000", EndProc = "D2999", Category = "Basic", CoveragePercent = 80, CoPay = 10m } }, DateTime.Now, false);
+            var vm = new InsuranceCoverage.ViewModels.CoverageViewModel(new Invoker(), Service(), Carrier, true, false);
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var control = new CoverageTableControl { Dock = System.Windows.Forms.DockStyle.Fill };
+                form.Controls.Add(control);
+                control.Bind(vm);
+                form.Show();
+                vm.IsDirty = false;
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var list = (Rallato.Controls.Welvavel.WelvavelControl)typeof(CoverageTableControl).GetField("welvavelControl", flags).GetValue(control);
+                var column = (Rallato.Controls.Welvavel.OLVColumn)typeof(CoverageTableControl).GetField("CoPayCol", flags).GetValue(control);
+                list.EditSubItem(list.GetItemFromObject(vm.CoverageRecords[0]), list.Columns.IndexOf(column));
+                list.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = "25";
+                list.FinishCellEdit(true);
+                Assert.Equal(10m, vm.CoverageRecords[0].CoPay);
+                Assert.False(vm.IsDirty);
+            }
+        }
+
         [Fact]
         public void ParticipatingProvidersAreSavedWithTheCarriersFlag()
         {

@@ -112,7 +112,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
         {
             if (e.Control is ComboBox)
             {
-                if ((e.Control as ComboBox).SelectedItem != null)
+                if (!e.Cancel && (e.Control as ComboBox).SelectedItem != null)
                 {
                     DCDocumentCategory category = e.RowObject as DCDocumentCategory;
                     var original = category.ClaimAttachmentRequirement;

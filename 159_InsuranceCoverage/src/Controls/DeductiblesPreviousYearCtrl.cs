@@ -396,7 +396,7 @@ namespace InsuranceCoverage.Controls
 
         protected virtual void previousYearDeductiblesWelvavelControl_CellEditFinished(object sender, CellEditEventArgs e)
         {
-            if (sender == null || e == null)
+            if (sender == null || e == null || e.Cancel)
                 return;
 
             // The selected row, not the edited cell's row, is passed to AddItem before

@@ -152,8 +152,8 @@ namespace InsuranceCoverage.Controls
 
         /// <summary>
         /// Assumes the editor is the combo box; a TextBox editor would throw at this cast. The
-        /// target is applied only when something is selected, and only when its TargetType is 0 or
-        /// it has a non-blank name.
+        /// target is applied only when the edit is not cancelled and something is selected, and only
+        /// when its TargetType is 0 or it has a non-blank name.
         /// </summary>
         private void welvavelControl1_CellEditFinishing(object sender, CellEditEventArgs e)
         {
@@ -166,7 +166,7 @@ namespace InsuranceCoverage.Controls
                 newMigrationTarget = IsDeductibles ? ViewModel.DeductibleOptions[combo.SelectedIndex] : ViewModel.MaximumOptions[combo.SelectedIndex];
             }
             
-            if (newMigrationTarget != null)
+            if (newMigrationTarget != null && !e.Cancel)
             {
                 if (newMigrationTarget.TargetType == 0 || !string.IsNullOrWhiteSpace(newMigrationTarget.Name))
                 {

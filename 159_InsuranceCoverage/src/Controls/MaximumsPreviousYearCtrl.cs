@@ -153,7 +153,7 @@ namespace InsuranceCoverage.Controls
         /// </summary>
         protected override void previousYearDeductiblesWelvavelControl_CellEditFinished(object sender, CellEditEventArgs e)
         {
-            if (sender == null || e == null)
+            if (sender == null || e == null || e.Cancel)
                 return;
 
             _viewModel.AddItem(_viewModel.SelectedPreviousYearMaximum);

@@ -256,6 +256,7 @@ namespace InsuranceCoverage.Views
 
         private void WelvavelControl_CellEditFinishing(object sender, CellEditEventArgs e)
         {
+            if (e.Cancel) return;
             var cellEditArgs = e;
             switch (cellEditArgs.Column.AspectName)
             {

@@ -316,6 +316,10 @@ namespace InsuranceCoverage.Views
 
 		private void welvavelControl_CellEditFinishing(object sender, CellEditEventArgs e)
 		{
+			if (e.Cancel)
+			{
+				return;
+			}
 			var cellEditArgs = e;
 			var exception = (InsException) e.RowObject;
 

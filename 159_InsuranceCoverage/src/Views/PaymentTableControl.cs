@@ -464,7 +464,7 @@ namespace InsuranceCoverage.Views
         /// <param name="e">Event arguments</param>
         private void WelvavelControl_CellEditFinishing(object sender, CellEditEventArgs e)
         {
-            if(sender != null && e != null)
+            if(sender != null && e != null && !e.Cancel)
             {
                 if(e.Column == olvColumnAdaCode)
                 {
