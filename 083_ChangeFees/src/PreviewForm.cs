@@ -113,39 +113,39 @@ namespace ChangeFees
             PreviewListview.BeginUpdate();
             try
             {
-            PreviewListview.Items.Clear();      // must clear list view first
+                PreviewListview.Items.Clear();      // must clear list view first
 
-            if (columnNumber == 0) return;      // 0th index in the listview container is <none>
+                if (columnNumber == 0) return;      // 0th index in the listview container is <none>
 
-            ListViewItem item = null;           // declare the variable for a listview item
+                ListViewItem item = null;           // declare the variable for a listview item
 
-            var procs = (m_ProcLists == null) ? m_DbData.GetAllFeeInfo()
-                    .Join(m_feeInfo, feeSchedItem => feeSchedItem.ProcCodeId, txtFeeInfo => txtFeeInfo.ProcCodeId,
-                                (feeSchedItem, txtFeeInfo) => new JoinResult(feeSchedItem.ADACode, feeSchedItem.GetFee((short)FeeSchedId), txtFeeInfo.Fees[columnNumber]))
-                : m_ProcLists[FeeSchedId];
+                var procs = (m_ProcLists == null) ? m_DbData.GetAllFeeInfo()
+                        .Join(m_feeInfo, feeSchedItem => feeSchedItem.ProcCodeId, txtFeeInfo => txtFeeInfo.ProcCodeId,
+                                    (feeSchedItem, txtFeeInfo) => new JoinResult(feeSchedItem.ADACode, feeSchedItem.GetFee((short)FeeSchedId), txtFeeInfo.Fees[columnNumber]))
+                    : m_ProcLists[FeeSchedId];
 
 
 
-            foreach (JoinResult info in procs) // loop through all the joined procedure fee items
-            {
-                string afterValue;
-                if (info.AfterFee >= 0) // we want to use the fee value from the text file fee schedule
-                    afterValue = info.AfterFee.ToString("C");
-                else
-                    afterValue = info.BeforeFee.ToString("C"); // just print out the before value to the display for copying.
+                foreach (JoinResult info in procs) // loop through all the joined procedure fee items
+                {
+                    string afterValue;
+                    if (info.AfterFee >= 0) // we want to use the fee value from the text file fee schedule
+                        afterValue = info.AfterFee.ToString("C");
+                    else
+                        afterValue = info.BeforeFee.ToString("C"); // just print out the before value to the display for copying.
 
-                item = new ListViewItem(new string[] { info.ADACode, info.BeforeFee.ToString("C"), afterValue });
+                    item = new ListViewItem(new string[] { info.ADACode, info.BeforeFee.ToString("C"), afterValue });
 
-                PreviewListview.Items.Add(item);     // add item to list view
-                FeeCount++;
-            }
+                    PreviewListview.Items.Add(item);     // add item to list view
+                    FeeCount++;
+                }
 
-            if (FeeCount > 0)
-                PreviewListview.Items[k].Selected = true; // select the first element
+                if (FeeCount > 0)
+                    PreviewListview.Items[k].Selected = true; // select the first element
             }
             finally
             {
-            PreviewListview.EndUpdate();
+                PreviewListview.EndUpdate();
             }
         }
 

@@ -252,18 +252,18 @@ namespace ServerAdmin
       {
          try
          {
-         this.snapshotProxy.CreateProxy();
-         (this.snapshotProxy.Proxy as System.ServiceModel.IClientChannel).OperationTimeout = new TimeSpan( 0, 5, 0 );
+            this.snapshotProxy.CreateProxy();
+            (this.snapshotProxy.Proxy as System.ServiceModel.IClientChannel).OperationTimeout = new TimeSpan( 0, 5, 0 );
 
-         // Subscribing before the request lets progress callbacks made during the call reach this
-         // window.
-         this.snapshotProxy.Proxy.Subscribe();
-         if( this.progType == ProgressType.Export )
-            this.PerformExport();
-         else if( this.progType == ProgressType.Restore )
-            this.PerformRestore();
+            // Subscribing before the request lets progress callbacks made during the call reach this
+            // window.
+            this.snapshotProxy.Proxy.Subscribe();
+            if( this.progType == ProgressType.Export )
+               this.PerformExport();
+            else if( this.progType == ProgressType.Restore )
+               this.PerformRestore();
 
-         this.snapshotProxy.Proxy.Unsubscribe();
+            this.snapshotProxy.Proxy.Unsubscribe();
          }
          finally
          {

@@ -258,19 +258,11 @@ namespace Rallato.Questionnaire.Conversions
 
         #endregion
 
+        // The page sizes are PdfPageSize's static members of the same names (Letter, Legal, A4, ...);
+        // a size it does not have gives Letter.
         private static PdfPageSize GetPdfPageSize(string name)
         {
-            FieldInfo field = typeof(PdfPageSize).GetField(name, BindingFlags.Public | BindingFlags.Static);
-            if (field != null && field.FieldType == typeof(PdfPageSize))
-            {
-                return (PdfPageSize)field.GetValue(null);
-            }
-            PropertyInfo prop = typeof(PdfPageSize).GetProperty(name, BindingFlags.Public | BindingFlags.Static);
-            if (prop != null && prop.PropertyType == typeof(PdfPageSize))
-            {
-                return (PdfPageSize)prop.GetValue(null, null);
-            }
-            return PdfPageSize.Letter;
+            return typeof(PdfPageSize).GetField(name, BindingFlags.Public | BindingFlags.Static)?.GetValue(null) as PdfPageSize ?? PdfPageSize.Letter;
         }
 
         public bool Convert(HTMLToPDFObject pdfObject, out byte[] pdfData, ref int pdfDataLen)

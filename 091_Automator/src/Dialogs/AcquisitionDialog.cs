@@ -163,20 +163,7 @@ namespace Automator.Dialogs
 
             if (preset == null)
             {
-                textBoxPreset.Text = string.Empty;
-                comboBoxConnector.SelectedIndex = -1;
-                textBoxCodes.Text = string.Empty;
-                checkBoxDoNotPost.Checked = false;
-                checkBoxDoNotApply.Checked = false;
-                checkBoxDoNotBill.Checked = false;
-                comboBoxProvider.SelectedIndex = -1;
-                comboBoxConnector.Enabled = false;
-                checkBoxDoNotPost.Enabled = false;
-                checkBoxDoNotApply.Enabled = false;
-                checkBoxDoNotBill.Enabled = false;
-                comboBoxProvider.Enabled = false;
-                checkBoxCreateVALDETIACase.Checked = checkBoxCreateVALDETIACase.Visible = false;
-                buttonAcquire.Enabled = false;
+                ClearPresetFields();
             }
             else
             {
@@ -240,14 +227,7 @@ namespace Automator.Dialogs
                 {
                     Utility.MessageBox.Show(Resources.StringAcquisitionNotSupportedError, Resources.StringError, this);
                     treeViewPresets.SelectedNode = null;
-                    textBoxPreset.Text = string.Empty;
-                    textBoxCodes.Text = string.Empty;
-                    checkBoxDoNotPost.Checked = checkBoxDoNotApply.Checked = checkBoxDoNotBill.Checked = false;
-                    checkBoxDoNotPost.Enabled = checkBoxDoNotApply.Enabled = checkBoxDoNotBill.Enabled = false;
-                    comboBoxProvider.SelectedIndex = -1;
-                    comboBoxConnector.Enabled = comboBoxProvider.Enabled = false;
-                    checkBoxCreateVALDETIACase.Checked = checkBoxCreateVALDETIACase.Visible = false;
-                    buttonAcquire.Enabled = false;
+                    ClearPresetFields();
                     _updatingCheckboxes = false;
                     return;
                 }
@@ -281,6 +261,24 @@ namespace Automator.Dialogs
             }
 
             _updatingCheckboxes = false;
+        }
+
+        private void ClearPresetFields()
+        {
+            textBoxPreset.Text = string.Empty;
+            comboBoxConnector.SelectedIndex = -1;
+            textBoxCodes.Text = string.Empty;
+            checkBoxDoNotPost.Checked = false;
+            checkBoxDoNotApply.Checked = false;
+            checkBoxDoNotBill.Checked = false;
+            comboBoxProvider.SelectedIndex = -1;
+            comboBoxConnector.Enabled = false;
+            checkBoxDoNotPost.Enabled = false;
+            checkBoxDoNotApply.Enabled = false;
+            checkBoxDoNotBill.Enabled = false;
+            comboBoxProvider.Enabled = false;
+            checkBoxCreateVALDETIACase.Checked = checkBoxCreateVALDETIACase.Visible = false;
+            buttonAcquire.Enabled = false;
         }
 
         private void UpdateCheckBoxesForPremierConnector()
