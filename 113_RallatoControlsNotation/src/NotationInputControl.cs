@@ -89,8 +89,8 @@ namespace Rallato.Controls.Notation
                         System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.InvokeMethod,
                         null, Parent, new object[] { newMouseEvent });
 
-                    // Repaints the overlay after the parent has handled the event.
-                    Invalidate();
+                    // Repaints the parent area beneath the overlay, and the overlay, after the parent has handled the event.
+                    InvalidateEx();
                 }
             }
         }
