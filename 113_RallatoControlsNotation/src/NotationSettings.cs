@@ -43,7 +43,7 @@ namespace Rallato.Controls.Notation
         private InkSettings [] penThickness = new InkSettings[4];
         private InkSettings [] penTips = new InkSettings[2];
         /// <summary>
-        /// Not assigned in this class, so WriteInkSettings writes its default of 0.
+        /// Read from settings in the constructor, so WriteInkSettings writes back the stored selections.
         /// </summary>
         private readonly int m_CurrentlySelectedPen;
         private readonly int m_CurrentlySelectedHighlighter;
@@ -111,6 +111,10 @@ namespace Rallato.Controls.Notation
             inkHighlightDefinitions[2] = "INKHLDEF3";
             inkHighlightDefinitions[3] = "INKHLDEF4";
             inkHighlightDefinitions[4] = "INKHLDEF5";
+
+            m_CurrentlySelectedPen = Convert.ToInt32(RegFuncs.GetAppSettingsString("NOTATION", "CurSelPen", "0"));
+            m_CurrentlySelectedHighlighter = Convert.ToInt32(RegFuncs.GetAppSettingsString("NOTATION", "CurSelHL", "0"));
+            m_CurrentlySelectedEraser = Convert.ToInt32(RegFuncs.GetAppSettingsString("NOTATION", "CurSelEraser", "0"));
 
             // set the pen thickness
             penThickness[0] = new InkSettings("Fine", 0);
