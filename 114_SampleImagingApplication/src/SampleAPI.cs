@@ -800,6 +800,13 @@ namespace Sample_Imaging_Application
                         },
                         "IntraoralXray", DateTime.UtcNow, Resources.BITE_VIEWSET, true);
                     SampleAssets.Add(viewset);
+
+                    // signal acquisition
+                    AcquisitionOccurred?.Invoke(null, new SampleAcquisition
+                                              {
+                                                  Filename = Path.GetFileNameWithoutExtension(files[0]),
+                                                  Guid = viewset.InternalId
+                                              });
                 }
             }
             catch
