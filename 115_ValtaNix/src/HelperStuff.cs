@@ -291,14 +291,15 @@ namespace ValtaNix
 			int result = 0;
 			try
 			{
+				// A non-numeric idBuff throws here and the method returns 0.
+				int refId = int.Parse(idBuff);
 				Connection obj = new Manager().CreateConnection();
 				obj.Open();
 				IDbCommand cmd = obj.CreateCommand();
 				cmd.CommandText = "select refid from admin.referral where refid = ? and reftype = ?";
 				IDbDataParameter val = null;
 				val = cmd.CreateParameter();
-				// A non-numeric idBuff throws here and the method returns 0.
-				val.Value = (object)int.Parse(idBuff);
+				val.Value = (object)refId;
 				cmd.Parameters.Add((object)val);
 				val = cmd.CreateParameter();
 				val.Value = (object)refType;
@@ -323,14 +324,15 @@ namespace ValtaNix
 			int result = 0;
 			try
 			{
+				// A non-numeric idBuff throws here and the method returns 0.
+				int insId = int.Parse(idBuff);
 				Connection obj = new Manager().CreateConnection();
 				obj.Open();
 				IDbCommand cmd = obj.CreateCommand();
 				cmd.CommandText = "select insid from admin.inscarrier where insid = ? and insflag = ?";
 				IDbDataParameter val = null;
 				val = cmd.CreateParameter();
-				// A non-numeric idBuff throws here and the method returns 0.
-				val.Value = (object)int.Parse(idBuff);
+				val.Value = (object)insId;
 				cmd.Parameters.Add((object)val);
 				val = cmd.CreateParameter();
 				val.Value = (object)insType;
