@@ -52,12 +52,17 @@ namespace ClaimsManager.UI
 		private PelneroModulesButtonBar.PelneroModulesButtonBar personalInformationButtonBar;
 
 		private ClaimsManagerViewModel vm;
+
+		private EventHandler displayDateStartChanged;
+
+		private EventHandler displayDateEndChanged;
         #endregion
 
         public ClaimsManagerView ()
 		{
 			InitializeComponent();
 			Loaded += OnLoaded;
+			Closed += OnClosed;
 		}
 
 		public static double GetColumnDefaultWidth(DependencyObject obj)
@@ -119,14 +124,16 @@ namespace ClaimsManager.UI
 			AddBlackoutEndDates();
 			// The picker's display range can change after load, so blackouts are reapplied
 			// whenever either end moves.
-			DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateStartProperty, typeof(DateRangePicker)).AddValueChanged(ClaimsDateRangePicker, delegate
+			displayDateStartChanged = delegate
 			{
 				AddBlackoutStartDates();
-			});
-			DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateEndProperty, typeof(DateRangePicker)).AddValueChanged(ClaimsDateRangePicker, delegate
+			};
+			displayDateEndChanged = delegate
 			{
 				AddBlackoutEndDates();
-			});
+			};
+			DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateStartProperty, typeof(DateRangePicker)).AddValueChanged(ClaimsDateRangePicker, displayDateStartChanged);
+			DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateEndProperty, typeof(DateRangePicker)).AddValueChanged(ClaimsDateRangePicker, displayDateEndChanged);
 			ResetWidthForHiddenColumns();
 		}
 
@@ -342,6 +349,20 @@ namespace ClaimsManager.UI
 		private void Window_Closing(object sender, CancelEventArgs e)
 		{
 			SettingsEngine.GenerateSettingFile(this, "ClaimsManagerView");
+		}
+
+		private void OnClosed(object sender, EventArgs e)
+		{
+			if (displayDateStartChanged != null)
+			{
+				DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateStartProperty, typeof(DateRangePicker)).RemoveValueChanged(ClaimsDateRangePicker, displayDateStartChanged);
+				displayDateStartChanged = null;
+			}
+			if (displayDateEndChanged != null)
+			{
+				DependencyPropertyDescriptor.FromProperty(DateRangePicker.DisplayDateEndProperty, typeof(DateRangePicker)).RemoveValueChanged(ClaimsDateRangePicker, displayDateEndChanged);
+				displayDateEndChanged = null;
+			}
 		}
 
 		private void AddPelneroModulesToButtonBar()
