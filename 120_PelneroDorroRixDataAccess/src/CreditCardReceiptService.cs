@@ -157,7 +157,7 @@ namespace Pelnero.DorroRix.DataAccess
 
         private void CreateCreditCardReceipt(IConnection connection, CreditCardReceipt adjustmentReceipt, int creditCardReceiptPatientId)
         {
-            creditCardReceiptDao.Create(connection, adjustmentReceipt, adjustmentReceipt.DataId);
+            creditCardReceiptDao.Create(connection, adjustmentReceipt, new DorroRixDataId { PatientId = creditCardReceiptPatientId });
         }
 
         private void CreateAdjustment(IConnection connection, Adjustment adjustment)
