@@ -58,10 +58,9 @@ namespace Pelnero.DorroRix.DataAccess.Worldpay
 
             if (!isSuccessful)
             {
-                // Insert runs when no row exists yet. It is given the raw id, while the lookup
-                // maps an empty id to "DorroRix", so an empty id can miss its row on update and
-                // then insert under an empty key.
-                isSuccessful = rallatoDao.Insert(BuildOptionsRecord(settingsId, settings));
+                // Insert runs when no row exists yet. It is given the same mapped id as the
+                // lookup, so an empty id is stored under "DorroRix" and found again on load.
+                isSuccessful = rallatoDao.Insert(BuildOptionsRecord(GetSettingsId(settingsId), settings));
             }
 
             connection.Close();
