@@ -88,6 +88,7 @@ namespace Rallato.Document.SelectAttachment
             catch (Exception ex)
             {
                 Console.WriteLine("Unhandle exception caught in document.selectattachment. : " + ex.Message);
+                _stillRunning = false;
             }
 
         }
