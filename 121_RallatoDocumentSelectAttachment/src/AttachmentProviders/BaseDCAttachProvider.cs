@@ -175,7 +175,12 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
         /// <returns></returns>
         public IDocumentAttachmentEntity GetPatient()
         {
-            foreach (AttachmentEntityIdentifier entityIdentifier in GetTargetData().EntityIndentifiers)
+            AttachmentTargetDataDTO targetData = GetTargetData();
+            if (targetData == null)
+            {
+                return null;
+            }
+            foreach (AttachmentEntityIdentifier entityIdentifier in targetData.EntityIndentifiers)
             {
                 // Exact, case-sensitive match; the first patient identifier wins, and null is
                 // returned when there is none.
@@ -188,6 +193,10 @@ namespace Rallato.Document.SelectAttachment.AttachmentProviders
         }
         protected IDocumentAttachmentEntity GetPatient(AttachmentTargetDataDTO targetData)
         {
+            if (targetData == null)
+            {
+                return null;
+            }
             foreach (AttachmentEntityIdentifier entityIdentifier in targetData.EntityIndentifiers)
             {
                 if (entityIdentifier.EntityType == "PATIENT")
