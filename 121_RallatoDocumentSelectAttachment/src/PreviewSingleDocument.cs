@@ -64,9 +64,17 @@ namespace Rallato.Document.SelectAttachment
 
         public static void ForceClose()
         {
-            if (_previewDocumentDlg != null)
+            var dlg = _previewDocumentDlg;
+            if (dlg != null)
             {
-                _previewDocumentDlg.Close();
+                if (dlg.InvokeRequired)
+                {
+                    dlg.Invoke(new MethodInvoker(dlg.Close));
+                }
+                else
+                {
+                    dlg.Close();
+                }
             }
         }
 
@@ -159,6 +167,7 @@ namespace Rallato.Document.SelectAttachment
                 Console.WriteLine("Unhandle exception caught in document.SelectAttachment.PreviewSingleDocument. : " + ex.Message);
                 // Marks the dialog aborted when populating or showing it throws.
                 DialogResult = DialogResult.Abort;
+                _previewDocumentDlg = null;
             }
 
         }
