@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using Rallato.Common;
 using Rallato.Persist.Common;
+using Rallato.Persist.Core;
 
 namespace Rallato.OptionProvider.Services
 {
@@ -11,6 +12,11 @@ namespace Rallato.OptionProvider.Services
     [Export( "HybridOptionsProviderService", typeof( IOptionsProviderService ) )]
     public class HybridOptionsProviderService : DBOptionsProviderService
     {
+        public HybridOptionsProviderService()
+            : this( Manager.GetNewConnection() )
+        {
+        }
+
         public HybridOptionsProviderService( IConnection connection )
             : base( connection )
         {
