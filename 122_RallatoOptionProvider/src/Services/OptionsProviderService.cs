@@ -24,14 +24,14 @@ namespace Rallato.OptionProvider.Services
         {
             // A key counts as initialized only when its stored text is not null, empty or
             // whitespace; passing null as default makes a missing key read as not initialized.
-            return !(string.IsNullOrWhiteSpace( GetOptionValue( GetOptionSectionName( optionKey ), GetOptionKeyName( optionKey ), null ) ) );
+            return !(string.IsNullOrWhiteSpace( GetOptionValue( BuildOptionKeyInfo( optionKey ), (string)null ) ) );
         }
 
         public virtual bool GetIsKeyInitialized( OptionSection optionSection, OptionKey optionKey )
         {
             // Uses the enum name of the given section instead of the section the key itself
             // declares.
-            return !( string.IsNullOrWhiteSpace( GetOptionValue( optionSection.ToString(), GetOptionKeyName( optionKey ), null ) ) );
+            return !( string.IsNullOrWhiteSpace( GetOptionValue( BuildOptionKeyInfo( optionSection.ToString(), optionKey ), (string)null ) ) );
         }
 
         public virtual bool GetOptionValue( OptionSection optionSection, OptionKey optionKey, bool defaultValue )
