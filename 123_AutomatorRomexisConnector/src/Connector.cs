@@ -153,8 +153,11 @@ namespace Automator.RomexisConnector
             _patient = null;
             _imageCount = 0;
 
-            _viewsetFirstImageDictionary.Clear();
-            _imageTypeDictionary.Clear();
+            lock (_locker)
+            {
+                _viewsetFirstImageDictionary.Clear();
+                _imageTypeDictionary.Clear();
+            }
 
             // The short pause comes before taking the lock for the deselect call.
             Thread.Sleep(100);
@@ -271,9 +274,12 @@ namespace Automator.RomexisConnector
 
             // A viewset guid is swapped for its first image id, so the suite opens that image. Any
             // other guid must parse as an int, or int.Parse throws.
-            if (_viewsetFirstImageDictionary.ContainsKey(guid))
+            lock (_locker)
             {
-                guid = _viewsetFirstImageDictionary[guid];
+                if (_viewsetFirstImageDictionary.ContainsKey(guid))
+                {
+                    guid = _viewsetFirstImageDictionary[guid];
+                }
             }
 
             lock (_locker)
@@ -413,10 +419,16 @@ namespace Automator.RomexisConnector
                 _imageCount = PmbWrapper.StartRomexisAndSelectPatient(_patient, false, false);
             }
 
-            _viewsetFirstImageDictionary.Clear();
+            lock (_locker)
+            {
+                _viewsetFirstImageDictionary.Clear();
+            }
 
             Dictionary<int, short> allImagesDictionary = new Dictionary<int, short>();
-            _imageTypeDictionary.Clear();
+            lock (_locker)
+            {
+                _imageTypeDictionary.Clear();
+            }
 
             for (short index = 0; index < _imageCount; index++)
             {
@@ -447,7 +459,10 @@ namespace Automator.RomexisConnector
                     }
                     // create the reference lists
                     allImagesDictionary.Add(desiredObjs[10], index);
-                    _imageTypeDictionary.Add(desiredObjs[10], desiredObjs[1]);
+                    lock (_locker)
+                    {
+                        _imageTypeDictionary.Add(desiredObjs[10], desiredObjs[1]);
+                    }
 
 
                     AssetMetadata imageMetadata = new AssetMetadata
@@ -576,7 +591,12 @@ namespace Automator.RomexisConnector
                     for (int i = 0; i < imageIdsNonEmpty.Count; i++)
                     {
                         assetGuids[i] = imageIdsNonEmpty[i].ToString(CultureInfo.InvariantCulture);
-                        AssetCategory category = DxImageTypeToCategory(_imageTypeDictionary[imageIdsNonEmpty[i]]);
+                        int imageType;
+                        lock (_locker)
+                        {
+                            imageType = _imageTypeDictionary[imageIdsNonEmpty[i]];
+                        }
+                        AssetCategory category = DxImageTypeToCategory(imageType);
                         if (!categories.Contains(category))
                         {
                             categories.Add(category);
@@ -596,7 +616,10 @@ namespace Automator.RomexisConnector
 
                     // Add throws if the same study id appears twice in one run. The dictionary is
                     // cleared at the start of each metadata run.
-                    _viewsetFirstImageDictionary.Add(viewsetMetadata.Guid, imageIdsNonEmpty[0].ToString(CultureInfo.InvariantCulture));
+                    lock (_locker)
+                    {
+                        _viewsetFirstImageDictionary.Add(viewsetMetadata.Guid, imageIdsNonEmpty[0].ToString(CultureInfo.InvariantCulture));
+                    }
 
                     _metadataWorker.ReportProgress(0, viewsetMetadata);
 
@@ -824,7 +847,11 @@ namespace Automator.RomexisConnector
                     string tempPath = Path.Combine(Path.GetTempPath(), guid + "_Diagnostic.bmp");
 
                     // make model suffixed correctly
-                    int mimaImageType = _imageTypeDictionary[int.Parse(guid)];
+                    int mimaImageType;
+                    lock (_locker)
+                    {
+                        mimaImageType = _imageTypeDictionary[int.Parse(guid)];
+                    }
                     // Restorations are written as STL and read back as raw bytes. Every other type
                     // is read as a bitmap.
                     if (mimaImageType == (int) DX_IMAGE_TYPE.INOVIEW_RESTORATION)
