@@ -31,7 +31,19 @@ namespace Document.LIR
                         // The original is moved aside so the JPEG can be written under the
                         // original name, and it can be moved back if re-saving fails.
                         File.Move(fileName, tempFileName);
-                        if (ImageExporter.ResaveAsJPeg(tempFileName, fileName, 80L, 5000))
+                        bool resaved;
+                        try
+                        {
+                            resaved = ImageExporter.ResaveAsJPeg(tempFileName, fileName, 80L, 5000);
+                        }
+                        catch
+                        {
+                            if (File.Exists(fileName))
+                                File.Delete(fileName);
+                            File.Move(tempFileName, fileName);
+                            throw;
+                        }
+                        if (resaved)
                         {
                             File.Delete(tempFileName);
                             Environment.Exit(1);
@@ -39,16 +51,19 @@ namespace Document.LIR
                         else
                         {
                             Console.WriteLine("Unable to create resized file, original file will be readded to the zed file.");
-                            Console.WriteLine("Press a key to exit.");
-                            // Waits for a key, so an unattended caller stalls here until someone
-                            // presses one.
-                            Console.ReadKey();
 
                             // A partly written output may exist and would block moving the
                             // original back.
                             if (File.Exists(fileName))
                                 File.Delete(fileName);
                             File.Move(tempFileName, fileName);
+
+                            // Waits for a key only when an interactive console is attached.
+                            if (Environment.UserInteractive && !Console.IsInputRedirected)
+                            {
+                                Console.WriteLine("Press a key to exit.");
+                                Console.ReadKey();
+                            }
                             Environment.Exit(-1);
                         }
                     }
