@@ -70,7 +70,7 @@ namespace Rallato.Imaging
 		{
 			m_newHeight = m_maxHeight;
 			m_newWidth = m_maxWidth;
-			m_newRatio  = 1.0f;
+			m_newRatio  = (float)m_newHeight / (float)m_orgHeight;
 			m_centerVertically = true;
 		}
 	}
