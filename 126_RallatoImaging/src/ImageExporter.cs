@@ -10,7 +10,7 @@ namespace Rallato.Imaging
 	{
 		public static void SaveToStream(Stream stream, Image image, ImageFormat format)
 		{
-			if(format == ImageFormat.Png || format == ImageFormat.Bmp)
+			if(ImageFormat.Png.Equals(format) || ImageFormat.Bmp.Equals(format))
 			{
 				using(Bitmap bmp = new Bitmap(image))
 				{
@@ -26,13 +26,14 @@ namespace Rallato.Imaging
 
 		public static void SaveToFile(string fileName, Image image, ImageFormat format, int quality)
 		{
-			if(format == ImageFormat.Jpeg)
+			if(ImageFormat.Jpeg.Equals(format))
 			{
-				SaveJPEG(image,fileName,quality);
+				if(!SaveJPEG(image,fileName,quality))
+					throw new IOException("Unable to save image to file [" + fileName + "]");
 			}
 			else
 			{
-				using(FileStream file = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write))
+				using(FileStream file = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 				{
 					SaveToStream(file, image, format);
 				}
