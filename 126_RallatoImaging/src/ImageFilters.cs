@@ -129,7 +129,7 @@ namespace Rallato.Imaging
 				new float[]{0f, 0f, 0f, 0f, 1}//RGB translate amounts pro-rated each from 0.0 to 1.0
 			});
 			Image useImage;
-			useImage = (Image)sourceImage.Clone();//make a copy of image
+			useImage = CloneForColorMatrix(sourceImage);//make a copy of image
 
 			ApplyColorMatrix(useImage, cm);
 			return useImage;
@@ -147,7 +147,7 @@ namespace Rallato.Imaging
 			});
 
 			Image useImage;
-			useImage = (Image)sourceImage.Clone();//make a copy of image
+			useImage = CloneForColorMatrix(sourceImage);//make a copy of image
 			ApplyColorMatrix(useImage, cm);
 			return useImage;
 		}
@@ -231,11 +231,12 @@ namespace Rallato.Imaging
 			ColorMatrix cm = new ColorMatrix(CM_IDENTITY);
 
 			Image useImage;  //holds the cloned copy of the original untouched
-			useImage = (Image)sourceImage.Clone();//make a copy of image
+			useImage = CloneForColorMatrix(sourceImage);//make a copy of image
 			
 			//////////////////////////////////
+			float rawDegree = degree;
 			degree = AdjustColorDegree(eAdjustColor,degree); // since reusing same functionality for some different colors the degree becomes offset
-			if(degree != 0.0f) // if no adjustment occurs then it would be a waste of time to run the lines through the switch statements
+			if(rawDegree != 0.0f) // if no adjustment occurs then it would be a waste of time to run the lines through the switch statements
 			{
 				switch(eAdjustColor)
 				{
@@ -300,7 +301,7 @@ namespace Rallato.Imaging
 		public static Image AdjustToColor(Image sourceImage, Color adjustColor)
 		{
 			//load image to use and color matrix to use
-			Image useImage = (Image)sourceImage.Clone();
+			Image useImage = CloneForColorMatrix(sourceImage);
 			ColorMatrix cm = new ColorMatrix(CM_IDENTITY);
 
 			///////////////////////////////////
@@ -382,6 +383,15 @@ namespace Rallato.Imaging
 			Rectangle rc = new Rectangle( 0, 0, image.Width, image.Height);
 			g.DrawImage( image, rc, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, ia);
 			g.Dispose();
+		}
+
+		private static Image CloneForColorMatrix(Image sourceImage)
+		{
+			if((sourceImage.PixelFormat & PixelFormat.Indexed) == 0)
+				return (Image)sourceImage.Clone();
+			Bitmap bitmap = new Bitmap(sourceImage);
+			bitmap.SetResolution(sourceImage.HorizontalResolution, sourceImage.VerticalResolution);
+			return bitmap;
 		}
 		#endregion
 		
