@@ -29,11 +29,14 @@ namespace Rallato.Imaging
 		{
 			System.Drawing.Image image = null;
 
-			// The stream is disposed as soon as FromStream returns, so the file is not held open;
-			// callers must not rely on the image re-reading its source stream.
+			// The file stream is disposed once its data has been copied into memory, so the file is not held open;
+			// the image keeps the in-memory copy as its source stream.
 			using (FileStream file = new FileStream(fileName, FileMode.Open, FileAccess.Read))
 			{
-				image = System.Drawing.Image.FromStream(file);
+				MemoryStream memory = new MemoryStream();
+				file.CopyTo(memory);
+				memory.Position = 0;
+				image = System.Drawing.Image.FromStream(memory);
 			};
 
 			return image;
@@ -227,7 +230,7 @@ namespace Rallato.Imaging
 					// Select current page and save it as a TIFF to out memory stream
 					// because we can't do much with just an IntPtr
 					originalImage.SelectActiveFrame(System.Drawing.Imaging.FrameDimension.Page, p);
-					using (MemoryStream ms = new MemoryStream())
+					MemoryStream ms = new MemoryStream();
 					{
 						originalImage.Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
 
