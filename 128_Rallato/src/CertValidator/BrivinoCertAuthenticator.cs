@@ -178,6 +178,8 @@ namespace CertValidator
 
             public IntPtr hWVTStateData;
 
+            public IntPtr pwszURLReference;
+
             public TrustProviderStates dwProvFlags;
 
             public UIContext dwUIContext;
