@@ -162,8 +162,17 @@ namespace CertValidator
                 {
                     // The local copy is overwritten and re-read so the certificates returned come
                     // from the file now on disk.
-                    File.Copy(commonCertFile, exeCertFile, true);
-                    exeWrapper = GetCertWrapperFromFile(exeCertFile);
+                    // If the copy fails, the signed common list is used in place of the local one.
+                    try
+                    {
+                        File.Copy(commonCertFile, exeCertFile, true);
+                        exeWrapper = GetCertWrapperFromFile(exeCertFile);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        exeWrapper = commonWrapper;
+                    }
                 }
 
                 // Entries of user type DORVEFEN are excluded; their certificates never join the
