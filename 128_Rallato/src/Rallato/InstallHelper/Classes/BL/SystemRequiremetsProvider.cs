@@ -125,10 +125,12 @@ namespace Rallato.InstallHelper.Classes.BL
                     
                 }
 
-                // writeToDatabase is not checked here, so every full construction writes the
-                // results to the options table.
-                DatabaseAccess databaseAccess = new DatabaseAccess();
-                databaseAccess.WriteSysReqInfoToOptionsTable(this.SystemProperties);
+                // Only writes the results to the options table when writeToDatabase is set.
+                if (writeToDatabase)
+                {
+                    DatabaseAccess databaseAccess = new DatabaseAccess();
+                    databaseAccess.WriteSysReqInfoToOptionsTable(this.SystemProperties);
+                }
             }
             catch (Exception exception)
             {
@@ -559,7 +561,7 @@ namespace Rallato.InstallHelper.Classes.BL
         public SystemProperties SystemProperties { get; set; }
 
         /// <summary>
-        /// writeToDatabase is passed through, but the base constructor does not read it.
+        /// writeToDatabase is passed through and decides whether the base constructor writes to the database.
         /// </summary>
         public static SystemRequiremetsProvider CreateServerSystemRequiremetsProvider(string programDrive, string dataDrive, bool writeToDatabase)
         {
