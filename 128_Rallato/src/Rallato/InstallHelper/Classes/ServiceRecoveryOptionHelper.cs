@@ -25,7 +25,7 @@ namespace Rallato.InstallHelper.Classes
         /// Binds to ChangeServiceConfig2; dwInfoLevel selects which structure lpInfo holds, here
         /// failure actions.
         /// </summary>
-        [DllImport("advapi32.dll", EntryPoint = "ChangeServiceConfig2")]
+        [DllImport("advapi32.dll", CharSet = CharSet.Unicode, EntryPoint = "ChangeServiceConfig2")]
         internal static extern bool ChangeServiceFailureActions(IntPtr hService, int dwInfoLevel, [MarshalAs(UnmanagedType.Struct)] ref ServiceFailureActions lpInfo);
 
         public enum RecoverAction
