@@ -323,7 +323,7 @@ namespace Rallato.InstallHelper.Classes.UI
             this.AcceptButton = this.noButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.yesButton;
+            this.CancelButton = this.noButton;
             this.ClientSize = new System.Drawing.Size(650, 427);
             this.ControlBox = false;
             this.Controls.Add(this.noticeLabel);
