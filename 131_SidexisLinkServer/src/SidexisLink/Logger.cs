@@ -88,7 +88,10 @@ namespace SidexisLink
             if (fileInfo.Length > _maxLogFileSizeInBytes)
             {
                 MoveLogfileToArchive();
-                CreateNewLogFile();
+                if (!File.Exists(_filePathLogFile))
+                {
+                    CreateNewLogFile();
+                }
             }
         }
         private void CreateNewLogFile()
@@ -124,8 +127,7 @@ namespace SidexisLink
                     if (nameOfLastArchivedFilesWithoutExtension != null && sourceWithoutExtension != null)
                     {
                         // If the number cannot be parsed, the exception is caught and no archive
-                        // is made; the caller still recreates the file, which then fails while the
-                        // old file exists.
+                        // is made; the caller then keeps writing to the old file.
                         var lastArchivedFileNumber = Convert.ToInt32(nameOfLastArchivedFilesWithoutExtension.Substring(sourceWithoutExtension.Length)) + 1;
                         destinationFile = $"{sourceWithoutExtension}{lastArchivedFileNumber}.log";
                     } 
