@@ -79,24 +79,34 @@ namespace Brivino.Pos.Moneris.Core.AddCreditCard
                 // this connect, pre-authorize and close sequence.
                 lock (terminalService.TerminalSyncRoot)
                 {
-                    deviceStatusPresenter.DeviceConnecting();
-
-                    connectionResponse = terminalService.ConnectToTerminal();
-
-                    if (connectionResponse.Result == ConnectionResult.Success)
+                    try
                     {
-                        deviceStatusPresenter.DeviceIsReadyForPreAuthorization();
+                        deviceStatusPresenter.DeviceConnecting();
 
-                        transactionReceiptResponse = terminalService.DoPreAuthorization(patientData);
+                        connectionResponse = terminalService.ConnectToTerminal();
 
-                        // Only reached after a successful connect; a failed connect is not closed
-                        // here.
-                        terminalService.CloseConnectionToTerminal();
+                        if (connectionResponse.Result == ConnectionResult.Success)
+                        {
+                            try
+                            {
+                                deviceStatusPresenter.DeviceIsReadyForPreAuthorization();
+
+                                transactionReceiptResponse = terminalService.DoPreAuthorization(patientData);
+                            }
+                            finally
+                            {
+                                // Only reached after a successful connect; a failed connect is not closed
+                                // here.
+                                terminalService.CloseConnectionToTerminal();
+                            }
+                        }
                     }
-                    
-                    // Runs on both paths inside the lock, so the status window shown below is
-                    // always closed once the terminal work ends.
-                    deviceStatusPresenter.CloseDeviceStatus();
+                    finally
+                    {
+                        // Runs on both paths inside the lock, so the status window shown below is
+                        // always closed once the terminal work ends.
+                        deviceStatusPresenter.CloseDeviceStatus();
+                    }
                 }
             });
 
