@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using Brivino.Pos.Core.DeviceStatus;
 using Brivino.Pos.Entities;
@@ -41,8 +42,18 @@ namespace Brivino.Pos.Moneris.Core.ProcessTerminalTransaction
         {
             processTransactionThread = new Thread(() =>
             {
-                ProcessTransaction(transactionRequest);
-                DeviceStatusPresenter.CloseDeviceStatus();
+                try
+                {
+                    ProcessTransaction(transactionRequest);
+                }
+                catch (Exception)
+                {
+                    // The preset Error response is returned to the caller.
+                }
+                finally
+                {
+                    DeviceStatusPresenter.CloseDeviceStatus();
+                }
             })
             {
                 Name = "Execute"
@@ -59,10 +70,17 @@ namespace Brivino.Pos.Moneris.Core.ProcessTerminalTransaction
             // connect on another thread cannot use the terminal in between.
             lock (TerminalService.TerminalSyncRoot)
             {
-                ConnectionResponse connectionResponse = ConnectToTerminal();
-                RunTransactionIfConnected(connectionResponse, transactionRequest);
-                // Closed inside the lock whether or not the connection succeeded.
-                TerminalService.CloseConnectionToTerminal();
+                try
+                {
+                    ConnectionResponse connectionResponse = ConnectToTerminal();
+                    RunTransactionIfConnected(connectionResponse, transactionRequest);
+                }
+                finally
+                {
+                    // Closed inside the lock whether or not the connection succeeded or the
+                    // transaction threw.
+                    TerminalService.CloseConnectionToTerminal();
+                }
             }
         }
 
