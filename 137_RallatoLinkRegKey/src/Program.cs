@@ -123,7 +123,7 @@ namespace RallatoLinkRegKey
             {
                 case 0: // Unregistering a key
                     {
-                        if (argSt.keyName.Length == 0)
+                        if (argSt.keyName.ToString().Trim(trimQ).Length == 0)
                         {
                             argSt.errors.AppendLine(LinkNameNotFound);
                             retv = MISSING_LINK_NAME;
@@ -134,7 +134,7 @@ namespace RallatoLinkRegKey
                     {
                         // Every check runs even after one fails. The code returned is that of the
                         // last failing check, while errors lists all of them.
-                        if (argSt.keyName.Length == 0)
+                        if (argSt.keyName.ToString().Trim(trimQ).Length == 0)
                         {
                             argSt.errors.AppendLine(LinkNameNotFound);
                             retv = MISSING_LINK_NAME;
@@ -335,10 +335,16 @@ namespace RallatoLinkRegKey
             char[] bracketsSqr = { '[', ']' };
             char[] trimQ = { '\"' };
 
-            // The return value is ignored here, so a failed lookup leaves error text in place of
-            // the folder path.
-            GetPelneroRegistryValue(sRetv, ref section, ref subKey);
-            // The file must already exist here; there is no check for a missing RallatoLink.ini.
+            // A failed lookup leaves error text in place of the folder path, so it ends here.
+            if (GetPelneroRegistryValue(sRetv, ref section, ref subKey) == false)
+            {
+                return READ_REGISTRY_ERROR;
+            }
+            // The file must already exist here; a missing RallatoLink.ini returns an error code.
+            if (System.IO.File.Exists(sRetv.ToString() + "\\RallatoLink.ini") == false)
+            {
+                return FILE_ACCESS_ERROR;
+            }
             System.IO.StreamReader file = System.IO.File.OpenText(sRetv.ToString() + "\\RallatoLink.ini");
 
             while ((strfile = file.ReadLine()) != null)
@@ -347,7 +353,7 @@ namespace RallatoLinkRegKey
                 {
                     // A matching header switches off copying. The header and every line after it
                     // are dropped until the next header starts a section that is kept.
-                    if (strfile.ToLower().Trim(bracketsSqr).Contains(lwrKeyName.Trim(trimQ)))
+                    if (strfile.Trim().ToLower().Trim(bracketsSqr) == lwrKeyName.Trim(trimQ))
                     {
                         addline = false;
                         removeKey = true;
