@@ -141,6 +141,7 @@ internal static class BrivinoCertAuthenticator
         public IntPtr pInfoStruct;
         public StateAction dwStateAction;
         public IntPtr hWVTStateData;
+        public IntPtr pwszURLReference;
         public TrustProviderStates dwProvFlags;
         public UIContext dwUIContext;
 
@@ -160,6 +161,7 @@ internal static class BrivinoCertAuthenticator
             fdwRevocationChecks = RevocationCheckStates.None;
             dwStateAction = StateAction.Ignore;
             hWVTStateData = IntPtr.Zero;
+            pwszURLReference = IntPtr.Zero;
             dwProvFlags = TrustProviderStates.Safer;
             dwUIContext = UIContext.Execute;
         }
