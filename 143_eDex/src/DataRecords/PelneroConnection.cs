@@ -13,8 +13,8 @@ using Rallato.Common.Misc;
 namespace eDex.DataRecords
 {
     /// <summary>
-    /// Static wrapper over a single data provider. It shares one optional "saved" connection across
-    /// the query helpers, so calls made while it is open reuse it instead of opening their own.
+    /// Static wrapper over a single data provider. It shares one optional "saved" connection per thread
+    /// across the query helpers, so calls made while it is open reuse it instead of opening their own.
     /// </summary>
     public class PelneroConnection
     {
@@ -26,6 +26,7 @@ namespace eDex.DataRecords
         /// null, and in most helpers that exception is caught and logged.
         /// </summary>
         private static IRallatoDataProvider _rallatoManager;
+        [ThreadStatic]
         private static System.Data.Common.DbConnection _savedConnection;
 
         public delegate IRoloListDisplayable ConvertToItem(DbDataReader reader);
@@ -77,7 +78,8 @@ namespace eDex.DataRecords
             }
             finally
             {
-                conn.Close();
+                if (conn != null)
+                    conn.Close();
             }
             return result;
         }
@@ -380,8 +382,7 @@ namespace eDex.DataRecords
 
                         for (int ix = 0; ix < reader.FieldCount; ix++)
                         {
-                            if (reader[ix] != System.DBNull.Value)
-                                curcolumns.Add(reader[ix]);
+                            curcolumns.Add(reader[ix] != System.DBNull.Value ? reader[ix] : null);
                         }
 
                         retlist.Add(curcolumns);
