@@ -59,6 +59,10 @@ namespace eDex
         /// registry once that load ends.
         /// </summary>
         private bool                              _saveAsDef = false;
+        /// <summary>
+        /// Counts search requests, so a request made while an older one waits replaces it.
+        /// </summary>
+        private int                               _filterRequests = 0;
 
 		#endregion // Fields
 
@@ -416,9 +420,13 @@ namespace eDex
         /// <param name="filterString"></param>
         public void ThreadFilterLoadedItems(string filterString)
         {
+            int request = ++_filterRequests;
             if (_filterResults_BGWorker.IsBusy)
                 _filterResults_BGWorker.CancelAsync();
-            _filterResults_BGWorker.RunWorkerAsync(filterString);
+            while (_filterResults_BGWorker.IsBusy && request == _filterRequests)
+                Application.DoEvents();
+            if (request == _filterRequests)
+                _filterResults_BGWorker.RunWorkerAsync(filterString);
         }
 
         /// <summary>
@@ -457,9 +465,11 @@ namespace eDex
         /// </summary>
         public void ThreadIncrementalLoad(List<string> reloadSettings, bool saveAsDefault = false)
         {
-            _saveAsDef = saveAsDefault;
             if (_incrementalLoad_BGWorker.IsBusy)
                 _incrementalLoad_BGWorker.CancelAsync();
+            while (_incrementalLoad_BGWorker.IsBusy)
+                Application.DoEvents();
+            _saveAsDef = saveAsDefault;
 
             if (OnLoadStarted != null)
                 OnLoadStarted(null, new EventArgs());
@@ -468,7 +478,7 @@ namespace eDex
         }
 
         /// <summary>
-        /// Reports the current items at once, sorted, without waiting for the workers to stop.
+        /// Reports the current items, sorted, once the running worker has left its lock.
         /// Search results are preferred when a search has produced them.
         /// </summary>
         public void ForceDataLoadAbort()
@@ -480,15 +490,18 @@ namespace eDex
 
                 if (OnLoadCompleted != null)
                 {
-                    _items.Sort(this.Compare);
-
-                    if (_filteredItems != null)
+                    lock (this)
                     {
-                        _filteredItems.Sort(Compare);
-                        OnLoadCompleted(_filteredItems);
+                        _items.Sort(this.Compare);
+
+                        if (_filteredItems != null)
+                        {
+                            _filteredItems.Sort(Compare);
+                            OnLoadCompleted(_filteredItems);
+                        }
+                        else
+                            OnLoadCompleted(_items);
                     }
-                    else
-                        OnLoadCompleted(_items);
                 }
 
 
@@ -643,7 +656,10 @@ namespace eDex
                 foreach (IRoloListDisplayable r in q)
                 {
                     if (CheckForWorkerCancel(_filterResults_BGWorker, ref e))
+                    {
+                        _lastFilterSearchString = null;
                         return;
+                    }
 
                     if (r.SearchNameString.Contains(filter))
                     {
