@@ -87,7 +87,7 @@ namespace AccountAPI
             if (isSel)
             {
                 sPatientName = patient.Name_LFM;
-                claimList = LoadClaimsByGuar(patient.GuarantorId, DateTime.MinValue);
+                claimList = LoadClaimsByGuar(patient.GuarantorId, fromDate);
             }
             return claimList;
         }
