@@ -84,6 +84,7 @@ namespace AccountAPI.CanadaPostDatedChecks
         private int totalChequeCount = 0;
         private decimal totalChequeTotal = 0;
         private int pagecnt = 1;
+        private int year = 0;
         private IContainer components;
         private StringFormat strCenterFormat = new StringFormat();
         private StringFormat strRightFormat = new StringFormat();
@@ -111,6 +112,14 @@ namespace AccountAPI.CanadaPostDatedChecks
                 // The sort must run before grouping. It makes the month lines come out in date
                 // order, which the year-break logic in OnPrintPage relies on.
                 _WorkingSet.Sort(s);
+                _MonthLines.Clear();
+                monthChequeCount = 0;
+                monthChequeTotal = 0;
+                yearChequeCount = 0;
+                yearChequeTotal = 0;
+                totalChequeCount = 0;
+                totalChequeTotal = 0;
+                pagecnt = 1;
                 this.PopulateMonthLines();
             }
         }
@@ -183,7 +192,6 @@ namespace AccountAPI.CanadaPostDatedChecks
                 iWidth = iSwitch;
             }
             RectangleF printArea = new RectangleF(iMarginLeft, iMarginRight, iWidth, iHeight);
-            int year = 0;
             if (bFirstPage == true)
             {
                 this.PrintHeader(e, pen, iX, ref iY, FontHeaderLg, FontHeaderSm, FontRptHeader, ref printArea);
@@ -196,8 +204,8 @@ namespace AccountAPI.CanadaPostDatedChecks
             {
                 iY = this.PrintMonthHeaderLine(e, pen, iY, FontRptHeader);
                 // Starts the year tracker at the first line's year, so the first line does not
-                // trigger an empty subtotal.
-                year = _MonthLines[0].Year;
+                // trigger an empty subtotal; a year still open from the previous page keeps its year.
+                year = yearChequeCount == 0 ? _MonthLines[0].Year : year;
             }
             while (_MonthLines.Count > 0)
             {
