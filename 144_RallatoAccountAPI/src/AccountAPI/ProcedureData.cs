@@ -122,7 +122,7 @@ namespace AccountAPI
 		public decimal? AllowedAmt
 		{
 			// A negative amount is stored as null, so -1 reads back as null rather than -1.
-			set { if (value != m_Allowed) { m_Allowed = value < 0 ? null : value; } }
+			set { decimal? v = value < 0 ? null : value; if (v != m_Allowed) { m_Dirty = true; m_Allowed = v; } }
 			get { return m_Allowed; }
 		}
 
