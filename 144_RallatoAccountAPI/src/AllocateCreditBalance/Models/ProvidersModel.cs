@@ -25,8 +25,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Models
 
         /// <summary>
         /// A load failure is only shown in a message box. PracticeProviders then keeps its previous
-        /// value, which is null on first construction, and GetProvidersDisplay would then fail on
-        /// Count.
+        /// value, or is empty on first construction.
         /// </summary>
         public void LoadProviders()
         {
@@ -41,6 +40,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalance.Models
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
+                PracticeProviders = PracticeProviders ?? EntityCollection<ProviderRecord>.EmptyCollection();
             }
         }
 
