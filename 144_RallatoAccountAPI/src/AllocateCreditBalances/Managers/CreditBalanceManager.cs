@@ -83,10 +83,10 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
         /// <summary> Method to return the total balance for a given list of credit balances</summary>
         public void SetBalanceAndGuarEst(List<IPaymentDisplayData> items)
         {
-            // Guarantor estimate is computed first and is capped by the stored total balance, so
-            // it is capped by the previous balance rather than the one computed on the next line.
-            this.GetTotalGuarEst(items);
+            // Guarantor estimate is computed after the balance and is capped by the stored total
+            // balance, so it is capped by the balance computed on the previous line.
             this.GetTotalBalance(items);
+            this.GetTotalGuarEst(items);
         }
 
         /// <summary>Initialize the split payment logic</summary>
@@ -336,7 +336,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
                 // No need to calculate this unless estimate goes below 0.
                 && totalGuarEstAccountBalanceToAllocate < 0.0M)
             {
-                totalGuarEstToAllocate -= totalGuarEstAccountBalanceToAllocate;
+                totalGuarEstToAllocate += totalGuarEstAccountBalanceToAllocate;
             }
 
             decimal totalGuarEstPrePayBalanceToAllocate = GetPrePayCreditBalance(items, totalGuarEstToAllocate);
