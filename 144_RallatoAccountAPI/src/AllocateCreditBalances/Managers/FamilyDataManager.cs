@@ -9,7 +9,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
     /// </summary>
     public class FamilyDataManager
 	{
-		private EntityCollection<SelectPatientRecord> _familyRecords;
+		private EntityCollection<SelectPatientRecord> _familyRecords = EntityCollection<SelectPatientRecord>.EmptyCollection();
 
 		public FamilyDataManager(int patId)
 		{
