@@ -31,7 +31,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             LoadOffsettingAdjustmentsToDelete();
 
             // These checks enumerate _adjustmentModels, which stays null when the adjustment is
-            // missing or has id zero, and then throw here.
+            // missing or has id zero; a null list is treated as empty.
             OffsettingAdjustmentsEqualZero = OffsettingAdjustmensAreZero();
 
             OffsettingAdjustmentsHaveSameGuar = DoOffsettingAdjustmentsHaveSameGuar();
@@ -42,7 +42,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             get
             {
                 var returnValue = new List<IAdjustmentModel>();
-                returnValue.AddRange(_adjustmentModels);
+                returnValue.AddRange(_adjustmentModels ?? Enumerable.Empty<IAdjustmentModel>());
                 return returnValue;
             }
         }
@@ -52,7 +52,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             decimal total = 0.0M;
 
             // An empty set also sums to zero and counts as balanced.
-            foreach (var adjMidel in _adjustmentModels)
+            foreach (var adjMidel in _adjustmentModels ?? Enumerable.Empty<IAdjustmentModel>())
             {
                 total += adjMidel.Amount;
             }
@@ -66,7 +66,7 @@ namespace Rallato.AccountAPI.AllocateCreditBalances.Managers
             // by the next one's id.
             int guarId = 0;
             var resultToReturn = true;
-            foreach (var adjMidel in _adjustmentModels)
+            foreach (var adjMidel in _adjustmentModels ?? Enumerable.Empty<IAdjustmentModel>())
             {
                 if (guarId == 0)
                     guarId = adjMidel.GuarId;
