@@ -221,7 +221,8 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 						xSer.Serialize( xtw, this, new XmlSerializerNamespaces( new XmlQualifiedName[] { XmlQualifiedName.Empty } ) );
 
 						//save it into the stream, will close the writer afterwards
-						theBytes = ms.GetBuffer();
+						xtw.Flush();
+						theBytes = ms.ToArray();
                         xtw.Close();
                     }
 				}
