@@ -359,7 +359,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 		/// <param name="amountDeleted">Return the amount deleted to the caller for computing the finance amount.</param>
 		private bool DeleteDuplicateFinanceCharges( out decimal amountDeleted, AgingChargeRecord guy, Connection con ) {
 			// Init the data.
-			bool success = false;
+			bool success = true;
 			amountDeleted = 0;
 
 			// Get the charge records for the family.
@@ -370,7 +370,7 @@ namespace Rallato.AccountAPI.Finance_Charges.Managers {
 				// Check for same day finance charges (yearly finance charges, late fees and payment agreement finance charges.)
 				foreach ( ChargesRecord charge in chargeRecords.Where( rec => rec.ChargeDate == DateTime.Today && rec.ChargeClass == EProcLogClass.FinanceCharge ) ) {
 					amountDeleted += charge.Amount;
-					success = charge.Delete( con );
+					success &= charge.Delete( con );
 					_logger.AddLog( ELogLevel.InfoDetail, string.Format( "Duplicate Finance Charge Deleted for guarid = {0} amount = {1}", guy.Guarid, charge.Amount ) );
 				}
 			}
