@@ -91,11 +91,11 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
         {
           if (PurgeInsuranceCarrier(con, rec))
           {
-            // Claim totals are re-applied for every plan renewing in the current server month, not
-            // only planId. An invalid planId leaves success false and skips both commit and
+            // Claim totals are re-applied only for planId, using the current server month. An
+            // invalid planId leaves success false and skips both commit and
             // rollback.
             DateTime purgeDate = GetPurgeDateForSpecificMonth(ServerTime.GetServerTime(con).Month);
-            if (MakeAdjustmentsForClaimTotals(purgeDate, con))
+            if (MakeAdjustmentsForClaimTotals(purgeDate, con, planId))
             {
               con.Commit();
               successFlag = true;
@@ -587,13 +587,13 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
       return success;
     }
 
-    private bool MakeAdjustmentsForClaimTotals(DateTime purgeDate, Connection con)
+    private bool MakeAdjustmentsForClaimTotals(DateTime purgeDate, Connection con, int carrierId = 0)
     {
       bool success = true; //init to true to make for clarity
       // Worked example: for a purge date of 31 March 2024, the previous-year date is 1 April 2023
       // and the current-year date is 1 March 2024. For a December purge date the month wraps to
-      // January, but the year still stays at Year - 1, so December 2024 gives 1 January 2023.
-      DateTime previousYearDate = new DateTime(purgeDate.Year - 1, purgeDate.Month == 12 ? 1 : purgeDate.Month + 1, 1);
+      // January of the same year, so December 2024 gives 1 January 2024.
+      DateTime previousYearDate = new DateTime(purgeDate.Month == 12 ? purgeDate.Year : purgeDate.Year - 1, purgeDate.Month == 12 ? 1 : purgeDate.Month + 1, 1);
       DateTime currentYearDate = new DateTime(purgeDate.Year, purgeDate.Month, 1);
 
       bool applyToCurYrBenefit = false;
@@ -604,6 +604,10 @@ namespace Rallato.AccountAPI.Insurance_Benifits.Managers
       int count = 0;
       foreach (var rec in claims)
       {
+        if (carrierId != 0 && rec.InsCarrierId != carrierId)
+        {
+          continue;
+        }
         // Claims with procedures dated before the purge month are skipped entirely.
         if (!rec.HasProceduresPriorToPurgeMonth(con, currentYearDate))
         {
