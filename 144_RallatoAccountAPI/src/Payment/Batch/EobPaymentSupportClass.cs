@@ -71,7 +71,7 @@ namespace Rallato.AccountAPI.Payment.Batch
 							}
 						}
 					}
-					else
+					else if( submittedPayment.EOBProcCode2 != null && submittedPayment.EOBProcCode2.Length > 0)
 					{
 						bool bPrimaryPaymentFound = false;
 						foreach( EOBClaimProc downGradedPayment in copyOfPaymentList)
@@ -121,6 +121,7 @@ namespace Rallato.AccountAPI.Payment.Batch
 			newClaimProc.ProcAdjFlag = submittedPayment.ProcAdjFlag;
 			newClaimProc.ProcCharge = submittedPayment.ProcCharge;
 			newClaimProc.ProcPmtAmt = downGradedPayment.ProcPmtAmt;
+			newClaimProc.EOBAllowedAmount = downGradedPayment.EOBAllowedAmount;
 
             return newClaimProc;
 		}
