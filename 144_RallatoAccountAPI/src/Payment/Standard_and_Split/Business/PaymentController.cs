@@ -102,8 +102,8 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
         }
 
         /// <summary>
-        /// When tryToCommitWithoutUI is passed, the shown code never reads it; a write is always
-        /// tried first and the form opens only if that write fails.
+        /// When tryToCommitWithoutUI is true, a write is tried first and the form opens only if
+        /// that write fails; when false, the form opens directly.
         /// </summary>
         public static int LaunchForPowerPay(int patientId, decimal amount, int powerPayTransactionId, short paymentTypeId,
             bool tryToCommitWithoutUI)
@@ -120,7 +120,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
 
                         // A true result means the silent write failed and the form must be shown;
                         // on success the result is already set through ref.
-                        if (TryToCommitWithoutUi(paymentManager, ref result))
+                        if (!tryToCommitWithoutUI || TryToCommitWithoutUi(paymentManager, ref result))
                         {
                             result = ShowPaymentView(paymentManager);
                         }
