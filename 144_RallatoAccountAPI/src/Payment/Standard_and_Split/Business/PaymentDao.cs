@@ -146,7 +146,7 @@ namespace Rallato.AccountAPI.Payment.Standard_and_Split.Business
                 Amount = Math.Abs(paymentRecord.Amount),
                 RefundAmount = Math.Abs(paymentRecord.Amount),
                 GuarantorId = paymentRecord.GuarantorId,
-                PatientId = paymentRecord.PatientPaymentLink,
+                PatientId = paymentRecord.PatientPaymentLink != 0 ? paymentRecord.PatientPaymentLink : paymentRecord.PatientId,
                 PatientName = patient?.Name_LFMP_Chart_WithStatusMarks,
                 ProviderId = paymentRecord.ProviderId,
                 Date = paymentRecord.Date,
