@@ -152,13 +152,18 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
                 {
                     PaymentPlanData thePaymentPlan = new PaymentPlanData();
 
-                    ReconstitutePaymentPlanData(settingsData, ref thePaymentPlan);
+                    if (ReconstitutePaymentPlanData(settingsData, ref thePaymentPlan))
+                    {
+                        _stillAliveCallback = stillAliveCallback;
 
-                    _stillAliveCallback = stillAliveCallback;
+                        success = ProcessFutureDuePaymentPlans(thePaymentPlan);
 
-                    success = ProcessFutureDuePaymentPlans(thePaymentPlan);
-
-                    _stillAliveCallback = null;
+                        _stillAliveCallback = null;
+                    }
+                    else
+                    {
+                        _logger.LogError("Unable to read the task settings.");
+                    }
                 }
             }
             catch (Exception exc)
@@ -196,7 +201,8 @@ namespace Rallato.AccountAPI.PaymentPlan.Managers
                 }
 
                 paymentPlanSerializer.Serialize(xmlWriter, theData, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
-                serializedPaymentPlanData = outputStream.GetBuffer();
+                xmlWriter.Flush();
+                serializedPaymentPlanData = outputStream.ToArray();
                 xmlWriter.Close();
             }
             catch (Exception exc)
