@@ -131,7 +131,7 @@ namespace Rallato.AccountAPI.Payments.Business
                 if (_initialAdjustmentType == null && IsExistingPayment)
                 {
                     _initialAdjustmentType = AdjustmentTypes.FirstOrDefault(a => a.Id == _adjustmentEntryInitial.TypeId);
-                    _adjustmentType = _initialAdjustmentType;
+                    _adjustmentType = _adjustmentType ?? _initialAdjustmentType;
                 }
                 return _adjustmentType;
             }
@@ -585,7 +585,7 @@ namespace Rallato.AccountAPI.Payments.Business
             // An existing adjustment counts as changed whenever a split allocation is selected.
             // Amounts are compared by absolute value, so flipping only the sign does not count as
             // a change. A new adjustment never reports changes.
-            return IsExistingPayment ? (PaymentAllocationType.IsSplitType() || _adjustmentEntryInitial.Date != Date || _adjustmentEntryInitial.LinkedToId != PatientId ||
+            return IsExistingPayment ? (PaymentAllocationType.IsSplitType() || _adjustmentEntryInitial.Date != Date || _adjustmentEntryInitial.LinkedToId != (PaymentAllocationType == EPaymentAllocationType.ByAccount ? 0 : PatientId) ||
                 _adjustmentEntryInitial.ProviderId != ProviderId || _adjustmentEntryInitial.TypeId != AdjustmentType?.Id ||
                 Math.Abs(_adjustmentEntryInitial.Amount) != Math.Abs(Amount) ||
                 (!string.IsNullOrEmpty(_adjustmentEntryInitial.NoteText) ? !_adjustmentEntryInitial.NoteText.Equals(Note) : !string.IsNullOrEmpty(Note)))
