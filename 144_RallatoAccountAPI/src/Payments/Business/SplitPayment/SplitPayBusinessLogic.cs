@@ -152,8 +152,8 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
 
         /// <summary>
         /// Providers that are paid but have no balance entry start at zero balance. Their new
-        /// balance is set to the payment amount, with a positive sign, while matched providers
-        /// subtract the payment.
+        /// balance is zero minus the payment amount, just as matched providers subtract the
+        /// payment.
         /// </summary>
         private void AddProvBalanceIfNotFound(List<ProviderBalance> provBalances, IPaymentDisplayData iPayData)
         {
@@ -174,7 +174,7 @@ namespace Rallato.AccountAPI.Payments.Business.SplitPayment
                 ProviderBalance ppPayList = new ProviderBalance();
                 ppPayList.ProviderId = iPayData.ProviderId;
                 ppPayList.AccountBalance = decimal.Zero;
-                ppPayList.NewBalance += iPayData.Amount;
+                ppPayList.NewBalance -= iPayData.Amount;
                 ppPayList.PaymentTotal = iPayData.Amount;
                 ppPayList.IsInactive = iPayData.IsProviderInactive;
                 provBalances.Add(ppPayList);
