@@ -702,7 +702,10 @@ namespace Rallato.AccountAPI.Payments.Forms
          var selected = this._currentPaymentTypes.FirstOrDefault(o => o.Id == paymentType);
 
          _paymentTypesListBox.SelectedObject = selected;
-         _paymentTypesListBox.EnsureVisible(_paymentTypesListBox.SelectedIndex);
+         if (_paymentTypesListBox.SelectedIndex >= 0)
+         {
+            _paymentTypesListBox.EnsureVisible(_paymentTypesListBox.SelectedIndex);
+         }
 
          // Called only to refresh the view model's CareCredit flag for the selected type.
          this.IsCareCreditPaymentType();
