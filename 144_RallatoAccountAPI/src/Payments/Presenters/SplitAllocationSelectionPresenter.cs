@@ -120,8 +120,8 @@ namespace Rallato.AccountAPI.Payments.Presenters
             // providers are listed. Without that, a stored inactive provider would be missing from
             // the list it must be selected from.
             var selectedProvider = ProcessSelectedProvider();
-            View.IncludeInactiveProviders = selectedProvider.IsInactive;
-            View.Providers = ProcessProvidersList(selectedProvider.IsInactive);
+            View.IncludeInactiveProviders = selectedProvider?.IsInactive ?? false;
+            View.Providers = ProcessProvidersList(selectedProvider?.IsInactive ?? false);
             View.FamilyMembers = ProcessFamilyMembersList();
 
             // The type and split method come straight from the data source here. They are
@@ -180,7 +180,9 @@ namespace Rallato.AccountAPI.Payments.Presenters
             SetPaymentAllocationType();
             // Split method is editable only while the split-by-provider entry is chosen, whatever
             // the patient choice is.
-            View.CanChangeSplitMethod = isSplitItemChosen;
+            View.CanChangeSplitMethod = isSplitItemChosen && !_dataSource.IsInHistory &&
+                View.DialogType != TransactionDialogType.ClaimSecondary &&
+                View.DialogType != TransactionDialogType.TransferToSecondaryClaim;
         }
 
         void OnShowInactiveProvidersStateChanged(object sender, ViewEventArgs args)
