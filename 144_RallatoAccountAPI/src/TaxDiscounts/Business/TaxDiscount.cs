@@ -392,17 +392,17 @@ namespace Rallato.AccountAPI.TaxDiscounts.Business
 
         public static TaxDiscountProcedure FromProcedure(ProcedureRecord procedure, IFamilyMembersProvider familyMemberProvider)
         {
-            // The second clause is implied by the first, so any non-null provider takes this
-            // branch even if it has no members; then Patient or Guarantor can be null.
-            if (familyMemberProvider != null || (familyMemberProvider != null && familyMemberProvider.FamilyMembers.Any()))
+            // Only a provider with members takes this branch; ids missing from the members fall
+            // back to plain patient objects.
+            if (familyMemberProvider != null && familyMemberProvider.FamilyMembers.Any())
             {
                 return new TaxDiscountProcedure
                 {
                     Date = procedure.Date,
                     Amount = procedure.Amount,
                     Provider = new Provider(procedure.ProviderId),
-                    Patient = familyMemberProvider.FamilyMembers.FirstOrDefault(m => m.PatientId == procedure.PatientId),
-                    Guarantor = familyMemberProvider.FamilyMembers.FirstOrDefault(m => m.PatientId == procedure.GuarantorId),
+                    Patient = familyMemberProvider.FamilyMembers.FirstOrDefault(m => m.PatientId == procedure.PatientId) ?? (ITransactionPatient)new Patient(procedure.PatientId),
+                    Guarantor = familyMemberProvider.FamilyMembers.FirstOrDefault(m => m.PatientId == procedure.GuarantorId) ?? (ITransactionPatient)new Patient(procedure.GuarantorId),
                     ChartStatus = procedure.ChartStatus,
                     CodeId = procedure.ProcCodeId,
                     DoNotBillining = procedure.DonotBillIns
