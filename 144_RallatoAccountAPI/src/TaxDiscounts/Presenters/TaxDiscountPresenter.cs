@@ -385,6 +385,11 @@ namespace Rallato.AccountAPI.TaxDiscounts.Presenters
 
             if (_optionsProvider.GetOptionValue(OptionKey._RetailProduct, defaultValue: false))
             {
+                if (View.SplitAllocationSelectionView.SelectedProvider == null)
+                {
+                    return false;
+                }
+
                 var selectedProviderId = View.SplitAllocationSelectionView.SelectedProvider.ID;
                 // Credits to the provider matching _CommonProvider are never warned about.
                 var commonProviderId = _optionsProvider.GetOptionValue(OptionKey._CommonProvider, string.Empty);
