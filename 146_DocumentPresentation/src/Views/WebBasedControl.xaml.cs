@@ -95,7 +95,16 @@ namespace Document.Presentation.Views
 
             // Navigating to a blank page gives an empty document for the document.write calls that
             // follow.
+            var navigated = new TaskCompletionSource<bool>();
+            EventHandler<Microsoft.Web.WebView2.Core.CoreWebView2NavigationCompletedEventArgs> handler = null;
+            handler = (s, e) =>
+            {
+                _webView2.CoreWebView2.NavigationCompleted -= handler;
+                navigated.TrySetResult(true);
+            };
+            _webView2.CoreWebView2.NavigationCompleted += handler;
             _webView2.CoreWebView2.Navigate("about:blank");
+            await navigated.Task;
             // The page is written in pieces of at most 2 MiB, so one script call never carries the
             // whole page. The chunks are awaited in order, so the page is assembled in sequence.
             foreach (string chunk in StringHelpers.ChunksUpTo(pdfViewerCode, 2 * 1024 * 1024))
