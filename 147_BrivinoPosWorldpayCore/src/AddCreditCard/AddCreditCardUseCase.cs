@@ -98,7 +98,13 @@ namespace Brivino.Pos.Worldpay.Core.AddCreditCard
                     return response;
                 }
 
-                // An approved contactless authorization is not reversed on this path.
+                // An approved contactless authorization is reversed on this path before the message.
+                if (authResponse.IsApproved)
+                {
+                    RoundTripOrderId(authResponse, orderId);
+                    ReverseAuthorizationRequest(dataId, authResponse);
+                }
+
                 DisplayPreAuthDeclinedAndErrorMessages(dataId, patientData, authResponse);
 
             }
