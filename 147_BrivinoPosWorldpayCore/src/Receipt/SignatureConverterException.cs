@@ -8,6 +8,7 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
     public class SignatureConverterException : Exception
     {
         public SignatureConverterException(Exception exception)
+            : base(exception != null ? exception.Message : null, exception)
         {
         }
     }
