@@ -30,9 +30,9 @@ namespace Brivino.Pos.Worldpay.Core.SignatureDevices
                 var getSignatureDevicesResponse = triPosService.GetSignatureDevices(triPosHeaderData.GetHeaderData(dataId));
                 foreach (var apiLink in getSignatureDevicesResponse.Links)
                 {
-                    // Matches "/" plus the lane ID anywhere in the link, so lane 1 also matches a
-                    // link holding "/12".
-                    if (apiLink.Href.LastIndexOf(string.Format("/{0}", localSettings.LaneId), System.StringComparison.Ordinal) >= 0)
+                    // Matches a link ending in "/" plus the lane ID, so lane 1 does not match a
+                    // link ending in "/12".
+                    if (apiLink.Href.EndsWith(string.Format("/{0}", localSettings.LaneId), System.StringComparison.Ordinal))
                     {
                         return true;
                     }
