@@ -220,10 +220,10 @@ namespace Brivino.Pos.Worldpay.Core.TokenizeCreditCard
             log.Info(
                 $"Tokenize Transaction Request:\r\n" +
                 $"Card Type: {tokenizeTransactionRequest.CardType:G}\r\n" +
-                $"Patient Name: {Mask(tokenizeTransactionRequest.PatientData.PatientName)}\r\n" +
+                $"Patient Name: {Mask(tokenizeTransactionRequest.PatientData?.PatientName ?? string.Empty)}\r\n" +
                 $"Transaction Id: {tokenizeTransactionRequest.TransactionId}\r\n" +
                 $"Order Id: {tokenizeTransactionRequest.OrderId}\r\n" +
-                $"Last Four: {Mask(tokenizeTransactionRequest.LastFour)}");
+                $"Last Four: {Mask(tokenizeTransactionRequest.LastFour ?? string.Empty)}");
         }
 
         /// <summary>
