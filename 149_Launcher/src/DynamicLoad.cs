@@ -121,8 +121,8 @@ namespace Launcher
         {
             // The boxed result is unboxed as uint before converting to int, so values above
             // int.MaxValue wrap around, e.g. 4294967295 becomes -1.
-            int retVal = (int)(uint)DynamicLoadAndCallStaticMethod("Rallato.Shared.NonDB.dll", "Rallato.Shared.Nondb.RegFuncs", "GetAppSettingsInt",
-                new Object[] { category, key, defaultValue }, new System.Type[] {typeof(String), typeof(String), typeof(uint) });
+            int retVal = (int)((uint?)DynamicLoadAndCallStaticMethod("Rallato.Shared.NonDB.dll", "Rallato.Shared.Nondb.RegFuncs", "GetAppSettingsInt",
+                new Object[] { category, key, defaultValue }, new System.Type[] {typeof(String), typeof(String), typeof(uint) }) ?? defaultValue);
 
             return retVal;
         }
@@ -176,7 +176,7 @@ namespace Launcher
 
         public static bool InitRallato32StandardCalling()
         {
-            return (bool)DynamicLoadAndCallStaticMethod("Rallato.Shared.Legacy.dll", "Rallato.Shared.Legacy.LegacyFuncs", "InitRallato32StandardCalling", null, null);
+            return ((bool?)DynamicLoadAndCallStaticMethod("Rallato.Shared.Legacy.dll", "Rallato.Shared.Legacy.LegacyFuncs", "InitRallato32StandardCalling", null, null)) ?? false;
         }
        
     }
