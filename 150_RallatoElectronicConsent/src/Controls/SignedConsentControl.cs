@@ -186,8 +186,8 @@ namespace Rallato.ElectronicConsent.Controls
          bool bConnectedDevice = true;
          if (_electricConsent != null)
          {
-            // The device is checked only for consents that have both signatures.
-            if (_electricConsent.HasBothSignatures)
+            // The device is checked only for consents that still need a signature.
+            if (!_electricConsent.HasBothSignatures)
             {
                bConnectedDevice = this.GetSigningDevice();
                if (!bConnectedDevice)
@@ -610,9 +610,8 @@ namespace Rallato.ElectronicConsent.Controls
          // only after an edit has set _changed.
          if (this._changed || this._electricConsent.IsNew)
          {
-            // _changed is cleared before the database result is known. A failed update still
-            // leaves the control reporting no pending changes.
-            this._changed = false;
+            // _changed is cleared only after the database result is known. A failed update still
+            // leaves the control reporting pending changes.
             allOk = false;
             using (Connection conn = Manager.GetNewConnection())
             {
@@ -649,6 +648,7 @@ namespace Rallato.ElectronicConsent.Controls
                else
                {
                   conn.Commit();
+                  this._changed = false;
                }
                conn.Close();
             }
