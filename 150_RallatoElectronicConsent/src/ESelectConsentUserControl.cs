@@ -352,11 +352,22 @@ namespace Rallato.ElectronicConsent
 		private bool NewConsentForm()
 		{
 			// The combo is reloaded so that templates added elsewhere show up, and the earlier
-			// index is then restored. If the reload returns fewer items, the old index may now
-			// point at a different template.
-			int prevSelectedIndex = this.consentComboBox.SelectedIndex;
+			// template (by id, or by name after a new version) is then selected again. If it is gone,
+			// nothing is selected.
+			ConsentFormListItem prevSelected = this.consentComboBox.SelectedItem as ConsentFormListItem;
 			PopulateComboBox();
-			this.consentComboBox.SelectedIndex = prevSelectedIndex;
+			this.consentComboBox.SelectedIndex = -1;
+			if(prevSelected != null)
+			{
+				foreach(ConsentFormListItem listItem in this.consentComboBox.Items)
+				{
+					if(listItem.ConsentForm.ConsentFormId == prevSelected.ConsentForm.ConsentFormId || listItem.ConsentForm.Name == prevSelected.ConsentForm.Name)
+					{
+						this.consentComboBox.SelectedItem = listItem;
+						break;
+					}
+				}
+			}
 
 			if(this.consentComboBox.SelectedIndex > -1)
 			{
