@@ -66,7 +66,7 @@ namespace Rallato.ElectronicConsent {
             // btnPrint
             // 
             btnPrint.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            // Every button carries DialogResult.Cancel, so a click would also close a modal
+            // Print and Close carry DialogResult.Cancel, so a click would also close a modal
             // dialog; PromptAndSave sets DialogResult to None after a failed save to keep the form
             // open.
             btnPrint.DialogResult = DialogResult.Cancel;
@@ -80,7 +80,7 @@ namespace Rallato.ElectronicConsent {
             // btnSave
             // 
             btnSave.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            btnSave.DialogResult = DialogResult.Cancel;
+            btnSave.DialogResult = DialogResult.None;
             btnSave.Location = new System.Drawing.Point(526, 415);
             btnSave.Name = "btnSave";
             btnSave.Size = new System.Drawing.Size(75, 23);
