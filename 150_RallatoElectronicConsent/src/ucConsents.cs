@@ -400,9 +400,10 @@ namespace Rallato.ElectronicConsent
 				{
 					// Right-click selects the item under the pointer, so Delete and Rename act on
 					// it. -1 means no item is there, and the selection stays.
-					index = lbConsents.IndexFromPoint(e.X, e.Y);
-					if(index != -1)
+					int hit = lbConsents.IndexFromPoint(e.X, e.Y);
+					if(hit != -1)
 					{
+						index = hit;
 						lbConsents.SetSelected(index,true);
 					}
 				}
