@@ -41,6 +41,7 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         }
 
         private ICommand processCommand;
+        private bool processStarted;
         public ICommand ProcessCommand {
             get {
                 return processCommand ?? (processCommand = CommandFactory.Make(Process));
@@ -51,6 +52,10 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         /// the DoEvents pumping in Update.
         /// </summary>
         private void Process() {
+            if (processStarted) {
+                return;
+            }
+            processStarted = true;
             Status = "Processing payments and posting to Ledger";
             ProcessListOfPaymentAgreementsController.Factory.Make().Execute(PaymentAgreementsEligibleForPayment, this);
             Status = "Processing Complete";
