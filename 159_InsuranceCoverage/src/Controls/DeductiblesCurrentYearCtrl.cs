@@ -314,9 +314,9 @@ namespace InsuranceCoverage.Controls
             int index = currentYearWelvavelControl.SelectedIndex + 1;
 
             ///Logic to determine if the current selection is "locked" at the bottom
-            if (index == 0)
+            if (index == 0 && currentYearWelvavelControl.GetObjectCount() != 0)
             {
-                // This throws on an empty grid, because GetLastItemInDisplayOrder has no row to
+                // An empty grid is skipped, because GetLastItemInDisplayOrder has no row to
                 // return.
                 index = currentYearWelvavelControl.IndexOfObject(currentYearWelvavelControl.GetLastItemInDisplayOrder().RowObject) + 1;
             }
@@ -764,17 +764,12 @@ namespace InsuranceCoverage.Controls
                 return Convert.ToDecimal(cell.Value);
             }
 
-            // A negative entry is stored as 0. Text that is not a number makes Convert.ToDecimal
-            // throw here.
-            if (!string.IsNullOrWhiteSpace(cell.NewValue.ToString()))
-            {
-                return Convert.ToDecimal(cell.NewValue) > 0
-                    ? Convert.ToDecimal(cell.NewValue)
-                    : 0;
-            }
-
-            // A blank entry becomes 0, not null.
-            return 0;
+            // A negative entry is stored as 0. A blank entry, or text that is not a number such
+            // as a lone ".", becomes 0, not null.
+            decimal newVal;
+            if (!decimal.TryParse(cell.NewValue.ToString(), out newVal))
+                newVal = 0;
+            return newVal > 0 ? newVal : 0;
         }
 
         protected virtual void currentYearWelvavelControl_CellEditFinished(object sender, CellEditEventArgs e)
