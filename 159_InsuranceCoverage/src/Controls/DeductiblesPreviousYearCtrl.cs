@@ -390,8 +390,10 @@ namespace InsuranceCoverage.Controls
                 cell.NewValue = null;
                 return Convert.ToDecimal(cell.Value);
             }
-            var newVal = !string.IsNullOrWhiteSpace(cell.NewValue.ToString()) ? Convert.ToDecimal(cell.NewValue) : 0;
-            return newVal > 0 ? Convert.ToDecimal(cell.NewValue) : 0;
+            decimal newVal;
+            if (!decimal.TryParse(cell.NewValue.ToString(), out newVal))
+                newVal = 0;
+            return newVal > 0 ? newVal : 0;
         }
 
         protected virtual void previousYearDeductiblesWelvavelControl_CellEditFinished(object sender, CellEditEventArgs e)
