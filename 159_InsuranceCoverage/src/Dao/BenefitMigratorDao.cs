@@ -851,9 +851,9 @@ namespace InsuranceCoverage.Dao
             results.DentalDeductibles[EInsurancePosition.Secondary].PreviousYearDeductibles.Add(new InsPlanCoverageDeductibleAmounts(0, true, "",
                 "Other", 0, pat.ScOthDedLastYr, 0, 0, 0, 0, secIns?.CarrierId ?? 0, true, false, patid, pat.ScInsuredId, false));
             results.DentalMaximums[EInsurancePosition.Secondary].CurrentYearMaximums.Add(new InsPlanCoverageMaximumAmounts(0, true, "", "Standard", 0,
-                pat.ScBenefits, 0, 0, 0, 0, secIns?.CarrierId ?? 0, true, true, patid, pat.PrInsuredId, false));
+                pat.ScBenefits, 0, 0, 0, 0, secIns?.CarrierId ?? 0, true, true, patid, pat.ScInsuredId, false));
             results.DentalMaximums[EInsurancePosition.Secondary].PreviousYearMaximums.Add(new InsPlanCoverageMaximumAmounts(0, true, "", "Standard", 0,
-                pat.ScBenefitsLastYr, 0, 0, 0, 0, secIns?.CarrierId ?? 0, true, false, patid, pat.PrInsuredId, false));
+                pat.ScBenefitsLastYr, 0, 0, 0, 0, secIns?.CarrierId ?? 0, true, false, patid, pat.ScInsuredId, false));
             return results;
         }
 
