@@ -224,9 +224,8 @@ namespace InsuranceCoverage.Dao
                                     EEntityFlag entityFlag)
         {
             // A met row carries only the amounts for its entity. Patient rows hold individual
-            // annual (current year only) and individual lifetime. Insured rows hold family annual
-            // (current year only). All other amounts are stored as zero. The patient id is set
-            // only on patient rows.
+            // annual and individual lifetime. Insured rows hold family annual. All other amounts
+            // are stored as zero. The patient id is set only on patient rows.
             SPParamTuple[] paramTuples =
             {
                 new SPParamTuple("planid", maximumConditions.CarrierId),
@@ -239,13 +238,12 @@ namespace InsuranceCoverage.Dao
                                      : 0),
                 new SPParamTuple("yearflag", record.IsCurrentYear ? 1 : 0),
                 new SPParamTuple("indvannualamount",
-                                 entityFlag == EEntityFlag.Patient &&
-                                 record.IsCurrentYear
+                                 entityFlag == EEntityFlag.Patient
                                      ? record.IndividualAnnualMet
                                      : decimal.Zero),
                 new SPParamTuple("familyannualamount",
                                  entityFlag ==
-                                 EEntityFlag.Subscriber && record.IsCurrentYear
+                                 EEntityFlag.Subscriber
                                      ? record.FamilyAnnualMet
                                      : decimal.Zero),
                 new SPParamTuple("indvlifetimeamount",
@@ -330,7 +328,7 @@ namespace InsuranceCoverage.Dao
             {
                 foreach (InsPlanCoverageMaximumAmounts record in maximumsToDelete)
                 {
-                    if (!record.IsLegacy) //Legacy deductibles cannot be deleted.
+                    if (!record.IsLegacy && record.DedMaxDefId != 0) //Legacy deductibles cannot be deleted.
                     {
                         //All records for deleted maximums must be deleted First to maintain
                         //referential integrity.
@@ -550,7 +548,7 @@ namespace InsuranceCoverage.Dao
 
                     int planId;
 
-                    // Permanent maximums are stored under plan id 0 rather than the carrier id.
+                    // Permanent maximum definitions are stored under plan id 0 rather than the carrier id.
                     if (record.IsPermanent)
                     {
                         planId = 0;
@@ -564,19 +562,27 @@ namespace InsuranceCoverage.Dao
                     // one.
                     GetUpdatedDedMaxDefId(con, record, planId);
 
+                    if (record.DedMaxDefId == 0)
+                    {
+                        Console.WriteLine(@"There was a problem getting the identity of the definition: " +
+                                          record.Description);
+                        throw new Rallato.Common.Data.DatabaseException("There was a problem getting the identity of the definition: "
+                                                   + record.Description);
+                    }
+
                     // The definition is shared by the current-year and previous-year rows, so its
                     // description is written only once, from the current-year record.
                     if (record.IsCurrentYear)
                         UpdateInsDedMaxDefinitions(con, record);
 
-                    UpdateRequiredColumns(con, record, planId);
+                    UpdateRequiredColumns(con, record, maximumConditions.CarrierId);
 
                     // Met rows are only kept for a patient. UPDATEPatientMetColumns and
                     // UpdateFamilyMetColumns insert a row when it is missing.
                     if (record.PatientId != 0)
                     {
-                        UPDATEPatientMetColumns(maximumConditions, con, record, planId);
-                        UpdateFamilyMetColumns(maximumConditions, con, record, planId);
+                        UPDATEPatientMetColumns(maximumConditions, con, record, maximumConditions.CarrierId);
+                        UpdateFamilyMetColumns(maximumConditions, con, record, maximumConditions.CarrierId);
                     }
                 }
             }
@@ -727,7 +733,7 @@ namespace InsuranceCoverage.Dao
 
             SPParamTuple[] paramTuples =
             {
-                new SPParamTuple("entityflag", 2),
+                new SPParamTuple("entityflag", (int)EEntityFlag.Patient),
                 new SPParamTuple("inspartyid", maximumConditions.InsuredId),
                 new SPParamTuple("planid", planId),
                 new SPParamTuple("dedmaxdefid", dedMaxDefId),
@@ -760,7 +766,7 @@ namespace InsuranceCoverage.Dao
 
             SPParamTuple[] paramTuples =
             {
-                new SPParamTuple("entityflag", 1),
+                new SPParamTuple("entityflag", (int)EEntityFlag.Subscriber),
                 new SPParamTuple("inspartyid", maximumConditions.InsuredId),
                 new SPParamTuple("planid", planId),
                 new SPParamTuple("dedmaxdefid", dedMaxDefId),
@@ -807,7 +813,7 @@ namespace InsuranceCoverage.Dao
                     new SPParamTuple("indvlifetimeamount", record.IndividualLifetimeMet),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", record.DedMaxDefId),
-                    new SPParamTuple("entityflag", 2),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Patient),
                     new SPParamTuple("inspartyid", maximumConditions.InsuredId),
                     new SPParamTuple("patientid", maximumConditions.PatientId),
                     new SPParamTuple("yearflag", record.IsCurrentYear),
@@ -850,7 +856,7 @@ namespace InsuranceCoverage.Dao
                     new SPParamTuple("familyannualamount", record.FamilyAnnualMet),
                     new SPParamTuple("planid", planId),
                     new SPParamTuple("dedmaxdefid", record.DedMaxDefId),
-                    new SPParamTuple("entityflag", 1),
+                    new SPParamTuple("entityflag", (int)EEntityFlag.Subscriber),
                     new SPParamTuple("inspartyid", maximumConditions.InsuredId),
                     new SPParamTuple("patientid", 0),
                     new SPParamTuple("yearflag", record.IsCurrentYear),
