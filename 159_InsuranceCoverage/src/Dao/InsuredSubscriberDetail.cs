@@ -19,13 +19,13 @@ namespace InsuranceCoverage.Dao
     public Int32 SubscriberEmployer { get; set; }
 
     [ForeignColumn("patient", "firstname", "patid")]
-    public Int32 SubscriberFirstName { get; set; }
+    public String SubscriberFirstName { get; set; }
 
     [ForeignColumn("patient", "lastname", "patid")]
-    public Int32 SubscriberLastName { get; set; }
+    public String SubscriberLastName { get; set; }
 
     [ForeignColumn("patient", "mi", "patid")]
-    public Int32 SubscriberMI { get; set; }
+    public String SubscriberMI { get; set; }
 
     public InsuredSubscriberDetail() { }
 
