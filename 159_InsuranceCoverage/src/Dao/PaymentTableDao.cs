@@ -296,10 +296,9 @@ namespace InsuranceCoverage.Dao
 
         if (payMapRec != null)
         {
-          // The skip test uses PaymentModifiedDate while the comparison uses
-          // AllowedAmountModifiedDate, so a map-only entry with no payment timestamp is not
-          // checked.
-          if (entry.PaymentModifiedDate != DateTime.MinValue && payMapRec.AutoModifiedTime != entry.AllowedAmountModifiedDate)
+          // DateTime.MinValue in AllowedAmountModifiedDate means no map-row timestamp was loaded
+          // for this entry, so the stale check is skipped.
+          if (entry.AllowedAmountModifiedDate != DateTime.MinValue && payMapRec.AutoModifiedTime != entry.AllowedAmountModifiedDate)
           {
             throw new DatabaseException("Payment table entry is stale");
           }
