@@ -71,6 +71,8 @@ namespace Insurance.Controls
                 for (int i = 1; i < checkedListBox1.Items.Count; i++)
                     checkedListBox1.SetItemCheckState(i, e.NewValue);                    
             }
+            else
+                checkedListBox1.SetItemCheckState(e.Index, e.NewValue);
             
             UpdateAllCheckState();
 
