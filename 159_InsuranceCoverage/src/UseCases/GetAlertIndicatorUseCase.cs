@@ -42,8 +42,7 @@ namespace InsuranceCoverage.UseCases
       {
         _insuranceService.StartTransaction();
         var patData = _insuranceService.LoadPatient(patientId);
-        // This early return leaves the transaction open, because only the all-positions path
-        // aborts it in a finally block.
+        // The finally block below aborts the transaction on this early return too.
         if (patData == null || !IsPatientInsured(patData, insurancePosition))
           return 0;
 
@@ -62,13 +61,16 @@ namespace InsuranceCoverage.UseCases
         
         // The transaction only wraps the reads and is aborted rather than committed, so nothing is
         // written here.
-        _insuranceService.AbortTransaction();
 
         return ComputeAlertFlags(hasNote, hasExceptions, hasMissingTooth);
       }
       catch(Exception e)
       {
         Console.WriteLine($"[E] Unable to get Insurance alerts for patient {patientId} at position {insurancePosition} - {e.Message}");
+      }
+      finally
+      {
+        _insuranceService.AbortTransaction();
       }
 
       // Any failure gives 0, which has no bits set, the same result as an uninsured patient.
