@@ -472,7 +472,15 @@ namespace InsuranceCoverage.ViewModels
 		/// <returns>If <see langword="true" />, data was saved successfully.</returns>
 		public bool SaveWithUI()
 		{
-			var isSaved = Save();
+			bool isSaved;
+			try
+			{
+				isSaved = Save();
+			}
+			catch (System.Exception)
+			{
+				return false;
+			}
 
 			const string errorMessage =
 				"An error occurred while saving the Insurance Coverage table. Try to save the changes again.";
