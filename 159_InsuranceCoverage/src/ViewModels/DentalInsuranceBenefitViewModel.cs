@@ -478,7 +478,11 @@ namespace InsuranceCoverage.ViewModels
                     _currentPage = previousPage;
                 }
                 // Add listener to viewModel above
-                GetActivePageViewModel().PropertyChanged += SubViewModelOnPropertyChanged;
+                var activeViewModel = GetActivePageViewModel();
+                if (activeViewModel != null)
+                {
+                    activeViewModel.PropertyChanged += SubViewModelOnPropertyChanged;
+                }
                 NotifyPropertyChanged("CurrentPage");
                 NotifyPropertyChanged("SaveButtonEnabled");
                 NotifyPropertyChanged("IsDirty");
@@ -807,7 +811,8 @@ namespace InsuranceCoverage.ViewModels
                 // The active page is saved inside the same transaction as the claim or patient
                 // data. A failed page save throws, so the claim or patient changes roll back with
                 // it.
-                if (!GetActivePageViewModel().Save())
+                var activePageViewModel = GetActivePageViewModel();
+                if (activePageViewModel != null && !activePageViewModel.Save())
                 {
                     throw new InvalidOperationException(string.Format("Failed to save page {0}", CurrentPage));
                 }
@@ -952,9 +957,9 @@ namespace InsuranceCoverage.ViewModels
                 {
                     CurrentPage = EInsurancePage.None;
                 }
+                // Loading from the service leaves nothing unsaved on this screen.
+                IsDirty = false;
             }
-            // Loading from the service leaves nothing unsaved on this screen.
-            IsDirty = false;
             //These aren't page specific so they need to be routinely updated
             NotifyPropertyChanged("AssignmentOfBenefitsChecked");
             NotifyPropertyChanged("PatientBenefitBeginDate");
