@@ -26,7 +26,7 @@ namespace InsuranceCoverage.ViewModels
 
         private readonly IInsuranceService _insuranceService;
         private readonly InsuranceCarrier _carrier;
-        private List<InsException> _selectedExceptions;
+        private List<InsException> _selectedExceptions = new List<InsException>();
         /// <summary>
         /// Rows removed from Exceptions are kept here with Deleted set, so Save can pass them to
         /// the service along with the live rows. Refresh clears it, which drops any pending
@@ -413,9 +413,9 @@ namespace InsuranceCoverage.ViewModels
                 }
 
 
-                // IsValid is not recomputed here, so overlap flags stay as loaded until the next
-                // edit.
+                // IsValid and the overlap flags are recomputed for the copied rows.
                 IsDirty = true;
+                IsValid = Validate();
                 // IsDirty is raised again even though its setter already notifies when the value
                 // changes. This covers the case where the view model was already dirty.
                 NotifyPropertyChanged("IsDirty");
