@@ -424,9 +424,11 @@ namespace InsuranceCoverage.ViewModels
                     InvalidData = true;
                     return true;
                 }
-                // The amount must be between 0.00 and 999999.99, both included. Convert.ToDecimal
-                // throws on text that is not a number, because nothing here catches it.
-                if (!(Convert.ToDecimal(value) >= 0.00M && Convert.ToDecimal(value) <= 999999.99M))
+                // The amount must be between 0.00 and 999999.99, both included. Text that is not a
+                // number, such as a lone ".", counts as 0.
+                decimal amount;
+                decimal.TryParse(value.ToString(), out amount);
+                if (!(amount >= 0.00M && amount <= 999999.99M))
                 {
                     dialog.Display("Amount entered must be between 0.00 and 999999.99", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     InvalidData = true;
@@ -805,7 +807,7 @@ namespace InsuranceCoverage.ViewModels
             ClearMaximumAndDeductibleCaches();
             // copyFromCarrier makes the query use PatientId and InsuredId of 0, so amounts are
             // always copied at plan level, even when viewing a single patient.
-            GetMaximumsAndDeductiblesFromDatabase(carrier, _isOutOfNetwork, true);
+            GetMaximumsAndDeductiblesFromDatabase(carrier, false, true);
             // The copied rows still carry the source plan's id and its met amounts. They are moved
             // to this plan with met totals set to 0, and benefit and required amounts are kept.
             UpdateItemsWithCurrentCarrierId();
