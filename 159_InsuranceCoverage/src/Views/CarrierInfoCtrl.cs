@@ -28,6 +28,18 @@ namespace InsuranceCoverage.Views
             // stays a read-only list. This overrides the designer's ShowCommandMenuOnRightClick =
             // true.
             TurnOffColumnHeaderMenuOnRightClick(ParticipatingWelvavelControl);
+            checkBoxWaitPeriod.CheckedChanged += RefreshDeadlineEnabled;
+        }
+
+        private void DeadlineEnabled_Format(object sender, ConvertEventArgs e)
+        {
+            e.Value = e.Value is bool editMode && editMode && checkBoxWaitPeriod.Checked;
+        }
+
+        private void RefreshDeadlineEnabled(object sender, EventArgs e)
+        {
+            DeadlineCB.DataBindings["Enabled"]?.ReadValue();
+            DeadlineValue.DataBindings["Enabled"]?.ReadValue();
         }
 
 
@@ -79,9 +91,16 @@ namespace InsuranceCoverage.Views
 
         public void Bind(IInsurancePlanViewModel vm)
         {
-            // Only this combo's bindings are cleared before its DataSource is replaced with the
-            // view model's staff list.
+            // Every control's bindings are cleared before the combo's DataSource is replaced with
+            // the view model's staff list.
             ContactedByCB.DataBindings.Clear();
+            foreach (Control control in new Control[] { LastContactDTP, RepresentativeTB, CoverageLevelCB, RenewalCB, PlanTypeCB,
+                participatingProviderButtonPB, OutOfNetworkCB, CoordinationOfBenefitsCB, DeadlineValue, DeadlineCB, WaitingPeriodTB,
+                MaxAgeTB, MissingToothCB, PaidOnCB, checkBoxWaitPeriod, CarrierTextLbl, GroupPlanTextLbl, GroupNumTextLbl, PhoneTextLbl,
+                ExtTextLbl, labelFax, ContactTextLbl, WebPageTextLbl, labelEmail, labelCoordinateBenefits, ParticipatingProviderLbl })
+            {
+                control.DataBindings.Clear();
+            }
             ContactedByCB.DataSource = vm.ProvStaffList;
             _viewModel = vm;
             BindComboBoxEnums();
@@ -159,8 +178,9 @@ namespace InsuranceCoverage.Views
             // The checkbox drives ClaimDeadlineChecked. The deadline combo and numeric value are
             // enabled from it in addition to IsEditMode.
             BindingHelper.CreateBinding(checkBoxWaitPeriod.DataBindings, "Checked", _viewModel, "ClaimDeadlineChecked", true, DataSourceUpdateMode.OnPropertyChanged);
-            BindingHelper.CreateBinding(DeadlineCB.DataBindings, "Enabled", _viewModel, "ClaimDeadlineChecked", true, DataSourceUpdateMode.OnPropertyChanged);
-            BindingHelper.CreateBinding(DeadlineValue.DataBindings, "Enabled", _viewModel, "ClaimDeadlineChecked", true, DataSourceUpdateMode.OnPropertyChanged);
+            DeadlineCB.DataBindings["Enabled"].Format += DeadlineEnabled_Format;
+            DeadlineValue.DataBindings["Enabled"].Format += DeadlineEnabled_Format;
+            RefreshDeadlineEnabled(this, EventArgs.Empty);
             BindingHelper.CreateBinding(DeadlineCB.DataBindings, "SelectedValue", _viewModel, "ClaimDeadlineType", true, DataSourceUpdateMode.OnPropertyChanged);
             BindingHelper.CreateBinding(DeadlineValue.DataBindings, "Value", _viewModel, "ClaimDeadlineValue", true, DataSourceUpdateMode.OnPropertyChanged);
 
