@@ -79,6 +79,16 @@ namespace InsuranceCoverage.Views
 			labelOrphanedInsWarning.Visible = _viewModel.IsOrphaned;
 			// '\0' shows the subscriber ID as typed, while '#' masks every character.
 			SubscriberIdTB.PasswordChar = _viewModel.SubscriberIdUnmasked ? '\0' : '#';
+			SubscriberIdTB_TextChanged( this, EventArgs.Empty );
+			SubscriberBenefitBeginDateDTP.DataBindings.Clear( );
+			PatientBenefitBeginDateDTP.DataBindings.Clear( );
+			switchInsuranceButton.DataBindings.Clear( );
+			label_SubscriberId.DataBindings.Clear( );
+			SubscriberIdTB.DataBindings.Clear( );
+			AssignmentBenefitsCheckBox.DataBindings.Clear( );
+			SignatureOnFileLabel.DataBindings.Clear( );
+			ReleaseInformationCheckBox.DataBindings.Clear( );
+			SubscriberNameLbl.DataBindings.Clear( );
 			// Every binding below turns on formatting and writes back to the view model as soon as
 			// the control property changes.
 			Brivino.Gui.Mvvm.WinForms.BindingHelper.CreateBinding(
@@ -261,8 +271,8 @@ namespace InsuranceCoverage.Views
 
 		private void SubscriberIdTB_TextChanged( object sender, EventArgs e )
 		{
-			// The tooltip always shows the full current text of the ID box.
-			toolTip1.SetToolTip( this.SubscriberIdTB, this.SubscriberIdTB.Text );
+			// The tooltip shows the full current text of the ID box only when the ID is not masked.
+			toolTip1.SetToolTip( this.SubscriberIdTB, this.SubscriberIdTB.PasswordChar == '\0' ? this.SubscriberIdTB.Text : string.Empty );
 		}
 
 		private void SwitchInsuranceButton_Click( object sender, EventArgs e )
