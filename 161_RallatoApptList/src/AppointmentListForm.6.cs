@@ -102,7 +102,7 @@ namespace Rallato.ApptList
                 DateTime apptDate1 = aptRecord1.GetApptDate;
                 DateTime apptDate2 = aptRecord2.GetApptDate;
 
-                // Times are compared only when both dates are equal; otherwise the result stays 0.
+                // Times are compared only when both dates are equal; otherwise the dates decide.
                 if (apptDate1.CompareTo(apptDate2) == 0)
                 {
                     char[] charsToSplit = { ':', ' ' };
@@ -113,6 +113,14 @@ namespace Rallato.ApptList
                     // The descending case negates the shared result here, even though the sort
                     // order is also passed in. Any change to how ComputeTimeSortResult handles
                     // order also changes this comparer's result.
+                    if (this._sortOrder == SortOrder.Descending)
+                    {
+                        rtnInt *= (-1);
+                    }
+                }
+                else
+                {
+                    rtnInt = apptDate1.CompareTo(apptDate2);
                     if (this._sortOrder == SortOrder.Descending)
                     {
                         rtnInt *= (-1);
