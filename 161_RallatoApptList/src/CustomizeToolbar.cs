@@ -58,9 +58,12 @@ namespace Rallato.ApptList
 			UpButton.Enabled = false;
 			Downbutton.Enabled = true;
 			// Setting index 0 throws if the list is empty; the hidden list always holds the
-			// separator, but the visible list needs at least one current item.
+			// separator, but the visible list is only selected when it has a current item.
 			HiddenButtons.SelectedIndex = 0;
-			VisibleButtons.SelectedIndex = 0;
+			if (VisibleButtons.Items.Count > 0)
+			{
+				VisibleButtons.SelectedIndex = 0;
+			}
 			VisibleButtons.Focus();
 		}
 
