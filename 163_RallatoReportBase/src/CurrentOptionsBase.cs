@@ -30,7 +30,7 @@ namespace Rallato.ReportBase
 		public virtual CurrentOptionsBase DeepClone()
 		{
 			CurrentOptionsBase b = new CurrentOptionsBase(m_TitleChanged);
-			b.Title = m_Title;
+			b.m_Title = m_Title;
 			return b;
 		}
 
