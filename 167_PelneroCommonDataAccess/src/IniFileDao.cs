@@ -40,8 +40,12 @@ namespace Pelnero.Common.DataAccess
 			{
 				log.Error("Unable to parse ini file " + iniFilename, ex);
 				// On a parse failure the data becomes empty, so reads return defaults and later
-				// writes start from an empty file.
+				// writes start from an empty file; an existing file is not overwritten by Save.
 				fileData = new IniParser.Model.IniData();
+				if (System.IO.File.Exists(iniFilename))
+				{
+					fileName = null;
+				}
 			}
 		}
 
