@@ -67,7 +67,7 @@ namespace RptPracticeDiagnostic
 
     /// <summary>
     /// Every total starts at zero and the previous balance percent starts at 100. If loading is
-    /// cancelled or fails, the report reads these starting values.
+    /// cancelled or fails, the exception is passed on to the caller.
     /// </summary>
     public AR_BalanceData(KPIOption filterOptions, ReportStatusForm repStatusForm)
     {
@@ -108,8 +108,8 @@ namespace RptPracticeDiagnostic
       m_asOfDateIsToday = true;
       try
       {
-        // A false return from the status form means the user cancelled. The catch below swallows
-        // this, leaving the totals at whatever had been summed so far.
+        // A false return from the status form means the user cancelled. The catch below passes
+        // this on to the caller.
         if (!repStatusForm.ShowProgress("Calculate Dates - " + DateTime.Now.ToString()))
           throw new Exception("Operation Cancelled");
 
@@ -125,7 +125,7 @@ namespace RptPracticeDiagnostic
             throw new Exception("Operation Cancelled");
         }
       }
-      catch { }
+      catch { throw; }
     }
 
     /// <summary>
@@ -275,7 +275,7 @@ namespace RptPracticeDiagnostic
 
         int percentDone = 1;
         // One connection is created and shared by every guarantor lookup in the loop.
-        Connection con = new Manager().CreateConnection();
+        using (Connection con = new Manager().CreateConnection())
         foreach (AgingRecord crtRecord in allAgingRecords)
         {
           recordCount++;
