@@ -117,6 +117,7 @@ internal class FamilyAR_Data
 		if (num < 0m)
 		{
 			ActualAR6190 += num;
+			num = 0m;
 			if (ActualAR6190 < 0m)
 			{
 				num = ActualAR6190;
@@ -126,6 +127,7 @@ internal class FamilyAR_Data
 		if (num < 0m)
 		{
 			ActualAR3160 += num;
+			num = 0m;
 			if (ActualAR3160 < 0m)
 			{
 				num = ActualAR3160;
