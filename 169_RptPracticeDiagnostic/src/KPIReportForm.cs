@@ -675,6 +675,7 @@ namespace RptPracticeDiagnostic {
 				CurrentKPIOption.HygienistsSelected = HygienistsSelected;
 				CurrentKPIOption.AllHygienists = AllHygienists;
 				CurrentKPIOption.IncludeInactiveHygenistsChecked = _listBoxHygienist.InactiveChecked;
+				SetCoverPageControl();
 			}
 		}
 		private void Dentist_SelectionChanged(object sender, EventArgs e) {
@@ -683,6 +684,7 @@ namespace RptPracticeDiagnostic {
 				CurrentKPIOption.DentistsSelected = DentistsSelected;
 				CurrentKPIOption.AllDentists = AllDentists;
 				CurrentKPIOption.IncludeInactiveDentistsChecked = _listBoxDentist.InactiveChecked;
+				SetCoverPageControl();
 			}
 		}
 
