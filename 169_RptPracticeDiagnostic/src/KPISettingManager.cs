@@ -131,7 +131,7 @@ namespace RptPracticeDiagnostic
         public bool ProcessTask(byte[] settingsData, AddLogData addLogEntryCallback, LifePulse stillAliveCallback)
         {
             bool returnValue = false;
-            // Null data runs no report. The method returns false on every path.
+            // Null data runs no report and returns false.
             if (settingsData != null)
             {
                 //load the theme into an instance to use
@@ -151,6 +151,7 @@ namespace RptPracticeDiagnostic
                 // No form is passed, and displayMessages is false, so report errors go to the
                 // console instead of a message box.
                 KPISettingManager.CreateAdvisorReport(null, db, theme, false);
+                returnValue = true;
             }
             return returnValue;
         }
