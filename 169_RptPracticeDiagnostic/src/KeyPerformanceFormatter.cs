@@ -2209,7 +2209,7 @@ dataRow[ "HygValueOfUHours" ] = m_allProviders.Next_totalValueOfHygienistUnfille
 SchedManagementTable.Rows.Add( dataRow );
 //production graph last month
 dataRow = DataAveDailyProdTable.NewRow();
-dataRow [ "PMYB_Key" ] = dataNumber;
+dataRow [ "PMYB_Key" ] = dataNumber++;
 dataRow [ "MonthName" ] = m_lastMonth;
 dataRow [ "PracticeAveProd" ] = StringToDecimal( m_allProviders.MTD_prevTotalAverageDailyProduction );
 dataRow [ "DentistAveProd" ] = StringToDecimal( m_allProviders.MTD_prevTotalDentistAverageDailyProduction );
