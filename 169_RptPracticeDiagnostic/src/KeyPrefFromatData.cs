@@ -376,7 +376,7 @@ namespace RptPracticeDiagnostic
 			row["CurrentMonth"] = Rallato.ReportBase.Utilities.GetMoneyString(m_allProviders.ProductionData.MTD_totalHygienistProduction, true);
 			row["CurMonthPercent"] = m_allProviders.ProductionData.MTD_totalHygienistProduction_percent.ToString() + "%"; ;
 			row["YTD_Month"] = Rallato.ReportBase.Utilities.GetMoneyString(m_allProviders.ProductionData.YTD_totalHygienistProduction, true);
-			row["YTD_MonthPercent"] = m_allProviders.ProductionData.MTD_totalHygienistProduction_percent.ToString() + "%"; ;
+			row["YTD_MonthPercent"] = m_allProviders.ProductionData.YTD_totalHygienistProduction_percent.ToString() + "%"; ;
 			row["ExtraMonth"] = "???";
 			row["ExtraMonthPercent"] = "???";
 
@@ -395,7 +395,7 @@ namespace RptPracticeDiagnostic
 			row["CurrentMonth"] = Rallato.ReportBase.Utilities.GetMoneyString(m_allProviders.ProductionData.MTD_totalDentistProduction, true);
 			row["CurMonthPercent"] = m_allProviders.ProductionData.MTD_totalDentistProduction_percent.ToString() + "%"; ;
 			row["YTD_Month"] = Rallato.ReportBase.Utilities.GetMoneyString(m_allProviders.ProductionData.YTD_totalDentistProduction, true);
-			row["YTD_MonthPercent"] = m_allProviders.ProductionData.MTD_totalDentistProduction_percent.ToString() + "%"; ;
+			row["YTD_MonthPercent"] = m_allProviders.ProductionData.YTD_totalDentistProduction_percent.ToString() + "%"; ;
 			row["ExtraMonth"] = "???";
 			row["ExtraMonthPercent"] = "???";
 
