@@ -512,10 +512,9 @@ namespace RptPracticeDiagnostic
                 useMTD = true;
             }
 
-            // Unlike the month tests, this YTD range is half-open and excludes m_asOfDate itself,
-            // while CalculateProcedures includes it.
+            // Like CalculateProcedures, this YTD range includes m_asOfDate itself.
             if (tpDate >= m_databaseData.m_firstDayOfYear && 
-                tpDate < m_databaseData.m_asOfDate) 
+                tpDate <= m_databaseData.m_asOfDate) 
             { 
                 useYTD = true;
             }
@@ -538,7 +537,7 @@ namespace RptPracticeDiagnostic
                     }
 
                     if (recordDate >= m_databaseData.m_firstDayOfYear &&
-                       recordDate < m_databaseData.m_asOfDate)
+                       recordDate <= m_databaseData.m_asOfDate)
                     {
                         useYTD = true;
                     }
