@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.IO;
+using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using BRIVINO.ePrescribe.Common;
 using BRIVINO.ePrescribe.Data.Common;
@@ -72,6 +73,12 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
         private static object theInstance = default(object);
         private static MethodInfo method_GetIDByDBHash = default(MethodInfo);
         private static MethodInfo method_GetADToken = default(MethodInfo);
+
+        [DllImport("mscoree.dll", CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.U1)]
+        private static extern bool StrongNameSignatureVerificationEx(string wszFilePath,
+            [MarshalAs(UnmanagedType.U1)] bool fForceVerification,
+            [MarshalAs(UnmanagedType.U1)] ref bool pfWasVerified);
 
         public DorroNiaDAL()
         {
@@ -521,9 +528,9 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
 
                 try
                 {
-                    // The working directory is tried first; if loading there fails, the path
+                    // The application directory is tried first; if loading there fails, the path
                     // stored in the registry is used.
-                    path = Environment.CurrentDirectory + "\\" + DLL_NAME;
+                    path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DLL_NAME);
                     dll = Assembly.LoadFile(path);
                 }
                 catch (Exception)
@@ -550,13 +557,16 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                 if (null != dll)
                 {
                     Type t = dll.GetType("BRIVINO.DXEClrAd.EncryptionEntitysGenerator");
-                    theInstance = Activator.CreateInstance(t);
+                    bool wasVerified = false;
 
-                    // The methods are cached only when the assembly name holds the expected public
-                    // key token; otherwise the password stays empty.
-                    if (Assembly.GetAssembly(t).FullName.Contains(
+                    // The methods are cached only when the file's strong-name signature verifies
+                    // and the assembly name holds the expected public key token; otherwise the
+                    // password stays empty.
+                    if (StrongNameSignatureVerificationEx(path, true, ref wasVerified) && wasVerified &&
+                      Assembly.GetAssembly(t).FullName.Contains(
                       "PublicKeyToken=a10369473ac02c97"))
                     {
+                        theInstance = Activator.CreateInstance(t);
                         method_GetIDByDBHash = t.GetMethod("GetIDByDBHash");
                         method_GetADToken = t.GetMethod("GetADToken");
                         m_path = path;
