@@ -116,7 +116,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     // datetime.
                     if (medication.PrescriptionDate < SqlDateTime.MinValue.Value)
                     {
-                        dbParams[7] = new SqlParameter("@RxPatDate", (object)null);
+                        dbParams[7] = new SqlParameter("@RxPatDate", DBNull.Value);
                     }
                     else
                     {
@@ -124,7 +124,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     }
                     if (medication.ExpirationDate < SqlDateTime.MinValue.Value)
                     {
-                        dbParams[8] = new SqlParameter("@ExpirationDate", (object)null);
+                        dbParams[8] = new SqlParameter("@ExpirationDate", DBNull.Value);
                     }
                     else
                     {
@@ -132,7 +132,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     }
                     if (medication.EndDate < SqlDateTime.MinValue.Value)
                     {
-                        dbParams[9] = new SqlParameter("@EndDate", (object)null);
+                        dbParams[9] = new SqlParameter("@EndDate", DBNull.Value);
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     outFlagParam.Direction = ParameterDirection.Output;
                     dbParams[39] = outFlagParam;
                     SqlParameter outMessageParam = new SqlParameter("@ReturnMessage", SqlDbType.Int);
-                    outFlagParam.Direction = ParameterDirection.Output;
+                    outMessageParam.Direction = ParameterDirection.Output;
                     dbParams[40] = outMessageParam;
 
                     dbCommand.Parameters.AddRange(dbParams);
