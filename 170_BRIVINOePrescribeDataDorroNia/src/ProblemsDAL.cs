@@ -176,9 +176,13 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     }
                 }
             }
+            else
+            {
+                TraceLog.LogError("ProblemsDAL.Save: Connection is not open.");
+                ret = false;
+            }
 
-            // When the connection is closed, this still returns true even though nothing was
-            // written.
+            // When the connection is closed, this returns false because nothing was written.
             return ret;
         }
     }
