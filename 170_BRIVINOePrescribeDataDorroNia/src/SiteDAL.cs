@@ -52,14 +52,14 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     }
                     else
                     {
-                        parameters[2] = new SqlParameter("@MS_uRscID", null);
-                        parameters[3] = new SqlParameter("@MS_RscDB", null);
+                        parameters[2] = new SqlParameter("@MS_uRscID", DBNull.Value);
+                        parameters[3] = new SqlParameter("@MS_RscDB", DBNull.Value);
                     }
                     parameters[4] = new SqlParameter("@LicenseId", site.LicenseId.ToString());
                     // A date before SqlDateTime.MinValue (1753-01-01), such as DateTime.MinValue,
                     // cannot be stored as SQL datetime, so the upload time goes as null instead.
                     if (site.LastUpload < SqlDateTime.MinValue.Value)
-                        parameters[5] = new SqlParameter("@LastUpload", null);
+                        parameters[5] = new SqlParameter("@LastUpload", DBNull.Value);
                     else
                         parameters[5] = new SqlParameter("@LastUpload", site.LastUpload);
                     parameters[6] = new SqlParameter("@Enabled", site.Enabled);
