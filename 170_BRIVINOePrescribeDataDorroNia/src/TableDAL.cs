@@ -87,8 +87,8 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
         }
 
         /// <summary>
-        /// SCOPE_IDENTITY is read in a separate batch here, and it returns 0 when the result is
-        /// null; DBNull would throw in Convert.ToInt32.
+        /// @@IDENTITY is read in a separate batch here on the same connection, and it returns 0 when
+        /// the result is null or DBNull.
         /// </summary>
         protected int GetIdentity()
         {
@@ -96,10 +96,10 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
 
             using (SqlCommand command = this.deConnection.CreateCommand())
             {
-                command.CommandText = "SELECT SCOPE_IDENTITY()";
+                command.CommandText = "SELECT @@IDENTITY";
 
                 object resultObj = command.ExecuteScalar();
-                if (resultObj != null)
+                if (resultObj != null && resultObj != DBNull.Value)
                     returnVal = Convert.ToInt32(resultObj);
             }
 
