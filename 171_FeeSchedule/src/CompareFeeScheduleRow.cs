@@ -46,8 +46,8 @@ namespace FeeSchedule
 			{
 				if (newFeeRecord.UseOfficeFee)
 				{
-					// If you are in the same fee schedule category just show it as 0, so that it doesn't look like you made a change -- whether it is true or not doesn't matter.
-					return newFeeRecord.FeeSchedCategoryId == officeFeeRecord.FeeSchedCategoryId
+					// If you are in the same fee schedule category just show it as 0 (or as the office amount when the original row also uses the office fee, matching OriginalFee), so that it doesn't look like you made a change -- whether it is true or not doesn't matter.
+					return newFeeRecord.FeeSchedCategoryId == officeFeeRecord.FeeSchedCategoryId && !originalFeeRecord.UseOfficeFee
 						? 0
 						: officeFeeRecord.Amount;
 				}
