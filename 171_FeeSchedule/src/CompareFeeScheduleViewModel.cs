@@ -33,10 +33,10 @@ namespace FeeSchedule
 
         public bool FeeNameIsValid { get { return !string.IsNullOrWhiteSpace(this.newFeeSchedule.Name); } }
         /// <summary>
-        /// Unsaved changes only count while the new schedule has a non-blank name, so a nameless
-        /// schedule is never offered for saving and CopyEnabled stays true.
+        /// Unsaved fee changes count even while the new schedule name is blank, so closing still
+        /// prompts and CopyEnabled turns false; a schedule record change counts only with a name.
         /// </summary>
-        public bool Dirty { get { return (FeeData.Any(row => row.IsDirty) || newFeeSchedule.Dirty) && FeeNameIsValid; } }
+        public bool Dirty { get { return FeeData.Any(row => row.IsDirty) || (newFeeSchedule.Dirty && FeeNameIsValid); } }
         public bool CopyEnabled { get { return !Dirty; } }
 
         private AutoFeeChangeSettings savedSettings;
@@ -343,11 +343,12 @@ namespace FeeSchedule
             bool success;
             if (Dirty)
             {
+                IConnection conn = null;
                 try
                 {
-                    // This connection is not in a using block, so on an exception Dispose is never
-                    // reached here.
-                    IConnection conn = connectionDao.Get();
+                    // This connection is not in a using block; on an exception the catch disposes
+                    // it.
+                    conn = connectionDao.Get();
                     conn.Open();
                     conn.BeginTransaction();
                     FeeData.ForEach(row => row.Save(conn));
@@ -367,6 +368,7 @@ namespace FeeSchedule
                     conn.Commit();
                     conn.Close();
                     conn.Dispose();
+                    conn = null;
                     Reload();
                     OnPropertyChanged("Dirty");
                     OnPropertyChanged("CopyEnabled");
@@ -377,6 +379,10 @@ namespace FeeSchedule
                     // Failures are only written to the console and reported as false; the rows
                     // keep their edits.
                     Console.WriteLine("Error encountered while saving fee schedule data: " + ex.Message);
+                    if (conn != null)
+                    {
+                        conn.Dispose();
+                    }
                     success = false;
                 }
             }
