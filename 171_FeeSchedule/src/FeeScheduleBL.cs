@@ -26,15 +26,21 @@ namespace FeeSchedule
             ThreadHelper.RunInSTAThread(
                 delegate
                 {
-                    Rallato.PORep.ViewModels.FeeScheduleListViewModel viewModel = new Rallato.PORep.ViewModels.FeeScheduleListViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao());
-                    FeeScheduleMaintenance form = new FeeScheduleMaintenance(ref viewModel);
-                    form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-                    System.Windows.Forms.NativeWindow window = new System.Windows.Forms.NativeWindow();
-                    // Wraps the native handle so the dialog can be owned by and centred on the
-                    // calling window.
-                    window.AssignHandle(hWnd);
-                    form.ShowDialog(window);
-                    Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, true);
+                    try
+                    {
+                        Rallato.PORep.ViewModels.FeeScheduleListViewModel viewModel = new Rallato.PORep.ViewModels.FeeScheduleListViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao());
+                        FeeScheduleMaintenance form = new FeeScheduleMaintenance(ref viewModel);
+                        form.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                        System.Windows.Forms.NativeWindow window = new System.Windows.Forms.NativeWindow();
+                        // Wraps the native handle so the dialog can be owned by and centred on the
+                        // calling window.
+                        window.AssignHandle(hWnd);
+                        form.ShowDialog(window);
+                    }
+                    finally
+                    {
+                        Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, true);
+                    }
                 }
             );
         }
