@@ -181,6 +181,8 @@ namespace FeeSchedule
       CLOSE_FORM _CloseForm  =CLOSE_FORM.CLOSE;
 
       Connection connection = new Manager().CreateConnection();
+      try
+      {
 
       try
       {
@@ -235,10 +237,14 @@ namespace FeeSchedule
       // The target slot is passed as both the new and original ID.
       nfsd.Invoke(_ScheduleID, _ScheduleID, afc, FeeScheduleChangeResultsFormStyles.ViewEdit);
 
-      // This close is skipped on the early Cancel returns above.
-      connection.Close();
-      connection.Dispose();
       return _CloseForm;
+      }
+      finally
+      {
+        // The connection is closed on every exit, including the early Cancel returns above.
+        connection.Close();
+        connection.Dispose();
+      }
     }
 
 
