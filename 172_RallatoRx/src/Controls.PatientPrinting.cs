@@ -184,6 +184,10 @@ namespace Rallato.Rx
         protected override void OnBeginPrint(PrintEventArgs e)
         {
             _rxIndex = 0;
+            _rxObjects.Clear();
+            _rxTotalCount = 0;
+            _rxCount = 0;
+            _headerPat = string.Empty;
             this.PullPrescriptions(_fromDate, _toDate);
             base.OnBeginPrint(e);
         }
@@ -275,15 +279,15 @@ namespace Rallato.Rx
 
                     firstPage = false;
                     this.PageCount++;
-                    if (_headerPat != string.Empty)
+                    if (_headerPat != string.Empty && _headerPat == curPrescription.PatName)
                     {
                         nextY += 15;
                         e.Graphics.DrawString("Patient Name: " + curPrescription.PatName, printFont, Brushes.Black, xValue, nextY);
                         e.Graphics.DrawLine(lpen, xValue, nextY + 15, xValue + 800, nextY + 15);
                         nextY += 15;
                         e.Graphics.DrawString("Date", printFont, Brushes.Black, xValue + 50, nextY);
-                        e.Graphics.DrawString("Patient Name", printFont, Brushes.Black, xValue + 115, nextY);
-                        e.Graphics.DrawString("Drug Name", printFont, Brushes.Black, xValue + 310, nextY);
+                        e.Graphics.DrawString("Drug Name", printFont, Brushes.Black, xValue + 115, nextY);
+                        e.Graphics.DrawString("Drug Description", printFont, Brushes.Black, xValue + 310, nextY);
                         e.Graphics.DrawString("Dispense", printFont, Brushes.Black, xValue + 550, nextY);
                         e.Graphics.DrawString("Refills", printFont, Brushes.Black, xValue + 625, nextY);
                         e.Graphics.DrawString("Provider", printFont, Brushes.Black, xValue + 675, nextY);
