@@ -18,6 +18,7 @@ namespace Rallato.Rx.Forms
 
 		Rectangle _rxInfoRect;
 		int _multiLineAdjust;
+		int _sigBaseHeight;
 
         #endregion Member variables
 
@@ -233,16 +234,20 @@ namespace Rallato.Rx.Forms
 						// is possible.
 						SizeF ss = gr.MeasureString(textString, rti.TextFont, rti.TextRect.Width);
 						float testHeight = ss.Height;
+						if (_sigBaseHeight == 0)
+						{
+							_sigBaseHeight = rti.TextRect.Height;
+						}
 
-						if (testHeight > rti.TextRect.Height)
+						if (testHeight > _sigBaseHeight)
 						{
 							// The shift is the extra height the wrapped text needs. For example, a
 							// 13-pixel box holding text measured at 39 pixels gives a shift of 26.
-							_multiLineAdjust = ((int)testHeight - rti.TextRect.Height);
+							_multiLineAdjust = ((int)testHeight - _sigBaseHeight);
 							Rectangle newRect = new Rectangle(rti.TextRect.X, rti.TextRect.Y, rti.TextRect.Width, (int)testHeight);
 							// The Sig rectangle is replaced with the taller one, and it stays that
-							// way. A later call therefore compares against the grown height rather
-							// than the original 13.
+							// way. A later call still compares against the original height rather
+							// than the grown one.
 							rti.TextRect = newRect;
 						}
 					}
