@@ -833,6 +833,7 @@ namespace Rallato.Rx
                     MessageBox.Show("There was a problem saving this prescription.",
                         PELNERO_DENTAL_SYSTEMS, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     result = false;
+                    _hasError = true;
                 }
             }
             catch (Exception e)
@@ -840,6 +841,7 @@ namespace Rallato.Rx
                 MessageBox.Show("Exception: " + e.Message, PELNERO_DENTAL_SYSTEMS,
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 result = false;
+                _hasError = true;
             }
 
             return result;
