@@ -79,6 +79,8 @@ namespace Rallato.Rx
         PatPrescription.DlgType.EditRx ) == DialogResult.OK )
       {
         welvavelControl1.ClearObjects();
+        DeleteBtn.Enabled = false;
+        EditBtn.Enabled = false;
         this.PrescriptionSetupDlg_Load( sender, e );
       }
     }
@@ -91,6 +93,8 @@ namespace Rallato.Rx
         RxRecord r = ( RxRecord )welvavelControl1.SelectedObject;
         r.Delete( null );
         welvavelControl1.ClearObjects();
+        DeleteBtn.Enabled = false;
+        EditBtn.Enabled = false;
         this.PrescriptionSetupDlg_Load( sender, e );
       }
 
