@@ -148,7 +148,8 @@ namespace Rallato.Rx.PrintData
             }
 
             // RX INFO
-            int numRefills = int.Parse(_data.Refills);
+            int numRefills = 0;
+            int.TryParse(_data.Refills, out numRefills);
 
             foreach (RxTextItem rti in _form.RxInfo.TextItems)
             {
