@@ -122,9 +122,9 @@ namespace Rallato.Rx.PrintData
 				}
 			}
 
-			// Unlike the properties above, int.Parse throws here if Refills is empty or
-			// non-numeric, which aborts the whole drawing pass.
-			int refills = int.Parse(_data.Refills);
+			// Like the properties above, an empty or non-numeric Refills leaves refills at 0.
+			int refills = 0;
+			int.TryParse(_data.Refills, out refills);
 			foreach (RxTextItem textItem in _form.RxInfo.TextItems)
 			{
 				if (textItem.Visible)
