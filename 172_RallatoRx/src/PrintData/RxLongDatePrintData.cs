@@ -17,14 +17,17 @@ namespace Rallato.Rx.PrintData
 		}
 
 		/// <summary>
-		/// DateTime.Parse throws on empty or unparsable text. Unlike StandardLongDate, there is no
-		/// fallback here. The output follows the culture's long date pattern.
+		/// Empty or unparsable text is returned as is, like StandardLongDate.
+		/// The output follows the culture's long date pattern.
 		/// </summary>
 		public override string PatInfoPatInfoDate
         {
 			get
 			{
-				return System.DateTime.Parse(_data.FullRxPatDate).ToLongDateString();
+				System.DateTime date;
+				if (!System.DateTime.TryParse(_data.FullRxPatDate, out date))
+					return _data.FullRxPatDate;
+				return date.ToLongDateString();
 			}
 		}
 
@@ -32,7 +35,10 @@ namespace Rallato.Rx.PrintData
 		{
 			get
 			{
-                return System.DateTime.Parse(_data.RxDate).ToLongDateString();
+				System.DateTime date;
+				if (!System.DateTime.TryParse(_data.RxDate, out date))
+					return _data.RxDate;
+				return date.ToLongDateString();
 			}
 		}
 	}
