@@ -20,8 +20,9 @@ namespace Rallato.Rx.PrintData
         {
             System.Drawing.Rectangle r;
             System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Brushes.Black);
-            // This throws if Refills is not an integer, before anything is drawn.
-            int refils = int.Parse(_data.Refills);
+            // If Refills is not an integer, no refill choice is circled.
+            int refils;
+            if (!int.TryParse(_data.Refills, out refils)) refils = -1;
 
             foreach (RxTextItem rti in _form.Patinfo.TextItems)
             {
