@@ -158,6 +158,10 @@ namespace Rallato.Rx
         protected override void OnBeginPrint(PrintEventArgs e)
         {
             this._rxIndex = 0;
+            this._rxCount = 0;
+            this._rxTotalCount = 0;
+            this._headerDrug = string.Empty;
+            this._rxObjects.Clear();
             this.PullPrescriptions(this._fromDate, this._toDate);
             base.OnBeginPrint(e);
         }
@@ -246,7 +250,7 @@ namespace Rallato.Rx
 
                         firstTime = false;
                         this.PageCount++;
-                        if (_headerDrug != string.Empty)
+                        if (_headerDrug != string.Empty && _headerDrug == rx.DrugName)
                         {
                             tmpY += 15;
                             e.Graphics.DrawString("Drug Description: " + rx.DrugName, rptFontSmall, Brushes.Black, leftMargin, tmpY);
