@@ -36,7 +36,7 @@ namespace Rallato.Rx
             {
                 Patient pat = new Patient(_specificPatId);
                 _patientRangeControl.SpecificEnityText = pat.Name_LFM;
-                _patientRangeControl.ByRange = true;
+                _patientRangeControl.ByRange = false;
             }
 
             _rxList = EntityCollection<RxRecord>.EmptyCollection();
