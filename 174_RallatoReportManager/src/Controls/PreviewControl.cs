@@ -175,7 +175,7 @@ namespace Rallato.ReportManager.Controls {
             // Cancels any chunked write still running, then waits for an earlier apply to finish,
             // so only one load touches the view at a time.
             _htmlLoadCancellationSource?.Cancel();
-            await WaitFlagAsync(() => _isWebView2Applying);
+            while (_isWebView2Applying) await WaitFlagAsync(() => _isWebView2Applying);
             try {
                 _isWebView2Applying = true;
                 await InitializeWebView2Async();
@@ -208,18 +208,24 @@ namespace Rallato.ReportManager.Controls {
             if (!useDocumentWrite || dataString?.Length < 32767 && File.Exists(dataString)) {
                 await ApplyWebView2Async(dataString);
             } else {
+                var navigated = new TaskCompletionSource<bool>();
+                EventHandler<CoreWebView2NavigationCompletedEventArgs> onNavigated = null;
+                onNavigated = (s, e) => {
+                    _webView2.NavigationCompleted -= onNavigated;
+                    navigated.TrySetResult(true);
+                };
+                _webView2.NavigationCompleted += onNavigated;
                 _webView2.NavigateToString(string.Empty);
+                await navigated.Task;
                 dataString = dataString?.Replace(".blockquote-footer::before{content:\"\\2014 \\00A0\"}", string.Empty);
-                dataString = dataString?.Replace("`", "\\`");
-                dataString = dataString?.Replace("\\n", "\\\\n");
-                dataString = dataString?.Replace("\\r\\n", "\\\\r\\\\n");
 
                 string[] splits = ChunksUpTo(dataString, 2 * 1024 * 1024).ToList().ToArray();
                 try {
                     _isHTMLContentLoading = true;
                     foreach (string split in splits) {
                         if (token.IsCancellationRequested) break;
-                        string script = "document.write(`" + split + "`);";
+                        string chunk = split.Replace("\\", "\\\\").Replace("`", "\\`").Replace("${", "\\${");
+                        string script = "document.write(`" + chunk + "`);";
                         await _webView2.ExecuteScriptAsync(@script);
                     }
                 } finally {
