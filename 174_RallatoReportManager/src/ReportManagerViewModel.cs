@@ -6,6 +6,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Rallato.Common.Forms;
@@ -27,6 +28,7 @@ namespace Rallato.ReportManager
         readonly ILog _log = Logging.MakeLogger(typeof(ReportManagerViewModel));
         private readonly IReportManagerDao _dao;
         private readonly IMessageProvider _messageProvider;
+        private int _pendingGenerations;
 
         #endregion
 
@@ -554,13 +556,13 @@ namespace Rallato.ReportManager
         /// </summary>
         private async Task GenerateAsync(IRegisteredReportTemplate template, byte[] settings, IEnhancedReport report)
         {
+            Interlocked.Increment(ref _pendingGenerations);
             await Task.Run(() => GenerateZeniFromTemplate(template, settings, report));
             UpdatedReport = report;
             _dao.TrackReport(template.Title, report.Description);
             NotifyPropertyChanged("ReportUpdated");
-            // A single flag covers all pending work, so the first generation to finish clears it
-            // even if others are still running.
-            CloseConfirmationRequired = false;
+            // The flag is cleared only once no other generation is still running.
+            CloseConfirmationRequired = Interlocked.Decrement(ref _pendingGenerations) > 0;
         }
 
         /// <summary>
