@@ -44,6 +44,8 @@ namespace Pelnero.Family.Data
                 Rallato.Common.Helpers.StringBuilderHelpers.AppendNext(insuredIdStringBuilder, ins.InsuredId.ToString(), ", ");
             }
 
+            if (insuredIdStringBuilder.Length == 0) return false;
+
             // This returns true only if at least one Insured row was removed.
             return (Connection.ExecuteSQLNonQuery(
                 @"DELETE FROM admin.Insured 
