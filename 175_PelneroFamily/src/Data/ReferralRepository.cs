@@ -72,10 +72,15 @@ namespace Pelnero.Family.Data
         {
             var actStringBuilder = new System.Text.StringBuilder();
 
-            // Act ids of 0 are left out of the list. If none remain, the IN list is empty.
+            // Act ids of 0 are left out of the list. If none remain, nothing is deleted.
             foreach (var referral in referrals.Where(r => r.ActId != 0))
             {
                 Rallato.Common.Helpers.StringBuilderHelpers.AppendNext(actStringBuilder, referral.ActId.ToString(), ", ");
+            }
+
+            if (actStringBuilder.Length == 0)
+            {
+                return false;
             }
 
             // This returns true only if at least one RefActs row was deleted.
