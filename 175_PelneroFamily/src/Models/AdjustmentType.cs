@@ -22,7 +22,7 @@ namespace Pelnero.Family.Models
             // "Writeoff". Whitespace before the sign is not removed.
             _description = string.IsNullOrWhiteSpace(Record.Description) ? string.Empty : Record.Description.Substring(1);
             // Whitespace is removed before the sign check, so " +X" still counts as a charge type.
-            IsChargeType = Description != null && Regex.Replace(Record.Description, @"\s+", "").StartsWith("+");
+            IsChargeType = Record.Description != null && Regex.Replace(Record.Description, @"\s+", "").StartsWith("+");
         }
         #endregion
 
