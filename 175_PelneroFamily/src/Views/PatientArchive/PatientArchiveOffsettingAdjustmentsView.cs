@@ -69,9 +69,9 @@ namespace Pelnero.Family.Views.PatientArchive
             // instance.
             get { return this._providerBalancesList.Objects as IEnumerable<ProviderBalance>; }
             // OrderBy sorts by provider id before binding, so the balances list shows providers in
-            // id order. A null element sorts first with a null key, but an element whose Provider
-            // is null throws when sorted. Assigning a null sequence throws.
-            set { this._providerBalancesList.Objects = value.OrderBy(i => i?.Provider.Id); }
+            // id order. A null element, or an element whose Provider is null, sorts first with a
+            // null key. Assigning a null sequence throws.
+            set { this._providerBalancesList.Objects = value.OrderBy(i => i?.Provider?.Id); }
         }
 
         /// <summary>
