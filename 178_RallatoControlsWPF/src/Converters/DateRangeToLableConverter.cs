@@ -46,9 +46,8 @@ namespace Rallato.Controls.WPF.Converters
                 }
             }
 
-            // Both values are read with .Value here, so this line assumes both bindings deliver
-            // DateTime values.
-            return string.Format("{0:d} - {1:d}", from.Value, to.Value);
+            // Both values are passed as nullables here, so a missing end is shown blank.
+            return string.Format("{0:d} - {1:d}", from, to);
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
