@@ -141,7 +141,7 @@ namespace Rallato.Controls.WPF.Converters
 
 		private ControlTemplate GetTemplateForDateWithinRange(DateTime? date, DateTime? from, DateTime? to, DateTime? displayDate)
 		{
-			if (from != null && to != null)
+			if (from != null && to != null && date != null)
 			{
 				if (date < from || date > to)
 				{
@@ -154,7 +154,7 @@ namespace Rallato.Controls.WPF.Converters
 			}
 			// The month's first and last days close the row visually, so they get week-edge caps
 			// even mid-week.
-			if (date == displayDate.Value.MonthEnd() && date >= date.Value.WeekStart() && date <= date.Value.WeekEnd())
+			if (displayDate != null && date == displayDate.Value.MonthEnd() && date >= date.Value.WeekStart() && date <= date.Value.WeekEnd())
 			{
 				if (date == date.Value.WeekStart())
 				{
@@ -162,7 +162,7 @@ namespace Rallato.Controls.WPF.Converters
 				}
 				return WeekEndTemplate;
 			}
-			if (date == displayDate.Value.MonthStart() && date >= date.Value.WeekStart() && date <= date.Value.WeekEnd())
+			if (displayDate != null && date == displayDate.Value.MonthStart() && date >= date.Value.WeekStart() && date <= date.Value.WeekEnd())
 			{
 				if (date == date.Value.WeekEnd())
 				{
