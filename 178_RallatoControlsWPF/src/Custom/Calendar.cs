@@ -26,12 +26,32 @@ namespace Rallato.Controls.WPF.Custom
         public Calendar()
         {
             // Descriptors are used because DisplayDateStart and DisplayDateEnd are inherited
-            // properties with no change callback here; the handlers are never removed.
-            DependencyPropertyDescriptor.FromProperty(DisplayDateStartProperty, typeof(System.Windows.Controls.Calendar))?.AddValueChanged(this, OnDisplayDateRangeChanged);
-            DependencyPropertyDescriptor.FromProperty(DisplayDateEndProperty, typeof(System.Windows.Controls.Calendar))?.AddValueChanged(this, OnDisplayDateRangeChanged);
+            // properties with no change callback here; the handlers are attached on load and
+            // removed on unload.
+            Loaded += OnCalendarLoaded;
+            Unloaded += OnCalendarUnloaded;
             CommandBindings.Add(new CommandBinding(NextMonthCommand, OnNextMonthExecuted, OnCanExecuteNextMonth));
             CommandBindings.Add(new CommandBinding(PrevMonthCommand, OnPrevMonthExecuted, OnCanExecutePrevMonth));
         }
+        private void OnCalendarLoaded(object sender, RoutedEventArgs e)
+        {
+            DetachRangeHandlers();
+            DependencyPropertyDescriptor.FromProperty(DisplayDateStartProperty, typeof(System.Windows.Controls.Calendar))?.AddValueChanged(this, OnDisplayDateRangeChanged);
+            DependencyPropertyDescriptor.FromProperty(DisplayDateEndProperty, typeof(System.Windows.Controls.Calendar))?.AddValueChanged(this, OnDisplayDateRangeChanged);
+            OnDisplayDateRangeChanged(this, EventArgs.Empty);
+        }
+
+        private void OnCalendarUnloaded(object sender, RoutedEventArgs e)
+        {
+            DetachRangeHandlers();
+        }
+
+        private void DetachRangeHandlers()
+        {
+            DependencyPropertyDescriptor.FromProperty(DisplayDateStartProperty, typeof(System.Windows.Controls.Calendar))?.RemoveValueChanged(this, OnDisplayDateRangeChanged);
+            DependencyPropertyDescriptor.FromProperty(DisplayDateEndProperty, typeof(System.Windows.Controls.Calendar))?.RemoveValueChanged(this, OnDisplayDateRangeChanged);
+        }
+
         private ComboBox _yearComboBox;
         private ComboBox _monthComboBox;
         public static RoutedCommand NextMonthCommand = new RoutedUICommand("Next Month", "NextMonthCommand", typeof(Calendar));
@@ -145,9 +165,8 @@ namespace Rallato.Controls.WPF.Custom
 
         private void OnCanExecuteNextMonth(object sender, CanExecuteRoutedEventArgs e)
         {
-            // With no end date, CanExecute stays at its default of false, so the command is
-            // disabled rather than unrestricted.
-            if (!DisplayDateEnd.HasValue) { return; }
+            // With no end date, the command is unrestricted.
+            if (!DisplayDateEnd.HasValue) { e.CanExecute = true; return; }
 
             var displayDateEnd = DisplayDateEnd.Value;
             var nextDisplayDate = DisplayDate.AddMonths(1);
@@ -164,8 +183,8 @@ namespace Rallato.Controls.WPF.Custom
 
         private void OnCanExecutePrevMonth(object sender, CanExecuteRoutedEventArgs e)
         {
-            // Same as next month: with no start date the command stays disabled.
-            if (!DisplayDateStart.HasValue) { return; }
+            // Same as next month: with no start date the command is unrestricted.
+            if (!DisplayDateStart.HasValue) { e.CanExecute = true; return; }
 
             var displayDateStart = DisplayDateStart.Value;
             var prevDisplayDate = DisplayDate.AddMonths(-1);
