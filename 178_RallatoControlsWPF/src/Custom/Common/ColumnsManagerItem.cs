@@ -36,7 +36,7 @@ namespace Rallato.Controls.WPF.Custom.Common
 
 		public static readonly DependencyProperty DefaultVisibilityProperty =
 			DependencyProperty.Register(nameof(DefaultVisibility), typeof(Visibility), typeof(ColumnsManagerItem),
-				new PropertyMetadata(null));
+				new PropertyMetadata(Visibility.Visible));
 		public Visibility DefaultVisibility
 		{
 			get { return (Visibility)GetValue(DefaultVisibilityProperty); }
@@ -45,7 +45,7 @@ namespace Rallato.Controls.WPF.Custom.Common
 
 		public static readonly DependencyProperty DefaultDisplayIndexProperty =
 			DependencyProperty.Register(nameof(DefaultDisplayIndex), typeof(int), typeof(ColumnsManagerItem),
-				new PropertyMetadata(null));
+				new PropertyMetadata(-1));
 		public int DefaultDisplayIndex
 		{
 			get { return (int)GetValue(DefaultDisplayIndexProperty); }
