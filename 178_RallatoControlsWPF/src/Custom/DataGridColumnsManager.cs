@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -275,21 +276,36 @@ namespace Rallato.Controls.WPF.Custom
 
         private void SubscribeDragDrop()
         {
+            if (_visibleItemsControl.ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated)
+            {
+                _visibleItemsControl.ItemContainerGenerator.StatusChanged -= OnVisibleItemsGeneratorStatusChanged;
+                _visibleItemsControl.ItemContainerGenerator.StatusChanged += OnVisibleItemsGeneratorStatusChanged;
+                return;
+            }
+
             // The list-level Drop handler is added once per item, so with several items the
             // empty-space drop runs several times for one drop.
             foreach (var item in _visibleItemsControl.Items)
             {
                 _visibleItemsControl.Drop += OnVisibleItemsControlEmptySpaceDrop;
 
-                // ContainerFromItem returns null for items without a generated container, and the
-                // handler lines below dereference it directly.
+                // ContainerFromItem returns null for items without a generated container, and such
+                // items are skipped.
                 var container = _visibleItemsControl.ItemContainerGenerator.ContainerFromItem(item) as UIElement;
+                if (container == null) continue;
 
                 container.MouseMove += OnVisibleItemMouseMove;
                 container.Drop += OnVisibleItemDrop;
                 container.DragLeave += OnVisibleItemDragLeave;
                 container.DragOver += OnVisibleItemDragOver;
             }
+        }
+
+        private void OnVisibleItemsGeneratorStatusChanged(object sender, EventArgs e)
+        {
+            if (_visibleItemsControl.ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated) return;
+            _visibleItemsControl.ItemContainerGenerator.StatusChanged -= OnVisibleItemsGeneratorStatusChanged;
+            SubscribeDragDrop();
         }
 
         private void UnsubscribeDragDrop()
@@ -301,6 +317,7 @@ namespace Rallato.Controls.WPF.Custom
                 _visibleItemsControl.Drop += OnVisibleItemsControlEmptySpaceDrop;
 
                 var container = _visibleItemsControl.ItemContainerGenerator.ContainerFromItem(item) as UIElement;
+                if (container == null) continue;
 
                 container.MouseMove -= OnVisibleItemMouseMove;
                 container.Drop -= OnVisibleItemDrop;
