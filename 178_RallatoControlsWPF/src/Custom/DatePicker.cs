@@ -166,9 +166,9 @@ namespace Rallato.Controls.WPF.Custom
         /// <param name="d"><see cref="System.Windows.DependencyObject"/> on which the coerce value callback is invoked.</param>
         /// <param name="baseValue">The new value being coerced.</param>
         /// <returns></returns>
-        private object OnDisplayEndPropertyCoerceValueCallback(DependencyObject d, object baseValue)
+        private static object OnDisplayEndPropertyCoerceValueCallback(DependencyObject d, object baseValue)
         {
-            if (_preventDisplayDateChanges)
+            if ((d as DatePicker)?._preventDisplayDateChanges == true)
             {
                 DatePicker picker = d as DatePicker;
 
@@ -187,9 +187,9 @@ namespace Rallato.Controls.WPF.Custom
         /// <param name="d"><see cref="System.Windows.DependencyObject"/> on which the coerce value callback is invoked.</param>
         /// <param name="baseValue">The new value being coerced.</param>
         /// <returns></returns>
-        private object OnDisplayStartPropertyCoerceValueCallback(DependencyObject d, object baseValue)
+        private static object OnDisplayStartPropertyCoerceValueCallback(DependencyObject d, object baseValue)
         {
-            if (_preventDisplayDateChanges)
+            if ((d as DatePicker)?._preventDisplayDateChanges == true)
             {
                 DatePicker picker = d as DatePicker;
 
@@ -422,7 +422,7 @@ namespace Rallato.Controls.WPF.Custom
             // 8 digits formats and commits the date and swallows the key.
             if (IsPossibleDate(8))
             {
-                currentText = FormatPossibleDate(currentText);
+                currentText = FormatPossibleDate(_textBox.Text);
                 DateTime interDate;
 
                 if (DateTime.TryParse(currentText, out interDate) && IsInValidRange(currentText))
@@ -464,7 +464,9 @@ namespace Rallato.Controls.WPF.Custom
             }
 
             // Uses the current culture's parse. Unparseable text fails the range check.
-            if (DateTime.TryParse(newDate, out DateTime date) && date >= DisplayDateStart && date <= DisplayDateEnd)
+            if (DateTime.TryParse(newDate, out DateTime date)
+                && (DisplayDateStart == null || date >= DisplayDateStart)
+                && (DisplayDateEnd == null || date <= DisplayDateEnd))
             {
                 return true;
             }
