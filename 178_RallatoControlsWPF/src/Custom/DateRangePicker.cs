@@ -224,6 +224,10 @@ public class DateRangePicker : Control
         _dateRangeCalculator = new DateRangeCalculator();
         _lastDateRange = DateRange.Custom;
 
+        // The default DateRange raises no change callback, so its dates are applied here.
+        var (initialFrom, initialTo) = _dateRangeCalculator.DateRangeToDates(DateRange);
+        ApplyDates(initialFrom, initialTo);
+
         CommandBindings.Add(new CommandBinding(PrevDateRangeCommand, PrevDateRangeExecuted));
         CommandBindings.Add(new CommandBinding(NextDateRangeCommand, NextDateRangeExecuted));
         CommandBindings.Add(new CommandBinding(ApplyDateRangeCommand, ApplyDateRangeExecuted));
