@@ -103,7 +103,9 @@ namespace Rallato.Controls.WPF.Custom
         /// </summary>
         protected virtual void OnLoad(RoutedEventArgs e)
         {
-            Validation.ClearInvalid(GetBindingExpression(TextProperty));
+            BindingExpression textExpression = GetBindingExpression(TextProperty);
+            if (textExpression != null)
+                Validation.ClearInvalid(textExpression);
 
             _initialValue = Text;
 
