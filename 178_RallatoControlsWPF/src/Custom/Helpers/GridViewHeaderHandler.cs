@@ -145,7 +145,7 @@ public class GridViewHeaderHandler
 
             var autosizedColumnsCount = columnHeaders.Count(h => h.Column != null && GridViewHeader.GetIsAutoWidth(h.Column));
             columnHeaders.Where(h => h.Column != null && !GridViewHeader.GetIsAutoWidth(h.Column)).ToList()
-                .ForEach(h => columnWidthTotal += h.Column.Width);
+                .ForEach(h => columnWidthTotal += double.IsNaN(h.Column.Width) ? h.Column.ActualWidth : h.Column.Width);
 
             // With no auto-width columns this divides by zero, but the loop below then finds
             // nothing to apply the result to. Example: 500 left minus 300 fixed over 2 columns
