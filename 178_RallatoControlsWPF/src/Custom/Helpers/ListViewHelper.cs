@@ -103,8 +103,8 @@ public class ListViewHelper
         {
             helper = new ListViewHelper(listView);
             SetListViewHelper(listView, helper);
-            helper.InitValues();
             helper._selectedValues = GetSelectedValues(listView) as INotifyCollectionChanged;
+            helper.InitValues();
             helper.Subscribe();
         }
     }
@@ -116,6 +116,7 @@ public class ListViewHelper
 
         var helper = GetListViewHelper(listView);
         helper?.Unsubscribe();
+        listView.ClearValue(ListViewHelperProperty);
     }
     
     private void Subscribe()
@@ -215,15 +216,17 @@ public class ListViewHelper
         // the first item is selected.
         if (GetDenyUnselectLastItem(_listView) && _listView.SelectedItems.Count == 0 && removedItems.Count > 0)
         {
-            // The direct handler is detached so the reselection does not re-enter this method.
-            _listView.SelectionChanged -= OnListViewSelectionChanged;
+            // The handler is detached so the reselection does not re-enter this method.
+            WeakEventManager<ListView, SelectionChangedEventArgs>
+                .RemoveHandler(_listView, nameof(_listView.SelectionChanged), OnListViewSelectionChanged);
             if (_listView.Items.Contains(removedItems[0]))
             {
                 _listView.SelectedItem = removedItems[0];
                 handled = true;
             }
             else _listView.SelectedItem = _listView.Items.OfType<object>().FirstOrDefault();
-            _listView.SelectionChanged += OnListViewSelectionChanged;
+            WeakEventManager<ListView, SelectionChangedEventArgs>
+                .AddHandler(_listView, nameof(_listView.SelectionChanged), OnListViewSelectionChanged);
         }
 
         return handled;
@@ -239,9 +242,11 @@ public class ListViewHelper
         
             if (selectedItemCount > 1) 
             {
-                _listView.SelectionChanged -= OnListViewSelectionChanged;
+                WeakEventManager<ListView, SelectionChangedEventArgs>
+                    .RemoveHandler(_listView, nameof(_listView.SelectionChanged), OnListViewSelectionChanged);
                 _listView.SelectedItems.Remove(item);
-                _listView.SelectionChanged += OnListViewSelectionChanged;
+                WeakEventManager<ListView, SelectionChangedEventArgs>
+                    .AddHandler(_listView, nameof(_listView.SelectionChanged), OnListViewSelectionChanged);
 
                 handled = true;
             }
