@@ -31,8 +31,9 @@ public class RegExFilter
             return;
         }
 
-        // A new filter replaces any earlier one on each pattern change; the old instance is not
-        // unsubscribed here.
+        // A new filter replaces any earlier one on each pattern change; the old instance is
+        // unsubscribed first.
+        Detach(textBox);
         var filter = new RegExFilter(textBox);
         SetFilter(textBox, filter);
         filter.Subscribe();
@@ -104,14 +105,20 @@ public class RegExFilter
     {
         _textBox.PreviewTextInput -= OnPreviewTextInput;
         _textBox.Unloaded -= OnUnloaded;
+        _textBox.Loaded -= OnLoaded;
     }
 
     /// <summary>
-    /// Unloading removes the handlers, and reloading does not add them back until the pattern
-    /// changes again.
+    /// Unloading removes the handlers, and reloading adds them back.
     /// </summary>
     private void OnUnloaded(object sender, RoutedEventArgs e)
     {
         Unsubscribe();
+        _textBox.Loaded += OnLoaded;
+    }
+
+    private void OnLoaded(object sender, RoutedEventArgs e)
+    {
+        Subscribe();
     }
 }
