@@ -140,9 +140,10 @@ public class TextBoxNumberInputLimiter
             Regex.Replace(clipboardText!, 
             $"[^0-9{CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator}]", ""));
         
-        // If the cleaned text ends in a separator followed by three or more digits, the
-        // replacement is skipped and the original paste proceeds.
-        if (Regex.IsMatch((string)newData.GetData(DataFormats.Text)!, $"[{CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator}]\\d{{3,}}$")) 
+        // If the cleaned text ends in a separator followed by three or more digits and nothing
+        // was removed, the replacement is skipped and the original paste proceeds.
+        if (Regex.IsMatch((string)newData.GetData(DataFormats.Text)!, $"[{CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator}]\\d{{3,}}$")
+            && clipboardText == (string)newData.GetData(DataFormats.Text)) 
             return;
         
         e.DataObject = newData;
