@@ -108,9 +108,23 @@ namespace Rallato.Controls.WPF.Custom
             bool parseSuccess = int.TryParse(intText, out int newValue);
 
             Regex regex = new Regex("[^0-9]+");
-            // Rejects any non-digit character, and any result that parses but falls outside the
-            // limits; with MaxValue 999999, typing a seventh digit after "999999" is blocked.
-            e.Handled = regex.IsMatch(e.Text) || (parseSuccess && (newValue > MaxValue || newValue < MinValue));
+            // Rejects any non-digit character, and any result that parses but exceeds MaxValue or
+            // cannot reach the limits by typing more digits; with MaxValue 999999, typing a seventh
+            // digit after "999999" is blocked.
+            e.Handled = regex.IsMatch(e.Text) || (parseSuccess && (newValue > MaxValue || !CanReachRange(newValue)));
+        }
+
+        private bool CanReachRange(long prefix)
+        {
+            for (long low = prefix, high = prefix; low <= MaxValue; low *= 10, high = high * 10 + 9)
+            {
+                if (high >= MinValue)
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         private void OnUpCommandCanExecute(object sender, CanExecuteRoutedEventArgs e)
