@@ -134,9 +134,10 @@ namespace Rallato.Controls.WPF.Custom
             // tried again on each item change until a panel is found.
             SubscribeWrapPanelSezeChanged();
 
-            // Hidden at once after a change; a later size change of the wrap panel decides whether
+            // With auto-hide on, hidden at once after a change; a later size change of the wrap panel decides whether
             // it comes back.
-            ShowExpandButton = false;
+            if (AutoHideExpandButton)
+                ShowExpandButton = false;
         }
 
         private void SubscribeWrapPanelSezeChanged()
