@@ -124,13 +124,14 @@ namespace Rallato.Controls.WPF.Filters
             var source = d as CollectionViewSource;
             if (source != null)
             {
+                (e.OldValue as CollectionViewMultiFilter)?.Detach();
                 var filter = GetFilter(source);
                 if (filter == null)
                 {
                     filter = e.NewValue as CollectionViewMultiFilter;
                     SetFilter(source, filter);
                 }
-                filter.Attach(source);
+                filter?.Attach(source);
             }
         }
 
@@ -191,10 +192,10 @@ namespace Rallato.Controls.WPF.Filters
     public abstract class PropertyFilter : DependencyObject
     {
         public static readonly DependencyProperty IsStrictProperty =
-            DependencyProperty.Register("IsStrict", typeof(bool), typeof(BoolPropertyFilter), new PropertyMetadata(false));
+            DependencyProperty.Register("IsStrict", typeof(bool), typeof(PropertyFilter), new PropertyMetadata(false));
 
         public static readonly DependencyProperty PropertyNameProperty =
-            DependencyProperty.Register("PropertyName", typeof(string), typeof(BoolPropertyFilter), new PropertyMetadata(string.Empty));
+            DependencyProperty.Register("PropertyName", typeof(string), typeof(PropertyFilter), new PropertyMetadata(string.Empty));
 
         public string PropertyName
         {
