@@ -157,7 +157,8 @@ public class NestedViewModelsRegistry<TViewModel> :
         PropertyChangedEventArgs e)
     {
         // Reflection calling every time on PropertyChanged
-        if (_hostViewModelType.GetProperty (e.PropertyName)
+        if (e.PropertyName is { } propertyName &&
+            _hostViewModelType.GetProperty (propertyName)
                 ?.GetValue (_hostViewModel)
             is TViewModel viewModel &&
             viewModel.GetType ()
