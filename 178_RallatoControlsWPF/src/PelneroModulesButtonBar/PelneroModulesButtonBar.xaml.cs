@@ -86,7 +86,8 @@ namespace Rallato.Controls.WPF.PelneroModulesButtonBar
                 var rowSpan = 1;
                 // Must run before rowCurrentCount++ so the reset to zero is seen by this button,
                 // which then lands in row 0.
-                if (shouldStartNewColumn) StartNewColumn();
+                if (shouldStartNewColumn ||
+                    (button.Orientation != ButtonOrientation.Horizontal && rowCurrentCount > 0)) StartNewColumn();
                 shouldStartNewColumn = false;
                 rowCurrentCount++;
                 if (button.Orientation == ButtonOrientation.Horizontal)
