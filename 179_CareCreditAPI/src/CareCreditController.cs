@@ -89,9 +89,12 @@ namespace CareCreditAPI
             {
                 Console.WriteLine("WebException getting OAuth " + webEx.Message);
                 DataContractJsonSerializer jsonSerializer = new DataContractJsonSerializer(typeof(OAuthErrorResponse));
-                _oAuthErrorResponse = (OAuthErrorResponse)jsonSerializer.ReadObject(webEx.Response.GetResponseStream());
-                Console.WriteLine("   Code: " + _oAuthErrorResponse.ErrorCode);
-                Console.WriteLine("   Description: " + _oAuthErrorResponse.ErrorDesc);
+                if (webEx.Response != null)
+                {
+                    _oAuthErrorResponse = (OAuthErrorResponse)jsonSerializer.ReadObject(webEx.Response.GetResponseStream());
+                    Console.WriteLine("   Code: " + _oAuthErrorResponse.ErrorCode);
+                    Console.WriteLine("   Description: " + _oAuthErrorResponse.ErrorDesc);
+                }
             }
             catch (Exception ex)
             {
@@ -169,7 +172,9 @@ namespace CareCreditAPI
             {
                 Console.WriteLine("Error meesage: " + webEx.Message);
                 DataContractJsonSerializer jsonSerializer = new DataContractJsonSerializer(typeof(PrefillErrorResponse));
-                _prefillErrorResponse = (PrefillErrorResponse)jsonSerializer.ReadObject(webEx.Response.GetResponseStream());
+                _prefillErrorResponse = webEx.Response != null
+                    ? (PrefillErrorResponse)jsonSerializer.ReadObject(webEx.Response.GetResponseStream())
+                    : new PrefillErrorResponse { ResponseDesc = webEx.Message };
                 Console.WriteLine("Type: " + _prefillErrorResponse.Type + " code: " + _prefillErrorResponse.ResponseCode.ToString());
                 Console.WriteLine(_prefillErrorResponse.ResponseDesc);
                 Console.WriteLine("Parameter: " + _prefillErrorResponse.Parameter);
