@@ -993,19 +993,19 @@ namespace BRIVINO.ePrescribe.Presenters
             // The DorroNia uses these calls to delete and save
             Data.DorroNia.AllergyDAL enterpriseAllergyDal = this.model.LocalData.AllergyData as Data.DorroNia.AllergyDAL;
 
-            // When the DAL is the DorroNia one, the existing allergies are deleted before
-            // the CCR is checked, so the deletion happens even when nothing is downloaded.
-            if (enterpriseAllergyDal != null)
-            {
-                enterpriseAllergyDal.DeleteOldPatientsAllergies(this.currentPatient.LocalPatientId1, this.currentPatient.LocalPatientId2);
-            }
-
             if (m_dowloadedCCR != null)
             {
                 if (m_dowloadedCCR.Allergies != null)
                 {
                     if (m_dowloadedCCR.Allergies.Count > 0)
                     {
+                        // When the DAL is the DorroNia one, the existing allergies are deleted
+                        // only when new allergies were downloaded, just before they are saved.
+                        if (enterpriseAllergyDal != null)
+                        {
+                            enterpriseAllergyDal.DeleteOldPatientsAllergies(this.currentPatient.LocalPatientId1, this.currentPatient.LocalPatientId2);
+                        }
+
                         SaveAllergies(m_dowloadedCCR.Allergies);
                         // Save last download date/time
                         this.ReportDownloadProgress(TraceLevel.Info, "Allergy Download: Saving last download date/time");
