@@ -203,7 +203,7 @@ namespace BRIVINO.ePrescribe.Presenters
                 }
             }
 
-            if (okToContinue)
+            if (okToContinue && !backgroundWorker.IsBusy)
             {
                 backgroundWorker.RunWorkerAsync();
             }
