@@ -86,7 +86,7 @@ namespace Brivino.Pos.Core.ComPorts
         private string GetIngenicoComPortFromRegistry(string deviceId)
         {
             var registryKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum\" + deviceId + @"\Device Parameters");
-            var port = registryKey?.GetValue("PortName").ToString();
+            var port = registryKey?.GetValue("PortName")?.ToString();
             registryKey?.Close();
             return port;
         }
