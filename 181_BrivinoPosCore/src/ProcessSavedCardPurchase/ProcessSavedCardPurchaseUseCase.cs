@@ -7,8 +7,8 @@ using System;
 namespace Brivino.Pos.Core.ProcessSavedCardPurchase
 {
     /// <summary>
-    /// Charges a stored card token. The flag below is set on the instance and never reset, so once
-    /// a valid payment type is seen it stays true for later calls.
+    /// Charges a stored card token. The flag below is set on the instance from the settings read
+    /// for each call.
     /// </summary>
     public class ProcessSavedCardPurchaseUseCase
     {
@@ -37,8 +37,7 @@ namespace Brivino.Pos.Core.ProcessSavedCardPurchase
                     var result = savedCardPurchaseService.ExecutePurchaseOnToken(savedCardPurchaseRequest);
 
                     // Marks and annotates the service result; if the response has no
-                    // ApprovedReceipt, the exception is caught and reported as a generic
-                    // saved-card failure.
+                    // ApprovedReceipt, the result is returned as the service gave it.
                     SetIsTokenPayment(result);
                     SetLastFourOnResponse(result, request);
 
@@ -68,10 +67,7 @@ namespace Brivino.Pos.Core.ProcessSavedCardPurchase
         private SavedCardPurchaseRequest BuildSavedCardPurchaseRequest(ProcessTokenRequest request)
         {
             var globalSettings = globalSettingsService.GetGlobalSettings(request.DataId);
-            if (globalSettings.PaymentAgreementPaymentType != -1)
-            {
-                paymentAgreementPaymentTypeValid = true;
-            }
+            paymentAgreementPaymentTypeValid = globalSettings.PaymentAgreementPaymentType != -1;
 
             return new SavedCardPurchaseRequest
             {
@@ -89,7 +85,10 @@ namespace Brivino.Pos.Core.ProcessSavedCardPurchase
 
         private void SetLastFourOnResponse(TransactionReceiptResponse response, ProcessTokenRequest request)
         {
-            response.ApprovedReceipt.LastFour = request.LastFour;
+            if (response.ApprovedReceipt != null)
+            {
+                response.ApprovedReceipt.LastFour = request.LastFour;
+            }
         }
 
         private static TransactionReceiptResponse BuildErrorResponse()
