@@ -136,7 +136,7 @@ namespace Automator.SafecomConnector.SafecomHelper
 						line = sr.ReadLine();
 						line = sr.ReadLine();
 
-						while (!sr.EndOfStream || !line.Equals("[Cool_Close]"))
+						while (line != null && !line.Equals("[Cool_Close]"))
 						{
 							var fullViewset = line.Substring(0, line.IndexOf(':'));
 
@@ -181,7 +181,7 @@ namespace Automator.SafecomConnector.SafecomHelper
 						line = sr.ReadLine();
 						line = sr.ReadLine();
 
-						while (!sr.EndOfStream || !line.Equals("[Cool_Close]"))
+						while (line != null && !line.Equals("[Cool_Close]"))
 						{
 							var index = line.IndexOf(':');
 
@@ -358,10 +358,10 @@ namespace Automator.SafecomConnector.SafecomHelper
 				return new[] { firstTooth };
 			}
 
-			// Primary tooth numbers start at 55 in this table, so both ends below 55 select the
+			// Primary tooth numbers start at 51 in this table, so both ends below 51 select the
 			// permanent layout; any primary tooth selects the mixed layout whose molars stay
 			// permanent.
-			var dentalArch = firstTooth < 55 && secondTooth < 55 ? FdiPermanents : FdiPrimaries;
+			var dentalArch = firstTooth < 51 && secondTooth < 51 ? FdiPermanents : FdiPrimaries;
 
 			var firstIndex = Array.IndexOf(dentalArch, firstTooth);
 			var secondIndex = Array.IndexOf(dentalArch, secondTooth);
