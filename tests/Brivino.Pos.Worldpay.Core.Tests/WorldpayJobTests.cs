@@ -252,6 +252,17 @@ namespace Brivino.Pos.Worldpay.Core.Tests
             Assert.Equal((byte)'B', data.Data[0]);
         }
 
+        // The processor lists a pad on lane 12 only (its link ends in "/12"): lane 1 has none.
+        [Fact]
+        public void PadOfLaneTwelveIsNotReportedForLaneOne()
+        {
+            new CreateSerialLaneUseCase(triPos, host, host, host, host, host).Execute(host,
+                new Device { Description = "Ingenico iPP320", Driver = "IngenicoRba", ComPort = "COM3", LaneId = 12 }, new DeviceStatusPresenter());
+            host.Local.LaneId = 1;
+            standIn.SetSignature(12, new byte[] { 10, 0, 10, 0 });
+            Assert.False(new GetSignatureDevicesUseCase(host, triPos, host).Execute(host));
+        }
+
         [Fact]
         public void CloudDeviceIsEditedInItsWindowAndSavedToTheLane()
         {

@@ -43,7 +43,8 @@ namespace Pelnero.DorroRix.Core.Tests
     /// the database stand-in. The ledger posting (144, not built) is the test's.
     /// </summary>
     public class DorroRixCoreTests : IDisposable, IPostPaymentAgreementTransactionUseCase, IUpdateStatus,
-        IDeviceStatusPresenter, IDeletePaymentService, ITransactionPresenter, IMessagePresenter, ISettingsController
+        IDeviceStatusPresenter, IDeletePaymentService, ITransactionPresenter, IMessagePresenter, ISettingsController,
+        IFactory<ProcessListOfPaymentAgreementsController>
     {
         private readonly PaymentStandIn standIn = new PaymentStandIn(47816);
         private readonly Host host = new Host();
@@ -109,6 +110,42 @@ namespace Pelnero.DorroRix.Core.Tests
                 Assert.Single(statuses);
                 Assert.StartsWith("1 Success ", statuses[0]);
                 Assert.Equal(new[] { 25m }, posted);
+            }
+            finally
+            {
+                Execute("DELETE FROM admin.options WHERE optionsection = 'DorroRixGlobalSettings'");
+            }
+        }
+
+        // The agreements dialog's controller, as 077 makes it.
+        public ProcessListOfPaymentAgreementsController Make() =>
+            new ProcessListOfPaymentAgreementsController(new ProcessListOfPaymentAgreementsUseCase(new PostPaymentForPaymentAgreementUseCase(
+                new ProcessSavedCardPurchaseUseCase(new SavedCardPurchaseService(triPos, host, host, new OrderIdGeneratorBase(), host, host, host),
+                    new GlobalSettingsService(new GlobalSettingsDao(new WorldpaySettingsLocator(), new OptionsRecordWrapper()), new PowerPayLeSettingsDao(new WorldpaySettingsLocator()))),
+                this, host)), new UpdateStatusPresenter());
+
+        // Process pressed again on the agreements dialog (while the run pumps messages, or after it)
+        // charges no agreement a second time.
+        [Fact]
+        public void ProcessingTheAgreementsDialogTwiceChargesEachAgreementOnce()
+        {
+            try
+            {
+                new GlobalSettingsDao(new WorldpaySettingsLocator(), new OptionsRecordWrapper()).Save(new DorroRixDataId(false), new GlobalSettings { PaymentAgreementPaymentType = 4 });
+                Brivino.Gui.Mvvm.BaseViewModel.CommandFactory = new Commands();
+                ProcessListOfPaymentAgreementsController.Factory = this;
+                var dialog = new ShowCreditCardPaymentsAgreementsToProcessViewModel(null)
+                {
+                    PaymentAgreementsEligibleForPayment = new List<PaymentAgreementToProcess>
+                    {
+                        new PaymentAgreementToProcess { AgreementId = 1, Guarid = 5, Name_LFM = "Lee, Ann", AmountToCharge = 25m, LastFour = "1111", Token = SavedCardToken() }
+                    }
+                };
+                standIn.Approve = true;
+                dialog.ProcessCommand.Execute(null);
+                dialog.ProcessCommand.Execute(null);
+                Assert.Equal(new[] { 25m }, posted);
+                Assert.Equal(ProcessStatus.Success, Assert.Single(dialog.PaymentAgreementStatuses).Status);
             }
             finally
             {
