@@ -62,12 +62,15 @@ namespace BRIVINO.ePrescribe.Presenters
         }
 
         /// <summary>
-        /// RunWorkerAsync throws if the worker is still busy; this relies on Try Again being hidden
-        /// while an update is running.
+        /// RunWorkerAsync throws if the worker is still busy, and Try Again stays visible while a
+        /// retry runs, so a click during a running update is ignored.
         /// </summary>
         void view_TryAgainClicked(object sender, EventArgs e)
         {
-            backgroundWorker.RunWorkerAsync();
+            if (!backgroundWorker.IsBusy)
+            {
+                backgroundWorker.RunWorkerAsync();
+            }
         }
 
         void view_Loaded(object sender, RoutedEventArgs e)

@@ -1239,9 +1239,12 @@ namespace BRIVINO.ePrescribe.Presenters
             // skipped while the data was loading.
             currentUser.AdminRights = view.GetAdminChecked();
 
-            // RunWorkerAsync throws if the worker is still busy. The save button is disabled while
-            // progress is running.
-            backgroundWorker.RunWorkerAsync();
+            // RunWorkerAsync throws if the worker is still busy, so a second click before the
+            // save button is disabled is ignored.
+            if (!backgroundWorker.IsBusy)
+            {
+                backgroundWorker.RunWorkerAsync();
+            }
         }
 
         private void view_CancelClicked(object sender, EventArgs e)

@@ -72,15 +72,29 @@ namespace Rallato.Controls.WPF.Custom
         {
             Visibility textBlockVisibility = string.IsNullOrWhiteSpace(_comboBox.Text) ? Visibility.Visible : Visibility.Collapsed;
 
-            // Text that matches no item and selects none is cleared on leaving focus, and the
-            // placeholder returns; matching text or a selected item keeps the placeholder hidden.
-            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && _comboBox.SelectedItem == null && !_comboBox.Items.Contains(_comboBox.Text))
+            // Text that matches no item (nor an item's DisplayMemberPath text) and selects none is
+            // cleared on leaving focus, and the placeholder returns; matching text or a selected
+            // item keeps the placeholder hidden.
+            if (!string.IsNullOrWhiteSpace(_comboBox.Text) && _comboBox.SelectedItem == null && !_comboBox.Items.Contains(_comboBox.Text) && !ItemsContainText(_comboBox.Text))
             {
                 _comboBox.Text = string.Empty;
                 textBlockVisibility = Visibility.Visible;
             }
 
             _textBlock.Visibility = textBlockVisibility;
+        }
+
+        private bool ItemsContainText(string text)
+        {
+            foreach (object item in _comboBox.Items)
+            {
+                object value = item;
+                foreach (string name in (_comboBox.DisplayMemberPath ?? string.Empty).Split('.'))
+                    value = value?.GetType().GetProperty(name)?.GetValue(value);
+                if (value?.ToString() == text)
+                    return true;
+            }
+            return false;
         }
 
         private void OnComboBoxTextInput(object sender, TextCompositionEventArgs e)
