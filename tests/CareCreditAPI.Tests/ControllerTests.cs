@@ -145,6 +145,32 @@ public class ControllerTests : IDisposable
     }
 
     [Fact]
+    public void UnreachableServiceGivesNoTokenAndAReportedFailedPrefill()
+    {
+        // Nothing listens there, so the calls end without any HTTP response.
+        Environment.SetEnvironmentVariable("CareCreditTestServiceUrl", "http://127.0.0.1:9");
+        try
+        {
+            var controller = Behind();
+            controller.InTestMode = true;
+            OAuthResponse none = null;
+            Assert.True(controller.ResetOAuthToken(ref none));
+            Assert.Null(none);
+
+            var token = new OAuthResponse { AccessToken = "kept", TokenType = "Bearer", ExpiresIn = 100 };
+            controller.ResetOAuthToken(ref token);
+            bool accepted = true;
+            var boxes = ClosingMessageBoxes(() => accepted = controller.PrefillService(new PrefillData { MerchantNumber = "1234567890123456" }));
+            Assert.False(accepted);
+            Assert.Contains("Pelnero Dental Systems", boxes);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("CareCreditTestServiceUrl", null);
+        }
+    }
+
+    [Fact]
     public void PullbackGivesNoFinancingUntilThePatientFinishes()
     {
         var controller = Prefilled(new PrefillData { MerchantNumber = "1234567890123456", PurchaseAmount = 310.5 });

@@ -54,6 +54,27 @@ public class ConnectorTests : IDisposable
 	}
 
 	[Fact]
+	public void ViewsetTemplatesAndPrimaryTeethAreRead()
+	{
+		const string Primary = "2024-05-08_10-11-12_I#IXI#_T#_51-54_T#.jpg", Viewset = "2024-05-09_10-11-12_I#STI#.png";
+		string folder = Path.Combine(Root, "Lee Ann 42");
+		foreach (string name in new[] { Primary, Viewset })
+			using (var bitmap = new Bitmap(6, 4)) bitmap.Save(Path.Combine(folder, "Images", "Thumbs", name));
+		// A section follows the viewset's closing tag.
+		Directory.CreateDirectory(Path.Combine(folder, "Templates"));
+		File.WriteAllText(Path.Combine(folder, "Templates", Path.ChangeExtension(Viewset, ".tmpl")),
+			$"[Cool_SmartImage]\nsize:Width12_Height4\n{Xray}:Height4_Width6_X0_Y0\n[Cool_Close]\n[Cool_Other]\nnote\n");
+		var metadata = new List<AssetMetadata>(); int errors = 0;
+		_connector.MetadataReady += (s, m) => { lock (metadata) metadata.Add(m); };
+		_connector.MetadataError += (s, e) => errors++;
+		_connector.RequestMetadata();
+		Assert.True(SpinWait.SpinUntil(() => metadata.Count + errors == 5, 30000));
+		Assert.Equal(1, errors);
+		Assert.Equal(new[] { 54, 53, 52, 51 }, metadata.Single(m => m.Guid == Primary).ToothNumbers);
+		Assert.Equal(new[] { Xray }, metadata.Single(m => m.Guid == Viewset).AssetGuids);
+	}
+
+	[Fact]
 	public void PreviewsAndDiagnosticsLoadTheImageFiles()
 	{
 		var images = new List<Bitmap>(); int errors = 0;
