@@ -36,7 +36,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     // as null.
                     if (patient.LastUpload < SqlDateTime.MinValue.Value)
                     {
-                        dbParams[3] = new SqlParameter("@last_upload", (object)null);
+                        dbParams[3] = new SqlParameter("@last_upload", DBNull.Value);
                     }
                     else
                     {
@@ -44,7 +44,7 @@ namespace BRIVINO.ePrescribe.Data.DorroNia
                     }
                     if (patient.LastDownload < SqlDateTime.MinValue.Value)
                     {
-                        dbParams[4] = new SqlParameter("@last_download", (object)null);
+                        dbParams[4] = new SqlParameter("@last_download", DBNull.Value);
                     }
                     else
                     {

@@ -39,7 +39,7 @@ namespace Rallato.RptArchitect
 		{
 			CurrentOptionsBase tmp = new CurrentOptionsBase(_TitleChanged);
 
-			tmp.Title = _Title;
+			tmp._Title = _Title;
 			return(tmp);
 		}
 
