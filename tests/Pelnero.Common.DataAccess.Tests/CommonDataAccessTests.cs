@@ -84,6 +84,27 @@ namespace Pelnero.Common.DataAccess.Tests
         }
 
         [Fact]
+        public void AnIniFileLockedWhileOpenedKeepsItsSettingsOnSave()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "[Paths]\nImages=/srv/images\n");
+                var ini = new IniFileDao();
+                using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                    ini.Open(file);
+                ini.WriteString("Remote", "Port", "6597");
+                ini.Save();
+
+                Assert.Contains("Images=/srv/images", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void RightsAreCheckedThroughTheCore()
         {
             IPasswordCheckService passwords = new PasswordCheckService();

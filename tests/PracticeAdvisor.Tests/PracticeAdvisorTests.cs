@@ -118,6 +118,34 @@ namespace RptPracticeDiagnostic.Tests
             Assert.Equal(-40M, collections.MTD_prevOTCCollections);
         }
 
+        /// <summary>The $200 procedure, done on the as-of day and never in a plan, is diagnosed in the month and in the year.</summary>
+        [Fact]
+        public void TreatmentDiagnosedOnTheAsOfDayCountsInTheYear()
+        {
+            ProductionData production = f.Data.m_allProviders.ProductionData;
+            Assert.Equal(200M, production.MTD_totalAmountOfTxDiagnosed);
+            Assert.Equal(200M, production.YTD_totalAmountOfTxDiagnosed);
+        }
+
+        /// <summary>
+        /// A family's $50 credit adjustment of over 90 days ago is taken from its $200 of 61 to 90
+        /// days, once: its newer buckets keep their balance.
+        /// </summary>
+        [Fact]
+        public void AnOldCreditIsTakenOnceFromTheNextOlderBucket()
+        {
+            Type type = typeof(AR_BalanceData).Assembly.GetType("RptPracticeDiagnostic.FamilyAR_Data");
+            object family = Activator.CreateInstance(type, DateTime.Today);
+            Action<string, decimal, int> add = (method, money, daysAgo) => type.GetMethod(method).Invoke(family, new object[] { money, DateTime.Today.AddDays(-daysAgo) });
+            add("AddProduction", 100M, 0);
+            add("AddProduction", 80M, 45);
+            add("AddProduction", 200M, 75);
+            add("AddToOffsettingAdjustments", -50M, 100);
+            type.GetMethod("ApplyOffsettingaToActual").Invoke(family, null);
+            Func<string, decimal> bucket = name => (decimal)type.GetField(name).GetValue(family);
+            Assert.Equal(new[] { 100M, 80M, 150M, 0M }, new[] { bucket("ActualARCurrent"), bucket("ActualAR3160"), bucket("ActualAR6190"), bucket("ActualAROver90") });
+        }
+
         /// <summary>
         /// Print (the runner's direct print of the key performance report, to the default
         /// printer, the CUPS PDF queue here) formats the report from the loaded data: its

@@ -153,6 +153,30 @@ namespace Rallato.ApptList.Tests
         }
 
         [Fact]
+        public void SortingByDateOrdersTheRowsOfDifferentDays()
+        {
+            Appt(1, 2, "Sort, Later");
+            Appt(2, 1, "Sort, Sooner");
+            ApptListBroker broker = LoadedBroker();
+            var later = new Rallato.Controls.Welvavel.OLVListItem(Cached(broker, 1), new[] { "" });
+            var sooner = new Rallato.Controls.Welvavel.OLVListItem(Cached(broker, 2), new[] { "" });
+
+            Assert.True(new AppointmentListForm.DateStringComparer(null, SortOrder.Ascending).Compare(sooner, later) < 0);
+            Assert.True(new AppointmentListForm.DateStringComparer(null, SortOrder.Descending).Compare(sooner, later) > 0);
+        }
+
+        [Fact]
+        public void ToolbarWithAllButtonsRemovedCanBeCustomizedAgain()
+        {
+            var print = new ToolStripButton("Print");
+            using (var dialog = new CustomizeToolbar(new List<ToolStripItem> { print }, new List<ToolStripItem>()))
+            {
+                var hidden = (ListBox)typeof(CustomizeToolbar).GetField("HiddenButtons", Private).GetValue(dialog);
+                Assert.Contains(print, hidden.Items.Cast<object>());
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesTheAppointmentAndTellsTheList()
         {
             Appt(1, 1, "Delete, Me");
