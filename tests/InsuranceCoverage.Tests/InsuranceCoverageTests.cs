@@ -8,6 +8,8 @@ using Rallato.Persist.Core;
 using InsuranceCoverage;
 using InsuranceCoverage.Controllers.Factories;
 using InsuranceCoverage.Dao;
+using InsuranceCoverage.Helper;
+using InsuranceCoverage.Interfaces;
 using InsuranceCoverage.Models;
 using InsuranceCoverage.Presenters;
 using InsuranceCoverage.Services;
@@ -35,7 +37,7 @@ namespace InsuranceCoverage.Tests
         static void Clean()
         {
             foreach (var t in new[] { "patient:patid", "insured:insuredid", "inscarrier:insid", "ins_exceptions:planid", "ins_coverages:planid",
-                                      "ins_networkproviders:planid", "provider_view:uniquerscid" })
+                                      "ins_networkproviders:planid", "provider_view:uniquerscid", "ins_dedmaxamts:planid", "ins_dedmaxdefinitions:planid" })
                 Sql($"DELETE FROM admin.{t.Split(':')[0]} WHERE {t.Split(':')[1]} BETWEEN 915900 AND 915999");
             Sql("DELETE FROM admin.fullnotes WHERE notetype = 5 AND noteid BETWEEN 915900 AND 915999");
         }
@@ -165,6 +167,81 @@ namespace InsuranceCoverage.Tests
                 Assert.Equal(10m, vm.CoverageRecords[0].CoPay);
                 Assert.False(vm.IsDirty);
             }
+        }
+
+        [Fact]
+        public void AlertsForAnUninsuredPositionLeaveNoTransactionOpen()
+        {
+            var service = Service();
+            Assert.Equal(0, new GetAlertIndicatorUseCase(service).GetAlerts(PlainPat, EInsurancePosition.Secondary));
+            // A later write through the same service is committed, not left in a transaction.
+            service.WriteExceptionsForCarrier(NoteCarrier, new List<InsException> { new InsException { BeginningProc = "D2740", EndingProc = "D2740", ServiceDescription = "Crown" } }, false);
+            Assert.True(Service().CarrierHasExceptions(NoteCarrier, false));
+        }
+
+        class MessageBoxes : Brivino.Core.IFactory<IDisplayMessageBoxPresenter>
+        {
+            public IDisplayMessageBoxPresenter Make() => new DisplayMessageBoxPresenter();
+        }
+
+        [Fact]
+        public void ALoneDecimalPointInAMetCellIsTakenAsZero()
+        {
+            DisplayMessageBoxPresenter.Factory = new MessageBoxes();
+            var vm = new InsuranceCoverage.ViewModels.InsuranceMaxAndDedViewModel(new Invoker(), Service(), Carrier, Pat, 915930, true, false);
+            using (var form = new System.Windows.Forms.Form())
+            {
+                var control = new InsuranceCoverage.Controls.DeductiblesPreviousYearCtrl { Dock = System.Windows.Forms.DockStyle.Fill };
+                form.Controls.Add(control);
+                control.Bind(vm);
+                form.Show();
+                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                var type = typeof(InsuranceCoverage.Controls.DeductiblesPreviousYearCtrl);
+                var list = (Rallato.Controls.Welvavel.WelvavelControl)type.GetField("previousYearWelvavelControl", flags).GetValue(control);
+                var column = (Rallato.Controls.Welvavel.OLVColumn)type.GetField("individualAnnualMetColumn", flags).GetValue(control);
+                var row = vm.PreviousYearDeductiblesForCarrier[0];
+                row.IndividualAnnualMet = 40m;
+                list.EditSubItem(list.GetItemFromObject(row), list.Columns.IndexOf(column));
+                list.Controls.OfType<System.Windows.Forms.TextBox>().Single().Text = ".";
+                list.FinishCellEdit();
+                Assert.Equal(0m, row.IndividualAnnualMet);
+            }
+        }
+
+        static decimal Amount(string column, string where, params object[] values)
+        {
+            using (Connection con = Manager.GetNewConnection())
+                return Convert.ToDecimal(con.ExecuteSQLScalarQuery($"SELECT SUM({column}) FROM admin.ins_dedmaxamts WHERE {where}",
+                    values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray()));
+        }
+
+        [Fact]
+        public void MaximumAmountsAreUpdatedInPlaceForBothYears()
+        {
+            var service = Service();
+            // The plan's own maximum has only its required rows.
+            service.AddMaximum(new List<InsPlanCoverageMaximumAmounts> { new InsPlanCoverageMaximumAmounts { Description = "Ortho", PlanId = Carrier, IsCurrentYear = true, IndividualAnnualRequired = 1000m } },
+                new MaximumDeductibleConditions { CarrierId = Carrier });
+            var patient = new MaximumDeductibleConditions { CarrierId = Carrier, PatientId = Pat, InsuredId = 915930 };
+            var loaded = service.GetMaximums(patient);
+            var current = loaded.CurrentYearMaximums.Single(m => m.Description.StartsWith("Ortho"));
+            var previous = loaded.PreviousYearMaximums.Single(m => m.Description.StartsWith("Ortho"));
+            // A maximum whose definition is shared by all plans.
+            current.IsPermanent = previous.IsPermanent = true;
+            current.PatientId = previous.PatientId = Pat;
+            current.IndividualAnnualRequired = previous.IndividualAnnualRequired = 1500m;
+            current.IndividualAnnualMet = 200m;
+            previous.IndividualAnnualMet = 50m;
+            previous.FamilyAnnualMet = 70m;
+            service.UpdateMaximum(new List<InsPlanCoverageMaximumAmounts> { current, previous }, patient);
+            current.IndividualAnnualMet = 300m;
+            service.UpdateMaximum(new List<InsPlanCoverageMaximumAmounts> { current }, patient);
+
+            // The rows as written (year flag 1 for the current year): each amount row once, with its last value.
+            Assert.Equal(1500m, Amount("indvannualamount", "planid = ? AND dedmaxdefid = ? AND entityflag = 0 AND yearflag = 1 AND outofnetworkflag = 0", Carrier, current.DedMaxDefId));
+            Assert.Equal(300m, Amount("indvannualamount", "dedmaxdefid = ? AND entityflag = 1 AND yearflag = 1", current.DedMaxDefId));
+            Assert.Equal(50m, Amount("indvannualamount", "dedmaxdefid = ? AND entityflag = 1 AND yearflag = 0", current.DedMaxDefId));
+            Assert.Equal(70m, Amount("familyannualamount", "dedmaxdefid = ? AND entityflag = 4 AND yearflag = 0", current.DedMaxDefId));
         }
 
         [Fact]
