@@ -93,21 +93,27 @@ namespace FeeSchedule
             ThreadHelper.RunInSTAThread(
                 delegate
                 {
-                    using (var form = new AutoFeeScheduleChangesForm())
+                    try
                     {
-                        form.Settings = new AutoFeeChangeSettings();
-                        form.labelSchedule.Text = "Fee schedule:";
-                        form.dropSchedule.ViewModel = new Rallato.PORep.ViewModels.FeeScheduleListViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao());
-                        form.dropSchedule.Visible = true;
-                        form.StartPosition = FormStartPosition.CenterParent;
-                        var window = new NativeWindow();
-                        window.AssignHandle(hWnd);
-                        if (form.ShowDialog(window) == DialogResult.OK)
+                        using (var form = new AutoFeeScheduleChangesForm())
                         {
-                            FeeScheduleBL.ShowFeeScheduleChanges(form.ViewModel.ID, form.ViewModel.ID, form.Settings, FeeScheduleChangeResultsFormStyles.AutoChanges);
+                            form.Settings = new AutoFeeChangeSettings();
+                            form.labelSchedule.Text = "Fee schedule:";
+                            form.dropSchedule.ViewModel = new Rallato.PORep.ViewModels.FeeScheduleListViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao());
+                            form.dropSchedule.Visible = true;
+                            form.StartPosition = FormStartPosition.CenterParent;
+                            var window = new NativeWindow();
+                            window.AssignHandle(hWnd);
+                            if (form.ShowDialog(window) == DialogResult.OK)
+                            {
+                                FeeScheduleBL.ShowFeeScheduleChanges(form.ViewModel.ID, form.ViewModel.ID, form.Settings, FeeScheduleChangeResultsFormStyles.AutoChanges);
+                            }
                         }
                     }
-                    Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, true);
+                    finally
+                    {
+                        Rallato.Common.WinInvoke.User32.EnableWindow(hWnd, true);
+                    }
                 });
         }
 

@@ -86,8 +86,8 @@ namespace Rallato.Rx.PrintData
 			Rectangle rect;
 			int refills = 0;
 
-			// Throws on a non-numeric refill string; counts outside 0 to 5 mark nothing.
-			refills = int.Parse(_data.Refills);
+			// A non-numeric refill string counts as 0; counts outside 0 to 5 mark nothing.
+			int.TryParse(_data.Refills, out refills);
 			foreach (RxTextItem textItem in _form.RxInfoRefill.TextItems)
 			{
 				rect = new Rectangle(_form.Offsets.X + textItem.TextRect.X,

@@ -14,10 +14,10 @@ namespace Rallato.Rx.PrintData
 			
 		}
 		/// <summary>
-		/// DateTime.Parse uses the current culture and throws on an unparsable date; for example a
+		/// Parsed in the current culture; an unparsable date is printed as it is. For example a
 		/// 5 March value prints "Mar 05, 2024".
 		/// </summary>
-		public override string PatInfoPatInfoDate  { get { return System.DateTime.Parse(_data.FullRxPatDate).ToString("MMM dd, yyyy");} }
+		public override string PatInfoPatInfoDate  { get { System.DateTime date; return System.DateTime.TryParse(_data.FullRxPatDate, out date) ? date.ToString("MMM dd, yyyy") : _data.FullRxPatDate;} }
 		/// <summary>
 		/// Address2 is always followed by a space, so an empty second line leaves a double space.
 		/// </summary>
@@ -29,7 +29,8 @@ namespace Rallato.Rx.PrintData
 			Rectangle rect;
 			
 			System.Drawing.Pen thePen = new System.Drawing.Pen(System.Drawing.Brushes.Black);
-			int refills = int.Parse(_data.Refills) ;
+			int refills;
+			int.TryParse(_data.Refills, out refills);
 			// Circles the refill choice without checking Visible or ShowOnPreprintedForm, so
 			// hidden items are still circled.
 			foreach( RxTextItem textItem in _form.RxInfoRefill.TextItems)

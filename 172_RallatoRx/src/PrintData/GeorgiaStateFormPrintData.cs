@@ -54,9 +54,9 @@ namespace Rallato.Rx.PrintData
 				}
 			}
 
-			// Parsed after the gender marks are drawn, so a bad refill string throws with those
-			// marks already on the page.
-			int refills = int.Parse(_data.Refills) ;
+			// An empty or non-numeric refill string counts as 0.
+			int refills;
+			int.TryParse(_data.Refills, out refills);
 			foreach( RxTextItem textItem in _form.RxInfoRefill.TextItems)
 			{
 				rect = new Rectangle(_form.Offsets.X + textItem.TextRect.X, _form.Offsets.Y + textItem.TextRect.Y,

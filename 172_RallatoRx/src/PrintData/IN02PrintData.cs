@@ -76,9 +76,9 @@ namespace Rallato.Rx.PrintData
                 }                                 
             }
 
-            // This throws if Refills is empty or is not a whole number. It runs before any
-            // quantity marks are drawn.
-            int refils = int.Parse(_data.Refills);
+            // An empty or non-whole Refills counts as 0.
+            int refils;
+            int.TryParse(_data.Refills, out refils);
             // Quantity boxes are not filtered by ShowOnPreprintedForm here, so they are crossed
             // out even on preprinted stock. The bands are 1-24, 25-49, 50-74, 75-100, 101-150 and
             // 151+. For example, DispInt 60 crosses out only RxQuant50_74Rect. A DispInt of zero

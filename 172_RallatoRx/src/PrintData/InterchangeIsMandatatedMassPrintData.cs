@@ -51,8 +51,9 @@ namespace Rallato.Rx.PrintData
 			get
 			{
 				string info = string.Empty;
-				// Throws on a non-numeric count; only zero is also spelled out in words.
-				int val = int.Parse(_data.Refills);
+				// A non-numeric count counts as zero; only zero is also spelled out in words.
+				int val;
+				int.TryParse(_data.Refills, out val);
 				if (val == 0)
 				{
 					info = "Refills: " + _data.RefillText + " (" + NumberToWords( val ) + ")";

@@ -43,7 +43,7 @@ namespace Rallato.Rx.PrintData
 			int refills;
 			Rectangle rect;
 			thePen = new Pen(Brushes.Black);
-				refills = int.Parse(_data.Refills);
+				int.TryParse(_data.Refills, out refills);
 				// Circles the refill count without checking visibility; counts above 5 leave
 				// nothing circled.
 				foreach (RxTextItem textItem in _form.RxInfoRefill.TextItems)

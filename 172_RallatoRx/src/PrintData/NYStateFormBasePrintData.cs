@@ -35,14 +35,15 @@ namespace Rallato.Rx.PrintData
 		
 		/// <summary>
 		/// Only a zero count gets its number in words beside the refill text; a non-numeric count
-		/// throws.
+		/// counts as zero.
 		/// </summary>
 		public override string RxInfoRefills
 		{
 			get
 			{
 				string info = string.Empty;
-				int val = int.Parse(_data.Refills);
+				int val;
+				int.TryParse(_data.Refills, out val);
 				if (val == 0)
 				{
 					info = "Refills: " + _data.RefillText + " (" + NumberToWords( val ) + ")";
@@ -66,7 +67,8 @@ namespace Rallato.Rx.PrintData
 			get
 			{
 				string info = string.Empty;
-				int val = int.Parse(_data.Refills);
+				int val;
+				int.TryParse(_data.Refills, out val);
 				if (val == 0)
 				{
 					info = "Refills: " + _data.RefillText + " (" + NumberToWords( val ) + ")";

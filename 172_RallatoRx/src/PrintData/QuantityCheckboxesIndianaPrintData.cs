@@ -56,9 +56,9 @@ namespace Rallato.Rx.PrintData
 			}
 
 
-			// Parsed before any quantity or refill mark is drawn, so a bad string throws after
-			// only the rule lines above.
-			int refills = int.Parse(_data.Refills) ;
+			// An empty or non-numeric refill string counts as 0.
+			int refills;
+			int.TryParse(_data.Refills, out refills);
 			foreach( RxTextItem textItem in _form.RxInfoQuantity.TextItems)
 			{
 				if (textItem.Visible)

@@ -100,8 +100,9 @@ namespace Rallato.Rx.PrintData
             System.Drawing.Rectangle r;
             System.Drawing.Pen p = new System.Drawing.Pen(Brushes.Black);
 
-            // This throws if Refills is not an integer. Nothing is drawn in that case.
-            int refils = int.Parse(_data.Refills);
+            // A Refills that is not an integer counts as 0.
+            int refils;
+            int.TryParse(_data.Refills, out refils);
             // Each visible quantity box that matches the band of DispInt gets an X from corner to
             // corner. The bands are 1-24, 25-49, 50-74, 75-100, 101-150 and 151+. For example, 120
             // crosses RxQuant101_150Rect. Zero or a negative value marks nothing.

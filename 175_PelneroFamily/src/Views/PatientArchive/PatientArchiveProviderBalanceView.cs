@@ -71,7 +71,7 @@ public partial class PatientArchiveProviderBalanceView : IPatientArchiveProvider
         string value = String.Empty;
         if (entity is ProviderBalance item)
         {
-            value = item.Provider.DisplayString;
+            value = item.Provider?.DisplayString;
         }
 
         return value;
@@ -94,7 +94,7 @@ public partial class PatientArchiveProviderBalanceView : IPatientArchiveProvider
             {
                 // A null Text leaves the tooltip empty, so only inactive providers show one; the
                 // check applies only to the provider column.
-                e.Text = balanceModel.Provider.IsInactive ? Pelnero.Family.Properties.Resources.InactiveProviderToolTipString : null;
+                e.Text = balanceModel.Provider?.IsInactive == true ? Pelnero.Family.Properties.Resources.InactiveProviderToolTipString : null;
             }
         }
     }
