@@ -87,6 +87,17 @@ namespace FeeSchedule.Tests
             Assert.Equal(40m, Fee(9101));
         }
 
+        // Closing asks to save (and refuses a blank name) only while the edits count as unsaved.
+        [Fact]
+        public void FeeEditsStayUnsavedChangesWhileTheNameIsBlank()
+        {
+            var fees = new CompareFeeScheduleViewModel(new Pelnero.DataAccess.Faircom.ConnectionDao(), 301, 301);
+            fees.ChangeName(string.Empty);
+            fees.UpdateProcedureFee(9101, 55m);
+
+            Assert.True(fees.Dirty);
+        }
+
         // New... opens its dialog (its error provider's icon is a resource of the form).
         [Fact]
         public void TheNewScheduleDialogOpens()

@@ -153,6 +153,48 @@ namespace Rallato.ReportManager.Tests
             Assert.Equal("No reports are selected", _messages.Texts.Last());
         }
 
+        [Fact]
+        public async Task ClosingStillAsksWhileAnotherReportIsBeingGenerated()
+        {
+            var record = _viewModel.GetReportTemplates().Single(t => t.GUID == ProcCodeListGuid);
+            var held = new HeldTemplate(_dao.GetReportTemplateInstance(record));
+            var settings = Encoding.ASCII.GetBytes(new ProcCodeListSettings { FromCode = Code, ToCode = Code }.Serialize());
+            var slow = _viewModel.CreateNewReportRecord(held, new ReportData { Description = Description, Settings = settings });
+            try
+            {
+                await Generate();   // a second report, finished while the first is still being generated
+                _messages.Answer = DialogResult.No;
+                _viewModel.ProcessCloseViewCommand.Execute(null);
+            }
+            finally
+            {
+                held.Gate.Set();
+                await slow;
+            }
+
+            Assert.Contains(_messages.Texts, t => t.StartsWith("There are one or more reports that are currently being generated."));
+        }
+
+        /// <summary>The template, whose generation waits until the gate is opened.</summary>
+        private class HeldTemplate : IRegisteredReportTemplate
+        {
+            private readonly IRegisteredReportTemplate _template;
+            public ManualResetEventSlim Gate { get; } = new ManualResetEventSlim();
+            public HeldTemplate(IRegisteredReportTemplate template) { _template = template; }
+            public bool GenerateReportFromSettings(byte[] settings, out ERegisteredReportDataType type, out object data)
+            {
+                Gate.Wait();
+                return _template.GenerateReportFromSettings(settings, out type, out data);
+            }
+            public object Glyph => _template.Glyph;
+            public IEnumerable<string> Tags => _template.Tags;
+            public string Category => _template.Category;
+            public decimal Version => _template.Version;
+            public EPermission ESecurityPermission => _template.ESecurityPermission;
+            public string Title => _template.Title;
+            public string GUID => _template.GUID;
+        }
+
         private async Task<IEnhancedReport> Generate()
         {
             var record = _viewModel.GetReportTemplates().Single(t => t.GUID == ProcCodeListGuid);

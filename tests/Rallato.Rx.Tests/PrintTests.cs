@@ -182,5 +182,27 @@ namespace Rallato.Rx.Tests
                 Assert.Equal(1, ((PreviewPrintController)doc.PrintController).GetPreviewPageInfo().Length);
             }
         }
+
+        [Fact]
+        public void ReportsPrintedAgainListEachPrescriptionOnce()
+        {
+            using (var data = new RxTestData())
+            {
+                data.AddPrescription("Ibuprofen", "Ibuprofen 600 mg", 0);
+                // Preview, then print: the same document is printed twice.
+                var drugs = new ReportDrugPrinting { FromDate = "2026-01-01", ToDate = "2026-12-31", SelectedDrugs = string.Empty, SpecifcPat = data.PatId, ProvIDs = string.Empty };
+                drugs.PrintPage += (PrintPageEventHandler)Delegate.CreateDelegate(typeof(PrintPageEventHandler), drugs, "OnPrintPage");
+                var patients = new ReportPatientPrinting { FromDate = "2026-01-01", ToDate = "2026-12-31", SelectedDrugs = string.Empty, SpecifcPat = data.PatId, ProvIDs = string.Empty };
+                patients.PrintPage += (PrintPageEventHandler)Delegate.CreateDelegate(typeof(PrintPageEventHandler), patients, "OnPrintPage");
+                foreach (PrintDocument doc in new PrintDocument[] { drugs, patients })
+                {
+                    doc.PrintController = new PreviewPrintController();
+                    doc.Print();
+                    doc.Print();
+                    var rows = (System.Collections.IList)doc.GetType().GetField("_rxObjects", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(doc);
+                    Assert.Equal(1, rows.Count);
+                }
+            }
+        }
     }
 }
