@@ -234,6 +234,26 @@ namespace Rallato.AccountAPI.Tests
             }
         }
 
+        // A family-account payment (no paying member linked) is loaded, as the card void and refund windows read it, with
+        // the patient it was posted to.
+        [Fact]
+        public void FamilyAccountPaymentIsLoadedWithItsPatient()
+        {
+            Family();
+            try
+            {
+                Sql("INSERT INTO admin.fullproclog (guarid, patid, provid, amt, chartstatus, proclogclass, procdate, createdate, proccodeid) VALUES (?, ?, 'T144', -40, 90, 1, current_date, current_date, 0)", Guar, Guar);
+                int paymentId = Convert.ToInt32(Scalar("SELECT procid FROM admin.fullproclog WHERE guarid = ? AND proclogclass = 1", Guar));
+                var payment = new Rallato.AccountAPI.Payment.Standard_and_Split.Business.PaymentDao().LoadPayment(new Rallato.Common.DorroRixDataId(false) { PaymentRecordId = paymentId });
+                Assert.Equal(Guar, payment.PatientId);
+                Assert.Equal(40m, payment.Amount);
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
         // The finance charge task charges a family owing 400.00 for 31-60 days 18% a year (6.00), once a day.
         [Fact]
         public void FinanceChargeTaskChargesTheFamilysPastDueBalance()

@@ -48,5 +48,30 @@ namespace Rallato.AccountAPI.Tests
                 Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim);
             }
         }
+
+        // A downgraded procedure: the zero-charge line of the billed code carries the payment and allowed amount of the
+        // code paid instead, which the billed line names as its second code.
+        [Fact]
+        public void ADowngradedLinePaysTheSecondCodeWithItsZeroChargeLinesAmounts()
+        {
+            Sql("DELETE FROM admin.eobclaimproc WHERE eobclaimid = ?", EobClaim + 1);
+            Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim + 1);
+            Sql("INSERT INTO admin.eobclaim (eobclaimid, eobid, estatus, statuscode, claimpayamt, eobclaimamt) VALUES (?, 0, 0, 1, 70, 150)", EobClaim + 1);
+            Sql("INSERT INTO admin.eobclaimproc (eobclaimid, eobclaimprocorder, eobproccode, eobproccode2, proccharge, procpmtamt, allowedamount) VALUES (?, 1, 'D2392', '', 0, 70, 75), (?, 2, 'D2392', 'D2391', 150, 0, -1)", EobClaim + 1, EobClaim + 1);
+            try
+            {
+                var support = new EobPaymentSupportClass(new ClaimData { EOBClaimID = EobClaim + 1 });
+
+                Assert.Equal(75m, support.GetEOB_AllowedAmount("D2391"));
+                decimal paid;
+                Assert.True(support.GetEOB_PaymentAmount(out paid, "D2391"));
+                Assert.Equal(70m, paid);
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.eobclaimproc WHERE eobclaimid = ?", EobClaim + 1);
+                Sql("DELETE FROM admin.eobclaim WHERE eobclaimid = ?", EobClaim + 1);
+            }
+        }
     }
 }

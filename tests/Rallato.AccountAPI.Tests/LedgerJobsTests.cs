@@ -16,7 +16,7 @@ namespace Rallato.AccountAPI.Tests
     /// </summary>
     public class LedgerJobsTests
     {
-        const int Guar = 944401, Kid = 944402, Plan = 944401;
+        const int Guar = 944401, Kid = 944402, Plan = 944401, OtherPlan = 944403;
 
         static void Sql(string sql, params object[] values)
         {
@@ -39,8 +39,9 @@ namespace Rallato.AccountAPI.Tests
             Sql("DELETE FROM admin.totals WHERE provid = 'T442'");
             Sql("DELETE FROM admin.rsc WHERE rscid = 'T442'");
             Sql("DELETE FROM admin.fulldef WHERE deftype = 9 AND defid = 98");
-            Sql("DELETE FROM admin.insured WHERE insuredid = ?", Plan);
-            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", Plan);
+            Sql("DELETE FROM admin.claim WHERE guarid = ?", Guar);
+            Sql("DELETE FROM admin.insured WHERE insuredid IN (?, ?)", Plan, OtherPlan);
+            Sql("DELETE FROM admin.inscarrier WHERE insid IN (?, ?)", Plan, OtherPlan);
         }
 
         [Fact]
@@ -109,6 +110,33 @@ namespace Rallato.AccountAPI.Tests
                 // Each patient at the position that holds the plan: the guarantor as primary, the child as secondary.
                 Assert.Equal(350m, Number("SELECT primbenefitslastyr + primstddedlastyr FROM admin.patient WHERE patid = ?", Guar));
                 Assert.Equal(80m, Number("SELECT secbenefitslastyr - secbenefits FROM admin.patient WHERE patid = ?", Kid));
+            }
+            finally
+            {
+                Clean();
+            }
+        }
+
+        // Re-purging one plan from the repurge dialog leaves another plan that renews this month, and its claim, alone.
+        [Fact]
+        public void PurgeForSpecificPlan_LeavesTheOtherPlansRenewingThisMonth()
+        {
+            Clean();
+            int month = DateTime.Today.Month;
+            Sql("INSERT INTO admin.inscarrier (insid, insconame, renewmon) VALUES (?, 'Purge Mutual', ?), (?, 'Other Mutual', ?)", Plan, month, OtherPlan, month);
+            Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, fambenefits, fambenefitslastyr, famstddedmet, famprvdedmet, famotherdedmet, famstddedlastyr, famprvdedlastyr, famotherdedlastyr) VALUES (?, ?, ?, 300, 0, 0, 0, 0, 0, 0, 0), (?, ?, ?, 200, 0, 0, 0, 0, 0, 0, 0)",
+                Plan, Plan, Guar, OtherPlan, OtherPlan, Kid);
+            Sql("INSERT INTO admin.patient (patid, guarid, famid, isguar, status, lastname, firstname, priminsuredid, secinsuredid, primmedinsuredid, secmedinsuredid, primbenefits, primbenefitslastyr, primstdded, secbenefits, secbenefitslastyr) VALUES (?, ?, ?, true, 1, 'Purgely', 'Pam', ?, 0, 0, 0, 300, 0, 0, 0, 0), (?, ?, ?, false, 1, 'Purgely', 'Pip', ?, 0, 0, 0, 200, 0, 0, 0, 0)",
+                Guar, Guar, Guar, Plan, Kid, Guar, Guar, OtherPlan);
+            // The other plan's claim, paid this month: its 50.00 is already in that plan's 200.00.
+            Sql("INSERT INTO admin.claim (claimtype, status, instype, guarid, patid, inspartyid, insid, insuredid, datesent, datereceived, totalreceived, stdded, prvded, otherded, bended) VALUES (2, 2, 0, ?, ?, ?, ?, ?, current_date - 5, current_date, 50, 0, 0, 0, 1)",
+                Guar, Kid, Kid, OtherPlan, OtherPlan);
+            try
+            {
+                Assert.True(new PurgeInsBenefitsManager().PurgeForSpecificPlan(Plan));
+                Assert.Equal(0m, Number("SELECT fambenefits FROM admin.insured WHERE insuredid = ?", Plan));
+                Assert.Equal(200m, Number("SELECT fambenefits FROM admin.insured WHERE insuredid = ?", OtherPlan));
+                Assert.Equal(200m, Number("SELECT primbenefits FROM admin.patient WHERE patid = ?", Kid));
             }
             finally
             {
