@@ -80,6 +80,28 @@ namespace Pelnero.DorroRix.DataAccess.Tests
         }
 
         [Fact]
+        public void AdjustmentReceiptIsStoredUnderTheGivenPatient()
+        {
+            // An online refund's receipt as 144's post of an imported payment hands it over: no data id yet.
+            const int patient = 944301;
+            var receipt = new CreditCardReceipt { Amount = -25m, TransactionDateTime = DateTime.Today, TransactionType = CreditCardTransactionType.Payment, TransactionNumber = "QB-7732" };
+            var adjustment = new Adjustment { PatientId = patient, GuarantorId = patient, ProviderId = "T120", Amount = 25m, AdjustmentTypeId = 4, IsDorroRix = true };
+            try
+            {
+                new SaveRefundCreditCardReceiptService(new CreditCardReceiptDao(), new AdjustmentDao(), null).PostAdjustmentAndReceipt(adjustment, receipt, patient);
+                using (Connection con = Manager.GetNewConnection())
+                    Assert.Equal(patient, Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT patientid FROM admin.creditcardreceipt WHERE creditcardreceiptid = ?",
+                        new[] { new SPParamTuple("@id", ((DorroRixDataId)receipt.DataId).ReceiptId) })));
+            }
+            finally
+            {
+                Execute("DELETE FROM admin.creditcardreceiptlink WHERE receiptid IN (SELECT creditcardreceiptid FROM admin.creditcardreceipt WHERE patientid = ?)", patient);
+                Execute("DELETE FROM admin.creditcardreceipt WHERE patientid = ?", patient);
+                Execute("DELETE FROM admin.fullproclog WHERE guarid = ?", patient);
+            }
+        }
+
+        [Fact]
         public void DuePaymentAgreementNoticeIsHiddenForTheRestOfToday()
         {
             var dao = new ShowPaymentAgreementNotificationDao();

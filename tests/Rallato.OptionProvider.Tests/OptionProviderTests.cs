@@ -45,7 +45,7 @@ namespace Rallato.OptionProvider.Tests
             Assert.True(inf.GetOptionValue(OptionKey.EnableEstatements, false));
             RegFuncs.WriteInfValue("LEDGER", "ML_PrePayAdjCreditID", "12");
             Assert.Equal(12, inf.GetOptionValue(OptionKey.DefaultAllocationCreditAdjustmentTypeId, 0));
-            Assert.Throws<System.NotSupportedException>(() => inf.GetIsKeyInitialized(OptionKey.EnableEstatements));
+            Assert.True(inf.GetIsKeyInitialized(OptionKey.EnableEstatements));
             RegFuncs.WriteInfValue("QuickBill", "EnableEstatements", null);
             RegFuncs.WriteInfValue("LEDGER", "ML_PrePayAdjCreditID", null);
         }
@@ -56,6 +56,7 @@ namespace Rallato.OptionProvider.Tests
             var reg = new RegOptionsProviderService();
             Assert.True(reg.SetOptionValue(OptionKey.EnableMailedStatements, "text"));
             Assert.Equal("text", reg.GetOptionValue(OptionKey.EnableMailedStatements, "none"));
+            Assert.True(reg.GetIsKeyInitialized(OptionKey.EnableMailedStatements));
             Assert.Throws<System.InvalidCastException>(() => reg.GetOptionValue(OptionKey.EnableMailedStatements, 0));
             Assert.True(reg.SetOptionValue(OptionKey.EnableMailedStatements, 3));
             Assert.Equal(3, reg.GetOptionValue(OptionKey.EnableMailedStatements, 0));

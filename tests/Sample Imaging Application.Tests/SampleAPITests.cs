@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Sample_Imaging_Application;
@@ -53,5 +55,31 @@ public class SampleAPITests
 		Assert.Contains(forms, f => f is AcquisitionRequestDialog);
 		Assert.Contains(forms, f => f is IntegrationRequestDialog);
 		foreach (Form f in forms) f.Close();
+	}
+
+	[Fact]
+	public void FourAcquiredImagesAreSignalledAsTheirViewset()
+	{
+		Select("T-4");
+		string folder = Path.Combine(Path.GetDirectoryName(typeof(SampleAPI).Assembly.Location), "SampleAcquisition");
+		Directory.CreateDirectory(folder);
+		SampleAcquisition seen = null;
+		System.EventHandler<SampleAcquisition> handler = (s, e) => seen = e;
+		SampleAPI.AcquisitionOccurred += handler;
+		try
+		{
+			for (int i = 1; i <= 4; i++)
+				using (var bmp = new Bitmap(40, 30))
+					bmp.Save(Path.Combine(folder, "bw" + i + ".png"));
+			Assert.True(SampleAPI.RequestAcquisition("g", "BWX", "IntraoralXray", new[] { 3 }));
+			Assert.NotNull(seen);
+			Assert.Equal(4, SampleAPI.QueryAsset(seen.Guid).ViewsetAssetIds.Length);
+		}
+		finally
+		{
+			SampleAPI.AcquisitionOccurred -= handler;
+			Directory.Delete(folder, true);
+			foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close();
+		}
 	}
 }
