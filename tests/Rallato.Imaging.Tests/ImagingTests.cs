@@ -91,6 +91,42 @@ public class ImagingTests : IDisposable
     }
 
     [Fact]
+    public void SavingReplacesAnOlderFileAndReportsAFailedSave()
+    {
+        string target = SavePng("old.png", 600, 400, Color.SteelBlue);
+        string fresh = Path.Combine(_dir, "fresh.png");
+        using (Image small = ImageImporter.SafeLoadImage(SavePng("small.png", 20, 10, Color.Red)))
+        {
+            ImageExporter.SaveToFile(target, small, small.RawFormat, 100);
+            ImageExporter.SaveToFile(fresh, small, ImageFormat.Png, 100);
+            Assert.Equal(new FileInfo(fresh).Length, new FileInfo(target).Length);
+
+            Assert.Throws<IOException>(() => ImageExporter.SaveToFile(Path.Combine(_dir, "none", "x.jpg"), small, ImageFormat.Jpeg, 80));
+        }
+    }
+
+    [Fact]
+    public void ColourFiltersWorkAtFullStrengthAndOnPaletteImages()
+    {
+        string gif = Path.Combine(_dir, "red.gif");
+        using (var source = new Bitmap(40, 20, PixelFormat.Format24bppRgb))
+        {
+            using (Graphics g = Graphics.FromImage(source))
+                g.Clear(Color.FromArgb(255, 0, 0));
+            source.Save(gif, ImageFormat.Gif);
+
+            Color flat = ((Bitmap)ImageFilters.AdjustColorValues(source, EAdjustColorValue.Desaturate, 1.0f)).GetPixel(5, 5);
+            Assert.True(flat.R == flat.G && flat.G == flat.B && flat.R < 200);
+        }
+        using (Image palette = ImageImporter.SafeLoadImage(gif))
+        {
+            Assert.Equal(PixelFormat.Format8bppIndexed, palette.PixelFormat);
+            Color grey = ((Bitmap)ImageFilters.GreyScale(palette)).GetPixel(5, 5);
+            Assert.True(grey.R == grey.G && grey.G == grey.B && grey.R < 200);
+        }
+    }
+
+    [Fact]
     public void DespeckleReplacesALonePixelWithItsNeighbours()
     {
         using (var source = new Bitmap(9, 9, PixelFormat.Format24bppRgb))

@@ -71,5 +71,24 @@ namespace RallatoLinkRegKey.Tests
             Assert.Equal(4, Run("%R", "%KeyName=x", "%KeyDLL=/mylink.dll"));
             Assert.False(File.Exists(Path.Combine(exeDir, "RallatoLink.ini")));
         }
+
+        [Fact]
+        public void UnregisteringRemovesOnlyTheNamedLink()
+        {
+            string ini = Path.Combine(exeDir, "RallatoLink.ini");
+            Assert.Equal(9, Run("%U", "%KeyName=mylink")); // no RallatoLink.ini yet
+            Assert.Equal(0, Run("%R", "%KeyName=MyLink", "%KeyDLL=/mylink.dll", "%AppExe=" + app));
+            Assert.Equal(0, Run("%R", "%KeyName=MyLink2", "%KeyDLL=/mylink.dll", "%AppExe=" + app));
+
+            Assert.Equal(5, Run("%U", "%KeyName="));
+            Assert.Equal(0, Run("%U", "%KeyName=mylink"));
+            string text = File.ReadAllText(ini);
+            Assert.StartsWith("[General]", text);
+            Assert.DoesNotContain("[mylink]", text);
+            Assert.Contains("[mylink2]", text);
+
+            Assert.Equal(0, Run("%U", "%KeyName=mylink2"));
+            Assert.False(File.Exists(ini));
+        }
     }
 }
