@@ -137,9 +137,9 @@ namespace CertValidator
         }
 
         /// <summary>
-        /// Reads Cert.db from the ExePath and CommonPath folders. Any exception, such as a failed
-        /// copy or a malformed signature, yields an empty allow list; the built-in thumbprints
-        /// still apply.
+        /// Reads Cert.db from the ExePath and CommonPath folders. A failed copy uses the common
+        /// copy in place; any other exception, such as a malformed signature, yields an empty
+        /// allow list; the built-in thumbprints still apply.
         /// </summary>
         private static IEnumerable<string> GetWhitelistCertificates(EPmsType pmsType)
         {
@@ -178,11 +178,19 @@ namespace CertValidator
 
                 if( usePreferredWrapper && wrapperCommon?.IsValid() == true )
                 {
-                    // first time copy to core path if there's an updated cert
-                    System.IO.File.Copy(commonPath, corePath, true);
+                    try
+                    {
+                        // first time copy to core path if there's an updated cert
+                        System.IO.File.Copy(commonPath, corePath, true);
 
-                    // Reloaded so the checks below run against the file now at the core path.
-                    wrapperCore = GetCertWrapperFromFile(corePath);
+                        // Reloaded so the checks below run against the file now at the core path.
+                        wrapperCore = GetCertWrapperFromFile(corePath);
+                    }
+                    catch(Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        wrapperCore = wrapperCommon;
+                    }
                 }
 
                 // Only the core copy feeds the allow list, and only when it verifies.

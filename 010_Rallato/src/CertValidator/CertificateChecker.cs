@@ -134,8 +134,9 @@ namespace CertValidator
         /// <summary>
         /// Cert.db may exist under both ExePath and CommonPath. The common copy replaces the exe
         /// copy when it is signed and either the exe copy is missing or unsigned, or both are
-        /// signed, their contents differ, and the common copy is newer. Any exception yields an
-        /// empty list, which leaves only the built-in thumbprints.
+        /// signed, their contents differ, and the common copy is newer. A failed copy uses the
+        /// common copy in place; any other exception yields an empty list, which leaves only the
+        /// built-in thumbprints.
         /// </summary>
         private static IEnumerable<string> GetWhitelistCertificates(EPmsType pmsType)
         {
@@ -174,9 +175,17 @@ namespace CertValidator
 
                 if (copyCertFile && tempWrapper?.IsValid() == true)
                 {
-                    File.Copy(commonFilename, exeFilename, true);
-                    // Re-read so the certificates below come from the file now on disk.
-                    wrapper = GetCertWrapperFromFile(exeFilename);
+                    try
+                    {
+                        File.Copy(commonFilename, exeFilename, true);
+                        // Re-read so the certificates below come from the file now on disk.
+                        wrapper = GetCertWrapperFromFile(exeFilename);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        wrapper = tempWrapper;
+                    }
                 }
 
                 // Entries with user type DORVEFEN are left out of the whitelist.

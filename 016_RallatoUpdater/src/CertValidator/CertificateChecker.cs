@@ -87,6 +87,7 @@ namespace CertValidator
             public IntPtr pInfoStruct;
             public StateAction dwStateAction;
             public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
             public TrustProviderStates dwProvFlags;
             public UIContext dwUIContext;
 
@@ -386,8 +387,16 @@ namespace CertValidator
                 }
                 if (rallatoCopied && commonCertDbWrapper?.IsValid() == true)
                 {
-                    File.Copy(rallatoCommonCertFile, rallatoCertFile, true);
-                    rallatoCertDbWrapper = GetCertWrapperFromFile(rallatoCertFile);
+                    try
+                    {
+                        File.Copy(rallatoCommonCertFile, rallatoCertFile, true);
+                        rallatoCertDbWrapper = GetCertWrapperFromFile(rallatoCertFile);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        rallatoCertDbWrapper = commonCertDbWrapper;
+                    }
                 }
 
                 var certs = rallatoCertDbWrapper?.GetDb()?.Certificates?.Where(e => e.UserType != EUserType.DORVEFEN)?.SelectMany(e => e.Certificates);

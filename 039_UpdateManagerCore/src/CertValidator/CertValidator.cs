@@ -57,7 +57,8 @@ namespace CertValidator
         /// <summary>
         /// Reads Cert.db from the ExePath and CommonPath folders. The common copy overwrites the
         /// exe copy when the exe copy is missing or invalid, or when both are valid, differ, and
-        /// the exe copy was created earlier. Any exception yields an empty list.
+        /// the exe copy was created earlier. A failed copy uses the common copy in place; any other
+        /// exception yields an empty list.
         /// </summary>
         private static IEnumerable<string> GetWhitelistCertificates(EPmsType pmsType)
         {
@@ -108,8 +109,16 @@ namespace CertValidator
                 // below come from the copied file.
                 if (copyFile && commonDb?.IsValid() == true)
                 {
-                    File.Copy(commonCertPath, exeCertPath, true);
-                    exeDb = GetCertWrapperFromFile(exeCertPath);
+                    try
+                    {
+                        File.Copy(commonCertPath, exeCertPath, true);
+                        exeDb = GetCertWrapperFromFile(exeCertPath);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        exeDb = commonDb;
+                    }
                 }
 
                 // DORVEFEN entries are left out and the remaining entries' thumbprint lists are

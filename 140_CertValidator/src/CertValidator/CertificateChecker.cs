@@ -142,8 +142,9 @@ internal static class CertificateChecker
 
     /// <summary>
     /// The common-path Cert.db is copied over the exe-path one when both are valid and the common
-    /// one is newer, or when only the common one is valid. Entries of type DORVEFEN are left out. Any
-    /// exception yields an empty list, which leaves only the built-ins.
+    /// one is newer, or when only the common one is valid. Entries of type DORVEFEN are left out. A
+    /// failed copy uses the common one in place; any other exception yields an empty list, which
+    /// leaves only the built-ins.
     /// </summary>
     private static IEnumerable<string> GetWhitelistCertificates(EPmsType pmsType)
     {
@@ -182,8 +183,16 @@ internal static class CertificateChecker
 
                 if (copyCommonToExePath && commonPathCertWrapper?.IsValid() == true)
                 {
-                    File.Copy(commonPathCentralCert, exePathCentralCert, true);
-                    exePathCertWrapper = GetCertWrapperFromFile(exePathCentralCert);
+                    try
+                    {
+                        File.Copy(commonPathCentralCert, exePathCentralCert, true);
+                        exePathCertWrapper = GetCertWrapperFromFile(exePathCentralCert);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"Failed to update local whitelist: {copyEx}");
+                        exePathCertWrapper = commonPathCertWrapper;
+                    }
                 }
                 
                 var certs = exePathCertWrapper?.GetDb()?.Certificates?.Where(e=>e.UserType != EUserType.DORVEFEN)

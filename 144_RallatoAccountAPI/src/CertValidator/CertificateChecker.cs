@@ -180,8 +180,16 @@ namespace CertValidator
                 // below see the copied content.
                 if (useCommon && commonPathCertWrapper?.IsValid() == true)
                 {
-                    System.IO.File.Copy(rallatoCommonCertPath, rallatoCertPath, true); // overwrite existing cert.db with newer one
-                    rallatoPathCertWrapper = GetCertWrapperFromFile(rallatoCertPath);
+                    try
+                    {
+                        System.IO.File.Copy(rallatoCommonCertPath, rallatoCertPath, true); // overwrite existing cert.db with newer one
+                        rallatoPathCertWrapper = GetCertWrapperFromFile(rallatoCertPath);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        rallatoPathCertWrapper = commonPathCertWrapper;
+                    }
                 }
 
                 // Entries of user type DORVEFEN are never whitelisted.

@@ -167,6 +167,8 @@ namespace CertValidator
             /// </summary>
             public IntPtr hWVTStateData;
 
+            public IntPtr pwszURLReference;
+
             /// <summary>
             ///     Provider flags for the hashing
             /// </summary>

@@ -182,8 +182,16 @@ namespace CertValidator
 
                 if (copyCert && (commonCertDbWrapper?.IsValid() == true))
                 {
-                    File.Copy(commonCertFile, localCertFile, overwrite: true);
-                    localCertDbWrapper = GetCertWrapperFromFile(localCertFile);
+                    try
+                    {
+                        File.Copy(commonCertFile, localCertFile, overwrite: true);
+                        localCertDbWrapper = GetCertWrapperFromFile(localCertFile);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        localCertDbWrapper = commonCertDbWrapper;
+                    }
                 }
 
                 var toAdd = localCertDbWrapper?.GetDb()?.Certificates?

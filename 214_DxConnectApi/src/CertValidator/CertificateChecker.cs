@@ -160,8 +160,16 @@ namespace CertValidator
 
                 if (forceCopy && commonWrapper?.IsValid() == true)
                 {
-                    File.Copy(commonCertDbPath, certDbPath, overwrite: true);
-                    wrapper = GetCertWrapperFromFile(certDbPath);
+                    try
+                    {
+                        File.Copy(commonCertDbPath, certDbPath, overwrite: true);
+                        wrapper = GetCertWrapperFromFile(certDbPath);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        wrapper = commonWrapper;
+                    }
                 }
 
                 var whiteListedCerts = wrapper?.GetDb()?.Certificates?.Where(e => e.UserType != EUserType.DORVEFEN)

@@ -147,6 +147,7 @@ namespace CertValidator
             public IntPtr pInfoStruct;
             public StateAction dwStateAction;
             public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
             public TrustProviderStates dwProvFlags;
             public UIContext dwUIContext;
 

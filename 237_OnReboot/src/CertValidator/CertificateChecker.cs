@@ -175,10 +175,18 @@ namespace CertValidator
                 if (certsLinkedEmpty
                     && tmpCertWrapper?.IsValid() == true)
                 {
-                    // Overwrites the program copy, then reloads it so the signature check below
-                    // runs on what is now on disk.
-                    File.Copy(certCommonPath, certPath, true);
-                    certWrapper = GetCertWrapperFromFile(certPath);
+                    try
+                    {
+                        // Overwrites the program copy, then reloads it so the signature check below
+                        // runs on what is now on disk.
+                        File.Copy(certCommonPath, certPath, true);
+                        certWrapper = GetCertWrapperFromFile(certPath);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine(string.Format("[W] Failed to update local whitelist: {0}", copyEx));
+                        certWrapper = tmpCertWrapper;
+                    }
                 }
 
                 var linkedCerts = certWrapper?.GetDb()?.Certificates?.Where(e => e.UserType != EUserType.DORVEFEN).SelectMany(e => e.Certificates);
@@ -192,8 +200,7 @@ namespace CertValidator
             }
             catch (Exception ex)
             {
-                // Any failure, including a failed copy, yields an empty list rather than stopping
-                // the check.
+                // Any other failure yields an empty list rather than stopping the check.
                 Console.WriteLine(string.Format("Failed to get whitelist: {0}", ex));
             }
 

@@ -118,11 +118,19 @@ namespace CertValidator
                 if (shouldOverwriteDbInDllDir
                     && configCertWrapper?.IsValid() == true)
                 {
-                    // Overwrites the existing file; the copy is loaded again so the checks below
-                    // use what is now on disk.
-                    System.IO.File.Copy(configDbFile, dllDbFile, true);
-                    // Now reload
-                    dllCertWrapper = GetCertWrapperFromFile(dllDbFile);
+                    try
+                    {
+                        // Overwrites the existing file; the copy is loaded again so the checks below
+                        // use what is now on disk.
+                        System.IO.File.Copy(configDbFile, dllDbFile, true);
+                        // Now reload
+                        dllCertWrapper = GetCertWrapperFromFile(dllDbFile);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine(string.Format("[W] Failed to update local whitelist: {0}", copyEx));
+                        dllCertWrapper = configCertWrapper;
+                    }
                 }
 
                 // DORVEFEN entries are left out of the allow-list.

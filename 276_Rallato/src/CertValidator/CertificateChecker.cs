@@ -135,7 +135,8 @@ namespace CertValidator
 
         /// <summary>
         /// Reconciles the Cert.db beside the executable with the one in the common folder, then
-        /// returns the thumbprints from the executable copy. Returns an empty list on any failure.
+        /// returns the thumbprints from the executable copy (the common copy if the copy fails).
+        /// Returns an empty list on any other failure.
         /// </summary>
         private static IEnumerable<string> GetWhitelistCertificates(EPmsType pmsType)
         {
@@ -177,9 +178,17 @@ namespace CertValidator
 
                 if (overwriteExe && commonCertWrapper?.IsValid() == true)
                 {
-                    // Re-read after the copy so the list below comes from the file now on disk.
-                    File.Copy(commonCertFile, exeCertFile, true);
-                    exeCertDb = GetCertWrapperFromFile(exeCertFile);
+                    try
+                    {
+                        // Re-read after the copy so the list below comes from the file now on disk.
+                        File.Copy(commonCertFile, exeCertFile, true);
+                        exeCertDb = GetCertWrapperFromFile(exeCertFile);
+                    }
+                    catch (Exception copyEx)
+                    {
+                        Console.WriteLine($"[W] Failed to update local whitelist: {copyEx}");
+                        exeCertDb = commonCertWrapper;
+                    }
                 }
 
                 // Entries for DORVEFEN users are excluded from the whitelist.
