@@ -231,12 +231,10 @@ namespace Rallato.Imaging
 					// because we can't do much with just an IntPtr
 					originalImage.SelectActiveFrame(System.Drawing.Imaging.FrameDimension.Page, p);
 					MemoryStream ms = new MemoryStream();
-					{
-						originalImage.Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
+					originalImage.Save(ms, System.Drawing.Imaging.ImageFormat.Tiff);
 
-						// New image from memory stream
-						images.Add(System.Drawing.Image.FromStream(ms));
-					}
+					// New image from memory stream
+					images.Add(System.Drawing.Image.FromStream(ms));
 				}
 			}
 

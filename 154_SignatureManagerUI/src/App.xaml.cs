@@ -27,8 +27,8 @@ namespace SignatureManager.UI
 
             using (OpenDummySession session = new OpenDummySession())
             {
-                // Shutdown only requests exit and does not return, so a non-viable session
-                // returns here before the permission check.
+                // Shutdown only requests exit, so a non-viable session returns here before the
+                // permission check.
                 if (!session.IsViable) { Current.Shutdown(); return; }
 
                 // Without the SignatureManager right nothing runs and no usage event is sent; the

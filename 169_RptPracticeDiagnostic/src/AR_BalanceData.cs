@@ -106,26 +106,22 @@ namespace RptPracticeDiagnostic
       MTD_PendingClaim_CurrentPercent = 0;
 
       m_asOfDateIsToday = true;
-      try
+      // A false return from the status form means the user cancelled, which is passed on to
+      // the caller.
+      if (!repStatusForm.ShowProgress("Calculate Dates - " + DateTime.Now.ToString()))
+        throw new Exception("Operation Cancelled");
+
+      CalculateDates();
+
+      repStatusForm.MarkProcessProgressComplete();
+
+      // A/R and claim data are loaded only when the Collections option is set. Otherwise only
+      // the dates are calculated.
+      if (m_filterOptions.Collections)
       {
-        // A false return from the status form means the user cancelled. The catch below passes
-        // this on to the caller.
-        if (!repStatusForm.ShowProgress("Calculate Dates - " + DateTime.Now.ToString()))
+        if (!CalculateData(repStatusForm))
           throw new Exception("Operation Cancelled");
-
-        CalculateDates();
-
-        repStatusForm.MarkProcessProgressComplete();
-
-        // A/R and claim data are loaded only when the Collections option is set. Otherwise only
-        // the dates are calculated.
-        if (m_filterOptions.Collections)
-        {
-          if (!CalculateData(repStatusForm))
-            throw new Exception("Operation Cancelled");
-        }
       }
-      catch { throw; }
     }
 
     /// <summary>

@@ -183,61 +183,60 @@ namespace FeeSchedule
       Connection connection = new Manager().CreateConnection();
       try
       {
-
-      try
-      {
-        // On a parse failure the dialog is kept open, but the steps below still run with slot -1.
-        _ScheduleID = useNextBlankFeeScheduleRBtn.Checked ? Convert.ToInt32(useBlankFeeScheduleTxb.Text) : SelectFeeScheduleDropMenu.SelectedScheduleID;
-      }
-      catch (FormatException) { _CloseForm = CLOSE_FORM.OPEN; }
-      catch (OverflowException) { _CloseForm = CLOSE_FORM.OPEN; }
-
-      // Attachments are checked first, so a slot that is both attached and non-empty gets only the
-      // stronger warning.
-      if (FeeScheduleNamesRecord.HasAttachments(_ScheduleID, connection))
-      {
-        // The message quotes the drop menu's slot even when the next blank option chose the
-        // target.
-        if (MessageBox.Show(String.Format("The selected fee schedule position ({0}, {1}) is currently attached to one or more patients, providers or insurance carriers. Proceeding with this change will overwrite the current information for \"{0}, {1}\" with information for the new fee schedule for all attached patients, providers and/or insurance carriers (where applicable).\n\n" +
-                                              "Click OK to proceed with overwriting the existing fee schedule information for \"{0}, {1}\" with information for the new fee schedule.\n\n " +
-                                              "Click Cancel to select a different fee schedule position to use for the new fee schedule.", SelectFeeScheduleDropMenu.SelectedScheduleID, SelectFeeScheduleDropMenu.SelectedScheduleName),
-                                                "Fee Schedule Maintenance", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+        try
         {
-          return CLOSE_FORM.OPEN;
+          // On a parse failure the dialog is kept open, but the steps below still run with slot -1.
+          _ScheduleID = useNextBlankFeeScheduleRBtn.Checked ? Convert.ToInt32(useBlankFeeScheduleTxb.Text) : SelectFeeScheduleDropMenu.SelectedScheduleID;
+        }
+        catch (FormatException) { _CloseForm = CLOSE_FORM.OPEN; }
+        catch (OverflowException) { _CloseForm = CLOSE_FORM.OPEN; }
+
+        // Attachments are checked first, so a slot that is both attached and non-empty gets only the
+        // stronger warning.
+        if (FeeScheduleNamesRecord.HasAttachments(_ScheduleID, connection))
+        {
+          // The message quotes the drop menu's slot even when the next blank option chose the
+          // target.
+          if (MessageBox.Show(String.Format("The selected fee schedule position ({0}, {1}) is currently attached to one or more patients, providers or insurance carriers. Proceeding with this change will overwrite the current information for \"{0}, {1}\" with information for the new fee schedule for all attached patients, providers and/or insurance carriers (where applicable).\n\n" +
+                                                "Click OK to proceed with overwriting the existing fee schedule information for \"{0}, {1}\" with information for the new fee schedule.\n\n " +
+                                                "Click Cancel to select a different fee schedule position to use for the new fee schedule.", SelectFeeScheduleDropMenu.SelectedScheduleID, SelectFeeScheduleDropMenu.SelectedScheduleName),
+                                                  "Fee Schedule Maintenance", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+          {
+            return CLOSE_FORM.OPEN;
+          }
+
+        }
+        else if (FeeScheduleNamesRecord.HasFees(_ScheduleID, connection) || FeeScheduleNamesRecord.HasName(_ScheduleID, connection))
+        {
+          if (MessageBox.Show(String.Format("The selected fee schedule position ({0}, {1}) has a fee schedule name and/or a fee amount greater than 0.00 for one or more procedures, but no patients, " +
+                                                "providers or insurance carriers are currently attached to it. Proceeding with this change will overwrite the current information for \"{0}, {1}\" with information for the " +
+                                                "new fee schedule.\n\nClick OK to proceed with overwriting the existing fee schedule information for \"{0}, {1}\" with information for the new fee schedule.\n\n" + 
+                                                "Click Cancel to select a different fee schedule position to use for the new fee schedule.", SelectFeeScheduleDropMenu.SelectedScheduleID, SelectFeeScheduleDropMenu.SelectedScheduleName),
+                                                  "Fee Schedule Maintenance", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+          {
+            return CLOSE_FORM.OPEN;
+          }
         }
 
-      }
-      else if (FeeScheduleNamesRecord.HasFees(_ScheduleID, connection) || FeeScheduleNamesRecord.HasName(_ScheduleID, connection))
-      {
-        if (MessageBox.Show(String.Format("The selected fee schedule position ({0}, {1}) has a fee schedule name and/or a fee amount greater than 0.00 for one or more procedures, but no patients, " +
-                                              "providers or insurance carriers are currently attached to it. Proceeding with this change will overwrite the current information for \"{0}, {1}\" with information for the " +
-                                              "new fee schedule.\n\nClick OK to proceed with overwriting the existing fee schedule information for \"{0}, {1}\" with information for the new fee schedule.\n\n" + 
-                                              "Click Cancel to select a different fee schedule position to use for the new fee schedule.", SelectFeeScheduleDropMenu.SelectedScheduleID, SelectFeeScheduleDropMenu.SelectedScheduleName),
-                                                "Fee Schedule Maintenance", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+
+        AutoFeeChangeSettings afc = new AutoFeeChangeSettings();
+
+        // For an import, the settings stored on the file box's Tag replace the defaults and the
+        // target slot is also the source.
+        int _FromID = GetOriginalFeeScheduleID();
+        if (this.importFilenameTB.Tag != null && this.importRadio.Checked)
         {
-          return CLOSE_FORM.OPEN;
+          afc = (AutoFeeChangeSettings)this.importFilenameTB.Tag;
+          _FromID = _ScheduleID;
         }
-      }
+        afc.CopyFromScheduleID = _FromID;
+        afc.ShowSourceAsBlank = this.startWithBlankFeeScheduleRBTN.Checked;
+        afc.TargetNewName = this.feeScheduleNameTxb.Text;
+        NewFeeScheduleDelegate nfsd = new NewFeeScheduleDelegate(FeeScheduleBL.ShowFeeScheduleChanges);
+        // The target slot is passed as both the new and original ID.
+        nfsd.Invoke(_ScheduleID, _ScheduleID, afc, FeeScheduleChangeResultsFormStyles.ViewEdit);
 
-
-      AutoFeeChangeSettings afc = new AutoFeeChangeSettings();
-
-      // For an import, the settings stored on the file box's Tag replace the defaults and the
-      // target slot is also the source.
-      int _FromID = GetOriginalFeeScheduleID();
-      if (this.importFilenameTB.Tag != null && this.importRadio.Checked)
-      {
-        afc = (AutoFeeChangeSettings)this.importFilenameTB.Tag;
-        _FromID = _ScheduleID;
-      }
-      afc.CopyFromScheduleID = _FromID;
-      afc.ShowSourceAsBlank = this.startWithBlankFeeScheduleRBTN.Checked;
-      afc.TargetNewName = this.feeScheduleNameTxb.Text;
-      NewFeeScheduleDelegate nfsd = new NewFeeScheduleDelegate(FeeScheduleBL.ShowFeeScheduleChanges);
-      // The target slot is passed as both the new and original ID.
-      nfsd.Invoke(_ScheduleID, _ScheduleID, afc, FeeScheduleChangeResultsFormStyles.ViewEdit);
-
-      return _CloseForm;
+        return _CloseForm;
       }
       finally
       {

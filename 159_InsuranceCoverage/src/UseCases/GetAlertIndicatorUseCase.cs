@@ -59,9 +59,6 @@ namespace InsuranceCoverage.UseCases
         
         var hasExceptions = _insuranceService.CarrierHasExceptions(carrierId, false);
         
-        // The transaction only wraps the reads and is aborted rather than committed, so nothing is
-        // written here.
-
         return ComputeAlertFlags(hasNote, hasExceptions, hasMissingTooth);
       }
       catch(Exception e)
@@ -70,6 +67,8 @@ namespace InsuranceCoverage.UseCases
       }
       finally
       {
+        // The transaction only wraps the reads and is aborted rather than committed, so nothing is
+        // written here.
         _insuranceService.AbortTransaction();
       }
 

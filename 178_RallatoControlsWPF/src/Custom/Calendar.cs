@@ -33,6 +33,7 @@ namespace Rallato.Controls.WPF.Custom
             CommandBindings.Add(new CommandBinding(NextMonthCommand, OnNextMonthExecuted, OnCanExecuteNextMonth));
             CommandBindings.Add(new CommandBinding(PrevMonthCommand, OnPrevMonthExecuted, OnCanExecutePrevMonth));
         }
+
         private void OnCalendarLoaded(object sender, RoutedEventArgs e)
         {
             DetachRangeHandlers();
