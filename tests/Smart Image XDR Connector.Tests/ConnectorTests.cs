@@ -67,6 +67,8 @@ public class ConnectorTests : IDisposable
 		File.WriteAllText(Path.Combine(_client, "XDR.exe"), "#!/bin/sh\necho \"$@\" >> \"" + log + "\"\n");
 		Process.Start("chmod", "+x \"" + Path.Combine(_client, "XDR.exe") + "\"").WaitForExit();
 		_connector.RequestAssetLoad("pa");
+		// The two starts are separate processes: the capture waits until the exam load has written its line.
+		Assert.True(System.Threading.SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllLines(log).Length == 1, 10000));
 		_connector.RequestAcquisition(new AcquisitionRequest(), new Patient { Guid = "R-1", FirstName = "Ann", LastName = "Lee", Gender = Patient.Genders.Female });
 		Assert.True(System.Threading.SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllLines(log).Length == 2, 10000));
 		Assert.Equal("/exam:E1", File.ReadAllLines(log)[0]);
