@@ -508,8 +508,8 @@ namespace Rallato.WorldpaySettings
                 return false;
             }
 
-            // Before any successful save the snapshot is null, so only the status side effect
-            // below can apply.
+            // Before any successful save the snapshot is null, so enabled registration counts as
+            // unsaved.
             if (SavedGlobalWorldpaySettings != null)
             {
                 if (SavedGlobalWorldpaySettings.AcceptorId != acceptorIdText ||
@@ -519,6 +519,10 @@ namespace Rallato.WorldpaySettings
                 {
                     return true;
                 }
+            }
+            else
+            {
+                return true;
             }
 
             SetRegistrationStatusToSuccessIfWorldpaySettingsAreValid();
