@@ -12,9 +12,9 @@ internal class NativeMedvisorMethods
     }
     
     /// <summary>
-    /// No CharSet or CallingConvention is set, so the defaults apply, and bool is marshalled as a
+    /// No CharSet is set, so the default applies; the calling convention is cdecl, and bool is marshalled as a
     /// four-byte Win32 BOOL.
     /// </summary>
-    [DllImport(DllName)]
+    [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
     public static extern bool MVIsInstalled();
 }
