@@ -843,7 +843,7 @@ namespace Rallato.Controls.Presenter
                     GetPresenterItemsFromTheme(true, "");
                 }
 
-                if (itemsInCase != null)
+                else if (itemsInCase != null)
                 {
                     // The count is taken before the loop. Items are appended to PlayerItems, not
                     // to itemsInCase, so the bound stays valid.
@@ -1968,9 +1968,10 @@ namespace Rallato.Controls.Presenter
                     }
                     break;
                 case "Patient Images - Most Recent Exam":
-                // Both image menu entries add the most recent exam images.
-                case "Patient Images - Affected Teeth in Case":
                     AddMostRecentExamToPlayerItems();
+                    break;
+                case "Patient Images - Affected Teeth in Case":
+                    AddImagesAffectedTeethToPlayerItem();
                     break;
                 case "PrintCasePresentationItem": // print case
                     if (CurrentCase != null)
