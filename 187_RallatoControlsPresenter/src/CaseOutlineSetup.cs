@@ -472,6 +472,17 @@ namespace Rallato.Controls.Presenter
                 //was nothing to get from the file
                 return;
             }
+            catch (DirectoryNotFoundException)
+            {
+                //the folder does not exist, so there is nothing to read
+                return;
+            }
+            catch (XmlException Ex)
+            {
+                //the file could not be parsed, so the defaults are used
+                System.Console.WriteLine("Error caught in ReadXMLFile : " + Ex.Message);
+                return;
+            }
 
             //create a reader
             XmlTextReader xmlReader = new XmlTextReader(Path);
@@ -620,10 +631,10 @@ namespace Rallato.Controls.Presenter
                 
                 xmlDoc.Load(Path);
             }
-            catch (System.IO.FileNotFoundException) 
+            catch (Exception ex) when (ex is System.IO.FileNotFoundException || ex is XmlException)
             {
-                // When there is no file yet, the same empty Root skeleton is created so the later
-                // code always has a root node.
+                // When there is no file yet, or it cannot be parsed, the same empty Root skeleton
+                // is created so the later code always has a root node.
                 System.Xml.XmlTextWriter xmlWriter = new System.Xml.XmlTextWriter(Path, System.Text.Encoding.UTF8);
                 
                 xmlWriter.Formatting = Formatting.Indented ;
