@@ -122,7 +122,8 @@ namespace Rallato.Controls.Presenter
             {
                 if (value == null)
                 {
-                    _selectedPatient.InfoChangedEvent -= OnPatientInfoChanged;
+                    if (_selectedPatient != null)
+                        _selectedPatient.InfoChangedEvent -= OnPatientInfoChanged;
                     _selectedPatient = value;
                 }
                 else if (_selectedPatient == null)
