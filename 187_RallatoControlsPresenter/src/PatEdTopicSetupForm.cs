@@ -42,7 +42,6 @@ namespace Rallato.Controls.Presenter
       //set custom procedure code Tree control
       RallatoProcCodeTree procCodeTree = new RallatoProcCodeTree(RallatoProcCodeTreeType.ADA);
       procCodeTree.Size = new Size(275, 225);
-      this.Controls.Add(procCodeTree);
 
       // Edit mode: load the stored topic and fill every field from it.
       if (topicId >= 0)
@@ -66,6 +65,10 @@ namespace Rallato.Controls.Presenter
         foreach (PELinkRecord linkRecord in linkCollection)
         {
           ProcedureCodeRecord procedureRecord = RallatoSysCache.ProcedureCodes.LookUpById(linkRecord.ProcId);
+          if (procedureRecord == null)
+          {
+            continue;
+          }
           // Passing false keeps this quiet: a stored link whose code is not in the cache is
           // skipped without a message box during load.
           AddAdaCodeToListAndPrcCodeArray(procedureRecord.ADACode, false);
@@ -786,10 +789,24 @@ namespace Rallato.Controls.Presenter
         newPETopicRecord.Insert();
       }
       // procCodeArray runs in parallel with listView1.Items: entry i holds the CodeId of row i.
-      // One link row is inserted per listed code.
+      // One link row is inserted per listed code that is not already linked.
+      EntityCollection<PELinkRecord> existingLinks = PELinkRecord.LoadAllByTopic(newPETopicRecord.TopicId);
       int arrayLength = this.listView1.Items.Count;
       for (int i = 0; i < arrayLength; i++)
       {
+        bool alreadyLinked = false;
+        foreach (PELinkRecord existingLink in existingLinks)
+        {
+          if (existingLink.ProcId == (int)this.procCodeArray[i])
+          {
+            alreadyLinked = true;
+            break;
+          }
+        }
+        if (alreadyLinked)
+        {
+          continue;
+        }
         PELinkRecord newPELinkRecord = new PELinkRecord();
         newPELinkRecord.TopicId = newPETopicRecord.TopicId;
         newPELinkRecord.ProcId = (int)this.procCodeArray[i];

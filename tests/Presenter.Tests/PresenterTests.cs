@@ -66,7 +66,8 @@ public class PresenterTests : IDisposable
         Sql("DELETE FROM admin.proccode WHERE proccodeid = ?", Code);
         Sql("DELETE FROM admin.v_patient WHERE patient_id = ?", PatId);
         Sql("DELETE FROM admin.patient WHERE patid = ?", PatId);
-        Sql("DELETE FROM admin.petopic WHERE topicid IN (?, ?)", TopicId, TopicId + 1);
+        Sql("DELETE FROM admin.pelink WHERE topicid = ?", TopicId);
+        Sql("DELETE FROM admin.petopic WHERE topicid IN (?, ?, ?)", TopicId, TopicId + 1, TopicId + 2);
         Sql("DELETE FROM admin.fulldef WHERE deftype = 35 AND (defid = ? OR descript LIKE 'Implants 918711%')", CategoryId);
     }
 
@@ -216,6 +217,30 @@ public class PresenterTests : IDisposable
     {
         List<string> dialogs = WithDialogs(() => PresenterMainForm.LaunchPresenterWindowWithTopicSelected(new pe_args { URL = "" }, "/ID" + PatId));
         Assert.Contains(dialogs, d => d.Contains("This topic has no media content to play."));
+    }
+
+    [Fact]
+    public void PatientEducation_TopicWithoutMediaFile_IsListedInItsCategory()
+    {
+        Sql("INSERT INTO admin.petopic (topicid, categoryid, title) VALUES (?, ?, ?)", TopicId + 2, CategoryId, "Crown history");
+        using (var topics = new patientedu())
+        {
+            Call(topics, "buildPresentationList", string.Empty);
+            UltraExplorerBar bar = Get<UltraExplorerBar>(topics, "patEduExplore");
+            Assert.Equal("Crown history", bar.Groups[CategoryId.ToString()].Items[(TopicId + 2).ToString()].Text);
+        }
+    }
+
+    [Fact]
+    public void TopicSetup_SavingAStoredTopicAgain_KeepsOneLinkPerCode()
+    {
+        Sql("INSERT INTO admin.pelink (procid, topicid) VALUES (?, ?)", Code, TopicId);
+        using (var setup = new PatEdTopicSetupForm(TopicId))
+        {
+            setup.Show();
+            Assert.Empty(WithDialogs(() => Call(setup, "OkButton_Click", setup, EventArgs.Empty)));
+        }
+        Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM admin.pelink WHERE topicid = ?", TopicId)));
     }
 
     [Fact]
