@@ -53,6 +53,7 @@ namespace Rallato.Controls.Presenter
 		private int m_ImagesSelected;
 		private WelcomePageInfo m_WPInfo;
 		private bool m_isPlaying;
+		private bool m_otherControlsWired;
 		
 		///<summary>for the 3D control</summary>
 		private Rallato.Shared.IChartEngine m_teeth3dControl;
@@ -442,6 +443,9 @@ namespace Rallato.Controls.Presenter
 	
 			OpenImage();
 			ShowImageItems();
+			if (!m_otherControlsWired)
+			{
+			m_otherControlsWired = true;
 			this.patientedu3.ItemDoubleClickedEvent += new ItemDoubleClicked(this.patientedu1_ItemDoubleClickedEvent);
 			this.patientedu3.removeItemEvent += new RemoveItem(this.patientEducationTopicDeleted);
 
@@ -458,6 +462,7 @@ namespace Rallato.Controls.Presenter
 			this.GetCaseOutlineControl().InformedConsentFormClickedEvent += new InformedConsentFormClicked(InformedConsentForm_ClickedEvent);
 			this.GetCaseOutlineControl().WelcomePageClickedEvent += new WelcomePageClicked(WelcomePage_ItemClickedEvent); // BUG #66167
 			this.GetCaseOutlineControl().EnableGuruButtons += new Action( EnableGuruButtons );
+			}
 
 			// When no patient is given, the empty shared item array is handed to every panel here.
 			// With a patient, SetPatientIdAndCaseIdInAllPanels has already done this before the
@@ -2482,7 +2487,7 @@ namespace Rallato.Controls.Presenter
 					//  positions
 					Rallato.Shared.IChartEngine oldCont = this.m_chartingControl;
 				
-					if (this.m_chartingControl != null) 
+					if (this.m_chartingControl != null || m_ImgRefreshMsg != 0) 
 					{ 
 						DisconnectImage();
 					}
