@@ -15,6 +15,11 @@ namespace Rallato.Controls.Presenter {
 		private Image m_Picture;
 
 		/// <summary>
+		/// The scaled copy made by this control and currently shown, or null when none is shown.
+		/// </summary>
+		private Image m_Scaled;
+
+		/// <summary>
 		/// Initializes a new instance of the SnapshotPictureBox class.
 		/// </summary>
 		public SnapshotPictureBox () {}
@@ -27,7 +32,10 @@ namespace Rallato.Controls.Presenter {
 			get{ return m_Picture; }
 			set {
 				m_Picture = value;
+				Image oldScaled = m_Scaled;
 				Image = ScaleToFit(m_Picture);
+				m_Scaled = Image != m_Picture ? Image : null;
+				if (oldScaled != null && oldScaled != Image && oldScaled != m_Picture) oldScaled.Dispose();
 			}
 		}
 
@@ -39,7 +47,10 @@ namespace Rallato.Controls.Presenter {
 		protected override void OnSizeChanged(EventArgs e) {
 			// Rescales before the base raises SizeChanged, so handlers already see the fitted
 			// image.
+			Image oldScaled = m_Scaled;
 			Image = ScaleToFit(m_Picture);
+			m_Scaled = Image != m_Picture ? Image : null;
+			if (oldScaled != null && oldScaled != Image && oldScaled != m_Picture) oldScaled.Dispose();
 			base.OnSizeChanged(e);
 		}
 
