@@ -679,9 +679,9 @@ namespace Rallato.Controls.Presenter
         {
             int nrOfSnapshots = this.SnapshotsPanel.Controls.Count;
             bool thereIsASnapshotSelected = this.SnapshotsPanel.SelectedSnapshot != null;
-            // "Add To Presentation" is enabled here from the selection alone, which can turn it
-            // back on after AddToCaseOutline disabled it at 35 items through the main form.
-            this.SnapshotsToolbarsManager.Tools["Add To Presentation"].SharedProps.Enabled = thereIsASnapshotSelected;
+            // "Add To Presentation" needs a selection and an outline with fewer than 35 items,
+            // matching the limit AddToCaseOutline applies through the main form.
+            this.SnapshotsToolbarsManager.Tools["Add To Presentation"].SharedProps.Enabled = thereIsASnapshotSelected && (PlayerItems == null || PlayerItems.Count < 35);
             this.SnapshotsToolbarsManager.Tools["Display"].SharedProps.Enabled = thereIsASnapshotSelected;
             this.SnapshotsToolbarsManager.Tools["Copy to Clipboard"].SharedProps.Enabled = thereIsASnapshotSelected;
             this.SnapshotsToolbarsManager.Tools["Delete"].SharedProps.Enabled = thereIsASnapshotSelected;
