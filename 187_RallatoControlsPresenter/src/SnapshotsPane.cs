@@ -42,13 +42,18 @@ namespace Rallato.Controls.Presenter
                         return;
                     }
                 }
-                // The event fires only when a non-null snapshot is assigned.
+                // Assigning null clears the current selection and fires the event with null.
                 if (value != null)
                 {
                     // One snapshot can only be selected at a time, so unselect the
                     // old one and set the new one to selected.
                     selectedSnapshot = value;
                     selectedSnapshot.SelectSnapshot();
+                    SnapshotSelectedChanged?.Invoke(this, selectedSnapshot);
+                }
+                else if (selectedSnapshot != null)
+                {
+                    selectedSnapshot = null;
                     SnapshotSelectedChanged?.Invoke(this, selectedSnapshot);
                 }
             }
