@@ -235,7 +235,7 @@ namespace Rallato.Controls.Presenter
           patEdTopics.Sort();
           foreach (PETopicRecord petr in patEdTopics)
           {
-            // Only topics with a multimedia file name get an item.
+            // Every topic gets an item; only those with a multimedia file name are checked for a picture.
             if (petr.MultimediaFileName != null)
             {
               string Extension = Path.GetExtension(petr.MultimediaFileName);
@@ -253,6 +253,10 @@ namespace Rallato.Controls.Presenter
               {
                 this.patEduExplore.Groups[defPatEdCat.DefId.ToString()].Items.Add(petr.TopicId.ToString(), petr.Title);
               }
+            }
+            else
+            {
+              this.patEduExplore.Groups[defPatEdCat.DefId.ToString()].Items.Add(petr.TopicId.ToString(), petr.Title);
             }
 
             // The first topic listed becomes the active item and the current TopicID.
@@ -479,7 +483,7 @@ namespace Rallato.Controls.Presenter
             // 3.
             pitem.VisiblePosition = this.PlayerItems != null ? this.PlayerItems.Count : 0;
 
-            string extension = Path.GetExtension(new Rallato.PORep.PatientEd.PETopicRecord(TopicID).MultimediaFileName);
+            string extension = Path.GetExtension(new Rallato.PORep.PatientEd.PETopicRecord(TopicID).MultimediaFileName) ?? string.Empty;
 
             if (extension.ToUpper().CompareTo(".JPG") == 0 ||
               extension.ToUpper().CompareTo(".BMP") == 0 ||
@@ -522,7 +526,7 @@ namespace Rallato.Controls.Presenter
             if (petr != null)
             {
               TopicID = petr.TopicId;
-              if (petr.MultimediaFileName.Trim().Length > 0)
+              if (petr.MultimediaFileName != null && petr.MultimediaFileName.Trim().Length > 0)
               {
                 args.URL = PatientEducationFolder + petr.MultimediaFileName;
                 args.Name = this.patEduExplore.ActiveItem.ToString();
