@@ -45,7 +45,7 @@ namespace Rallato.Controls.Presenter
                 {
                     if (snapshot != null)
                     {
-                        var image = snapshot.Bitmap;
+                        using (var image = snapshot.Bitmap)
                         // A new bitmap is made at the client size on each resize. For example, a
                         // 640x480 snapshot in an 800x600 client area is drawn at 800x600.
                         SnapshotView.Image = new Bitmap(image, this.ClientSize);

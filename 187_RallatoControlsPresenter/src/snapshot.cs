@@ -66,6 +66,7 @@ namespace Rallato.Controls.Presenter
 					// Width is fixed at 100 px and height keeps the aspect ratio, truncated. For
 					// example, a 640x480 file gives 100x75.
 					thumbnail = new Bitmap( b, 100, (int) ( 100.0 * b.Height / b.Width ) ) ;
+					b.Dispose() ;
 				}
 				return thumbnail ;
 			}
@@ -85,6 +86,7 @@ namespace Rallato.Controls.Presenter
 					// Copied into a new Bitmap so the cached image is separate from the one loaded
 					// from the file.
 					picture = new Bitmap( b ) ;
+					b.Dispose() ;
 				}
 				return picture ;
 			}
@@ -152,6 +154,7 @@ namespace Rallato.Controls.Presenter
 			// shown here is built apart from the Thumbnail cache.
 			Bitmap b = new Bitmap( Path ) ;
 			Image = new Bitmap( b, 100, (int) ( 100.0 * b.Height / b.Width ) ) ;
+			b.Dispose() ;
 		}
 
 		/// <summary>
@@ -233,7 +236,10 @@ namespace Rallato.Controls.Presenter
 		{
 			ViewSnapshot vs = new ViewSnapshot( this ) ;
 
-			Image tmpImage = new Bitmap( new Bitmap( Path ) ) ;
+			Bitmap srcImage = new Bitmap( Path ) ;
+			Image tmpImage = new Bitmap( srcImage ) ;
+			srcImage.Dispose() ;
+			tmpImage.Dispose() ;
 			AutoSize = true ;
 			// The viewer is modal, so base double-click handlers run only after it closes.
 			vs.ShowDialog() ;
