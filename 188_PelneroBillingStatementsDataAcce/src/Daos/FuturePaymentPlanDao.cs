@@ -80,7 +80,19 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
                         guarid) +
                     "AND total - totalcharges > 0 ";
 
-            var queryResults = connection.ExecuteSQLQuerySelect<MyFuturePaymentPlan>(query, parameters.ToArray());
+            List<MyFuturePaymentPlan> queryResults;
+            try
+            {
+                queryResults = connection.ExecuteSQLQuerySelect<MyFuturePaymentPlan>(query, parameters.ToArray());
+            }
+            finally
+            {
+                var disposable = connectionParam == null ? connection as System.IDisposable : null;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
 
 
             return queryResults;
