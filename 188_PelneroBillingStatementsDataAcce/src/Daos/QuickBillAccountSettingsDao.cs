@@ -340,8 +340,7 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 
 		/// <summary>
 		/// All matches and inserts run in one transaction. On any error the transaction is rolled
-		/// back and the exception is not rethrown, so Save still goes on to write the options
-		/// records.
+		/// back and the exception is rethrown, so Save stops before writing the options records.
 		/// </summary>
 		private void SaveUserInfoRecords(List<QuickBillAccount> quickBillAccounts)
 		{
@@ -385,6 +384,8 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
 			{
 				log.Error("Error committing SQL transaction. Rolling back.", e);
 				con.Rollback();
+				con.Close();
+				throw;
 			}
 
 			con.Close();
