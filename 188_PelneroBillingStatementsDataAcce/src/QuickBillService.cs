@@ -54,7 +54,7 @@ namespace Pelnero.BillingStatements.DataAccess
 
             public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
             {
-                writer.WriteValue(string.Format("{0:F2}", value));
+                writer.WriteValue(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:F2}", value));
             }
         }
 
@@ -179,11 +179,13 @@ namespace Pelnero.BillingStatements.DataAccess
             stringBuilder.AppendLine();
             stringBuilder.Append("--- Status Code: ").AppendLine(response.statusCode);
             stringBuilder.AppendLine("--- Errors ---");
-            // This throws if errors is null. A throw inside the switch is caught by the Exception
-            // handler and reported as UnknownFailure.
-            foreach (var error in response.errors)
+            // A null errors list is skipped, so only the status code is reported.
+            if (response.errors != null)
             {
-                stringBuilder.Append("--- Code: ").Append(error.code).Append(" - ").AppendLine(error.description);
+                foreach (var error in response.errors)
+                {
+                    stringBuilder.Append("--- Code: ").Append(error.code).Append(" - ").AppendLine(error.description);
+                }
             }
             return stringBuilder.ToString();
         }

@@ -249,4 +249,22 @@ namespace Pelnero.BillingStatements.DataAccess.Tests
             finally { estimator.UnInitialize(); }
         }
     }
+
+    public class QuickBillAmountTests
+    {
+        [Fact]
+        public void AmountsAreSentWithAPeriodWhateverTheCulture()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("\"1234.50\"", Newtonsoft.Json.JsonConvert.SerializeObject(1234.5m, new QuickBillService.DecimalFormatConverter()));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+    }
 }
