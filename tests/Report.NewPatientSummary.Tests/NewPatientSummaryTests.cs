@@ -84,6 +84,11 @@ namespace Report.NewPatientSummary.Tests
                     var html = ReportHtml.Render(data, report.GetTemplate());
                     Assert.Contains("<h3>New Patient Summary</h3>", html);
                     Assert.Contains(nora.PatientName, html);
+
+                    // With no referral kind chosen, no new patient is selected.
+                    options.IsReferredByPatientIncluded = options.IsReferredByOtherIncluded = options.IsNotReferredSelected = false;
+                    var none = (ReportData)new NewPatientSummaryReport(options, unitOfWork, new RegionalStringProviderService(), new ReportHeaderDirector(unitOfWork)).Generate();
+                    Assert.Empty(none.Groups.SelectMany(g => g.Patients));
                 }
                 finally
                 {

@@ -233,7 +233,9 @@ namespace Report.NewPatientSummary.Data
             // BuildNewPatientSummaryParams.
             sb.Append("AND p.FirstVisitDate <= ? AND p.FirstVisitDate >= ? AND (");
             // The clauses below are joined with OR inside one set of parentheses; if all three
-            // flags are false, "AND ()" is produced.
+            // flags are false, the group holds "1 = 0" and matches no patient.
+            sb.AppendIf(!options.IsNotReferredSelected && !options.IsReferredByPatientIncluded &&
+                        !options.IsReferredByOtherIncluded, "1 = 0 ");
             if (options.IsNotReferredSelected)
             {
                 sb.Append("ra.RefActsId IS NULL ");
