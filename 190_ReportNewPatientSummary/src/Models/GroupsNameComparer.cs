@@ -16,10 +16,10 @@ public class GroupsNameComparer : NaturalComparer
 
     public override int Compare(string x, string y)
     {
-        // Blank names are equal to one another and "none" names are equal to one another, which
+        // Blank and "none" names are all equal to one another, which
         // keeps the sort consistent.
-        if (string.IsNullOrWhiteSpace(x) && string.IsNullOrWhiteSpace(y) ||
-            IsNone(x) && IsNone(y))
+        if ((string.IsNullOrWhiteSpace(x) || IsNone(x)) &&
+            (string.IsNullOrWhiteSpace(y) || IsNone(y)))
         {
             return AreEquals;
         }
