@@ -44,9 +44,9 @@ namespace PritaRex.WebSocketClient
 
                 for (var h = reader.ReadLine(); !string.IsNullOrEmpty(h); h = reader.ReadLine())
                 {
-                    // A header whose value itself contains a colon splits into more than two parts
-                    // and is dropped.
-                    var splitHeader = h.Split(':');
+                    // Only the first colon separates the name from the value, so a value may itself
+                    // contain colons.
+                    var splitHeader = h.Split(new[] { ':' }, 2);
                     if (splitHeader.Length == 2)
                     {
                         // A repeated header keeps the last value seen.

@@ -99,7 +99,7 @@ public class WebSocketConnectorTests : IDisposable
     }
 
     [Fact]
-    public void SerializerKeepsFramesAndDropsHeadersWhoseValueHoldsAColon()
+    public void SerializerKeepsFramesAndHeadersWhoseValueHoldsAColon()
     {
         var serializer = new StompMessageSerializer();
         var frame = new StompMessage("SEND", "{\"a\":1}");
@@ -112,7 +112,7 @@ public class WebSocketConnectorTests : IDisposable
         Assert.Equal("SEND", back.Command);
         Assert.Equal("{\"a\":1}", back.Body);
         Assert.Equal("/queue/x", back["destination"]);
-        Assert.Equal(string.Empty, back["url"]);
+        Assert.Equal("http://host", back["url"]);
     }
 
     private static StompMessage Take(BlockingCollection<StompMessage> events)
