@@ -48,7 +48,8 @@ namespace PritaRex.WebSocketClient
         /// the allowed interval.
         /// </summary>
         public bool Connected =>
-            serverHeartbeat >= (DateTime.Now - new TimeSpan(0, 0, serverHeartbeatInterval)) &&
+            (serverHeartbeatInterval == 0 ||
+             serverHeartbeat >= (DateTime.Now - new TimeSpan(0, 0, serverHeartbeatInterval))) &&
             webSocket.ReadyState == WebSocketState.Open;
 
         #endregion
@@ -182,16 +183,16 @@ namespace PritaRex.WebSocketClient
         /// <summary>
         /// The server's heart-beat header is "x,y" in milliseconds; x is doubled to give the
         /// silence limit and y sets how often the client sends. Example: "10000,5000" gives a limit
-        /// of 20000 and a send every 5000 ms.
+        /// of 20 seconds and a send every 5000 ms. An x of zero turns the silence check off.
         /// </summary>
         private void SetupHeartbeatIntervals(StompMessage msgFromServer)
         {
             try
             {
                 var headerSplit = msgFromServer.Headers["heart-beat"].Split(',');
-                // The limit is later read as seconds in Connected, so it is much longer than the
-                // server's own period.
-                serverHeartbeatInterval = int.Parse(headerSplit[0]) * 2;
+                // The limit is later read as seconds in Connected, so the doubled milliseconds are
+                // converted to whole seconds, rounded up.
+                serverHeartbeatInterval = (int)Math.Ceiling(int.Parse(headerSplit[0]) * 2 / 1000.0);
                 var clientHeartbeat = int.Parse(headerSplit[1]);
                 // Zero means the server wants no client heartbeats, so the timer is left off.
                 if (clientHeartbeat == 0)
