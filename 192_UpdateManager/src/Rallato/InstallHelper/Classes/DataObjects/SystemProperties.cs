@@ -14,7 +14,7 @@ public class SystemProperties
     {
         get
         {
-            return this.compName.ToUpperInvariant();
+            return this.compName?.ToUpperInvariant();
         }
 
         set
