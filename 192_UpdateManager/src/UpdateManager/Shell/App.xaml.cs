@@ -59,11 +59,11 @@ namespace UpdateManager.Shell
             if (AppSettingsService.Inst.GetBool("ShowOldUI", false))
             {
                 LogExt.TraceLog(this, "Old UI should start");
-                if (FileFinderHelper.TryFindFile("UpdateManagerCore.exe", out var loc))
+                if (FileFinderHelper.TryFindFile("UpdateManagerCore.exe", out var loc) && CertificateChecker.EnsureFileIsProperlySigned(loc, false))
                 {
                     Process.Start(loc, string.Join(" ", args));
-                    ForceClose(); //Should close gracefully when process is started
                 }
+                ForceClose(); //Should close gracefully whether or not the process is started
             }
             else
             {
@@ -212,6 +212,8 @@ namespace UpdateManager.Shell
             catch (Exception ex)
             {
                 LogExt.ErrorLog(this, ex);
+                if (isSilentMode)
+                    ForceClose();
             }
         }
 
