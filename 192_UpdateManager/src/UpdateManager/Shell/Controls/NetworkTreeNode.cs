@@ -166,7 +166,7 @@ namespace UpdateManager.Shell.Controls
                     LogExt.TraceLog(this, "NetworkTreeNode Inst_NetworkMessageReceived ComputerExtraInfo");
                     var computerExtraInfo = e.Message.Body as GenericMessage<ComputerExtraInfo>;
                     // Replies whose operating system is empty or whitespace are ignored.
-                    if (string.IsNullOrEmpty(computerExtraInfo?.Data.OperatingSystem.Trim()))
+                    if (string.IsNullOrEmpty(computerExtraInfo?.Data.OperatingSystem?.Trim()))
                     {
                         LogExt.TraceLog(this, "NetworkTreeNode Inst_NetworkMessageReceived OperatingSystem is Null");
                         return;
