@@ -59,7 +59,7 @@ namespace UpdateManager.Shell.Controls
             FlowDocument doc = rtf.Document;
             // Only names ending in .TXT are loaded, case-insensitively, and the content is parsed
             // as RTF; other names leave the document and IsSuccessful untouched.
-            if (file.ToUpperInvariant().EndsWith(".TXT"))
+            if (file != null && file.ToUpperInvariant().EndsWith(".TXT"))
             {
                 try
                 {
