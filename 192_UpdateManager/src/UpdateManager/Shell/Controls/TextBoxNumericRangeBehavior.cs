@@ -115,18 +115,22 @@ namespace UpdateManager.Shell.Controls
             {
                 // Backspace removes the selection if there is one, otherwise the character before
                 // the caret.
-                if (!TreatSelectedText(out textBoxText) && AssociatedObject.SelectionStart > 0)
+                if (!TreatSelectedText(out textBoxText))
                 {
-                    textBoxText = AssociatedObject.Text.Remove(AssociatedObject.SelectionStart - 1, 1);
+                    textBoxText = AssociatedObject.SelectionStart > 0
+                        ? AssociatedObject.Text.Remove(AssociatedObject.SelectionStart - 1, 1)
+                        : null;
                 }
             }
             else if (e.Key == Key.Delete)
             {
                 // Delete removes the selection if there is one, otherwise the character after the
                 // caret.
-                if (!TreatSelectedText(out textBoxText) && AssociatedObject.Text.Length > AssociatedObject.SelectionStart)
+                if (!TreatSelectedText(out textBoxText))
                 {
-                    textBoxText = AssociatedObject.Text.Remove(AssociatedObject.SelectionStart, 1);
+                    textBoxText = AssociatedObject.Text.Length > AssociatedObject.SelectionStart
+                        ? AssociatedObject.Text.Remove(AssociatedObject.SelectionStart, 1)
+                        : null;
                 }
             }
 
