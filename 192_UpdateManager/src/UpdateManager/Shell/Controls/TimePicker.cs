@@ -273,8 +273,8 @@ namespace UpdateManager.Shell.Controls
                         hour = 0;
                     }
 
-                    // Assumes the designator part exists whenever the hour part does.
-                    if (designatorTextBox.Text == "PM")
+                    // Without the designator part, the current half of the day is kept.
+                    if (designatorTextBox != null ? designatorTextBox.Text == "PM" : this.SelectedTime.Hour >= 12)
                     {
                         hour += 12;
                     }
