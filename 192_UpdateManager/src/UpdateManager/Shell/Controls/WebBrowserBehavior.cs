@@ -36,12 +36,11 @@ namespace UpdateManager.Shell.Controls
         }
 
         /// <summary>
-        /// The stored value is a nullable bool, so this string cast only succeeds while the value
-        /// is null.
+        /// The stored value is a nullable bool, returned here as it is registered.
         /// </summary>
-        public static string GetIsSuccessful(DependencyObject dependencyObject)
+        public static bool? GetIsSuccessful(DependencyObject dependencyObject)
         {
-            return (string)dependencyObject.GetValue(IsSuccessfulProperty);
+            return (bool?)dependencyObject.GetValue(IsSuccessfulProperty);
         }
 
         public static void SetIsSuccessful(DependencyObject dependencyObject, bool? isSuccessful)
@@ -56,11 +55,12 @@ namespace UpdateManager.Shell.Controls
             string newUri = (string)e.NewValue;
             if (!string.IsNullOrEmpty(newUri))
             {
-                // Handlers are added on every Uri change, so after a later change the Navigating
-                // handler runs once per change that added it.
+                // Handlers are added on every Uri change; the Navigating handler is removed first
+                // so that it stays subscribed only once.
                 WebBrowser wb = (WebBrowser)d;
                 wb.LoadCompleted += WebBrowser_LoadCompleted;
                 wb.Navigated += WebBrowser_Navigated;
+                wb.Navigating -= WebBrowser_Navigating;
                 wb.Navigating += WebBrowser_Navigating;
 
                 // A string that is not a valid absolute URI throws UriFormatException here.
