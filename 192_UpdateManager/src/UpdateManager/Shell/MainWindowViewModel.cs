@@ -67,11 +67,11 @@ namespace UpdateManager.Shell
 
             CollectionViewSource.GetDefaultView(SideBarViewModels).CurrentChanged += CurrentChanged;
             MessageManager.Inst.InternalMessageReceived += Inst_InternalMessageReceived;
-            WindowClosingCommand = new RelayCommand(_ =>
+            WindowClosingCommand = new RelayCommand(p =>
             {
-                // These event args are created here, so a Cancel set by Window_Closing is not seen
-                // by the command's caller.
-                Window_Closing(null, new CancelEventArgs());
+                // The caller's event args are passed on when given, so a Cancel set by
+                // Window_Closing reaches the real close.
+                Window_Closing(null, p as CancelEventArgs ?? new CancelEventArgs());
             });
             LoadUserPermissions();
         }
@@ -305,12 +305,11 @@ namespace UpdateManager.Shell
         }
 
         /// <summary>
-        /// True only when all three cached views exist and the cached How To view is the one shown.
+        /// True only when the cached How To view exists and is the one shown.
         /// </summary>
         private bool HowToViewVisible()
         {
-            return _sideBarViews.Count == 3 &&
-                   _sideBarViews.TryGetValue("HowTo", out var howToView) &&
+            return _sideBarViews.TryGetValue("HowTo", out var howToView) &&
                    ReferenceEquals(CurrentView, howToView);
         }
 
@@ -355,6 +354,7 @@ namespace UpdateManager.Shell
             CurrentView = _sideBarViews["Updates"];
             IsLoading = false;
             IsEnabled = true;
+            _isMainPageProcessStarted = false;
         }
 
         private void NavigateToHowToPage()
