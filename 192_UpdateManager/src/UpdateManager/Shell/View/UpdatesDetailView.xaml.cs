@@ -22,13 +22,13 @@ namespace UpdateManager.Shell.View
             {
                 DataContext = _model = new UpdatesDetailViewModel();
             }
+            Dispatcher.ShutdownStarted += (s, e) => _model.Dispose();
         }
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            // The view model is disposed every time the control unloads, so reloading the same
-            // instance uses a disposed model.
-            _model.Dispose();
+            // The view model is kept while the control is unloaded so that reloading the same
+            // instance can use it again; it is disposed when the dispatcher shuts down.
         }
     }
 }
