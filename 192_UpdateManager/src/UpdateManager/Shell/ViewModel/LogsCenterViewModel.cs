@@ -28,6 +28,8 @@ namespace UpdateManager.Shell.ViewModel
 
         private ICommand _selectItemCommand;
 
+        private int _selectVersion;
+
         public LogsCenterViewModel()
         {
             // In the designer no files are read, so the list stays empty.
@@ -134,6 +136,7 @@ namespace UpdateManager.Shell.ViewModel
             this.BeginInvoke(() =>
             {
                 ShowLoading(true);
+                int version = ++_selectVersion;
 
                 FileName = selectedItem.FileName;
                 FileLocation = selectedItem.FileLocation;
@@ -156,12 +159,20 @@ namespace UpdateManager.Shell.ViewModel
                 ThreadPool.QueueUserWorkItem(s =>
                 {
                     string contentText = GetContentText(selectedItem.FileLocation);
-                    // A file with no lines shows "Empty Log" instead of a blank pane.
-                    ContentText = string.IsNullOrEmpty(contentText) ? "Empty Log" : contentText;
-                    ShowLoading(false);
-                    // Notifications are raised only after the text is read, so all four fields
-                    // refresh together.
-                    RaisePropertiesChanges();
+                    this.BeginInvoke(() =>
+                    {
+                        if (version != _selectVersion)
+                        {
+                            return;
+                        }
+
+                        // A file with no lines shows "Empty Log" instead of a blank pane.
+                        ContentText = string.IsNullOrEmpty(contentText) ? "Empty Log" : contentText;
+                        ShowLoading(false);
+                        // Notifications are raised only after the text is read, so all four fields
+                        // refresh together.
+                        RaisePropertiesChanges();
+                    });
                 });
             });
         }
