@@ -126,20 +126,20 @@ namespace UpdateManager.Shell.ViewModel
         public ObservableCollection<NetworkTreeNode> TreeItems { get; set; } = new ObservableCollection<NetworkTreeNode>();
 
         /// <summary>
-        /// The tree is built inside a queued UI call, so the loading flag may be cleared before the
-        /// tree appears.
+        /// The stored rows are read here and the tree is built inside a queued UI call, after which
+        /// the loading flag is cleared.
         /// </summary>
         private void PopulateNetworkData()
         {
             LogExt.TraceLog(this, "Loading network viewer info. Start reading DB.");
 
+            var workStations = GetWorkstationsList();
             this.BeginInvoke(() =>
             {
-                var workStations = GetWorkstationsList();
                 PopulateTreeView(workStations);
+                ShowLoading(false);
             });
 
-            ShowLoading(false);
             LogExt.TraceLog(this, "Loading network viewer info finished.");
         }
 
