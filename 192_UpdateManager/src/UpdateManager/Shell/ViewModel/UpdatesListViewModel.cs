@@ -244,7 +244,11 @@ namespace UpdateManager.Shell.ViewModel
                     Task.Delay(TimeSpan.FromMilliseconds(100)).ContinueWith(action =>
                     {
                         UpdatesDetailViewModel.Instance.ShowUpToDate();
-                        UpdatesDetailViewModel.Instance.ShowSelectedItem(InstalledList.FirstOrDefault());
+                        var firstInstalled = InstalledList.FirstOrDefault();
+                        if (firstInstalled != null)
+                        {
+                            UpdatesDetailViewModel.Instance.ShowSelectedItem(firstInstalled);
+                        }
                     });
                 }
                 else
