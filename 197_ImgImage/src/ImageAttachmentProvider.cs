@@ -436,7 +436,7 @@ namespace Img.Image
                         // creation time is used instead.
                         if (img.Datetime != 0)
                         {
-                            acquireDate = new DateTime((uint)(img.Datetime));
+                            acquireDate = new RallatoImage.ImageDateTime((uint)(img.Datetime)).DateTime;
                         }
 
                         result.Add(MakeAttachment(selectedImages[i].ToString(), acquireDate).ToXML());

@@ -211,6 +211,28 @@ public class ImgImageTests : IClassFixture<ImagingInstall>
     }
 
     [Fact]
+    public void AChartSetBeforeAnyPatientAndThenSwappedLeavesTheNewChartDrivingTheSelection()
+    {
+        RallatoImage image = RallatoImage.Service;
+        int teethSelected = -1;
+        RallatoImage.TeethSelectedChangedHandler onTeeth = (o, n) => teethSelected = n;
+        image.TeethSelectedChanged += onTeeth;
+        try
+        {
+            image.Chart = new ChartEngine();
+            var second = new ChartEngine();
+            image.Chart = second;
+            second.Select(EToothPosition.Position3, EToothPosition.Position14, EToothPosition.Position19);
+            Assert.Equal(3, teethSelected);
+        }
+        finally
+        {
+            image.TeethSelectedChanged -= onTeeth;
+            image.Chart = null;
+        }
+    }
+
+    [Fact]
     public void TheListDateAndThumbnailSizeGoToTheModuleWhileAPatientsListShows()
     {
         RallatoImage image = RallatoImage.Service;
@@ -280,16 +302,19 @@ public class ImgImageTests : IClassFixture<ImagingInstall>
 
             // The attachment dialog chooses the patient's images, which are added.
             var requests = new List<string>();
+            var added = new List<object>();
             PracticeBroker broker = Broker(requests,
                 Answer("TargetData/Query", items => new object[] { new AttachmentTargetDataDTO().ToXML() }),
                 Answer("Patient/Query", items => new object[] { new PatientDTO { PatientId = _install.PatientId }.ToXML() }),
                 Answer("Attachment/Query", items => new object[0]),
-                Answer("Attachment/Add", items => new object[0]));
+                Answer("Attachment/Add", items => { added.AddRange(items); return new object[0]; }));
             var provider = new ImageAttachmentProvider();
             HeldComponents.Add(provider);
             provider.SetBroker(broker);
             provider.LaunchSelectForm(ESupportedAttachmentFormat.Image);
             Assert.Contains("Attachment/Add", requests);
+            // The images were taken today (their files' time), not in year 1.
+            Assert.Contains(added, a => ((string)a).Contains("Acquired: " + DateTime.Today.ToShortDateString()));
         }
         finally
         {
