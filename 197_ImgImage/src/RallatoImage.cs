@@ -807,9 +807,11 @@ namespace Img.Image
 					}
 					else
 					{
-						// Swapping one chart for another doesn't move the handler: the old chart
-						// stays subscribed and the new one isn't.
+						// Swapping one chart for another moves the handler from the old chart to
+						// the new one.
+						m_Chart.SelectionChanged -= new SelectionChangedHandler(OnSelectionChanged);
 						m_Chart = value;
+						value.SelectionChanged += new SelectionChangedHandler(OnSelectionChanged);
 						OnSelectionChanged(m_Chart.SelectedToothPositions);					
 						//
 						SetToothImageIndicators();
@@ -889,6 +891,8 @@ namespace Img.Image
 					}
 					else
 					{
+						m_Patient.InfoChangedEvent -= new InfoChanged(OnPatientInfoChanged);
+						value.InfoChangedEvent += new InfoChanged(OnPatientInfoChanged);
 						m_Patient = value; 
 						//
 						if (m_Patient.IsValid)
@@ -1412,7 +1416,7 @@ namespace Img.Image
 		#region Set Tooth Image Indicators
 		private void SetToothImageIndicators()
 		{
-			if (Chart != null)
+			if (Chart != null && m_Patient != null)
 			{				
 				// The chart is given 32 slots, one per adult tooth position from 1 to 32. Slot i
 				// holds position i+1.
