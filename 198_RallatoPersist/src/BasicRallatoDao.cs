@@ -152,7 +152,7 @@ namespace Rallato.Persist
 
     public virtual bool Update<T>(System.Object updateMe)
     {
-      return this.Update<T>(updateMe);
+      return this.Update<IPersistData>((IPersistData)updateMe);
     }
 
     #endregion
