@@ -77,7 +77,7 @@ namespace Rallato.Persist.Core
           returnValue.ParameterValues.Add(minValue.ToString() + "%");
           returnValue.ParameterValues.Add(minValue);
         }
-        if ((null != maxvalue) && ((string)maxvalue != "<ALL>"))
+        if ((null != maxvalue) && ((string)maxvalue != "<ALL>") && (((string)maxvalue).Length > 0))
         {
           if (returnValue.AddHocFilter != null && returnValue.AddHocFilter.Length > 0)
           {
