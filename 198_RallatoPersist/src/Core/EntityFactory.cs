@@ -610,12 +610,12 @@ namespace Rallato.Persist.Core
                 }
                 else
                 {
-                    object val = reader[ct.ColumnAliasName];
+                    object val = reader[ct.ColumnName];
                     Type destType = ((PropertyInfo)ct.MemberInfo).PropertyType;
 
                     // MemberType.GetType() is always the enum MemberTypes, a value type, so this
-                    // branch runs for every DBNull value; property types not listed receive an
-                    // empty string.
+                    // branch runs for every DBNull value; other value types receive their default
+                    // and other reference types an empty string.
                     if (ct.MemberInfo.MemberType.GetType().IsValueType && val == DBNull.Value)
                     {
                         if (destType == typeof(DateTime))
@@ -624,6 +624,8 @@ namespace Rallato.Persist.Core
                             val = (Int16)0;
                         else if (destType == typeof(byte[]))
                             val = new byte[] { };
+                        else if (destType.IsValueType)
+                            val = Activator.CreateInstance(destType);
                         else
                             val = string.Empty;
                     }
