@@ -132,6 +132,15 @@ namespace Rallato.Persist.Tests
         }
 
         [Fact]
+        public void ALiteralQueryTakesANullParameter()
+        {
+            using (Connection con = Manager.GetNewConnection())
+            {
+                Assert.Equal("none", con.ExecuteSQLScalarQuery("SELECT COALESCE(CAST(? AS varchar(10)), 'none')", new Rallato.Persist.Common.SPParamTuple("@p", null)));
+            }
+        }
+
+        [Fact]
         public void ServerTimeComesFromTheDatabase()
         {
             Assert.True(Math.Abs((ServerTime.Now - DateTime.Now).TotalMinutes) < 1);

@@ -254,8 +254,9 @@ namespace Rallato.Persist.Core.Generators.Base
                     IDataParameter param = returnCommand.CreateParameter();
                     param.ParameterName = parm.Name;
                     param.Direction = parm.Direction;
-                    // parm.Value must be non-null, since its runtime type picks the DbType.
-                    param.DbType = ConvertSystemTypeToDbType(parm.Value.GetType()); ;
+                    // When parm.Value is non-null, its runtime type picks the DbType.
+                    if (parm.Value != null)
+                        param.DbType = ConvertSystemTypeToDbType(parm.Value.GetType()); ;
                     param.Value = EntityFactory.ByteAsShort(parm.Value);
                     returnCommand.Parameters.Add(param);
                 }
