@@ -330,7 +330,7 @@ namespace QuickLabelsDll
                     break;
                 }
                 nLeft = right;
-                right += Columns[i].Width;
+                right += (i + 1 < Columns.Count) ? Columns[i + 1].Width : 0;
             }
 
             // Only the copy-count column, index 1, can be edited.

@@ -51,6 +51,23 @@ namespace QuickLabelsDll.Tests
         }
 
         [Fact]
+        public void DoubleClickingTheCopiesCellOpensItsEditorOverThatCell()
+        {
+            using (var patient = new LabelPatient(@"{\rtf1\ansi <<LName>>\par}"))
+            using (MainForm form = LoadedForm(patient.Id))
+            {
+                ListViewEditCtl list = Field<ListViewEditCtl>(form, "listView1");
+                int x = list.Columns[0].Width + list.Columns[1].Width / 2;
+                list.ListViewEditCtlMouseUp(list, new MouseEventArgs(MouseButtons.Left, 1, x, list.Items[0].Bounds.Y + 2, 0));
+                list.ListViewEditCtlDoubleClick(list, EventArgs.Empty);
+
+                TextBox editor = Field<TextBox>(list, "_editBox");
+                Assert.Equal(list.Columns[0].Width, editor.Left);
+                Assert.Equal(list.Columns[1].Width, editor.Width);
+            }
+        }
+
+        [Fact]
         public void NewLabelIsSavedInTheListOrderAndItsNameCannotBeTakenAgain()
         {
             string name = "QL new " + Guid.NewGuid().ToString("N").Substring(0, 8);
