@@ -177,8 +177,8 @@ namespace QuickLabelsDll
         }
 
         /// <summary>
-        /// The returned font is always Regular. The checked style buttons are applied to the
-        /// selection font, not to the result.
+        /// The returned font starts Regular. The checked style buttons are applied to the
+        /// returned font.
         /// </summary>
         public Font GetFontFromSettings()
         {
@@ -188,15 +188,15 @@ namespace QuickLabelsDll
             
             if (BoldCheckButton.Checked)
             {
-                LabelTextRichTextBox.SelectionFont = new Font(LabelTextRichTextBox.SelectionFont, LabelTextRichTextBox.SelectionFont.Style | FontStyle.Bold);
+                f = new Font(f, f.Style | FontStyle.Bold);
             } 
             if (ItalicsCheckButton.Checked)
             {
-                LabelTextRichTextBox.SelectionFont = new Font(LabelTextRichTextBox.SelectionFont, LabelTextRichTextBox.SelectionFont.Style | FontStyle.Italic);
+                f = new Font(f, f.Style | FontStyle.Italic);
             } 
             if (UnderlineCheckButton.Checked)
             {
-                LabelTextRichTextBox.SelectionFont = new Font(LabelTextRichTextBox.SelectionFont, LabelTextRichTextBox.SelectionFont.Style | FontStyle.Underline);
+                f = new Font(f, f.Style | FontStyle.Underline);
             } 
             return f;
         }
