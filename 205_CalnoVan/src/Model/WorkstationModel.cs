@@ -311,13 +311,15 @@ namespace CalnoVan.Model
 		/// </summary>
 		public void Serialize()
 		{
-			// Views are read again just before saving so the file holds the current view setup for
-			// all twelve views.
-			SetViewsList();
-			MachineName = Environment.MachineName;
+			if (string.IsNullOrEmpty(MachineName))
+				MachineName = Environment.MachineName;
+			// Views are read again just before saving so this machine's file holds the current view
+			// setup for all twelve views; another machine's entry keeps its own views.
+			if (MachineName == Environment.MachineName)
+				SetViewsList();
 			// The path is CommonPath\WCONF\<machine><ticks>.xml. With an empty CommonPath it is
 			// relative to the current directory.
-			string fileName = System.IO.Path.Combine(RegFuncs.GetAppSettingsString("General", "CommonPath", ""), @"WCONF", Environment.MachineName + Modified.Ticks.ToString() + ".xml");
+			string fileName = System.IO.Path.Combine(RegFuncs.GetAppSettingsString("General", "CommonPath", ""), @"WCONF", MachineName + Modified.Ticks.ToString() + ".xml");
 			// Creates WCONF on first save. When the path has no directory part, the file name
 			// itself is passed.
 			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileName) ?? fileName);
