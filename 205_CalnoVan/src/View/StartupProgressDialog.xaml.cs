@@ -155,6 +155,7 @@ namespace CalnoVan.View
             }
 
             ProgressDialogResult result = null;
+            Exception error = null;
 
             _worker = new BackgroundWorker();
             _worker.WorkerReportsProgress = true;
@@ -188,6 +189,7 @@ namespace CalnoVan.View
             };
             _worker.RunWorkerCompleted += delegate(object s, RunWorkerCompletedEventArgs e) {
                 result = new ProgressDialogResult(e);
+                error = e.Error;
                 // Close is posted at Send priority so the modal loop ends as soon as the result is
                 // captured.
                 Dispatcher.BeginInvoke(DispatcherPriority.Send, new System.Threading.SendOrPostCallback((r) =>
@@ -206,6 +208,9 @@ namespace CalnoVan.View
             // The worker starts before ShowDialog because ShowDialog blocks until Close.
             _worker.RunWorkerAsync(); //Starting background work
             ShowDialog();             //starting showing modal
+
+            if (error is VeltalinSqlException)
+                throw error;
 
             return result;
         }
