@@ -86,7 +86,7 @@ namespace CalnoVan.ViewModel
                 foreach(var appt in appointmentBooks.AppointmentBooks)
                 {
                     // Slots whose view key is empty keep an empty Row and are skipped.
-                    if (appt.Row != string.Empty)
+                    if (!string.IsNullOrEmpty(appt.Row))
                     {
                         var apptBookContainer = new AppointmentBookContainer();
                         apptBookContainer.AppointmentBook = appt;
@@ -107,6 +107,7 @@ namespace CalnoVan.ViewModel
         private void EditAppointmentBookView() 
         {
             IntPtr hWnd = new WindowInteropHelper(Application.Current.MainWindow).Handle;
+            if (SelectedItem == null) return;
             // The view number comes from the first two digits of the selected view's Id.
             int selectedRowNumber = ConvertCharArrayToInt(SelectedItem.AppointmentBook.Id);
             string apptViewName = SelectedItem.AppointmentBookView;
@@ -127,6 +128,7 @@ namespace CalnoVan.ViewModel
         private void DeleteAppointmentBookView()
         {
             IntPtr hWnd = new WindowInteropHelper(Application.Current.MainWindow).Handle;
+            if (SelectedItem == null) return;
             int selectedRowNumber = ConvertCharArrayToInt(SelectedItem.AppointmentBook.Id);
 
             // The row is removed from the grid before the native delete runs, whatever that call
