@@ -247,7 +247,11 @@ namespace CalnoVan.ViewModel
     private void SetupOperatory()
     {
       var hWnd = new System.Windows.Interop.WindowInteropHelper(Application.Current.MainWindow).Handle;
-      // The native result is ignored. SelectedItem must be non-null here.
+      // The native result is ignored. Nothing happens when no row is selected.
+      if (SelectedItem == null)
+      {
+        return;
+      }
       APPTBOOK_SetupOperatory(hWnd, SelectedItem.RscId);
     }
 
@@ -256,6 +260,10 @@ namespace CalnoVan.ViewModel
       var hWnd = new System.Windows.Interop.WindowInteropHelper(Application.Current.MainWindow).Handle;
       // The row leaves the grid only when the native delete succeeds. The notification is raised
       // either way.
+      if (SelectedItem == null)
+      {
+        return;
+      }
       if (OFFICE_DeleteOpWrapper(hWnd, SelectedItem.RscId))
       {
         GridData.Remove(SelectedItem);
@@ -266,6 +274,10 @@ namespace CalnoVan.ViewModel
     private void Schedule()
     {
       var hWnd = new System.Windows.Interop.WindowInteropHelper(Application.Current.MainWindow).Handle;
+      if (SelectedItem == null)
+      {
+        return;
+      }
       APPTBOOK_ScheduleOperatory(hWnd, SelectedItem.RscId);
     }
 
