@@ -191,7 +191,12 @@ namespace CalnoVan.ViewModel
         {
             // A result of Sent or ServerError shows a message; any other value shows none, but the
             // callback still runs.
-            switch ((SendingResultValue)e.Result)
+            if (e.Error != null)
+            {
+                IsSending = false;
+            }
+
+            switch (e.Error != null ? SendingResultValue.ServerError : (SendingResultValue)e.Result)
             {
                 case SendingResultValue.Sent:
                     MessageBox.Show("The setup information was successfully saved.", "CalnoVan");
