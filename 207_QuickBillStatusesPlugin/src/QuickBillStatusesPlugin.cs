@@ -45,10 +45,11 @@ namespace QuickBillStatusesPlugin
           catch (Exception exception)
           {
             log.Warn($"Update database failed, message: {message}", exception);
+            return;
           }
-          // Acknowledgements are sent even when the database update failed, because the inner
-          // catch swallows that error; only a failure here or in parsing reaches the outer
-          // handler.
+          // Acknowledgements are sent only when the database update succeeded, so a failed
+          // update leaves the message with the sender; only a failure here or in parsing
+          // reaches the outer handler.
           GetAcknowledgementDao().SendAcks(statusesServiceData.AcknowledgeUrls, getToken);
         }
       }
