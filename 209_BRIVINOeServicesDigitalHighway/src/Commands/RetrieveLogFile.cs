@@ -33,6 +33,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             response.Type = this.GetType().ToString();
 
             string retVal = string.Empty;
+            workerThread.DoWork -= new DoWorkEventHandler(RetrieveLogFileThread);
             workerThread.DoWork += new DoWorkEventHandler(RetrieveLogFileThread);
 
             ArrayList argList = new ArrayList(new object[] { parameters, broker, transactionId });
