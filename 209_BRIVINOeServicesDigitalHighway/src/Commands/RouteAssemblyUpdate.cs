@@ -66,7 +66,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             CreateUpdater();
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo()
             {
-                FileName = "Updater.exe",
+                FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe"),
                 Arguments = token.ToString() + " \"" + tempWorkingFolder + "\"",
                 WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden, UseShellExecute = false
             });
@@ -131,6 +131,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
                                                             catch(Exception exception)
                                                             {
                                                                 Console.WriteLine(exception.Message);
+                                                                EventLog.WriteEntry(serviceName, exception.ToString(), EventLogEntryType.Error);
                                                             }
                                                         }
 
@@ -167,7 +168,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 
             // Configure parameters
             cp.GenerateExecutable = true;
-            cp.OutputAssembly = "Updater.exe";
+            cp.OutputAssembly = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe");
             cp.GenerateInMemory = false;
             cp.IncludeDebugInformation = false;
 
