@@ -43,6 +43,11 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             Environment.CurrentDirectory = System.IO.Path.GetTempPath();
         }
 
+        private static string GetUpdaterPath()
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Updater.exe");
+        }
+
         private void InstallFilesLocally(string tempFile)
         {
             DeployFiles(tempFile);
@@ -54,7 +59,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 
             Process.Start(new ProcessStartInfo
             {
-                FileName = "Updater.exe",
+                FileName = GetUpdaterPath(),
                 Arguments = token.ToString() + " \"" + (tempFile ?? string.Empty).Replace("\"", string.Empty) + "\"",
                 WindowStyle = ProcessWindowStyle.Hidden,
                 UseShellExecute = false
@@ -145,7 +150,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             CodeDomProvider codeDomProvider = new CSharpCodeProvider();
             CompilerParameters compilerParameters = new CompilerParameters();
             compilerParameters.GenerateExecutable = true;
-            compilerParameters.OutputAssembly = "Updater.exe";
+            compilerParameters.OutputAssembly = GetUpdaterPath();
             compilerParameters.GenerateInMemory = false;
             compilerParameters.IncludeDebugInformation = false;
             compilerParameters.ReferencedAssemblies.Add("System.Management.dll");
