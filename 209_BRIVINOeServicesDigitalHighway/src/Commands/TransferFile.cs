@@ -35,7 +35,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 
 		private void SendFileContent(IBroker broker, TransferFileParameters transferFileParameters, Guid fileId)
 		{
-			using (FileStream fs = new FileStream(@transferFileParameters.FilePath, FileMode.Open))
+			using (FileStream fs = new FileStream(@transferFileParameters.FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				int offset = 0;
 				int read = 0;
