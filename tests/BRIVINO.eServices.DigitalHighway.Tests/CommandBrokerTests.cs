@@ -84,6 +84,15 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
         }
 
         [Fact]
+        public void RootNodeListThatCannotBeHadIsReportedAsAnError()
+        {
+            var broker = new CommandBroker();
+            broker.Address = broker.Id;
+            var response = Serialization.XmlDeserialize<CommandResponse>(new UpdateListOfRootNodes().Execute("", broker, "t"));
+            Assert.Equal(CommandResponseStatus.GeneralError, response.Status);
+        }
+
+        [Fact]
         public void PackagedFilesUnpackAsTheyWere()
         {
             string input = Directory.CreateDirectory(Path.Combine(folder, "in", "sub")).Parent.FullName;

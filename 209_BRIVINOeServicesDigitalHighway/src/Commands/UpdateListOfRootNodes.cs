@@ -21,6 +21,7 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 			var returnResponse = new CommandResponse();
 			returnResponse.Type = this.GetType().ToString();
 			var restartWinService = false;
+			var failed = false;
 
 			var xmlConfigFile = new XmlDocument();
 			try
@@ -69,16 +70,17 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 				returnResponse.Result = "Could not get the list of Available Root Nodes. " + ex.Message;
 				returnResponse.Status = CommandResponseStatus.GeneralError;
 				Logger.Error("Could not get the list of Available Root nodes.", ex);
+				failed = true;
 			}
 
-			// This final block overwrites any result set above, including the error from the
+			// This final block overwrites any result set above, except the error from the
 			// catch.
-			if (restartWinService)
+			if (restartWinService && !failed)
 			{
 				returnResponse.Result = "Successfully updated the local list of Root Nodes.";
 				returnResponse.Status = CommandResponseStatus.Success;
 			}
-			else
+			else if (!failed)
 			{
 				returnResponse.Result = "Could not Update the List of Root Nodes.";
 				returnResponse.Status = CommandResponseStatus.Success;
