@@ -52,7 +52,16 @@ namespace BRIVINO.eServices.DigitalHighway.Connectivity
 					if (lockWasTaken) Monitor.Exit(commandsMutex);
 				}
 				if (latencyEvaluator != null)
-					return (long)latencyEvaluator.Average();
+				{
+					try
+					{
+						return (long)latencyEvaluator.Average();
+					}
+					catch (InvalidOperationException)
+					{
+						return null;
+					}
+				}
 				return null;
 			}
 		}
