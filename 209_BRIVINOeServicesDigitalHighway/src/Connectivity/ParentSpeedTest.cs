@@ -29,6 +29,9 @@ namespace BRIVINO.eServices.DigitalHighway.Connectivity
 			Random random     = new Random();
 			int alternateAddressIndex = 0;
 
+			if (endPointAddresses.Count < 2)
+				return alternateAddressIndex;
+
 			do
 			{
 				alternateAddressIndex = random.Next(0, endPointAddresses.Count);
