@@ -112,8 +112,8 @@ namespace BRIVINO.eServices.DigitalHighway.Eventing
 
          // The upper bound of Random.Next is exclusive: interval 1000 with variance 0.1 gives 900
          // to 1099; with variance 0 both bounds are 1000 and 1000 is returned.
-         this.VarianceSkewedInterval = random.Next((int)(this.interval - (this.Variance * this.interval)),
-                                                   (int)(this.interval + (this.Variance * this.interval)));
+         this.VarianceSkewedInterval = Math.Max(1, random.Next((int)(this.interval - (this.Variance * this.interval)),
+                                                   (int)(this.interval + (this.Variance * this.interval))));
       }
 
       /// <summary>
