@@ -80,7 +80,7 @@ namespace BRIVINO.eServices.DigitalHighway.Logging
 
 		private static string EncryptMessage(object message)
 		{
-			return Security.Encrypt((string)message, encryptionKey);
+			return Security.Encrypt(message == null ? null : message.ToString(), encryptionKey);
 		}
 	}
 }
