@@ -113,7 +113,7 @@ namespace BRIVINO.eServices.DigitalHighway.Utilities
             FileStream fin = new FileStream(fileIn, FileMode.Open,
               FileAccess.Read);
             FileStream fout = new FileStream(fileOut,
-              FileMode.OpenOrCreate, FileAccess.Write);
+              FileMode.Create, FileAccess.Write);
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password,
               new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
@@ -148,7 +148,7 @@ namespace BRIVINO.eServices.DigitalHighway.Utilities
             FileStream fin = new FileStream(fileIn, FileMode.Open,
                FileAccess.Read);
             FileStream fout = new FileStream(fileOut,
-               FileMode.OpenOrCreate, FileAccess.Write);
+               FileMode.Create, FileAccess.Write);
 
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(Password,
               new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00,
