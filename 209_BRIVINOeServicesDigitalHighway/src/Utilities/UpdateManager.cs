@@ -96,9 +96,10 @@ namespace BRIVINO.eServices.DigitalHighway.Utilities
                         success = true;
                         var serviceLocation = GetWindowsServicePath();
                         var installDirectoryPath = Path.Combine(serviceLocation, "Install");
-                        // Throws when the Install folder is missing; that is caught by the outer
-                        // handler and success stays true.
-                        var listOfPendingFilesToCopy = Directory.GetFiles(installDirectoryPath).ToList();
+                        // A missing service path or Install folder means there are no files to copy.
+                        var listOfPendingFilesToCopy = (!string.IsNullOrEmpty(serviceLocation) && Directory.Exists(installDirectoryPath))
+                            ? Directory.GetFiles(installDirectoryPath).ToList()
+                            : new List<string>();
 
                         if (listOfPendingFilesToCopy.Any())
                             CopyPendingInstallFiles();
