@@ -34,7 +34,9 @@ namespace DxConnectApi
                     DateTime dtDefault = DateTime.MinValue;
                     // A missing option falls back to DateTime.MinValue, so the first call on a
                     // machine always queries the service.
-                    var sRunDate = DateTime.Parse(OptionsRecord.GetOptionsValue(category, item, dtDefault.ToString()));
+                    DateTime sRunDate;
+                    if (!DateTime.TryParse(OptionsRecord.GetOptionsValue(category, item, dtDefault.ToString()), out sRunDate))
+                        sRunDate = dtDefault;
                     // only check once a day to see if they have blast asap turned on
                     if (sRunDate < DateTime.Now.AddDays(-1))
                     {
