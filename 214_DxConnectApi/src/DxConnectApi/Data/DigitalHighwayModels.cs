@@ -29,12 +29,12 @@ namespace DxConnectApi.Data
         public string Password { get; set; }
 
         /// <summary>
-        /// The same unescaped format as DigitalHighwayCommands.XmlSerializeLoginData.
+        /// The same element format as DigitalHighwayCommands.XmlSerializeLoginData.
         /// </summary>
         public string XmlSerialize()
         {
-            return ("<eCentralUser>" + this.UserId + "</eCentralUser>") +
-                   "<eCentralPassword>" + this.Password + "</eCentralPassword>";
+            return ("<eCentralUser>" + System.Security.SecurityElement.Escape(this.UserId) + "</eCentralUser>") +
+                   "<eCentralPassword>" + System.Security.SecurityElement.Escape(this.Password) + "</eCentralPassword>";
         }
     }
 

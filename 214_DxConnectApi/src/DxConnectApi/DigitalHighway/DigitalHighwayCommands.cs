@@ -249,14 +249,10 @@ namespace DxConnectApi.DigitalHighway
 
             return sb.ToString();
         }
-        /// <summary>
-        /// The values are concatenated without XML escaping, so characters such as '&lt;' or
-        /// '&amp;' in the credentials become raw markup.
-        /// </summary>
         private string XmlSerializeLoginData(ECentralLoginData login)
         {
-            return ("<eCentralUser>" + login.UserId + "</eCentralUser>") +
-                    "<eCentralPassword>" + login.Password + "</eCentralPassword>";
+            return ("<eCentralUser>" + System.Security.SecurityElement.Escape(login.UserId) + "</eCentralUser>") +
+                    "<eCentralPassword>" + System.Security.SecurityElement.Escape(login.Password) + "</eCentralPassword>";
         }
         /// <summary>
         /// Returns an empty string when there is no broker, which leaves the element out of the
