@@ -143,9 +143,8 @@ namespace DxConnectApi
 
                         // Parse the X12 Document into an EOBDocument object
                         Logger.Info("About to parse EOB for Transaction: " + eobDocuments.TransactionID.ToString());
-                        // A parse failure returns false straight away, before the outer catch and
-                        // the acknowledgement block; the temp-file cleanup in the finally still
-                        // runs, but no acknowledgement is sent.
+                        // A parse failure is rethrown to the outer catch, which records a FAIL
+                        // acknowledgement; the temp-file cleanup in the finally still runs.
                         try
                         {
                             var x12Parser = new X12.Read835(X12FilePath);
@@ -154,7 +153,7 @@ namespace DxConnectApi
                         catch (Exception e)
                         {
                             Logger.Info("Error Parsing X12: " + e.Message);
-                            return false;
+                            throw;
                         }
                         Logger.Info("EOB parsing complete.");
 
@@ -165,9 +164,11 @@ namespace DxConnectApi
                         if (copyEobToDc)
                         {
                             // The temp name gets ".HTML" appended, so the file written and later
-                            // deleted is a second file beside the zero-length one GetTempFileName
-                            // creates.
-                            htmlPath = Path.GetTempFileName() + ".HTML";
+                            // deleted is a second file; the zero-length one GetTempFileName
+                            // creates is removed at once.
+                            string tempName = Path.GetTempFileName();
+                            htmlPath = tempName + ".HTML";
+                            File.Delete(tempName);
                             File.WriteAllText(htmlPath, eobDocuments.DocCenterDoc);
                             dcDoc = new Rallato.Document.Unfiled.DocumentCreator(htmlPath, Rallato.Common.Documents.EDocumentFormat.HTML);                           
                         }
