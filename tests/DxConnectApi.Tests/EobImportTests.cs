@@ -88,5 +88,23 @@ namespace DxConnectApi.Tests
                 Assert.Equal(new object[] { "223=5.0000", "045=10.0000", "41=15.0000", "42=5.0000" }, adjs.ToArray());
             }
         }
+
+        private static string TransactionSet(string claim, string claimSegments, string serviceSegments) =>
+            "ST*835*0001~BPR*I*40.00*C*CHK************20261128~TRN*1*CHK" + claim + "*1512345678~N1*PR*TEST DENTAL PAYER*XV*TDP01~" +
+            "N1*PE*SMILE DENTAL*XX*1234567890~LX*1~CLP*" + claim + "*1*50.00*40.00*10.00*12*PCN1~NM1*QC*1*RIVERA*ANA*M***MI*SUB1~" +
+            claimSegments + "SVC*AD:D0120*50.00*40.00~DTM*472*20261102~" + serviceSegments + "SE*11*0001~";
+
+        [Fact]
+        public void EveryGroupOfAnInterchangeIsReadAndClaimSegmentsOutOfPlaceArePassedOver()
+        {
+            string x12 = "ISA*00*          *00*          *ZZ*TESTPAYER      *ZZ*PRACTICE       *261201*1200*U*00401*000000001*0*P*:~" +
+                "GS*HP*TESTPAYER*PRACTICE*20261201*1200*1*X*004010X091A1~" + TransactionSet("A1", "", "") + "GE*1*1~" +
+                "GS*HP*TESTPAYER*PRACTICE*20261201*1200*2*X*004010X091A1~" + TransactionSet("B2", "NM1*GB*1*RIVERA*LUIS****MI*SUB2~", "NM1*82*1*PARK*RUTH****XX*1234567890~") + "GE*1*2~" +
+                "IEA*2*000000001~";
+            var read = System.Threading.Tasks.Task.Run(() => new X12.Read835().Read(x12));
+            Assert.True(read.Wait(TimeSpan.FromSeconds(30)));
+            var claims = read.Result.SelectMany(d => d.Details).SelectMany(d => d.aClaimPaymentInfo).Select(c => c.ClaimPaymentInfo.sClaimSubmittersId);
+            Assert.Equal(new[] { "A1", "B2" }, claims);
+        }
     }
 }

@@ -44,11 +44,11 @@ namespace DxConnectApi.X12
             ediDataSegment.Set(ref m_CurrentSegment, m_EdiDoc.FirstDataSegment);
 
             List<X12_835Document> list835Docs = new List<X12_835Document>();
-            // The outer loop skips every segment that is not ISA. A file with no ISA produces an
-            // empty list, and the loop ends only once Next() returns null.
+            // The outer loop skips every segment that is not ISA or GS. A file with neither produces
+            // an empty list, and the loop ends only once Next() returns null.
             while (m_CurrentSegment != null)
             {
-                if (m_CurrentSegment.ID.Equals("ISA"))
+                if (m_CurrentSegment.ID.Equals("ISA") || m_CurrentSegment.ID.Equals("GS"))
                 {
                     if (m_CurrentSegment.Area == 0)
                     {
@@ -244,6 +244,13 @@ namespace DxConnectApi.X12
                     {
                         Loop_2100 info = new Loop_2100();
                         setLoop2100_ClaimPaymentInfo(ref info);
+                        // A segment of the claim that the reader does not take is passed over and the
+                        // claim is read on from the next one.
+                        while (m_CurrentSegment.LoopSection.Equals("LX;CLP") && !m_CurrentSegment.ID.Equals("CLP"))
+                        {
+                            ediDataSegment.Set(ref m_CurrentSegment, m_CurrentSegment.Next());
+                            setLoop2100_ClaimPaymentInfo(ref info);
+                        }
                         detail.AddPaymentInfo(info);
                     }
                 }
@@ -950,6 +957,11 @@ namespace DxConnectApi.X12
             {
                 Loop_2110 serviceInfo = new Loop_2110();
                 setLoop2110_ServicePaymentInfo(ref serviceInfo);
+                while (m_CurrentSegment.LoopSection.Equals("LX;CLP;SVC") && !m_CurrentSegment.ID.Equals("SVC"))
+                {
+                    ediDataSegment.Set(ref m_CurrentSegment, m_CurrentSegment.Next());
+                    setLoop2110_ServicePaymentInfo(ref serviceInfo);
+                }
                 info.AddServicePaymentInfo(serviceInfo);
             }
         }//loop 2100 end
