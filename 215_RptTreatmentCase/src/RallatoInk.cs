@@ -69,6 +69,7 @@ namespace RptTreatmentCase
 			ImageConverter imageConverter = new ImageConverter();
 			// ImageConverter produces the encoded image bytes that are returned.
 			imageArr = (byte[])imageConverter.ConvertTo(consentImage, imageArr.GetType());
+			consentImage.Dispose();
 			return imageArr;
 		}
 	}
