@@ -1944,7 +1944,7 @@ namespace RptTreatmentCase
 			teeth[0]					=	string.Empty;
 			teeth[1]				=	string.Empty;
 			
-			if (editVisitNumbers.Text.Length == 0)
+			if (editVisitNumbers.Text.Trim().Length == 0)
 			{
 				editVisitNumbers.Text = StringManager.GetString("<ALL>");
 				rallatoErrorProvider1.SetError(this.editVisitNumbers, ""); 
