@@ -96,18 +96,17 @@ namespace Veltalin.SqlClient.Common {
 
                             hasher.TransformBlock(serverInfo, 4, 32, serverInfo, 4);
 
-                            // At most 63 characters of the password are hashed. The UTF-8 byte
-                            // count is taken as the character count, so this only matches for
-                            // single-byte characters.
+                            // At most 63 characters of the password are hashed, as all of the
+                            // UTF-8 bytes that encode them.
                             int t = InPasswd.Length;
                             if(t >= 64)
                             {
                                 t = 63;
                             }
 
-                            hasher.TransformFinalBlock(
-                                System.Text.Encoding.UTF8.GetBytes(
-                            InPasswd.Substring(0,t)), 0, t);
+                            byte[] pwBytes = System.Text.Encoding.UTF8.GetBytes(
+                            InPasswd.Substring(0,t));
+                            hasher.TransformFinalBlock(pwBytes, 0, pwBytes.Length);
                             bh = hasher.Hash;
                         }
                         else if ((serverInfo[1] & 16) == 16)
