@@ -431,7 +431,7 @@ namespace Pelnero.BillingStatements.UI
 			// under the custom editor.
 			welvavelControlSubmissionHistory.UseTempTextBoxForCellEditting = false;
 			//So the OLV does not paint the text it had painted in the cell
-			var noteEditor = new TextBox { Bounds = new Rectangle { Height = e.CellBounds.Height, Width = e.CellBounds.Width, X = e.CellBounds.X, Y = e.CellBounds.Y }, Text = e.Value.ToString() };
+			var noteEditor = new TextBox { Bounds = new Rectangle { Height = e.CellBounds.Height, Width = e.CellBounds.Width, X = e.CellBounds.X, Y = e.CellBounds.Y }, Text = e.Value?.ToString() ?? string.Empty };
 			// The note editor accepts at most 4000 characters.
 			noteEditor.MaxLength = 4000;
 			return noteEditor;

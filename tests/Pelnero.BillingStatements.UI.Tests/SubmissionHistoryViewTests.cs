@@ -35,9 +35,13 @@ namespace Pelnero.BillingStatements.UI.Tests
             var view = new SubmissionHistoryView();
             var list = (WelvavelControl)view.Controls.Find("welvavelControlSubmissionHistory", true).Single();
             var rows = new List<string>();
+            string noteText = null;
             view.Shown += (s, e) =>
             {
                 rows.AddRange(list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text + "|" + i.SubItems[3].Text + "|" + (i.SubItems[3].ForeColor == System.Drawing.Color.Green)));
+                // A click on the Notes cell of a submission with no note yet opens an empty editor.
+                var note = (OLVColumn)typeof(SubmissionHistoryView).GetField("columnNote", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
+                try { list.EditSubItem(list.Items[0], note.Index); noteText = list.Controls.OfType<TextBox>().Single().Text; } catch (NullReferenceException) { }
                 view.Close();
             };
             var submissions = new List<AccountSubmission>
@@ -58,6 +62,7 @@ namespace Pelnero.BillingStatements.UI.Tests
             // Only a status ranking above Unknown is highlighted.
             Assert.Contains(rows, r => r.StartsWith("Lee, Ann|120.00|") && r.EndsWith("|True"));
             Assert.Contains(rows, r => r.StartsWith("Roe, Bo|30.00|") && r.EndsWith("|False"));
+            Assert.Equal("", noteText);
         }
     }
 }
