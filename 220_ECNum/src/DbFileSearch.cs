@@ -185,13 +185,20 @@ namespace ECNum
 
                 foreach (string subDir in subDirs)
                 {
-                    //Do the files in all of the subdirs
-                    foreach (string onepattern in pattern)
+                    try
                     {
-                        GetFilesInDirectory(subDir, onepattern, specificFiles);
-                    }
+                        //Do the files in all of the subdirs
+                        foreach (string onepattern in pattern)
+                        {
+                            GetFilesInDirectory(subDir, onepattern, specificFiles);
+                        }
 
-                    DirSearch(subDir, pattern, specificFiles, incomingDirDepth - 1);
+                        DirSearch(subDir, pattern, specificFiles, incomingDirDepth - 1);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex.Message);
+                    }
                 }
             }
             catch (Exception e)
