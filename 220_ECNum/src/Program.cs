@@ -108,6 +108,10 @@ namespace ECNum
                                             Environment.ExitCode = 10;
                                         }
                                     }
+                                    else
+                                    {
+                                        Environment.ExitCode = 12;
+                                    }
                                 }
                                 catch (Exception)
                                 {
