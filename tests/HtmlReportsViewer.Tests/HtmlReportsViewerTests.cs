@@ -55,6 +55,17 @@ namespace HtmlReportsViewer.Tests
 			Assert.Equal("True", pages[1].Descendants("ShowSummary").Single().Value);
 		}
 
+		[Fact]
+		public void ANoteRunOnToTheNextPageKeepsTheVisitTotalWhereItEnds()
+		{
+			var script = new ScriptManager("<TxCaseReport><PrintOptions/><Procedures><ProcRec><Code>D1110</Code><Note>cleaning done</Note>"
+				+ "<VisitTotal visible=\"True\"/></ProcRec></Procedures></TxCaseReport>");
+			script.GetPageInfoFromJS("[{\"From\":0,\"Till\":0,\"Notes\":{\"ProcedureNumber\":1,\"From\":0,\"Till\":9}},"
+				+ "{\"NoteFromPreviousProcedure\":{\"ProcedureNumber\":1,\"From\":9}}]");
+			var totals = script.XmlTxProcedurePages.Select(p => p.Descendants("VisitTotal").Single().Attribute("visible").Value);
+			Assert.Equal(new[] { "False", "True" }, totals);
+		}
+
 		// Mono's WebBrowser has no engine, so this viewer draws each page image itself instead of
 		// capturing the browser; the page list, navigation and preview loading are the control's own.
 		class NoBrowserViewControl : HtmlViewControl

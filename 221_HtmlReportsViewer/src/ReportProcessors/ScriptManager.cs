@@ -340,7 +340,7 @@ namespace HtmlReportsViewer.ReportProcessors
             // The visit total stays visible only when it was visible already and this slice
             // reaches the very end of the note. Example: a 250-character note with Till 250 keeps
             // it; with Till 180 it is hidden.
-            bool procedureNoteTillIncludesWholeNote = model.Till != null && model.Till == noteNode.Count();
+            bool procedureNoteTillIncludesWholeNote = model.Till == null || model.Till == noteNode.Count();
             bool setProceduresSummary = tempNoteXElement.Element("VisitTotal").Attribute("visible").Value == "True";
             tempNoteXElement.Element("VisitTotal").Attribute("visible").Value = procedureNoteTillIncludesWholeNote && setProceduresSummary
                 ? "True"
