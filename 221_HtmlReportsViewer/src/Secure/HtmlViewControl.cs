@@ -42,7 +42,7 @@ namespace HtmlReportsViewer.Secure
                 Task.Run(() =>
                 {
                     Task.Delay(TimeSpan.FromSeconds(0.5d)).Wait();
-                    CacheNextPage(CurrentPage, newPageNumber);
+                    EmbededWebBrowser.Invoke(new MethodInvoker(() => CacheNextPage(CurrentPage, newPageNumber)));
                 });
             }
         }
@@ -67,7 +67,11 @@ namespace HtmlReportsViewer.Secure
                 // Rendering uses the browser control, so it has to run on the control's UI thread.
                 EmbededWebBrowser.Invoke(new MethodInvoker(() =>
                 {
-                    _cachedPages.Add(nextPagenumber, GeneratePagePreview(nextPagenumber));
+                    var preview = GeneratePagePreview(nextPagenumber);
+                    if (preview != null)
+                    {
+                        _cachedPages[nextPagenumber] = preview;
+                    }
                 }));
             }
         }
@@ -207,7 +211,10 @@ namespace HtmlReportsViewer.Secure
                     // PagesCounter is 0-based, so the next page is PagesCounter + 1; printing
                     // continues until every page has been drawn.
                     var img = GeneratePagePreview(PagesCounter + 1);
-                    e.Graphics.DrawImage(img, e.MarginBounds);
+                    if (img != null)
+                    {
+                        e.Graphics.DrawImage(img, e.MarginBounds);
+                    }
                     PagesCounter++;
                     e.HasMorePages = PagesCounter != HtmlPages.Count;
                 }
