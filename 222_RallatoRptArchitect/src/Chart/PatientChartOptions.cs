@@ -82,7 +82,8 @@ namespace Rallato.RptArchitect.Chart
 			// Each field is copied by hand, so a field added to this class must be added here too,
 			// or clones silently lose it.
 			PatientChartOptions clone = new PatientChartOptions();
-			clone.Title                  = Title;
+			clone._Title                 = _Title;
+			clone.SetTitleChanged(TitleChanged);
 			clone.TopMargin              = TopMargin;
 			clone.ProgressNotes          = ProgressNotes;
 			clone.AllDisplayedNotes      = AllDisplayedNotes;
@@ -94,9 +95,8 @@ namespace Rallato.RptArchitect.Chart
 			clone.ExcludeEstimate		 = ExcludeEstimate;
 			clone.PrintPreview			 = PrintPreview;
 			// MetaData is cloned rather than shared, so edits to the column layout on the clone
-			// never reach the original. This line throws a NullReferenceException when MetaData is
-			// null.
-			clone.MetaData				 = MetaData.DeepClone();
+			// never reach the original. A null MetaData stays null on the clone.
+			clone.MetaData				 = MetaData == null ? null : MetaData.DeepClone();
 			
 			clone.ProgNotesTreatmentPlan = ProgNotesTreatmentPlan;
 			clone.ProgNotesCompletedWork = ProgNotesCompletedWork;
