@@ -959,10 +959,14 @@ namespace Rallato.RptArchitect.Chart
 					// The selection is changed with the base handler detached so that restoring
 					// the last-used options on load does not run the theme-change path and
 					// re-apply the theme or mark it modified; the handler is reattached straight
-					// after so later user picks still apply themes.
+					// after so later user picks still apply themes. The last-used options are
+					// then applied directly without marking the theme modified.
 					themeComboBox.SelectedIndexChanged -= new EventHandler(base.ThemeListCombo_SelectedIndexChanged);
 					themeComboBox.SelectedIndex = initialTheme;
 					themeComboBox.SelectedIndexChanged += new EventHandler(base.ThemeListCombo_SelectedIndexChanged);
+					_inConstructor = true;
+					ApplyPrintOptions(_previousSettingsClass);
+					_inConstructor = false;
 				}
 			}
 		}
