@@ -313,6 +313,19 @@ namespace Rallato.RptArchitect.Tests
             });
         }
 
+        /// <summary>The columns dialog opens on the first column, checked: Hide is offered, and Description stays checked.</summary>
+        [Fact]
+        public void ColumnsDialogOpensWithTheButtonsOfItsFirstColumn()
+        {
+            using (var dlg = new SelectColumnsDlg { showDescription = false })
+            {
+                dlg.Show();
+                Assert.True(Field<Infragistics.Win.Misc.UltraButton>(dlg, "buttonHide").Enabled);
+                Assert.False(Field<Infragistics.Win.Misc.UltraButton>(dlg, "buttonShow").Enabled);
+                Assert.True(Field<CheckedListBox>(dlg, "listBoxColumns").GetItemChecked(4));
+            }
+        }
+
         [Fact]
         public void SignedConsentPrintsTheFormTextAndBothSigners()
         {

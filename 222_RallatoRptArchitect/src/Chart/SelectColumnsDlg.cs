@@ -321,26 +321,29 @@ namespace Rallato.RptArchitect.Chart
 
 		/// <summary>
 		/// ItemCheck is raised before the new state is applied, so GetItemChecked still returns the
-		/// old state. That is why the button logic here is the reverse of SelectedIndexChanged.
+		/// old state. That is why the new state is read from e.NewValue here.
 		/// </summary>
 		private void listBoxColumns_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
-			int i=listBoxColumns.SelectedIndex;
+			int i=e.Index;
 			if(i>-1)
 			{
-				object selItem=listBoxColumns.SelectedItem;
-				bool chk=listBoxColumns.GetItemChecked(i);
+				object selItem=listBoxColumns.Items[i];
+				bool chk=e.NewValue==System.Windows.Forms.CheckState.Checked;
 				if(listBoxColumns.GetItemText(selItem)=="Description")
 				{
-					buttonShow.Enabled=false;
-					buttonHide.Enabled=false;
+					if(i==listBoxColumns.SelectedIndex)
+					{
+						buttonShow.Enabled=false;
+						buttonHide.Enabled=false;
+					}
 					// Replacing the new value keeps Description checked whatever the user clicks.
 					e.NewValue=System.Windows.Forms.CheckState.Checked;  // description must be checked
 				}
-				else
+				else if(i==listBoxColumns.SelectedIndex)
 				{
-					buttonShow.Enabled=chk;
-					buttonHide.Enabled=!chk;
+					buttonShow.Enabled=!chk;
+					buttonHide.Enabled=chk;
 				}
 			}
 		}
