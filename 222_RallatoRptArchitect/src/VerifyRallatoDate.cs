@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.Globalization;
 
 namespace Rallato.RptArchitect
 {
@@ -162,9 +163,9 @@ namespace Rallato.RptArchitect
 				}
 				else
 				{
-					// DateTime.Parse reads the text with the current culture. A failure is caught
+					// DateTime.Parse reads the text with the invariant culture, month first. A failure is caught
 					// and reported as an invalid range.
-					_DateFrom = DateTime.Parse(_editDateFrom);
+					_DateFrom = DateTime.Parse(_editDateFrom, CultureInfo.InvariantCulture);
 				}
 				if(AllowAllString && _editDateTo == StringManager.GetString("AllString"))
 				{
@@ -172,7 +173,7 @@ namespace Rallato.RptArchitect
 				}
 				else
 				{
-					_DateTo = DateTime.Parse(_editDateTo);
+					_DateTo = DateTime.Parse(_editDateTo, CultureInfo.InvariantCulture);
 				}
 				// Equal dates form a valid range.
 				if(_DateFrom <= _DateTo)
