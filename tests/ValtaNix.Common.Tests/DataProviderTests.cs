@@ -75,6 +75,8 @@ public class PatientAppointmentTests
         Assert.Equal(System.DateTime.Today.AddDays(3).AddHours(10).AddMinutes(15), provider.GetPatientByID(id).NextApptDate);
         appt.Appointment_id = -1;
         Assert.Throws<ValtaNix.Common.Exceptions.InvalidAppointmentIDException>(() => appt.UpdateStatus(4));
+        // A retry of the failed status goes to the database again.
+        Assert.Throws<ValtaNix.Common.Exceptions.InvalidAppointmentIDException>(() => appt.UpdateStatus(4));
 
         Assert.True(patient.AppendPatientNote("first") && patient.AppendPatientNote("second"));
         Assert.Equal("first\r\nsecond", Scalar("SELECT notetext FROM admin.fullnotes WHERE notetype = 3 AND noteid = ?", id));

@@ -353,6 +353,7 @@ namespace ValtaNix.Common.Classes
         {
             if (_status_id != _appointment.Status_id)
             {
+                byte previousStatus = _appointment.Status_id;
                 // The in-memory status is set before the checks below, so it keeps the new value
                 // even when one of them throws.
                 _appointment.Status_id = _status_id;
@@ -386,6 +387,7 @@ namespace ValtaNix.Common.Classes
                 }
                 catch (Exception ex)
                 {
+                    _appointment.Status_id = previousStatus;
                     // Database error codes are read from the message text: 51701 maps to a lock,
                     // 51601 to a bad appointment id, 51602 to a bad status id.
                     if (ex.Message.Contains(" - 51701"))
