@@ -505,8 +505,8 @@ namespace ValtaNix.Common.Classes
         {
             get
             {
-                // Throws if PreferredName is null.
-                if (PreferredName.Length > 0)
+                // A null or empty PreferredName returns the plain formatted name.
+                if (!string.IsNullOrEmpty(PreferredName))
                 {
                     return string.Format("{0} ({1})", FormatName_LFM, PreferredName);
                 }
