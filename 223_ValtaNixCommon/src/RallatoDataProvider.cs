@@ -160,7 +160,7 @@ namespace ValtaNix.Common {
 
         #region Get by ID functions
         /// <summary>
-        /// Unlike LoadAll, the Get methods retry without a flag. Each one recurses after every
+        /// Unlike LoadAll, the Get methods retry without a flag. Most recurse after every
         /// successful repair, so a fault that keeps producing a matching message keeps recursing.
         /// </summary>
         public IRallatoPatient GetPatientByID(int id) {
@@ -170,7 +170,7 @@ namespace ValtaNix.Common {
                 return new Patient(new v_Patient(id));
             } catch (Exception e) {
                 if (RepairConnection(e)) {
-                    return GetPatientByID(id);
+                    return new Patient(new v_Patient(id));
                 } else {
                     throw e;
                 }
@@ -186,7 +186,7 @@ namespace ValtaNix.Common {
                 return new Patient(new v_Patient(guid));
             } catch (Exception e) {
                 if (RepairConnection(e)) {
-                    return GetPatientByGuid(guid);
+                    return new Patient(new v_Patient(guid));
                 } else {
                     throw e;
                 }
