@@ -40,6 +40,12 @@ namespace Rallato.BridaTo.BraroTix
 
 		private void DownloadProgressCallback(int a_bytesSoFar, int a_totalBytes)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new Rallato.BridaTo.BraroTix.WebDownload.DownloadProgressHandler(this.DownloadProgressCallback), new object[] { a_bytesSoFar, a_totalBytes });
+				return;
+			}
+
 			if (m_totalDownloadSize == 0)
 			{
 				m_totalDownloadSize = a_totalBytes;
@@ -55,6 +61,12 @@ namespace Rallato.BridaTo.BraroTix
 
 		private void DownloadCompleteCallback(byte[] a_dataDownloaded, string a_version)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new Rallato.BridaTo.BraroTix.WebDownload.DownloadCompleteHandler(this.DownloadCompleteCallback), new object[] { a_dataDownloaded, a_version });
+				return;
+			}
+
 			try
 			{
 			// Open up the file to save and save it to the hidden protected folder.
@@ -90,7 +102,7 @@ namespace Rallato.BridaTo.BraroTix
 				}
 
 			}
-				System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.OpenOrCreate);
+				System.IO.FileStream fileStream = new System.IO.FileStream(fileName, System.IO.FileMode.Create);
 				System.IO.BinaryWriter binWriter = new System.IO.BinaryWriter(fileStream);
 
 				binWriter.Write(a_dataDownloaded);
