@@ -1461,8 +1461,8 @@ namespace Rallato.BridaTo.BraroTix
 				int focusedIndex;
 				// The index is taken before removal so that the row sliding into this slot is
 				// selected next. If the last row was removed, the new last row is selected
-				// instead. With no focused item this throws, and the method returns false.
-				focusedIndex = m_lvRequests.FocusedItem.Index;
+				// instead. With no focused item the selected row's index is used.
+				focusedIndex = (m_lvRequests.FocusedItem != null) ? m_lvRequests.FocusedItem.Index : ((m_lvRequests.SelectedItems.Count > 0) ? m_lvRequests.SelectedItems[0].Index : 0);
 
 				// remove the request if one is actually selected
 				if (m_lvRequests.SelectedItems.Count > 0)
