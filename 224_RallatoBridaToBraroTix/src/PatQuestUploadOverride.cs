@@ -228,8 +228,8 @@ namespace Rallato.BridaTo.BraroTix
                 tbPatTo.Text,dtpFrom.Text,dtpTo.Text,primProvs,apptProvs,billTypes,newQuestGUIDs,existQuestGUIDs,cbUploadPrevResp.Checked,tbQuestMsg.Text,tbNewPatQuestMsg.Text);
 
 
-			// The non-short-circuit | makes UploadQuests run whatever bDLSuccess holds.
-			if (uq.UploadQuests() | bDLSuccess)
+			// The non-short-circuit & makes UploadQuests run whatever bDLSuccess holds.
+			if (uq.UploadQuests() & bDLSuccess)
 			{
 				MessageBox.Show("Questionnaire upload complete", "Pelnero Patient Questionnaire");
 			}
