@@ -269,7 +269,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 						foreach ( string s in CcTypesListBox.Items )
 						{
 							// Compare item name to the item in the settings
-							if ( types[i].CompareTo( s.Substring( 0, types[i].Length ) ) == 0 )
+							if ( types[i].CompareTo( s.Split( '\t' )[0] ) == 0 )
 							{
 								// Set the selection in the listbox
 								CcTypesListBox.SelectedItem = s;
