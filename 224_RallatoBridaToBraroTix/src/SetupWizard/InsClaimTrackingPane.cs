@@ -99,7 +99,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			bool continu = true;
 
 			if (String.Compare(tbProvFrom.Text, tbProvTo.Text) > 0 &&
-				(String.Compare(tbProvFrom.Text, "<ALL>") != 0 || String.Compare(tbProvTo.Text, "<ALL>") != 0))
+				(String.Compare(tbProvFrom.Text, "<ALL>") != 0 && String.Compare(tbProvTo.Text, "<ALL>") != 0))
 			{
 				MessageBox.Show("Invalid Provider Range", "WebSync Wizard",
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -107,7 +107,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			}
 
 			if (String.Compare(tbInsCarrierFrom.Text, tbInsCarrierTo.Text) > 0 &&
-				(String.Compare(tbInsCarrierFrom.Text, "<ALL>") != 0 || String.Compare(tbInsCarrierTo.Text, "<ALL>") != 0))
+				(String.Compare(tbInsCarrierFrom.Text, "<ALL>") != 0 && String.Compare(tbInsCarrierTo.Text, "<ALL>") != 0))
 			{
 				MessageBox.Show("Invalid Insurance Range", "WebSync Wizard",
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
