@@ -66,7 +66,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			// byte matches the boxed type written back on Deactivate.
 			if (DefinitionIdIsValid(m_wSettings.PatFinanceSettings.cardPmt))
 				cmbCCPayment.SelectedValue = (byte)m_wSettings.PatFinanceSettings.cardPmt;
-			else
+			else if (cmbCCPayment.Items.Count > 0)
 				cmbCCPayment.SelectedIndex = 0;
 		}
 
@@ -74,7 +74,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 		{
 			if (DefinitionIdIsValid(m_wSettings.PatFinanceSettings.cardCredit))
 				cmbCCCredit.SelectedValue = (byte)m_wSettings.PatFinanceSettings.cardCredit;
-			else
+			else if (cmbCCCredit.Items.Count > 0)
 				cmbCCCredit.SelectedIndex = 0;
 		}
 
