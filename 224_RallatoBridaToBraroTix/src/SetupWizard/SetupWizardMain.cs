@@ -101,7 +101,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 					MenuModifer(Child.Corr, wizSettings.WebSyncSettings.correspondenceUpload);
 				  MenuModifer(Child.PatUp, wizSettings.WebSyncSettings.patientUpload);
 				  MenuModifer(Child.QuestUp, wizSettings.WebSyncSettings.patQuestUpload);
-				  MenuModifer(Child.RefUp, wizSettings.WebSyncSettings.referralUpload);
+				  MenuModifer(Child.RefUp, !isCanadianLocalization && wizSettings.WebSyncSettings.referralUpload);
 				  MenuModifer(Child.InsTrack, (!(isCanadianLocalization || !wizSettings.WebSyncSettings.insClaimTrackUpload)));
 
         }
