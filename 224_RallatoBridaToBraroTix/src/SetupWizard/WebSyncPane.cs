@@ -240,7 +240,7 @@ namespace Rallato.BridaTo.BraroTix.SetupWizard
 			sXML += "</" + mn + ">";
 
 			IdentServices.IdentServices identServices = new IdentServices.IdentServices();
-			identServices.setCorrespondenceStatus(m_wSettings.WebSyncSettings.userID, m_wSettings.WebSyncSettings.password, sXML);
+			identServices.setCorrespondenceStatus(tbUserID.Text, tbPassword.Text, sXML);
            	
 		}
 	    #region CheckBox events
