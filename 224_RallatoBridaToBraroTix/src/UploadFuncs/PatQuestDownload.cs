@@ -95,13 +95,13 @@ namespace Rallato.BridaTo.BraroTix.UploadFuncs
 			uncompressStream.Close();
 
 			uncompData = outputStream.ToArray();
-			// Decoded as ASCII, so any non-ASCII byte in the responses becomes '?' before it is
+			// Decoded as UTF-8, so non-ASCII characters in the responses are kept before they are
 			// saved.
-			string outputData = (new System.Text.ASCIIEncoding()).GetString(uncompData);
+			string outputData = Encoding.UTF8.GetString(uncompData);
 
-			// A payload with no apptDate tag holds no response sets, so this returns true with
-			// zero downloaded.
-			if (!outputData.Contains("<apptDate>"))
+			// A payload with no apptDate tag and no error holds no response sets, so this returns
+			// true with zero downloaded.
+			if (!outputData.Contains("<apptDate>") && !outputData.Contains("<Error>"))
 			{
 				if (isOverride)
 				    WebSyncLogging.LogWebSync("0 questionnaire(s) downloaded", false);
@@ -177,6 +177,9 @@ namespace Rallato.BridaTo.BraroTix.UploadFuncs
 					// falls inside this block, so a later block's names are never picked up.
 					if (patID == 0)
 					{
+						firstName = string.Empty;
+						lastName = string.Empty;
+						middleName = string.Empty;
 						int firstIndex = outputData.IndexOf("<firstName>", endIndex);
 						if (firstIndex != -1 && firstIndex < dataEndIndex)
 						{
@@ -204,7 +207,7 @@ namespace Rallato.BridaTo.BraroTix.UploadFuncs
 					// The saved payload starts at the XML declaration, or at the Questionnaire tag
 					// when there is none, and runs up to the closing QuestionnaireData tag.
 					startIndex = outputData.IndexOf("<?xml",startIndex);
-					if (startIndex == -1)
+					if (startIndex == -1 || startIndex > dataEndIndex)
 						startIndex = outputData.IndexOf("<Questionnaire>", endIndex);
 
 					endIndex = outputData.IndexOf("</QuestionnaireData>", endIndex);
