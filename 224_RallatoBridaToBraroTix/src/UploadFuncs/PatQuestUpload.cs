@@ -296,7 +296,7 @@ namespace Rallato.BridaTo.BraroTix.UploadFuncs
             sw.Write("<PatientQuestionnaires>\n\r");
             sw.Write("<formType>PatientOfRecord</formType>\n\r");
 
-            sw.Write(string.Format("<message>{0}</message>\n\r", m_existQuestMsg));
+            sw.Write(string.Format("<message>{0}</message>\n\r", FormatFuncs.EscapeXML(m_existQuestMsg)));
             foreach (PatDat pData in qData)
             {
                 // Every existing-patient form is written once per selected appointment. For
@@ -372,7 +372,7 @@ namespace Rallato.BridaTo.BraroTix.UploadFuncs
             sw.Write("<PatientQuestionnaires>\n\r");
             sw.Write("<formType>new</formType>\n\r");
 
-            sw.Write(string.Format("<message>{0}</message>\n\r", m_newQuestMsg)); 
+            sw.Write(string.Format("<message>{0}</message>\n\r", FormatFuncs.EscapeXML(m_newQuestMsg))); 
             // Blank entries from stray or trailing commas are skipped. A non-numeric entry throws
             // and aborts the whole upload.
             foreach (string s in m_newQuests.Split(new char[] { ',' }))
