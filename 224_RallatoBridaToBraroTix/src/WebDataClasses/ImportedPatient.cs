@@ -140,7 +140,7 @@ namespace Rallato.BridaTo.BraroTix.WebDataClasses
             {
                 m_Address = new Address();
                 m_Address.Street = (string)a_AddressTable["street1"];
-                m_Address.Street2 = (string)a_AddressTable["street2"];
+                m_Address.Street2 = a_AddressTable["street2"] as string;
                 m_Address.City = (string)a_AddressTable["city"];
                 m_Address.State = (string)a_AddressTable["state_code"];
                 m_Address.Zip = (string)a_AddressTable["zip"];
@@ -178,10 +178,10 @@ namespace Rallato.BridaTo.BraroTix.WebDataClasses
                 m_Phone = new Phone();
                 m_Phone.Home = (string)a_PhoneTable["home"];
                 m_Phone.WkPhone = (string)a_PhoneTable["work"];
-                m_Phone.WkExt = (string)a_PhoneTable["work_ext"];
-                m_Phone.Fax = (string)a_PhoneTable["fax"];
-                m_Phone.Pager = (string)a_PhoneTable["pager"];
-                m_Phone.OtherPhone = (string)a_PhoneTable["other"];
+                m_Phone.WkExt = a_PhoneTable["work_ext"] as string;
+                m_Phone.Fax = a_PhoneTable["fax"] as string;
+                m_Phone.Pager = a_PhoneTable["pager"] as string;
+                m_Phone.OtherPhone = a_PhoneTable["other"] as string;
             }
             catch (Exception ex)
             {
