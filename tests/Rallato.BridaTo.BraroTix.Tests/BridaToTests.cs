@@ -113,6 +113,44 @@ namespace Rallato.BridaTo.BraroTix.Tests
                 worker.Start();
                 Assert.True(worker.Join(30000));
                 Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, received);
+
+                // A download that the server refuses (the file is not there) ends, with nothing received.
+                var missing = new DownloadThread("http://127.0.0.1:8799/bridato_9999998.exe", update.AvailableVersion);
+                missing.CompleteCallback += (data, version) => received = data;
+                worker = new Thread(missing.DownloadWebUpdate);
+                worker.Start();
+                Assert.True(worker.Join(30000));
+                Assert.Null(received);
+            }
+        }
+
+        [Fact]
+        public void UpdatedPatientInformationIsSavedWithItsBlankPhonesAndItsNote()
+        {
+            const string Patient = "\"first\": \"Ida\", \"last\": \"Marsh\", \"middle_initial\": \"\", \"preferred\": \"\", \"title\": \"\", \"street1\": \"4 Oak Rd\", \"city\": \"Bend\","
+                + " \"state_code\": \"OR\", \"zip\": \"97701\", \"employer_name\": \"\", \"employer_phone\": \"\", \"home\": \"5415550101\", \"work\": \"\", \"primary_dental_name\": \"\","
+                + " \"primary_dental_subscriber\": \"\", \"secondary_dental_name\": \"\", \"secondary_dental_subscriber\": \"\", \"primary_medical_name\": \"\", \"primary_medical_subscriber\": \"\","
+                + " \"secondary_medical_name\": \"\", \"secondary_medical_subscriber\": \"\", \"email\": \"ida@example.org\", \"submit_date\": \"2026-12-01T10:00:00\"";
+            // The second patient left the second street line and the extension, fax, pager and other phone blank.
+            StartService("{\"accounts\": {\"office9\": {\"password\": \"pw9\", \"updated_patients\": ["
+                + "{" + Patient + ", \"patient_id\": \"930441\", \"note\": \"moved\", \"street2\": \"Apt 2\", \"work_ext\": \"12\", \"fax\": \"5415550111\", \"pager\": \"\", \"other\": \"\"},"
+                + "{" + Patient + ", \"patient_id\": \"930442\", \"note\": \"new phone\"}]}}}");
+            const string Clean = "DELETE FROM admin.webupdate WHERE patid IN (930441, 930442); DELETE FROM admin.fullnotes WHERE notetype = 46 AND noteid IN (930441, 930442)";
+            Sql(Clean);
+            try
+            {
+                using (var ident = new IdentServices.IdentServices())
+                {
+                    var download = new PatientDownload();
+                    Assert.True(download.DownloadPatientImports(ident, "office9", "pw9"), download.ErrorString);
+                    Assert.Equal(2, download.NumberPatientInfo);
+                }
+                Assert.Equal("5415550101|", Sql("SELECT phone || '|' || coalesce(fax, '') FROM admin.webupdate WHERE patid = 930442"));
+                Assert.Equal("new phone", Sql("SELECT notetext FROM admin.fullnotes WHERE notetype = 46 AND noteid = 930442 AND notedate = '2026-12-01 10:00:00'"));
+            }
+            finally
+            {
+                Sql(Clean);
             }
         }
 

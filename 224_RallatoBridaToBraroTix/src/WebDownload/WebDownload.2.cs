@@ -47,9 +47,12 @@ namespace Rallato.BridaTo.BraroTix.WebDownload
         private void ResponseCallback(IAsyncResult ar)
         {
             DownloadInfo di = (DownloadInfo)ar.AsyncState;
+            WebResponse webResponse = null;
+            try
+            {
 
             // get the response object...
-            WebResponse webResponse = di.Request.EndGetResponse(ar);
+            webResponse = di.Request.EndGetResponse(ar);
             string tempstr = webResponse.Headers["Content-Length"];
 
             // if we know the length of the file we're getting, use it...
@@ -80,11 +83,22 @@ namespace Rallato.BridaTo.BraroTix.WebDownload
 
             // and start reading....
             responseStream.BeginRead(di.BufferRead, 0, BUFFER_SIZE, new AsyncCallback(ReadCallBack), di);
+            }
+            catch (Exception)
+            {
+                // the request failed, so release the response and let Download return null...
+                if (webResponse != null) webResponse.Close();
+                di.dataBufferFast = null;
+                di.useFastBuffers = true;
+                allDone.Set();
+            }
         }
         private void ReadCallBack(IAsyncResult asyncResult)
         {
             DownloadInfo di = (DownloadInfo)asyncResult.AsyncState;
             Stream responseStream = di.ResponseStream;
+            try
+            {
 
             // end the asyn callback...
             int bytesRead = responseStream.EndRead(asyncResult);
@@ -121,6 +135,15 @@ namespace Rallato.BridaTo.BraroTix.WebDownload
             {
                 // all done...
                 responseStream.Close();
+                allDone.Set();
+            }
+            }
+            catch (Exception)
+            {
+                // the connection failed during the download, so release the stream and let Download return null...
+                responseStream.Close();
+                di.dataBufferFast = null;
+                di.useFastBuffers = true;
                 allDone.Set();
             }
         }
