@@ -35,11 +35,10 @@ namespace Rallato.BridaTo.BraroTix
 
         public WebPaymentRecord() {}
         /// <summary>
-        /// The generic argument is WebPatientRecord, not this class, so this constructor does not
-        /// load itself as a WebPaymentRecord. Callers should not rely on it to fill in the payment
+        /// Loads this record as a WebPaymentRecord by its id and fills in the payment
         /// fields.
         /// </summary>
-        public WebPaymentRecord( int WebPayId ) { Load<WebPatientRecord>(WebPayId); }
+        public WebPaymentRecord( int WebPayId ) { Load<WebPaymentRecord>(WebPayId); }
 
         /// <summary>
         /// AutoNumber: the database assigns this id when the row is inserted.
