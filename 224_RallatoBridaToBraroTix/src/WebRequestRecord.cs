@@ -121,7 +121,7 @@ namespace Rallato.BridaTo.BraroTix
         /// <summary>
         /// Formats the name as "Last, First M. ": "Smith, Ann B. " for middle name "B", or "Smith,
         /// Ann " when the middle name is empty. The trailing space is always kept. A null middle
-        /// name throws here, because Length is read without a null check.
+        /// name is treated as empty.
         /// </summary>
         public string Name_LFM
         {
@@ -129,7 +129,7 @@ namespace Rallato.BridaTo.BraroTix
             {
                 String ret = LastName + ", ";
                 ret += FirstName + " ";
-                if( MiddleName.Length > 0 ) ret += MiddleName + ". ";
+                if( !String.IsNullOrEmpty(MiddleName) ) ret += MiddleName + ". ";
                 return ret;
             }
         }
