@@ -737,7 +737,6 @@ namespace Rallato.BridaTo.BraroTix
                 else
                 {
                     RegFuncs.WriteAppSettings(SETTINGSSECTION, "LastDone", DateTime.Now.ToString());
-                    RegFuncs.WriteAppSettings(SETTINGSSECTION, "Success", 1);
                 }
 
                 Animate(EAnimationSequence.None);
@@ -763,6 +762,8 @@ namespace Rallato.BridaTo.BraroTix
                 if (result == DialogResult.Yes)
                 {
                     HandleError();
+                    RegFuncs.WriteAppSettings("Ident", "CloseSync", m_cbCloseDialog.Checked);
+                    return;
                 }
                 else
                 {
@@ -1425,12 +1426,12 @@ namespace Rallato.BridaTo.BraroTix
                     bytesSoFarStr = ((float)(a_bytesSoFar / (float)l_KiloByte)).ToString("N") + " KB";
                 }
                 //Update the status
-                m_lblUpdateProgress.Text = bytesSoFarStr + " of " + totalBytesStr;
+                SetUploadStatus(m_lblUpdateProgress, bytesSoFarStr + " of " + totalBytesStr);
             }
             else
             {
                 //Progress not reported for some odd reason.... this should NEVER happen
-                m_lblUpdateProgress.Text = "Total File Size Not Known";
+                SetUploadStatus(m_lblUpdateProgress, "Total File Size Not Known");
             }
         }
 
@@ -1468,7 +1469,7 @@ namespace Rallato.BridaTo.BraroTix
                 }
                 //Write out the data to the path
                 System.IO.FileStream fs = new System.IO.FileStream(m_fileLocation,
-                    System.IO.FileMode.OpenOrCreate);
+                    System.IO.FileMode.Create);
                 System.IO.BinaryWriter bw = new System.IO.BinaryWriter(fs);
                 bw.Write(a_dataDownloaded);
                 bw.Close();
@@ -1562,8 +1563,14 @@ namespace Rallato.BridaTo.BraroTix
 
         }
 
+        private delegate void SetProcessStateImageDelegate(PictureBox a_setme, EPStateIconIndex a_eValue);
         private void SetProcessStateImage(PictureBox a_setme, EPStateIconIndex a_eValue)
         {
+            if (a_setme.InvokeRequired)
+            {
+                a_setme.Invoke(new SetProcessStateImageDelegate(this.SetProcessStateImage), new object[] { a_setme, a_eValue });
+                return;
+            }
             a_setme.Image = m_imgIcons.Images[(int)a_eValue];
         }
 
