@@ -18,6 +18,9 @@ namespace Rallato.BridaTo.BraroTix
 {
     internal static class WebSyncLogging
     { 
+        [ThreadStatic]
+        private static bool inGetPathError;
+
         #region PUBLIC ROUTINES
 
         public static void LogSettings(string xmlStr)
@@ -132,11 +135,19 @@ namespace Rallato.BridaTo.BraroTix
                 // Find the user name and password substring.
                 const int finalIndex = 1;
                 int indexOfUserName = msg.IndexOf("sp_username=");
-                int indexOfPassword = msg.IndexOf("&", msg.IndexOf("sp_password="));
-                int endIndex = indexOfPassword - indexOfUserName + finalIndex;
+                int indexOfPasswordKey = msg.IndexOf("sp_password=");
+                if (indexOfUserName >= 0 && indexOfPasswordKey > indexOfUserName)
+                {
+                    int indexOfPassword = msg.IndexOf("&", indexOfPasswordKey);
+                    if (indexOfPassword < 0)
+                    {
+                        indexOfPassword = msg.Length - 1;
+                    }
+                    int endIndex = indexOfPassword - indexOfUserName + finalIndex;
 
-                // Replace that substring with empty string.
-                msg = msg.Remove(indexOfUserName, endIndex);
+                    // Replace that substring with empty string.
+                    msg = msg.Remove(indexOfUserName, endIndex);
+                }
             }
 
             return msg;
@@ -252,7 +263,18 @@ namespace Rallato.BridaTo.BraroTix
             }
             catch (Exception ex)
             {
-                WebSyncLogging.LogWebSync(ex.Message, false);
+                if (!inGetPathError)
+                {
+                    inGetPathError = true;
+                    try
+                    {
+                        WebSyncLogging.LogWebSync(ex.Message, false);
+                    }
+                    finally
+                    {
+                        inGetPathError = false;
+                    }
+                }
                 return string.Empty;
             }
         }
