@@ -686,7 +686,7 @@ namespace Rallato.BridaTo.BraroTix
 
 				nameString += FirstName;
 
-				if (MiddleName.Length > 0)
+				if (!String.IsNullOrEmpty(MiddleName))
 				{
 					nameString = nameString + " " + MiddleName;
 
@@ -720,6 +720,8 @@ namespace Rallato.BridaTo.BraroTix
 		{
 			if (_webNoteRec != null)
 			{
+				_webNoteRec.NoteId = this.PatientId;
+				_webNoteRec.NoteDate = this.Submitted;
 				_webNoteRec.Insert(con);
 			}
 
