@@ -306,7 +306,7 @@ namespace SetStandardPermissions
         private static string GetRootFolderFromCommonPath(string commonFolderPath)
         {
             var drive = Path.GetPathRoot(commonFolderPath);
-            var rallatoCommon = commonFolderPath.Substring(drive.Length).Split(Path.DirectorySeparatorChar).First();
+            var rallatoCommon = commonFolderPath.Substring(drive.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar).Split(Path.DirectorySeparatorChar).First();
             var path = Path.Combine(drive, rallatoCommon);
 
             return path;
