@@ -75,7 +75,13 @@ namespace SetStandardPermissions
             {
                 // Clears the console so only the success message is left; on failure the output
                 // stays for reading.
-                Console.Clear();
+                try
+                {
+                    Console.Clear();
+                }
+                catch (System.IO.IOException)
+                {
+                }
                 Console.WriteLine("Success!");
 
                 BreakIfNotSilentMode(args);
@@ -126,7 +132,7 @@ namespace SetStandardPermissions
 
         private static bool IsInheritMode(string[] args)
         {
-            return args.Any(s => s.ToUpperInvariant().Contains("-I") || s.ToUpperInvariant().Contains("--ISINHERITMODE"));
+            return args.Any(s => s.ToUpperInvariant() == "-I" || s.ToUpperInvariant().Contains("--ISINHERITMODE"));
         }
 
         public static void ExitWithCode(ReturnCodes errorCode)
