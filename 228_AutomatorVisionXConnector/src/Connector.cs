@@ -106,15 +106,18 @@ namespace Automator.VisionXConnector
 
             // Clean up existing VisionX files
             var tempImagesDir = Path.Combine(Path.GetTempPath(), "Vistasoft");
-            // Directory.GetFiles throws if the Vistasoft temp folder does not exist, so this call
-            // assumes the external application has already created it.
-            foreach (var file in Directory.GetFiles(tempImagesDir))
+            // Directory.GetFiles throws if the Vistasoft temp folder does not exist, so the folder
+            // is only listed once the external application has created it.
+            foreach (var file in Directory.Exists(tempImagesDir) ? Directory.GetFiles(tempImagesDir) : new string[0])
             {
                 File.Delete(file);
             }
             // Deleting the exchange file means the next request starts from an empty ini.
             // File.Delete does nothing if the file is missing.
-            File.Delete(VDDSLink.VDDSLink.VddsFile);
+            lock (_locker)
+            {
+                File.Delete(VDDSLink.VDDSLink.VddsFile);
+            }
         }
         
         /// <summary>
