@@ -18,20 +18,22 @@ namespace WebSyncReminderExe
         private static void Main(string[] args)
         {
             bool grantedMutexOwnership = false;
+            System.Threading.Mutex mutex = null;
             // Any failure in setup or mutex creation is swallowed, leaving ownership false so the
             // program exits silently.
             try
             {
                 IocContainerBridaTo.Initialize();
                 // The Local\ prefix scopes the single-instance check to the current login session.
-                // The mutex is never stored or released, so it stays owned only until the process
+                // The mutex is kept alive and never released, so it stays owned until the process
                 // exits; a second copy started meanwhile gets ownership false and does nothing.
-                new System.Threading.Mutex(false, "Local\\" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, out grantedMutexOwnership);
+                mutex = new System.Threading.Mutex(false, "Local\\" + System.Reflection.Assembly.GetExecutingAssembly().GetName().Name, out grantedMutexOwnership);
             }
             catch
             {
             }
             if (grantedMutexOwnership) new Worker(args);
+            GC.KeepAlive(mutex);
         }
     }
 
