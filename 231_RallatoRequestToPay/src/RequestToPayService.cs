@@ -1,6 +1,7 @@
 using Rallato.RequestToPay.Entities;
 using Rallato.Shared.Nondb;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace Rallato.RequestToPay
 {
@@ -16,14 +17,14 @@ namespace Rallato.RequestToPay
 
             if (File.Exists(filePath) )
             {
-                // Matching ignores case and structure: any text with "enabled" and "true" anywhere
-                // counts as enabled.
+                // Matching ignores case: a flag counts as set when its name is followed by "true"
+                // with only punctuation or spaces between them.
                 var data = File.ReadAllText(filePath).ToLower();
 
                 return new RequestToPaySettings
                 {
-                    TextToPayEnabled = data.Contains("enabled") && data.Contains("true"),
-                    TextToPayEnrolled = data.Contains("enrolled") && data.Contains("true")
+                    TextToPayEnabled = Regex.IsMatch(data, "enabled[^a-z0-9]*true"),
+                    TextToPayEnrolled = Regex.IsMatch(data, "enrolled[^a-z0-9]*true")
                 };
             }
             // With no file, both flags keep their defaults, so text-to-pay reads as not set up.
