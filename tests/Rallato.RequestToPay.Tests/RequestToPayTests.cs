@@ -127,6 +127,41 @@ namespace Rallato.RequestToPay.Tests
             Assert.IsType<RequestToPayEnrollmentViewModel>(Assert.Single(shown));
         }
 
+        [Fact]
+        public void AnEnrolledAccountThatIsNotEnabledIsNotTakenAsEnabled()
+        {
+            string file = Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetPelneroExePath(), "TextToPay.txt");
+            File.WriteAllText(file, "Enrolled=True\r\nEnabled=False\r\n");
+            try
+            {
+                var settings = new RequestToPayService().GetAccountSettings(Guarantor);
+                Assert.True(settings.TextToPayEnrolled);
+                Assert.False(settings.TextToPayEnabled);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        private class NoRights : Rallato.Common.Security.IPermissionsUseCase
+        {
+            public bool ArePasswordsEnabled() => true;
+            public bool CheckPermissions(Rallato.Common.Security.EPermission permission) => false;
+            public bool CheckPermissionsDuringProgramStartup(Rallato.Common.Security.EPermission permission) => false;
+            public string GetLoggedInUser() => "";
+            public bool DoesUserHaveRight(string userId, Rallato.Common.Security.EPermission permission) => false;
+            public bool CanDeleteUser(string userId, Rallato.Common.Security.UserType type) => false;
+        }
+
+        [Fact]
+        public void LeavingTheSettingsPageWithoutTheSetupRightFindsNoUnsavedChanges()
+        {
+            var page = new Settings.RequestToPaySettingsController(new Settings.RequestToPaySettingsUseCase(null, null, null, null, null, null), new NoRights());
+            page.LoadSettings();
+            Assert.False(page.HasUnsavedChanges());
+        }
+
         private class Credentials : Settings.RequestToPayWorldpayCredentials
         {
             public Credentials() : base(null, null, null, null, new RequestToPaySettingsDao(), null, null, null, null) { }

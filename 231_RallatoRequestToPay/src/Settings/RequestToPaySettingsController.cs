@@ -29,7 +29,7 @@ namespace Rallato.RequestToPay.Settings
         }
 
         /// <summary>
-        /// Save and the unsaved-changes check do not check the permission.
+        /// Save does not check the permission.
         /// </summary>
         public bool SaveSettings()
         {
@@ -38,7 +38,8 @@ namespace Rallato.RequestToPay.Settings
 
         public bool HasUnsavedChanges()
         {
-            return requestToPaySettingsUseCase.HasUnsavedChanges();
+            return permissionsUseCase.CheckPermissions(EPermission.PracticePaySetup)
+                && requestToPaySettingsUseCase.HasUnsavedChanges();
         }
     }
 }
