@@ -558,6 +558,7 @@ namespace Img.Control
 					Service.ImagePatientChanged +=  new ImagePatientChangedHandler(this.ImagePatientChanged);
 					Service.ImagesSelectedChanged += new ImagesSelectedChangedHandler(this.ImagesSelectedChanged);
 					Service.TeethSelectedChanged += new TeethSelectedChangedHandler(this.TeethSelectedChanged);
+					Service.ViewBySelectedTeethChanged -= new ViewBySelectedTeethChangedHandler(this.ViewBySelectedTeethChanged);
 					Service.ViewBySelectedTeethChanged += new ViewBySelectedTeethChangedHandler(this.ViewBySelectedTeethChanged);
 
 					//Init the Layout
@@ -1121,9 +1122,10 @@ namespace Img.Control
 
         private void UpdateThumbnailControls()
         {
-            // ToolValueChanged is turned off while the three buttons are reset and one is
+            // ToolValueChanged and ToolClick are turned off while the three buttons are reset and one is
             // rechecked, so no handler sees the buttons in between states.
             ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolValueChanged, false);
+            ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolClick, false);
 
             StateButtonTool smallThumbnailMenuItem = (StateButtonTool)(this.ToolbarsManager.Tools[SMALL_THUMBNAIL_KEY]);
             StateButtonTool mediumThumbnailMenuItem = (StateButtonTool)(this.ToolbarsManager.Tools[MEDIUM_THUMBNAIL_KEY]);
@@ -1147,6 +1149,7 @@ namespace Img.Control
                     largeThumbnailMenuItem.Checked = true;
                     break;
             }
+            ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolClick, true);
             ToolbarsManager.EventManager.SetEnabled(Infragistics.Win.UltraWinToolbars.ToolbarEventIds.ToolValueChanged, true);
         }
         #endregion

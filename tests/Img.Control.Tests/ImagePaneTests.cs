@@ -25,9 +25,11 @@ namespace Img.Control.Tests
             RegFuncs.WriteAppSettings("IMAGE", "VERSION", "5.0");
             try
             {
+                ImagePane closed;
                 using (var form = new Form())
                 using (var pane = new ImagePane { Dock = DockStyle.Fill })
                 {
+                    closed = pane;
                     form.Controls.Add(pane);
                     pane.Init();
                     Assert.True(RallatoImage.Service.ImageIsInitialized);
@@ -42,6 +44,9 @@ namespace Img.Control.Tests
                     Assert.Equal(true, handled);
                     Assert.Equal(RallatoImage.ThumbnailSizeType.LargeThumbnail, RallatoImage.Service.ThumbnailSize);
                 }
+                // The closed pane is no longer told of the imaging module's changes.
+                var told = (System.Delegate)typeof(RallatoImage).GetField("ViewBySelectedTeethChanged", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(RallatoImage.Service);
+                Assert.DoesNotContain(closed, told?.GetInvocationList().Select(h => h.Target) ?? Enumerable.Empty<object>());
             }
             finally
             {
