@@ -68,9 +68,8 @@ namespace Pelnero.DorroRix.Upgrade
                 {
                     serviceObject.Get();
                     var sPath = serviceObject["PathName"];
-                    // PathName can contain quotes or arguments, which may end up in the directory
-                    // returned here.
-                    return Path.GetDirectoryName(sPath.ToString());
+                    // PathName can be quoted; the quotes are removed before the directory is taken.
+                    return Path.GetDirectoryName(sPath.ToString().Replace("\"", ""));
                 }
                 catch (Exception)
                 {
