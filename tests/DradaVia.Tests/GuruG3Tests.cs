@@ -71,6 +71,26 @@ namespace DradaVia.Tests
         }
 
         [Fact]
+        public void EraserAndCrossKeepThePenWidthOnAWideFrame()
+        {
+            guru.DisplayImage(new Bitmap(800, 600), "Tooth 4");
+            Control video = (Control)Field(guru, "videoPanel");
+            PropertyInfo pen = video.GetType().GetProperty("CurrentPen"), erasing = video.GetType().GetProperty("Erasing"), mode = video.GetType().GetProperty("Mode");
+            float width = ((Pen)pen.GetValue(video)).Width;
+            erasing.SetValue(video, true);
+            erasing.SetValue(video, false);
+            Assert.Equal(width, ((Pen)pen.GetValue(video)).Width);
+
+            // The cross is committed at the width it had when the mouse was released.
+            mode.SetValue(video, Enum.Parse(mode.PropertyType, "Cross"));
+            Mouse(video, "OnMouseDown", 100, 100);
+            Mouse(video, "OnMouseMove", 130, 140);
+            float released = ((Pen)Field(video, "currentPen")).Width;
+            Mouse(video, "OnMouseUp", 130, 140);
+            Assert.Equal(released, ((System.Collections.Generic.List<Pen>)Field(video, "penList")).Last().Width, 2);
+        }
+
+        [Fact]
         public void MovieWithoutARendererIsReportedAndNotMarkedUp()
         {
             string movie = Path.Combine(Path.GetTempPath(), "guru-" + Guid.NewGuid().ToString("N") + ".avi");

@@ -310,7 +310,7 @@ namespace DradaVia.MedVisor
 				// set up the front, back and current pen
 				if ( erasing )
 				{
-					Pen p = (Pen)currentPen.Clone ( );
+					Pen p = CurrentPen;
 					p.Brush = eraserBrush;
 					CurrentPen = p;
 				}
@@ -348,13 +348,13 @@ namespace DradaVia.MedVisor
 				{
 					if ( value )
 					{
-						Pen p = (Pen)currentPen.Clone ( );
+						Pen p = CurrentPen;
 						p.Brush = this.eraserBrush;
 						CurrentPen = p;
 					}
 					else 
 					{
-						Pen p = (Pen)currentPen.Clone ( );
+						Pen p = CurrentPen;
                         // Restores the colour saved by the CurrentPen setter before the eraser
                         // brush replaced it.
                         p.Color = this.lastColor;
@@ -508,9 +508,10 @@ namespace DradaVia.MedVisor
 			try
 			{
 				f = new FileStream(filename, FileMode.Open, FileAccess.Read);
-				// The file is read into memory by Image.FromStream while the stream is open. The
-				// image is then copied by LoadImage(Image), so the stream can be closed.
-				img = Image.FromStream(f);
+				// Image.FromStream may defer decoding, so the image is copied into a bitmap while
+				// the stream is open. The stream can then be closed.
+				using (Image decoded = Image.FromStream(f))
+					img = new Bitmap(decoded);
 				f.Close();
 			} 
 			catch
@@ -586,7 +587,7 @@ namespace DradaVia.MedVisor
 			// one.
 			if ( erasing )
 			{
-				Pen p = (Pen)this.currentPen.Clone ( );
+				Pen p = this.CurrentPen;
 				p.Brush = this.eraserBrush;
 				CurrentPen = p;
 			}
@@ -1350,7 +1351,7 @@ namespace DradaVia.MedVisor
 								float narrow = currentPen.Width;
 								currentPen.Width = crossStartWidth;
 								Pen cp = CurrentPen;
-								cp.Width = narrow;
+								cp.Width = narrow / ( frontBuffer.Width > frontBuffer.Height ? (float)frontBuffer.Width / (float)baseZoomWidth : (float)frontBuffer.Height / (float)baseZoomHeight );
 								oldbpw = this.basePenWidth;
 								CurrentPen = cp;
 							}
