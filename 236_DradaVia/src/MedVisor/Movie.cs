@@ -400,6 +400,9 @@ namespace DradaVia.MedVisor
 		{
 			get
 			{
+				if (pSeek == null)
+					return 0;
+
 				long p;
 				long s;
 				pSeek.GetPositions(out p, out s);
@@ -409,6 +412,9 @@ namespace DradaVia.MedVisor
 			{
 				// The stop position is read and passed back with NoPositioning, so only the
 				// current position moves.
+				if (pSeek == null)
+					return;
+
 				long end = 0;
 				long p;
 				pSeek.GetPositions(out p, out end);
