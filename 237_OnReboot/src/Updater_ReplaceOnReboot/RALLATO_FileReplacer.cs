@@ -87,6 +87,19 @@ namespace Updater_ReplaceOnReboot
         /// </summary>
         private void Bg_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                this.LogMessage("Error processing OnReboot instructions\r\n Reason: " + e.Error.Message);
+                _CompleteMsg = CANT_REPLACE_PROMPT;
+                try
+                {
+                    RestartProcessesAndServices();
+                }
+                catch (Exception ex)
+                {
+                    this.LogMessage("Error restarting programs and services\r\n Reason: " + ex.Message);
+                }
+            }
             LogManager.Inst.Close();
             if (!MessageService.Instance.IsSilentMode)
             {
