@@ -103,7 +103,7 @@ namespace SignatureManager.ViewModels
 
             signatureManagerModel.InactiveProviderFilters.ForEach(p =>
             {
-                var filter = new FilterItemViewModel(p, currentFilters.Any(x => x.Label == p), p)
+                var filter = new FilterItemViewModel(p, preserveFilters && currentFilters.Any(x => x.Label == p), p)
                                  { TagLabel = "<I>" + StringHelpers.Take(p, 4) };
                 filter.PropertyChanged += Item_PropertyChanged;
                 this.Filters.Add(filter);
