@@ -66,8 +66,8 @@ namespace SignatureManager.ViewModels
         }
 
         /// <summary>
-        /// One item is created per ClinicalNoteStatus value, and its selection is restored by
-        /// matching the enum name. Without preserveFilters, "All statuses" is checked while Filters
+        /// One item is created per ClinicalNoteStatus value, and with preserveFilters its selection is
+        /// restored by matching the enum name. Without preserveFilters, "All statuses" is checked while Filters
         /// is still empty.
         /// </summary>
         public override void SetupFilters(object data, bool preserveFilters = false)
@@ -82,7 +82,7 @@ namespace SignatureManager.ViewModels
 
             EnumerableHelper.ForEach(Enum.GetValues(typeof(ClinicalNoteStatus)).OfType<ClinicalNoteStatus>(), s =>
                 {
-                    var item = new FilterItemViewModel(s.ToString(), currentFilters.Any(x => x.Label == s.ToString()), s);
+                    var item = new FilterItemViewModel(s.ToString(), preserveFilters && currentFilters.Any(x => x.Label == s.ToString()), s);
 
                     this.Filters.Add(item);
                     // Registering the item as nested routes its IsSelected changes to
