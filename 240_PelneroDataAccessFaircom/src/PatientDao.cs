@@ -33,7 +33,11 @@ namespace Pelnero.DataAccess.Faircom
                 throw new DatabaseException("Invalid record Id");
             }
 
-            var retv = Manager.GetNewConnection().ExecuteSQLScalarQuery(SELECT_PATIENT_ID_FROM_RECEIPT_ID_SQL, new SPParamTuple("id", dpayDataId.ReceiptId));
+            object retv;
+            using (var connection = Manager.GetNewConnection())
+            {
+                retv = connection.ExecuteSQLScalarQuery(SELECT_PATIENT_ID_FROM_RECEIPT_ID_SQL, new SPParamTuple("id", dpayDataId.ReceiptId));
+            }
             // A receipt id with no matching row yields null here, reported as an invalid receipt
             // rather than a bad patient link.
             if (retv == null)
