@@ -21,12 +21,23 @@ namespace Pelnero.DataAccess.Faircom
         }
         public List<IPaymentAgreementWithData> Load(int guarId, IConnection connectionParam)
         {
-            // A connection created here is not disposed by this method; a caller-supplied one
+            // A connection created here is disposed by this method; a caller-supplied one
             // stays owned by the caller.
             IConnection connection = connectionParam ?? new Manager().CreateConnection();
-            // guarId is an int, so formatting it into the SQL text cannot inject quotes.
-            return new List<IPaymentAgreementWithData>(connection.ExecuteSQLQuerySelect<PaymentAgreementWithDataRecord>(
-                    string.Format("select * from admin.paymentagreementview WHERE guarid = {0}", guarId)));
+            try
+            {
+                // guarId is an int, so formatting it into the SQL text cannot inject quotes.
+                return new List<IPaymentAgreementWithData>(connection.ExecuteSQLQuerySelect<PaymentAgreementWithDataRecord>(
+                        string.Format("select * from admin.paymentagreementview WHERE guarid = {0}", guarId)));
+            }
+            finally
+            {
+                IDisposable disposable = connectionParam == null ? connection as IDisposable : null;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
         }
         public List<IPaymentAgreementWithData> Load(int guarId, DateTime asOfDate)
         {
