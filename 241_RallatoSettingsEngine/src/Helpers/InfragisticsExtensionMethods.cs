@@ -55,6 +55,7 @@ namespace Rallato.SettingsEngine.Helpers
             var sb = new StringBuilder();
             var writer = XmlWriter.Create(new StringWriter(sb), settings);
             serializer.Serialize(writer, duss, ns);
+            writer.Flush();
             return sb.ToString();
         }
 
@@ -237,7 +238,7 @@ namespace Rallato.SettingsEngine.Helpers
             }
             if (null == parent)
             {
-                if ( foundPane is DockAreaPane )
+                if ( foundPane is DockAreaPane && !value.DockAreas.Cast<DockablePaneBase>().Contains( foundPane ) )
                 {
                   value.DockAreas.Add(foundPane as DockAreaPane);  
                 }
