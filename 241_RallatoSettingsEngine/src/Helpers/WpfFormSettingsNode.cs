@@ -53,9 +53,12 @@ namespace Rallato.SettingsEngine.Helpers
 		internal WpfFormSettingsNode(SettingsNode node)
 		{
 			var items = new SettingsArray();
-			// The stored items are read but not copied, so this node always starts with an empty
-			// array.
+			// The stored items are read and copied into a new array.
 			var dictValue = (Dictionary<string, object>) ((Dictionary<string, object>) node.Value)["Items"];
+			foreach (var kvp in dictValue)
+			{
+				items.AddItem(new SettingsNode(kvp.Key, kvp.Value, true));
+			}
 
 			this.Value = items;
 		}
