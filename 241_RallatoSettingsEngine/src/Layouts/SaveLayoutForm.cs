@@ -293,12 +293,11 @@ namespace Rallato.SettingsEngine.Layouts
 			}
 			string fileName = name;
 			// check to see if it already exists
-			bool deleteOldLayout = false;
 			// A name used by a profile layout cannot be taken; a name used only by a user layout
 			// may be replaced after the user confirms.
 			if (m_manager.IsLayoutNameInUse(name))
 			{
-				if (m_manager.IsUserLayoutNameInUse(name))
+				if (!m_manager.IsUserLayoutNameInUse(name))
 				{	
 					//this layout exists as profile layout. can't save it.
 					MessageBox.Show( "The layout name already belongs to another layout." + 
@@ -319,18 +318,10 @@ namespace Rallato.SettingsEngine.Layouts
 						return;
 					}
 				}
-				deleteOldLayout = true;
 			}
 			
-			//Now save the current layout.
-			if (m_manager.SaveCurrentLayout(fileName, true, checkBox1.Checked))
-			{
-				if(deleteOldLayout)
-				{
-					//now delete the old user layout by the same name
-					m_manager.DeleteLayout(name);
-				}
-			}
+			//Now save the current layout; it overwrites the user layout of the same name.
+			m_manager.SaveCurrentLayout(fileName, true, checkBox1.Checked);
 			// The dialog closes with OK even when the save fails.
 			DialogResult = DialogResult.OK;
 			Close();
