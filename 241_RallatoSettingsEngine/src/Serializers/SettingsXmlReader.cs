@@ -69,7 +69,7 @@ namespace Rallato.SettingsEngine.Serializers
 
             try
             {
-                fs = new FileStream(fileName, FileMode.Open);
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 XmlSerializer xmlS = new XmlSerializer(typeof(SettingsArray));
                 settings = (SettingsArray)xmlS.Deserialize(fs);
                 fs.Close();
