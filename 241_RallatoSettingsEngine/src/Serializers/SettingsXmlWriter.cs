@@ -103,6 +103,6 @@ namespace Rallato.SettingsEngine.Serializers
         /// Private settings xml writer
         /// </summary>
         /// <param name="stream">Stream we are to write to</param>
-        private SettingsXMLWriter(Stream stream) : base(stream, Encoding.ASCII) { }
+        private SettingsXMLWriter(Stream stream) : base(stream, new UTF8Encoding(false)) { }
     }
 }
