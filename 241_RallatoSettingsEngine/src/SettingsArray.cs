@@ -277,11 +277,11 @@ namespace Rallato.SettingsEngine
             object retValue = null;
             if (helper != null)
             {
-                // Abstraction nodes reconstitute only once: after the first call Value is cached.
+                // Abstraction nodes reconstitute until Value holds a T; after that Value is cached.
                 // The other helper types rebuild Value from their stored form on every call.
                 if (helper as XMLAbstractionSettingNode != null)
                 {
-                    if (helper.Value == null)
+                    if (!(helper.Value is T))
                         helper.Value = (helper as XMLAbstractionSettingNode).Reconstitute<T>();
                 }
                 else if (helper as TimeSpanNode != null)
