@@ -108,13 +108,14 @@ namespace Rallato.SettingsEngine
 
         /// <summary>
         /// Child arrays are always stored flat in the root array under dotted keys, as in
-        /// "Base.child.grandchild". parsedElements is never added to, so the Contains check does
-        /// not stop cycles.
+        /// "Base.child.grandchild". Each visited node is recorded in parsedElements, so the
+        /// Contains check stops cycles.
         /// </summary>
         private static void WalkChildren(ISettingEngineAware node, SettingsArray parrentArray, List<ISettingEngineAware> parsedElements, string key, SettingInfo custInfo, EWalkChildReason eReason)
         {
             if (parsedElements.Contains(node))
                 return;
+            parsedElements.Add(node);
 
             foreach (MemberInfo memberInfo in GetSubNodes(node.GetType()))
             {
@@ -175,9 +176,9 @@ namespace Rallato.SettingsEngine
         private static Boolean FindSubNodeDelegate(MemberInfo objMemberInfo, Object objSearch)
         {
             Type foundType = (objMemberInfo as FieldInfo).FieldType;
-            // Only field types whose name starts with "FEN" are walked; the check is
+            // Only field types whose name starts with "Rallato" are walked; the check is
             // case-insensitive, and framework types are excluded.
-            if (typeof(ISettingEngineAware).IsAssignableFrom(foundType) && foundType.ToString().Substring(0, 3).ToUpper() == "RALLATO")
+            if (typeof(ISettingEngineAware).IsAssignableFrom(foundType) && foundType.ToString().StartsWith("RALLATO", StringComparison.OrdinalIgnoreCase))
                 return true;
 
             return false;

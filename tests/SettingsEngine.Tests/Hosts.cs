@@ -138,3 +138,40 @@ public class ChartHost : Form, I3rdPartyPluggable
     public bool PanelVisible(string key) => _dockHand.PanelVisible(key);
     public void FinalizePlugins() => _dockHand.CleanupPanels();
 }
+
+namespace Rallato.Tests
+{
+    // A module window and one of its parts, each keeping its own settings; the part points back at
+    // its window, as the engine walks the fields of Rallato types.
+    public class NotesHost : ISettingEngineAware
+    {
+        public readonly NotesPane Pane = new NotesPane();
+
+        public NotesHost() { Pane.Host = this; }
+
+        public SettingsArray GetSaveSettings() => new SettingsArray();
+
+        public void ApplySavedSettings(SettingInfo info, SettingsArray settings) { }
+    }
+
+    public class NotesPane : ISettingEngineAware
+    {
+        public NotesHost Host;
+        public string Title = "";
+        public Point Spot;
+
+        public SettingsArray GetSaveSettings()
+        {
+            var settings = new SettingsArray();
+            settings.AddItem("Title", Title);
+            settings.AddDelayLoadXMLItem("Spot", Spot);
+            return settings;
+        }
+
+        public void ApplySavedSettings(SettingInfo info, SettingsArray settings)
+        {
+            Title = settings.GetItem<string>("Title");
+            Spot = settings.GetItem<Point>("Spot");
+        }
+    }
+}

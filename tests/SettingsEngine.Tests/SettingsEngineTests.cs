@@ -49,6 +49,22 @@ public class SettingsEngineTests : IDisposable
         }
     }
 
+    // A part of the window (a field of a Rallato type that points back at the window) keeps its own
+    // settings in the same file: accented text and a delay-loaded value come back as they were saved.
+    [Fact]
+    public void APartsSettingsComeBackWithItsWindow()
+    {
+        var saved = new Rallato.Tests.NotesHost();
+        saved.Pane.Title = "Zo\u00eb's notes";
+        saved.Pane.Spot = new Point(30, 40);
+        Assert.True(SettingsEngine.GenerateSettingFile(saved, key, ESettingFileType.Startup));
+
+        var restored = new Rallato.Tests.NotesHost();
+        Assert.True(SettingsEngine.ApplySettingFile(restored, key, ESettingFileType.Startup));
+        Assert.Equal("Zo\u00eb's notes", restored.Pane.Title);
+        Assert.Equal(new Point(30, 40), restored.Pane.Spot);
+    }
+
     [Fact]
     public void MissingOrUnreadableFilesAreNotApplied()
     {
