@@ -729,10 +729,10 @@ namespace FamilyEdit.Business
 					hasOpenClaimsSelected ));
 			}
 			else if (whatHappened == EditFamilyCtlEvent.Reset) { //Reset
-				// Unlike the other NM resets, this one goes to F1_F2 rather than F1_F2_NM, so
-				// merge becomes enabled after a reset from this state.
-				st = EditFamilyCtlState.F1_F2;
-				return (SetF1_F2_State (false));
+				// Like the other NM resets, this one goes to F1_F2_NM, so merge stays disabled
+				// after a reset from this state.
+				st = EditFamilyCtlState.F1_F2_NM;
+				return (SetF1_F2_NM_State (false));
 			}
 
 			return new FormStatusDto ();
