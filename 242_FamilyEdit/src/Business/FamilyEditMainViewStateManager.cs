@@ -112,7 +112,7 @@ namespace FamilyEdit.Business
                 BackBtn_Enabled = true,
                 NextBtn_Enabled = sAdjustingType.Length > 0 && sWriteoffType.Length > 0,
                 NextBtn_Text = "Finish",
-                ShowAdjustmentTypesWarning = sAdjustingType.Length <= 0 && sWriteoffType.Length <= 0
+                ShowAdjustmentTypesWarning = sAdjustingType.Length <= 0 || sWriteoffType.Length <= 0
             };
             return formState;
         }
