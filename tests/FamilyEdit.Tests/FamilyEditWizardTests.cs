@@ -135,6 +135,19 @@ namespace FamilyEdit.Tests
         }
 
         [Fact]
+        public void ASplitToAGuarantorOfAnotherProviderMovesTheBalanceToThatProvidersTotals()
+        {
+            Sql("UPDATE admin.patient SET provid1 = 'FT02' WHERE patid = ?", Hanna);
+            var presenter = Open(Hal, out _);
+            MoveToNewFamily(presenter, Hanna);
+
+            Assert.True(presenter.SaveWork());
+            // Hanna's current balance (120 - 20) leaves Hal's provider FT01 for her own, FT02.
+            Assert.Equal(-100, Number("SELECT rec0 FROM admin.totals WHERE provid = 'FT01' AND totalstype = 0"));
+            Assert.Equal(100, Number("SELECT rec0 FROM admin.totals WHERE provid = 'FT02' AND totalstype = 0"));
+        }
+
+        [Fact]
         public void KeepingTheBalanceOnTheFamilyBooksLinkedOffsettingAdjustmentsAndTotals()
         {
             var presenter = Open(Hal, out _);
@@ -201,6 +214,23 @@ namespace FamilyEdit.Tests
             Assert.Equal(Hal, Number("SELECT guarid FROM admin.fullproclog WHERE patid = ?", Iris));
             Assert.Equal(0, Number("SELECT count(*) FROM admin.aging WHERE guarid = ?", Iris));
             Assert.Equal(505, Number("SELECT aging0to30 + aging31to60 + aging61to90 + aging91plus FROM admin.aging WHERE guarid = ?", Hal));
+        }
+
+        [Fact]
+        public void MergeCombinesTheOpeningBalancesTakingTheCreditOffTheOldestAmounts()
+        {
+            // Opening balances (chart status 90, class 0, order 1), whose lab expense holds the 91+ days part:
+            // together a credit of 70 against 40 there.
+            Sql("INSERT INTO admin.fullproclog (patid, guarid, procdate, createdate, chartstatus, proclogclass, proclogorder, amt, labexpense, materialcost, amtpriminspaid, amtsecinspaid, provid, history, proccodeid, surfm) VALUES " +
+                "(?, ?, now()::date - 120, now()::date - 120, 90, 0, 1, -50, 30, 0, 0, 0, 'FT01', false, 0, 0), " +
+                "(?, ?, now()::date - 120, now()::date - 120, 90, 0, 1, -20, 10, 0, 0, 0, 'FT01', false, 0, 0)", Hal, Hal, Iris, Iris);
+            var presenter = MergeIrisIntoHal(out _);
+
+            Assert.True(presenter.SaveWork());
+            const string OpeningBalance = " FROM admin.fullproclog WHERE chartstatus = 90 AND proclogclass = 0 AND proclogorder = 1 AND guarid = ?";
+            Assert.Equal(-30, Number("SELECT amt" + OpeningBalance, Hal));
+            Assert.Equal(0, Number("SELECT labexpense + materialcost" + OpeningBalance, Hal));
+            Assert.Equal(0, Number("SELECT count(*)" + OpeningBalance, Iris));
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace FamilyEdit.Business
     public class FamilyEditor
     {
         public AdjustmentEditor ProvAmounts { get; set; } = new AdjustmentEditor();
-        private readonly ProviderAgingTotals _providerAgingTotals = new ProviderAgingTotals();
+        private ProviderAgingTotals _providerAgingTotals = new ProviderAgingTotals();
         /// <summary>
         /// Passed to the offsetting adjustment builder so it knows which half of a two-family swap
         /// is being processed. SplitFamily sets it per pass.
@@ -102,9 +102,9 @@ namespace FamilyEdit.Business
             // The first pass moves family 1 members from the original guarantor to the new one.
             _editingFamily1 = true;
             bRetVal = ChangeLedger(family1ToEdit,
-                        _sourceGuarRecDao.ProvId1,
-                        newGuarantorId,
                         _destGuarRecDao.ProvId1,
+                        newGuarantorId,
+                        _sourceGuarRecDao.ProvId1,
                         originalFamilyId);
             if (bRetVal &&
                 _eEditFlavor == EPatientEditFlavor.keTwoFamilyMixPatientEdit)
@@ -116,9 +116,9 @@ namespace FamilyEdit.Business
                 _editingFamily1 = false;
                 LoadTransactionData(newGuarantorId, _unitOfWork.Connection);
                 bRetVal = ChangeLedger(family2ToEdit,
-                                        _destGuarRecDao.ProvId1,
-                                        originalFamilyId,
                                         _sourceGuarRecDao.ProvId1,
+                                        originalFamilyId,
+                                        _destGuarRecDao.ProvId1,
                                         newGuarantorId);
             }
             // Only a split copies the aging row. In a swap both guarantors already have one.
@@ -333,6 +333,7 @@ namespace FamilyEdit.Business
         {
             bool bRetVal = false;
             ProvAmounts.Clear();
+            _providerAgingTotals = new ProviderAgingTotals();
 
             if (!ChangeLedgerEntries(patient, destGuarantorId, sourceGuarantorId))
             {
@@ -1035,8 +1036,8 @@ namespace FamilyEdit.Business
         /// <summary>
         /// Moves aged amounts between provider totals only for split and swap edits, and only when
         /// the two guarantors' providers differ. With the same provider the subtraction and
-        /// addition would cancel. The accumulated totals are never cleared in this class, so later
-        /// calls reapply everything gathered so far.
+        /// addition would cancel. The accumulated totals are reset per patient in
+        /// ChangeLedgerForPatient, so each call applies only that patient's amounts.
         /// </summary>
         private bool UpdateProviderAgingTotals(string destGuarantorProvId,
                 string sourceGuarantorProvId)
