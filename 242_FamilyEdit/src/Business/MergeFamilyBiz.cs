@@ -167,7 +167,7 @@ namespace FamilyEdit.Business
                 // LabExpense is positive.
                 if (destBalanceOrderedRec.Amount < 0)
                 {
-                    Decimal amountLeft = destBalanceOrderedRec.Amount;
+                    Decimal amountLeft = -destBalanceOrderedRec.Amount;
                     if (destBalanceOrderedRec.LabExpense > 0)
                     {
                         if (amountLeft < destBalanceOrderedRec.LabExpense)
@@ -177,9 +177,9 @@ namespace FamilyEdit.Business
                         }
                         else
                         {
-                            destBalanceOrderedRec.LabExpense = 0;
                             destBalanceOrderedRec.Amount += destBalanceOrderedRec.LabExpense;
-                            amountLeft = destBalanceOrderedRec.Amount;
+                            destBalanceOrderedRec.LabExpense = 0;
+                            amountLeft = -destBalanceOrderedRec.Amount;
 
                             if (amountLeft < destBalanceOrderedRec.Material)
                             {
@@ -188,9 +188,9 @@ namespace FamilyEdit.Business
                             }
                             else
                             {
-                                destBalanceOrderedRec.Material = 0;
                                 destBalanceOrderedRec.Amount += destBalanceOrderedRec.Material;
-                                amountLeft = destBalanceOrderedRec.Amount;
+                                destBalanceOrderedRec.Material = 0;
+                                amountLeft = -destBalanceOrderedRec.Amount;
                                 if (amountLeft < destBalanceOrderedRec.AmtSInsPaid)
                                 {
                                     destBalanceOrderedRec.Amount = 0;
@@ -198,9 +198,9 @@ namespace FamilyEdit.Business
                                 }
                                 else
                                 {
-                                    destBalanceOrderedRec.AmtSInsPaid = 0;
                                     destBalanceOrderedRec.Amount += destBalanceOrderedRec.AmtSInsPaid;
-                                    amountLeft = destBalanceOrderedRec.Amount;
+                                    destBalanceOrderedRec.AmtSInsPaid = 0;
+                                    amountLeft = -destBalanceOrderedRec.Amount;
                                     if (amountLeft < destBalanceOrderedRec.AmtPInsPaid)
                                     {
                                         destBalanceOrderedRec.Amount = 0;
@@ -208,8 +208,8 @@ namespace FamilyEdit.Business
                                     }
                                     else
                                     {
-                                        destBalanceOrderedRec.AmtPInsPaid = 0;
                                         destBalanceOrderedRec.Amount += destBalanceOrderedRec.AmtPInsPaid;
+                                        destBalanceOrderedRec.AmtPInsPaid = 0;
                                     }
                                 }
                             }
@@ -217,10 +217,11 @@ namespace FamilyEdit.Business
                     }
                 }
 
-                destBalanceOrderedRec.Update(_unitOfWork.Connection);
-                // Success of the whole merge of this order depends on the source delete. The
-                // Update result above is not checked.
-                ErrorsEncountered = sourceBalanceOrderedRec.Delete(_unitOfWork.Connection);
+                ErrorsEncountered = destBalanceOrderedRec.Update(_unitOfWork.Connection);
+                // The source row is deleted only when the destination update succeeded, and
+                // success of the merge of this order then depends on the delete.
+                if (ErrorsEncountered)
+                    ErrorsEncountered = sourceBalanceOrderedRec.Delete(_unitOfWork.Connection);
                 // The cached family procedure log is reset so later steps do not see the deleted
                 // source row.
                 _unitOfWork.FamilyProcLogRecords.ResetFamily();
