@@ -106,6 +106,7 @@ namespace FamilyEdit.Business
 			catch (Exception e)
 			{
 				Console.WriteLine("Unable to update adjustments for the patient. " + e.Message);
+				success = false;
 			}
 			return success;
 		}
@@ -229,7 +230,7 @@ namespace FamilyEdit.Business
 				case EPatientEditFlavor.keTwoFamilyMixPatientEdit:
 				case EPatientEditFlavor.keFamilySplitPatientEdit:
 
-					String name1 = patient.MI.Trim().Length > 0 ? patient.LastName + ", " + patient.FirstName + " " + patient.MI
+					String name1 = !String.IsNullOrWhiteSpace(patient.MI) ? patient.LastName + ", " + patient.FirstName + " " + patient.MI
 						: patient.LastName + ", " + patient.FirstName;
 
 					String Name2 = !String.IsNullOrWhiteSpace(sourceGuarantor.MI) ? sourceGuarantor.FirstName + " " + sourceGuarantor.MI + " " + sourceGuarantor.LastName

@@ -168,7 +168,7 @@ namespace FamilyEdit.Presenters
             }
             transactionDto.Date = rec.Date;
             // The middle initial is included only when it has non-blank text.
-            transactionDto.Name = ellenia.MI.Trim().Length > 0 ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
+            transactionDto.Name = !String.IsNullOrWhiteSpace(ellenia.MI) ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
             // Amount is stored as formatted text for display, while the running total uses the
             // decimal value.
             transactionDto.Amount = rec.Amount.ToString("N");
@@ -185,7 +185,7 @@ namespace FamilyEdit.Presenters
             transactionDto.Description = "Insurance Payment";
             transactionDto.Code = "Ins";
             transactionDto.Date = rec.Date;
-            transactionDto.Name = ellenia.MI.Trim().Length > 0 ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
+            transactionDto.Name = !String.IsNullOrWhiteSpace(ellenia.MI) ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
             transactionDto.Amount = rec.Amount.ToString("N");
             transactionDto.Prov = rec.ProviderId;
             transactionDto.Family = family;
@@ -198,7 +198,7 @@ namespace FamilyEdit.Presenters
         private static decimal SetCompletedProcedures(List<ITransactionDto> MovedPatTransCur, decimal MovedPatBalance, string family, IPatientTileEllenia ellenia, TransactionDto transactionDto, IProcLogRecFamEdit rec)
         {
             transactionDto.Date = rec.Date;
-            transactionDto.Name = ellenia.MI.Trim().Length > 0 ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
+            transactionDto.Name = !String.IsNullOrWhiteSpace(ellenia.MI) ? ellenia.FirstName + " " + ellenia.MI + " " + ellenia.LastName : ellenia.FirstName + " " + ellenia.LastName;
             transactionDto.Code = rec.ADAcode;
             transactionDto.Description = rec.Description;
             transactionDto.Amount = rec.Amount.ToString("N");
