@@ -14,7 +14,7 @@ namespace FamilyEdit.Data {
         private Rallato.Persist.EntityCollection<ProcLogRecord> _completedFamilyProcedures;
         private Rallato.Persist.EntityCollection<ProcLogRecord> _familyPayments;
         private readonly List<ProcLogRecord> _familyTransactions = new List<ProcLogRecord>();
-        private readonly int _currentGuarId;
+        private int _currentGuarId;
 
         public FamilyTransactionsDao() {
             _completedFamilyProcedures = null;
@@ -25,6 +25,7 @@ namespace FamilyEdit.Data {
             Connection con = null;
             _completedFamilyProcedures =
                 ProcLogRecord.ByChartStatusAndGuarIdNoZero(EChartStatus.Completed, guarId, con);
+            LoadFamilyPayments(guarId, con);
         }
 
         private void LoadFamilyPayments(int guarId, Connection con = null) {
@@ -38,6 +39,7 @@ namespace FamilyEdit.Data {
         /// </summary>
         public List<ProcLogRecord> FamilyTransactions(int guarId) {
             if (_currentGuarId != guarId) {
+                _currentGuarId = guarId;
                 foreach (var prec in (List<ProcLogRecord>)_completedFamilyProcedures) {
                     _familyTransactions.Add(prec);
                 }
