@@ -101,8 +101,8 @@ namespace FamilyEdit.Data
                 // and today 10 May 2024 gives 24; on 9 May 2024 it gives 23.
                 return (BirthDate.Month < _today.Month ||
                         (BirthDate.Month == _today.Month && BirthDate.Day <= _today.Day))
-                    ? DateTime.Today.Year - BirthDate.Year
-                    : DateTime.Today.Year - BirthDate.Year - 1;
+                    ? _today.Year - BirthDate.Year
+                    : _today.Year - BirthDate.Year - 1;
             }
         }
 
