@@ -135,6 +135,9 @@ namespace FamilyEdit.Presenters
 
             UnitOfWork.FillFamily2PatientInfoList(pat);
 
+            Panel2Org.Clear();
+            Panel2Mod.Clear();
+            UnitOfWork.Family2Mod.Clear();
             SetPanelTiles(Panel2Org, UnitOfWork.Family2InfoList, WhichPanelImIn.FAMILY2, _state);
 
             foreach (var patientTileCtl in Panel2Org)
@@ -490,6 +493,10 @@ namespace FamilyEdit.Presenters
             IFormStatusDto formStatus = FamilyEditStates.EventChange(ref _state, EditFamilyCtlEvent.Reset,
                 Panel1Mod.Count, Family1SelectedCount, Panel2Mod.Count, Family2SelectedCount, PatientWithOpenClaimsSelectedCount > 0);
 
+            Family1SelectedCount = 0;
+            Family2SelectedCount = 0;
+            PatientWithOpenClaimsSelectedCount = 0;
+
             Panel1Mod.Clear();
             UnitOfWork.Family1Mod.Clear();
             UnitOfWork.Family2Mod.Clear();
@@ -535,6 +542,8 @@ namespace FamilyEdit.Presenters
                 EditFamilyCtl.SetFamily2PanelData(Panel2Mod);
             }
             EditFamilyCtl.SetFormState(formStatus);
+            SetMoveErrorProvider();
+            SetOpenClaimErrorProvider();
         }
 
         public void SetHofH(object sender, System.EventArgs e)
@@ -559,6 +568,7 @@ namespace FamilyEdit.Presenters
                 patTile.SetPatient(patTile.Patient);
                 Family2SelectedCount = 0;
             }
+            PatientWithOpenClaimsSelectedCount = 0;
 
             IFormStatusDto formStatus = FamilyEditStates.EventChange(ref _state, EditFamilyCtlEvent.F2TileSelect,
                 Panel1Mod.Count, Family1SelectedCount, Panel2Mod.Count, Family2SelectedCount, PatientWithOpenClaimsSelectedCount > 0);
@@ -566,6 +576,9 @@ namespace FamilyEdit.Presenters
 
             EditFamilyCtl.SetFormState(formStatus);
             EditFamilyCtl.SetFamily2PanelData(Panel2Mod);
+            EditFamilyCtl.SetFamily1PanelTilesCanSelect(true);
+            SetMoveErrorProvider();
+            SetOpenClaimErrorProvider();
         }
 
         /// <summary>
