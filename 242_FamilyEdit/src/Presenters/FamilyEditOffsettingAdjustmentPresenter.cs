@@ -14,11 +14,18 @@ namespace FamilyEdit.Presenters
             NativeWindow win = new NativeWindow();
             win.AssignHandle(hWndParent);
 
-            using (var view = new FamilyEditOffsettingAdjustmentView(showText))
+            try
             {
-                view.OwnerHandle = hWndParent;
-                // The DialogResult is returned as its integer value so native callers can read it.
-                return (int)view.ShowDialog(win);
+                using (var view = new FamilyEditOffsettingAdjustmentView(showText))
+                {
+                    view.OwnerHandle = hWndParent;
+                    // The DialogResult is returned as its integer value so native callers can read it.
+                    return (int)view.ShowDialog(win);
+                }
+            }
+            finally
+            {
+                win.ReleaseHandle();
             }
         }
     }
