@@ -225,9 +225,9 @@ namespace FamilyEdit.Presenters
                 {
                     movedPatientIsSubscriber = true;
                 }
-                // Each patient overwrites the flag rather than combining with it, so only the last
-                // moved patient's website login setting decides whether the login warning shows.
-                webAccountPasswordsFlag = UnitOfWork.WebPatientRecDao.LoadWebPatientRec(patient.Patid).Patfampassword ;
+                // Each patient is combined into the flag, so any moved patient's website login
+                // setting can show the login warning.
+                webAccountPasswordsFlag |= UnitOfWork.WebPatientRecDao.LoadWebPatientRec(patient.Patid).Patfampassword ;
             }
             foreach (Interfaces.IPatientTileEllenia patient in family2ToMove)
             {
@@ -240,10 +240,9 @@ namespace FamilyEdit.Presenters
                         movedFamilyMemberHasOthersInSource = true;
                     }
                 }
-                // In this loop, open claims are reported through
-                // movedFamilyMemberHasOthersInSource, unlike the first loop, which uses
+                // In this loop, as in the first loop, open claims are reported through
                 // patinfo.HasOpenClaims.
-                if (movedFamilyMemberHasOthersInSource) 
+                if (patinfo.HasOpenClaims) 
                 {
                     hasclaims = true;
                 }
@@ -251,7 +250,7 @@ namespace FamilyEdit.Presenters
                 {
                     movedPatientIsSubscriber = true;
                 }
-                webAccountPasswordsFlag = UnitOfWork.WebPatientRecDao.LoadWebPatientRec(patient.Patid).Patfampassword;
+                webAccountPasswordsFlag |= UnitOfWork.WebPatientRecDao.LoadWebPatientRec(patient.Patid).Patfampassword;
             }
 
             // The insurance warning shows when a moved patient has insurance and either no moved
