@@ -113,17 +113,17 @@ namespace Rallato.Chart
                 case ToolbarChangeType.ToolbarVisibilityChanged:
                 case ToolbarChangeType.ToolbarPositionChanged:
                     // Only toolbars whose Tag is the state button created at ToolbarAdded keep
-                    // their menu check in step. A visibility change checks the button, while a
-                    // position change unchecks it.
+                    // their menu check in step. The button is checked to match whether the
+                    // toolbar is visible.
                     if (null != e.Toolbar.Tag && e.Toolbar.Tag is StateButtonTool)
                     {
                         if (e.ToolbarChangeType == ToolbarChangeType.ToolbarVisibilityChanged)
                         {
-                            (e.Toolbar.Tag as StateButtonTool).InitializeChecked(true);
+                            (e.Toolbar.Tag as StateButtonTool).InitializeChecked(e.Toolbar.Visible);
                         }
                         else
                         {
-                            (e.Toolbar.Tag as StateButtonTool).InitializeChecked(false);
+                            (e.Toolbar.Tag as StateButtonTool).InitializeChecked(e.Toolbar.Visible);
                         }
                     }
                     break;
@@ -228,10 +228,9 @@ namespace Rallato.Chart
             bool found = false;
             foreach (ValueListItem vli in tool.ValueList.ValueListItems)
             {
-                // This compares the requested provider with the current one, not with each list
-                // item. When the list is empty the loop never runs, so the list is always filled
-                // again.
-                if (value.ProviderId != m_chartUseProvider.ProviderId)
+                // This compares the requested provider with each list item. When the list is
+                // empty the loop never runs, so the list is always filled again.
+                if (vli.DisplayText == value.ProviderId)
                 {
                     found = true;
                     break;
