@@ -469,7 +469,7 @@ namespace Rallato.Chart
 
             // Primary-tooth commands are shown only when the patient's dentition has primary
             // teeth.
-            bool bHasPrimaryTeeth = _ViewForm.m_selectedPatient.Progress.Dentition.HasPrimaryTeeth();
+            bool bHasPrimaryTeeth = (_ViewForm.m_selectedPatient != null) && _ViewForm.m_selectedPatient.Progress.Dentition.HasPrimaryTeeth();
             if (bDoInternational)
             {
                 bool bDigit = false;
