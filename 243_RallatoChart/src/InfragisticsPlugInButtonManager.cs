@@ -244,7 +244,7 @@ namespace Rallato.Chart
                                 keys += "<Key>" + bar.Key + "</Key>";
                             }
                             //Wrap them up wth a tag.
-                            string returnKeys = "<ToolbarKeys>" + keys + "<ToolbarKeys>";
+                            string returnKeys = "<ToolbarKeys>" + keys + "</ToolbarKeys>";
                             // The result carries the key string, not the request element.
                             returnValue.AddResult(EBrokerRequestResult.Success, returnKeys);
                         }
@@ -294,7 +294,7 @@ namespace Rallato.Chart
                     }
 
                     //Give us some structure for parsing the send as a string.
-                    string returnKeys = "<ButtonKeys>" + keys + "<ToolbarKeys>";
+                    string returnKeys = "<ButtonKeys>" + keys + "</ButtonKeys>";
                     //Send it all back to the requestor.
                     returnValue.AddResult(EBrokerRequestResult.Success, returnKeys);
 

@@ -297,6 +297,21 @@ public class ChartTests : IDisposable
         Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM admin.fullproclog WHERE patid = ?", PatId)));
     }
 
+    // Past that grant, a partner asks the chart's plug-in buttons for the toolbar keys and a toolbar's
+    // button keys, which it reads as XML.
+    [Fact]
+    public void APartnerReadsTheToolbarAndButtonKeysAsXml()
+    {
+        object buttons = Get<object>("_pluginButtonMan");
+        MethodInfo handle = buttons.GetType().GetMethod("HandleToolbarRequest", Any);
+        UltraToolbar bar = Get<UltraToolbarsManager>("ToolbarsManager").Toolbars[0];
+
+        var toolbars = (BrokerRequestResult)handle.Invoke(buttons, new object[] { "PlugInButton", "GetToolbarKeys", new object[] { "" } });
+        Assert.Contains(bar.Key, System.Xml.Linq.XElement.Parse((string)toolbars.Results[0].Data).Elements("Key").Select(k => k.Value));
+        var tools = (BrokerRequestResult)handle.Invoke(buttons, new object[] { "PlugInButton", "GetButtonKeys", new object[] { bar.Key } });
+        Assert.Equal(bar.Tools.Cast<ToolBase>().Select(t => t.Key), System.Xml.Linq.XElement.Parse((string)tools.Results[0].Data).Elements("Key").Select(k => k.Value));
+    }
+
     [Fact]
     public void AVoiceCommandClearsThePatient()
     {
