@@ -37,7 +37,7 @@ namespace CertValidator
 
         // marshals the action id and the trust data to unmanaged memory
         // and asks Windows to verify the file
-        private static UInt32 WinVerifyTrust(string fileName)
+        internal static UInt32 WinVerifyTrust(string fileName)
         {
             Guid actionId = new Guid(WINTRUST_ACTION_GENERIC_VERIFY_V2_GUID_STRING);
             WinTrustFileInfo fileInfo = new WinTrustFileInfo(fileName);

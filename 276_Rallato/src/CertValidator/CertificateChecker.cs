@@ -393,6 +393,8 @@ namespace CertValidator
             {
                 //Create a certificate object from the files first certificate
                 certificate = new X509Certificate2(X509Certificate.CreateFromSignedFile(fileToCheck));
+                //A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust
+                if (BrivinoCertAuthenticator.WinVerifyTrust(fileToCheck) == 0x80096010) return null;
             }
             catch
             {

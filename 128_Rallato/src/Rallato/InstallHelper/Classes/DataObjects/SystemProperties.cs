@@ -13,9 +13,8 @@ namespace Rallato.InstallHelper.Classes.DataObjects
         {
             get
             {
-                // Returns the name in upper case; if the name was never set, or was set to null,
-                // this throws NullReferenceException.
-                return compName.ToUpperInvariant();
+                // Returns the name in upper case, or null if it was never set or was set to null.
+                return compName?.ToUpperInvariant();
             }
             set
             {
