@@ -75,13 +75,7 @@ namespace SetStandardPermissions
             {
                 // Clears the console so only the success message is left; on failure the output
                 // stays for reading.
-                try
-                {
-                    Console.Clear();
-                }
-                catch (System.IO.IOException)
-                {
-                }
+                Console.Clear();
                 Console.WriteLine("Success!");
 
                 BreakIfNotSilentMode(args);

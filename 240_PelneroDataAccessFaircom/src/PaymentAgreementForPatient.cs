@@ -32,10 +32,9 @@ namespace Pelnero.DataAccess.Faircom
             }
             finally
             {
-                IDisposable disposable = connectionParam == null ? connection as IDisposable : null;
-                if (disposable != null)
+                if (connectionParam == null)
                 {
-                    disposable.Dispose();
+                    connection.Dispose();
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace CertValidator
         /// The action GUID and the trust data are copied into unmanaged memory because the native
         /// call takes pointers; both blocks are freed when the using scope ends.
         /// </summary>
-        private static uint WinVerifyTrust(string fileName)
+        internal static uint WinVerifyTrust(string fileName)
         {
             uint win32result;
             Guid action = new Guid(WINTRUST_ACTION_GENERIC_VERIFY_V2_GUID_STRING);

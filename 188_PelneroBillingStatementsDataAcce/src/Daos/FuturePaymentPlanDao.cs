@@ -87,10 +87,9 @@ namespace Pelnero.BillingStatements.DataAccess.Daos
             }
             finally
             {
-                var disposable = connectionParam == null ? connection as System.IDisposable : null;
-                if (disposable != null)
+                if (connectionParam == null)
                 {
-                    disposable.Dispose();
+                    connection.Dispose();
                 }
             }
 

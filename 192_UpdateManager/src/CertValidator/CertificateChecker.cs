@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 
 namespace CertValidator;
@@ -205,7 +204,10 @@ internal static class CertificateChecker
         X509Certificate2 tempCert = null;
         try
         {
-            tempCert = IsSignatureValid(filePath) ? new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath)) : null;
+            tempCert = new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath));
+            // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust; an untrusted
+            // (developer) chain is left to the thumbprint check and the revoked-certificate flag.
+            if (BrivinoCertAuthenticator.WinVerifyTrust(filePath) == 0x80096010) return null;
         }
         catch
         {
@@ -213,61 +215,6 @@ internal static class CertificateChecker
         }
 
         return tempCert;
-    }
-
-    private static readonly Guid WinTrustActionGenericVerifyV2 = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE");
-    private const int TrustEBadDigest = unchecked((int)0x80096010);
-
-    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-    private struct WinTrustFileInfo
-    {
-        public uint cbStruct;
-        public string pcwszFilePath;
-        public IntPtr hFile;
-        public IntPtr pgKnownSubject;
-    }
-
-    [StructLayout(LayoutKind.Sequential)]
-    private struct WinTrustData
-    {
-        public uint cbStruct;
-        public IntPtr pPolicyCallbackData;
-        public IntPtr pSIPClientData;
-        public uint dwUIChoice;
-        public uint fdwRevocationChecks;
-        public uint dwUnionChoice;
-        public IntPtr pFile;
-        public uint dwStateAction;
-        public IntPtr hWVTStateData;
-        public IntPtr pwszURLReference;
-        public uint dwProvFlags;
-        public uint dwUIContext;
-        public IntPtr pSignatureSettings;
-    }
-
-    [DllImport("wintrust.dll", ExactSpelling = true, SetLastError = false, CharSet = CharSet.Unicode)]
-    private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, ref WinTrustData pWVTData);
-
-    /// <summary>
-    /// Verifies the Authenticode signature of the file matches its content.
-    /// </summary>
-    private static bool IsSignatureValid(string filePath)
-    {
-        var fileInfo = new WinTrustFileInfo { cbStruct = (uint)Marshal.SizeOf<WinTrustFileInfo>(), pcwszFilePath = filePath };
-        IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf<WinTrustFileInfo>());
-        Marshal.StructureToPtr(fileInfo, pFile, false);
-        try
-        {
-            var data = new WinTrustData { cbStruct = (uint)Marshal.SizeOf<WinTrustData>(), dwUIChoice = 2, dwUnionChoice = 1, pFile = pFile };
-            // Only a signature that does not match the content fails here; an untrusted (developer)
-            // chain is left to the thumbprint check and the revoked-certificate flag.
-            return WinVerifyTrust(new IntPtr(-1), WinTrustActionGenericVerifyV2, ref data) != TrustEBadDigest;
-        }
-        finally
-        {
-            Marshal.DestroyStructure<WinTrustFileInfo>(pFile);
-            Marshal.FreeHGlobal(pFile);
-        }
     }
 
     /// <summary>

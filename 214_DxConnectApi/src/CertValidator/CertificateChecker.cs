@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 
 
@@ -300,71 +299,15 @@ namespace CertValidator
             return certOfFile;
         }
 
-        [DllImport("wintrust.dll", ExactSpelling = true, CharSet = CharSet.Unicode)]
-        private static extern uint WinVerifyTrust(IntPtr hwnd, ref Guid pgActionID, ref WinTrustData pWVTData);
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        private struct WinTrustFileInfo
-        {
-            public uint cbStruct;
-            public string pcwszFilePath;
-            public IntPtr hFile;
-            public IntPtr pgKnownSubject;
-        }
-
-        [StructLayout(LayoutKind.Sequential)]
-        private struct WinTrustData
-        {
-            public uint cbStruct;
-            public IntPtr pPolicyCallbackData;
-            public IntPtr pSIPClientData;
-            public uint dwUIChoice;
-            public uint fdwRevocationChecks;
-            public uint dwUnionChoice;
-            public IntPtr pFile;
-            public uint dwStateAction;
-            public IntPtr hWVTStateData;
-            public IntPtr pwszURLReference;
-            public uint dwProvFlags;
-            public uint dwUIContext;
-            public IntPtr pSignatureSettings;
-        }
-
         /// <summary>
         /// Checks that the file's embedded signature matches its content. Chain trust and expiry are not required here,
         /// since the certificate itself is matched against known thumbprints and revocation is checked separately.
         /// </summary>
         private static Boolean IsFileSignatureIntact(String filePath)
         {
-            var fileInfo = new WinTrustFileInfo
-            {
-                cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo)),
-                pcwszFilePath = filePath
-            };
-            IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
-            try
-            {
-                Marshal.StructureToPtr(fileInfo, pFile, false);
-                var data = new WinTrustData
-                {
-                    cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData)),
-                    dwUIChoice = 2,           // WTD_UI_NONE
-                    fdwRevocationChecks = 0,  // WTD_REVOKE_NONE
-                    dwUnionChoice = 1,        // WTD_CHOICE_FILE
-                    pFile = pFile,
-                    dwStateAction = 0,        // WTD_STATEACTION_IGNORE
-                    dwProvFlags = 0x00000010  // WTD_REVOCATION_CHECK_NONE
-                };
-                var action = new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE"); // WINTRUST_ACTION_GENERIC_VERIFY_V2
-                uint result = WinVerifyTrust(IntPtr.Zero, ref action, ref data);
-                // 0x800B0109 CERT_E_UNTRUSTEDROOT, 0x800B0101 CERT_E_EXPIRED, 0x800B010A CERT_E_CHAINING
-                return result == 0 || result == 0x800B0109 || result == 0x800B0101 || result == 0x800B010A;
-            }
-            finally
-            {
-                Marshal.DestroyStructure(pFile, typeof(WinTrustFileInfo));
-                Marshal.FreeHGlobal(pFile);
-            }
+            uint result = BrivinoCertAuthenticator.WinVerifyTrust(filePath);
+            // 0x800B0109 CERT_E_UNTRUSTEDROOT, 0x800B0101 CERT_E_EXPIRED, 0x800B010A CERT_E_CHAINING
+            return result == 0 || result == 0x800B0109 || result == 0x800B0101 || result == 0x800B010A;
         }
 
         /// <summary>
