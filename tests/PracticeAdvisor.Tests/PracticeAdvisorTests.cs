@@ -4,6 +4,7 @@ using System.Data;
 using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -17,10 +18,14 @@ namespace RptPracticeDiagnostic.Tests
     /// A dentist with one patient who this month had a $200 procedure, paid $50 at the desk (an
     /// over-the-counter payment type) and $30 by cheque, and whose insurance paid $100; last month
     /// the patient paid $40. On the practice database stand-in (db/setup.sh must have run; needs a
-    /// display). The report's data is loaded as the report runner (152) loads it.
+    /// display). The report's data is loaded as the report runner (152) loads it, from the suite's
+    /// own data folder (General\CommonPath is the suite's folder, where 169's default benchmarks
+    /// ship, whatever an earlier test left there; put back afterwards).
     /// </summary>
     public class AdvisorFixture : IDisposable
     {
+        private const string General = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
+        private readonly object oldCommon;
         public readonly int Id = new Random().Next(100000, 900000);
         public string Provider => "A" + Id;
         public readonly DatabaseData Data;
@@ -34,6 +39,11 @@ namespace RptPracticeDiagnostic.Tests
 
         public AdvisorFixture()
         {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
+            {
+                oldCommon = key.GetValue("CommonPath");
+                key.SetValue("CommonPath", AppDomain.CurrentDomain.BaseDirectory);
+            }
             DateTime firstOfMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             string today = DateTime.Today.ToString("yyyy-MM-dd"), lastMonth = firstOfMonth.AddMonths(-1).AddDays(9).ToString("yyyy-MM-dd");
             oldOccTypes = RegFuncs.GetInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "");
@@ -88,6 +98,10 @@ namespace RptPracticeDiagnostic.Tests
         {
             Data.ClearMemory();
             RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", oldOccTypes);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
+            {
+                if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
+            }
             Sql("DELETE FROM admin.inspayment_view WHERE paymentid = ?", Id + 4);
             Sql("DELETE FROM admin.fullproclog WHERE procid BETWEEN ? AND ?", Id, Id + 3);
             Sql("DELETE FROM admin.patient WHERE patid = ?", Id);

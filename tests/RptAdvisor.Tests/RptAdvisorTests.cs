@@ -1,4 +1,6 @@
+using System;
 using System.Reflection;
+using Microsoft.Win32;
 using Xunit;
 
 namespace RptAdvisor.Tests
@@ -7,15 +9,34 @@ namespace RptAdvisor.Tests
     {
         /// <summary>
         /// Before the report runs, the runner looks for the benchmarks in the data folder: the
-        /// practice's own or the defaults that ship with the Practice Advisor (169).
+        /// practice's own or the defaults that ship with the Practice Advisor (169). The data folder is
+        /// the suite's own (General\CommonPath is the suite's folder, whatever an earlier test left
+        /// there; put back afterwards).
         /// </summary>
         [Fact]
         public void BenchmarksAreFoundInTheDataFolder()
         {
-            using (var form = new RptAdvisorForm())
+            const string general = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
+            object oldCommon;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(general))
             {
-                MethodInfo find = typeof(RptAdvisorForm).GetMethod("FindBenchmarkFiles", BindingFlags.NonPublic | BindingFlags.Instance);
-                Assert.True((bool)find.Invoke(form, null));
+                oldCommon = key.GetValue("CommonPath");
+                key.SetValue("CommonPath", AppDomain.CurrentDomain.BaseDirectory);
+            }
+            try
+            {
+                using (var form = new RptAdvisorForm())
+                {
+                    MethodInfo find = typeof(RptAdvisorForm).GetMethod("FindBenchmarkFiles", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.True((bool)find.Invoke(form, null));
+                }
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(general))
+                {
+                    if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
+                }
             }
         }
 
