@@ -5,38 +5,43 @@ using Xunit;
 
 namespace RptAdvisor.Tests
 {
-    public class RptAdvisorTests
+    /// <summary>
+    /// The data folder is the suite's own: General\CommonPath is the suite's folder, where 169's
+    /// default benchmarks ship, whatever an earlier test left there (put back afterwards).
+    /// </summary>
+    public class RptAdvisorTests : IDisposable
     {
-        /// <summary>
-        /// Before the report runs, the runner looks for the benchmarks in the data folder: the
-        /// practice's own or the defaults that ship with the Practice Advisor (169). The data folder is
-        /// the suite's own (General\CommonPath is the suite's folder, whatever an earlier test left
-        /// there; put back afterwards).
-        /// </summary>
-        [Fact]
-        public void BenchmarksAreFoundInTheDataFolder()
+        private const string General = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
+        private readonly object oldCommon;
+
+        public RptAdvisorTests()
         {
-            const string general = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
-            object oldCommon;
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(general))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
             {
                 oldCommon = key.GetValue("CommonPath");
                 key.SetValue("CommonPath", AppDomain.CurrentDomain.BaseDirectory);
             }
-            try
+        }
+
+        public void Dispose()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
             {
-                using (var form = new RptAdvisorForm())
-                {
-                    MethodInfo find = typeof(RptAdvisorForm).GetMethod("FindBenchmarkFiles", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Assert.True((bool)find.Invoke(form, null));
-                }
+                if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
             }
-            finally
+        }
+
+        /// <summary>
+        /// Before the report runs, the runner looks for the benchmarks in the data folder: the
+        /// practice's own or the defaults that ship with the Practice Advisor (169).
+        /// </summary>
+        [Fact]
+        public void BenchmarksAreFoundInTheDataFolder()
+        {
+            using (var form = new RptAdvisorForm())
             {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(general))
-                {
-                    if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
-                }
+                MethodInfo find = typeof(RptAdvisorForm).GetMethod("FindBenchmarkFiles", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.True((bool)find.Invoke(form, null));
             }
         }
 
