@@ -19,7 +19,7 @@ for t in *.Tests.dll; do
   # iCATClient checks its files with FileInfo.Exists, which MONO_IOMAP does not map while it maps the
   # opening: it runs with its backslash names as they are (see the README).
   if [ "$t" = iCATClient.Tests.dll ]; then iomap=; else iomap=all; fi
-  # A runner that hangs is stopped after 25 minutes (the Chart's tests take about 15) and counts as failed (no summary). Mono may also hang
+  # A runner that hangs is stopped after 25 minutes (the Chart's tests, the longest, take about 3) and counts as failed (no summary). Mono may also hang
   # unloading the tests' AppDomain after the last test (its timer scheduler faults on the unloaded domain's
   # timers): a minute after the runner reports the assembly finished, it is stopped, and the tests are
   # counted from its per-test lines.

@@ -219,6 +219,19 @@ namespace Infragistics.Win.UltraWinToolbars
 				ToolbarsManager?.RefreshToolbars();
 		}
 
+		/// <summary>Disposes the dropdowns under these items, nested ones first. Under Mono each dropdown is a
+		/// window of its own, which stays until the dropdown itself is disposed (disposing its item or its
+		/// parent dropdown does not), so the items that a rebuild replaces would leave their windows behind.</summary>
+		internal static void DisposeDropDowns(IEnumerable items)
+		{
+			foreach (ToolStripItem item in items)
+				if (item is ToolStripDropDownItem dropDownItem && dropDownItem.HasDropDownItems)
+				{
+					DisposeDropDowns(dropDownItem.DropDownItems);
+					dropDownItem.DropDown.Dispose();
+				}
+		}
+
 		/// <summary>Fills a ToolStrip's items with the visible tools, a separator before each group.</summary>
 		internal static void FillItems(ToolStripItemCollection target, ToolsCollectionBase tools, bool inMenu)
 		{

@@ -82,6 +82,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal Form FloatingForm { get; set; }
 
+		/// <summary>The items that the last rebuild took off the strip. Their dropdowns are disposed at the next
+		/// rebuild, not at once: one may still be closing from the click that asked for the rebuild.</summary>
+		private ToolStripItem[] replacedItems = new ToolStripItem[0];
+
 		public bool IsMainMenuBar
 		{
 			get { return isMainMenuBar; }
@@ -171,10 +175,21 @@ namespace Infragistics.Win.UltraWinToolbars
 			// An open dropdown would lose its owner item.
 			foreach (ToolStripItem item in Strip.Items)
 				(item as ToolStripDropDownItem)?.HideDropDown();
+			ToolsCollection.DisposeDropDowns(replacedItems);
+			replacedItems = Strip.Items.Cast<ToolStripItem>().ToArray();
 			ToolsCollection.FillItems(Strip.Items, Tools, isMainMenuBar);
 			if (SettingsResolved.AllowCustomizeResolved)
 				Strip.Items.Add(((QuickCustomizeTool)QuickCustomizeTool).CreateItem(false));
 			Strip.ResumeLayout();
+		}
+
+		/// <summary>Disposes the dropdowns of the strip's items and of those it replaced, as the strip is let go.</summary>
+		internal void DisposeDropDowns()
+		{
+			ToolsCollection.DisposeDropDowns(replacedItems);
+			replacedItems = new ToolStripItem[0];
+			if (Strip != null)
+				ToolsCollection.DisposeDropDowns(Strip.Items);
 		}
 
 		internal void SaveFloatingPlace()

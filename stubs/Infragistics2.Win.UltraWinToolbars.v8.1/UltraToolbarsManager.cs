@@ -218,6 +218,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void RemoveToolbarStrip(UltraToolbar toolbar)
 		{
 			toolbar.Strip?.Parent?.Controls.Remove(toolbar.Strip);
+			toolbar.DisposeDropDowns();
 			toolbar.FloatingForm?.Dispose();
 			toolbar.FloatingForm = null;
 			toolbar.Strip = null;
