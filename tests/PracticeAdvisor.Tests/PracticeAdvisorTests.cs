@@ -4,7 +4,6 @@ using System.Data;
 using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Rallato.Persist;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -24,8 +23,7 @@ namespace RptPracticeDiagnostic.Tests
     /// </summary>
     public class AdvisorFixture : IDisposable
     {
-        private const string General = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
-        private readonly object oldCommon;
+        private readonly string oldCommon = RegFuncs.GetAppSettingsString("General", "CommonPath", null);
         public readonly int Id = new Random().Next(100000, 900000);
         public string Provider => "A" + Id;
         public readonly DatabaseData Data;
@@ -39,11 +37,7 @@ namespace RptPracticeDiagnostic.Tests
 
         public AdvisorFixture()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
-            {
-                oldCommon = key.GetValue("CommonPath");
-                key.SetValue("CommonPath", AppDomain.CurrentDomain.BaseDirectory);
-            }
+            RegFuncs.WriteAppSettings("General", "CommonPath", AppDomain.CurrentDomain.BaseDirectory);
             DateTime firstOfMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             string today = DateTime.Today.ToString("yyyy-MM-dd"), lastMonth = firstOfMonth.AddMonths(-1).AddDays(9).ToString("yyyy-MM-dd");
             oldOccTypes = RegFuncs.GetInfString("PRAC_DIAGNOSTIC", "OCCTYPES", "");
@@ -98,10 +92,7 @@ namespace RptPracticeDiagnostic.Tests
         {
             Data.ClearMemory();
             RegFuncs.WriteInfString("PRAC_DIAGNOSTIC", "OCCTYPES", oldOccTypes);
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
-            {
-                if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
-            }
+            if (oldCommon == null) RegFuncs.DeleteRegistryObject("General", "CommonPath"); else RegFuncs.WriteAppSettings("General", "CommonPath", oldCommon);
             Sql("DELETE FROM admin.inspayment_view WHERE paymentid = ?", Id + 4);
             Sql("DELETE FROM admin.fullproclog WHERE procid BETWEEN ? AND ?", Id, Id + 3);
             Sql("DELETE FROM admin.patient WHERE patid = ?", Id);

@@ -1,6 +1,6 @@
 using System;
 using System.Reflection;
-using Microsoft.Win32;
+using Rallato.Shared.Nondb;
 using Xunit;
 
 namespace RptAdvisor.Tests
@@ -11,24 +11,16 @@ namespace RptAdvisor.Tests
     /// </summary>
     public class RptAdvisorTests : IDisposable
     {
-        private const string General = @"Software\Pelnero Dental Systems, Inc.\Pelnero\General";
-        private readonly object oldCommon;
+        private readonly string oldCommon = RegFuncs.GetAppSettingsString("General", "CommonPath", null);
 
         public RptAdvisorTests()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
-            {
-                oldCommon = key.GetValue("CommonPath");
-                key.SetValue("CommonPath", AppDomain.CurrentDomain.BaseDirectory);
-            }
+            RegFuncs.WriteAppSettings("General", "CommonPath", AppDomain.CurrentDomain.BaseDirectory);
         }
 
         public void Dispose()
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(General))
-            {
-                if (oldCommon == null) key.DeleteValue("CommonPath", false); else key.SetValue("CommonPath", oldCommon);
-            }
+            if (oldCommon == null) RegFuncs.DeleteRegistryObject("General", "CommonPath"); else RegFuncs.WriteAppSettings("General", "CommonPath", oldCommon);
         }
 
         /// <summary>
