@@ -359,10 +359,10 @@ namespace Rallato.Shared.Legacy
             // The string becomes UTF-8 bytes, and the array is encrypted in place by the native
             // call.
             var dataArray = Encoding.UTF8.GetBytes(data);
-            // The length passed is the number of characters, not the number of bytes. The two
-            // match only for ASCII text. For example, "abc" gives 3 bytes for 3 characters, while
-            // a two-byte UTF-8 character makes the array one byte longer than the count.
-            RALLATO_AuditEncrypt(dataArray, (uint)data.Length);
+            // The length passed is the number of bytes, not the number of characters. For
+            // example, "abc" gives 3 bytes, while a two-byte UTF-8 character adds one more byte
+            // than its character count, and every byte is encrypted.
+            RALLATO_AuditEncrypt(dataArray, (uint)dataArray.Length);
             // Each byte is reinterpreted as signed, so values above 127 become negative. For
             // example, 200 becomes -56.
             return Array.ConvertAll<byte, sbyte>(dataArray, (b) => { return (sbyte)b; });
