@@ -47,12 +47,11 @@ namespace Rallato.Shared.Legacy
 
 			// compute changed data and generate Changed event
 			ERRChangedReason rrcr = ERRChangedReason.Undefined;
-			// A change of referral type is reported with the ReferralIdChanged bit, not
-			// ReferralTypeChanged.
+			// A change of referral type is reported with the ReferralTypeChanged bit.
 			if( refType != (int)m_referralType )
 			{
 				m_referralType = (EProviderReferralType) refType;
-				rrcr |= ERRChangedReason.ReferralIdChanged;
+				rrcr |= ERRChangedReason.ReferralTypeChanged;
 			}
 			if( refId != m_referralId )
 			{
@@ -118,9 +117,9 @@ namespace Rallato.Shared.Legacy
 				if( m_refIdType != value )
 				{
 					m_refIdType = value;
-					// This setter reports ReferralTypeChanged, not ReferralIdTypeChanged, so
-					// listeners cannot tell it apart from a referral type change.
-					OnRelatedReferralChanged(new RelatedReferralEventArgs(ERRChangedReason.ReferralTypeChanged));
+					// This setter reports ReferralIdTypeChanged, so listeners can tell it apart
+					// from a referral type change.
+					OnRelatedReferralChanged(new RelatedReferralEventArgs(ERRChangedReason.ReferralIdTypeChanged));
 				}
 			}
 		}
@@ -156,10 +155,11 @@ namespace Rallato.Shared.Legacy
 		{
 			m_referralType = EProviderReferralType.Undefined;
 			m_referralId = 0; 
-			// Clear sets the id type to None, while a new instance starts at Undefined, and the
-			// provider text is left as it was.
-			m_refIdType = EReferralIdNumberType.None;
+			// Clear sets the id type to Invalid, as a new instance starts, and empties the
+			// provider text.
+			m_refIdType = EReferralIdNumberType.Invalid;
 			m_refIdNumber = string.Empty;
+			m_refProvText = string.Empty;
 
 			// generate ui changed event
 			OnRelatedReferralChanged(new RelatedReferralEventArgs(ERRChangedReason.ReferralInfoCleared));

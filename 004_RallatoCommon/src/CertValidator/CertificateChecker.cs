@@ -97,10 +97,18 @@ namespace CertValidator
             public bool IsValid()
             {
                 // The signature covers the UTF-8 bytes of Content exactly as stored, before the
-                // second decode. Null Content, or a Signature that is not Base64, throws instead
-                // of returning false.
+                // second decode. Null Content throws; a missing Signature, or one that is not
+                // Base64, returns false.
                 var dataBytes = System.Text.Encoding.UTF8.GetBytes(Content);
-                var signatureBytes = Convert.FromBase64String(Signature);
+                byte[] signatureBytes;
+                try
+                {
+                    signatureBytes = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return CertEncryptionHelper.VerifyData(dataBytes, signatureBytes);
             }
         }

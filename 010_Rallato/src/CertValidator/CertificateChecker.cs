@@ -105,9 +105,17 @@ namespace CertValidator
             public bool IsValid()
             {
                 // The signature covers the exact UTF-8 bytes of Content, so any reformatting of
-                // Content invalidates it. A Signature that is not Base64 makes this throw.
+                // Content invalidates it. A Signature that is not Base64 makes this return false.
                 byte[] dataToVerify = Encoding.UTF8.GetBytes(this.Content);
-                byte[] signature = Convert.FromBase64String(this.Signature);
+                byte[] signature;
+                try
+                {
+                    signature = Convert.FromBase64String(this.Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(dataToVerify, signature);
             }

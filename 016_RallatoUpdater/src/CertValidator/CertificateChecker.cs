@@ -322,7 +322,15 @@ namespace CertValidator
             public bool IsValid()
             {
                 var contentBytes = System.Text.Encoding.UTF8.GetBytes(Content);
-                var signatureBytes = System.Convert.FromBase64String(Signature);
+                byte[] signatureBytes;
+                try
+                {
+                    signatureBytes = System.Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return CertEncryptionHelper.VerifyData(contentBytes, signatureBytes);
             }
         }

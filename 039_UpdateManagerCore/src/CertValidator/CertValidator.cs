@@ -349,13 +349,21 @@ namespace CertValidator
 
             /// <summary>
             /// The RSA signature covers the UTF-8 bytes of Content exactly as stored, so
-            /// re-serializing Content breaks it. A null Content or Signature, or bad Base64, throws
-            /// instead of returning false.
+            /// re-serializing Content breaks it. A null Content throws; a null Signature, or bad
+            /// Base64, returns false.
             /// </summary>
             public bool IsValid()
             {
                 byte[] data = Encoding.UTF8.GetBytes(Content);
-                byte[] signatureBytes = Convert.FromBase64String(Signature);
+                byte[] signatureBytes;
+                try
+                {
+                    signatureBytes = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return CertEncryptionHelper.VerifyData(data, signatureBytes);
             }
         }

@@ -67,12 +67,20 @@ namespace CertValidator
             /// <summary>
             /// The signature covers the UTF-8 bytes of Content exactly as stored, so any
             /// reformatting of that string breaks verification. A Signature that is not Base64
-            /// throws here.
+            /// returns false.
             /// </summary>
             public bool IsValid()
             {
                 byte[] dataToVerify = System.Text.Encoding.UTF8.GetBytes(Content);
-                byte[] signature = Convert.FromBase64String(Signature);
+                byte[] signature;
+                try
+                {
+                    signature = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(dataToVerify, signature);
             }

@@ -101,12 +101,20 @@ internal static class CertificateChecker
 
         /// <summary>
         /// The signature covers the UTF-8 bytes of Content exactly as stored. A Signature that is
-        /// not base64 throws FormatException.
+        /// not base64 returns false.
         /// </summary>
         public bool IsValid()
         {
             var contentBytes = Encoding.UTF8.GetBytes(this.Content);
-            var sigBytes = Convert.FromBase64String(this.Signature);
+            byte[] sigBytes;
+            try
+            {
+                sigBytes = Convert.FromBase64String(this.Signature);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
             var valid = CertEncryptionHelper.VerifyData(contentBytes, sigBytes);
             return valid;
         }

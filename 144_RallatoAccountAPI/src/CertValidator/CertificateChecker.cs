@@ -118,13 +118,21 @@ namespace CertValidator
 
             /// <summary>
             /// The signature covers the UTF-8 bytes of Content exactly as stored, so any
-            /// reformatting of Content breaks verification. A null Content or Signature, or a
-            /// Signature that is not base64, throws here.
+            /// reformatting of Content breaks verification. A null Content throws here; a null
+            /// Signature, or one that is not base64, returns false.
             /// </summary>
             public bool IsValid()
             {
                 byte[] content = Encoding.UTF8.GetBytes(Content);
-                byte[] signature = Convert.FromBase64String(Signature);
+                byte[] signature;
+                try
+                {
+                    signature = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(content, signature);
             }

@@ -91,7 +91,15 @@ namespace CertValidator
             public bool IsValid()
             {
                 var data = Encoding.UTF8.GetBytes(Content);
-                var binarySig = Convert.FromBase64String(Signature);
+                byte[] binarySig;
+                try
+                {
+                    binarySig = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 var valid = CertEncryptionHelper.VerifyData(data, binarySig);
                 return valid;
             }

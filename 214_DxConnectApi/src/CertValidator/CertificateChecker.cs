@@ -268,7 +268,15 @@ namespace CertValidator
             public bool IsValid()
             {
                 byte[] data = System.Text.Encoding.UTF8.GetBytes(Content);
-                byte[] sig = Convert.FromBase64String(Signature); 
+                byte[] sig;
+                try
+                {
+                    sig = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return CertEncryptionHelper.VerifyData(data, sig);
             }
         }

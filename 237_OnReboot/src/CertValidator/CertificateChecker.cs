@@ -121,9 +121,16 @@ namespace CertValidator
             public bool IsValid()
             {
                 var dataToVerify = Encoding.UTF8.GetBytes(Content);
-                // Throws FormatException on a bad Base64 or null signature; callers catch it
-                // higher up.
-                var signature = Convert.FromBase64String(Signature);
+                // A bad Base64 or null signature returns false.
+                byte[] signature;
+                try
+                {
+                    signature = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(dataToVerify, signature);
             }

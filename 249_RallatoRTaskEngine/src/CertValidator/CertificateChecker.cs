@@ -356,12 +356,20 @@ namespace CertValidator
 
             /// <summary>
             /// The signature covers the UTF-8 bytes of Content exactly as stored, before decoding.
-            /// A null Content or Signature throws here.
+            /// A null Content throws here; a missing Signature, or one that is not Base64, returns false.
             /// </summary>
             public bool IsValid()
             {
                 var contentBytes = System.Text.Encoding.UTF8.GetBytes(Content);
-                var sigBytes = Convert.FromBase64String(Signature);
+                byte[] sigBytes;
+                try
+                {
+                    sigBytes = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(contentBytes, sigBytes);
             }
