@@ -26,7 +26,7 @@ namespace Rallato.RTask.Engine.Managers
         /// <returns></returns>
         public bool ExecuteTheTask()
         {
-            // This is never set to true, so callers always get false even when the task finishes.
+            // Set to true only when the task runs to completion without an exception.
             bool results = false;
             try
             {
@@ -39,6 +39,7 @@ namespace Rallato.RTask.Engine.Managers
                     _timer.Start();
                     _hiddenTemplateRecord.GetTaskTemplateInstance().ProcessTask(LogInfo, CheckPulse);
                     _timer.Stop();
+                    results = true;
                     DateTime endTime = DateTime.Now;
                     // The log is always recorded as successful here, because only exceptions show
                     // a failure.
