@@ -601,9 +601,9 @@ namespace Rallato.RTask.Engine.Managers
 			}
 			catch (Exception e)
 			{
-				Console.WriteLine("Couldn't verify the user rights defaulting to true : " + e.Message);
-				// When rights cannot be checked the task is allowed to proceed.
-				return true;
+				Console.WriteLine("Couldn't verify the user rights defaulting to false : " + e.Message);
+				// When rights cannot be checked the task is not allowed to proceed.
+				return false;
 			}
 		}
 
