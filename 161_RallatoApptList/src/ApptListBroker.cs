@@ -1098,7 +1098,7 @@ namespace Rallato.ApptList
         private void Timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             TimedOut = true;
-            throw new TimeoutException("Task became unresponsive and was terminated.");
+            _timer.Stop();
         }
 
         protected void CheckPulse()

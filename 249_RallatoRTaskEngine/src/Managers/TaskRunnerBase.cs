@@ -101,7 +101,7 @@ namespace Rallato.RTask.Engine.Managers
             // setup to timeout
             TimedOut = true;
             // This handler runs on the timer's callback thread, not the task's thread.
-            throw new TimeoutException("Task became unresponsive and was terminated.");
+            _timer.Stop();
         }
     }
 }
