@@ -174,6 +174,7 @@ namespace ElveNia
             PopulateTree();
             TbContents.Text = @"";
             TbFileName.Text = @"";
+            BtnChangeFormat.Enabled = false;
         }
 
         private static string DecryptString(string inputStr, string key)
