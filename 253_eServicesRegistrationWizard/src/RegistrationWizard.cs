@@ -208,7 +208,7 @@ namespace eServicesRegistrationWizard {
                 List<ProviderRecord> pTemp = new List<ProviderRecord>();
                 foreach (DataGridViewRow row in dgProviders.Rows) {
                     foreach (ProviderRecord p in Providers) {
-                        if (Convert.ToBoolean(row.Cells[0].Value)) {
+                        if (Convert.ToBoolean(row.Cells[0].Value) && !pTemp.Contains(p) && row.Cells["Prov_ID"].Value.ToString() == ("" + p.ProviderNumber)) {
                             if (row.Cells["TINSSN"].Value.ToString() == p.AdaId || row.Cells["TINSSN"].Value.ToString() == p.SSN) {
                                 pTemp.Add(p);
                             }
@@ -695,22 +695,22 @@ namespace eServicesRegistrationWizard {
             RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Pelnero");
             if (rk != null) {
                 PelneroInstall = true;
-                rk = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Pelnero\General");
-                dPath = (String)rk.GetValue("EXEPATH");
+                rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Pelnero\General");
+                dPath = (rk != null) ? (String)rk.GetValue("EXEPATH") : null;
             }
             else {
                 rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Enterprise Pelnero");
                 if (rk != null) {
                     PelneroInstall = true;
-                    rk = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Pelnero\General");
-                    dPath = (String)rk.GetValue("EXEPATH");
+                    rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Pelnero Dental Systems, Inc.\Pelnero\General");
+                    dPath = (rk != null) ? (String)rk.GetValue("EXEPATH") : null;
                 }
                 else {
                     rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Easy Dental Systems, Inc.\Easy Dental");
                     if (rk != null) {
                         PelneroInstall = false;
-                        rk = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Easy Dental Systems, Inc.\Easy Dental\General");
-                        dPath = (String)rk.GetValue("EXEPATH");
+                        rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Easy Dental Systems, Inc.\Easy Dental\General");
+                        dPath = (rk != null) ? (String)rk.GetValue("EXEPATH") : null;
                     }
                 }
             }

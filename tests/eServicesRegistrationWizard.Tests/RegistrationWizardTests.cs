@@ -1,11 +1,15 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using eServicesRegistrationWizard;
+using eServicesRegistrationWizard.AutoReg;
 using Microsoft.Win32;
+using Rallato.Persist.Core;
 using Xunit;
 
 /// <summary>
@@ -92,6 +96,41 @@ public class RegistrationWizardTests : IDisposable
             string ini = File.ReadAllText(Path.Combine(_exePath, "QuickBill", "QuickBill.ini"));
             Assert.Contains("UserID=" + Find<Label>(wizard, "lblQBUName").Text, ini);
             Assert.StartsWith("QB004321", Find<Label>(wizard, "lblQBUName").Text);
+        }
+    }
+
+    [Fact]
+    public void OnlyTheCheckedOneOfTwoProvidersSharingATaxIdIsSent()
+    {
+        using (Connection con = Manager.GetNewConnection())
+            con.ExecuteSQLNonQuery("INSERT INTO admin.provider_view (provid, provnum, lastname, firstname, adaregistrationid, ssn, provclass, inactive) " +
+                "VALUES ('TST1', 'TST1', 'One', 'Ann', '931234567', '', 0, false), ('TST2', 'TST2', 'Two', 'Bob', '931234567', '', 0, false)");
+        try
+        {
+            using (RegistrationWizard wizard = new RegistrationWizard())
+            {
+                wizard.Show();
+                Application.DoEvents();
+                Find<TextBox>(wizard, "txtName").Text = "Pat Tester";
+                Find<TextBox>(wizard, "txtCustomerID").Text = "4322";
+                Next(wizard);
+                foreach (string box in new[] { "txtPracticeName", "txtAddress1", "txtCity", "txtState", "txtZipCode", "txtPhone" })
+                    if (Find<TextBox>(wizard, box).Text == "") Find<TextBox>(wizard, box).Text = box == "txtState" ? "OR" : "x";
+                Next(wizard);
+                foreach (DataGridViewRow row in Find<DataGridView>(wizard, "dgProviders").Rows)
+                    row.Cells[0].Value = row.Cells["Prov_ID"].Value.ToString() == "TST1" ? 1 : 0;
+                Next(wizard);
+                Find<RadioButton>(wizard, "rbtnAccept").Checked = true;
+                Next(wizard);                                   // existing billing, submitted
+
+                Provider[] sent = (Provider[])typeof(RegistrationWizard).GetField("providers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
+                Assert.Equal(new[] { "TST1" }, sent.Select(p => p.site_ID_Nbr));
+            }
+        }
+        finally
+        {
+            using (Connection con = Manager.GetNewConnection())
+                con.ExecuteSQLNonQuery("DELETE FROM admin.provider_view WHERE provid IN ('TST1', 'TST2')");
         }
     }
 }
