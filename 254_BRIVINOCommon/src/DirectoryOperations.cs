@@ -39,9 +39,9 @@ namespace BRIVINO.Common
                     DirectoryInfo[] srcDirs = src.GetDirectories();
                     foreach (DirectoryInfo subdir in srcDirs)
                     {
-                        // The result of the recursive call is ignored, so a failed subfolder does
-                        // not make this call return false.
-                        CopyDirectory(subdir.FullName, Path.Combine(dest.FullName, subdir.Name), overwrite);
+                        // A failed subfolder makes this call return false.
+                        if (!CopyDirectory(subdir.FullName, Path.Combine(dest.FullName, subdir.Name), overwrite))
+                            return false;
                     }
 
                     return true;

@@ -58,5 +58,15 @@ namespace BRIVINO.Common.Tests
             Assert.Equal("new", File.ReadAllText(Path.Combine(target, "plugins", "a.dll")));
             Assert.False(DirectoryOperations.CopyDirectory(Path.Combine(source, "none"), target, true));
         }
+
+        [Fact]
+        public void ASubfolderThatCannotBeCopiedFailsTheWholeCopy()
+        {
+            string source = NewFolder(), target = NewFolder();
+            Directory.CreateDirectory(Path.Combine(source, "plugins"));
+            File.WriteAllText(Path.Combine(source, "plugins", "a.dll"), "new");
+            File.WriteAllText(Path.Combine(target, "plugins"), "a file stands where the subfolder goes");
+            Assert.False(DirectoryOperations.CopyDirectory(source, target, true));
+        }
     }
 }
