@@ -335,6 +335,14 @@ namespace ReportManager.PAImportUtility.ViewModels
             catch (Exception ex)
             {
                 _log.Error("Unknown error ", ex);
+
+                _timer?.Stop();
+                _optionsProvider.SetOptionValue(OptionKey.PAHistoryImportStatus,
+                    EnumHelper.ToInt32(PAImportStatus.Canceled));
+
+                _progressData.LogItems.Add(string.Empty);
+                _progressData.LogItems.Add("PA history import failed: " + ex.Message);
+                _progressData.IsFinished = true;
             }
         }
 
