@@ -67,6 +67,7 @@ namespace Rallato.PatPict
                 if (!m_selectedPatient.IsValid)
                 {
                     m_patPictureDlg.Close();
+                    return;
                 }
                 //update patient picture to new patient. No need to re-instantiate a new dlg
                 if (m_patPictureDlg != null)
