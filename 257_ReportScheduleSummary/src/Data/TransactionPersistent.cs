@@ -39,7 +39,7 @@ namespace Report.ScheduleSummary.Data
 			ReportOptionsData options = @params[0] as ReportOptionsData;
 			// @params[1] holds the adjustment definition ids; a null value makes Any() throw, so
 			// pass an empty sequence instead.
-			IEnumerable<int> adjustments = @params[1] as IEnumerable<int>;
+			IEnumerable<int> adjustments = @params[1] as IEnumerable<int> ?? Enumerable.Empty<int>();
 
 			return new Tuple<string, object[]>(BuildTransactionFilter(options, adjustments), BuildTransactionParams(options, adjustments));
 		}
