@@ -186,10 +186,9 @@ namespace VALDETIA.OD.Sync.Core
 
                         if (odPat != null && @case.PatientAppointmentDate != null)
                         {
-                            // The appointment date is converted to UTC before the day is taken,
-                            // but AptDateTime is compared as stored. A case date near midnight can
-                            // therefore match the neighbouring day.
-                            var apptDate = @case.PatientAppointmentDate.Value.ToUniversalTime().Date;
+                            // The day is taken from the appointment date as given and compared
+                            // with AptDateTime as stored.
+                            var apptDate = @case.PatientAppointmentDate.Value.Date;
                             var appts = Appointments
                                 .GetForPeriodList(apptDate, apptDate)
                                 .Where(a => a.PatNum == odPat.PatNum &&
@@ -269,7 +268,7 @@ namespace VALDETIA.OD.Sync.Core
                         // filled in from the date.
                         if (odPat != null && odCase.AptNum == 0 && @case.PatientAppointmentDate != null)
                         {
-                            var apptDate = @case.PatientAppointmentDate.Value.ToUniversalTime().Date;
+                            var apptDate = @case.PatientAppointmentDate.Value.Date;
                             var appts = Appointments
                                 .GetForPeriodList(apptDate, apptDate)
                                 .Where(a => a.PatNum == odPat.PatNum &&

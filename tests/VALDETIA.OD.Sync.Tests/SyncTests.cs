@@ -7,9 +7,10 @@ public class SyncTests
 {
     private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
 
-    private static (int Code, string Out, string Err) Run(string file, string args)
+    private static (int Code, string Out, string Err) Run(string file, string args, string timeZone = null)
     {
         var start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        if (timeZone != null) start.EnvironmentVariables["TZ"] = timeZone;
         using (var p = Process.Start(start))
         {
             var err = p.StandardError.ReadToEndAsync();
@@ -19,8 +20,8 @@ public class SyncTests
         }
     }
 
-    private static (int Code, string Out, string Err) Sync(string args) =>
-        Run("mono", $"\"{Path.Combine(Bin, "VALDETIA.OD.Sync.exe")}\" {args}");
+    private static (int Code, string Out, string Err) Sync(string args, string timeZone = null) =>
+        Run("mono", $"\"{Path.Combine(Bin, "VALDETIA.OD.Sync.exe")}\" {args}", timeZone);
 
     private static string Sql(string sql) => Run("mariadb", $"-N opendental -e \"{sql}\"").Out.Trim();
 
@@ -55,6 +56,10 @@ public class SyncTests
                 Assert.Equal(0, Sync("--import-case " + Case("48")).Code);
                 Assert.Equal("1 Crown (32), Bridge", Sql("SELECT COUNT(*), MAX(Instructions) FROM labcase WHERE PatNum = 9011").Replace('\t', ' '));
                 Assert.Contains("Unknown lab 9041", Sync("--import-case " + Json("{\"id\":1,\"lab_id\":9041}")).Err);
+                // A date-only appointment date is that day, also where the practice is ahead of UTC.
+                Sql("DELETE FROM appointment WHERE PatNum = 9011; INSERT INTO appointment (PatNum, AptDateTime) VALUES (9011, '2024-06-03 09:30')");
+                Assert.Equal(0, Sync("--import-case " + Json("{\"id\":1,\"lab_id\":9040,\"patient\":{\"pm_id\":\"9011\"},\"patient_appointment_date\":\"2024-06-03\",\"provider_id\":1}"), "Europe/Berlin").Code);
+                Assert.Equal("1", Sql("SELECT COUNT(*) FROM labcase l JOIN appointment a ON a.AptNum = l.AptNum WHERE l.PatNum = 9011"));
             }
             finally
             {
