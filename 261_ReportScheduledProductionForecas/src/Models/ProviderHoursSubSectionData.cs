@@ -44,7 +44,7 @@ namespace Report.ScheduledProductionForecast.Models
             // hours.
             double num = providerSchedule.Sum(kv => (kv.Key >= startRange && kv.Key <= endRange) ? kv.Value : 0.0) / 60.0;
             IEnumerable<Appointment> filteredAppointments = from a in appointments
-                                                            where a.Date >= startRange && a.Date <= endDate
+                                                            where a.Date >= startRange && a.Date <= endRange
                                                             select a;
             double num2 = filteredAppointments.GetMinutes(includeDoubleTime) / 60.0;
             double num3 = num - num2;
