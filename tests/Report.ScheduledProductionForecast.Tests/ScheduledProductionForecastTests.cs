@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
+using Report.Common.Models;
 using Report.Common.ReportBase;
 using Report.Common.Services;
 using Report.ScheduledProductionForecast;
@@ -70,6 +72,20 @@ namespace Report.ScheduledProductionForecast.Tests
                     Clean();
                 }
             }
+        }
+
+        [Fact]
+        public void PracticeAmountPerAppointmentIsTheTotalOverAllAppointments()
+        {
+            // One appointment of 900 and three of 100: 1,200 over four appointments is 300, not 900 + 100.
+            var day = new DateTime(2030, 3, 4);
+            var schedule = new Dictionary<DateTime, int> { [day] = 480 };
+            ProviderData Provider(string id, params decimal[] amounts) => new ProviderData(id, false, 4, day, day, day,
+                amounts.Select(a => new Appointment { Date = day, Length = 30, Amount = a }).ToList(), schedule, new Dictionary<DateTime, GoalVarianceAmount>(), false);
+
+            var practice = new ProviderData(4, day, day, schedule, new[] { Provider("A", 900m), Provider("B", 100m, 100m, 100m) });
+
+            Assert.Equal(300m.ToString("C"), practice.Main.ScheduledAmountPerAppointment);
         }
     }
 }

@@ -94,9 +94,9 @@ namespace Report.ScheduledProductionForecast.Models
 			var variancePerDayValue = scheduledAmountPerDayValue - goalAmountPerDayValue;
 			var scheduledPercentOfGoalPerDayValue = Divide(scheduledAmountPerDayValue, goalAmountPerDayValue);
 			var numberOfScheduledAppointments = providersData.Sum(p => p.Main.NumberOfScheduledAppointmentsValue);
-			// Per-appointment amounts are summed across providers rather than recomputed from the
-			// totals.
-			var scheduledAmountPerAppointmentValue = providersData.Sum(p => p.Main.ScheduledAmountPerAppointmentValue);
+			// Per-appointment amount is recomputed from the practice totals rather than summed
+			// across providers.
+			var scheduledAmountPerAppointmentValue = Divide(scheduledAmountValue, numberOfScheduledAppointments);
 
 			WorkingDaysForAppointmentsValue = workingDaysForAppointmentsValue;
 			ScheduledAmountValue = scheduledAmountValue;
