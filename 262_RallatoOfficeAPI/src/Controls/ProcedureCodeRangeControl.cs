@@ -107,6 +107,9 @@ namespace Rallato.Office.API.Controls
             if (_fromCueTextBox.Text == string.Empty) return;
             if (_toCueTextBox.Text == string.Empty) return;
 
+            // A box still being typed into is left alone until it loses focus.
+            if (((Control)sender).Focused) return;
+
             // Uses a culture-sensitive string comparison, so order follows text rules, not numeric
             // code value.
             if (string.Compare(_fromCueTextBox.Text, _toCueTextBox.Text) <= 0) return;
@@ -155,6 +158,7 @@ namespace Rallato.Office.API.Controls
             this._toCueTextBox.Size = new System.Drawing.Size(62, 20);
             this._toCueTextBox.TabIndex = 13;
             this._toCueTextBox.TextChanged += new System.EventHandler(this.CueTextBox_TextChanged);
+            this._toCueTextBox.LostFocus += new System.EventHandler(this.CueTextBox_TextChanged);
             // 
             // label2
             // 
@@ -182,6 +186,7 @@ namespace Rallato.Office.API.Controls
             this._fromCueTextBox.Size = new System.Drawing.Size(62, 20);
             this._fromCueTextBox.TabIndex = 0;
             this._fromCueTextBox.TextChanged += new System.EventHandler(this.CueTextBox_TextChanged);
+            this._fromCueTextBox.LostFocus += new System.EventHandler(this.CueTextBox_TextChanged);
             // 
             // label1
             // 
