@@ -74,9 +74,8 @@ namespace Rallato.Office.API.InactivateProvider.Actions
 
         protected virtual bool ShouldReplaceDefaultInsuranceClaimProvider(OptionKey optionKey, Provider provider)
         {
-            // Only a primary provider is replaced; for any other provider the options are left
-            // unchanged even when they match.
-            if (provider.IsPrimary && _infOptionsProvider.GetOptionValue(optionKey, string.Empty) == provider.Id)
+            // The option is replaced whenever it names the provider, whether primary or not.
+            if (_infOptionsProvider.GetOptionValue(optionKey, string.Empty) == provider.Id)
             {
                 return true;
             }
