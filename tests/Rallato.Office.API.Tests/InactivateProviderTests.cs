@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Rallato.Common;
+using Rallato.Common.Progress;
 using Rallato.Office.API.InactivateProvider;
+using Rallato.Office.API.InactivateProvider.Actions;
+using Rallato.Office.API.InactivateProvider.Models;
+using Rallato.PORep.Practice;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
 using Xunit;
@@ -70,6 +76,62 @@ namespace Rallato.Office.API.Tests
                 {
                     Clean();
                     OfficeReportsTests.RemoveReportsSince(connection, lastReport);
+                }
+            }
+        }
+
+        // The practice's options kept in memory, behind the suite's own option layer.
+        class MemoryOptions : Rallato.OptionProvider.Services.OptionsProviderService
+        {
+            readonly Dictionary<string, string> values = new Dictionary<string, string>();
+            protected override string GetOptionValue(string optionsection, string optionkey, string defaultValue) => values.TryGetValue(optionkey, out var value) ? value : defaultValue;
+            protected override bool SetOptionValue(string optionsection, string optionkey, string value) { values[optionkey] = value; return true; }
+        }
+
+        class ClaimProviderStep : ReplaceDefaultInsuranceClaimProviderCommand
+        {
+            public ClaimProviderStep(IOptionsProviderService options) : base(null, null, null, options) { }
+            public bool Replace(OptionKey key, Provider provider, Provider replacement) => ReplaceDefaultInsuranceClaimProvider(key, provider, replacement);
+        }
+
+        [Fact]
+        public void ASecondaryProviderNamedAsDefaultClaimProviderIsReplaced()
+        {
+            Provider Secondary(string id) => new Provider(new ProviderRecord { ProviderId = id, Type = (EResourceType)EProviderType.SecondaryProvider });
+            var options = new MemoryOptions();
+            options.SetOptionValue(OptionKey.DefaultClaimRenderingProviderID, "H262");
+
+            Assert.True(new ClaimProviderStep(options).Replace(OptionKey.DefaultClaimRenderingProviderID, Secondary("H262"), Secondary("K262")));
+            Assert.Equal("K262", options.GetOptionValue(OptionKey.DefaultClaimRenderingProviderID, string.Empty));
+        }
+
+        [Fact]
+        public void AnAppointmentWithAShortCustomStatusIsLoadedForTheProvider()
+        {
+            const string provider = "S262";
+            const int appointment = 990262, status = 226;
+            using (var connection = Manager.GetNewConnection())
+            {
+                void Sql(string text, params object[] values) =>
+                    connection.ExecuteSQLNonQuery(text, values.Select((v, i) => new SPParamTuple("@p" + i, v)).ToArray());
+                void Clean()
+                {
+                    Sql("DELETE FROM admin.appt WHERE apptid = ?", appointment);
+                    Sql("DELETE FROM admin.fulldef WHERE deftype = 7 AND defid = ?", status);
+                }
+                Clean();
+                try
+                {
+                    // A custom appointment status (RsStatus definition) whose description is under ten characters.
+                    Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (7, ?, '^Here')", status);
+                    Sql("INSERT INTO admin.appt (apptid, provid, status, apptdate, timehr, timemin, apptlen, timeblock) VALUES (?, ?, ?, CURRENT_DATE, 9, 0, 30, 1)", appointment, provider, status);
+
+                    var loaded = new Rallato.Office.API.InactivateProvider.Data.AppointmentRepository(connection).LoadByProviderId(provider).Single();
+                    Assert.Equal("Here", loaded.StatusString);
+                }
+                finally
+                {
+                    Clean();
                 }
             }
         }

@@ -99,9 +99,9 @@ namespace Rallato.Office.API.InactivateProvider.Data
                     // row is found, the result is an empty string.
                     if (statusRecord.Load<DefRsStatusRecord>(record.Status, this.Connection))
                     {
-                        // The description is cut to 10 characters. Substring throws when the
-                        // description is shorter than that.
-                        status = statusRecord.DisplayDescription.Substring(0, 10);
+                        // The description is cut to 10 characters. A shorter description is
+                        // kept whole.
+                        status = statusRecord.DisplayDescription.Substring(0, Math.Min(10, statusRecord.DisplayDescription.Length));
                     }
 
                     break;
