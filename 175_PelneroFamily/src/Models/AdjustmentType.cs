@@ -31,13 +31,13 @@ namespace Pelnero.Family.Models
         public string Description
         {
             get { return _description; }
-            // The setter puts the sign in front, so the getter then returns the signed text,
-            // unlike right after construction.
+            // The setter puts the sign in front of the stored text only, so the getter returns
+            // the text without its sign, as right after construction.
             set
             {
                 string prefix = IsChargeType ? "+" : "-";
-                _description = prefix + value;
-                Record.Description = _description;
+                _description = value;
+                Record.Description = prefix + value;
             }
         }
 

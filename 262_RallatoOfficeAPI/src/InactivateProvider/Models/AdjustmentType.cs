@@ -45,8 +45,8 @@ namespace Rallato.Office.API.InactivateProvider.Models
                 // The sign is put back on write, so Record.Description always begins with + or -,
                 // depending on IsChargeType at the moment of the set.
                 var symbol = IsChargeType ? "+" : "-";
-                _description = symbol + value;
-                Record.Description = _description;
+                _description = value;
+                Record.Description = symbol + value;
             }
         }
 
