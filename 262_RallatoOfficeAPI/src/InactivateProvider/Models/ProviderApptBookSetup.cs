@@ -157,6 +157,8 @@ namespace Rallato.Office.API.InactivateProvider.Models
             }
 
             this.RscData = ret;
+            this._providerApptBookSetupMapped = false;
+            this._aliases = null;
         }
 
         /// <summary>
