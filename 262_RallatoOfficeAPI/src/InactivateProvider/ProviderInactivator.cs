@@ -140,10 +140,9 @@ namespace Rallato.Office.API.InactivateProvider
 
         public void Inactivate()
         {
-            // Blocks until the async run ends. If this is called on a thread with a UI
-            // synchronization context, the continuation captured by ConfigureAwait(true) can
-            // deadlock.
-            this.InactivateAsync().Wait();
+            // Blocks until the async run ends. The run starts on a pool thread, so neither its
+            // continuation nor the worker's Send calls need the blocked calling thread.
+            Task.Run(() => this.InactivateAsync()).Wait();
         }
 
         public async Task InactivateAsync()
@@ -416,8 +415,9 @@ namespace Rallato.Office.API.InactivateProvider
                     _currentCommandIdx++;
                     CurrentStepNameAware = command as IStepNameAware;
                  
-                    // Wait(token) only stops waiting. On cancel the command can keep running while
-                    // the finally block rolls back and ends the session.
+                    // Waits for the command to finish even on cancel, so the finally block never
+                    // rolls back or ends the session while a command is still running. A cancel
+                    // that came meanwhile then ends the run, even after the last command.
                     Task.Run(() =>
                             {
                                 if (command.CanExecute(Context))
@@ -425,7 +425,8 @@ namespace Rallato.Office.API.InactivateProvider
                                     command.Execute(Context);
                                 }
                             })
-                        .Wait(cancellationToken);
+                        .Wait();
+                    cancellationToken.ThrowIfCancellationRequested();
 
                     // The index is 1-based after the increment. For example, with 17 commands the
                     // last report is 17/17.
