@@ -95,9 +95,8 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Presenters
 
             InactivateProviderViewModel viewModel = View.SummaryInactivateView.DataContext as InactivateProviderViewModel;
             // The confirmation runs only while a run can still be cancelled, has not hit its hard
-            // timeout, and the status carries no warning. viewModel is dereferenced before its
-            // null test.
-            if (!hasWarning && !viewModel.IsTimeoutState && viewModel != null && viewModel.CanCancel)
+            // timeout, and the status carries no warning.
+            if (!hasWarning && viewModel != null && !viewModel.IsTimeoutState && viewModel.CanCancel)
             {
                 // The run is paused while the user answers and resumed if they decline, which
                 // keeps the wizard open.
