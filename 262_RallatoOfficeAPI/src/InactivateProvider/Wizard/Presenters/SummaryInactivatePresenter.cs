@@ -194,6 +194,7 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Presenters
 
             try
             {
+                UnsubscribeInactivator();
                 SubscribeInactivator();
                 // ConfigureAwait(true) resumes on the UI thread, so the view model is set directly
                 // afterwards.
