@@ -55,20 +55,21 @@ namespace Rallato.Office.API.InactivateProvider.Wizard.Views
 
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // A change of id only needs the placeholders refilled.
+            // A change of id needs the template rebuilt, because formatting fills the placeholders in place.
             if (e.PropertyName == nameof(InactivateProviderViewModel.Provider) ||
                 e.PropertyName == nameof(InactivateProviderViewModel.ReplacementProvider) ||
                 e.PropertyName == nameof(InactivateProviderViewModel.ReplacementAdministrativeContact) ||
                 e.PropertyName == nameof(InactivateProviderViewModel.ReplacementHipaaOfficer))
             {
-                FormatActionsText();
+                InitializeView();
             }
 
             // These flags add or remove whole lines, so the template must be rebuilt before it is
             // formatted again.
             if (e.PropertyName == nameof(InactivateProviderViewModel.ShouldUpdateAdministrativeContact) ||
                 e.PropertyName == nameof(InactivateProviderViewModel.ShouldUpdateHipaaOfficer) ||
-                e.PropertyName == nameof(InactivateProviderViewModel.ShouldUpdatePostDatedCheques))
+                e.PropertyName == nameof(InactivateProviderViewModel.ShouldUpdatePostDatedCheques) ||
+                e.PropertyName == nameof(InactivateProviderViewModel.ShouldTransferBalances))
             {
                 InitializeView();
             }
