@@ -136,10 +136,10 @@ namespace Rallato.Office.API.Managers
                 }
                 serializer.Serialize(xmltw, theData, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
 
-                // The buffer is read before Close, so output still held by the writer may be
-                // missing, and any unused tail bytes are included.
-                serializedData = stream.GetBuffer();
+                // The writer is closed first so all output is flushed, and only the written
+                // bytes are copied.
                 xmltw.Close();
+                serializedData = stream.ToArray();
             }
             catch (Exception ex)
             {
