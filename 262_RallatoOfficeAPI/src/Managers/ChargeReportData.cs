@@ -63,9 +63,9 @@ namespace Rallato.Office.API.Managers
                         }
                         serializer.Serialize(xmltw, this, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
 
-                        // GetBuffer can include unused bytes past the XML end, and it is taken
-                        // before the writer is closed.
-                        serializedData = stream.GetBuffer();
+                        // Flush the writer so the stream holds the whole XML, then copy only the written bytes.
+                        xmltw.Flush();
+                        serializedData = stream.ToArray();
                         xmltw.Close();
                     }
                 }
