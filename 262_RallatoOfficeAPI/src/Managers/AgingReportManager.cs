@@ -196,9 +196,9 @@ namespace Rallato.Office.API.Managers
                     }
                     serializer.Serialize(xmltw, theData, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
 
-                    // GetBuffer returns the whole internal buffer, which can hold unused zero
-                    // bytes after the XML; the length of the returned array is not the XML length.
-                    serializedData = stream.GetBuffer();
+                    // ToArray returns only the bytes written, without the unused part of the
+                    // internal buffer.
+                    serializedData = stream.ToArray();
                 }
             }
             catch (Exception ex)

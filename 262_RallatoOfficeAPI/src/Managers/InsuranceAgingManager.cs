@@ -291,9 +291,9 @@ namespace Rallato.Office.API.Managers
                     xmlWriter.Settings.NamespaceHandling = NamespaceHandling.OmitDuplicates;
                 }
                 serializer.Serialize(xmlWriter, theData, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
-                // GetBuffer returns the whole internal buffer, which can be longer than the
-                // written XML and end in zero bytes.
-                serializedData = ms.GetBuffer();
+                // ToArray returns only the bytes written, without the unused part of the
+                // internal buffer.
+                serializedData = ms.ToArray();
                 xmlWriter.Close();
             }
             catch (Exception ex)
