@@ -116,9 +116,9 @@ namespace Rallato.Office.API.Managers
                             writer.Settings.NamespaceHandling = NamespaceHandling.OmitDuplicates;
                         }
                         serializer.Serialize(writer, this, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
-                        // GetBuffer returns the whole internal buffer, which can be longer than
-                        // the written XML and padded with zero bytes.
-                        m_buf = stream.GetBuffer();
+                        // ToArray returns only the bytes written, without the buffer's spare space.
+                        writer.Flush();
+                        m_buf = stream.ToArray();
                         writer.Close();
                     }
                 }
