@@ -88,10 +88,9 @@ namespace Rallato.ApptBook.API
                         //and the namespace does not duplicate values.
                         formatter.Serialize(xnlWriter, this, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
 
-                        // GetBuffer returns the whole backing array, so it can hold trailing zero
-                        // bytes after the XML, and the XML may not yet be flushed from the writer
-                        // at this point.
-                        serializeData = tempStream.GetBuffer();
+                        // ToArray returns only the bytes written, without the unused part of the
+                        // internal buffer.
+                        serializeData = tempStream.ToArray();
                         //This will close the io object tempStream
                         xnlWriter.Close();
                     }

@@ -108,8 +108,8 @@ namespace Rallato.Office.API.Managers
 		}
 
 		/// <summary>
-		/// Same output shape as the report settings; the returned buffer may carry trailing zero
-		/// bytes past the XML.
+		/// Same output shape as the report settings; the returned buffer holds only the written
+		/// XML bytes.
 		/// </summary>
 		public static byte[] SerializePurgeExportedFileData(PurgeExportedFilesData theData)
 		{
@@ -129,7 +129,8 @@ namespace Rallato.Office.API.Managers
 				}
 
 				serializer.Serialize(writer, theData, new XmlSerializerNamespaces(new[] { XmlQualifiedName.Empty }));
-				m_buf = stream.GetBuffer();
+				writer.Flush();
+				m_buf = stream.ToArray();
 				writer.Close();
 			}
 			catch (Exception ey)
