@@ -289,7 +289,7 @@ namespace Rallato.Office.API.Managers
             {
                 // Text before the first '<' is dropped. When there is no '<', the whole buffer is
                 // kept and the deserializer rejects it.
-                byte[] appRuntrimmedBuf = new byte[serializeData.Length];
+                byte[] appRuntrimmedBuf;
 
                 int startMarker = 0;
                 byte desiredValue = (byte)'<';
@@ -299,6 +299,7 @@ namespace Rallato.Office.API.Managers
                     startMarker = 0;
                 }
                 int count = (serializeData.Length - startMarker);
+                appRuntrimmedBuf = new byte[count];
                 Array.Copy(serializeData, startMarker, appRuntrimmedBuf, 0, count);
 
                 using (MemoryStream sourceStream = new MemoryStream(appRuntrimmedBuf))
@@ -335,9 +336,9 @@ namespace Rallato.Office.API.Managers
                 }
                 xmlStream.Serialize(writer, serializeMe,
                                         new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
-                // GetBuffer returns the stream's whole internal array, which can have unused zero
-                // bytes after the XML.
-                rv = memoryStream.GetBuffer();
+                // ToArray returns only the bytes written to the stream.
+                writer.Flush();
+                rv = memoryStream.ToArray();
                 writer.Close();
             }
             catch (Exception exp)
