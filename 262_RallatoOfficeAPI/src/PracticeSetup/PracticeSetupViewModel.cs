@@ -201,6 +201,8 @@ namespace Rallato.Office.API.PracticeSetup
                     NotifyPropertyChanged("SelectedProvider");
                     NotifyPropertyChanged("ProviderIsSelected");
                     NotifyPropertyChanged("EnableProviderEdit");
+                    NotifyPropertyChanged("EnableSetupProvider");
+                    NotifyPropertyChanged("EnableScheduleProvider");
                 }
             }
         }
