@@ -54,5 +54,26 @@ namespace Rallato.Office.API.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AppointmentReasonWithoutACodeIsPassedOver()
+        {
+            const byte reasonId = 98;
+            using (var connection = Manager.GetNewConnection())
+            {
+                connection.ExecuteSQLNonQuery("DELETE FROM admin.fulldef WHERE deftype = 5 AND defid = ?", new SPParamTuple("@p0", reasonId));
+                try
+                {
+                    connection.ExecuteSQLNonQuery("INSERT INTO admin.fulldef (deftype, defid, descript, adacode) VALUES (5, ?, 'Walk-in', '')", new SPParamTuple("@p0", reasonId));
+
+                    // No reason has a removed code: nothing to replace, and no dialog.
+                    Assert.True(ApptReasonProcedureCodeReplacementDialog.Launch((System.Windows.Forms.IWin32Window)null, new LogBoxSource().AsLogger()));
+                }
+                finally
+                {
+                    connection.ExecuteSQLNonQuery("DELETE FROM admin.fulldef WHERE deftype = 5 AND defid = ?", new SPParamTuple("@p0", reasonId));
+                }
+            }
+        }
     }
 }

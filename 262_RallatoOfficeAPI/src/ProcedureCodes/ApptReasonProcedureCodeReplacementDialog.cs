@@ -31,7 +31,7 @@ namespace Rallato.Office.API.ProcedureCodes
 
             var unitOfWork = new ProcedureCodesUnitOfWork();
             // Only reasons whose code is deprecated need a replacement.
-            var apptReasons = unitOfWork.ApptReasons.LoadAll().Where(r => r.Code.IsDeprecated);
+            var apptReasons = unitOfWork.ApptReasons.LoadAll().Where(r => r?.Code != null && r.Code.IsDeprecated);
             // Nothing to replace counts as success, and no dialog is shown.
             if (!apptReasons.Any())
             {
