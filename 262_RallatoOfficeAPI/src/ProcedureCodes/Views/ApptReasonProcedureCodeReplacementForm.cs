@@ -161,9 +161,9 @@ namespace Rallato.Office.API.ProcedureCodes.Views
             // The header box counts as fully checked when the number of ticked rows equals the
             // number of rows that have replacement codes. With 4 rows of which 3 have
             // replacements, ticking those 3 gives Checked and ticking 1 gives Indeterminate.
-            // Reasons and SelectedReasons are null-propagated, so a null Objects collection would
-            // throw here.
-            var updateAll = this.Reasons.Count( c => c.HasReplacementCodes ) == this.SelectedReasons.Count();
+            // Reasons and SelectedReasons are null-propagated, so a null Objects collection counts
+            // as zero rows here.
+            var updateAll = ( this.Reasons?.Count( c => c.HasReplacementCodes ) ?? 0 ) == ( this.SelectedReasons?.Count() ?? 0 );
 
             // Indeterminate applies only when something is ticked but the counts differ; no ticks
             // at all falls through to Unchecked unless no row has replacements, in which case 0 ==
