@@ -108,6 +108,29 @@ namespace Rallato.Office.API.Tests
         }
 
         [Fact]
+        public void ReopenedDaysheetTaskKeepsEachPayTypeOnce()
+        {
+            string saved = Rallato.Shared.Nondb.RegFuncs.GetAppSettingsString("REPORT", "PayTypesSelected", "");
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("REPORT", "PayTypesSelected", "2^3");
+            try
+            {
+                var manager = new DaysheetManager();
+                PressWhenShown<Rallato.Controls.Office.Forms.Daysheet>("btnOK");
+                Assert.True(manager.GetRunSettingsString(null, out byte[] settings, out string line));
+                // Editing the saved task opens the dialog on its settings.
+                PressWhenShown<Rallato.Controls.Office.Forms.Daysheet>("btnOK");
+                Assert.True(manager.GetRunSettingsString(settings, out settings, out line));
+
+                var data = (DaysheetManager)new System.Xml.Serialization.XmlSerializer(typeof(DaysheetManager)).Deserialize(new System.IO.MemoryStream(settings));
+                Assert.Equal(new byte[] { 2, 3 }, data.ArrSelList);
+            }
+            finally
+            {
+                Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("REPORT", "PayTypesSelected", saved);
+            }
+        }
+
+        [Fact]
         public void AgingTaskQueuesTheAgingReport()
         {
             var manager = new AgingReportManager();

@@ -524,10 +524,8 @@ namespace Rallato.Controls.Office.Forms
         // adding the default xsi and xsd namespace attributes to the root element.
         xmlSerializer.Serialize(xmlTextWriter, _daysheetManager, new XmlSerializerNamespaces(new XmlQualifiedName[] { XmlQualifiedName.Empty }));
 
-        // GetBuffer returns the whole internal buffer, which can be longer than the written data,
-        // so the returned array may carry trailing zero bytes past the XML; ToArray would return
-        // only the written length.
-        results = memoryStream.GetBuffer();
+        // ToArray returns only the written length, so the array holds the XML and nothing past it.
+        results = memoryStream.ToArray();
         xmlTextWriter.Close();
       }
       catch (Exception ex)
@@ -579,9 +577,10 @@ namespace Rallato.Controls.Office.Forms
     /// <param name="daysheetManager"></param>
     private static void SetReportOptions(DaysheetManager DaysheetManager)
     {
-      // The manager's lists are added to and never cleared here, so each call appends the stored
-      // pay types again.
+      // The manager's lists are cleared first, so each call holds only the stored pay types.
       DaysheetManager.SelPayTypes = 0;
+      DaysheetManager.ArrSelList.Clear();
+      DaysheetManager.ArrSelListOverflow.Clear();
 
       //programmer did not provide a DaySheet date format 
       string DaySheetDefault_DefaultValue = "0";
