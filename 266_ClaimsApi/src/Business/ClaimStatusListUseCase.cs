@@ -111,7 +111,7 @@ namespace ClaimsApi.Business
                 infoDto = new ClaimStatusNoteInfoDto { wasSuccessful = false };
             }
 
-            CheckCloseConnection(transactionWasInsideaTransaction, result, connection);
+            CheckCloseConnection(transactionWasInsideaTransaction, infoDto.wasSuccessful, connection);
             return infoDto;
         }
 
@@ -223,6 +223,7 @@ namespace ClaimsApi.Business
                 || (!DateTime.MinValue.Equals(newSentDate) && newSentDate < currentClaimData.DateOfNewestProc)
                 || newSentDate > DateTime.Today)
             {
+                CheckCloseConnection(transactionWasInsideaTransaction, false, connection);
                 return new ClaimStatusNoteInfoDto { wasSuccessful = false };
             }
             // The create date may not fall after the sent date. When the claim date is later than
