@@ -28,8 +28,8 @@ namespace ClaimsApi.Business
         }
 
         /// <summary>
-        /// Every save opens its own connection and transaction. On any failure the error is logged
-        /// and rolled back and not rethrown, so the caller never hears of it.
+        /// Every save opens its own connection and transaction. On any failure the error is logged,
+        /// rolled back and rethrown to the caller.
         /// </summary>
         internal void SaveNote(int noteId, string note, int linkId)
         {
@@ -57,6 +57,7 @@ namespace ClaimsApi.Business
             {
                 log?.Error("Error editing the claim status note", ex);
                 connection.Rollback();
+                throw;
             }
             finally
             {
