@@ -27,7 +27,7 @@ public class ClaimsFixture : IDisposable
         Sql("INSERT INTO admin.esuserinfo (userid, usertype, username, password) VALUES (?, 3, 'office', 'pw')", c);
         Sql("INSERT INTO admin.address (addrid, street1, city, state, zipcode, country) VALUES (?, '12 Elm St', 'Salem', 'OR', '97301', 'US')", c);
         Sql("INSERT INTO admin.patient (patid, lastname, firstname, birthdate, addrid, gender, guarid, priminsuredid, provid1, priminsrel) VALUES (?, 'Ortega', 'Maria', '1980-04-02', ?, 2, ?, ?, 'T266', 1)", c, c, c, c);
-        Sql("INSERT INTO admin.inscarrier (insid, insconame, groupnum, payerid, street1, city, state, zipcode, feesched) VALUES (?, 'Delta Dental', 'G-1', 'DD1', '1 Main', 'Portland', 'OR', '97204', 1)", c);
+        Sql("INSERT INTO admin.inscarrier (insid, insconame, groupnum, payerid, street1, city, state, zipcode, feesched, sourceofpayment) VALUES (?, 'Delta Dental', 'G-1', 'DD1', '1 Main', 'Portland', 'OR', '97204', 1, 'CI')", c);
         Sql("INSERT INTO admin.insured (insuredid, insplanid, inspartyid, idnum) VALUES (?, ?, ?, 'MO998877')", c, c, c);
         Sql("INSERT INTO admin.provider_view (uniquerscid, provid, provtype, firstname, lastname, nationalinsplanid, adaregistrationid, street1, city, state, zipcode, phone, specialty, feesched) VALUES (?, 'T266', 1, 'Alan', 'Reyes', '1234567893', '93-1234567', '40 Court St', 'Salem', 'OR', '97301', '5035550142', 66, 1)", c);
         Sql("INSERT INTO admin.fulldef (deftype, defid, descript) VALUES (25, 66, '1223G0001X')");

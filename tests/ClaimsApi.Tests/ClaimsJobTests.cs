@@ -108,6 +108,34 @@ public class ClaimsJobTests : IClassFixture<ClaimsFixture>
     }
 
     [Fact]
+    public void RejectsTheClaimForAMissingPlanCityEvenWithoutAGroupPlanName()
+    {
+        var dto = (PelneroClaimDto)new FillClaimDtoUseCase().Execute(new List<IClaimAndAttachmentId> { new ClaimAndAttachmentId(db.ClaimId, EClaimAttachType.ClaimAndAttachment, "ECSFORM") }).Claims.Single();
+        dto.Payer.GrpPlanName = "";
+        Assert.Equal(ValidationState.Warning, new ValidatePelneroClaim(dto).TheValidationState);
+        dto.Payer.PayerAddress.CityName = "";
+        var claim = new ValidatePelneroClaim(dto);
+        Assert.Equal(ValidationState.Rejected, claim.TheValidationState);
+        Assert.False(claim.SubmitClaim);
+    }
+
+    [Fact]
+    public void LoadsEveryAdjustmentRowOfTheClaim()
+    {
+        db.Sql("INSERT INTO admin.claimadjreason (claimid, claimadjgroup, claimadjreason, claimadjamount, itemizedflag) VALUES (?, '0', '45', 20, 0), (?, '4', '2', 15.5, 0)", db.ClaimId, db.ClaimId);
+        try
+        {
+            var adjustments = new Claim2Dao().LoadAdjustments(db.ClaimId, new ConnectionDao().Get());
+            Assert.Equal(new[] { "45", "2" }, adjustments.Select(a => a.Item2));
+            Assert.Equal(15.5m, adjustments[1].Item3);
+        }
+        finally
+        {
+            db.Sql("DELETE FROM admin.claimadjreason WHERE claimid = ?", db.ClaimId);
+        }
+    }
+
+    [Fact]
     public void SavesAndAcknowledgesAKnownClaimStatusAndLeavesAnUnknownOneUnacknowledged()
     {
         string Message(string status, string ack) =>

@@ -770,8 +770,8 @@ namespace ClaimsApi.Business
         /// This is the overall rating, checked in a fixed order: providers, patient and subscriber,
         /// claim, then insurance. The first Rejected from any group ends the evaluation. Earlier
         /// Warnings only turn an Accepted insurance result into Warning, and a Warning from
-        /// insurance is returned as is. Each group stops at its own first failing check, so a later
-        /// check in the same group is never reached once an earlier one fails. Every read
+        /// insurance is returned as is. Each group stops at its own first rejecting check, and
+        /// otherwise at its first warning, so a warning never hides a later rejection. Every read
         /// recomputes everything, including the procedure validator calls.
         /// </summary>
         public ValidationState TheValidationState
@@ -834,7 +834,7 @@ namespace ClaimsApi.Business
         public bool ShowErrorMessages => !string.IsNullOrEmpty(RemainingRejectionText);
 
         /// <summary>
-        /// The insurance checks stop at the first failure. A missing payer id, group number or any
+        /// The insurance checks stop at the first rejection. A missing payer id, group number or any
         /// plan address part, or an empty filing indicator, rejects the claim. Group name,
         /// other-insurance gaps and unmet attachments only warn.
         /// </summary>
@@ -854,7 +854,7 @@ namespace ClaimsApi.Business
 
             if (!IsInsGroupNameValid)
             {
-                return ValidationState.Warning;
+                returnValue = ValidationState.Warning;
             }
 
             if (!IsInsPlanCityValid)
@@ -1290,7 +1290,7 @@ namespace ClaimsApi.Business
 
         private bool IsMedicalFacilityCityValid => !string.IsNullOrEmpty(MedicalFacilityCity);
 
-        private string MedicalFacilityCity => pelneroClaimDto.ServiceFacilityInformation.ServiceFacilityAddress.CityName;
+        private string MedicalFacilityCity => pelneroClaimDto.ServiceFacilityInformation.ServiceFacilityAddress?.CityName;
 
         private bool IsMedicalFacilityStateValid => !string.IsNullOrEmpty(MedicalFacilityState);
 
