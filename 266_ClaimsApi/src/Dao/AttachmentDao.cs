@@ -13,6 +13,7 @@ namespace ClaimsApi.Dao
     public class AttachmentDao : IAttachmentDao
     {
         private static AttachmentBroker _broker;
+        private static readonly object _brokerLock = new object();
 
         public int GetAttachmentCount(int claimId, IConnection connection)
         {
@@ -22,13 +23,16 @@ namespace ClaimsApi.Dao
 
         public List<UploadAttachmentData> LoadAttachments(int claimId, IConnection connection)
         {
-            // A new broker is built only when there is none yet or the target claim differs.
-            if (_broker == null || _broker.TargetId != claimId)
+            lock (_brokerLock)
             {
-                _broker = new AttachmentBroker(ElectronicAttachmentTarget.Claim, claimId);
+                // A new broker is built only when there is none yet or the target claim differs.
+                if (_broker == null || _broker.TargetId != claimId)
+                {
+                    _broker = new AttachmentBroker(ElectronicAttachmentTarget.Claim, claimId);
+                }
+                _broker.GetAttachmentSources();
+                return _broker.GetAttachmentDataForUpload(connection);
             }
-            _broker.GetAttachmentSources();
-            return _broker.GetAttachmentDataForUpload(connection);
         }
     }
 }
