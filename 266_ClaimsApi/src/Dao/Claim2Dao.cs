@@ -101,9 +101,12 @@ namespace ClaimsApi.Dao
             var queryResult = connection.ExecuteSQLQuerySelect($"select claimadjgroup, claimadjreason, claimadjamount, itemizedflag from admin.ClaimAdjReason where claimid = {claimId} ORDER BY claimAdjGroup");
 
 
-            if (queryResult != null && queryResult.Count >= 4)
+            if (queryResult != null)
             {
-                result.Add(Tuple.Create(Convert.ToInt32(queryResult[0]), Convert.ToString(queryResult[1]), Convert.ToDecimal(queryResult[2]), Convert.ToInt32(queryResult[3])));
+                foreach (List<object> row in queryResult)
+                {
+                    result.Add(Tuple.Create(Convert.ToInt32(row[0]), Convert.ToString(row[1]), Convert.ToDecimal(row[2]), Convert.ToInt32(row[3])));
+                }
             }
             return result;
         }
