@@ -397,8 +397,8 @@ namespace ClaimsApi.Dao.ClaimStatus
         /// <returns>True if the delete was successful</returns>
         public bool DeleteClaimStatusLinkAndNote(int linkId, IConnection connection)
         {
-            // Starts true and is never set false, so the finally block always commits when it
-            // opened the connection, even after a caught error.
+            // Starts true and is set false when an error is caught, so the finally block rolls
+            // back instead of committing when it opened the connection.
             var wasSuccessful = true;
             var noteId = 0;
 
@@ -426,7 +426,8 @@ namespace ClaimsApi.Dao.ClaimStatus
             }
             catch (Exception e)
             {
-                Console.WriteLine("Error Deleting the ClaimStatus and Note: " + e.Message);
+                log?.Error($"Error Deleting the ClaimStatus and Note: {e.Message} - {e.InnerException}");
+                wasSuccessful = false;
             }
             finally
             {
