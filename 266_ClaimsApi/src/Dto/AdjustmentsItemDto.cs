@@ -73,7 +73,7 @@ namespace ClaimsApi.Dto
 
         /// <summary>
         /// Fills the first slot whose amount is zero and returns its 1-based number for slots 1 to
-        /// 4. Slots 5 and 6 are filled but return -1, the same as when all six slots are taken and
+        /// 6. Returns -1 when all six slots are taken and
         /// nothing is stored.
         /// </summary>
         public int AddAdjustment(int groupCd, string reason, decimal amount, int flag, int quantity)
@@ -120,12 +120,12 @@ namespace ClaimsApi.Dto
                     this.Amount5 = (double)amount;
                     this.ReasonCd5 = reason.Trim();
                     this.Quantity5 = quantity;
-                    break;
+                    return 5;
                 case 5:
                     this.Amount6 = (double)amount;
                     this.ReasonCd6 = reason.Trim();
                     this.Quantity6 = quantity;
-                    break;
+                    return 6;
             }
             return -1;
         }
