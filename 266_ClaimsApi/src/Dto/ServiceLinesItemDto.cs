@@ -119,9 +119,20 @@ namespace ClaimsApi.Dto
             copyServiceLinesItem.ProcedureCount = this.ProcedureCount;
             // Shares the same modifier list instance as the source.
             copyServiceLinesItem.ProcedureModifiers = this.ProcedureModifiers;
-            // Both this RenderingProvider and the target's must be non-null, because the
-            // constructor does not create one.
-            this.RenderingProvider.CopyTo(copyServiceLinesItem.RenderingProvider);
+            // The constructor does not create a RenderingProvider, so the target gets one here
+            // when needed; a line without a provider leaves the target without one.
+            if (this.RenderingProvider == null)
+            {
+                copyServiceLinesItem.RenderingProvider = null;
+            }
+            else
+            {
+                if (copyServiceLinesItem.RenderingProvider == null)
+                {
+                    copyServiceLinesItem.RenderingProvider = new ProviderDto();
+                }
+                this.RenderingProvider.CopyTo(copyServiceLinesItem.RenderingProvider);
+            }
             copyServiceLinesItem.ReplacementDate = this.ReplacementDate;
             copyServiceLinesItem.ServiceDate = this.ServiceDate;
             copyServiceLinesItem.TaxAmount = this.TaxAmount;
