@@ -136,6 +136,11 @@ namespace Rallato.Chart.Engine2D
 				components.Dispose();
 			}
 
+			if (disposing)
+			{
+				ChartAppearance.AppearanceChanged -= new ChartAppearanceEventHandler(ChartAppearance_AppearanceChanged);
+			}
+
 			base.Dispose( disposing );
 		}
 
@@ -1275,8 +1280,8 @@ namespace Rallato.Chart.Engine2D
 			_CurrentPaintOptions.FillBackground = false;
 			_CurrentPaintOptions.NumberColor = Color.Black;
 			_CurrentPaintOptions.DrawNumberCircles = true;
-			// This switches every tooth to the monochrome set, and the switch persists after the
-			// metafile is returned.
+			// This switches every tooth to the monochrome set while the metafile is drawn. The
+			// configured set is applied again afterwards.
 			SetTeethImageSet( EToothSets.Outline );
 
 			g.Clear(Color.White);
@@ -1286,6 +1291,7 @@ namespace Rallato.Chart.Engine2D
 
 			// Erase existing change
 			_CurrentPaintOptions = _CurrentPaintOptionsBackup;
+			SetTeethImageSet( ChartAppearance.TeethSet );
 
 
 			return mf;

@@ -228,6 +228,7 @@ namespace Rallato.Chart.Engine3D
                 // The world is marked inactive before the components are disposed, so rendering
                 // stops before the device goes away.
                 gWorld.IsActive = false;
+                gWorld.DetachAppearance();
                 if (components != null)
                 {
                     components.Dispose();

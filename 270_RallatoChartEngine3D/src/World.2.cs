@@ -399,10 +399,15 @@ namespace Rallato.Chart.Engine3D
             m_rotationRestored = new ArrayList();
             m_toothPositions = new ArrayList();
 
-            // This is a static event, so it keeps a reference to this World and keeps it alive
-            // until the handler is removed. Creating many World instances adds one handler for
-            // each.
+            // This is a static event, so it keeps a reference to this World until
+            // DetachAppearance removes the handler when the host control is disposed.
             Rallato.Shared.Settings.Chart.ChartAppearance.AppearanceChanged +=
+                new Rallato.Shared.Settings.Chart.ChartAppearanceEventHandler(ChartAppearance_AppearanceChanged);
+        }
+
+        internal void DetachAppearance()
+        {
+            Rallato.Shared.Settings.Chart.ChartAppearance.AppearanceChanged -=
                 new Rallato.Shared.Settings.Chart.ChartAppearanceEventHandler(ChartAppearance_AppearanceChanged);
         }
 

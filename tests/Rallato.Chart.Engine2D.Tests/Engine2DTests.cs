@@ -234,5 +234,45 @@ namespace Rallato.Chart.Engine2D.Tests
                 File.Delete(gray);
             }
         }
+
+        [Fact]
+        public void DrawsATranslucentSurfaceOnceOverTheTooth()
+        {
+            PaintRecord(5, (int)EPaint2DPaintTypeFlags.FilledSurface, (int)EPaint2DSurfMaskFlags.OcculsalMask, Polygon(-25, 20, 25, 20, 25, 120, -25, 120));
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "UseTransparentSolid", 1);
+            var mouth = new ChartMouthFilter();
+            try
+            {
+                using (var chart = new Chart { Size = new Size(800, 400), Mouth = mouth })
+                {
+                    Point inside = chart.At(3, 0, 70);
+                    Color under = Render(chart).GetPixel(inside.X, inside.Y);
+                    mouth[EToothPosition.Position3].PaintCodes = new[]
+                    {
+                        new PaintInformation { PaintType = EPaintType.PaintStainCold, ChartStatus = EChartStatus.TreatmentPlanB, Occulsal = true }
+                    };
+                    mouth.OnInfoChanged(EInfoChangedReason.profile);
+
+                    // Solid fills are drawn at the default alpha of 50, blended once over the tooth.
+                    Color plan = ChartAppearance.TreatmentPlanColor;
+                    Func<int, int, int> once = (b, p) => b + (p - b) * 50 / 255;
+                    Assert.True(Near(Color.FromArgb(once(under.R, plan.R), once(under.G, plan.G), once(under.B, plan.B)), Render(chart).GetPixel(inside.X, inside.Y)));
+                }
+            }
+            finally
+            {
+                Rallato.Shared.Nondb.RegFuncs.WriteAppSettings("Chart", "UseTransparentSolid", 0);
+            }
+        }
+
+        [Fact]
+        public void KeepsTheChosenToothSetOnScreenAfterAMetafileForPrinting()
+        {
+            using (var chart = new Chart { Size = new Size(800, 400) })
+            {
+                chart.PaintToMetafile(new Size(400, 200)).Dispose();
+                Assert.Equal("Shaded", chart.Tooth(1).TeethSet.Name());
+            }
+        }
     }
 }
