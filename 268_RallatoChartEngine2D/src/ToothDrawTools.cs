@@ -304,8 +304,6 @@ namespace Rallato.Chart.Engine2D
         }
         else
           treatment.Draw(_graphics);
-
-        treatment.Draw(_graphics);
       }
 
       // Restore original Matrix
