@@ -31,7 +31,7 @@ namespace Brivino.Gui.Mvvm
                 return;
             }
 
-            invoker.ExecuteOrInvoke( () => PropertyChanged.Invoke( this, new PropertyChangedEventArgs( propertyName ) ) );
+            invoker.ExecuteOrInvoke( () => { var handler = PropertyChanged; if ( handler != null ) handler.Invoke( this, new PropertyChangedEventArgs( propertyName ) ); } );
         }
     }
 }

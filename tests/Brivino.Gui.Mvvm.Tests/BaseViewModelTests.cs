@@ -11,6 +11,12 @@ public class BaseViewModelTests
         public void ExecuteOrInvoke(Action method) { Calls++; method(); }
     }
 
+    class DeferringInvoker : IInvoker
+    {
+        public Action Pending;
+        public void ExecuteOrInvoke(Action method) { Pending = method; }
+    }
+
     [Fact]
     public void NotifiesListenersThroughTheInvokerAndSkipsItWithNone()
     {
@@ -24,5 +30,18 @@ public class BaseViewModelTests
         vm.NotifyPropertyChanged("Total");
         Assert.Equal(1, invoker.Calls);
         Assert.Equal(new[] { "Total" }, names);
+    }
+
+    [Fact]
+    public void DropsADeferredNotificationWhoseListenerLeftBeforeItRan()
+    {
+        var invoker = new DeferringInvoker();
+        var vm = new BaseViewModel(invoker);
+        System.ComponentModel.PropertyChangedEventHandler listener = (s, e) => { };
+        vm.PropertyChanged += listener;
+        vm.NotifyPropertyChanged("Total");
+        vm.PropertyChanged -= listener;
+
+        Assert.Null(Record.Exception(() => invoker.Pending()));
     }
 }
