@@ -107,7 +107,7 @@ namespace Rallato.Chart.Engine3D
             saveMouseX = e.X;
             saveMouseY = e.Y;
 
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
             {
                 internaldragging = true;
                 internalvectorDown = ScreenToVector(e.X, e.Y);
@@ -117,7 +117,7 @@ namespace Rallato.Chart.Engine3D
 
 		private void OnContainerMouseUp(object sender, MouseEventArgs e)
 		{
-			if (e.Button == MouseButtons.Left)
+			if (e.Button == MouseButtons.Left || e.Button == MouseButtons.Right)
 			{
 				internaldragging = false;
 			}
@@ -201,11 +201,11 @@ namespace Rallato.Chart.Engine3D
 			*/
 		
 			m_angle = (float)Math.Sqrt(t.X*t.X + t.Y*t.Y + t.Z*t.Z);
-			float tt = 0;
+			float tt = m_angle / (2.0f * m_TballRadius);
 		
-			if (tt >= 1.0)
+			if (tt > 1.0)
 				tt = 1.0f;
-			else
+			else if (tt < -1.0)
 				tt = -1.0f;
 		
 			m_angle = 2.0f * (float)Math.Asin(tt);
