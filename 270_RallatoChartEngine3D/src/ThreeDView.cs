@@ -64,10 +64,10 @@ namespace Rallato.Chart.Engine3D
 				t.AnimateTeeth(axis, rotation, index++);
 			}
 
-			// Unlike the static Render, this reads m_sceneGraph[1] without a Count check, so the
-			// scene graph must hold at least two entries whenever gums are on.
+			// As in the static Render, gums are animated only when a second scene-graph entry
+			// exists.
 			if(m_gumsOn)
-				if(((MeshGroup)m_sceneGraph[1]).m_group.Count > 0)
+				if(m_sceneGraph.Count > 1 && ((MeshGroup)m_sceneGraph[1]).m_group.Count > 0)
 					((MeshGroup)m_sceneGraph[1]).AnimateSoftTissue(axis, rotation, transparency);
 		}
 
