@@ -681,8 +681,7 @@ namespace Rallato.Chart.Engine3D
                                     // Numbers above NUM_PERM_TEETH are mapped on their own. This
                                     // mapping adds 2 or 8 after subtracting NUM_PERM_TEETH. Under
                                     // ActiveRegionChanged with MovedTeeth specifics, the same
-                                    // record numbers instead lose a fixed 31, so each path decides
-                                    // its own entries in m_toothPositions.
+                                    // record numbers are mapped the same way into m_toothPositions.
                                     if (toothNum > NUM_PERM_TEETH)
                                     {
                                         // The offset is chosen from the stored number before it is
@@ -2089,12 +2088,12 @@ namespace Rallato.Chart.Engine3D
 
                                                 if (placedTooth > NUM_PERM_TEETH)
                                                 {
-                                                    // Numbers above NUM_PERM_TEETH are moved down by a
-                                                    // fixed 31, so a record numbered 33 would write
-                                                    // m_toothPositions[2]. All other numbers are
-                                                    // 1-based, so 1 writes entry 0. This is not the
-                                                    // offset mapping used under the MovedTeeth reason.
-                                                    placedTooth -= 31;
+                                                    // Numbers above NUM_PERM_TEETH use the same offset
+                                                    // mapping as under the MovedTeeth reason. All other
+                                                    // numbers are 1-based, so 1 writes entry 0.
+                                                    int offset = (placedTooth > MANDIBLE_FACTOR) ? 8 : 2;
+                                                    placedTooth = placedTooth - NUM_PERM_TEETH;
+                                                    placedTooth += offset;
                                                 }
                                                 else
                                                 {
@@ -2426,10 +2425,11 @@ namespace Rallato.Chart.Engine3D
 
                                                 if (placedTooth > NUM_PERM_TEETH)
                                                 {
-                                                    // Same fixed shift of 31 as in the arch branch (33
-                                                    // would become 2); numbers up to NUM_PERM_TEETH drop
-                                                    // by one.
-                                                    placedTooth -= 31;
+                                                    // Same offset mapping as in the arch branch; numbers
+                                                    // up to NUM_PERM_TEETH drop by one.
+                                                    int offset = (placedTooth > MANDIBLE_FACTOR) ? 8 : 2;
+                                                    placedTooth = placedTooth - NUM_PERM_TEETH;
+                                                    placedTooth += offset;
                                                 }
                                                 else
                                                 {
