@@ -910,11 +910,12 @@ namespace Rallato.Chart.Engine3D
                 catch (System.Exception e)
                 {
                     // A failure after the device exists disposes it and leaves device null.
-                    // Control never reaches the outer catch, so no reference-device retry happens.
+                    // The exception is then passed on to the outer catch.
                     string exception = e.StackTrace;
                     System.Console.WriteLine(e.ToString());
                     device.Dispose();
                     device = null;
+                    throw;
                 }
             }
             catch
@@ -927,8 +928,10 @@ namespace Rallato.Chart.Engine3D
                     if (FindBestWindowedMode(false, true))
                     {
                         this.InitializeEnvironment();
+                        return;
                     }
                 }
+                throw;
             }				
 			
 			
