@@ -903,9 +903,9 @@ namespace Rallato.Chart.Engine3D
 						if(m_toothTypes == EToothView.Permanent || m_toothTypes == EToothView.Mixed)
 						{
 							// Bridge adornments are added only in permanent or mixed mode. The
-							// arch is chosen by comparing against MAXILLARY_MAX_NUM with <, while
-							// implants use <=.
-							if(InternalToothNum < MAXILLARY_MAX_NUM)
+							// arch is chosen by comparing against MAXILLARY_MAX_NUM with <=, as
+							// implants do.
+							if(InternalToothNum <= MAXILLARY_MAX_NUM)
 								AddToothAdornment(InternalToothNum, Etooth_Adornments.BRIDGE, device, Rallato.Chart.Engine3D.EArch.TOP, pis[0].ChartStatus);
 							else
 								AddToothAdornment(InternalToothNum, Etooth_Adornments.BRIDGE, device, Rallato.Chart.Engine3D.EArch.BOTTOM, pis[0].ChartStatus);
@@ -921,7 +921,7 @@ namespace Rallato.Chart.Engine3D
 						PaintInformation[] pis = dispt.PaintCodes;
 						if(m_toothTypes == EToothView.Permanent || m_toothTypes == EToothView.Mixed)
 						{
-							if(InternalToothNum < MAXILLARY_MAX_NUM)
+							if(InternalToothNum <= MAXILLARY_MAX_NUM)
 								AddToothAdornment(InternalToothNum, Etooth_Adornments.BRIDGE, device, Rallato.Chart.Engine3D.EArch.TOP, pis[0].ChartStatus);
 							else
 								AddToothAdornment(InternalToothNum, Etooth_Adornments.BRIDGE, device, Rallato.Chart.Engine3D.EArch.BOTTOM, pis[0].ChartStatus);
