@@ -38,6 +38,7 @@ namespace Automator.BRATAVEXConnector
         /// only exams with more than one placeholder, which are the ones reported as viewsets.
         /// </summary>
         private readonly Dictionary<int, List<BRATAVEXPlaceholder>> _bratavexPlaceholdersDictionary = new Dictionary<int, List<BRATAVEXPlaceholder>>();
+        private readonly object _placeholdersLock = new object();
 
         /// <summary>
         /// Each request gets its own snapshot of the patient and guids, so later changes to the
@@ -175,9 +176,12 @@ namespace Automator.BRATAVEXConnector
         {
             Logger.LogInfo("ClearPatient.");
             _patient = null;
-            _bratavexExamInfos = null;
+            lock (_placeholdersLock)
+            {
+                _bratavexExamInfos = null;
 
-            _bratavexPlaceholdersDictionary.Clear();
+                _bratavexPlaceholdersDictionary.Clear();
+            }
         }
 
         #region Metadata
@@ -209,7 +213,7 @@ namespace Automator.BRATAVEXConnector
 
             // A second cancel while one is already pending throws. Cancelling an idle worker is
             // accepted quietly.
-            if (_metadataWorker.CancellationPending)
+            if (_metadataWorker.IsBusy && _metadataWorker.CancellationPending)
             {
                 Logger.LogWarning("Metadata worker cancellation pending.");
                 throw new Exception("Metadata cancellation is already pending.");
@@ -248,7 +252,7 @@ namespace Automator.BRATAVEXConnector
         {
             Logger.LogInfo("CancelPreviewsRequest.");
 
-            if (_previewWorker.CancellationPending)
+            if (_previewWorker.IsBusy && _previewWorker.CancellationPending)
             {
                 Logger.LogWarning("Preview worker cancellation pending.");
                 throw new Exception("Preview cancellation is already pending.");
@@ -287,7 +291,7 @@ namespace Automator.BRATAVEXConnector
         {
             Logger.LogInfo("CancelDiagnosticRequest.");
 
-            if (_diagnosticWorker.CancellationPending)
+            if (_diagnosticWorker.IsBusy && _diagnosticWorker.CancellationPending)
             {
                 Logger.LogWarning("Diagnostic worker cancellation pending.");
                 throw new Exception("Diagnostic cancellation is already pending.");
@@ -454,14 +458,18 @@ namespace Automator.BRATAVEXConnector
             }
 
             Logger.LogInfo("Retrieving BRATAVEX exam list.");
-            _bratavexExamInfos = BRATAVEXReadAPI.BRATAVEX_GetExamList(bratavexPatientId);
+            var examInfos = BRATAVEXReadAPI.BRATAVEX_GetExamList(bratavexPatientId);
             // Cleared right after the new exam list is stored, so the placeholders always match
             // _bratavexExamInfos. ClearPatient clears it as well.
-            _bratavexPlaceholdersDictionary.Clear();
-
-            if (_bratavexExamInfos != null)
+            lock (_placeholdersLock)
             {
-                foreach (var info in _bratavexExamInfos)
+                _bratavexExamInfos = examInfos;
+                _bratavexPlaceholdersDictionary.Clear();
+            }
+
+            if (examInfos != null)
+            {
+                foreach (var info in examInfos)
                 {
                     if (_metadataWorker.CancellationPending)
                         break;
@@ -522,7 +530,10 @@ namespace Automator.BRATAVEXConnector
 
                             // Add throws when the exam id repeats within one exam list, and that
                             // exam is then reported as an error.
-                            _bratavexPlaceholdersDictionary.Add(info.ExamId, bratavexPlaceholders);
+                            lock (_placeholdersLock)
+                            {
+                                _bratavexPlaceholdersDictionary.Add(info.ExamId, bratavexPlaceholders);
+                            }
 
                             Logger.LogInfo(String.Format("Sending viewset metadata for exam: {0}", info.ExamId));
                             _metadataWorker.ReportProgress(0, viewsetMetadata);
@@ -656,7 +667,11 @@ namespace Automator.BRATAVEXConnector
                         // First throws when the exam is not in the last metadata result, and a
                         // null _bratavexExamInfos also throws. Either case is reported as a preview
                         // error for this guid only.
-                        var bratavexExamInfo = _bratavexExamInfos.First(info => info.ExamId == examId);
+                        BRATAVEXExamInfo bratavexExamInfo;
+                        lock (_placeholdersLock)
+                        {
+                            bratavexExamInfo = _bratavexExamInfos.First(info => info.ExamId == examId);
+                        }
 
                         preview.PreviewImage = BRATAVEXReadAPI.BRATAVEX_GetExamThumbnail(bratavexExamInfo, false, true);
 
@@ -666,7 +681,11 @@ namespace Automator.BRATAVEXConnector
                             continue;
                         }
 
-                        var bratavexPlaceholders = _bratavexPlaceholdersDictionary[examId];
+                        List<BRATAVEXPlaceholder> bratavexPlaceholders;
+                        lock (_placeholdersLock)
+                        {
+                            bratavexPlaceholders = _bratavexPlaceholdersDictionary[examId];
+                        }
                         // Placeholder rectangles are computed in this fixed 640x480 space, and
                         // ViewsetSize tells the consumer what scale to apply.
                         const int previewWidth = 640;

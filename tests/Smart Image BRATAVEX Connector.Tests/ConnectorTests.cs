@@ -41,4 +41,12 @@ public class ConnectorTests
 		var diagnostics = Collect<AssetDiagnostic>(h => connector.DiagnosticReady += h, h => connector.DiagnosticsComplete += h, () => connector.RequestDiagnostics(new[] { "2", "3" }, false), 2);
 		Assert.Equal(new[] { 240, 240 }, diagnostics.Select(d => d.DiagnosticImage.Width));
 	}
+
+	[Fact]
+	public void CancellingAnIdleWorkerAgainIsAcceptedQuietly()
+	{
+		IConnector connector = new Connector();
+		connector.CancelMetadataRequest();
+		connector.CancelMetadataRequest();
+	}
 }
