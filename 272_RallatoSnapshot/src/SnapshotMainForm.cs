@@ -114,9 +114,16 @@ namespace Rallato.Snapshot
         /// <param name="e">The <see cref="System.EventArgs" /> instance containing the event data.</param>
         private void RestoreButton_Click(object sender, EventArgs e)
         {
-            // This may set DialogExit to Exit, but SShotRestore runs next and can overwrite it, so
-            // the user's answer here holds only if that dialog keeps it.
+            // This may set DialogExit to Exit, in which case the restore is abandoned before
+            // SShotRestore opens.
+            var previousExit = this.installInfo.DialogExit;
+            this.installInfo.DialogExit = DialogExitType.NONE;
             this.ValidateWorkstation();
+            if (this.installInfo.DialogExit == DialogExitType.Exit)
+            {
+                return;
+            }
+            this.installInfo.DialogExit = previousExit;
             var restorable = new SShotRestore(this.installInfo);
             restorable.ShowDialog();
             if (this.installInfo.DialogExit == DialogExitType.SUCCESS)
