@@ -289,7 +289,7 @@ namespace BRIVINO.ePrescribe.Data.Common
                     medication.Refills = ccrMedication.Refills[0].Number[0];
                     // Strips trailing zero decimals so "30.0000" becomes "30". A value like "2.5"
                     // is kept as text because it fails the integer parse.
-                    qty = qty.Replace(".0000", string.Empty).Replace(".000", string.Empty).Replace(".00", string.Empty);
+                    qty = System.Text.RegularExpressions.Regex.Replace(qty, @"\.00+$", string.Empty);
                     medication.Quantity = Int32.TryParse(qty, out int number) ? number.ToString() : qty;
                     medication.QuantityUOM = qtyUOM;
                     medication.DaysOfSupply = Convert.ToInt32(ccrMedication.Directions[0].Duration[0].Value);

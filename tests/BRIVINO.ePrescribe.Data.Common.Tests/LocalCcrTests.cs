@@ -48,6 +48,15 @@ namespace BRIVINO.ePrescribe.Data.Common.Tests
         }
 
         [Fact]
+        public void DownloadedCcr_KeepsAQuantityWithInnerZeroDecimals()
+        {
+            var xml = string.Format(Ccr, Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid()).Replace("30.0000", "1.005");
+            var record = (ContinuityOfCareRecord)new XmlSerializer(typeof(ContinuityOfCareRecord)).Deserialize(new StringReader(xml));
+
+            Assert.Equal("1.005", Assert.Single(new LocalCCR(record).Medications).Quantity);
+        }
+
+        [Fact]
         public void PatientToXml_WritesDemographicsAndMapsGender()
         {
             var local = new LocalCCR();
