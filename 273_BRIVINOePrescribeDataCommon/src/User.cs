@@ -585,9 +585,9 @@ namespace BRIVINO.ePrescribe.Data.Common
             xChild.InnerText = this.PhysicianAssistantSupervised ? "Y" : "N";
             xNode.AppendChild(xChild);
 
-            // The password is included only for registration, and only when eRxUserPassword is
-            // non-blank, but the written value is the password argument, not that property.
-            if (registrationRequest && !string.IsNullOrWhiteSpace(this.eRxUserPassword))
+            // The password is included only for registration, and only when the password argument
+            // is non-blank; the written value is that argument.
+            if (registrationRequest && !string.IsNullOrWhiteSpace(password))
             {
                 xChild = xDoc.CreateElement(PasswordElementName);
                 xChild.InnerText = password;
