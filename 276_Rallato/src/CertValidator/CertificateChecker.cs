@@ -71,8 +71,16 @@ namespace CertValidator
                 // The signature covers the UTF-8 bytes of Content exactly as stored, before any
                 // JSON decoding.
                 byte[] data = Encoding.UTF8.GetBytes(Content);
-                // A malformed Base64 signature throws here instead of returning false.
-                byte[] signature = Convert.FromBase64String(Signature);
+                // A missing or malformed Base64 signature makes the check return false.
+                byte[] signature;
+                try
+                {
+                    signature = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(data, signature);
             }
@@ -247,7 +255,7 @@ namespace CertValidator
         {
             string returnMessage;
             bool revokedCertFound;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>Checks the file certificate and compares it to all known Pelnero and EZDent5 certificates</summary>
@@ -273,7 +281,7 @@ namespace CertValidator
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage)
         {
             bool revokedCertFound;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>Checks the file certificate and compares it to all known Pelnero and EZDent5 certificates</summary>
