@@ -190,9 +190,10 @@ namespace Rallato.AdminCore
                 if (m_DBBasePath == null && m_CommonPath != null && m_CommonPath.Length != 0)
                 {
                     // The DB path sits next to "Common". For example, C:\Data\Common\ becomes
-                    // C:\Data\DB\. A path without "Common" makes IndexOf return -1, and Substring
-                    // then throws.
-                    m_DBBasePath = m_CommonPath.Substring(0, m_CommonPath.IndexOf("Common", StringComparison.CurrentCultureIgnoreCase)) + @"DB\";
+                    // C:\Data\DB\. A path without "Common" leaves the DB path unset.
+                    int commonIndex = m_CommonPath.IndexOf("Common", StringComparison.CurrentCultureIgnoreCase);
+                    if (commonIndex >= 0)
+                        m_DBBasePath = m_CommonPath.Substring(0, commonIndex) + @"DB\";
                 }
 
                 if (m_exePath == null)
