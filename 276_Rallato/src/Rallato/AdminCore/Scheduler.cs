@@ -165,7 +165,19 @@ namespace Rallato.AdminCore
             BackupTaskSchedule schedule = null;
             try
             {
-                Task backupTask = new TaskService().GetTask(BackupTaskName);
+                TaskFolder pelneroFolder = GetPelneroTaskFolder(new TaskService());
+                Task backupTask = null;
+                if (pelneroFolder != null)
+                {
+                    foreach (Task task in pelneroFolder.Tasks)
+                    {
+                        if (task.Name == BackupTaskName)
+                        {
+                            backupTask = task;
+                            break;
+                        }
+                    }
+                }
                 if (backupTask != null)
                 {
                     Trigger t = backupTask.Definition.Triggers[0];
