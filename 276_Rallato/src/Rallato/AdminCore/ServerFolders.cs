@@ -144,9 +144,12 @@ namespace Rallato.AdminCore
                 IFolderSizeCallback folderSizecallback = OperationContext.Current.GetCallbackChannel<IFolderSizeCallback>();
                 // Repeated Subscribe calls from the same channel are ignored, so a client is
                 // notified only once per event.
-                if (!subscribers.Contains(folderSizecallback))
+                lock (subscribers)
                 {
-                    subscribers.Add(folderSizecallback);
+                    if (!subscribers.Contains(folderSizecallback))
+                    {
+                        subscribers.Add(folderSizecallback);
+                    }
                 }
                 return true;
             }
@@ -165,9 +168,12 @@ namespace Rallato.AdminCore
             try
             {
                 IFolderSizeCallback folderSizecallback = OperationContext.Current.GetCallbackChannel<IFolderSizeCallback>();
-                if (subscribers.Contains(folderSizecallback))
+                lock (subscribers)
                 {
-                    subscribers.Remove(folderSizecallback);
+                    if (subscribers.Contains(folderSizecallback))
+                    {
+                        subscribers.Remove(folderSizecallback);
+                    }
                 }
                 return true;
             }
@@ -192,19 +198,34 @@ namespace Rallato.AdminCore
 
                 // the ForEach below iterates all the subscribers and allows the callback to be invoked in each one.
                 // list.Foreach uses the Action<T> defined here:  http://msdn.microsoft.com/en-us/library/bwabdf9z.aspx
-                subscribers.ToList().ForEach(delegate(IFolderSizeCallback callback)
+                List<IFolderSizeCallback> snapshot;
+                lock (subscribers)
+                {
+                    snapshot = subscribers.ToList();
+                }
+                snapshot.ForEach(delegate(IFolderSizeCallback callback)
                 {
                     // if the callback is still open, send the callback
                     if (((ICommunicationObject)callback).State == CommunicationState.Opened)
                     {
-                        // A throwing callback lands in the outer catch, which also stops delivery
-                        // to the remaining subscribers for this update.
-                        callback.OnFolderSizeProgressEvent(args);
+                        // A throwing callback is logged and the remaining subscribers still get
+                        // this update.
+                        try
+                        {
+                            callback.OnFolderSizeProgressEvent(args);
+                        }
+                        catch (Exception cbEx)
+                        {
+                            EventLogger.WriteToLog("Exception in UpdateFolderSizeProgress callback: " + cbEx.Message);
+                        }
                     }
                     // drop the closed callback so it doesn't keep trying to send events after its closed
                     else
                     {
-                        subscribers.Remove(callback);
+                        lock (subscribers)
+                        {
+                            subscribers.Remove(callback);
+                        }
                     }
                 });
             }
