@@ -380,9 +380,13 @@ internal partial class Module1
 				{
 					intPtr = Marshal.StringToHGlobalAnsi(requirementStringForClaim);
 					// strncpy does not terminate when the text is as long as reqClaimTextSize or
-					// longer. The scan below then relies on a zero byte already being in the
-					// buffer.
+					// longer. The last byte is then set to zero so the scan below stops inside
+					// the buffer.
 					strncpy(reqClaimText, (sbyte *)(void *)intPtr, (uint)reqClaimTextSize);
+					if (reqClaimTextSize > 0)
+					{
+						reqClaimText[reqClaimTextSize - 1] = 0;
+					}
 					sbyte* textEnd = reqClaimText;
 					while (*textEnd != 0)
 					{
