@@ -315,6 +315,9 @@ namespace RptSignatureImage
 						imageBytes			 = (byte[])IC.ConvertTo(scaledImage, imageBytes.GetType());
 					}
 
+					g.Dispose();
+					scaledImage.Dispose();
+					tempImage.Dispose();
 					row["DocImage"] = imageBytes;
 					row["ImageID"] = count + 1;
 					// Dates and field values line up with the images by index; where the lists are
