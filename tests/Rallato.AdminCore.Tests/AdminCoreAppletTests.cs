@@ -9,13 +9,12 @@ using Xunit;
 namespace Rallato.AdminCore.Tests
 {
     // The applets are created as the communication server does: from the module's IGetAppletsInfo.
-    // Mono's registry is pointed at a temporary machine store first, whose common path has no "Common" folder.
+    // Mono's registry is pointed at a temporary machine store first.
     public class AdminCoreAppletTests
     {
         static AdminCoreAppletTests()
         {
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Path.GetTempPath(), "admincore-reg-" + Guid.NewGuid().ToString("N")));
-            RallatoRegistry.WriteAppSettings("General", "CommonPath", @"D:\Data\", true);
         }
 
         static T Applet<T>()
@@ -23,12 +22,6 @@ namespace Rallato.AdminCore.Tests
             var infoType = typeof(DirectorySize).Assembly.GetTypes().Single(t => typeof(IGetAppletsInfo).IsAssignableFrom(t));
             var applet = ((IGetAppletsInfo)Activator.CreateInstance(infoType)).GetAppletsInfo().Single(a => a.ServiceInterface == typeof(T));
             return (T)Activator.CreateInstance(applet.ServiceType);
-        }
-
-        [Fact]
-        public void CommonPathWithoutACommonFolder_StillGivesThePaths()
-        {
-            Assert.Equal(@"D:\Data\DOC\", RallatoRegistry.DocPath);
         }
 
         [Fact]

@@ -289,8 +289,6 @@ namespace Rallato.Office.API.Managers
             {
                 // Text before the first '<' is dropped. When there is no '<', the whole buffer is
                 // kept and the deserializer rejects it.
-                byte[] appRuntrimmedBuf;
-
                 int startMarker = 0;
                 byte desiredValue = (byte)'<';
                 startMarker = Array.IndexOf(serializeData, desiredValue);
@@ -299,7 +297,7 @@ namespace Rallato.Office.API.Managers
                     startMarker = 0;
                 }
                 int count = (serializeData.Length - startMarker);
-                appRuntrimmedBuf = new byte[count];
+                byte[] appRuntrimmedBuf = new byte[count];
                 Array.Copy(serializeData, startMarker, appRuntrimmedBuf, 0, count);
 
                 using (MemoryStream sourceStream = new MemoryStream(appRuntrimmedBuf))

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using Rallato.AdminCore.Interface;
 using Rallato.TaskScheduler;
 using System.IO;
@@ -166,18 +167,7 @@ namespace Rallato.AdminCore
             try
             {
                 TaskFolder pelneroFolder = GetPelneroTaskFolder(new TaskService());
-                Task backupTask = null;
-                if (pelneroFolder != null)
-                {
-                    foreach (Task task in pelneroFolder.Tasks)
-                    {
-                        if (task.Name == BackupTaskName)
-                        {
-                            backupTask = task;
-                            break;
-                        }
-                    }
-                }
+                Task backupTask = pelneroFolder?.Tasks.FirstOrDefault(task => task.Name == BackupTaskName);
                 if (backupTask != null)
                 {
                     Trigger t = backupTask.Definition.Triggers[0];
