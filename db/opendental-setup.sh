@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# OpenDental's database stand-in (issue 9, 259_VALDETIAODSyncCore): MariaDB on loopback with database opendental,
+# OpenDental's database stand-in (259_VALDETIAODSyncCore): MariaDB on loopback with database opendental,
 # user opendental/opendental and the OpenDental tables that the OpenDentBusiness stand-in reads and writes
 # (db/opendental-schema.sql). Run as root; safe to run again.
 set -euo pipefail

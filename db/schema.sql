@@ -4,14 +4,14 @@ CREATE SCHEMA IF NOT EXISTS admin AUTHORIZATION admin;
 -- c-tree's Last_ident(): the key that the session's last insert generated (VeltaLinCommandGenerator reads it after an insert).
 CREATE OR REPLACE FUNCTION admin.last_ident() RETURNS integer AS 'SELECT lastval()::integer' LANGUAGE sql;
 
--- ---- issue 4: 122_RallatoOptionProvider (OptionsRecord) and 134_AuditProvider (AuditLogRecord) ----
+-- ---- 122_RallatoOptionProvider (OptionsRecord) and 134_AuditProvider (AuditLogRecord) ----
 CREATE TABLE IF NOT EXISTS admin.options (optionsection varchar(64) NOT NULL, optionkey varchar(64) NOT NULL, optionvalue varchar(1024), automodifiedtimestamp timestamp DEFAULT LOCALTIMESTAMP, PRIMARY KEY (optionsection, optionkey));
 CREATE TABLE IF NOT EXISTS admin.proclog3 (auditdate timestamp, audittime integer, audittype integer, userid bytea, data bytea);
 
--- ---- issue 5: 064_RallatoReportManagerCore (EnhancedReportRecord) ----
+-- ---- 064_RallatoReportManagerCore (EnhancedReportRecord) ----
 CREATE TABLE IF NOT EXISTS admin.enhancedreport (reportid serial PRIMARY KEY, createdate timestamp, generatedate timestamp, status smallint, statusdate timestamp, description varchar(255), sourceguid varchar(64), reportdatatype integer, reportsettings bytea, automodifiedtimestamp timestamp DEFAULT LOCALTIMESTAMP);
 
--- ---- issue 3: 094_FeatureFlipper (FeatureFlipperDao): database feature flags, a default and an override (NULL: none) ----
+-- ---- 094_FeatureFlipper (FeatureFlipperDao): database feature flags, a default and an override (NULL: none) ----
 CREATE TABLE IF NOT EXISTS admin.featureflipper (featurename varchar(64) PRIMARY KEY, defaultenabled smallint NOT NULL DEFAULT 0, overrideenabled smallint);
 -- "CALL admin.p_sp_isfeatureenabled(?)": one row, the override or else the default; 0 for an unknown feature.
 CREATE OR REPLACE PROCEDURE admin.p_sp_isfeatureenabled(featurename varchar, INOUT enabled integer DEFAULT NULL) LANGUAGE sql AS $$
@@ -20,11 +20,11 @@ CREATE OR REPLACE PROCEDURE admin.p_sp_isfeatureenabled(featurename varchar, INO
 CREATE OR REPLACE FUNCTION admin.p_sp_featureflipperdbset(featurename varchar, setenabled smallint) RETURNS void LANGUAGE sql AS $$
   INSERT INTO admin.featureflipper (featurename, overrideenabled) VALUES ($1, NULLIF($2, 2))
   ON CONFLICT (featurename) DO UPDATE SET overrideenabled = EXCLUDED.overrideenabled $$;
--- ---- issue 31: 099_FeatureFlipperOverride (FeatureFlipperOverrideItem): every flag with its default and override (the stand-in keeps no version, so byCurrentVersion lists all) ----
+-- ---- 099_FeatureFlipperOverride (FeatureFlipperOverrideItem): every flag with its default and override (the stand-in keeps no version, so byCurrentVersion lists all) ----
 CREATE OR REPLACE FUNCTION admin.p_sp_getallfeatures(bycurrentversion integer) RETURNS TABLE (featurename varchar, isdefaultenabled boolean, isoverrideenabled boolean, isoverrideused boolean) LANGUAGE sql AS $$
   SELECT f.featurename, f.defaultenabled = 1, COALESCE(f.overrideenabled = 1, false), f.overrideenabled IS NOT NULL FROM admin.featureflipper f ORDER BY f.featurename $$;
 
--- ---- issues 6, 45: 029_BRIVINOePrescribeDataSpecialty (SpecialtyDAL through the SQL Anywhere stand-in): schema dba, the Specialty ----
+-- ---- 029_BRIVINOePrescribeDataSpecialty (SpecialtyDAL through the SQL Anywhere stand-in): schema dba, the Specialty ----
 -- practice's own tables with the columns that 029's update scripts use; its schema update (029's Resources) adds the dba.erx_* tables and procedures.
 CREATE SCHEMA IF NOT EXISTS dba AUTHORIZATION admin;
 CREATE TABLE IF NOT EXISTS dba.locations (location_id integer PRIMARY KEY, short_name varchar(32), name varchar(128), address varchar(64), address2 varchar(64), city varchar(64), state varchar(2), zip varchar(10), phone varchar(20), fax varchar(20));
@@ -40,7 +40,7 @@ CREATE TABLE IF NOT EXISTS dba.endochartmedicationhx (medication_id integer GENE
   end_date timestamp, expire_date timestamp, status smallint, ndc varchar(11), medispan_id varchar(10), tx_status smallint, icd9 varchar(10), strength varchar(20), strength_uom varchar(20), route varchar(20),
   days_supply smallint, pharmacy_comments varchar(255), pharmacy_name varchar(100), source smallint, quantity numeric(9,2), sig varchar(255), refills varchar(20), daw smallint, doctor_id integer);
 
--- ---- issue 6: 005_BRIVINOePrescribeDataPelnero (PelneroDAL): the ePrescribe tables and the practice columns its given SQL names ----
+-- ---- 005_BRIVINOePrescribeDataPelnero (PelneroDAL): the ePrescribe tables and the practice columns its given SQL names ----
 -- The licence and site row: LicenseDAL.Save writes the base table, LicenseDAL.Get and SiteDAL read and write it through the view erxscripts.
 CREATE TABLE IF NOT EXISTS admin.erxallscriptsbasetable (erxallscriptsid integer, expirationdate varchar(32), allowedusers smallint, currentusers integer, islicenseactive boolean, issiteenabled integer, licenseguid varchar(64), lastupload timestamp);
 CREATE OR REPLACE VIEW admin.erxscripts AS SELECT erxallscriptsid AS allscriptsid, allowedusers, expirationdate, islicenseactive, issiteenabled, licenseguid, lastupload FROM admin.erxallscriptsbasetable;
@@ -59,10 +59,10 @@ DO $$ BEGIN CREATE OPERATOR admin.= (LEFTARG = boolean, RIGHTARG = integer, FUNC
 -- and written as 0/1 (005 binds bytes): db/setup.sh makes this the assignment cast from smallint to boolean.
 CREATE OR REPLACE FUNCTION admin.bit_of(smallint) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'SELECT $1 <> 0';
 
--- ---- issue 7: 091_Automator (provider list and patient ids that PelneroHelper reads) ----
+-- ---- 091_Automator (provider list and patient ids that PelneroHelper reads) ----
 CREATE TABLE IF NOT EXISTS admin.v_provider (provider_id varchar(10), last_name varchar(32), first_name varchar(32), mi varchar(1));
 
--- ---- issue 9: 035_VALDETIAPelneroUtil (given SQL and the VALDETIA.Common stand-in's patient lookup) ----
+-- ---- 035_VALDETIAPelneroUtil (given SQL and the VALDETIA.Common stand-in's patient lookup) ----
 ALTER TABLE admin.rsc ADD COLUMN IF NOT EXISTS specialty smallint;
 CREATE TABLE IF NOT EXISTS admin.v_appointment (appointment_id integer, appointment_date date, start_hour smallint, start_minute smallint, provider_id varchar(10), patient_guid varchar(64));
 CREATE TABLE IF NOT EXISTS admin.appt (apptid integer PRIMARY KEY, codeid1 integer, codeid2 integer, codeid3 integer, codeid4 integer, codeid5 integer, codeid6 integer, codeid7 integer, codeid8 integer, codeid9 integer, codeid10 integer, codeid11 integer, codeid12 integer, codeid13 integer, codeid14 integer, codeid15 integer, codeid16 integer, codeid17 integer, codeid18 integer, codeid19 integer, codeid20 integer);
@@ -76,10 +76,10 @@ CREATE OR REPLACE PROCEDURE admin.sp_deletelc_ddxlabcase(caseid integer, labid i
 CREATE OR REPLACE PROCEDURE admin.sp_editlc_ddxlabcase(caseid integer, labid integer, status integer) LANGUAGE sql AS $$
   UPDATE admin.lc_ddxlabcase SET statusid = status WHERE ddxlabcaseid = caseid AND ddxlabid = labid $$;
 
--- ---- issue 15: 153_RallatoThemeEngine (ThemeRecord): named option sets per key, and each workstation's last-used one ----
+-- ---- 153_RallatoThemeEngine (ThemeRecord): named option sets per key, and each workstation's last-used one ----
 CREATE TABLE IF NOT EXISTS admin.theme (themeid serial PRIMARY KEY, themekey varchar(64), themename varchar(64), themetype integer, stationid smallint, datastring text, automodifiedtimestamp timestamp DEFAULT LOCALTIMESTAMP);
 
--- ---- issue 17: 108_RallatoHttpBase (esUserInfoRecord: the data-services credentials), 067_TrackDBAccess (keyword catalog, partner users), 061_PelneroTracing (rsc.passwordsdisabled) ----
+-- ---- 108_RallatoHttpBase (esUserInfoRecord: the data-services credentials), 067_TrackDBAccess (keyword catalog, partner users), 061_PelneroTracing (rsc.passwordsdisabled) ----
 CREATE TABLE IF NOT EXISTS admin.esuserinfo (userid serial PRIMARY KEY, usertype smallint, username varchar(64), password varchar(64), api_token varchar(128));
 CREATE TABLE IF NOT EXISTS admin.partnerauth (userid varchar(10), authedmachine varchar(64) PRIMARY KEY, generateduser varchar(64), userauthed boolean, revoked boolean);
 ALTER TABLE admin.rsc ADD COLUMN IF NOT EXISTS passwordsdisabled smallint;
@@ -90,7 +90,7 @@ CREATE OR REPLACE VIEW admin.sysprocedures AS SELECT p.proname::varchar AS proc_
 CREATE OR REPLACE VIEW admin.systables AS SELECT c.relname::varchar AS tbl, (CASE WHEN c.relname LIKE 'sys%' THEN 'S' ELSE 'T' END)::varchar AS tbltype
   FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'admin' AND c.relkind IN ('r', 'v', 'p');
 
--- ---- issue 17: 018_RallatoPORep (Rallato.PORep): the tables that its record classes map, each with the classes that map it.
+-- ---- 018_RallatoPORep (Rallato.PORep): the tables that its record classes map, each with the classes that map it.
 -- Key columns that the classes number themselves (AutoNumber) count up from 100000; the views that the classes read are plain tables,
 -- except the ledger's (payment_view, adjustment_view, charges_view, inspayment_view), which are views of the procedure log. ----
 -- AccountSubmissionsRecord
@@ -774,16 +774,16 @@ WHERE pa.agreementtype = 1;
 -- c-tree stamps automodifiedtimestamp on insert; 240's RequiredAttachmentsDao tells a stored requirement by it.
 ALTER TABLE admin.reqclaimattach ALTER COLUMN automodifiedtimestamp SET DEFAULT LOCALTIMESTAMP;
 
--- ---- issue 20: 007_CareCredit (LaunchCareCreditSite.LogCareCreditData): "call admin.p_sp_addlogfileentry(?,?,?,?,?)" writes one
+-- ---- 007_CareCredit (LaunchCareCreditSite.LogCareCreditData): "call admin.p_sp_addlogfileentry(?,?,?,?,?)" writes one
 -- log entry (type, date text, status, file label, data) ----
 -- (a function: psqlODBC sends the ODBC call escape as SELECT)
 CREATE OR REPLACE FUNCTION admin.p_sp_addlogfileentry(logtype integer, logdate varchar, status integer, logfile varchar, logdata varchar) RETURNS void LANGUAGE sql AS $$
   INSERT INTO admin.logfileentry (logtype, createtimestamp, status, name, data) VALUES ($1, $2::timestamp, $3, $4, $5) $$;
 
--- ---- issue 20: 251_ElveNia (ViewWebSyncHistory): the practice's web account, "-PR-" row, whose user and password key the WebSync logs ----
+-- ---- 251_ElveNia (ViewWebSyncHistory): the practice's web account, "-PR-" row, whose user and password key the WebSync logs ----
 CREATE TABLE IF NOT EXISTS admin.webrsc (webrscid varchar(8) PRIMARY KEY, userid varchar(64), password varchar(64));
 
--- ---- issue 22: 266 ClaimsApi, 085, 208: claim status notes and their links (ClaimStatusDao), the claim's adjustment reasons (Claim2Dao),
+-- ---- 266 ClaimsApi, 085, 208: claim status notes and their links (ClaimStatusDao), the claim's adjustment reasons (Claim2Dao),
 -- tax discount definitions (Rallato.POAssist.TaxDiscount), the claim report batch (018's ReportClaimRecord) ----
 CREATE TABLE IF NOT EXISTS admin.largenote (noteid integer PRIMARY KEY, note varchar, createdate timestamp, automodifiedtimestamp timestamp);
 CREATE SEQUENCE IF NOT EXISTS admin.largenote_noteid_seq START 100000 OWNED BY admin.largenote.noteid; ALTER TABLE admin.largenote ALTER COLUMN noteid SET DEFAULT nextval('admin.largenote_noteid_seq');
@@ -801,7 +801,7 @@ CREATE OR REPLACE VIEW admin.reportclaim AS SELECT r.rptid, r.rptstatus, r.rptty
   FROM admin.reports r JOIN admin.claim c ON r.rptid IN (c.rptrecordid, c.attachrptrecid);
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS priminsrel smallint, ADD COLUMN IF NOT EXISTS secinsrel smallint, ADD COLUMN IF NOT EXISTS primmedinsrel smallint, ADD COLUMN IF NOT EXISTS secmedinsrel smallint;
 
--- ---- issue 23: 203_QuickLabelsDll / 044_QuickLabels: the patient's other id, own fee schedule and family position (1 single,
+-- ---- 203_QuickLabelsDll / 044_QuickLabels: the patient's other id, own fee schedule and family position (1 single,
 -- 2 married, 3 child, 4 other) that the label merge fields print (Rallato.POAssist Patient), and the practice's default Quick Labels.
 -- The default labels are seeded by name; their text is written by Quick Labels itself on its first start on a workstation
 -- (MainForm.UpdateDefaultLabels, while the INF flag [QUICKLABELS] QL_Def_Update is "needed"). ----
@@ -864,7 +864,7 @@ CREATE OR REPLACE FUNCTION admin.dateadd(unit varchar, n integer, d timestamp) R
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS titleflag boolean, ADD COLUMN IF NOT EXISTS title varchar, ADD COLUMN IF NOT EXISTS lastvisitdate timestamp;
 -- c-tree joins strings with +: 188's statement line item descriptions ('Dental Ins Pmt-(' + TO_CHAR(...) + ...).
 DO $$ BEGIN CREATE OPERATOR admin.+ (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
--- ---- issue 20: 224 BridaTo (WebSync): the practice's web account settings (WebRscRecord), and the patients'
+-- ---- 224 BridaTo (WebSync): the practice's web account settings (WebRscRecord), and the patients'
 -- online account requests, updated information and payments that WebSync downloads (WebRequestRecord,
 -- WebupdateRecord, WebPaymentRecord) ----
 ALTER TABLE admin.webrsc ADD COLUMN IF NOT EXISTS ccpaytype integer, ADD COLUMN IF NOT EXISTS checkpaytype integer, ADD COLUMN IF NOT EXISTS applypaymentagreement smallint, ADD COLUMN IF NOT EXISTS cccredittype integer, ADD COLUMN IF NOT EXISTS checkcredittype integer, ADD COLUMN IF NOT EXISTS merchantid varchar(64), ADD COLUMN IF NOT EXISTS automodifiedtimestamp timestamp;
@@ -876,7 +876,7 @@ CREATE TABLE IF NOT EXISTS admin.webpay (webpayid integer PRIMARY KEY, patid int
 CREATE SEQUENCE IF NOT EXISTS admin.webpay_webpayid_seq START 100000 OWNED BY admin.webpay.webpayid; ALTER TABLE admin.webpay ALTER COLUMN webpayid SET DEFAULT nextval('admin.webpay_webpayid_seq');
 
 -- ---- 172_RallatoRx: the patient's prescription list reads admin.erxmedicine through 018's eRxMedicineRecord, whose patient id is an
--- integer and DAW a boolean (the issue 6 block made them varchar and smallint first; 005's writes still bind to these). ----
+-- integer and DAW a boolean (the ePrescribe block above made them varchar and smallint first; 005's writes still bind to these). ----
 DO $$ BEGIN
   IF (SELECT data_type FROM information_schema.columns WHERE table_schema = 'admin' AND table_name = 'erxmedicine' AND column_name = 'patid') <> 'integer' THEN
     ALTER TABLE admin.erxmedicine ALTER COLUMN patid TYPE integer USING patid::integer; END IF;
@@ -900,7 +900,7 @@ ALTER TABLE admin.proccode ALTER COLUMN adacode SET DEFAULT '', ALTER COLUMN abb
 -- A ledger row's check number is empty unless written (188's statement lines describe an adjustment "WHEN checknum = ''").
 ALTER TABLE admin.fullproclog ALTER COLUMN checknum SET DEFAULT '';
 
--- ---- issue 26: 100_RallatoApptBookAPI (the health history notes dialog saves its four notes through these c-tree procedures) ----
+-- ---- 100_RallatoApptBookAPI (the health history notes dialog saves its four notes through these c-tree procedures) ----
 -- Each "add" sets the note (admin.fullnotes: 2 appointment, 3 patient, 16 guarantor, 66 medical alert), each "delete" removes it.
 CREATE OR REPLACE PROCEDURE admin.p_sp_addappointmentnote(_appt_id integer, _note_text varchar) LANGUAGE sql AS $$
   DELETE FROM admin.fullnotes WHERE notetype = 2 AND noteid = _appt_id;
@@ -923,7 +923,7 @@ CREATE OR REPLACE PROCEDURE admin.p_sp_addpatientmedicalnote(_patguid varchar, _
 CREATE OR REPLACE PROCEDURE admin.p_sp_deletepatientmedicalnote(_patguid varchar) LANGUAGE sql AS $$
   DELETE FROM admin.fullnotes WHERE notetype = 66 AND noteid IN (SELECT patid FROM admin.patient WHERE patguid = _patguid) $$;
 
--- ---- issue 31: 090_RallatoSecurity (ActiveDirectoryDao of 240): the practice's security rights catalogue that ----
+-- ---- 090_RallatoSecurity (ActiveDirectoryDao of 240): the practice's security rights catalogue that ----
 -- admin.sp_getsecurityrights() lists (id = the EPermission value), and the users' account state joined to the staff.
 CREATE TABLE IF NOT EXISTS admin.securityright (id integer PRIMARY KEY, name varchar(64), description varchar(128), category varchar(64));
 CREATE OR REPLACE FUNCTION admin.sp_getsecurityrights() RETURNS TABLE (id integer, name varchar, description varchar, category varchar) LANGUAGE sql AS $$
@@ -952,7 +952,7 @@ ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS isinssubcriber boolean;
 CREATE TABLE IF NOT EXISTS admin.dbo_webpatient (idpatient integer, archivedate timestamp);
 CREATE TABLE IF NOT EXISTS admin.dbo_webpatientguarantor (idpatient integer, archivedate timestamp);
 CREATE OR REPLACE FUNCTION admin.getutcdate() RETURNS timestamp AS $$ SELECT (now() AT TIME ZONE 'utc')::timestamp $$ LANGUAGE sql;
--- ---- issue 27: 074_RallatoQuestionnaire: the patient's best time to call, which the questionnaires pre-fill (Rallato.POAssist Patient.BestTime).
+-- ---- 074_RallatoQuestionnaire: the patient's best time to call, which the questionnaires pre-fill (Rallato.POAssist Patient.BestTime).
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS besttime varchar(20);
 -- 077/079/156: the queue of received online payments that are not posted yet (168's OnlinePaymentDao).
 CREATE TABLE IF NOT EXISTS admin.onlinepayment (id serial PRIMARY KEY, posprovider integer, transactionid varchar, transactiondate timestamp, transactionamount numeric(14,4), approvalnumber varchar, referencenumber varchar, cardtype varchar, lastfour varchar, rawtransactiondata varchar, patientid varchar, patientname varchar, paymenttype varchar, quickbillreferenceid varchar, quickbillsubmissionid varchar, sourcefield integer, note varchar, deliverytype varchar);
@@ -987,17 +987,17 @@ CREATE OR REPLACE FUNCTION admin.sp_getpatientbalance(_patientguid varchar)
          COALESCE(a.aging91plus, 0), COALESCE(a.lastpaydate, '0001-01-01')::timestamp, COALESCE(a.lastpayamt, 0)
   FROM admin.patient p JOIN admin.aging a ON a.guarid = p.patid WHERE p.patguid = _patientguid $$;
 
--- ---- issue 29: 202 (Continuing Care Statistics) compares provider ids by c-tree's LEN (length of a string). ----
+-- ---- 202 (Continuing Care Statistics) compares provider ids by c-tree's LEN (length of a string). ----
 CREATE OR REPLACE FUNCTION admin.len(s varchar) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT length(s) $$;
 
--- ---- issue 29: 234 (Insurance Payment Summary) compares c-tree BIT columns with a number by != as well. ----
+-- ---- 234 (Insurance Payment Summary) compares c-tree BIT columns with a number by != as well. ----
 CREATE OR REPLACE FUNCTION admin.bit_ne(boolean, integer) RETURNS boolean LANGUAGE sql AS 'SELECT $1 <> ($2 <> 0)';
 DO $$ BEGIN CREATE OPERATOR admin.<> (LEFTARG = boolean, RIGHTARG = integer, FUNCTION = admin.bit_ne); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
 
--- ---- issue 28: 185 (Provider Aging) masks a patient's phone when the patient asked for no phone calls (EPrivacyFlag). ----
+-- ---- 185 (Provider Aging) masks a patient's phone when the patient asked for no phone calls (EPrivacyFlag). ----
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS privacyflags smallint;
 
--- ---- issue 29: the practice's default office hours (PracticeSchedule.GetDefaultPracticeSchedule: "call admin.sp_getPracticeSchedule( )"; 257, 261 and
+-- ---- the practice's default office hours (PracticeSchedule.GetDefaultPracticeSchedule: "call admin.sp_getPracticeSchedule( )"; 257, 261 and
 -- the other schedule reports read them): one row, three open ranges a day; it starts as the code's own default week, Monday to Friday
 -- 08:00-12:00 and 13:00-17:00. A CALL answers one row of the procedure's INOUT parameters. ----
 CREATE TABLE IF NOT EXISTS admin.practiceschedule (practice_name varchar(64), sunday_start_time1 time, sunday_end_time1 time, sunday_start_time2 time, sunday_end_time2 time, sunday_start_time3 time, sunday_end_time3 time, monday_start_time1 time, monday_end_time1 time, monday_start_time2 time, monday_end_time2 time, monday_start_time3 time, monday_end_time3 time, tuesday_start_time1 time, tuesday_end_time1 time, tuesday_start_time2 time, tuesday_end_time2 time, tuesday_start_time3 time, tuesday_end_time3 time, wednesday_start_time1 time, wednesday_end_time1 time, wednesday_start_time2 time, wednesday_end_time2 time, wednesday_start_time3 time, wednesday_end_time3 time, thursday_start_time1 time, thursday_end_time1 time, thursday_start_time2 time, thursday_end_time2 time, thursday_start_time3 time, thursday_end_time3 time, friday_start_time1 time, friday_end_time1 time, friday_start_time2 time, friday_end_time2 time, friday_start_time3 time, friday_end_time3 time, saturday_start_time1 time, saturday_end_time1 time, saturday_start_time2 time, saturday_end_time2 time, saturday_start_time3 time, saturday_end_time3 time);
@@ -1005,10 +1005,10 @@ INSERT INTO admin.practiceschedule SELECT '', '00:00', '00:00', '00:00', '00:00'
 CREATE OR REPLACE PROCEDURE admin.sp_getpracticeschedule(INOUT practice_name varchar DEFAULT NULL, INOUT sunday_start_time1 time DEFAULT NULL, INOUT sunday_end_time1 time DEFAULT NULL, INOUT sunday_start_time2 time DEFAULT NULL, INOUT sunday_end_time2 time DEFAULT NULL, INOUT sunday_start_time3 time DEFAULT NULL, INOUT sunday_end_time3 time DEFAULT NULL, INOUT monday_start_time1 time DEFAULT NULL, INOUT monday_end_time1 time DEFAULT NULL, INOUT monday_start_time2 time DEFAULT NULL, INOUT monday_end_time2 time DEFAULT NULL, INOUT monday_start_time3 time DEFAULT NULL, INOUT monday_end_time3 time DEFAULT NULL, INOUT tuesday_start_time1 time DEFAULT NULL, INOUT tuesday_end_time1 time DEFAULT NULL, INOUT tuesday_start_time2 time DEFAULT NULL, INOUT tuesday_end_time2 time DEFAULT NULL, INOUT tuesday_start_time3 time DEFAULT NULL, INOUT tuesday_end_time3 time DEFAULT NULL, INOUT wednesday_start_time1 time DEFAULT NULL, INOUT wednesday_end_time1 time DEFAULT NULL, INOUT wednesday_start_time2 time DEFAULT NULL, INOUT wednesday_end_time2 time DEFAULT NULL, INOUT wednesday_start_time3 time DEFAULT NULL, INOUT wednesday_end_time3 time DEFAULT NULL, INOUT thursday_start_time1 time DEFAULT NULL, INOUT thursday_end_time1 time DEFAULT NULL, INOUT thursday_start_time2 time DEFAULT NULL, INOUT thursday_end_time2 time DEFAULT NULL, INOUT thursday_start_time3 time DEFAULT NULL, INOUT thursday_end_time3 time DEFAULT NULL, INOUT friday_start_time1 time DEFAULT NULL, INOUT friday_end_time1 time DEFAULT NULL, INOUT friday_start_time2 time DEFAULT NULL, INOUT friday_end_time2 time DEFAULT NULL, INOUT friday_start_time3 time DEFAULT NULL, INOUT friday_end_time3 time DEFAULT NULL, INOUT saturday_start_time1 time DEFAULT NULL, INOUT saturday_end_time1 time DEFAULT NULL, INOUT saturday_start_time2 time DEFAULT NULL, INOUT saturday_end_time2 time DEFAULT NULL, INOUT saturday_start_time3 time DEFAULT NULL, INOUT saturday_end_time3 time DEFAULT NULL)
   LANGUAGE plpgsql AS $$ BEGIN SELECT s.practice_name, s.sunday_start_time1, s.sunday_end_time1, s.sunday_start_time2, s.sunday_end_time2, s.sunday_start_time3, s.sunday_end_time3, s.monday_start_time1, s.monday_end_time1, s.monday_start_time2, s.monday_end_time2, s.monday_start_time3, s.monday_end_time3, s.tuesday_start_time1, s.tuesday_end_time1, s.tuesday_start_time2, s.tuesday_end_time2, s.tuesday_start_time3, s.tuesday_end_time3, s.wednesday_start_time1, s.wednesday_end_time1, s.wednesday_start_time2, s.wednesday_end_time2, s.wednesday_start_time3, s.wednesday_end_time3, s.thursday_start_time1, s.thursday_end_time1, s.thursday_start_time2, s.thursday_end_time2, s.thursday_start_time3, s.thursday_end_time3, s.friday_start_time1, s.friday_end_time1, s.friday_start_time2, s.friday_end_time2, s.friday_start_time3, s.friday_end_time3, s.saturday_start_time1, s.saturday_end_time1, s.saturday_start_time2, s.saturday_end_time2, s.saturday_start_time3, s.saturday_end_time3 INTO practice_name, sunday_start_time1, sunday_end_time1, sunday_start_time2, sunday_end_time2, sunday_start_time3, sunday_end_time3, monday_start_time1, monday_end_time1, monday_start_time2, monday_end_time2, monday_start_time3, monday_end_time3, tuesday_start_time1, tuesday_end_time1, tuesday_start_time2, tuesday_end_time2, tuesday_start_time3, tuesday_end_time3, wednesday_start_time1, wednesday_end_time1, wednesday_start_time2, wednesday_end_time2, wednesday_start_time3, wednesday_end_time3, thursday_start_time1, thursday_end_time1, thursday_start_time2, thursday_end_time2, thursday_start_time3, thursday_end_time3, friday_start_time1, friday_end_time1, friday_start_time2, friday_end_time2, friday_start_time3, friday_end_time3, saturday_start_time1, saturday_end_time1, saturday_start_time2, saturday_end_time2, saturday_start_time3, saturday_end_time3 FROM admin.practiceschedule s LIMIT 1; END $$;
 
--- ---- issue 28: 190 (New Patient Summary) filters the new patients' ledger on the joined patient's FirstVisitDate, the first visit (firstvisit) under the name that its given SQL uses. ----
+-- ---- 190 (New Patient Summary) filters the new patients' ledger on the joined patient's FirstVisitDate, the first visit (firstvisit) under the name that its given SQL uses. ----
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS firstvisitdate timestamp GENERATED ALWAYS AS (firstvisit) STORED;
 
--- ---- issue 33: 161 (Appointment List) deletes, breaks, pinboards and sets the status of appointments through these
+-- ---- 161 (Appointment List) deletes, breaks, pinboards and sets the status of appointments through these
 -- stored procedures (functions, as the ODBC driver turns their calls into SELECTs): the appointment and its
 -- list row. Broken is isbroken with status 100 (018's ApptListViewRecord type rules); the status's name is its
 -- RsStatus definition (admin.fulldef deftype 7), '^' first, as the list row keeps it. ----
@@ -1034,7 +1034,7 @@ CREATE TABLE IF NOT EXISTS admin.onlinepaymentqueue (patientid varchar(64), pati
 DROP TRIGGER IF EXISTS v_patient_follow_guarantor ON admin.patient;
 DROP FUNCTION IF EXISTS admin.v_patient_follow_guarantor();
 
--- ---- issue 29: 058 (Daily Huddle): a provider's default week and dated exceptions (Rallato.PORep.Practice.ProviderSchedule,
+-- ---- 058 (Daily Huddle): a provider's default week and dated exceptions (Rallato.PORep.Practice.ProviderSchedule,
 -- ProviderScheduleException), the practice's dated exceptions (PracticeScheduleException: "call admin.sp_getpracticeschedexceptions(?, ?)";
 -- a CALL answers one row of the procedure's INOUT parameters, the first exception in the range, NULLs for none), the appointment
 -- book's day notes (AppointmentDayNote), and the patient's work extension, consent date and missed appointments. ----
@@ -1047,7 +1047,7 @@ CREATE OR REPLACE PROCEDURE admin.sp_getpracticeschedexceptions(_startdate times
 CREATE TABLE IF NOT EXISTS admin.apptdaynote (notedate timestamp, notetext varchar);
 ALTER TABLE admin.patient ADD COLUMN IF NOT EXISTS workext varchar(10), ADD COLUMN IF NOT EXISTS consentdate timestamp, ADD COLUMN IF NOT EXISTS missedappt smallint, ADD COLUMN IF NOT EXISTS lastmissedappt timestamp;
 
--- ---- issue 29: c-tree's LAST_DAY(date), the last day of the date's month (058's production data, 018's
+-- ---- c-tree's LAST_DAY(date), the last day of the date's month (058's production data, 018's
 -- PostDatedChequeRecord: "proc.procdate > (SELECT LAST_DAY(proc.InvalidAsOfFlagsTpDate))"). ----
 CREATE OR REPLACE FUNCTION admin.last_day(d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
   SELECT (date_trunc('month', d) + interval '1 month - 1 day')::date::timestamp $$;
@@ -1062,7 +1062,7 @@ END $$;
 -- The appointment reasons' procedure code (262's CDT update: PORep's DefAppointmentReasonRecord, FullDef deftype 5). ----
 ALTER TABLE admin.fulldef ADD COLUMN IF NOT EXISTS adacode varchar;
 
--- ---- issue 41: the c-tree server's stored procedures that built code calls, in their plainest form. A name called
+-- ---- the c-tree server's stored procedures that built code calls, in their plainest form. A name called
 -- through ExecuteStoredProc (the ODBC call escape, which psqlODBC sends as a SELECT) is a function; one called as
 -- "call ..." text is a procedure, whose INOUT parameters come back as its one row. xml_value reads an element of
 -- the XML that the records send (Appt_Rec, ProcLog, NEWPAT_Rec). ----
@@ -1267,7 +1267,7 @@ CREATE OR REPLACE FUNCTION admin.p_sp_updateinitialbalance(_guarid integer, _agi
 CREATE OR REPLACE FUNCTION admin.p_sp_updatebillingtype(_guarid integer, _billingtype smallint, _executinguser varchar) RETURNS void LANGUAGE sql AS $$
   UPDATE admin.aging SET billingtype = _billingtype WHERE guarid = _guarid $$;
 
--- ---- issue 42: c-tree stamps automodifiedtimestamp on insert: 159's insurance payment table reads it back (InsPaymentMapRecord.Populate). ----
+-- ---- c-tree stamps automodifiedtimestamp on insert: 159's insurance payment table reads it back (InsPaymentMapRecord.Populate). ----
 ALTER TABLE admin.ins_paymentmap ALTER COLUMN automodifiedtimestamp SET DEFAULT LOCALTIMESTAMP;
 UPDATE admin.ins_paymentmap SET automodifiedtimestamp = LOCALTIMESTAMP WHERE automodifiedtimestamp IS NULL;
 -- A resource's fee schedule (171's copy and delete of a schedule count the providers on it: "select count(*) from admin.rsc where feesched=").

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Stand-in BRATAVEX Image install (issue 14: 112 DrataLin, 271 connector): the imaging program itself can't be had, so this
+# Stand-in BRATAVEX Image install (112 DrataLin, 271 connector): the imaging program itself can't be had, so this
 # lays out what DrataLin reads of it in bin/BRATAVEX: ClioSoft.ini naming the database, the database (bratavex.sql loaded
 # into a SQLite file, which stubs/VistaDB.NET20 opens), the image files of its rows (drawn here) and the App Paths entry
 # in Mono's machine registry; beside the programs, its NativeImaging.dll stand-in (nativeimaging.c, needs gcc). No ClioSoft.exe: starting the program (acquire, open exam) stops there. Run as root; safe to run again.

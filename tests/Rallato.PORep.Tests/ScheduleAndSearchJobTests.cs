@@ -14,7 +14,7 @@ namespace Rallato.PORep.Tests
 {
     /// <summary>
     /// Run dates of recurring tasks, the practice's default schedule, the time clock's blank days and the
-    /// advanced patient search (issue 67's mends), on rows that each test makes under names of its own.
+    /// advanced patient search, on rows that each test makes under names of its own.
     /// </summary>
     public class ScheduleAndSearchJobTests
     {

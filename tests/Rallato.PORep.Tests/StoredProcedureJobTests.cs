@@ -10,7 +10,7 @@ namespace Rallato.PORep.Tests
 {
     /// <summary>
     /// The saves that go through the c-tree server's stored procedures (db/schema.sql's stand-ins), and the record
-    /// faults of issue 42, on rows that each test makes under ids of its own.
+    /// faults that they met, on rows that each test makes under ids of its own.
     /// </summary>
     public class StoredProcedureJobTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace interop.Tests
 {
     /// <summary>
-    /// Module1's entrances brought in with issue 41, called as the native modules call them (their records
+    /// Module1's entrances, called as the native modules call them (their records
     /// built byte by byte at the offsets the bridge reads); windows answered by a timer. Rows are the tests' own.
     /// </summary>
     public unsafe class Module1EntranceTests
