@@ -39,15 +39,15 @@ namespace Report.ScheduledProductionForecast.Models
         /// </summary>
         public DailyGoalData(IReadOnlyCollection<DailyGoalData> dailyGoals, byte unit) : this(dailyGoals.Sum((DailyGoalData d) => d.GoalValue), dailyGoals.Sum((DailyGoalData d) => d.AmountValue), DateTime.MaxValue)
         {
-            int num = dailyGoals.Sum((DailyGoalData d) => d.AppointmentsValue);
-            AppointmentsValue = num;
-            Appointments = num.ToString("N0");
-            int num2 = dailyGoals.Sum((DailyGoalData d) => d.ScheduledTime.TotalMinutes);
-            TimeSpanString value = new TimeSpanString(num2, true);
-            ScheduledTime = new TimeData(value, num2, unit);
-            int num3 = dailyGoals.Sum((DailyGoalData d) => d.NotScheduledTime.TotalMinutes);
-            TimeSpanString value2 = new TimeSpanString(num3, true);
-            NotScheduledTime = new TimeData(value2, num3, unit);
+            int appointmentCount = dailyGoals.Sum((DailyGoalData d) => d.AppointmentsValue);
+            AppointmentsValue = appointmentCount;
+            Appointments = appointmentCount.ToString("N0");
+            int scheduledMinutes = dailyGoals.Sum((DailyGoalData d) => d.ScheduledTime.TotalMinutes);
+            TimeSpanString scheduledSpan = new TimeSpanString(scheduledMinutes, true);
+            ScheduledTime = new TimeData(scheduledSpan, scheduledMinutes, unit);
+            int notScheduledMinutes = dailyGoals.Sum((DailyGoalData d) => d.NotScheduledTime.TotalMinutes);
+            TimeSpanString notScheduledSpan = new TimeSpanString(notScheduledMinutes, true);
+            NotScheduledTime = new TimeData(notScheduledSpan, notScheduledMinutes, unit);
             IsNotFullProduction = dailyGoals.Any((DailyGoalData g) => g.IsNotFullProduction);
             // Reformatted with the default "P" precision, replacing the one-decimal text set by
             // the chained constructor.
@@ -65,13 +65,13 @@ namespace Report.ScheduledProductionForecast.Models
         public DailyGoalData(IEnumerable<Appointment> dateAppointments, IEnumerable<Provider> selectedProviders, IEnumerable<WeekSchedule> weeks, WeekSchedule defaultWeek, IEnumerable<WeekSchedule> customWeeks, DateTime apptDay, DateTime today, GoalVarianceAmount goalVarianceAmount, IDailyScheduleService dailyScheduleService, bool includeDoubleTime)
         {
             // Stays true only while every provider's working minutes are fully booked.
-            bool flag = true;
+            bool fullyBooked = true;
             // Inactive providers count only on days up to today; future days leave them out.
             IEnumerable<Provider> source = from p in selectedProviders
                                            where !p.IsInactive || apptDay <= today
                                            select p;
-            int num = 0;
-            int num2 = 0;
+            int totalWorkingMinutes = 0;
+            int totalScheduledMinutes = 0;
             AppointmentsValue = dateAppointments.Count<Appointment>();
             Appointments = AppointmentsValue.ToString("N0");
             foreach (Provider provider in source)
@@ -79,32 +79,32 @@ namespace Report.ScheduledProductionForecast.Models
                 HashSet<short> workingMinutes = dailyScheduleService.GetWorkingMinutes(apptDay, from w in weeks
                                                                                                 where w.Id == provider.Id
                                                                                                 select w, defaultWeek, customWeeks);
-                num += workingMinutes.Count;
+                totalWorkingMinutes += workingMinutes.Count;
                 List<Appointment> list = (from a in dateAppointments
                                           where a.Provider == provider.Id
                                           select a).ToList<Appointment>();
                 HashSet<short> scheduledMinutes = list.GetAppointmentsSchedule();
                 // With double time, overlapping minutes count again; e.g. two 30-minute
                 // appointments at the same time give 60 instead of 30.
-                num2 += (includeDoubleTime ? list.GetMinutesIncludeDoubleTime() : scheduledMinutes.Count);
-                if (flag && !workingMinutes.All((short m) => scheduledMinutes.Contains(m)))
+                totalScheduledMinutes += (includeDoubleTime ? list.GetMinutesIncludeDoubleTime() : scheduledMinutes.Count);
+                if (fullyBooked && !workingMinutes.All((short m) => scheduledMinutes.Contains(m)))
                 {
-                    flag = false;
+                    fullyBooked = false;
                 }
             }
             // Flags a day that was fully booked but still under goal, so only more production per
             // minute can close the gap.
-            if (source.Any<Provider>() & flag && goalVarianceAmount.AmountValue < goalVarianceAmount.GoalValue)
+            if (source.Any<Provider>() & fullyBooked && goalVarianceAmount.AmountValue < goalVarianceAmount.GoalValue)
             {
                 IsNotFullProduction = true;
             }
-            TimeSpanString value = new TimeSpanString(num2, true);
-            ScheduledTime = new TimeData(value, num2, defaultWeek.TimeUnit);
+            TimeSpanString scheduledSpan = new TimeSpanString(totalScheduledMinutes, true);
+            ScheduledTime = new TimeData(scheduledSpan, totalScheduledMinutes, defaultWeek.TimeUnit);
             // Unscheduled is working minus scheduled; with double time this can go negative, e.g.
             // 480 working and 500 scheduled give -20.
-            int num3 = num - num2;
-            TimeSpanString value2 = new TimeSpanString(num3, true);
-            NotScheduledTime = new TimeData(value2, num3, defaultWeek.TimeUnit);
+            int notScheduledMinutes = totalWorkingMinutes - totalScheduledMinutes;
+            TimeSpanString notScheduledSpan = new TimeSpanString(notScheduledMinutes, true);
+            NotScheduledTime = new TimeData(notScheduledSpan, notScheduledMinutes, defaultWeek.TimeUnit);
         }
 
         [XmlIgnore]

@@ -42,29 +42,29 @@ namespace Report.ScheduledProductionForecast.Models
             DateTime end = endRange.MonthEnd();
             // Schedule minutes within the range, as hours; e.g. 480 + 420 minutes gives 15.0
             // hours.
-            double num = providerSchedule.Sum(kv => (kv.Key >= startRange && kv.Key <= endRange) ? kv.Value : 0.0) / 60.0;
+            double workingHours = providerSchedule.Sum(kv => (kv.Key >= startRange && kv.Key <= endRange) ? kv.Value : 0.0) / 60.0;
             IEnumerable<Appointment> filteredAppointments = from a in appointments
                                                             where a.Date >= startRange && a.Date <= endRange
                                                             select a;
-            double num2 = filteredAppointments.GetMinutes(includeDoubleTime) / 60.0;
-            double num3 = num - num2;
+            double scheduledHours = filteredAppointments.GetMinutes(includeDoubleTime) / 60.0;
+            double notScheduledHours = workingHours - scheduledHours;
             // Scheduled production per working hour; e.g. 3000 over 15 hours gives 200.
-            decimal d = ProviderTimeSubSectionData.Divide(scheduledAmountValue, Convert.ToDecimal(num));
-            IEnumerable<(DateTime, int)> record = from w in providerSchedule
+            decimal scheduledAmountPerHour = ProviderTimeSubSectionData.Divide(scheduledAmountValue, Convert.ToDecimal(workingHours));
+            IEnumerable<(DateTime, int)> workingDays = from w in providerSchedule
                                                   where w.Value != 0
                                                   select new ValueTuple<DateTime, int>(w.Key, w.Value);
-            IEnumerable<(DateTime, decimal)> record2 = from g in goalsData
+            IEnumerable<(DateTime, decimal)> goals = from g in goalsData
                                                        where g.Value.GoalValue != 0m
                                                        select new ValueTuple<DateTime, decimal>(g.Key, g.Value.GoalValue);
-            decimal num4 = ProviderTimeSubSectionData.CalculateAverageOfAverageGoals(start, end, false, record, record2);
-            WorkingTimeForAppointmentsValue = num;
-            TimeScheduledValue = num2;
-            TimeNotScheduledValue = num3;
-            ScheduledAmountPerWorkingTimePerAppointmentValue = d;
-            GoalAmountPerTimeValue = num4;
-            VariancePerTimeValue = d - num4;
+            decimal goalAmountPerHour = ProviderTimeSubSectionData.CalculateAverageOfAverageGoals(start, end, false, workingDays, goals);
+            WorkingTimeForAppointmentsValue = workingHours;
+            TimeScheduledValue = scheduledHours;
+            TimeNotScheduledValue = notScheduledHours;
+            ScheduledAmountPerWorkingTimePerAppointmentValue = scheduledAmountPerHour;
+            GoalAmountPerTimeValue = goalAmountPerHour;
+            VariancePerTimeValue = scheduledAmountPerHour - goalAmountPerHour;
             // Unscheduled hours priced at the goal rate; e.g. 2.5 hours at 180 per hour gives 450.
-            PotentialProductionForTimeNotScheduledValue = Convert.ToDecimal(num3) * num4;
+            PotentialProductionForTimeNotScheduledValue = Convert.ToDecimal(notScheduledHours) * goalAmountPerHour;
             FillStrings(3);
         }
     }
