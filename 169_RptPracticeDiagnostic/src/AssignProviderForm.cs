@@ -72,14 +72,14 @@ namespace RptPracticeDiagnostic
 
       private void FillListViews(bool loadSavedProviders)
       {
-         string str1 = string.Empty;
-         string str2 = string.Empty;
+         string savedDentists = string.Empty;
+         string savedHygienists = string.Empty;
          if (loadSavedProviders)
          {
             // Passing false skips the saved settings, leaving both strings empty so every provider
             // is placed by type alone; this is how Restore Defaults works.
-            str1 = RegFuncs.GetInfString("REPORT", "AssignDentist", "", 1250U);
-            str2 = RegFuncs.GetInfString("REPORT", "AssignHygienest", "", 1250U);
+            savedDentists = RegFuncs.GetInfString("REPORT", "AssignDentist", "", 1250U);
+            savedHygienists = RegFuncs.GetInfString("REPORT", "AssignHygienest", "", 1250U);
          }
          // The designer fills both lists with sample rows, so both are cleared before real
          // providers are added.
@@ -88,8 +88,8 @@ namespace RptPracticeDiagnostic
          // Saved strings end in a trailing comma, so splitting yields a final empty entry; an
          // empty string yields one empty entry, so no provider matches and the type fallback
          // applies.
-         this.m_dentists = str1.Split(',');
-         this.m_hygienists = str2.Split(',');
+         this.m_dentists = savedDentists.Split(',');
+         this.m_hygienists = savedHygienists.Split(',');
          ListViewItem listViewItem;
          foreach (ProviderRecord provider in (List<ProviderRecord>)this.m_providers)
          {
@@ -112,24 +112,24 @@ namespace RptPracticeDiagnostic
       /// </summary>
       private bool ProviderIsDentists(string provID)
       {
-         bool flag = false;
+         bool isDentist = false;
          foreach (string dentist in this.m_dentists)
          {
             if (string.Compare(dentist, provID) == 0)
-               flag = true;
+               isDentist = true;
          }
-         return flag;
+         return isDentist;
       }
 
       private bool ProviderIsHygienists(string provID)
       {
-         bool flag = false;
+         bool isHygienist = false;
          foreach (string hygienist in this.m_hygienists)
          {
             if (string.Compare(hygienist, provID) == 0)
-               flag = true;
+               isHygienist = true;
          }
-         return flag;
+         return isHygienist;
       }
 
       private void btnMoveRight_Click(object sender, EventArgs e)
@@ -156,23 +156,23 @@ namespace RptPracticeDiagnostic
 
       private void btnOK_Click(object sender, EventArgs e)
       {
-         string str1 = string.Empty;
+         string dentistIds = string.Empty;
          foreach (ListViewItem listViewItem in this.listViewDentists.Items)
          {
             // Only the ID column is saved, each followed by a comma, so "DDS2,DDS3," is stored for
             // two dentists; the read side must cope with that trailing comma.
-            str1 += listViewItem.Text;
-            str1 += ",";
+            dentistIds += listViewItem.Text;
+            dentistIds += ",";
          }
-         RegFuncs.WriteInfString("REPORT", "AssignDentist", str1);
-         string str2 = string.Empty;
+         RegFuncs.WriteInfString("REPORT", "AssignDentist", dentistIds);
+         string hygienistIds = string.Empty;
          foreach (ListViewItem listViewItem in this.listViewHygienists.Items)
          {
-            str2 += listViewItem.Text;
-            str2 += ",";
+            hygienistIds += listViewItem.Text;
+            hygienistIds += ",";
          }
          // The key spelling "AssignHygienest" must match the key read in FillListViews.
-         RegFuncs.WriteInfString("REPORT", "AssignHygienest", str2);
+         RegFuncs.WriteInfString("REPORT", "AssignHygienest", hygienistIds);
          // Settings are written only here; Cancel and Escape close the form without saving.
          this.Close();
       }
