@@ -17,18 +17,18 @@ namespace ValtaNix
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool AttachmentsExist(ElectronicAttachmentTarget eTarget, int targetId)
 		{
-			IBrokerRequestResult val = null;
+			IBrokerRequestResult requestResult = null;
 			string[] array = null;
 			bool result = false;
 			try
 			{
-				AttachmentBroker val2 = new AttachmentBroker(eTarget, targetId);
+				AttachmentBroker broker = new AttachmentBroker(eTarget, targetId);
 				// A successful "Query" whose first result holds a non-empty string array counts as
 				// having attachments; a null or non-array result reads as none.
-				val = ((StandardBroker)(object)val2).MakeRequest((object)val2, "Attachment", "Query", (object[])null);
-				if (val != null && val.Success)
+				requestResult = broker.MakeRequest(broker, "Attachment", "Query", null);
+				if (requestResult != null && requestResult.Success)
 				{
-					array = val.Results[0].Data as string[];
+					array = requestResult.Results[0].Data as string[];
 					if (array != null && array.Length != 0)
 					{
 						result = true;
@@ -47,29 +47,28 @@ namespace ValtaNix
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool SelectAttachments(ElectronicAttachmentTarget eTarget, int targetId, EAttachmentEntityType eEntityType, string szPatientGuid)
 		{
-			bool flag = true;
-			Thread val = null;
-			STA_Thread_AttachmentAPI sTA_Thread_AttachmentAPI = new STA_Thread_AttachmentAPI(eTarget, targetId, eEntityType, szPatientGuid);
+			Thread staThread = null;
+			STA_Thread_AttachmentAPI staWorker = new STA_Thread_AttachmentAPI(eTarget, targetId, eEntityType, szPatientGuid);
 			// The picker form needs an STA thread; callers on an MTA thread get a new STA thread
 			// and are blocked, polling every 100 ms, until it finishes.
 			if (Thread.CurrentThread.ApartmentState != ApartmentState.STA)
 			{
-				val = new Thread(sTA_Thread_AttachmentAPI.Execute);
-				val.ApartmentState = ApartmentState.STA;
-				val.Start();
+				staThread = new Thread(staWorker.Execute);
+				staThread.ApartmentState = ApartmentState.STA;
+				staThread.Start();
 				do
 				{
 					Thread.Sleep(100);
 				}
-				while (val.IsAlive == flag);
+				while (staThread.IsAlive);
 			}
 			else
 			{
-				sTA_Thread_AttachmentAPI.Execute();
+				staWorker.Execute();
 			}
 			// Read only after the worker thread has ended, so the value set in Execute is
 			// complete.
-			return sTA_Thread_AttachmentAPI.ReturnValue;
+			return staWorker.ReturnValue;
 		}
 
 		/// <summary>
@@ -93,25 +92,25 @@ namespace ValtaNix
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool RemoveAttachments(ElectronicAttachmentTarget eTarget, int targetId)
 		{
-			IBrokerRequestResult val = null;
-			bool flag = false;
+			IBrokerRequestResult requestResult = null;
+			bool removed = false;
 			try
 			{
-				AttachmentBroker val2 = new AttachmentBroker(eTarget, targetId);
+				AttachmentBroker broker = new AttachmentBroker(eTarget, targetId);
 				// True only when the broker reports success for "DeleteAll"; a null result or an
 				// exception yields false.
-				val = ((StandardBroker)(object)val2).MakeRequest((object)val2, "Attachment", "DeleteAll", (object[])null);
-				if (val != null && val.Success)
+				requestResult = broker.MakeRequest(broker, "Attachment", "DeleteAll", null);
+				if (requestResult != null && requestResult.Success)
 				{
-					flag = true;
+					removed = true;
 				}
-				return flag;
+				return removed;
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine("[E] Exception encountered deleting attachments " + ex.Message);
 				Console.WriteLine("[T] Exception encountered deleting attachments " + ex.StackTrace);
-				return flag;
+				return removed;
 			}
 		}
 	}

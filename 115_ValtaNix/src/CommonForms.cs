@@ -21,33 +21,32 @@ namespace ValtaNix
 		/// </summary>
 		public static string SelectPatient(string initalPatientGuid, [MarshalAs(UnmanagedType.U1)] bool guarantorMode)
 		{
-			bool flag = true;
-			Patient val = null;
-			bool flag2 = false;
-			int num = 0;
-			string text = "";
+			Patient patient = null;
+			bool isSelected = false;
+			int patientId = 0;
+			string patientIdentifier = "";
 			try
 			{
-				num = HelperStuff.ConvertGuidToPatId(initalPatientGuid);
-				val = new Patient(num);
-				if (guarantorMode == flag)
+				patientId = HelperStuff.ConvertGuidToPatId(initalPatientGuid);
+				patient = new Patient(patientId);
+				if (guarantorMode)
 				{
-					int guarantorId = num;
+					int guarantorId = patientId;
 					SelectGuarantor.Launch(ref guarantorId);
 					// Choosing the same guarantor as the start patient returns an empty string,
 					// not that patient.
-					if (num != guarantorId)
+					if (patientId != guarantorId)
 					{
-						val.Select(guarantorId);
-						text = val.PatientIdentifier;
+						patient.Select(guarantorId);
+						patientIdentifier = patient.PatientIdentifier;
 					}
 				}
 				else
 				{
-					SelectPatientForm.Launch(out val, out flag2, "");
-					if (flag2 == flag)
+					SelectPatientForm.Launch(out patient, out isSelected, "");
+					if (isSelected)
 					{
-						text = val.PatientIdentifier;
+						patientIdentifier = patient.PatientIdentifier;
 					}
 				}
 			}
@@ -55,7 +54,7 @@ namespace ValtaNix
 			{
 				Console.WriteLine("Error launching select patient dialog : " + ex.Message);
 			}
-			return text;
+			return patientIdentifier;
 		}
 
 		public static void MoreInfo(string initalPatientGuid)

@@ -29,10 +29,10 @@ namespace ValtaNix
 			{
 				if (!string.IsNullOrWhiteSpace(GUID))
 				{
-					SmallPatientRecord val = ConvertGuidToPat(GUID);
-					if (val != null)
+					SmallPatientRecord patient = ConvertGuidToPat(GUID);
+					if (patient != null)
 					{
-						result = val.PatientId;
+						result = patient.PatientId;
 					}
 				}
 			}
@@ -55,13 +55,13 @@ namespace ValtaNix
 			{
 				if (!string.IsNullOrWhiteSpace(GUID))
 				{
-					SmallPatientRecord val = ConvertGuidToPat(GUID);
-					if (val != null)
+					SmallPatientRecord patient = ConvertGuidToPat(GUID);
+					if (patient != null)
 					{
 						int status = 0;
 						// Returns 1 only for an archived patient (status D) and 0 for any other status or when the
 						// patient is not found.
-						status = ((val.Status != EPatientStatus.Archived) ? status : 1);
+						status = ((patient.Status != EPatientStatus.Archived) ? status : 1);
 						result = status;
 					}
 				}
@@ -80,10 +80,10 @@ namespace ValtaNix
 			{
 				if (!string.IsNullOrWhiteSpace(GUID))
 				{
-					SmallPatientRecord val = SmallPatientRecord.LoadByGUID(GUID);
-					if (val != null)
+					SmallPatientRecord patient = SmallPatientRecord.LoadByGUID(GUID);
+					if (patient != null)
 					{
-						result = val.GuarantorId;
+						result = patient.GuarantorId;
 					}
 				}
 			}
@@ -106,30 +106,30 @@ namespace ValtaNix
 			bool result = false;
 			try
 			{
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "SELECT COUNT(*) FROM admin.systabauth WHERE exe IN ( 'g','y') AND grantee = ? AND tbl = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)username;
-				cmd.Parameters.Add((object)val);
-				val = cmd.CreateParameter();
-				val.Value = (object)procname;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = username;
+				cmd.Parameters.Add(parameter);
+				parameter = cmd.CreateParameter();
+				parameter.Value = procname;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
 					// True only when exactly one grant row matches the user and procedure; grants
 					// of type g or y count.
-					result = ((int)val2[0] == 1);
+					result = ((int)reader[0] == 1);
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating user({0}) rights to procedure {1} : {2}\n{3}", (object)username, (object)procname, (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating user({0}) rights to procedure {1} : {2}\n{3}", username, procname, ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -140,29 +140,29 @@ namespace ValtaNix
 			bool result = false;
 			try
 			{
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "select count(*) from admin.rsc where rsctype = ? and rscid = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)rsctype;
-				cmd.Parameters.Add((object)val);
-				val = cmd.CreateParameter();
-				val.Value = (object)rscid;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = rsctype;
+				cmd.Parameters.Add(parameter);
+				parameter = cmd.CreateParameter();
+				parameter.Value = rscid;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
 					// Zero or several matching rows both give false.
-					result = ((int)val2[0] == 1);
+					result = ((int)reader[0] == 1);
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating resource record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating resource record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -179,28 +179,28 @@ namespace ValtaNix
 			bool result = false;
 			try
 			{
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "select count(*) from admin.fulldef where deftype = ? and defid = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)type;
-				cmd.Parameters.Add((object)val);
-				val = cmd.CreateParameter();
-				val.Value = (object)id;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = type;
+				cmd.Parameters.Add(parameter);
+				parameter = cmd.CreateParameter();
+				parameter.Value = id;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
-					result = ((int)val2[0] == 1);
+					result = ((int)reader[0] == 1);
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -211,49 +211,48 @@ namespace ValtaNix
 		/// </summary>
 		internal static int ValidateProvStatus(string rscid)
 		{
-			bool flag = false;
-			int num = 0;
-			IDataReader val = null;
-			int num2 = -1;
-			int num3 = -1;
-			bool flag2 = flag;
+			int result = 0;
+			IDataReader reader = null;
+			int matched = -1;
+			int status = -1;
+			bool statusFlag = false;
 			try
 			{
-				Connection val2 = new Manager().CreateConnection();
-				val2.Open();
-				IDbCommand cmd = val2.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "CALL admin.validate_provider(?)";
-				IDbDataParameter val3 = null;
-				val3 = cmd.CreateParameter();
-				val3.Value = (object)rscid;
-				cmd.Parameters.Add((object)val3);
-				val = cmd.ExecuteReader();
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = rscid;
+				cmd.Parameters.Add(parameter);
+				reader = cmd.ExecuteReader();
 				// Only the first row whose first column is 1 is used; later rows are ignored.
-				while (val.Read())
+				while (reader.Read())
 				{
-					num2 = ((val.GetInt16(0) == 1) ? 1 : 0);
-					if (num2 != 0)
+					matched = ((reader.GetInt16(0) == 1) ? 1 : 0);
+					if (matched != 0)
 					{
-						num3 = val.GetInt16(1);
-						flag2 = val.GetBoolean(2);
+						status = reader.GetInt16(1);
+						statusFlag = reader.GetBoolean(2);
 						break;
 					}
 				}
-				val.Close();
-				val2.Close();
-				num = ((num2 == 1) ? num3 switch
+				reader.Close();
+				connection.Close();
+				result = ((matched == 1) ? status switch
 				{
-					0 => flag2 ? 3 : 0,
-					1 => flag2 ? 3 : 0,
+					0 => statusFlag ? 3 : 0,
+					1 => statusFlag ? 3 : 0,
 					_ => 2,
 				} : 1);
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating resource record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
-				num = 1;
+				Console.WriteLine("An error occured validating resource record: {0}\n{1}", ex.Message, ex.StackTrace);
+				result = 1;
 			}
-			return num;
+			return result;
 		}
 
 		internal static int ValidateEmployerId(string empid)
@@ -261,27 +260,27 @@ namespace ValtaNix
 			int result = 0;
 			try
 			{
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "select empid from admin.Employer where empid = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)empid;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = empid;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
 					// Returns the stored empid parsed as int, or 0 when not found; a non-numeric
 					// empid lands in the catch and also gives 0.
-					result = int.Parse(val2[0].ToString());
+					result = int.Parse(reader[0].ToString());
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -293,28 +292,28 @@ namespace ValtaNix
 			{
 				// A non-numeric idBuff throws here and the method returns 0.
 				int refId = int.Parse(idBuff);
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "select refid from admin.referral where refid = ? and reftype = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)refId;
-				cmd.Parameters.Add((object)val);
-				val = cmd.CreateParameter();
-				val.Value = (object)refType;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = refId;
+				cmd.Parameters.Add(parameter);
+				parameter = cmd.CreateParameter();
+				parameter.Value = refType;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
-					result = int.Parse(val2[0].ToString());
+					result = int.Parse(reader[0].ToString());
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -326,28 +325,28 @@ namespace ValtaNix
 			{
 				// A non-numeric idBuff throws here and the method returns 0.
 				int insId = int.Parse(idBuff);
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				cmd.CommandText = "select insid from admin.inscarrier where insid = ? and insflag = ?";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
-				val.Value = (object)insId;
-				cmd.Parameters.Add((object)val);
-				val = cmd.CreateParameter();
-				val.Value = (object)insType;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
+				parameter.Value = insId;
+				cmd.Parameters.Add(parameter);
+				parameter = cmd.CreateParameter();
+				parameter.Value = insType;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
-					result = int.Parse(val2[0].ToString());
+					result = int.Parse(reader[0].ToString());
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -357,28 +356,28 @@ namespace ValtaNix
 			int result = 0;
 			try
 			{
-				Connection obj = new Manager().CreateConnection();
-				obj.Open();
-				IDbCommand cmd = obj.CreateCommand();
+				Connection connection = new Manager().CreateConnection();
+				connection.Open();
+				IDbCommand cmd = connection.CreateCommand();
 				// Only resources with type 1 or 2 resolve; any other type gives 0.
 				cmd.CommandText = "select rscid from admin.rsc where rscid = ? and rsctype != 0 and rsctype < 3";
-				IDbDataParameter val = null;
-				val = cmd.CreateParameter();
+				IDbDataParameter parameter = null;
+				parameter = cmd.CreateParameter();
 				// Sent as AnsiString so the id is bound as a non-Unicode string.
-				val.DbType = System.Data.DbType.AnsiString;
-				val.Value = (object)RSCID;
-				cmd.Parameters.Add((object)val);
-				IDataReader val2 = cmd.ExecuteReader();
-				if (val2.Read())
+				parameter.DbType = System.Data.DbType.AnsiString;
+				parameter.Value = RSCID;
+				cmd.Parameters.Add(parameter);
+				IDataReader reader = cmd.ExecuteReader();
+				if (reader.Read())
 				{
-					result = ProviderEnumsExtensionHelper.ConvertProviderIdToInt(val2[0].ToString());
+					result = ProviderEnumsExtensionHelper.ConvertProviderIdToInt(reader[0].ToString());
 				}
-				val2.Close();
-				obj.Close();
+				reader.Close();
+				connection.Close();
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine("An error occured validating def record: {0}\n{1}", (object)ex.Message, (object)ex.StackTrace);
+				Console.WriteLine("An error occured validating def record: {0}\n{1}", ex.Message, ex.StackTrace);
 			}
 			return result;
 		}
@@ -392,17 +391,17 @@ namespace ValtaNix
 
 		internal static object GetRegistryObject(RegistryKey HiveKey, string strSection, string strValue)
 		{
-			string value = "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\";
+			string pelneroKeyPath = "Software\\Pelnero Dental Systems, Inc.\\Pelnero\\";
 			try
 			{
-				using RegistryKey registryKey = HiveKey.OpenSubKey(value + strSection);
+				using RegistryKey registryKey = HiveKey.OpenSubKey(pelneroKeyPath + strSection);
 				if (registryKey != null)
 				{
-					object value2 = registryKey.GetValue(strValue);
-					if (value2 != null)
+					object value = registryKey.GetValue(strValue);
+					if (value != null)
 					{
 						registryKey.Close();
-						return value2;
+						return value;
 					}
 					registryKey.Close();
 				}

@@ -16,23 +16,22 @@ namespace ValtaNix
 		public static bool LaunchPelneroApp(EModules startupModule, string startupPatientGuid)
 		{
 			string szExeName = null;
-			string text = null;
+			string patientArgument = null;
 			bool result = false;
-			Exception ex = null;
 			try
 			{
-				SmallPatientRecord val = HelperStuff.ConvertGuidToPat(startupPatientGuid);
+				SmallPatientRecord patient = HelperStuff.ConvertGuidToPat(startupPatientGuid);
 				// Passes "/ID<patientId>" so the module opens on that patient; id 0 passes no
 				// argument.
-				text = ((val.PatientId != 0) ? ("/ID" + val.PatientId) : string.Empty);
+				patientArgument = ((patient.PatientId != 0) ? ("/ID" + patient.PatientId) : string.Empty);
 				// For an archived (status D) patient the last error is set to 51002, and the patient argument
 				// is kept only for the family file module.
-				if (val.Status == EPatientStatus.Archived)
+				if (patient.Status == EPatientStatus.Archived)
 				{
 					Module1.SetLastError(51002u);
 					if (startupModule != EModules.FAM_FILE_MODULE)
 					{
-						text = string.Empty;
+						patientArgument = string.Empty;
 					}
 				}
 				szExeName = string.Empty;
@@ -50,7 +49,7 @@ namespace ValtaNix
 				case EModules.APPTS_MODULE:
 					// The appointment book takes its patient as "/OAID<patientId>" instead of
 					// "/ID".
-					text = ((val.PatientId != 0) ? ("/OAID" + val.PatientId) : string.Empty);
+					patientArgument = ((patient.PatientId != 0) ? ("/OAID" + patient.PatientId) : string.Empty);
 					szExeName = "apptbook.exe";
 					break;
 				case EModules.CHARTING_MODULE:
@@ -84,12 +83,11 @@ namespace ValtaNix
 				// is returned.
 				if (szExeName != "")
 				{
-					result = RallatoLauncherFuncs.LaunchPelneroApp(szExeName, text);
+					result = RallatoLauncherFuncs.LaunchPelneroApp(szExeName, patientArgument);
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				ex = ex2;
 				Console.WriteLine("Error launching module : " + ex.Message);
 			}
 			return result;
