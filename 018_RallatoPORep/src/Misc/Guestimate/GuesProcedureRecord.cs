@@ -613,8 +613,8 @@ namespace Rallato.PORep.Misc.Guestimate
             foreach (ClaimProcIndice claimProcIndex in GuesProcedureRecord.GetClaimProcIndices(claimIds, claimProcIndices, allGuesClaimRecords))
             {
                 GuesProcedureRecord Procedure = new GuesProcedureRecord();
-                GuesClaimProcedures.FillGuesProcedureRec(ref Procedure, allGuesClaimRecords[(int)claimProcIndex.index]);
-                ((List<GuesProcedureRecord>)guesProcedureRecords).Add(Procedure);
+                GuesClaimProcedures.FillGuesProcedureRec(ref Procedure, allGuesClaimRecords[claimProcIndex.index]);
+                guesProcedureRecords.Add(Procedure);
             }
             return guesProcedureRecords;
         }
@@ -637,8 +637,8 @@ namespace Rallato.PORep.Misc.Guestimate
             foreach (ClaimProcIndice claimProcIndex in GuesProcedureRecord.GetClaimProcIndices(claimIds, claimProcIndices, allGuesClaimRecords))
             {
                 GuesProcedureRecord Procedure = new GuesProcedureRecord();
-                GuesClaimProcedures.FillGuesProcedureRec(ref Procedure, allGuesClaimRecords[(int)claimProcIndex.index]);
-                ((List<GuesProcedureRecord>)guesProcedureRecords).Add(Procedure);
+                GuesClaimProcedures.FillGuesProcedureRec(ref Procedure, allGuesClaimRecords[claimProcIndex.index]);
+                guesProcedureRecords.Add(Procedure);
             }
             return guesProcedureRecords;
         }
@@ -651,25 +651,24 @@ namespace Rallato.PORep.Misc.Guestimate
             List<ClaimProcIndice> claimProcIndiceList = new List<ClaimProcIndice>();
             // One probe object is reused for every search, and only its claimId changes between
             // searches.
-            ClaimProcIndice claimProcIndice1 = new ClaimProcIndice();
-            foreach (int num1 in claimIds)
+            ClaimProcIndice probe = new ClaimProcIndice();
+            foreach (int claimId in claimIds)
             {
-                int num2 = num1;
-                claimProcIndice1.claimId = num2;
+                probe.claimId = claimId;
                 // BinarySearch only gives a usable index if claimProcIndices is sorted by claimId
                 // through ClaimProcIndice's comparison. When there are duplicate claimIds it can
                 // land on any of them, so the two helpers below widen the match to the whole run
                 // of equal claimIds.
-                int index = ((List<ClaimProcIndice>)claimProcIndices).BinarySearch(claimProcIndice1);
-                if (index >= 0 && index < ((List<ClaimProcIndice>)claimProcIndices).Count)
+                int index = claimProcIndices.BinarySearch(probe);
+                if (index >= 0 && index < claimProcIndices.Count)
                 {
-                    int topIndexClaimId = GuesProcedureRecord.GetTopIndexClaimId(claimProcIndices, num2, index);
-                    int bottomIndexClaimId = GuesProcedureRecord.GetBottomIndexClaimId(claimProcIndices, num2, index);
+                    int topIndexClaimId = GuesProcedureRecord.GetTopIndexClaimId(claimProcIndices, claimId, index);
+                    int bottomIndexClaimId = GuesProcedureRecord.GetBottomIndexClaimId(claimProcIndices, claimId, index);
                     for (int i = topIndexClaimId; i <= bottomIndexClaimId; ++i)
                     {
                         // A row is kept only if the cached claim record it points to really has
                         // this claim id, so a stale index entry is left out.
-                        if (allGuesClaimRecords[(int)claimProcIndices[i].index].TheClaimsClaimId == num1)
+                        if (allGuesClaimRecords[claimProcIndices[i].index].TheClaimsClaimId == claimId)
                             claimProcIndiceList.Add(claimProcIndices[i]);
                     }
                 }
@@ -683,22 +682,22 @@ namespace Rallato.PORep.Misc.Guestimate
           int GuarId,
           List<int> claimIds)
         {
-            bool flag = false;
-            // A connection is only opened here when the caller passed none, and flag records that.
+            bool ownsConnection = false;
+            // A connection is only opened here when the caller passed none, and ownsConnection records that.
             // Only a connection opened here is closed and disposed, so a caller's connection is
             // left open.
             if (con == null)
             {
                 Manager manager = new Manager();
                 con = manager.CreateConnection();
-                flag = true;
+                ownsConnection = true;
             }
             string sqlSelectStatementString = con.GenerateBaseSelectStatementStringForAdhocQuery<GuesProcedureRecord>();
             // The ids are joined into the SQL text, so every id is an int. Chart status 102 is
             // fixed, which matches the ByGuarAndDate filter.
             string sql = string.Format("{0} WHERE guarid = {1} AND chartstatus = {2} AND claimid in ({3})", (object)sqlSelectStatementString, (object)GuarId, (object)102, (object)string.Join<int>(",", (IEnumerable<int>)claimIds));
             EntityCollection<GuesProcedureRecord> guesProcedureRecords = EntityCollection<GuesProcedureRecord>.PopulatedCollection((IEnumerable<GuesProcedureRecord>)((IConnection)con).ExecuteSQLQuerySelect<GuesProcedureRecord>(sql));
-            if (flag)
+            if (ownsConnection)
             {
                 ((IConnection)con).Close();
                 ((IDisposable)con).Dispose();
@@ -712,19 +711,19 @@ namespace Rallato.PORep.Misc.Guestimate
           List<int> patIds,
           List<int> claimIds)
         {
-            bool flag = false;
+            bool ownsConnection = false;
             if (con == null)
             {
                 Manager manager = new Manager();
                 con = manager.CreateConnection();
-                flag = true;
+                ownsConnection = true;
             }
             string sqlSelectStatementString = con.GenerateBaseSelectStatementStringForAdhocQuery<GuesProcedureRecord>();
             // This is the family version of the query. It matches any of the patient ids instead
             // of a single guarantor, and an empty patIds list would give an empty IN () clause.
             string sql = string.Format("{0} WHERE patid IN ({1}) AND chartstatus = {2} AND claimid in ({3})", (object)sqlSelectStatementString, (object)string.Join<int>(",", (IEnumerable<int>)patIds), (object)102, (object)string.Join<int>(",", (IEnumerable<int>)claimIds));
             EntityCollection<GuesProcedureRecord> guesProcedureRecords = EntityCollection<GuesProcedureRecord>.PopulatedCollection((IEnumerable<GuesProcedureRecord>)((IConnection)con).ExecuteSQLQuerySelect<GuesProcedureRecord>(sql));
-            if (flag)
+            if (ownsConnection)
             {
                 ((IConnection)con).Close();
                 ((IDisposable)con).Dispose();
@@ -748,12 +747,12 @@ namespace Rallato.PORep.Misc.Guestimate
         {
             // This walks downward from the match and returns the last index of the run. If the run
             // reaches the end of the list, it returns Count - 1.
-            for (int index = startIndex; index < ((List<ClaimProcIndice>)records).Count; ++index)
+            for (int index = startIndex; index < records.Count; ++index)
             {
                 if (records[index].claimId != claimId)
                     return index - 1;
             }
-            return ((List<ClaimProcIndice>)records).Count - 1;
+            return records.Count - 1;
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProcedureByProcId(IConnection con, int ProcId)
