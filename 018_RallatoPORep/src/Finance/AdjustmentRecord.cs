@@ -854,7 +854,7 @@ namespace Rallato.PORep.Finance
 				 string action = "-<INITIAL ENTRY, CHANGED DATE for Offsetting Adjustment>-";
 				 // Any exception from building or writing the line is caught, written to the
 				 // console, and reported as false.
-				 outCome = con.WriteAuditLog(4, strOut, action, true);
+				 outCome = con.WriteAuditLog((int)Rallato.Common.EAuditType.AuditTypeAdjustment, strOut, action, true);
 			 }
 			 catch(Exception ex)
 			 {

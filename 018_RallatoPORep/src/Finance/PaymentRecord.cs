@@ -816,10 +816,10 @@ namespace Rallato.PORep.Finance
 
             // The payment type description is padded to 32 characters and the amount always has
             // two decimals. For example, an amount of -25 prints as "-25.00".
-            String str1 = String.Format(this.Date.ToShortDateString() + " " + payerName + "{0}{1:0.00} {2}",
+            String auditLine = String.Format(this.Date.ToShortDateString() + " " + payerName + "{0}{1:0.00} {2}",
                 payDescript.PadRight(32), this.Amount, this.ProviderId);
-            String str2 = "-<INITIAL ENTRY, CHANGED DATE>-";
-            (con as Connection).WriteAuditLog(2, str1, str2, true);
+            String action = "-<INITIAL ENTRY, CHANGED DATE>-";
+            (con as Connection).WriteAuditLog((int)EAuditType.AuditTypePayment, auditLine, action, true);
         }
 
         [Obsolete]
