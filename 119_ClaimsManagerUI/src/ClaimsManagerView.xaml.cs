@@ -188,10 +188,10 @@ namespace ClaimsManager.UI
 			// Only the search text and the string fields are lowercased; dates and the billed
 			// amount are compared as formatted, so letters in the search only match them if the
 			// formatted text already contains those letters in lowercase.
-			string text = SearchBox.Text.ToLower();
-			string text2 = ClaimSentStatusHelper.StatusDescriptionFromInt(claimModel.ClaimStatus);
+			string searchText = SearchBox.Text.ToLower();
+			string statusDescription = ClaimSentStatusHelper.StatusDescriptionFromInt(claimModel.ClaimStatus);
 			string twoDigitDateFormat = RegionSpecificStringGetter.GetSmallDateFormat();
-			string text3 = EnumHelper.StringValue<EClaimInsType>(claimModel.InsuranceType);
+			string insuranceType = EnumHelper.StringValue<EClaimInsType>(claimModel.InsuranceType);
 			// Deferred query: each Contains below re-enumerates the visible columns.
 			IEnumerable<string> source = from c in ClaimsDG.Columns.OfType<DataGridColumn>()
 	
@@ -200,88 +200,88 @@ namespace ClaimsManager.UI
 			select c into column
 	
 			select GetColumnName(column);
-			if (source.Contains("ClaimDate") && claimModel.ClaimDate.ToString(twoDigitDateFormat).Contains(text))
+			if (source.Contains("ClaimDate") && claimModel.ClaimDate.ToString(twoDigitDateFormat).Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("UpdatedDate") && claimModel.UpdatedDate.ToString(twoDigitDateFormat).Contains(text))
+			if (source.Contains("UpdatedDate") && claimModel.UpdatedDate.ToString(twoDigitDateFormat).Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("PatientName") && !string.IsNullOrWhiteSpace(claimModel.PatientName) && claimModel.PatientName.ToLower().Contains(text))
+			if (source.Contains("PatientName") && !string.IsNullOrWhiteSpace(claimModel.PatientName) && claimModel.PatientName.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("Subscriber") && !string.IsNullOrWhiteSpace(claimModel.Subscriber) && claimModel.Subscriber.ToLower().Contains(text))
+			if (source.Contains("Subscriber") && !string.IsNullOrWhiteSpace(claimModel.Subscriber) && claimModel.Subscriber.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("PatientDOB") && claimModel.PatientDOB.ToString(twoDigitDateFormat).Contains(text))
+			if (source.Contains("PatientDOB") && claimModel.PatientDOB.ToString(twoDigitDateFormat).Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("SubscriberId") && !string.IsNullOrWhiteSpace(claimModel.SubscriberId) && claimModel.SubscriberId.ToLower().Contains(text))
+			if (source.Contains("SubscriberId") && !string.IsNullOrWhiteSpace(claimModel.SubscriberId) && claimModel.SubscriberId.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("CarrierName") && !string.IsNullOrWhiteSpace(claimModel.CarrierName) && claimModel.CarrierName.ToLower().Contains(text))
+			if (source.Contains("CarrierName") && !string.IsNullOrWhiteSpace(claimModel.CarrierName) && claimModel.CarrierName.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("PayorId") && !string.IsNullOrWhiteSpace(claimModel.PayorId) && claimModel.PayorId.ToLower().Contains(text))
+			if (source.Contains("PayorId") && !string.IsNullOrWhiteSpace(claimModel.PayorId) && claimModel.PayorId.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("ClaimStatus") && !string.IsNullOrWhiteSpace(text2) && text2.ToLower().Contains(text))
+			if (source.Contains("ClaimStatus") && !string.IsNullOrWhiteSpace(statusDescription) && statusDescription.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("IsPreAuth") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.IsPreAuth).ToLower().Contains(text))
+			if (source.Contains("IsPreAuth") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.IsPreAuth).ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("InsuranceType") && !string.IsNullOrWhiteSpace(text3) && text3.ToLower().Contains(text))
+			if (source.Contains("InsuranceType") && !string.IsNullOrWhiteSpace(insuranceType) && insuranceType.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("EOBReceived") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.EOBReceived).ToLower().Contains(text))
+			if (source.Contains("EOBReceived") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.EOBReceived).ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("BillingProviderID") && !string.IsNullOrWhiteSpace(claimModel.BillingProviderID) && claimModel.BillingProviderID.ToLower().Contains(text))
+			if (source.Contains("BillingProviderID") && !string.IsNullOrWhiteSpace(claimModel.BillingProviderID) && claimModel.BillingProviderID.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("BilledAmount") && claimModel.BilledAmount.ToString().ToLower().Contains(text))
+			if (source.Contains("BilledAmount") && claimModel.BilledAmount.ToString().ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("ClaimAge") && !string.IsNullOrWhiteSpace(claimModel.ClaimAge) && claimModel.ClaimAge.ToLower().Contains(text))
+			if (source.Contains("ClaimAge") && !string.IsNullOrWhiteSpace(claimModel.ClaimAge) && claimModel.ClaimAge.ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
-			if (source.Contains("HasAttachments") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.HasAttachments).ToLower().Contains(text))
+			if (source.Contains("HasAttachments") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.HasAttachments).ToLower().Contains(searchText))
 			{
 				e.Accepted = true;
 				return;
 			}
 			// Last column check decides the result, so a claim matching nothing is rejected.
-			e.Accepted = (source.Contains("PartiallyPaid") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.PartiallyPaid).ToLower().Contains(text));
+			e.Accepted = (source.Contains("PartiallyPaid") && ClaimSentStatusHelper.GetBoolToYesNo(claimModel.PartiallyPaid).ToLower().Contains(searchText));
 		}
 
 		private void notesPanel_MouseDoubleClick(object sender, MouseButtonEventArgs e)

@@ -19,13 +19,13 @@ namespace Rallato.Rx
             bool standardRxFound = false;
             int index = -1;
 
-            foreach (string str in forms)
+            foreach (string formPath in forms)
             {
-                string str2 = Path.GetFileName(str);
-                if (str2.Length > 3)
+                string formName = Path.GetFileName(formPath);
+                if (formName.Length > 3)
                 {
-                    str2 = str2.Substring(0, str2.Length - 3);
-                    index = this.GetSelectedIndex(form, ref standardRxFound, ref index, str2);
+                    formName = formName.Substring(0, formName.Length - 3);
+                    index = this.GetSelectedIndex(form, ref standardRxFound, ref index, formName);
                 }
             }
             return index;

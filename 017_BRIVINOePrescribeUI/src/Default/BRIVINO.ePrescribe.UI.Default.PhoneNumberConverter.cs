@@ -10,13 +10,13 @@ namespace BRIVINO.ePrescribe.UI.Default
 		{
 			// Null becomes an empty string; only exactly ten characters are formatted, e.g.
 			// "5551234567" gives "(555) 123-4567", other lengths pass through.
-			string text = "";
+			string displayText = "";
 			if (value != null)
 			{
-				string text2 = (string)value;
-				text = ((text2.Length != 10) ? text2 : ("(" + text2.Substring(0, 3) + ") " + text2.Substring(3, 3) + "-" + text2.Substring(6, 4)));
+				string phoneNumber = (string)value;
+				displayText = ((phoneNumber.Length != 10) ? phoneNumber : ("(" + phoneNumber.Substring(0, 3) + ") " + phoneNumber.Substring(3, 3) + "-" + phoneNumber.Substring(6, 4)));
 			}
-			return text;
+			return displayText;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

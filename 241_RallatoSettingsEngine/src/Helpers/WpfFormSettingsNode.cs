@@ -73,25 +73,25 @@ namespace Rallato.SettingsEngine.Helpers
 					var items = (SettingsArray) this.Value;
 					// The string is RectangleF.ToString() output, e.g.
 					// "{X=10,Y=20,Width=800,Height=600}", read back in X, Y, Width, Height order.
-					var str1 = items.GetItem<string>(SIZE_LOCATION_KEY);
+					var bounds = items.GetItem<string>(SIZE_LOCATION_KEY);
 
-					if (str1 != null)
+					if (bounds != null)
 					{
-						double left = ParseOutNextElement(ref str1);
-						double top = ParseOutNextElement(ref str1);
-						double width = ParseOutNextElement(ref str1);
-						double height = ParseOutNextElement(ref str1);
+						double left = ParseOutNextElement(ref bounds);
+						double top = ParseOutNextElement(ref bounds);
+						double width = ParseOutNextElement(ref bounds);
+						double height = ParseOutNextElement(ref bounds);
 						ApplyFormSizeAndPlacement(window, left, top, width, height);
 						// Manual startup is set only when a position was restored, so the window's
 						// own startup placement is kept otherwise.
 						window.WindowStartupLocation = WindowStartupLocation.Manual;
 					}
-					bool flag = false;
+					bool maximized = false;
 					// Only a stored true changes the state; false leaves the window's current
 					// state as it is.
-					if (items.TryGetItem<bool>(FORM_STATE_KEY, ref flag))
+					if (items.TryGetItem<bool>(FORM_STATE_KEY, ref maximized))
 					{
-						if (flag)
+						if (maximized)
 						{
 							window.WindowState = WindowState.Maximized;
 						}

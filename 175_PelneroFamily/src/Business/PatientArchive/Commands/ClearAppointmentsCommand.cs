@@ -39,11 +39,11 @@ namespace Pelnero.Family.Business.PatientArchive.Commands
 				}
 				if(appointment.IsFuture || appointment.IsBroken)
 				{
-					var flag = _unitOfWork.OfficeJournalEntries.AddOfficeJournalEntryForArchivedAppointment(new OfficeJournalEntry(appointment, -1L));
+					var journalEntryAdded = _unitOfWork.OfficeJournalEntries.AddOfficeJournalEntryForArchivedAppointment(new OfficeJournalEntry(appointment, -1L));
 					// Both calls run before either result is checked, so a failed journal entry
 					// does not stop the delete.
-					var flag2 = _unitOfWork.Appointments.Delete(appointment);
-					if(!flag || !flag2)
+					var deleted = _unitOfWork.Appointments.Delete(appointment);
+					if(!journalEntryAdded || !deleted)
 					{
 						throw new PatientArchiveException(this, null);
 					}
