@@ -79,7 +79,7 @@ namespace ValtaNix
 			string result = "";
 			try
 			{
-				result = SelectProviderStaffForm.Launch((EUserFilter)3, false, initialProvider, false);
+				result = SelectProviderStaffForm.Launch(EUserFilter.PrimaryAndSecondary, false, initialProvider, false);
 			}
 			catch (Exception ex)
 			{

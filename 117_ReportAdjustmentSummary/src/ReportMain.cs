@@ -18,7 +18,7 @@ namespace Report.AdjustmentSummary
         /// <summary>
         /// Permission a user needs to run this report.
         /// </summary>
-        public EPermission ESecurityPermission => (EPermission)59;
+        public EPermission ESecurityPermission => EPermission.AnalysisSummaryReport;
         /// <summary>
         /// Identifies this report; changing it would make it a different report to anything keyed
         /// on it.

@@ -39,7 +39,7 @@ namespace Report.ScheduleSummary
         /// <summary>
         /// The permission is taken as a raw enum value cast from an integer.
         /// </summary>
-        public EPermission ESecurityPermission => (EPermission)59;
+        public EPermission ESecurityPermission => EPermission.AnalysisSummaryReport;
 
         public override string Title => "Schedule Summary Report";
 

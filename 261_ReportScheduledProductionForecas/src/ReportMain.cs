@@ -53,7 +53,7 @@ namespace Report.ScheduledProductionForecast
             get
             {
                 // The host checks this permission value before the report can be run.
-                return (EPermission)184;
+                return EPermission.PrintPAReports;
             }
         }
 

@@ -128,7 +128,7 @@ namespace InsuranceCoverage.Tests
         public void CoverageTableSaveReplacesTheNetworksRows()
         {
             var service = Service();
-            var preventive = new CoverageModel { BeginProc = "D1000", EndProc = "D1999", Category = "Preventive", CoveragePercent = 100, DeductibleType = (EDeductibleType)1 };
+            var preventive = new CoverageModel { BeginProc = "D1000", EndProc = "D1999", Category = "Preventive", CoveragePercent = 100, DeductibleType = EDeductibleType.Preventive };
             var basic = new CoverageModel { BeginProc = "D2000", EndProc = "D2999", Category = "Basic", CoveragePercent = 80, CoPay = 10m };
             service.SaveCoverageTableEntries(Carrier, new List<CoverageModel> { preventive, basic }, DateTime.Now, false);
             service.SaveCoverageTableEntries(Carrier, new List<CoverageModel> { basic }, DateTime.Now, true);

@@ -74,7 +74,7 @@ namespace Rallato.Shared.DswInfrastructure.Tests
                 var change = Assert.Single(read.Entities);
                 Assert.Equal(9, change.NewID);
                 Assert.Equal("Cash", change.DefDesc);
-                Assert.Equal(((EChangeDefinition)1).ToString(), change.Action);
+                Assert.Equal(EChangeDefinition.Insert.ToString(), change.Action);
             }
             finally
             {

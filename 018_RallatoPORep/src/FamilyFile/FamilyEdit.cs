@@ -41,7 +41,7 @@ namespace Rallato.PORep.FamilyFile
             // Any count above zero sets the flag; the actual number is not returned.
             if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
             {
-                returnValue = (EPendingLedgerItems)1;
+                returnValue = EPendingLedgerItems.PendingLedgerProcedures;
             }
             sqlQuery = "SELECT count(*) FROM admin.FullProcLog " +
             "WHERE guarId = " + guarId.ToString() +
@@ -49,7 +49,7 @@ namespace Rallato.PORep.FamilyFile
             " AND procLogClass <> " + ((int)ProcLogClass.FullLog).ToString();
             if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
             {
-                returnValue |= (EPendingLedgerItems)4;
+                returnValue |= EPendingLedgerItems.PendingLedgerPayment;
             }
             // The claim-status check runs only for the PaymentManager and ChattyCathy flavors, and
             // it ORs in the same flag 4 as the diagnosis check.
@@ -64,7 +64,7 @@ namespace Rallato.PORep.FamilyFile
                 ((int)PORecordStatus.ClaimIncomplete1).ToString() + ")";
                 if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
                 {
-                    returnValue |= (EPendingLedgerItems)4;
+                    returnValue |= EPendingLedgerItems.PendingLedgerPayment;
                 }
             }
             if (disposeConnection)
@@ -95,7 +95,7 @@ namespace Rallato.PORep.FamilyFile
                 " AND ChartStatus = " + ((int)PORecordStatus.Request).ToString();
             if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
             {
-                returnValue = (EPendingLedgerItems)1;
+                returnValue = EPendingLedgerItems.PendingLedgerProcedures;
             }
             sqlQuery = "SELECT count(*) FROM admin.FullProcLog " +
             "WHERE patId = " + patId.ToString() +
@@ -103,7 +103,7 @@ namespace Rallato.PORep.FamilyFile
             " AND procLogClass <> " + ((int)ProcLogClass.FullLog).ToString();
             if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
             {
-                returnValue |= (EPendingLedgerItems)4;
+                returnValue |= EPendingLedgerItems.PendingLedgerPayment;
             }
             // This block runs only when flag 4 is not already set. Its result is ORed in, so
             // flag 1 is kept when it matches.
@@ -116,7 +116,7 @@ namespace Rallato.PORep.FamilyFile
                 " AND procLogClass <> " + ((int)ProcLogClass.FullLog).ToString();
                 if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
                 {
-                    returnValue |= (EPendingLedgerItems)4;
+                    returnValue |= EPendingLedgerItems.PendingLedgerPayment;
                 }
             }
             if (editFlavor == EPatientEditFlavor.PaymentManager || editFlavor == EPatientEditFlavor.ChattyCathy)
@@ -131,7 +131,7 @@ namespace Rallato.PORep.FamilyFile
                 ((int)PORecordStatus.ClaimIncomplete1).ToString() + ")";
                 if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
                 {
-                    returnValue |= (EPendingLedgerItems)4;
+                    returnValue |= EPendingLedgerItems.PendingLedgerPayment;
                 }
                 sqlQuery = "SELECT count(*) FROM admin.FullProcLog " +
                 "WHERE patid = " + patId.ToString() +
@@ -142,7 +142,7 @@ namespace Rallato.PORep.FamilyFile
                 ((int)PORecordStatus.ClaimIncomplete1).ToString() + ")";
                 if ((int)con.ExecuteSQLScalarQuery(sqlQuery) > 0)
                 {
-                    returnValue |= (EPendingLedgerItems)4;
+                    returnValue |= EPendingLedgerItems.PendingLedgerPayment;
                 }
             }
             if (disposeConnection)
@@ -176,7 +176,7 @@ namespace Rallato.PORep.FamilyFile
             EPendingLedgerItems returnValue = 0;
             if ((int)(con.ExecuteSQLScalarQuery(sqlQuery)) > 0)
             {
-                returnValue = (EPendingLedgerItems)8;
+                returnValue = EPendingLedgerItems.PendingLedgerClaims;
             }
             if (disposeConnection)
             {

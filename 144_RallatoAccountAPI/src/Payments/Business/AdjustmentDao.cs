@@ -257,7 +257,7 @@ namespace Rallato.AccountAPI.Payments.Business
       bool boldSecondLine,
       IConnection connection)
     {
-      return this.WriteAuditLog((EAuditType) 4, firstLine, secondLine, boldSecondLine, connection);
+      return this.WriteAuditLog(EAuditType.AuditTypeAdjustment, firstLine, secondLine, boldSecondLine, connection);
     }
 
     bool IAdjustmentManagerDao.WriteSplitAdjustments(
