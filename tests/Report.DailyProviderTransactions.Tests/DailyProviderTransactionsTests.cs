@@ -75,7 +75,7 @@ namespace Report.DailyProviderTransactions.Tests
         }
 
         private long AuditLines() => Convert.ToInt64(_connection.ExecuteSQLScalarQuery("SELECT COUNT(*) FROM admin.proclog3 WHERE audittype = ?",
-            new SPParamTuple("@type", (int)(byte)Rallato.Common.EAuditType.AuditTypeGenByDaySheet)));
+            new SPParamTuple("@type", (int)Rallato.Common.EAuditType.AuditTypeGenByDaySheet)));
 
         // The report module's unit of work (internal to the plug-in) on the test's connection.
         private IUnitOfWork NewUnitOfWork() =>

@@ -131,7 +131,7 @@ namespace Rallato.PORep.Progress
             if (GetDentitionState(pos) != eDentition)
             {
                 this.Dirty = true;
-                this.USE_GET_SET_TOOTHSTATE_ToothStates[((int)pos) - 1] = (byte)(int)eDentition;
+                this.USE_GET_SET_TOOTHSTATE_ToothStates[((int)pos) - 1] = (byte)eDentition;
             }
         }
         #endregion

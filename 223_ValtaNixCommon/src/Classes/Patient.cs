@@ -119,7 +119,7 @@ namespace ValtaNix.Common.Classes
         /// Privacy_flags goes through int before the cast to byte, so only the low eight bits
         /// survive.
         /// </summary>
-        public byte PrivacyFlags { get { return (byte)(int)_patient.Privacy_flags; } }
+        public byte PrivacyFlags { get { return (byte)_patient.Privacy_flags; } }
         public int EmployerID { get { return _patient.Employer_id; } }
         public int PriDentalInsuredID { get { return _patient.Primdentalinsuredid; } }
         public int PriMedicalInsuredID { get { return _patient.Primmedicalinsuredid; } }
