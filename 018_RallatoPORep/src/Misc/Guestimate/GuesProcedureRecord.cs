@@ -546,14 +546,14 @@ namespace Rallato.PORep.Misc.Guestimate
           IConnection con,
           int ClaimId)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByClaimId, (object)ClaimId);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByClaimId, ClaimId);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProceduresByPreauthId(
           IConnection con,
           int PreauthClaimId)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByPreauthId, (object)PreauthClaimId);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByPreauthId, PreauthClaimId);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProceduresByGuarAndDate(
@@ -561,7 +561,7 @@ namespace Rallato.PORep.Misc.Guestimate
           int GuarId,
           DateTime Date)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByGuarAndDate, (object)GuarId, (object)Date);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByGuarAndDate, GuarId, Date);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProceduresByPatIdAndDate(
@@ -569,21 +569,21 @@ namespace Rallato.PORep.Misc.Guestimate
           int PatId,
           DateTime Date)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByPatIdAndDate, (object)PatId, (object)Date);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByPatIdAndDate, PatId, Date);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetTodaysProcedures(
           IConnection con,
           DateTime Date)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTodaysProcedures, (object)Date);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTodaysProcedures, Date);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProceduresByDate(
           IConnection con,
           DateTime Date)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByDate, (object)Date);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByDate, Date);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetProceduresByCaseId(
@@ -591,7 +591,7 @@ namespace Rallato.PORep.Misc.Guestimate
           int PatientId,
           int TxCaseId)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByCaseId, (object)PatientId, (object)TxCaseId);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProceduresByCaseId, PatientId, TxCaseId);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetFamilyProceduresByClaimIds(
@@ -695,7 +695,7 @@ namespace Rallato.PORep.Misc.Guestimate
             string sqlSelectStatementString = con.GenerateBaseSelectStatementStringForAdhocQuery<GuesProcedureRecord>();
             // The ids are joined into the SQL text, so every id is an int. Chart status 102 is
             // fixed, which matches the ByGuarAndDate filter.
-            string sql = string.Format("{0} WHERE guarid = {1} AND chartstatus = {2} AND claimid in ({3})", (object)sqlSelectStatementString, (object)GuarId, (object)102, (object)string.Join<int>(",", (IEnumerable<int>)claimIds));
+            string sql = string.Format("{0} WHERE guarid = {1} AND chartstatus = {2} AND claimid in ({3})", sqlSelectStatementString, GuarId, 102, string.Join<int>(",", claimIds));
             EntityCollection<GuesProcedureRecord> guesProcedureRecords = EntityCollection<GuesProcedureRecord>.PopulatedCollection((IEnumerable<GuesProcedureRecord>)((IConnection)con).ExecuteSQLQuerySelect<GuesProcedureRecord>(sql));
             if (ownsConnection)
             {
@@ -721,7 +721,7 @@ namespace Rallato.PORep.Misc.Guestimate
             string sqlSelectStatementString = con.GenerateBaseSelectStatementStringForAdhocQuery<GuesProcedureRecord>();
             // This is the family version of the query. It matches any of the patient ids instead
             // of a single guarantor, and an empty patIds list would give an empty IN () clause.
-            string sql = string.Format("{0} WHERE patid IN ({1}) AND chartstatus = {2} AND claimid in ({3})", (object)sqlSelectStatementString, (object)string.Join<int>(",", (IEnumerable<int>)patIds), (object)102, (object)string.Join<int>(",", (IEnumerable<int>)claimIds));
+            string sql = string.Format("{0} WHERE patid IN ({1}) AND chartstatus = {2} AND claimid in ({3})", sqlSelectStatementString, string.Join<int>(",", patIds), 102, string.Join<int>(",", claimIds));
             EntityCollection<GuesProcedureRecord> guesProcedureRecords = EntityCollection<GuesProcedureRecord>.PopulatedCollection((IEnumerable<GuesProcedureRecord>)((IConnection)con).ExecuteSQLQuerySelect<GuesProcedureRecord>(sql));
             if (ownsConnection)
             {
@@ -757,19 +757,19 @@ namespace Rallato.PORep.Misc.Guestimate
 
         public static EntityCollection<GuesProcedureRecord> GetProcedureByProcId(IConnection con, int ProcId)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProcedureByProcId, (object)ProcId);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetProcedureByProcId, ProcId);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetTxByGuar(IConnection con, int GuarId)
         {
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByGuar, (object)GuarId);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByGuar, GuarId);
         }
 
         public static EntityCollection<GuesProcedureRecord> GetAllTxProcedures(IConnection con)
         {
             // The filter also matches statuses 112, 106 and 107, so more than TREATMENT_PLANNED
             // comes back.
-            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByChartStatus, (object)EChartStatus.TreatmentPlanA);
+            return EntityCollection<GuesProcedureRecord>.LoadByFilter(con, GuesProcedureRecord.FILTER_GetTxByChartStatus, EChartStatus.TreatmentPlanA);
         }
 
         /// <summary>
