@@ -135,7 +135,7 @@ namespace Report.AdjustmentSummary
 			// The option holds a comma-separated list of adjustment type ids counted as
 			// production; int.Parse throws on any non-numeric entry, including one left by a
 			// trailing comma.
-			var productions = _optionsService.GetOptionValue((OptionKey)41, string.Empty);
+			var productions = _optionsService.GetOptionValue(OptionKey.AdjustmentProduction, string.Empty);
 			return !string.IsNullOrWhiteSpace(productions)
 				? productions.Split(',').Select(int.Parse).ToList()
 				: new List<int>();

@@ -386,8 +386,8 @@ namespace FamilyEdit.Presenters
         {
             // Both the offsetting adjustment and the offsetting payment defaults must be non-blank
             // after trimming. If either one is empty, the defaults count as not set.
-            return (UnitOfWork.OptionsProviderService.GetOptionValue((OptionSection)5, OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, "").Trim().Length > 0 &&
-                UnitOfWork.OptionsProviderService.GetOptionValue((OptionSection)5, OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, "").Trim().Length > 0);
+            return (UnitOfWork.OptionsProviderService.GetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditChargeAdjustmentTypeId, "").Trim().Length > 0 &&
+                UnitOfWork.OptionsProviderService.GetOptionValue(OptionSection.Family, OptionKey.DefaultFamilyEditCreditAdjustmentTypeId, "").Trim().Length > 0);
         }
     }
 }

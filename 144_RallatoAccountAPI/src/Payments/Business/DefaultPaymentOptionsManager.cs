@@ -19,9 +19,9 @@ namespace Rallato.AccountAPI.Payments.Business
     {
       // Defaults used when the option is unset: 3 for allocation type, 2 for split method, false
       // for the inactive-provider flag.
-      this.AllocationType = (EPaymentAllocationType) OptionsProvider.Default.GetOptionValue((OptionKey) 34, 3);
-      this.PaymentSplitMethod = (EPaymentSplitMethod) OptionsProvider.Default.GetOptionValue((OptionKey) 35, 2);
-      this.IsAutoAllocateToInactiveProviderDisabled = OptionsProvider.Default.GetOptionValue((OptionKey) 36, false);
+      this.AllocationType = (EPaymentAllocationType) OptionsProvider.Default.GetOptionValue(OptionKey.AllocationType, 3);
+      this.PaymentSplitMethod = (EPaymentSplitMethod) OptionsProvider.Default.GetOptionValue(OptionKey.SplitMethod, 2);
+      this.IsAutoAllocateToInactiveProviderDisabled = OptionsProvider.Default.GetOptionValue(OptionKey.AutoAllocateToInactiveProviders, false);
     }
 
     /// <summary>
@@ -29,9 +29,9 @@ namespace Rallato.AccountAPI.Payments.Business
     /// </summary>
     public void Apply()
     {
-      OptionsProvider.Default.SetOptionValue((OptionKey) 34, (int) this.AllocationType);
-      OptionsProvider.Default.SetOptionValue((OptionKey) 35, (int) this.PaymentSplitMethod);
-      OptionsProvider.Default.SetOptionValue((OptionKey) 36, this.IsAutoAllocateToInactiveProviderDisabled);
+      OptionsProvider.Default.SetOptionValue(OptionKey.AllocationType, (int) this.AllocationType);
+      OptionsProvider.Default.SetOptionValue(OptionKey.SplitMethod, (int) this.PaymentSplitMethod);
+      OptionsProvider.Default.SetOptionValue(OptionKey.AutoAllocateToInactiveProviders, this.IsAutoAllocateToInactiveProviderDisabled);
     }
   }
 }
