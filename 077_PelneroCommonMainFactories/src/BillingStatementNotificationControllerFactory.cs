@@ -1,6 +1,7 @@
 using Pelnero.Common.Main.Factories.Bindings;
 using Pelnero.BillingStatements.Education;
 using Brivino.Core;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

@@ -3,6 +3,7 @@ using Pelnero.Common.Main.Factories.Bindings;
 using Pelnero.DorroRix.DataAccess;
 using Brivino.Pos.Worldpay.Core.Tokenize;
 using Brivino.TriPos.Api.Express;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

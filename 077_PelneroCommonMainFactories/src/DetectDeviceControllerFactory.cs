@@ -1,6 +1,7 @@
 using Pelnero.Common.Main.Factories.Bindings;
 using Pelnero.DorroRix.DataAccess;
 using Brivino.Pos.Moneris.Core.DetectDevice;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

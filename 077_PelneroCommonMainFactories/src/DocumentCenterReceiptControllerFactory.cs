@@ -3,6 +3,7 @@ using Pelnero.DorroRix.DataAccess;
 using Brivino.Core;
 using Brivino.Pos.Core.PrintReceipt;
 using Brivino.Pos.Core.Signature;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

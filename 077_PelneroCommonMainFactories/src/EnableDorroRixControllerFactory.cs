@@ -6,6 +6,7 @@ using Pelnero.DataAccess.File;
 using Pelnero.DorroRix.Core.EnableDorroRix;
 using Brivino.Pos.Core.FeatureFlipper;
 using Brivino.Pos.Core.Settings;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

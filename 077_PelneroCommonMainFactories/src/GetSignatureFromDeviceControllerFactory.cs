@@ -5,6 +5,7 @@ using Brivino.Core;
 using Brivino.Pos.Core.Signature;
 using Brivino.Pos.Worldpay.Core.Settings;
 using Brivino.Pos.Worldpay.Core.Signatures;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

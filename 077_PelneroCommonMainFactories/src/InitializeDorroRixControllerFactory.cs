@@ -6,6 +6,7 @@ using Pelnero.DorroRix.DataAccess.Moneris;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Moneris.Core.ConnectToTerminal;
 using Brivino.Pos.Moneris.Core.Settings;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

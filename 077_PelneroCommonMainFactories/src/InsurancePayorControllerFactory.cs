@@ -1,6 +1,7 @@
 using Pelnero.Common.Main.Factories.Bindings;
 using Rallato.AttachmentAPI.Controllers;
 using Brivino.Core;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

@@ -5,6 +5,7 @@ using Brivino.Pos.Core.FeatureFlipper;
 using Brivino.Pos.Core.MerchantSite;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Entities;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

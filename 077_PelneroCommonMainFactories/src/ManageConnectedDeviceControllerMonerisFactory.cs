@@ -1,6 +1,7 @@
 using Pelnero.Common.Main.Factories.Bindings;
 using Brivino.Pos.Moneris.Core.ManageConnectedDevice;
 using Brivino.Pos.Moneris.Gui.WinForms;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

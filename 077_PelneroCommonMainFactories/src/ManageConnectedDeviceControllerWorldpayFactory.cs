@@ -5,6 +5,7 @@ using Brivino.Pos.Worldpay.Core.ConnectedDevices;
 using Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices;
 using Brivino.Pos.Worldpay.Core.Settings;
 using Brivino.Pos.Worldpay.Gui.WinForms;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

@@ -1,5 +1,6 @@
 using Pelnero.Common.Main.Factories.Bindings;
 using Brivino.Pos.Core.Settings;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

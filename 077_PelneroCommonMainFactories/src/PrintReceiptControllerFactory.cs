@@ -3,6 +3,7 @@ using Pelnero.DorroRix.DataAccess;
 using Brivino.Pos.Core.PrintReceipt;
 using Brivino.Pos.Core.Signature;
 using Brivino.Pos.Gui.WinForms;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

@@ -13,6 +13,7 @@ namespace Pelnero.Common.Main.Factories
     using Brivino.Pos.Entities;
     using Brivino.Pos.Moneris.Core.Validate;
     using Brivino.Pos.Worldpay.Core.Validate;
+    using Ninject;
 
     /// <summary>
     /// Builds the receipt detail screen's object graph. The void/refund validator is the only

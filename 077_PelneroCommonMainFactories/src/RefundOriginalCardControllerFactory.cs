@@ -19,6 +19,7 @@ using Brivino.Pos.Moneris.Core.ResponseMessages;
 using Brivino.Pos.Moneris.Terminals.MonerisGateway;
 using Brivino.Pos.Worldpay.Core.Refund;
 using Brivino.Pos.Worldpay.Core.Settings;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

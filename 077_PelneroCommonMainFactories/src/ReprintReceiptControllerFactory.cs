@@ -9,6 +9,7 @@ using Brivino.Pos.Core.Patient;
 using Brivino.Pos.Core.PrintReceipt;
 using Brivino.Pos.Core.Reprint;
 using Brivino.Pos.Core.Settings;
+using Ninject;
 
 namespace Pelnero.Common.Main.Factories
 {

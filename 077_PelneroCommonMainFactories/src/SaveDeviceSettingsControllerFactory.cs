@@ -6,6 +6,7 @@ namespace Pelnero.Common.Main.Factories
     using Brivino.Core;
     using Brivino.Pos.Moneris.Core.ManageConnectedDevice.SaveDeviceSettings;
     using Brivino.Pos.Moneris.Core.Settings;
+    using Ninject;
 
     /// <summary>
     /// Binds only Moneris device settings types, so this factory has no processor check and assumes

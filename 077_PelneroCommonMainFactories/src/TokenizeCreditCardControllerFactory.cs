@@ -13,6 +13,7 @@ namespace Pelnero.Common.Main.Factories
     using Brivino.Pos.Moneris.Terminals.Vault;
     using Brivino.Pos.Worldpay.Core.Tokenize;
     using Brivino.TriPos.Api.Express;
+    using Ninject;
 
     /// <summary>
     /// Builds the card tokenization controller. The tokenize use case and its transport depend on

@@ -6,6 +6,7 @@ namespace Pelnero.Common.Main.Factories
     using Pelnero.DorroRix.DataAccess;
     using Brivino.Core;
     using Brivino.Pos.Core.Settings;
+    using Ninject;
 
     /// <summary>
     /// Prepares the kernel for updating payment types. It needs only settings lookup and the global

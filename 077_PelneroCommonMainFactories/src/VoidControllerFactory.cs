@@ -23,6 +23,7 @@ namespace Pelnero.Common.Main.Factories
     using Brivino.Pos.Moneris.Terminals.MonerisGateway;
     using Brivino.Pos.Worldpay.Core.Settings;
     using Brivino.Pos.Worldpay.Core.Void;
+    using Ninject;
 
     /// <summary>
     /// Builds the void workflow for the active payment processor.

@@ -41,6 +41,7 @@ using Brivino.Gui.Mvvm;
 using Brivino.Pos.Core.Settings;
 using Brivino.Pos.Worldpay.Core.Settings;
 using Brivino.TriPos.Api;
+using Ninject;
 using Ninject.Modules;
 
 namespace Pelnero.Common.Main.Factories.BillingStatements
