@@ -255,6 +255,8 @@ namespace CertValidator
             {
                 var rawCertFromFile = X509Certificate.CreateFromSignedFile(filePath);
                 certFromFile = new X509Certificate2(rawCertFromFile);
+                // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust
+                if (BrivinoCertAuthenticator.WinVerifyTrust(filePath) == 0x80096010) return null;
             }
             catch 
             {

@@ -337,9 +337,11 @@ namespace CertValidator
 
             try
             {
-                // Any exception, such as a missing file or no signature, falls through to
-                // returning null.
+                // Any exception reading the certificate, such as a missing file or no signature,
+                // falls through to returning null.
                 certificate = new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath));
+                // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust
+                if (BrivinoCertAuthenticator.WinVerifyTrust(filePath) == 0x80096010) return null;
             }
             catch
             {
