@@ -194,12 +194,12 @@ namespace CertValidator
         #endregion
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert)
         {
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out _, out _);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out _, out var revokedCertFound) && !revokedCertFound;
         }
 
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage)
         {
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out _);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out var revokedCertFound) && !revokedCertFound;
         }
 
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out bool revokedCertFound)

@@ -243,7 +243,7 @@ namespace CertValidator
             string returnMessage;
             bool revokedCertFound;
 
-            return CertificateChecker.EnsureFileIsProperlySigned(filePath, useTelrorixCert, out returnMessage, out revokedCertFound);
+            return CertificateChecker.EnsureFileIsProperlySigned(filePath, useTelrorixCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>
@@ -253,7 +253,7 @@ namespace CertValidator
         {
             bool revokedCertFound;
 
-            return CertificateChecker.EnsureFileIsProperlySigned(filePath, useTelrorixCert, out returnMessage, out revokedCertFound);
+            return CertificateChecker.EnsureFileIsProperlySigned(filePath, useTelrorixCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>
@@ -315,8 +315,9 @@ namespace CertValidator
                 certIsValid = CompareCertToCallers(certificate, out returnMessage);
             }
 
-            // Revocation is checked only for files already accepted, and the method still returns
-            // true. Callers that must refuse revoked certificates have to read revokedCertFound.
+            // Revocation is checked only for files already accepted, and this method still returns
+            // true. Its callers that must refuse revoked certificates read revokedCertFound, as the
+            // two wrappers without that out parameter do.
             if (certIsValid && BrivinoCertAuthenticator.IsCertificateRevoked(filePath))
             {
                 returnMessage += ", but certificate has been revoked";

@@ -162,8 +162,8 @@ namespace CertValidator
         /// then pass in Assembly.GetExecutingAssembly().Location</param>
         /// <param name="useEzdCert">Pass in true if the application should use the EZD valid certificates, otherwise pass false to
         /// use the certificates for Pelnero/Dental Desktop</param>
-        internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert) => EnsureFileIsProperlySigned(filePath,useEzdCert, out _, out _);
-        internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage) => EnsureFileIsProperlySigned(filePath,useEzdCert, out returnMessage, out _);
+        internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert) => EnsureFileIsProperlySigned(filePath,useEzdCert, out _, out var revokedCertFound) && !revokedCertFound;
+        internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage) => EnsureFileIsProperlySigned(filePath,useEzdCert, out returnMessage, out var revokedCertFound) && !revokedCertFound;
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out bool revokedCertFound) => EnsureFileIsProperlySigned(filePath,useEzdCert, out _, out revokedCertFound);
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage, out bool revokedCertFound)
         {

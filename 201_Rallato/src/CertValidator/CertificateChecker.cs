@@ -132,7 +132,7 @@ namespace CertValidator
         {
             string returnMessage;
             bool revokedCertFound;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace CertValidator
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage)
         {
             bool revokedCertFound;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>
