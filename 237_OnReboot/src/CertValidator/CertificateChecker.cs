@@ -247,8 +247,8 @@ namespace CertValidator
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert)
         {
             string ignoreMsg;
-            bool ignoreRevokedFlag;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out ignoreMsg, out ignoreRevokedFlag);
+            bool revokedCertFound;
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out ignoreMsg, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>
@@ -262,8 +262,8 @@ namespace CertValidator
         /// </returns>
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage)
         {
-            bool ignoreRevokedFlag;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out ignoreRevokedFlag);
+            bool revokedCertFound;
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         /// <summary>

@@ -184,13 +184,13 @@ namespace CertValidator
         {
             string failMessage;
             bool revokedCertFound;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out failMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out failMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out string returnMessage)
         {
             bool revokedCertFound = false;
-            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound);
+            return EnsureFileIsProperlySigned(filePath, useEzdCert, out returnMessage, out revokedCertFound) && !revokedCertFound;
         }
 
         internal static bool EnsureFileIsProperlySigned(string filePath, bool useEzdCert, out bool revokedCertFound)
