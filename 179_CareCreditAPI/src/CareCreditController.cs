@@ -422,6 +422,8 @@ namespace CareCreditAPI
                 // CreateFromSignedFile throws when the file has no embedded signature. The catch
                 // turns that into a null result.
                 x509Certificate2 = new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath));
+                // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust.
+                if (CertValidator.BrivinoCertAuthenticator.WinVerifyTrust(filePath) == 0x80096010) return null;
             }
             catch (Exception ex)
             {

@@ -183,7 +183,7 @@ namespace CertValidator
         /// The GUID and the data struct are marshalled into separate unmanaged blocks because the
         /// native call takes pointers to both.
         /// </summary>
-        private static uint WinVerifyTrust(string fileName)
+        internal static uint WinVerifyTrust(string fileName)
         {
             Guid wintrust_action_generic_verify_v2 = new Guid(WINTRUST_ACTION_GENERIC_VERIFY_V2_GUID_STRING);
 

@@ -200,7 +200,7 @@ namespace CertValidator
         /// <summary>
         /// Returns the raw WinVerifyTrust status; 0 means the file verified.
         /// </summary>
-        private static UInt32 WinVerifyTrust(String fileName)
+        internal static UInt32 WinVerifyTrust(String fileName)
         {
             uint status;
             Guid wintrust_action_generic_verify_v2 = new Guid(WINTRUST_ACTION_GENERIC_VERIFY_V2_GUID_STRING);

@@ -352,6 +352,8 @@ namespace CertValidator
             {
                 certToValidate =
                     new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath));
+                // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust.
+                if (WinVerifyTrust(filePath) == 0x80096010) return null;
             }
             catch
             {

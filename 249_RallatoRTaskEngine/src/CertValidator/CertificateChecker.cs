@@ -255,6 +255,8 @@ namespace CertValidator
             {
                 // Unsigned or missing files throw here and come back as null.
                 certToValidate = new X509Certificate2(X509Certificate.CreateFromSignedFile(filePath));
+                // A file changed after it was signed (TRUST_E_BAD_DIGEST) has no certificate to trust.
+                if (BrivinoCertAuthenticator.WinVerifyTrust(filePath) == 0x80096010) return null;
             }
             catch
             {
