@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using System.Runtime.Remoting;
 using System.Text;
 using System.Xml;
 using Rallato.XMLEngine.BaseAttribute;
@@ -129,8 +128,11 @@ namespace Rallato.XMLEngine
                 {
                   string typeName = encodedValue.Substring(0, delim);
                   string typeAssemblyName = encodedValue.Substring(delim + 1);
-                  ObjectHandle handle = Activator.CreateInstance(typeAssemblyName, typeName);
-                  propType = handle.Unwrap().GetType();
+                  Type namedType = Assembly.Load(typeAssemblyName).GetType(typeName, true);
+                  // Only a type that implements the property's interface may be created
+                  if (!propType.IsAssignableFrom(namedType))
+                    throw new NotSupportedException(string.Format("Type {0} in node {1} does not implement {2}.", namedType, tag, propType));
+                  propType = namedType;
                 }
               }
             }

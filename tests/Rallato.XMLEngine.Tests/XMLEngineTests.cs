@@ -32,6 +32,27 @@ namespace Rallato.XMLEngine.Tests
         [XMLSingleNode("a")] public int B { get; set; }
     }
 
+    public interface IInk { }
+
+    [XMLDocument("Nib")]
+    public class Nib : IInk
+    {
+        [XMLSingleNode("Width")] public int Width { get; set; }
+    }
+
+    [XMLDocument("Blot")]
+    public class Blot
+    {
+        public static int Made;
+        public Blot() { Made++; }
+    }
+
+    [XMLDocument("Holder")]
+    public class Holder
+    {
+        [XMLSingleNode("Ink")] public IInk Ink { get; set; }
+    }
+
     public class XMLEngineTests
     {
         private readonly XLMGenerator gen = new XLMGenerator();
@@ -75,6 +96,19 @@ namespace Rallato.XMLEngine.Tests
         {
             Assert.Throws<NotSupportedException>(() => gen.ToXML(new Twice()));
             Assert.Throws<FormatException>(() => gen.ToClass(typeof(Pen), "<PEN><WIDTH V=\"wide\" /></PEN>"));
+        }
+
+        [Fact]
+        public void InterfaceNodeCreatesOnlyATypeThatImplementsIt()
+        {
+            string xml = gen.ToXML(new Holder { Ink = new Nib { Width = 4 } });
+            Assert.Equal(4, ((Nib)((Holder)gen.ToClass(typeof(Holder), xml)).Ink).Width);
+
+            // A node naming a type that does not implement the property's interface is refused
+            // before that type is created.
+            xml = xml.Replace(typeof(Nib).FullName, typeof(Blot).FullName);
+            Assert.Throws<NotSupportedException>(() => gen.ToClass(typeof(Holder), xml));
+            Assert.Equal(0, Blot.Made);
         }
     }
 }
