@@ -42,7 +42,7 @@ namespace BlastASAP.Core.Tests
                 "(?, ?, CAST(? AS DATE) + 5, NULL, 14, 0, ?, 'Cleaning', 60, 1, 0, 2, 0), " +
                 "(?, ?, NULL, CAST(? AS DATE) - 1, 8, 0, ?, 'Filling', 30, 1, 101, 0, 0), " +
                 "(?, ?, CAST(? AS DATE) + 2, NULL, 10, 0, ?, 'Exam', 30, 1, 0, 2, 0)",
-                id, id, today, prov, id + 1, id + 1, today, prov, id + 2, id, today, prov, id + 3, id + 1, today, prov);
+                id, id, today, prov, id + 1, id + 1, today, prov, id + 2, id + 1, today, prov, id + 3, id + 1, today, prov);
             Sql("INSERT INTO admin.fullnotes (noteid, notetype, notetext) VALUES (?, 2, 'Prefers mornings')", id);
             Sql("INSERT INTO admin.v_apptlist (apptid, patid, patname, phone, apptdate, apptreason, apptlen, provid, timehr, timemin, onpinboard) VALUES (?, NULL, 'NP- Newman', '555-0199', CAST(? AS DATE) + 1, 'New exam', 60, ?, 11, 0, true)", id + 4, today, prov);
             Sql("INSERT INTO admin.recalltype (recallid, patid, name, descript) SELECT ?, 0, 'Prophy', 'Six month cleaning' WHERE NOT EXISTS (SELECT 1 FROM admin.recalltype WHERE recallid = ? AND patid = 0)", id % 30000, id % 30000);
@@ -73,7 +73,7 @@ namespace BlastASAP.Core.Tests
             Assert.Equal(("Blaster, Anna Q", "Annie", "555-0101", "Prefers mornings"), (broken.GetPatName, broken.GetPatPreferredName, broken.GetMobilePhone, broken.GetAppointmentNote));
             Assert.Equal(DateTime.Today.AddDays(-3).AddHours(9.5), broken.GetApptDate);
             // Paul asked for phone privacy: his mobile is not shown, so no text goes to it.
-            Assert.All(rows.Where(r => r.GetFillListType == EFillAppointmentType.ASAP), r => Assert.Equal(string.Empty, r.GetMobilePhone));
+            Assert.All(rows.Where(r => r.GetFillListType == EFillAppointmentType.ASAP || r.GetFillListType == EFillAppointmentType.WillCall), r => Assert.Equal(string.Empty, r.GetMobilePhone));
             FillAppointmentListRecord newPatient = rows.Single(r => r.GetFillListType == EFillAppointmentType.Pinboard);
             Assert.Equal((0, "NP- Newman", "555-0199"), (newPatient.GetPatientId, newPatient.GetPatName, newPatient.GetMobilePhone));
             Assert.Equal(DateTime.Today.AddDays(10), rows.Single(r => r.GetFillListType == EFillAppointmentType.CC).GetCcDueDate);

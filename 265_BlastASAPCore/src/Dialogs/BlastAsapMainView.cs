@@ -528,7 +528,7 @@ namespace BlastASAP.Core.Dialogs
                                 record.GetCcDueDateStr = "";
                                 record.GetCcDueDate = DateTime.MinValue;
                                 record.GetPatientGuidId = appt.GuidId;
-                                record.GetMobilePhone = appt.MobilePhone;
+                                record.GetMobilePhone = appt.MobilePhonePrivacy;
                                 record.GetPatName = appt.PatName;
                                 record.GetPatPreferredName = appt.PreferredName;
                                 record.GetAppointmentNote = appt.AppointmentNote;
