@@ -418,8 +418,9 @@ namespace Pelnero.DataAccess.Faircom
         }
 
         /// <summary>
-        /// This authenticates against the practice domain, or against the domain given in the user
-        /// name. It returns the user's GUID, or null with error set.
+        /// This authenticates against the practice domain. A domain given in the user name is dropped,
+        /// so the person logging in can't choose the directory server. It returns the user's GUID, or
+        /// null with error set.
         /// </summary>
         public string ValidateCredentials(string user, string pass, out string error)
         {
@@ -430,7 +431,6 @@ namespace Pelnero.DataAccess.Faircom
                 if (user.Contains("\\"))
                 {
                     var parts = user.Split('\\');
-                    domain = parts[0];
                     user = parts[1];
                 }
                 
