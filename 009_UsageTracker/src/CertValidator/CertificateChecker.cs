@@ -97,7 +97,16 @@ namespace CertValidator
             public bool IsValid()
             {
                 var signedData = Encoding.UTF8.GetBytes(this.Content);
-                var signature = System.Convert.FromBase64String(this.Signature);
+                // A missing or malformed Base64 signature makes the check return false.
+                byte[] signature;
+                try
+                {
+                    signature = System.Convert.FromBase64String(this.Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 var verified = CertEncryptionHelper.VerifyData(signedData, signature);
                 return verified;
             }

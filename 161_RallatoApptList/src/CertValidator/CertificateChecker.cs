@@ -76,7 +76,16 @@ namespace CertValidator
             public bool IsValid()
             {
                 var byteContent = System.Text.Encoding.UTF8.GetBytes(Content);
-                var byteSignature = Convert.FromBase64String(Signature);
+                // A missing or malformed Base64 signature makes the check return false.
+                byte[] byteSignature;
+                try
+                {
+                    byteSignature = Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
 
                 return CertEncryptionHelper.VerifyData(byteContent, byteSignature);
             }

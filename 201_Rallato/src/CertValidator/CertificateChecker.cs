@@ -338,7 +338,16 @@ namespace CertValidator
             public bool IsValid()
             {
                 var contentBytes = System.Text.Encoding.UTF8.GetBytes(Content);
-                var signatureBytes = System.Convert.FromBase64String(Signature);
+                // A missing or malformed Base64 signature makes the check return false.
+                byte[] signatureBytes;
+                try
+                {
+                    signatureBytes = System.Convert.FromBase64String(Signature);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return CertEncryptionHelper.VerifyData(contentBytes, signatureBytes);
             }
         }
