@@ -72,7 +72,7 @@ namespace RptDailyHuddle
                         }
                         else
                         {
-                            allowed = true;
+                            allowed = Password.CheckRights(Rallato.Common.Security.EPermission.ReportsOpen);
                         }
 
                         if (allowed)
