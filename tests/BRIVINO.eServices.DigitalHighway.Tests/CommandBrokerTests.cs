@@ -7,6 +7,7 @@ using BRIVINO.eServices.DigitalHighway;
 using BRIVINO.eServices.DigitalHighway.Brokering;
 using BRIVINO.eServices.DigitalHighway.Commands;
 using BRIVINO.eServices.DigitalHighway.Commands.Model;
+using BRIVINO.eServices.DigitalHighway.Interfaces;
 using BRIVINO.eServices.DigitalHighway.Settings.Model;
 using BRIVINO.eServices.DigitalHighway.Utilities;
 using DigitalHighwayStandIn;
@@ -105,6 +106,20 @@ namespace BRIVINO.eServices.DigitalHighway.Tests
 
             var missing = Assert.Throws<Exception>(() => new UnpackageFiles().Execute(Serialization.XmlSerialize(new PackagingParameters { Input = zip + ".none", Output = output }), null, "t"));
             Assert.Contains("could not be found", missing.Message);
+        }
+
+        [Theory]
+        [InlineData(typeof(RouteStreamedAssemblyUpdate))]
+        [InlineData(typeof(RouteAssemblyUpdate))]
+        [InlineData(typeof(RouteExeUpdate))]
+        [InlineData(typeof(RouteMSIUpdate))]
+        public void UpdateFromOutsideTheTempFolderIsNotInstalled(Type command)
+        {
+            var broker = new CommandBroker();
+            broker.Address = broker.Id;
+            string file = typeof(CommandBrokerTests).Assembly.Location;
+            var parameters = Serialization.XmlSerialize(new RouteUpdateParameters { RoutingSourceFolder = file });
+            Assert.Throws<UnauthorizedAccessException>(() => ((ICommand)Activator.CreateInstance(command)).Execute(parameters, broker, "t"));
         }
 
         [Fact]

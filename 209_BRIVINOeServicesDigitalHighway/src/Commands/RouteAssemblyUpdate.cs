@@ -29,6 +29,9 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             // Deserialize RouteUpdateParameters to get the working directory of the update files which
             // will server as the source for the update process.
             RouteUpdateParameters routeUpdateParameters = Serialization.XmlDeserialize<RouteUpdateParameters>(parameters);
+            // Only a file that the highway delivered into the temp folder is unpacked and installed.
+            if (!string.IsNullOrEmpty(routeUpdateParameters.RoutingSourceFolder) && !Path.GetFullPath(routeUpdateParameters.RoutingSourceFolder).StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase))
+                throw new UnauthorizedAccessException("Access to the path is denied: " + routeUpdateParameters.RoutingSourceFolder);
 
             ///Create a temp folder for unpacking the package into it.
             string tempWorkingFolder = Path.Combine(Environment.CurrentDirectory, System.Guid.NewGuid().ToString());

@@ -27,6 +27,9 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
             SetupEnvironment();
 
             RouteUpdateParameters updateParameters = Serialization.XmlDeserialize<RouteUpdateParameters>(parameters);
+            // Only a file that the highway delivered into the temp folder is unpacked and installed.
+            if (!string.IsNullOrEmpty(updateParameters.RoutingSourceFolder) && !Path.GetFullPath(updateParameters.RoutingSourceFolder).StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase))
+                throw new UnauthorizedAccessException("Access to the path is denied: " + updateParameters.RoutingSourceFolder);
 
             string tempWorkingFolder = Path.Combine(Environment.CurrentDirectory, Guid.NewGuid().ToString());
 

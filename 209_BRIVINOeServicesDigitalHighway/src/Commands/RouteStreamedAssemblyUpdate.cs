@@ -50,6 +50,10 @@ namespace BRIVINO.eServices.DigitalHighway.Commands
 
         private void InstallFilesLocally(string tempFile)
         {
+            // Only a file that the highway delivered into the temp folder is copied into the program folder.
+            if (!string.IsNullOrEmpty(tempFile) && !Path.GetFullPath(tempFile).StartsWith(Path.GetFullPath(Path.GetTempPath()), StringComparison.OrdinalIgnoreCase))
+                throw new UnauthorizedAccessException("Access to the path is denied: " + tempFile);
+
             DeployFiles(tempFile);
         }
 
