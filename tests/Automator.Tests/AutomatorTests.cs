@@ -1,7 +1,13 @@
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Automator;
 using Automator.Connector;
+using Automator.Dialogs;
 using Automator.Pelnero;
 using BitFactory.Logging;
 using Xunit;
@@ -86,5 +92,36 @@ public class AutomatorTests
         OdontogramClick click = helper.XmlToOdontogramClick("<Odontogram><Tooth>4</Tooth><GylphKey>XRay</GylphKey></Odontogram>");
         Assert.Equal(4, click.Tooth);
         Assert.Equal("XRay", click.GlyphKey);
+    }
+
+    // Job: install the downloaded update. An installer that is not properly signed is not started
+    // (the download's completion as the web client reports it; needs a display).
+    [Fact]
+    public void UnsignedInstallerIsNotStarted()
+    {
+        string marker = Path.Combine(Path.GetTempPath(), "installer-ran-" + System.Guid.NewGuid().ToString("N"));
+        using (var dialog = new AutoUpdateDialog(Logger, "http://127.0.0.1"))
+        using (var timer = new System.Windows.Forms.Timer { Interval = 300 })
+        {
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            string installer = (string)typeof(AutoUpdateDialog).GetProperty("InstallerPath", flags).GetValue(dialog);
+            Directory.CreateDirectory(Path.GetDirectoryName(installer));
+            File.WriteAllText(installer, "#!/bin/sh\ntouch '" + marker + "'\n");
+            Process.Start("chmod", "+x \"" + installer + "\"").WaitForExit();
+            // The refusal is shown in a message box, which the timer closes.
+            timer.Tick += (s, e) => { foreach (Form form in Application.OpenForms.Cast<Form>().ToArray()) form.Close(); };
+            timer.Start();
+            try
+            {
+                typeof(AutoUpdateDialog).GetMethod("_webClient_DownloadFileCompleted", flags).Invoke(dialog, new object[] { null, new AsyncCompletedEventArgs(null, false, null) });
+                Thread.Sleep(1000);
+                Assert.False(File.Exists(marker));
+            }
+            finally
+            {
+                File.Delete(installer);
+                File.Delete(marker);
+            }
+        }
     }
 }

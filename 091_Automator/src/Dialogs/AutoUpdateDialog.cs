@@ -127,6 +127,9 @@ namespace Automator.Dialogs
 
             try
             {
+                if (!CertValidator.CertificateChecker.EnsureFileIsProperlySigned(InstallerPath, false))
+                    throw new Exception("The installer is not properly signed: " + InstallerPath);
+
                 Process.Start(InstallerPath);
                 Close();
                 SkipVerifyAndCloseChart();
