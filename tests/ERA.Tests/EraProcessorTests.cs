@@ -107,4 +107,12 @@ public class EraProcessorTests : IDisposable
         string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(Message()).Data, 0);
         Assert.DoesNotContain("Provider Adjustments", page);
     }
+
+    [Fact]
+    public void FinancialSectionShowsTheProviderBankIdOnItsRow()
+    {
+        string message = Message().Replace("\"traceNumber\":\"T1\"", "\"traceNumber\":\"T1\",\"payerBankRoutingNumber\":\"011000015\",\"providerBankRoutingNumber\":\"021000021\"");
+        string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(message).Data, 0);
+        Assert.Contains("Provider Bank ID Number</th><td>021000021<", page);
+    }
 }

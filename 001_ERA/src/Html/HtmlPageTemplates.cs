@@ -199,7 +199,7 @@ namespace ERA.Html
                 @"<tr class=""twoColumn""><th class=""col1"">Payer Account Number</th><td>" +
                 Encode(financeInfo.PayerBankACNumber) + @"</td></tr>" +
                 @"<tr class=""twoColumn""><th class=""col1"">Provider Bank ID Number</th><td>" +
-                Encode(financeInfo.PayerBankRoutingNumber) + @"</td></tr>" +
+                Encode(financeInfo.ProviderBankRoutingNumber) + @"</td></tr>" +
                 @"<tr class=""twoColumn""><th class=""col1"">Provider Account Number</th><td>" +
                 Encode(financeInfo.ProviderBankACNumber) + @"</td></tr>" +
                 @"</tbody></table>";
