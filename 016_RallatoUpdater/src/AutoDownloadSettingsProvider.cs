@@ -278,9 +278,9 @@ namespace Rallato.Updater
         {
             // A fixed format is used here instead of the current culture, so the stored value can
             // be compared as MM/dd/yyyy regardless of the user's locale.
-            var obfuscatedDate = ObfuscationService.ObfuscateBase64(dateTime.ToString("MM/dd/yyyy"));
+            var obfuscatedDate = ObfuscationService.ObfuscateBase64(dateTime.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture));
 
-            var obfuscatedTime = ObfuscationService.ObfuscateBase64(dateTime.ToString("HH:mm:ss"));
+            var obfuscatedTime = ObfuscationService.ObfuscateBase64(dateTime.ToString("HH:mm:ss", CultureInfo.InvariantCulture));
 
             try
             {
@@ -333,7 +333,7 @@ namespace Rallato.Updater
                     // 03/07/2024, before comparing it with today. A parse error falls through to
                     // the catch and forces a check.
                     checkDate = DateTime.ParseExact(checkDate, "M-d-yyyy", new System.Globalization.CultureInfo("en-US", true))
-                        .ToString("MM/dd/yyyy");
+                        .ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
                 }
                 if (!datenow.SameDay(checkDate))
                 {

@@ -81,6 +81,28 @@ namespace Rallato.Updater.Tests
         }
 
         [Fact]
+        public void CheckJustStartedUnderADotSeparatedLocaleIsNotStartedAgain()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fi-FI");
+                var settings = new AutoDownloadSettingsProvider(Path.Combine(install.Root, "autocheck.ini"), SilentContainer());
+                settings.WriteCheckForUpdateStatus(AutoCheckForUpdateStatuses.InProgress);
+                settings.WriteCheckForUpdateDateAndTime(DateTime.Now);
+                Assert.False(settings.IsAutoCheckForUpdatesNeededToday());
+
+                // Another workstation sharing the settings file, with a Buddhist-calendar locale.
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+                Assert.False(settings.IsAutoCheckForUpdatesNeededToday());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void AutomaticInstallTimeKeepsHalfAnHourFromTheOtherTasks()
         {
             var validator = SilentContainer().ResolveScheduledUpdatesTimeValidator();

@@ -40,7 +40,7 @@ namespace Rallato.Updater.MiscClasses
 			DateTime now = DateTime.Now;
 			MMDDYYYY = now.ToString("MMddyyyy");
 			YYYYMMDD = now.ToString("yyyyMMdd");
-			Usdate = now.ToString("MM/dd/yyyy");
+			Usdate = now.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 			Regdate = now.ToString(regdateformat);
 			HHMMSS = now.ToString("HHmmss");
 			Regtime = now.ToString("HH:mm:ss");
