@@ -51,7 +51,7 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
 
         /// <summary>
         /// Imports every known-format file already in the watched folder as unfiled, then deletes
-        /// it. Unknown formats stay in place.
+        /// it once its document is created. Unknown formats stay in place.
         /// </summary>
         public void SendAllStrayFilesToUnfiled(DocumentManager man)
         {
@@ -71,20 +71,21 @@ namespace Rallato.Document.CommonUtils.CaptureDevices
                     string[] files = Directory.GetFiles(this.AcquirePath);
                     foreach (string file in files)
                     {
+                        POAssist.DBOpResult result = null;
                         EDocumentFormat format = FromFileCapture.GetDocumentFormat(file);
                         if (format == EDocumentFormat.Image)
                         {
-                            man.CreateUnfiledImageDocument(file, out newDocument, "Stray document sent to unfiled", EImageOrientation.Outer);
+                            result = man.CreateUnfiledImageDocument(file, out newDocument, "Stray document sent to unfiled", EImageOrientation.Outer);
                         }
                         else if (format != EDocumentFormat.Undefined)
                         {
-                            man.CreateNewOLEDocument(file, format, out newDocument,
+                            result = man.CreateNewOLEDocument(file, format, out newDocument,
                                           man.FirstSelectableCategory, "Stray Scanned Document sent to unfiled");
                         }
-                        if (format != EDocumentFormat.Undefined)
+                        if (result != null && result.OperationSuccessful)
                         {
-                            // Deleted even when the create call returns without a document. An
-                            // exception stops the rest of the loop.
+                            // Deleted only once its document is created; a file that failed stays
+                            // for the next start. An exception stops the rest of the loop.
                             File.Delete(file);
                         }
                     }
