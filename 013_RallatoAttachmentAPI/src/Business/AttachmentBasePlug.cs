@@ -608,7 +608,6 @@ namespace Rallato.AttachmentAPI.Business
                         }
 
                         DeleteDbAttachment(retv, deletedAttachments, item, attachment);
-                        _loader.RemoveItemFromDocument(attachment);
                     }
                     // Only the records whose DB delete succeeded are republished under the
                     // caller's key and operation.
