@@ -9,6 +9,7 @@ using Rallato.Common.Security;
 using Rallato.Document.CommonUtils.CaptureDevices;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.Export;
+using Rallato.Document.CommonUtils.HelperForms;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.POAssist;
@@ -139,6 +140,36 @@ namespace Rallato.Document.CommonUtils.Tests
 
             var empty = new DCDocument(new Rallato.PORep.Documents.DCDocumentRecord { DocumentFormat = EDocumentFormat.Image });
             Assert.Equal((int)EEformRes.rNO_DATA, Exporter.SaveToFileForEAttachment(exportDir, "none", empty, 80, 60));
+        }
+
+        [Fact]
+        public void RemovingEveryAttachmentWithDeleteDocumentDeletesTheDocument()
+        {
+            DCDocumentAttachment attachment = ImageDocument(Png("r.png", Color.Red));
+            attachment.Document.CreateNewAttachment(new DocumentAttachmentKey { Type = EAttachmentEntityType.Employer, ForiegnKey = _patient.PatientId });
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var form = (ModifyAttachmentForm)Activator.CreateInstance(typeof(ModifyAttachmentForm), true);
+            typeof(ModifyAttachmentForm).GetMethod("Populate", flags).Invoke(form, new object[] { attachment.Document, _manager });
+            var list = typeof(ModifyAttachmentForm).GetField("attachmentListControl1", flags).GetValue(form);
+            var tree = (TreeView)typeof(AttachmentListControl).GetField("ultraTree1", flags).GetValue(list);
+            foreach (TreeNode group in tree.Nodes)
+                foreach (Infragistics.Win.UltraWinTree.UltraTreeNode node in group.Nodes)
+                    node.Selected = true;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                RadioMessageBox box = Application.OpenForms.OfType<RadioMessageBox>().FirstOrDefault();
+                if (box == null)
+                    return;
+                timer.Stop();
+                ((RadioButton)typeof(RadioMessageBox).GetField("_radioTwo", flags).GetValue(box)).Checked = true;
+                box.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
+
+            typeof(ModifyAttachmentForm).GetMethod("RemoveAttachmentButton_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+
+            Assert.False(new DCDocumentRecordProbe(attachment.Document.DocumentId).Exists);
         }
 
         [Fact]

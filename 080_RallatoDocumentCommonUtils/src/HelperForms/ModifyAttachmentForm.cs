@@ -272,7 +272,7 @@ namespace Rallato.Document.CommonUtils.HelperForms
                         }
                         else
                         {
-                            res = attachments[0].DbDelete();
+                            res = attachments[0].Document.DbDelete(null);
                             //check the return code
                             if (res.Result != POAssist.EDBResult.Success &&
                                 res.Result != POAssist.EDBResult.SuccessWithMessage)
