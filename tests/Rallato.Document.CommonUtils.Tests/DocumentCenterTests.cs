@@ -143,6 +143,17 @@ namespace Rallato.Document.CommonUtils.Tests
         }
 
         [Fact]
+        public void AStoredLeaveForAllStillWritesAFileThatIsNotThereYet()
+        {
+            DCDocumentAttachment attachment = ImageDocument(Png("e.png", Color.Red));
+            var exporter = new Exporter(attachment.Document) { IsFolderSelectionAllowed = false, ExportDirectory = _dir, ExportImageFormat = EImageExportFormat.Png, OverwriteFileAction = OverwriteFileAction.Leave };
+
+            exporter.Export();
+
+            Assert.True(File.Exists(exporter.ExportFullFileName));
+        }
+
+        [Fact]
         public void RemovingEveryAttachmentWithDeleteDocumentDeletesTheDocument()
         {
             DCDocumentAttachment attachment = ImageDocument(Png("r.png", Color.Red));

@@ -756,7 +756,8 @@ namespace Rallato.Document.CommonUtils.Export
 
         private bool TryResolveFileConflicts(ref string outputFileName, Image thumbnail = null)
         {
-            OverwriteFileAction szAction = OverwriteFileAction;
+            // A stored choice is for files that exist already; a new file is always written.
+            OverwriteFileAction szAction = File.Exists(outputFileName) ? OverwriteFileAction : OverwriteFileAction.Undefined;
 
             // The user is asked only when no choice is stored yet; a stored "apply to all" choice
             // is reused silently.
@@ -787,8 +788,7 @@ namespace Rallato.Document.CommonUtils.Export
             case OverwriteFileAction.Cancel:
             case OverwriteFileAction.Leave:
             case OverwriteFileAction.Skip:
-                // These choices write nothing for this file; OverwriteAll also ends here because
-                // it is listed with them.
+                // These choices write nothing for this file.
                 return false;
             }
 
