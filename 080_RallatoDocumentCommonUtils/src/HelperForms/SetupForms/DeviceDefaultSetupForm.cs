@@ -80,7 +80,7 @@ namespace Rallato.Document.CommonUtils.HelperForms.SetupForms
 
             defaultDocumentTypeComboBox.DataSource = null;
             defaultDocumentTypeComboBox.Items.Clear();
-            defaultDocumentTypeComboBox.DisplayMember = this.Name;
+            defaultDocumentTypeComboBox.DisplayMember = "Name";
             defaultDocumentTypeComboBox.DataSource = this.Manager.SelectableCategories;
 
             deviceComboBox.DataSource = null;
