@@ -236,6 +236,17 @@ namespace Rallato.POAssist.Documents
             return Name;
         }
 
+        /// <summary>Each read of the categories makes new objects: two are the same category when their keys are.</summary>
+        public override bool Equals(object obj)
+        {
+            return obj is DCDocumentCategory other && other.Key == Key;
+        }
+
+        public override int GetHashCode()
+        {
+            return Key;
+        }
+
         /// <summary>A claim requirement as the settings list shows it (its description).</summary>
         public class ClaimAttachmentRequirementWrapper
         {

@@ -10,6 +10,7 @@ using Rallato.Document.CommonUtils.CaptureDevices;
 using Rallato.Document.CommonUtils.Controls;
 using Rallato.Document.CommonUtils.Export;
 using Rallato.Document.CommonUtils.HelperForms;
+using Rallato.Document.CommonUtils.HelperForms.SetupForms;
 using Rallato.Document.CommonUtils.Import;
 using Rallato.Document.CommonUtils.Settings;
 using Rallato.POAssist;
@@ -181,6 +182,28 @@ namespace Rallato.Document.CommonUtils.Tests
             typeof(ModifyAttachmentForm).GetMethod("RemoveAttachmentButton_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
 
             Assert.False(new DCDocumentRecordProbe(attachment.Document.DocumentId).Exists);
+        }
+
+        [Fact]
+        public void AcquisitionDefaultsShowTheSavedDocumentType()
+        {
+            DCDocumentCategory saved = _manager.CreateNewCategory("Type " + _patientId, 0, false);
+            const string section = @"DocCenter\AqcuireDeviceDefaults\Import From File";
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings(section, "CATEGORY", saved.Name);
+            try
+            {
+                var acquire = new DCAcqusitionManager(null);
+                using (var form = new DeviceDefaultSetupForm(acquire, _manager, acquire.FindDeviceByName("Import From File")))
+                {
+                    var combo = (ComboBox)typeof(DeviceDefaultSetupForm).GetField("defaultDocumentTypeComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
+                    Assert.Equal(saved.Key, (combo.SelectedItem as DCDocumentCategory)?.Key);
+                }
+            }
+            finally
+            {
+                Rallato.Shared.Nondb.RegFuncs.DeleteRegistryObject(section, "CATEGORY");
+                saved.DbDelete();
+            }
         }
 
         [Fact]
