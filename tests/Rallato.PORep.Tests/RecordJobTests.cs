@@ -310,6 +310,18 @@ namespace Rallato.PORep.Tests
                     // Removing it ages the family again from its ledger (c-tree's p_sp_RecalculateAging).
                     Assert.True(adjustment.Delete(con));
                     Assert.Equal(0m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId, con).TotalBalance);
+                    // Without a connection the adjustment saves on one of its own.
+                    adjustment = new Rallato.PORep.Finance.AdjustmentsRecord
+                    {
+                        PatientId = guarantor.PatientId, GuarantorId = guarantor.PatientId, ProviderId = provider,
+                        DefinitionId = (sbyte)defId, Amount = 25m, Date = DateTime.Today
+                    };
+                    Assert.True(adjustment.Insert());
+                    adjustment.Amount = 30m;
+                    Assert.True(adjustment.Update());
+                    Assert.Equal(30m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId).TotalBalance);
+                    Assert.True(adjustment.Delete());
+                    Assert.Equal(0m, new Rallato.PORep.Finance.AgingRecord(guarantor.PatientId).TotalBalance);
                 }
                 finally
                 {

@@ -62,6 +62,10 @@ namespace Rallato.PORep.Tests
                 // The credits (the adjustment's 20, a payment's 30) are taken from the 31-60 days charge first.
                 Assert.Equal(new[] { 50m, 50m }, new[] { aging.Aging0to30, aging.Aging31to60 });
             }
+            // Without a connection it is posted on one of its own.
+            var second = new AdjustmentRecord { PatId = _id, Date = DateTime.Today, Amount = -5, ProviderId = "T6" };
+            Assert.True(second.Insert());
+            Assert.True(second.AdjustmentId > adjustment.AdjustmentId);
         }
 
         [Fact]

@@ -724,6 +724,10 @@ namespace Rallato.PORep.Finance
 
         public override bool Insert(IConnection con)
         {
+            // Without a caller's connection (the parameterless Insert) it posts on one of its own.
+            if (con == null)
+                using (IConnection own = Manager.GetNewConnection())
+                    return Insert(own);
             try
             {
                 if (this.ValidateForInsert(con))

@@ -4,6 +4,7 @@ using Rallato.Common.Progress;
 using Rallato.PORep.Misc;
 using Rallato.Persist;
 using Rallato.Persist.Common;
+using Rallato.Persist.Core;
 using System;
 using System.Globalization;
 using System.Text;
@@ -380,6 +381,8 @@ namespace Rallato.PORep.Finance
 
         public override bool Insert(IConnection con)
         {   
+            if (con == null)
+                return SaveOnOwnConnection(Insert);
             try
             {
                 CreateDate = con.GetServerTime().Date;
@@ -398,6 +401,8 @@ namespace Rallato.PORep.Finance
 
         public override bool Delete(IConnection con)
         {
+            if (con == null)
+                return SaveOnOwnConnection(Delete);
             try
             {
                 Action = FinanceAction.Delete;
@@ -420,6 +425,8 @@ namespace Rallato.PORep.Finance
         
         public override bool Update(IConnection con)
         {
+            if (con == null)
+                return SaveOnOwnConnection(Update);
             try
             {
                 Action = FinanceAction.Update;
@@ -488,6 +495,21 @@ namespace Rallato.PORep.Finance
         }
 
         #region Private methods
+        /// <summary>
+        /// Without a caller's connection the save runs on one of its own, in a transaction of its own:
+        /// it reads the server's time and writes the note, the aging and the claim's totals through it.
+        /// </summary>
+        private static bool SaveOnOwnConnection(Func<IConnection, bool> save)
+        {
+            using (IConnection con = Manager.GetNewConnection())
+            {
+                con.BeginTransaction();
+                bool res = save(con);
+                if (res) con.Commit(); else con.Rollback();
+                return res;
+            }
+        }
+
         private void LoadNote(IConnection connection = null)
         {
             if (_noteRecord != null)
