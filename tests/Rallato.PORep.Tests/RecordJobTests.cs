@@ -249,7 +249,8 @@ namespace Rallato.PORep.Tests
         [Fact]
         public void ClaimStatusAndItsNoteAreSaved()
         {
-            var claim = new ClaimRecord { GuarId = 1, PatientId = 1, ProviderId = "DDS", Status = Rallato.Common.Claims.EClaimStatus.Created, DateOfClaim = new DateTime(2026, 2, 1), TotalBilled = 250m };
+            var claim = new ClaimRecord { GuarId = 1, PatientId = 1, ProviderId = "DDS", Status = Rallato.Common.Claims.EClaimStatus.Created, DateOfClaim = new DateTime(2026, 2, 1), TotalBilled = 250m,
+                ReSentDate = new DateTime(2026, 2, 10), VoidedDate = new DateTime(2026, 2, 20) };
             Assert.True(claim.Insert());
             claim.Status = Rallato.Common.Claims.EClaimStatus.Sent;
             claim.StatusNote = "sent on paper";
@@ -259,6 +260,17 @@ namespace Rallato.PORep.Tests
             Assert.Equal(Rallato.Common.Claims.EClaimStatus.Sent, loaded.Status);
             Assert.Equal(250m, loaded.TotalBilled);
             Assert.Equal("sent on paper", loaded.StatusNote);
+            Assert.Equal(new[] { new DateTime(2026, 2, 10), new DateTime(2026, 2, 20) }, new[] { loaded.ReSentDate, loaded.VoidedDate });
+            loaded.SigOnFile = 3;
+            Assert.True(loaded.Update());
+            Assert.Equal(3, ClaimRecord.SelectByClaimId(claim.ClaimId).Single().SigOnFile);
+            // The claim's insurance part, saved without a connection of the caller's.
+            var ex = new ClaimExRecord();
+            Assert.True(ex.Load<ClaimExRecord>(claim.ClaimId));
+            ex.SecondaryCarrierId = 7;
+            Assert.True(ex.Update());
+            Assert.True(ex.Load<ClaimExRecord>(claim.ClaimId));
+            Assert.Equal(7, ex.SecondaryCarrierId);
             Assert.True(loaded.Delete((Rallato.Persist.Common.IConnection)null));
             Assert.Empty(ClaimRecord.SelectByClaimId(claim.ClaimId));
         }

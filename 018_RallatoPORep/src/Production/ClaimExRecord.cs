@@ -26,12 +26,9 @@ namespace Rallato.PORep.Production
             }
         }
 
-        /// <summary>
-        /// SignatureOnFile and the secondary properties do not set Dirty, so changing only these
-        /// does not cause the Update below to write.
-        /// </summary>
+        private byte _signatureOnFile;
         [ColumnMapping("SigOnFile")]
-        public byte SignatureOnFile { get; set; }
+        public byte SignatureOnFile { get { return _signatureOnFile; } set { if (_signatureOnFile != value) { Dirty = true; _signatureOnFile = value; } } }
 
         #region Insured Records
         private int _insuredPartyId;
@@ -66,32 +63,39 @@ namespace Rallato.PORep.Production
         #endregion
 
         #region Secondary Insurance Stuff
+        private int _secondaryInsuredId;
         [ColumnMapping("SecInsuredId")]
-        public int SecondaryInsuredId { get; set; }
+        public int SecondaryInsuredId { get { return _secondaryInsuredId; } set { if (_secondaryInsuredId != value) { Dirty = true; _secondaryInsuredId = value; } } }
 
+        private int _secondaryCarrierId;
         [ColumnMapping("SecInsId")]
-        public int SecondaryCarrierId { get; set; }
+        public int SecondaryCarrierId { get { return _secondaryCarrierId; } set { if (_secondaryCarrierId != value) { Dirty = true; _secondaryCarrierId = value; } } }
 
 
+        private short _secondarySignatureOnFile;
         [ColumnMapping("SecSignOnFileFlg")]
-        public short    SecondarySignatureOnFile { get; set; }
+        public short    SecondarySignatureOnFile { get { return _secondarySignatureOnFile; } set { if (_secondarySignatureOnFile != value) { Dirty = true; _secondarySignatureOnFile = value; } } }
 
+        private int _secondaryInsuredPartyId;
         [ColumnMapping("SecInsPartyId")]
-        public int      SecondaryInsuredPartyId { get; set; }
+        public int      SecondaryInsuredPartyId { get { return _secondaryInsuredPartyId; } set { if (_secondaryInsuredPartyId != value) { Dirty = true; _secondaryInsuredPartyId = value; } } }
 
+        private string _secondaryIdNumber;
         [ColumnMapping("SecIdNum")]
-        public string   SecondaryIdNumber { get; set; }
+        public string   SecondaryIdNumber { get { return _secondaryIdNumber; } set { if (_secondaryIdNumber != value) { Dirty = true; _secondaryIdNumber = value; } } }
 
+        private int _secondaryEmployerId;
         [ColumnMapping("SecEmpId")]
-        public int      SecondaryEmployerId { get; set; }
+        public int      SecondaryEmployerId { get { return _secondaryEmployerId; } set { if (_secondaryEmployerId != value) { Dirty = true; _secondaryEmployerId = value; } } }
 
         #endregion
 
         //Don't call base.Save() because that just overwrites the locatorinfo and reporttext data (because it lazy loads it if not already loaded)
         public override bool Update()
         {
-            // Passes a null connection, which the overload below uses directly.
-            return this.Update(null);
+            // The overload below writes through the connection it is given: one of its own here.
+            using (IConnection con = Persist.Core.Manager.GetNewConnection())
+                return this.Update(con);
         }
 
         //Don't call base.Save() because that just overwrites the locatorinfo and reporttext data (because it lazy loads it if not already loaded)
@@ -124,7 +128,7 @@ namespace Rallato.PORep.Production
                     new SPParamTuple("@claimId", ClaimId));
 
                     //Load back in the values so dirty reverts to false; this is better than calling util.SaveObject() because it doesn't save only the dirty values
-                    return this.Load<ClaimExRecord>(ClaimId);
+                    return this.Load<ClaimExRecord>(ClaimId, con);
                 }
             }
             catch (Exception e)

@@ -439,7 +439,7 @@ namespace Rallato.PORep.Production
         /// <summary>
         /// Change to VoidedDate.
         /// </summary>
-        [ColumnMapping("ReSentDate")]
+        [ColumnMapping("VoidedDate")]
         public DateTime VoidedDate
         {
             get { return this._voidedDate; }
@@ -772,10 +772,10 @@ namespace Rallato.PORep.Production
             get { return _sigOnFile; }
             set 
             {
-                    // The setter stores the value without raising Dirty.
                     if (_sigOnFile == value)
                         return;
 
+                    Dirty = true;
                     _sigOnFile = value;
             }
         }
