@@ -359,5 +359,17 @@ namespace Rallato.PORep.Tests
             Assert.True(charge.Delete((Rallato.Persist.Common.IConnection)null));
             Assert.Equal(0m, new Rallato.PORep.Finance.TotalsRecord(0, 0, 0, provider).FinCharges);
         }
+
+        [Fact]
+        public void PatientsDeductiblesForACarrierAreThatPlansOnly()
+        {
+            int pat = new Random().Next(6000000, 6999999);
+            using (Connection con = Manager.GetNewConnection())
+            {
+                con.ExecuteSQLNonQuery("INSERT INTO admin.v_deductibles (patid, insuredid, planid, outofnetworkflag, description) VALUES (?, 1, 11, 0, 'A'), (?, 1, 12, 0, 'B')",
+                    new Rallato.Persist.Common.SPParamTuple("@p", pat), new Rallato.Persist.Common.SPParamTuple("@q", pat));
+                Assert.Equal(new[] { 11 }, Rallato.PORep.Insurance.InsuranceDeductible.LoadDeductiblesByPatForCarrier(pat, 1, 11, false, con).Select(d => d.Planid));
+            }
+        }
 }
 }

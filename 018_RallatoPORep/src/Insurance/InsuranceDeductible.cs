@@ -230,9 +230,7 @@ namespace Rallato.PORep.Insurance
 
         public static List<InsuranceDeductible> LoadDeductiblesByPatForCarrier(int patid, int insuredid, int carrierid, Boolean isOutOfNetwork, IConnection con)
         {
-            // Unlike the method below, this query does not filter on carrier, so rows for every
-            // plan of this patient and insured are returned.
-            string select = $"SELECT * FROM admin.v_deductibles WHERE patid = {patid} and insuredid = {insuredid} and outofnetworkflag = {(isOutOfNetwork ? 1 : 0)} ";
+            string select = $"SELECT * FROM admin.v_deductibles WHERE patid = {patid} and insuredid = {insuredid} and planid = {carrierid} and outofnetworkflag = {(isOutOfNetwork ? 1 : 0)} ";
             return EntityCollection<InsuranceDeductible>.LoadBySqlStatement(con, select).ToList();
         }
 
