@@ -216,7 +216,7 @@ namespace Rallato.PORep
 			/// <summary>
 			/// Sums the absolute amounts of agreement payments dated from pmtAgDate through
 			/// asOfDate, inclusive at both ends. Amts receives the amount of the latest payment,
-			/// and the finance and late charge totals of all dates. Amts totals are added to, so
+			/// and the finance and late charge totals of the same dates. Amts totals are added to, so
 			/// the caller must pass zeros.
 			/// </summary>
 			decimal GetPAProcTotals( int GuarantorID, ref decimal[] Amts, DateTime asOfDate, DateTime pmtAgDate, Connection con )
@@ -260,10 +260,11 @@ namespace Rallato.PORep
 
 
 
-				// These charges are not limited to the agreement's date range, so every finance
-				// and late charge for the guarantor is counted.
+				// Only the charges dated within the same range as the payments are counted.
 				foreach( var item in ChargesRecord.LoadFinanceAndLateCharges_ByPatId( con, GuarantorID ) )
 				{
+					if( item.ChargeDate.CompareTo( pmtAgDate ) < 0 || item.ChargeDate.CompareTo( asOfDate ) > 0 )
+						continue;
 					if( item.ChargeClass == EProcLogClass.FinanceCharge )
 					{
 						Amts[ (int)PATotals.PA_TOTAL_FC ] += Math.Abs( item.Amount );

@@ -2,7 +2,7 @@
    the payment window, the agreement window, 118's list and late charges read). It answers from the practice database
    (practice_db.c): the agreement's terms (admin.pmtagree), the guarantor's payments applied to the agreement from the
    agreement date through the given date (admin.payment_view) and the guarantor's finance and late charges
-   (admin.fullproclog classes 4 and 8), and works the standing out as 018's managed PmtAgreeRecord.PaymentInfo does.
+   of the same dates (admin.fullproclog classes 4 and 8), and works the standing out as 018's managed PmtAgreeRecord.PaymentInfo does.
    Amounts in cents, dates as day numbers (018's RALLATODateConverter). Answers 1, or 0 for an unknown agreement. */
 #include <stdint.h>
 #include <stdlib.h>
@@ -186,6 +186,8 @@ static void agreement_row(void *ctx, int columns, char **v)
    of them, the first read (the lowest id) among those of its date. */
 #define PAID_IN " AND p.paymentdate >= a.agreementdate AND p.paymentdate <= to_date(CAST(? AS varchar), 'YYYYMMDD')"
 #define LAST " ORDER BY p.paymentdate DESC, p.paymentid LIMIT 1"
+/* The finance and late charges that it counts: those of the same dates. */
+#define CHARGED_IN " AND c.procdate >= a.agreementdate AND c.procdate <= to_date(CAST(? AS varchar), 'YYYYMMDD')"
 
 int DTXUTIL_GetPAData(int paId, int asOfDate, PAInfo *data)
 {
@@ -195,14 +197,14 @@ int DTXUTIL_GetPAData(int paId, int asOfDate, PAInfo *data)
         " (SELECT SUM(abs(p.amt)) FROM admin.payment_view p WHERE p.guarid = a.guarid AND p.appliedtopa" PAID_IN "),"
         " (SELECT to_char(p.paymentdate, 'YYYYMMDD') FROM admin.payment_view p WHERE p.guarid = a.guarid AND p.appliedtopa" PAID_IN LAST "),"
         " (SELECT p.amt FROM admin.payment_view p WHERE p.guarid = a.guarid AND p.appliedtopa" PAID_IN LAST "),"
-        " (SELECT SUM(abs(c.amt)) FROM admin.fullproclog c WHERE c.patid = a.guarid AND c.proclogclass = 4),"
-        " (SELECT SUM(abs(c.amt)) FROM admin.fullproclog c WHERE c.patid = a.guarid AND c.proclogclass = 8)"
+        " (SELECT SUM(abs(c.amt)) FROM admin.fullproclog c WHERE c.patid = a.guarid AND c.proclogclass = 4" CHARGED_IN "),"
+        " (SELECT SUM(abs(c.amt)) FROM admin.fullproclog c WHERE c.patid = a.guarid AND c.proclogclass = 8" CHARGED_IN ")"
         " FROM admin.pmtagree a WHERE a.agreementid = ?";
     Agreement a = {0};
     int asOf = from_rallato(asOfDate), next;
-    int32_t params[] = { asOf, asOf, asOf, paId };
+    int32_t params[] = { asOf, asOf, asOf, asOf, asOf, paId };
     memset(data, 0, sizeof *data);
-    if (practice_query(sql, params, 4, agreement_row, &a) <= 0 || !a.found) return 0;
+    if (practice_query(sql, params, 6, agreement_row, &a) <= 0 || !a.found) return 0;
 
     /* GetPAPmtInfo */
     long long owed = 0, amtDue = 0, remaining = a.balance - (a.paid - a.fc - a.lc);

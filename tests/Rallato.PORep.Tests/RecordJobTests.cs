@@ -371,5 +371,22 @@ namespace Rallato.PORep.Tests
                 Assert.Equal(new[] { 11 }, Rallato.PORep.Insurance.InsuranceDeductible.LoadDeductiblesByPatForCarrier(pat, 1, 11, false, con).Select(d => d.Planid));
             }
         }
+
+        [Fact]
+        public void AgreementsStandingCountsOnlyTheChargesOfItsDates()
+        {
+            int guar = new Random().Next(6000000, 6999999);
+            using (Connection con = Manager.GetNewConnection())
+            {
+                // 900.00 in weekly 100.00 payments, two of them due; a finance charge before the agreement, a late charge after today.
+                int id = Convert.ToInt32(con.ExecuteSQLScalarQuery("INSERT INTO admin.pmtagree (guarid, agreementtype, agreementdate, pabalance, paymentamt, firstpaymentdate, interval, paymentcount, financecharge, latecharge, minbalancetocharge, minlatecharge, graceperiod, creditcardtokenid) " +
+                    "VALUES (?, 1, current_date - 12, 900, 100, current_date - 10, 3, 9, 0, 0, 0.01, 0, 0, 0) RETURNING agreementid", new Rallato.Persist.Common.SPParamTuple("@g", guar)));
+                con.ExecuteSQLNonQuery("INSERT INTO admin.fullproclog (procid, patid, guarid, procdate, createdate, amt, chartstatus, proclogclass, provid) VALUES (?, ?, ?, current_date - 30, current_date - 30, 15, 90, 4, 'T34'), (?, ?, ?, current_date + 5, current_date + 5, 5, 90, 8, 'T34')",
+                    new[] { guar, guar, guar, guar + 1, guar, guar }.Select(v => new Rallato.Persist.Common.SPParamTuple("@v", v)).ToArray());
+                var agreement = new PmtAgreeRecord(id);
+                var info = new PmtAgreeRecord.PaymentInfo(agreement, DateTime.Today, con);
+                Assert.Equal(new[] { 900m, 200m, 900m, 200m }, new[] { info.RemainingBal, info.AmtPastDue, agreement.RemainingBalance, agreement.AmtPastDue });
+            }
+        }
 }
 }
