@@ -115,4 +115,21 @@ public class EraProcessorTests : IDisposable
         string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(message).Data, 0);
         Assert.Contains("Provider Bank ID Number</th><td>021000021<", page);
     }
+
+    [Fact]
+    public void AllowedAmountReadsTheSentDecimalPointUnderACommaLocale()
+    {
+        string message = Message().Replace("\"quantityPaid\":1,", "\"quantityPaid\":1,\"serviceLineSupplementalInfoAmounts\":[{\"amountQualifierCode\":\"B6\",\"monetaryAmount\":\"45.50\"}],");
+        var culture = Thread.CurrentThread.CurrentCulture;
+        try
+        {
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(message).Data, 0);
+            Assert.Contains("<td class=\"col5\">$45,50</td>", page);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
+    }
 }

@@ -499,9 +499,9 @@ namespace ERA.Html
                 {
                     try
                     {
-                        // decimal.Parse uses the current culture, so the decimal separator depends
-                        // on the host settings.
-                        return $"${decimal.Parse(model.MonetaryAmount):N2}";
+                        // The amount is read with the sent decimal point, whatever the host's
+                        // culture; it is shown in the host's number format.
+                        return $"${decimal.Parse(model.MonetaryAmount, CultureInfo.InvariantCulture):N2}";
                     }
                     catch
                     {
