@@ -756,8 +756,8 @@ namespace Rallato.Document.CommonUtils.Export
 
         private bool TryResolveFileConflicts(ref string outputFileName, Image thumbnail = null)
         {
-            // A stored choice is for files that exist already; a new file is always written.
-            OverwriteFileAction szAction = File.Exists(outputFileName) ? OverwriteFileAction : OverwriteFileAction.Undefined;
+            // A stored choice other than Cancel is for files that exist already; a new file is written.
+            OverwriteFileAction szAction = File.Exists(outputFileName) || OverwriteFileAction == OverwriteFileAction.Cancel ? OverwriteFileAction : OverwriteFileAction.Undefined;
 
             // The user is asked only when no choice is stored yet; a stored "apply to all" choice
             // is reused silently.
