@@ -28,5 +28,21 @@ namespace UpdateManager.Service.Shell.Tests
         {
             Assert.Contains(reason, AutoUpdates.CheckForCurrentInstallStatus(status, DaysAgo(daysAgo), 15));
         }
+
+        [Fact]
+        public void AFailureDateIsReadAsWrittenUnderADayFirstLocale()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+            try
+            {
+                Assert.Contains("3 days ago", AutoUpdates.CheckForCurrentInstallStatus("Failed",
+                    DateTime.Now.AddDays(-3).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), 15));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 }

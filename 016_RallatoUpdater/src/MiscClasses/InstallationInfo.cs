@@ -506,7 +506,7 @@ namespace Rallato.Updater.MiscClasses
 		public void SetInstallFailedFlag(string targetVersion, string packageId, string errorMessage)
 		{
 			// get the date
-			var dt = DateTime.Now.ToString("MM/dd/yyyy");
+			var dt = DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 			// set the InstallStatusFailedDt
 			RegistryHelper.SetProductRegistryObject(Registry.LocalMachine, "Install", "InstallStatusFailedDt", dt);
 			// set the InstallStatus Flag to Failed

@@ -361,7 +361,7 @@ namespace OnReboot.BL
         public void SetInstallFailedFlag(string targetVersion, string packageId, string errorMessage)
         {
             // The date format matches the one used by the analytics event.
-            var failureDate = DateTime.Now.ToString("MM/dd/yyyy");
+            var failureDate = DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             // The failure date is written before the status, and both writes ignore their own
             // result.

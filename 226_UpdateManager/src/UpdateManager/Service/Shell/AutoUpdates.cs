@@ -23,9 +23,9 @@ namespace UpdateManager.Service.Shell
                 //Check if the previous install failed & the InstallStatusFailedDt is lessthan daysToWait days ago
                 //If (YES) then return a message to log, else return an empty string
                 DateTime currentDt = DateTime.Now;
-                // DateTime.Parse uses the current culture and throws on a null or unparsable
-                // string, so a Failed status needs a valid failure date.
-                DateTime InstallStatusFailedDt = DateTime.Parse(installStatusFailedDtStr);
+                // The date is read as it is written (MM/dd/yyyy, whatever the locale); DateTime.Parse
+                // throws on a null or unparsable string, so a Failed status needs a valid failure date.
+                DateTime InstallStatusFailedDt = DateTime.Parse(installStatusFailedDtStr, System.Globalization.CultureInfo.InvariantCulture);
 
                 // A failure date in the future blocks auto install instead of yielding a negative
                 // day count.

@@ -230,7 +230,7 @@ namespace UpdateManager.Service.Shell
             // First check the registry to see if we should launch the update manager
             string installStatusError = AutoUpdates.CheckForCurrentInstallStatus(
                         RegistryHelper.GetProductRegistryValue("Install", "InstallStatus", ""),
-                        RegistryHelper.GetProductRegistryValue("Install", "InstallStatusFailedDt", DateTime.Now.ToString("MM/dd/yyyy")),
+                        RegistryHelper.GetProductRegistryValue("Install", "InstallStatusFailedDt", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)),
                         GetDaysToWaitForAutoUpdates());
             if (installStatusError != "")
             {
@@ -325,7 +325,7 @@ namespace UpdateManager.Service.Shell
             // Step 1: First check the registry to see if we should launch the update manager
             string installStatusError = AutoUpdates.CheckForCurrentInstallStatus(
                         RegistryHelper.GetProductRegistryValue("Install", "InstallStatus", ""),
-                        RegistryHelper.GetProductRegistryValue("Install", "InstallStatusFailedDt", DateTime.Now.ToString("MM/dd/yyyy")),
+                        RegistryHelper.GetProductRegistryValue("Install", "InstallStatusFailedDt", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)),
                         GetDaysToWaitForAutoUpdates());
             if (installStatusError != "")
             {
