@@ -41,8 +41,8 @@ namespace Rallato.Questionnaire.Tests
             Sql("DELETE FROM admin.patient WHERE patid = ?", _id);
             Sql("DELETE FROM admin.v_insured WHERE insured_id = ?", _id + 2);
             Sql("DELETE FROM admin.insured WHERE insuredid = ?", _id + 2);
-            Sql("DELETE FROM admin.v_insurance_plans WHERE ins_id = ?", _id + 1);
-            Sql("DELETE FROM admin.inscarrier WHERE insid = ?", _id + 1);
+            Sql("DELETE FROM admin.v_insurance_plans WHERE ins_id IN (?, ?)", _id + 1, _id + 4);
+            Sql("DELETE FROM admin.inscarrier WHERE insid IN (?, ?)", _id + 1, _id + 4);
             Sql("DELETE FROM admin.employer WHERE empid = ?", _id + 3);
         }
 
@@ -111,6 +111,48 @@ namespace Rallato.Questionnaire.Tests
             Assert.Equal("NEW-77", Scalar("SELECT id_num FROM admin.v_insured WHERE insured_id = ?", _id + 2));
             Assert.Equal("G-900", Scalar("SELECT groupnum FROM admin.inscarrier WHERE insid = ?", _id + 1));
             Assert.True(ResponseSet.LoadResponseSet(responses.UniqueId).PatientInfoHasUpdated);
+        }
+
+        [Theory]
+        [InlineData(EQResponseType.PriDentInsBrief)]
+        [InlineData(EQResponseType.PriDentInsAll)]
+        public void ACarrierPickedOnTheTabBecomesThePlanOfTheInsured(EQResponseType type)
+        {
+            Sql("INSERT INTO admin.inscarrier (insid, insconame, insflag) VALUES (?, 'Aetna Plans', 0)", _id + 4);
+            Sql("INSERT INTO admin.v_insurance_plans (ins_id, ins_co_name, ins_flag) VALUES (?, 'Aetna Plans', 0)", _id + 4);
+            var form = new Questionnaire { Name = _name, isActive = true, RespondentType = EQFormRespondentTypes.Patient };
+            Question question = Question.CreateQuestion(type);
+            question.QuestionText = "Primary dental insurance";
+            form.Questions.Add(question);
+            Assert.True(form.Save());
+            ResponseSet responses = ResponseSet.CreatePatientResponseSet(form.UniqueId, new Rallato.POAssist.Patient(_id));
+            ((QuestionInsurance)responses.Questions.Single()).AddDefaultPatientValues(new Rallato.POAssist.Patient(_id));
+            responses.ResponseDate = DateTime.Now;
+            Assert.True(responses.Save());
+
+            using (var dialog = new UpdatePatientInfoFormEx(new Rallato.POAssist.Patient(_id), responses))
+            {
+                dialog.Show();
+                var tabs = new System.Collections.Generic.List<UpdatePatientInfoTabBase>();
+                FindAll(dialog, tabs);
+                // What the carrier search leaves behind: the carrier, and on the full tab its box marked as changed.
+                var carrier = new Rallato.POAssist.Insurance.DentalCarrier(_id + 4);
+                if (tabs.Single() is UpdatePatientInfoInsuranceAll all)
+                {
+                    all.SearchInsuranceCarrier = carrier;
+                    all.UpdatePatientInfoControlSearchInsurance.RightTextbox.BackColor = all.UpdatePatientInfoControlSearchInsurance.UpdatePatientInfoControl.LIGHTGREEN;
+                }
+                else
+                    ((UpdatePatientInfoInsuranceBrief)tabs.Single()).SearchInsuranceCarrier = carrier;
+                var yes = new Timer { Interval = 200 };
+                yes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != dialog && f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                yes.Start();
+                tabs.Single().updateButton_Click(tabs.Single(), EventArgs.Empty);
+                yes.Stop();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            Assert.Equal((_id + 4).ToString(), Scalar("SELECT insplanid FROM admin.insured WHERE insuredid = ?", _id + 2));
+            Assert.Equal((_id + 4).ToString(), Scalar("SELECT ins_plan_id FROM admin.v_insured WHERE insured_id = ?", _id + 2));
         }
     }
 }

@@ -84,6 +84,13 @@ namespace Rallato.Questionnaire.QForms.TabControls
             }
         }
 
+        /// <summary>Makes the carrier the plan of the insured (admin.insured and admin.v_insured).</summary>
+        public static void SetCarrier(int insuredId, int carrierId)
+        {
+            Execute("UPDATE admin.insured SET insplanid = ? WHERE insuredid = ?", carrierId, insuredId);
+            Execute("UPDATE admin.v_insured SET ins_plan_id = ? WHERE insured_id = ?", carrierId, insuredId);
+        }
+
         private static void SetIdNum(int insuredId, string idNum)
         {
             Execute("UPDATE admin.insured SET idnum = ? WHERE insuredid = ?", idNum ?? string.Empty, insuredId);

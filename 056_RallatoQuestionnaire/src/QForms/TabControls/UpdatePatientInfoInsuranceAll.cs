@@ -1107,6 +1107,11 @@
                         }
                     }
 
+                    // A different carrier picked through the search becomes the plan of the
+                    // subscriber's insured (a new subscriber's insured is attached with it already).
+                    if (bDifferentInsPlanSelected && !bCreateNewSubscriber)
+                        UpdatePatInfoHelper.SetCarrier(insuredId, insCarrier.CarrierId);
+
                     // The selection flags are reset only after all saves succeed, so a failure
                     // leaves them set for the next attempt.
                     this.UpdatePatientInfoControlSearchEmployer.DifferentEmployerSelected = false;

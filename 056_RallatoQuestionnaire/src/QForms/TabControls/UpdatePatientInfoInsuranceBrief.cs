@@ -289,6 +289,11 @@ namespace Rallato.Questionnaire.QForms.TabControls {
                 return false;
             }
             if (!UpdateSubscriberInfo(insType, ref insSubscriber, ref selectedPatient)) return false;
+            // The carrier picked through the search becomes the plan of the chosen subscriber's
+            // insured (a new plan's insured is attached with it already).
+            SubscriberInfo subscriberInfo = UpdatePatientInfoControlSubscriber.GetSelectedPatientFromCombobox();
+            if (subscriberInfo != null && insCarrier != null && insCarrier.IsValid)
+                UpdatePatInfoHelper.SetCarrier(subscriberInfo.InsuredID, insCarrier.CarrierId);
             return true;
         }
 
