@@ -278,7 +278,7 @@ namespace RptDailyHuddle
                     }
 
                     if (dstDate >= m_databaseData.m_firstDayOfThisMonth 
-                        && dstDate <= m_databaseData.m_huddleDate)
+                        && dstDate < m_databaseData.m_huddleDate)
                     {
                         m_MTD_TotalProviderProduction += completedProcRecord.Amount;
 

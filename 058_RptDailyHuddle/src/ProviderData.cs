@@ -271,8 +271,8 @@ namespace RptDailyHuddle
             }
 
         /// <summary>
-        /// This adds MTD production through the huddle date to booked production from the huddle
-        /// date on. Any amount recorded on the huddle date in both sources appears in both terms.
+        /// This adds MTD production before the huddle date to booked production from the huddle
+        /// date on, so the huddle date is counted once, through its appointments.
         /// </summary>
         public decimal TotalProviderProduction
             {
@@ -294,9 +294,9 @@ namespace RptDailyHuddle
                 m_prevDayProviderProduction += amount;
                 }
 
-            // The MTD window runs from the first of the month through the huddle date, inclusive,
-            // so it includes the huddle date itself.
-            if (recordDate >= m_databaseData.m_firstDayOfThisMonth && recordDate <= m_databaseData.m_huddleDate)
+            // The MTD window runs from the first of the month up to the day before the huddle
+            // date; the huddle date on is booked production.
+            if (recordDate >= m_databaseData.m_firstDayOfThisMonth && recordDate < m_databaseData.m_huddleDate)
                 {
                 m_MTD_ProviderProduction += amount;
                 }

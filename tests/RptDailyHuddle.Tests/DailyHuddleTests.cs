@@ -15,7 +15,7 @@ namespace RptDailyHuddle.Tests
 {
     /// <summary>
     /// A dentist with two patients seen today (one new, one with two missed appointments who asked for
-    /// no phone calls) and one tomorrow, and an insurance payment entered today, on the practice database
+    /// no phone calls) and one tomorrow, Alice's exam posted today and an insurance payment entered today, on the practice database
     /// stand-in (db/setup.sh must have run; needs a display). The report's data is loaded once, as the
     /// report's own steps load it.
     /// </summary>
@@ -45,6 +45,7 @@ namespace RptDailyHuddle.Tests
                 "(?, CURRENT_DATE, 10, 30, 12, ?, 'OP1', ?, 'Huddleton, Bob', 250.00, 0, 'Filling', 1, 0, 0), " +
                 "(?, CURRENT_DATE + 1, 8, 0, 6, ?, 'OP1', ?, 'Huddleton, Bob', 80.00, 0, 'Recheck', 1, 0, 0)",
                 Id, Provider, Id, Id + 1, Provider, Id + 1, Id + 2, Provider, Id + 1);
+            Sql("INSERT INTO admin.fullproclog (patid, guarid, procdate, proccodeid, provid, amt, createdate, chartstatus, invalidasofflagstpdate, txcaseid) VALUES (?, ?, CURRENT_DATE, 0, ?, 120.00, CURRENT_DATE, 102, '2000-01-01', 0)", Id, Id, Provider);
             Sql("INSERT INTO admin.inspayment_view (paymentid, patid, guarid, claimid, paymentdate, provid, history, amt, createdate, checknum) VALUES (?, ?, ?, 0, CURRENT_DATE, ?, false, -225.00, CURRENT_DATE, '')", Id, Id, Id, Provider);
 
             Data = new DatabaseData();
@@ -76,7 +77,7 @@ namespace RptDailyHuddle.Tests
 
         public void Dispose()
         {
-            Sql("DELETE FROM admin.fullproclog WHERE procid = ?", Id);
+            Sql("DELETE FROM admin.fullproclog WHERE provid = ?", Provider);
             Sql("DELETE FROM admin.appt WHERE apptid BETWEEN ? AND ?", Id, Id + 2);
             Sql("DELETE FROM admin.patient WHERE patid BETWEEN ? AND ?", Id, Id + 1);
             Sql("DELETE FROM admin.provider_view WHERE provid = ?", Provider);
@@ -141,6 +142,8 @@ namespace RptDailyHuddle.Tests
             Assert.Equal(f.Provider + " - Dana Huddle", row["RowName"]);
             Assert.Equal("370.00", row["Today"]);
             Assert.Equal("450.00", row["Scheduled"]);
+            // Alice's exam, done today, is in today's booked production: it counts once.
+            Assert.Equal("450.00", row["Total"]);
         }
 
         [Fact]
