@@ -1342,7 +1342,7 @@ namespace Evtedor {
 		}
 			
 		internal void waitForCardRemoval() {
-			bool done = true;
+			bool done = false;
 			Thread.Sleep(1000);
 			do {
 				string spedResponse=sped.Request("" + Ascii.ACK + "97");

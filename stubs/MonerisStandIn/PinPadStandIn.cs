@@ -42,6 +42,8 @@ namespace MonerisStandIn
         public string EcrId { get; set; }
         public string Pan { get; set; } = "4242424242424242";
         public string Expiry { get; set; } = "2812";
+        /// <summary>How many of the program's "97" requests still find the card inserted (answered 097, not 098).</summary>
+        public int CardHeldPolls { get; set; }
         /// <summary>Requests the pad was sent, in order (for a reader of the run).</summary>
         public IList<string> Requests { get { lock (log) return log.ToArray(); } }
 
@@ -135,7 +137,7 @@ namespace MonerisStandIn
             switch (f[0])
             {
                 case "43": case "87": case "86": case "42": yield return "099"; break;
-                case "97": pendingTcode = null; yield return "098"; break;
+                case "97": if (CardHeldPolls > 0) { CardHeldPolls--; yield return "097"; break; } pendingTcode = null; yield return "098"; break;
                 case "08": yield return "099" + FS + SerialNumber; break;
                 case "61":
                     var key = rsa.ExportParameters(false);

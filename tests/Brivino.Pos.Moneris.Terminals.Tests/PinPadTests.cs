@@ -37,6 +37,19 @@ namespace Brivino.Pos.Moneris.Terminals.Tests
         }
 
         [Fact]
+        public void AChipPurchaseWaitsUntilTheCardIsRemoved()
+        {
+            using (var rig = new MonerisRig())
+            {
+                rig.Gateway.Approve = true;
+                rig.Pad.CardHeldPolls = 2;
+                Assert.Equal(TransactionResultType.Approved, Purchase(rig, 12.34m).ResultType);
+                // The receipt comes first; the terminal then asks the pad until the card is out.
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => rig.Pad.CardHeldPolls == 0, 5000));
+            }
+        }
+
+        [Fact]
         public void RefundOnThePinPadSendsARefundForTheAmount()
         {
             using (var rig = new MonerisRig())
