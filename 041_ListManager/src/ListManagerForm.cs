@@ -1194,14 +1194,14 @@ namespace ListManager
                     {
                         strCmdArgs = "/ID" + _selectedPatientId.ToString();
                         // With a valid patient, Document Center is started here to watch for its
-                        // exit, and then the shared launch below runs as well.
+                        // exit; the shared launch serves only when there is none.
                         LaunchPelneroFlagExit("DocCenter_Exited", "Document.Center.exe", strCmdArgs);
                     }
                     else
                     {
                         strCmdArgs = string.Empty;
+                        RallatoLauncherFuncs.LaunchPelneroApp("Document.Center.exe", strCmdArgs);
                     }
-                    RallatoLauncherFuncs.LaunchPelneroApp("Document.Center.exe", strCmdArgs);
                     break;
                 case "Patient Picture":
                     strCmdArgs = "/ID" + _selectedPatientId.ToString();

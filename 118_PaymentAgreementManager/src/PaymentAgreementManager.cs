@@ -616,9 +616,8 @@ namespace PaymentAgreementManager
                     else
                     {
                         sParams = string.Empty;
+                        RallatoLauncherFuncs.LaunchPelneroApp("Document.Center.exe", sParams);
                     }
-
-                    RallatoLauncherFuncs.LaunchPelneroApp("Document.Center.exe", sParams);
                     break;
 
                 case "Patient Picture":
