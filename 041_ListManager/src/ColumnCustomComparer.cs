@@ -144,11 +144,11 @@ namespace ListManager
 		{
             if (sortOrder == SortOrder.Descending)
             {
-                return DateTime.Compare(patColumnDate1, patColumnDate2);
+                return DateTime.Compare(patColumnDate2, patColumnDate1);
             }
 
 			// Else
-			return DateTime.Compare(patColumnDate2, patColumnDate1);
+			return DateTime.Compare(patColumnDate1, patColumnDate2);
 		}
 
 		/// <summary>

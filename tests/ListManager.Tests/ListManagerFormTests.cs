@@ -73,6 +73,21 @@ namespace ListManager.Tests
         }
 
         [Fact]
+        public void DateHeaderClickSortsOldestFirstThenNewestFirst()
+        {
+            File.WriteAllText(Path.Combine(_dir, "list.txt"), "PatID\tLName\tBirthDate\n101\tSmith\t1970-04-02\n102\tJones\t1985-11-30\n103\tAdams\t1960-01-15\n");
+            FieldInfo rows = typeof(ListManagerForm).Assembly.GetType("ListManager.Dlm").GetField("PatDataList");
+            rows.SetValue(null, Activator.CreateInstance(rows.FieldType));
+            typeof(ListManagerForm).GetMethod("ListManagerForm_Shown", Private).Invoke(_form, new object[] { _form, EventArgs.Empty });
+
+            Assert.NotEqual(IntPtr.Zero, List.Handle);
+            List.HandleColumnClick(List, new ColumnClickEventArgs(1));
+            Assert.Equal(new[] { "Adams", "Smith", "Jones" }, Column(0));
+            List.HandleColumnClick(List, new ColumnClickEventArgs(1));
+            Assert.Equal(new[] { "Jones", "Smith", "Adams" }, Column(0));
+        }
+
+        [Fact]
         public void PrintPutsTheTitleInThePageHeaderAndTheListOnThePage()
         {
             var printer = Get<ListViewPrinter>("listViewPrinter1");
