@@ -200,9 +200,7 @@ namespace RptExamComparison
                 // Set flag
                 if (examComparisionData.PreviewReport)
                 {
-                    // The preview path ends in the status named ..._ERROR and the direct print
-                    // path in ..._OK. Anything keyed on these statuses sees previews that way.
-                    returnReportStatus = EReportStatus.Error;
+                    returnReportStatus = EReportStatus.ReportPreviewed;
                 }
                 else
                 {

@@ -235,12 +235,16 @@ namespace Rallato.ReportEngine
 				//Step 5 Sending to destinatation
 				//this sends the report to the surface/preview/printer.
 				nStatus = report.SendReportToDestination(renderable, dataDestination);
-				// A send status other than ReportPrinted or Error leaves nResult at Error, so
-				// RunReport still shows its failure message.
+				// A send status other than ReportPrinted, ReportPreviewed or Error leaves nResult
+				// at Error, so RunReport still shows its failure message.
 				if( nStatus ==	EReportStatus.ReportPrinted )
 				{
 					//Succeeded (printing/sending)
 					nResult = EPrintStatus.Printed;
+				}
+				else if( nStatus == EReportStatus.ReportPreviewed )
+				{
+					nResult = EPrintStatus.Displayed;
 				}
 				else if( nStatus == EReportStatus.Error )
 				{

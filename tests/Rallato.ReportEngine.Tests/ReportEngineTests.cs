@@ -26,7 +26,7 @@ namespace RptEngineTry
         public object GetFormattedData() { return "<" + data + ">"; }
         public EReportStatus SetupDataDestinationObject(object d) { Log("destination"); return EReportStatus.DestinationObjectCreated; }
         public object GetDataDestinationObject() { return "printer"; }
-        public EReportStatus SendReportToDestination(object d, object dest) { Log("send " + d + " to " + dest); return EReportStatus.ReportPrinted; }
+        public EReportStatus SendReportToDestination(object d, object dest) { Log("send " + d + " to " + dest); return data == "preview" ? EReportStatus.ReportPreviewed : EReportStatus.ReportPrinted; }
     }
 
     public class ReportEngineTests : IDisposable
@@ -47,6 +47,12 @@ namespace RptEngineTry
         {
             Assert.Equal(EPrintStatus.Printed, new ReportGenerator().RunReport("EngineTry", "EngineTest", "letters"));
             Assert.Equal("verify dialog gather format destination send <letters> to printer ", AppDomain.CurrentDomain.GetData("steps"));
+        }
+
+        [Fact]
+        public void AShownPreviewIsReportedAsDisplayed()
+        {
+            Assert.Equal(EPrintStatus.Displayed, new ReportGenerator().RunReportSteps("EngineTry", "EngineTest", "preview"));
         }
 
         [Fact]
