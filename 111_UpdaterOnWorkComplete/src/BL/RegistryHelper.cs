@@ -273,7 +273,7 @@ namespace Updater_OnWorkComplete.BL
 
         public void SetInstallFailedFlag(string targetVersion, string packageId, string errorMessage)
         {
-            // Fixed month/day/year text in the current culture's calendar, for example 03/07/2024.
+            // Fixed month/day/year text in the invariant culture, for example 03/07/2024.
             string today = System.DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             WriteRegistryObject(Registry.LocalMachine, Constants.SUBKEYPATH + "Install", "InstallStatusFailedDt", today);
