@@ -191,7 +191,7 @@ namespace TriPosStandIn
         private static JToken Get(JObject body, string name) => body.GetValue(name, StringComparison.OrdinalIgnoreCase);
 
         private static JObject Error(string message) =>
-            new JObject { ["message"] = message, ["errors"] = new JArray(new JObject { ["userMessage"] = message, ["developerMessage"] = message }) };
+            new JObject { ["message"] = message, ["exceptionType"] = "TriPosException", ["errors"] = new JArray(new JObject { ["userMessage"] = message, ["developerMessage"] = message }) };
 
         // ---- Element Express XML ----
 

@@ -183,6 +183,17 @@ namespace Brivino.Pos.Worldpay.Core.Tests
             Assert.Null(new DeviceService(triPos, host, host, host).GetSerialDevice(host, 7));
         }
 
+        // Asked for no lane number (0), the service gives the lane the next free one (2): the wait
+        // is for that lane.
+        [Fact]
+        public void UsbLaneGivenAnotherNumberByTheServiceIsSavedUnderIt()
+        {
+            host.Local.TimeToWaitForLogUpdateStatus = 0;
+            var device = new Device { Description = "Ingenico iPP320", Driver = "IngenicoRba", ComPort = "COM3", LaneId = 0, TerminalId = "T1" };
+            Assert.Equal(SaveSettingsResult.Saved, new CreateSerialLaneUseCase(triPos, host, host, host, host, host).Execute(host, device, new DeviceStatusPresenter()));
+            Assert.Equal(2, host.Local.LaneId);
+        }
+
         [Fact]
         public void CloudLaneIsRegisteredWithItsIdleMessageAndOneWithoutActivationCodeIsRefused()
         {

@@ -51,8 +51,8 @@ namespace Brivino.Pos.Worldpay.Core.ConnectedDevices.UsbConnectedDevices.SaveSet
             // The lane id is stored before the wait. It stays stored even if the wait later times
             // out.
             UpdateLaneId(dataId, response);
-            // Waits on device.LaneId, which is the id from the form rather than the response.
-            return WaitForLaneCreation(dataId, device.LaneId, deviceStatusPresenter);
+            // Waits on the lane id the service created and just stored, not the form's.
+            return WaitForLaneCreation(dataId, response.LaneId, deviceStatusPresenter);
         }
 
         private SaveSettingsResult WaitForLaneCreation(IDataId dataId, int laneId, IDeviceStatusPresenter deviceStatusPresenter)
