@@ -103,6 +103,15 @@ namespace Brivino.Pos.Worldpay.Core.Tests
             Assert.Equal(TransactionResultType.Error, Sale(0m).ResultType);
         }
 
+        [Fact]
+        public void SaleReferredToTheAuthorizationCenterTellsTheCashierToCallIt()
+        {
+            var failed = new SaleResponse { StatusCode = StatusCode.Failed, ProcessorResponse = new Processor { HostResponseCode = HostResponseCode.CallAuthorizationCenter } };
+            var response = new TriPosReceiptConverter(new SignatureConverter(host), host, host).ConvertSalesResponse(failed, host, patient);
+            Assert.Equal(TransactionResultType.NotApproved, response.ResultType);
+            Assert.Equal("Please contact the card issuer's authorization center for instructions on how to proceed.", response.ErrorMessageDetails.ActionStep);
+        }
+
         private TransactionReceiptResponse ApprovedSale(decimal amount)
         {
             standIn.Approve = true;

@@ -33,10 +33,10 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
 
             switch (hostResponse)
             {
-                // These two codes share one referral message telling the cashier to call the
-                // issuer.
+                // These codes share one referral message telling the cashier to call the issuer.
                 case HostResponseCode.A5:
                 case HostResponseCode.CallAmericanExpress:
+                case HostResponseCode.CallAuthorizationCenter:
                     return new MessageDetails
                     {
                         Message = "Card issuer needs more information before approving the sale.",
@@ -52,9 +52,8 @@ namespace Brivino.Pos.Worldpay.Core.Receipt
                         Title = MessageTitle
                     };
 
-                // Both codes produce the keep-the-card message, so the cashier is told to retain
-                // the card and ask for another payment form.
-                case HostResponseCode.CallAuthorizationCenter:
+                // The keep-the-card message: the cashier is told to retain the card and ask for
+                // another payment form.
                 case HostResponseCode.UseNational:
                     return new MessageDetails
                     {
