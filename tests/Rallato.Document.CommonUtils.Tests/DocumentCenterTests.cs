@@ -207,6 +207,24 @@ namespace Rallato.Document.CommonUtils.Tests
         }
 
         [Fact]
+        public void AScannerWhoseOlderSettingTurnedQuickScanOffKeepsTheMakersDialog()
+        {
+            const string device = "Legacy Scanner";
+            const string section = @"DocCenter\AqcuireDeviceDefaults\" + device;
+            Rallato.Shared.Nondb.RegFuncs.WriteAppSettings(section, "QUICKSCAN", false);
+            try
+            {
+                Type defaults = typeof(DCAcqusitionManager).Assembly.GetType("Rallato.Document.CommonUtils.Import.DCDeviceDefaults");
+                object loaded = Activator.CreateInstance(defaults, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new object[] { device, _manager }, null);
+                Assert.Equal(EScannerAcquireMode.UseOEMScan, defaults.GetProperty("ScannerAcquireMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(loaded));
+            }
+            finally
+            {
+                Rallato.Shared.Nondb.RegFuncs.DeleteRegistryObject(section, "QUICKSCAN");
+            }
+        }
+
+        [Fact]
         public void PasteUnderTheImageRestrictionTakesOnlyTheImageFiles()
         {
             string text = Path.Combine(_dir, "note.txt");

@@ -132,7 +132,7 @@ namespace Rallato.Document.CommonUtils.Import
 					}
 					else
 					{
-						ScannerAcquireMode = EScannerAcquireMode.UseQuickScan;
+						ScannerAcquireMode = EScannerAcquireMode.UseOEMScan;
 					}
 				}
 			}
@@ -150,7 +150,7 @@ namespace Rallato.Document.CommonUtils.Import
 					}
 					else
 					{
-						ScannerAcquireMode = EScannerAcquireMode.UseQuickScan;
+						ScannerAcquireMode = EScannerAcquireMode.UseOEMScan;
 					}
 				}
 			}
