@@ -115,6 +115,8 @@ namespace ChangeFees
             int j = 0;
             for (int i = 0; i < ProcCodeRecords.Count; i++)
             {
+                while (j < FeeScheduleAmounts.Count && FeeScheduleAmounts[j].ProcCodeId < ProcCodeRecords[i].CodeId)
+                    j++;
                 if (j < FeeScheduleAmounts.Count && ProcCodeRecords[i].CodeId == FeeScheduleAmounts[j].ProcCodeId)
                 {
                     ProcCodeRecords[i].Amount = FeeScheduleAmounts[j].Amount;

@@ -44,9 +44,9 @@ namespace ChangeFees.Tests
 
         private static void Clean()
         {
-            Run("DELETE FROM admin.feeschedule WHERE feeschedcategoryid = 301 OR proccodeid IN (9201, 9202)");
+            Run("DELETE FROM admin.feeschedule WHERE feeschedcategoryid = 301 OR proccodeid IN (9200, 9201, 9202)");
             Run("DELETE FROM admin.feeschedulenames WHERE feeschedcategoryid = 301");
-            Run("DELETE FROM admin.proccode WHERE proccodeid IN (9201, 9202)");
+            Run("DELETE FROM admin.proccode WHERE proccodeid IN (9200, 9201, 9202)");
             Run("DELETE FROM admin.options WHERE optionsection = 'ChangeFees'");
         }
 
@@ -89,6 +89,18 @@ namespace ChangeFees.Tests
             }
             Assert.Contains("Update complete.", progress);
             Assert.Single(Directory.GetFiles(Path.Combine(common, "Doc", "Exports"), "FeeSchedBackup_*.csv"));
+        }
+
+        [Fact]
+        public void AFeeOfAMulticodeLeavesTheLaterCodesTheirFees()
+        {
+            Run("INSERT INTO admin.proccode (proccodeid, adacode, descript, abbrevdescript, category, condition, multicode) VALUES (9200, '01100', 'Exam set', 'Set', 1, 0, true)");
+            Run("INSERT INTO admin.feeschedule (proccodeid, feeschedcategoryid, amt, amt2, useofficefee) VALUES (9200, 301, 99, 0, false)");
+            var data = new DatabaseData();
+
+            data.GetReportData(null, 301);
+
+            Assert.Equal(new[] { 40m, 75.5m }, data.ProcCodeRecords.Where(p => p.CodeId == 9201 || p.CodeId == 9202).OrderBy(p => p.CodeId).Select(p => p.Amount));
         }
     }
 }
