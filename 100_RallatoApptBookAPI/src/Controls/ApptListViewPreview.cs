@@ -58,17 +58,18 @@ namespace Rallato.ApptBook.API.Controls
             Boolean loadFromRegistry = System.Diagnostics.Process.GetCurrentProcess().ProcessName != "devenv";
             Settings = new HoverWindowSettings(loadFromRegistry);
 
+            // The row height is taken from the SSN element because it is always created. The
+            // height includes its top and bottom margins, so with the designer's 15-pixel height
+            // and 1-pixel margins it is 17. It is read before ApplyDetailSettings, which collapses
+            // the element to height 0 when ShowSSN is off.
+            DetailHeight = _SSNHoverDetail.Height + _SSNHoverDetail.Margin.Top + _SSNHoverDetail.Margin.Bottom;
+
             ApplyDetailSettings(Settings);
 
             if (BussinessRegionGetter.BusinessRuleRegion == EBusinessRuleRegion.USA)
             {
                 _SSNHoverDetail.ElementName = RegionSpecificStringGetter.GetTINString(false);
             }
-            // The row height is taken from the SSN element because it is always created. The
-            // height includes its top and bottom margins, so with the designer's 15-pixel height
-            // and 1-pixel margins it is 17. It is read after ApplyDetailSettings, so when ShowSSN
-            // is off the element has already been set to height 0 and this gives 2.
-            DetailHeight = _SSNHoverDetail.Height + _SSNHoverDetail.Margin.Top + _SSNHoverDetail.Margin.Bottom;
         }
 
         #endregion
