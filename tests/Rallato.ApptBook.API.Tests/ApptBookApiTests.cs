@@ -112,6 +112,30 @@ namespace Rallato.ApptBook.API.Tests
         }
 
         [Fact]
+        public void HistoryOfAnUnchangedAppointmentOpensTheFullDialog()
+        {
+            Sql("INSERT INTO admin.appt (apptid, patid, apptdate, apptbrokenclass) VALUES (?, 1, '2026-12-14', 0)", _id);
+            Button close = null;
+            string title = null;
+            try
+            {
+                WhenOpen<ApptHistInfoViewFrm>(form =>
+                {
+                    close = Field<Button>(form, "CloseBtn");
+                    title = form.Text;
+                    form.Close();
+                });
+                ApptHistInfoViewFrm.Launch(_id);
+                Assert.NotNull(close);
+                Assert.StartsWith("Appointment Information History - ", title);
+            }
+            finally
+            {
+                Sql("DELETE FROM admin.appt WHERE apptid = ?", _id);
+            }
+        }
+
+        [Fact]
         public void HealthHistoryNotesShowTheItemsAndSaveAnEditedNote()
         {
             int pat = _id + 1;

@@ -32,13 +32,13 @@ namespace Rallato.ApptBook.API.HelperForms
 
         public ApptHistInfoViewFrm(ref List<ApptHistRecord> ahr, ApptRecord apptRec)
         {
+            InitializeComponent();
             _apptRecord = apptRec;
             _arrayCount = ahr.Count;
             if (_arrayCount <= 1) 
                 return;
             _apptHistRecords = new ApptHistRecord[_arrayCount];
             ahr.CopyTo(_apptHistRecords);
-            InitializeComponent();
             PopulateForm();
         }
 
