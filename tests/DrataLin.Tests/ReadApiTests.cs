@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using DrataLin;
 using Xunit;
 
@@ -24,5 +25,23 @@ public class ReadApiTests
         Assert.True(id > 1, "created patient id " + id);
         Assert.Equal(id, Assert.Single(BRATAVEXReadAPI.BRATAVEX_SearchPatientByName("Zed", "Zoe"), p => p.BridgeId == bridgeId).PatientId);
         Assert.Equal(-1, BRATAVEXReadAPI.BRATAVEX_CreatePatient(bridgeId, "Zoe", "Zed"));
+    }
+
+    [Fact]
+    public void AnExamListsAnImageThatHasNoPlaceholder()
+    {
+        BRATAVEXReadAPI.BRATAVEX_GetExamList(1);
+        var images = typeof(BRATAVEXReadAPI).Assembly.GetType("DrataLin.DataAccess.Tables.ClioImages");
+        int id = (int)images.GetMethod("AddClioImage").Invoke(null, new object[] { 1, 2, "Import", null, 8, null, 0, false, 1.0, 0, 1.0, 0, 1.0, 0, 0 });
+        try
+        {
+            var listed = ((System.Collections.IEnumerable)images.GetMethod("GetImagesForExamListView").Invoke(null, new object[] { 2 })).Cast<object>();
+            object image = Assert.Single(listed, row => (int)row.GetType().GetField("Id").GetValue(row) == id);
+            Assert.Null(image.GetType().GetField("PlaceholderIndex").GetValue(image));
+        }
+        finally
+        {
+            images.GetMethod("RemoveClioImage").Invoke(null, new object[] { id });
+        }
     }
 }

@@ -94,8 +94,8 @@ namespace DrataLin.DataAccess.Tables
 		public struct ClioImageExamListViewData
 		{
 			public int Id;
-			public int PlaceholderIndex;
-			public int PatientId;
+			public int? PlaceholderIndex;
+			public int? PatientId;
 			public int Rotation;
 			public bool Mirrored;
 			public bool Inverted;
@@ -104,8 +104,7 @@ namespace DrataLin.DataAccess.Tables
 		}
 
 		/// <summary>
-		/// Every column is cast without a DBNull check, so an image in this exam with a NULL
-		/// PlaceholderIndex or PatientId throws here.
+		/// PlaceholderIndex and PatientId, which AddClioImage may store as NULL, come back as null.
 		/// </summary>
 		public static IEnumerable<ClioImageExamListViewData> GetImagesForExamListView(int examId)
 		{
@@ -120,8 +119,8 @@ namespace DrataLin.DataAccess.Tables
 					for (int i = 0; i < result.Length; i++)
 					{
 						result[i].Id = (int)dataSet.Tables[0].Rows[i]["ClioImageId"];
-						result[i].PlaceholderIndex = (int)dataSet.Tables[0].Rows[i]["PlaceholderIndex"];
-						result[i].PatientId = (int)dataSet.Tables[0].Rows[i]["PatientId"];
+						result[i].PlaceholderIndex = dataSet.Tables[0].Rows[i]["PlaceholderIndex"] as int?;
+						result[i].PatientId = dataSet.Tables[0].Rows[i]["PatientId"] as int?;
 						result[i].Rotation = (int)dataSet.Tables[0].Rows[i]["Rotation"];
 						result[i].Mirrored = (bool)dataSet.Tables[0].Rows[i]["Mirrored"];
 						result[i].Inverted = (bool)dataSet.Tables[0].Rows[i]["Inverted"];
