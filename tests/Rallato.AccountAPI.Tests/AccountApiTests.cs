@@ -275,5 +275,18 @@ namespace Rallato.AccountAPI.Tests
                 Clean();
             }
         }
+
+        // The split method control starts with the caption that it declares as its default, which the
+        // designer leaves out of the code it writes.
+        [Fact]
+        public void SplitMethodControlStartsWithItsDeclaredCaption()
+        {
+            using (var control = new Payments.Views.SplitPaymentMethodControl())
+            {
+                var text = System.ComponentModel.TypeDescriptor.GetProperties(control)["Text"];
+                Assert.Equal(((System.ComponentModel.DefaultValueAttribute)text.Attributes[typeof(System.ComponentModel.DefaultValueAttribute)]).Value, control.Text);
+            }
+        }
+
     }
 }

@@ -47,6 +47,7 @@ namespace Rallato.AccountAPI.Payments.Views
             this._splitMethodLabel.Name = "_splitMethodLabel";
             this._splitMethodLabel.Size = new System.Drawing.Size(1, 21);
             this._splitMethodLabel.TabIndex = 16;
+            this._splitMethodLabel.Text = "Split &Method:";
             this._splitMethodLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // _splitPayMethodCB
