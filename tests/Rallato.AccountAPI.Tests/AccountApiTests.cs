@@ -288,5 +288,27 @@ namespace Rallato.AccountAPI.Tests
             }
         }
 
+        // Automatic prepayment allocation is switched on while the stored provider is no longer listed:
+        // the switch is saved and the stored provider kept.
+        [Fact]
+        public void PrepaymentAllocationIsSavedWhenItsStoredProviderIsGone()
+        {
+            const string Options = "DELETE FROM admin.options WHERE optionsection = 'Ledger' AND optionkey IN ('IsPrePaymentAllocationEnabled', 'AutoPrePaymentAllocationProvider')";
+            Sql(Options);
+            Sql("INSERT INTO admin.options (optionsection, optionkey, optionvalue) VALUES ('Ledger', 'AutoPrePaymentAllocationProvider', 'T9Z')");
+            try
+            {
+                var source = new Settings.Models.AutoPrepaymentAllocationSource();
+                source.Load();
+                source.IsPrepaymentAllocationEnabled = true;
+                source.Save();
+                Assert.Equal("1", Scalar("SELECT optionvalue FROM admin.options WHERE optionsection = 'Ledger' AND optionkey = 'IsPrePaymentAllocationEnabled'"));
+                Assert.Equal("T9Z", Scalar("SELECT optionvalue FROM admin.options WHERE optionsection = 'Ledger' AND optionkey = 'AutoPrePaymentAllocationProvider'"));
+            }
+            finally
+            {
+                Sql(Options);
+            }
+        }
     }
 }

@@ -65,11 +65,12 @@ namespace Rallato.AccountAPI.Settings.Models
         {
             OptionsProviderService.SetOptionValue(
                 OptionKey.IsPrePaymentAllocationEnabled, IsPrepaymentAllocationEnabled );
-            // Dereferences the provider, so Save needs AutoPrepaymentAllocationProvider to be set,
-            // even when allocation is disabled.
-            OptionsProviderService.SetOptionValue(
-                OptionKey.AutoPrePaymentAllocationProvider,
-                AutoPrepaymentAllocationProvider.ProviderId );
+            // With no provider (none stored, or the stored one no longer listed) the stored value
+            // is kept.
+            if (AutoPrepaymentAllocationProvider != null)
+                OptionsProviderService.SetOptionValue(
+                    OptionKey.AutoPrePaymentAllocationProvider,
+                    AutoPrepaymentAllocationProvider.ProviderId );
         }
 
         #endregion Public Methods
