@@ -244,6 +244,19 @@ namespace InsuranceCoverage.Tests
             Assert.Equal(70m, Amount("familyannualamount", "dedmaxdefid = ? AND entityflag = 4 AND yearflag = 0", current.DedMaxDefId));
         }
 
+        // A maximum of the plan whose definition carries the number of a standard deductible type
+        // (here 2, Preventive) leaves that deductible at the plan's own amount.
+        [Fact]
+        public void APlanMaximumDoesNotOverrideAStandardDeductible()
+        {
+            Sql("UPDATE admin.inscarrier SET prvdedperperson = 25 WHERE insid = ?", Carrier);
+            Sql("INSERT INTO admin.ins_dedmaxdefinitions (id, planid, description, isdeductible) VALUES (2, ?, 'Ortho', 0)", Carrier);
+            Sql(@"INSERT INTO admin.ins_dedmaxamts (planid, dedmaxdefid, entityflag, inspartyid, patientid, yearflag, indvannualamount, indvlifetimeamount, familyannualamount, outofnetworkflag)
+                   VALUES (?, 2, 0, 0, 0, 1, 1500, 0, 0, 0)", Carrier);
+            var deductibles = Service().GetDeductibles(new MaximumDeductibleConditions { CarrierId = Carrier, PatientId = Pat, InsuredId = 915930 });
+            Assert.Equal(25m, deductibles.CurrentYearDeductibles.Single(d => d.Description == "Preventive").IndividualAnnualRequired);
+        }
+
         [Fact]
         public void ParticipatingProvidersAreSavedWithTheCarriersFlag()
         {

@@ -50,7 +50,7 @@ namespace InsuranceCoverage.Dao
                 customAmounts.AddRange(insuredAmounts);
             }
 
-            customAmounts.Where(rec =>
+            customAmounts = customAmounts.Where(rec =>
                 customDedIds.Any(customRec => rec.DescriptionId == customRec.DescriptionId) &&
                 (rec.EntityFlag == EEntityFlag.Promary ||
                  (deductiblesConditions.InsuredId != 0
