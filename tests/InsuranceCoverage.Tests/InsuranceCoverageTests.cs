@@ -108,6 +108,37 @@ namespace InsuranceCoverage.Tests
             Assert.Equal(NoteCarrier, PlanOf(915931));
         }
 
+        class Mapping : ICustomDefinitionMigratePresenter
+        {
+            public EInsuranceMigrateMode Mode;
+            public List<DedMaxAmount> Amounts;
+            public System.Windows.Forms.DialogResult Show(int count, EInsuranceMigrateMode mode, List<DedMaxAmount> amounts, List<CustomDeductibleMaxDefintion> origin,
+                List<CustomDeductibleMaxDefintion> destination, List<InsMigrationSetting> settings)
+            {
+                Mode = mode;
+                Amounts = amounts;
+                return System.Windows.Forms.DialogResult.Cancel;
+            }
+        }
+
+        // The subscriber's own plan changes carrier: the custom amounts of the whole family, the
+        // dependant's with the subscriber's, are the ones to move to the new plan.
+        [Fact]
+        public void ACarrierChangeMovesTheWholeFamilysCustomAmounts()
+        {
+            Sql("INSERT INTO admin.ins_dedmaxdefinitions (planid, description, isdeductible) VALUES (?, 'Ortho', 1)", Carrier);
+            foreach (int patient in new[] { Pat, PlainPat })
+                Sql(@"INSERT INTO admin.ins_dedmaxamts (planid, dedmaxdefid, entityflag, inspartyid, patientid, yearflag, indvannualamount, indvlifetimeamount, familyannualamount, outofnetworkflag)
+                       VALUES (?, (SELECT id FROM admin.ins_dedmaxdefinitions WHERE planid = ?), 1, 915930, ?, 1, 40, 0, 0, 0)", Carrier, Carrier, patient);
+            Sql("UPDATE admin.insured SET insplanid = ? WHERE insuredid = 915930", NoteCarrier);
+
+            var mapping = new Mapping();
+            new MigratePatientsToNewPlanUseCase(new Pelnero.DataAccess.Faircom.ConnectionDao(), new BenefitMigratorDao(), mapping, new Messages())
+                .ExecutePatientMigrate(Pat, EInsurancePosition.Primary, 915930, Carrier, true, 915930, false);
+            Assert.Equal(EInsuranceMigrateMode.CarrierChange, mapping.Mode);
+            Assert.Equal(new[] { Pat, PlainPat }, mapping.Amounts.Select(a => a.PatientId).OrderBy(p => p));
+        }
+
         [Fact]
         public void ExceptionsAreWrittenPerNetworkAndReadBack()
         {

@@ -353,7 +353,7 @@ namespace InsuranceCoverage.UseCases
             {
                 var currentRecords = benefitMigratorDao.GetDexMaxDefinitions(con, oldCarrierId);
                 var destinationRecords = benefitMigratorDao.GetDexMaxDefinitions(con, newSubscriber.CarrierId);
-                var mode = oldInsuredId == newInsuredId && oldCarrierId != newSubscriber.CarrierId ? EInsuranceMigrateMode.SubscriberChange : EInsuranceMigrateMode.SubscriberChange;
+                var mode = oldInsuredId == newInsuredId && oldCarrierId != newSubscriber.CarrierId ? EInsuranceMigrateMode.CarrierChange : EInsuranceMigrateMode.SubscriberChange;
 
                 // When the subscriber changes, only this patient's own records move; dependants'
                 // amounts stay with the old party.
