@@ -209,6 +209,9 @@ namespace Rallato.ElectronicConsent
                 m_consentForm.ExcludeProcCode = this.ExcludeProcCodesCheckBox.Checked;
 				m_consentForm.ConsentType = Rallato.Common.Progress.EConsentType.TreatmentCaseConsent;
                 m_consentForm.Insert();
+                // Later saves in this dialog edit the form just inserted, as when editing it.
+                this.m_newForm = false;
+                this.FormName.ReadOnly = true;
             }
             else
             {

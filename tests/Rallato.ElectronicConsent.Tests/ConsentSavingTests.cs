@@ -92,6 +92,44 @@ public class ConsentSavingTests
         }
     }
 
+    // A new consent form saved, edited and saved again in the same dialog stays one active form,
+    // which takes the second save's text (the second save is not refused as a duplicate name).
+    [Fact]
+    public void NewFormSavedTwiceInItsDialogKeepsTheSecondText()
+    {
+        string name = "Twice " + new Random().Next(100000, 999999);
+        int step = 0, boxes = 0;
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += delegate
+        {
+            var open = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+            var box = open.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box != null) { boxes++; box.Close(); return; }
+            var form = open.OfType<Rallato.ElectronicConsent.ConsentForm>().FirstOrDefault();
+            if (form == null) return;
+            var editor = (Rallato.Controls.Core.Text.RichTextEditor)form.Controls.Find("richTextEditor", true)[0];
+            var button = (System.Windows.Forms.Button)form.Controls.Find(step < 2 ? "btnSave" : "btnClose", true)[0];
+            if (step == 0) form.Controls.Find("FormName", true)[0].Text = name;
+            if (step < 3) editor.Rtf = step == 0 ? "First text" : "Second text";
+            if (step++ < 3) form.BeginInvoke((Action)button.PerformClick);
+        };
+        timer.Start();
+        try
+        {
+            Assert.NotNull(Rallato.ElectronicConsent.ConsentForm.CreateConsent());
+            timer.Stop();
+            Assert.Equal(0, boxes);
+            ConsentFormRecord saved = Assert.Single(ConsentFormRecord.LoadFormByName(name));
+            Assert.True(saved.Active);
+            Assert.Contains("Second text", saved.Text);
+        }
+        finally
+        {
+            timer.Dispose();
+            Sql("DELETE FROM admin.consent WHERE name = ?", name);
+        }
+    }
+
     private static void Mouse(System.Windows.Forms.Control control, string handler, int x, int y)
     {
         typeof(System.Windows.Forms.Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
