@@ -83,6 +83,37 @@ namespace Rallato.Rx.Tests
             }
         }
 
+        /// <summary>
+        /// A quantity check box hidden in the layout prints nothing, not even its mark, though the
+        /// prescription's quantity falls in its range (30 tablets, the 25-49 box).
+        /// </summary>
+        [Fact]
+        public void AHiddenQuantityBoxPrintsNoMark()
+        {
+            using (new SuiteCommonPath())
+            using (var data = new RxTestData())
+            {
+                RxRecord rec = Prescription(data);
+                RxForm form = PatPrescription.GetFormFromName("Standard");
+                form.StrData = PatPrescription.GetPrintData("Standard", rec, form);
+                form.RxPatRecord = rec;
+                form.RxInfoShowQuantityRect = true;
+                RxTextItem box = form.RxInfoQuantity.TextItems.Single(i => i.Name == "RxQuant25_49Rect");
+                box.Visible = false;
+                using (var page = new Bitmap(850, 1100))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    form.PrintPage(this, new PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), new PageSettings()));
+                    int inked = 0;
+                    for (int x = 0; x < box.TextRect.Width; x++)
+                        for (int y = 0; y < box.TextRect.Height; y++)
+                            if (page.GetPixel(form.Offsets.X + box.TextRect.X + x, form.Offsets.Y + box.TextRect.Y + y).R < 128) inked++;
+                    Assert.Equal(0, inked);
+                }
+            }
+        }
+
         [Fact]
         public void AFormWhoseTemplateIsMissingIsReportedAndNothingPrints()
         {

@@ -97,10 +97,8 @@ namespace Rallato.Rx.Forms
 							}
 						}
 
-						// This runs outside the Visible and preprinted checks, so "Rect" items
-						// draw their data string even when hidden or excluded from a preprinted
-						// form. It also uses the format left over from the last visible item.
-						if (rti.Name.Contains("Rect"))
+						// A drawn check box given fixed text still gets its mark drawn over that text.
+						if (rti.Name.Contains("Rect") && rti.Visible && (!preprintedform || rti.ShowOnPreprintedForm) && rti.TextString.Length > 0)
 						{
 							cont.DrawString(form.StrData.GetDataStr(rti.Name), rti.TextFont, Brushes.Black, rect, strFormat);
 						}
