@@ -339,9 +339,7 @@ namespace RptPracticeDiagnostic
             m_printDlg.ExportDocumentToFile(performance, formatType);
             m_printDlg.ClearMemory();
 
-            // The detail export here depends on IncludeDetailReport, not PrintDetailsReport, so
-            // the two conditions can disagree.
-            if ( m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+            if ( PrintDetailsReport())
             {
                 m_printDlg = CR_Runner.GetPrintPreviewDlg(m_KeyPrefFormatter.m_DataSet, m_KeyPrefDetailReport);
                 m_printDlg.InternalReport = m_KeyPrefDetailReport;
@@ -387,7 +385,7 @@ namespace RptPracticeDiagnostic
             m_printDlg.InternalReport = m_KeyPerformanceReport;
             m_printDlg.ExportDocumentToFile(performance, ExportFormatType.PortableDocFormat);
 
-            if (m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+            if (PrintDetailsReport())
             {
                 m_printDlg = CR_Runner.GetPrintPreviewDlg(m_KeyPrefFormatter.m_DataSet, m_KeyPrefDetailReport);
                 m_printDlg.InternalReport = m_KeyPrefDetailReport;
@@ -496,7 +494,7 @@ namespace RptPracticeDiagnostic
                 XmlSerializer serializer1 = new XmlSerializer(typeof(DocumentCenterDocument));
                 serializer1.Serialize(fsInfo, docDocument);
                 fsInfo.Close();
-                if (m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+                if (PrintDetailsReport())
                 {
                     fsInfo = new FileStream(strDetail + ".xml",  FileMode.Create);
                     XmlSerializer serializer2 = new XmlSerializer(typeof(DocumentCenterDocument));
@@ -544,7 +542,7 @@ namespace RptPracticeDiagnostic
                     p.WaitForExit();
                 }
 
-                if (m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+                if (PrintDetailsReport())
                 {
                     // Detail document
                     psi = new ProcessStartInfo();
@@ -588,7 +586,7 @@ namespace RptPracticeDiagnostic
                 m_printDlg.PrintToPrinter(1, 0, 0, true, false, strDescription);
 
                 // Detail document
-                if (m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+                if (PrintDetailsReport())
                 {
                     m_printDlg = CR_Runner.GetPrintPreviewDlg(m_KeyPrefFormatter.m_DataSet, m_KeyPrefDetailReport);
                     m_printDlg.InternalReport = m_KeyPrefDetailReport;
@@ -640,9 +638,7 @@ namespace RptPracticeDiagnostic
                 {
                     iReportCount--; // Don't include Cover page
                 }
-                // The array size here depends on IncludeDetailReport, while the preview used
-                // PrintDetailsReport. The two counts can differ.
-                if ( !m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport )
+                if ( !PrintDetailsReport() )
                 {
                     iReportCount--; // no details report
                 }
@@ -673,7 +669,7 @@ namespace RptPracticeDiagnostic
                 }
                 i++;
 
-                if (m_KeyPrefFormatter.m_databaseData.m_filterOptions.IncludeDetailReport)
+                if (PrintDetailsReport())
                 {
                     m_KeyPrefDetailReport.PrintOptions.PrinterName = printerName;
                     m_KeyPrefDetailReport.SetDataSource(m_KeyPrefFormatter.m_DataSet);

@@ -171,6 +171,49 @@ namespace RptPracticeDiagnostic.Tests
         }
 
         /// <summary>
+        /// A provider detail option chosen without its section (the dentists' schedule detail,
+        /// schedule management left out) makes no detail report: the history copy that the
+        /// preview saves first (its steps up to 098's PreviewReport, where Mono stops) holds the
+        /// key performance report and no unformatted detail report.
+        /// </summary>
+        [Fact]
+        public void ADetailOptionWithoutItsSectionArchivesNoDetailReport()
+        {
+            KPIOption shared = f.Data.m_filterOptions;
+            var options = (KPIOption)((ICloneable)shared).Clone();
+            options.ScheduleManagement = false;
+            options.Include_SM_DentistDetail = true;
+            options.Include_SM_HygientistDetail = options.IncludePatAnalysisDetail = options.IncludeProdDentDetail = options.IncludeProdHygDetail = false;
+            f.Data.m_filterOptions = options;
+            DateTime start = DateTime.Now;
+            string zip = null;
+            try
+            {
+                var runner = new KeyPerformanceRunner(f.Data.m_allProviders, f.Data);
+                const BindingFlags own = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(KeyPerformanceRunner).GetField("m_kpiCoverpageReport", own).SetValue(runner, new KpiCoverpage());
+                typeof(KeyPerformanceRunner).GetField("m_KeyPerformanceReport", own).SetValue(runner, new KeyPerformance());
+                typeof(KeyPerformanceRunner).GetField("m_KeyPrefDetailReport", own).SetValue(runner, new KeyPrefDetail());
+                object formatter = typeof(KeyPerformanceRunner).GetField("m_formatter", own).GetValue(runner);
+                formatter.GetType().GetMethod("GatherData").Invoke(formatter, null);
+                formatter.GetType().GetMethod("FormatData").Invoke(formatter, null);
+                typeof(KeyPerformanceRunner).GetMethod("SaveAdvisorHistoryReport", own).Invoke(runner, null);
+                zip = new[] { start, DateTime.Now }.Select(t => AdvisorUtilities.GetAdvisorReportPath(t) + "\\Advisor" + t.ToString("yyyyMMddHHmm") + ".zip").Last(System.IO.File.Exists);
+                using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+                {
+                    Assert.Contains(archive.Entries, e => e.Name == "KPIKeyPerformance.RPT");
+                    Assert.DoesNotContain(archive.Entries, e => e.Name == "KPIDetail.RPT");
+                }
+                runner.ClearMemory();
+            }
+            finally
+            {
+                f.Data.m_filterOptions = shared;
+                if (zip != null) System.IO.File.Delete(zip);
+            }
+        }
+
+        /// <summary>
         /// With no benchmarks of the practice's own in the data folder, the report reads the
         /// defaults that ship with 169 through the XML engine (160): every value of each file
         /// reaches the benchmarks, which the engine writes back as the same document.
