@@ -118,9 +118,10 @@ namespace BRIVINO.ePrescribe.Presenters
 
                 if (user != null)
                 {
-                    // Only the in-memory user returned by Get is marked confirmed; the list is
+                    // The user is saved confirmed, as disabling saves a user, and the list is
                     // then rebuilt from the model.
                     user.Confirmed = true;
+                    model.LocalData.UserData.Save(user);
                     UpdateUI();
                 }
             }
