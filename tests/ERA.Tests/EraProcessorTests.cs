@@ -102,6 +102,23 @@ public class EraProcessorTests : IDisposable
     }
 
     [Fact]
+    public void ClaimWithAShortPracticeCodeIsStillLinkedAndAcknowledged()
+    {
+        using (Connection con = Manager.GetNewConnection())
+            con.ExecuteSQLNonQuery("INSERT INTO admin.claimproceduresx_view (theclaimsclaimid, procid, adacode) VALUES (?, ?, '9910')",
+                new SPParamTuple("@a", claimId), new SPParamTuple("@b", claimId + 3));
+        string token = (string)JObject.Parse(new WebClient().UploadString("http://127.0.0.1:8843/ds/accesstoken?grant_type=password&username=office&password=pw", ""))["access_token"];
+
+        new ERA_Processor().Execute(Message(), () => Task.FromResult(token));
+
+        using (Connection con = Manager.GetNewConnection())
+            Assert.Equal(claimId + 1, Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT p.rallatoprocid FROM admin.eobclaimproc p JOIN admin.eobclaim c ON c.eobclaimid = p.eobclaimid WHERE c.claimguid = ? AND p.eobproccode = 'D0120'",
+                new SPParamTuple("@g", Guid))));
+        Thread.Sleep(300);
+        Assert.Single(Acks, a => a.Contains("/ds/ack/" + eobId + " HTTP/1.1\" 200"));
+    }
+
+    [Fact]
     public void ClaimPageWithoutProviderAdjustmentsHasNoAdjustmentSection()
     {
         string page = ERA.Html.HtmlDocFuncs.CreateSingleClaimForm(new ERA_Processor().ParseJson(Message()).Data, 0);

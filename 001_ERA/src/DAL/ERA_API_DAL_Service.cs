@@ -269,7 +269,7 @@ namespace ERA.DAL
             string sEobCode = (bCompareProcCode2) ? eobProc.EOBProcCode2 : eobProc.EOBProcCode;
 
             // trim pelnero proc code to 5 characters due to if service qualifier was appended
-            return (string.Compare(rallatoProc.Code.Substring(0, 5), sEobCode, StringComparison.InvariantCultureIgnoreCase) == 0);
+            return (string.Compare(rallatoProc.Code.Length > 5 ? rallatoProc.Code.Substring(0, 5) : rallatoProc.Code, sEobCode, StringComparison.InvariantCultureIgnoreCase) == 0);
         }
     }
 }
