@@ -135,5 +135,22 @@ namespace Rallato.Office.API.Tests
                 }
             }
         }
+
+        [Fact]
+        public void FutureGoalsAreLoadedInTheInactivationsTransaction()
+        {
+            const string provider = "G262";
+            int nextYear = DateTime.Now.Year + 1;
+            // The inactivation's connection, in its transaction; disposing it rolls the goals back.
+            using (var connection = Manager.GetNewConnection())
+            {
+                connection.BeginTransaction();
+                connection.ExecuteSQLNonQuery("INSERT INTO admin.totals (provid, totalstype, yr, mon) VALUES (?, 10, ?, 3), (?, 10, ?, 4)",
+                    new SPParamTuple("@p0", provider), new SPParamTuple("@p1", nextYear), new SPParamTuple("@p2", provider), new SPParamTuple("@p3", nextYear));
+
+                var goals = new Rallato.Office.API.InactivateProvider.Data.GoalRepository(connection).LoadForFutureMonths(provider);
+                Assert.Equal(new[] { 3, 4 }, goals.Select(g => (int)g.Month).OrderBy(m => m));
+            }
+        }
     }
 }

@@ -30,7 +30,7 @@ namespace Rallato.Office.API.InactivateProvider.Data
         /// <returns>An <see cref="IEnumerable{T}" /> of goals in future months and future years.</returns>
         public virtual IEnumerable<Goal> LoadForFutureMonths(string providerId)
         {
-            return EntityCollection<Goal>.LoadByFilter("ProviderIdFilter", providerId)
+            return EntityCollection<Goal>.LoadByFilter(this.Connection, "ProviderIdFilter", providerId)
                 .Where(g => g.Year > DateTime.Now.Year || g.Year == DateTime.Now.Year && g.Month > DateTime.Now.Month);
         }
     }
