@@ -18,15 +18,16 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
         }
 
         public void Execute(List<PaymentAgreementToProcess> paymentAgreementsToProcess, IUpdateStatus updateStatus) {
-            // One try covers the whole loop, so an exception stops the remaining agreements
-            // without reporting them.
-            try {
-                foreach (var paymentAgreement in paymentAgreementsToProcess) {
+            // Each agreement has its own try, so a failure is reported as Error for that agreement
+            // and the remaining agreements are still processed.
+            foreach (var paymentAgreement in paymentAgreementsToProcess) {
+                try {
                     var result = ProcessPaymentAgreementPayment(paymentAgreement);
                     updateStatus.Update(paymentAgreement.AgreementId, GetStatus(result), GetMessage(result));
+                } catch (Exception ex) {
+                    updateStatus.Update(paymentAgreement.AgreementId, ProcessStatus.Error, ex.Message);
+                    log.Error(string.Format("Exception processing payment agreements [{0}]", ex));
                 }
-            } catch (Exception ex) {
-                log.Error(string.Format("Exception processing payment agreements [{0}]", ex));
             }
         }
 
@@ -35,8 +36,7 @@ namespace Pelnero.DorroRix.Core.PaymentAgreements {
                 var result = ProcessPaymentAgreementPayment(paymentAgreementsToProcess);
                 updateStatus.Update(paymentAgreementsToProcess.AgreementId, GetStatus(result), GetMessage(result));
             } catch (Exception ex) {
-                // Unlike the list overload, a failure here is still reported as Error for this
-                // agreement.
+                // As in the list overload, a failure is reported as Error for this agreement.
                 updateStatus.Update(paymentAgreementsToProcess.AgreementId, ProcessStatus.Error, ex.Message);
                 log.Error(string.Format("Exception processing payment agreements [{0}]", ex));
             }
