@@ -1861,7 +1861,11 @@ namespace Rallato.Chart.Engine3D
                     {
                         if (curTooth > NUM_PERM_TEETH)
                         {
-                            curTooth = curTooth - PRIMARY_TOOTH_START;
+                            curTooth = MixedPrimaryIndex(curTooth);
+                        }
+                        else
+                        {
+                            curTooth = curTooth - 1;
                         }
                         tpr.X = gWorld.ArchMixed[curTooth].X;
                         tpr.Y = gWorld.ArchMixed[curTooth].Y;

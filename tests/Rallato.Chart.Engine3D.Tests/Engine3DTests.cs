@@ -185,6 +185,39 @@ namespace Rallato.Chart.Engine3D.Tests
         }
 
         [Fact]
+        public void RestoringAllTeethInAMixedMouthPutsEachRotatedToothInItsOwnSlot()
+        {
+            // Position 4 holds the primary upper right second molar (A): a mixed mouth. Tooth 3 and
+            // tooth A were moved and rotated; restoring all teeth keeps the rotations and puts them
+            // back in their slots of the mixed arch.
+            _mouth[EToothPosition.Position4].DentitionState = EDentitionState.Primary;
+            foreach (short tooth in new short[] { 3, 33 })
+                new Rallato.PORep.Progress.ToothPlacementRecord { PatientId = PatientId, ToothNumber = (ERallatoToothNumber)tooth, X = 1, Y = 1, I = 0.6, U = 0.8 }.Insert();
+            _mouth.OnInfoChanged(EInfoChangedReason.MovedTeeth);   // the patient opened again
+            Assert.Equal(EToothView.Mixed, _chart.gWorld.Dentition);
+
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in new ArrayList(Application.OpenForms))
+                        if (box.GetType().Name == "MessageBoxForm")
+                            box.DialogResult = DialogResult.Yes;
+                };
+                timer.Start();
+                typeof(Teeth3DControl).GetMethod("MovemenuItem2_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_chart, new object[] { null, EventArgs.Empty });
+            }
+
+            var tooth3 = new Rallato.PORep.Progress.ToothPlacementRecord(PatientId, (ERallatoToothNumber)3);
+            var toothA = new Rallato.PORep.Progress.ToothPlacementRecord(PatientId, (ERallatoToothNumber)33);
+            Assert.Equal(-4.67, tooth3.X, 3);     // the mixed arch's slot 3
+            Assert.Equal(5.753, tooth3.Y, 3);
+            Assert.Equal(-4.3, toothA.X, 3);      // slot 4, where A stands
+            Assert.Equal(7.353, toothA.Y, 3);
+            Assert.Equal(0.8, toothA.U, 3);
+        }
+
+        [Fact]
         public void MovesAToothInTheArchAndKeepsItsPlaceForThePatient()
         {
             MeshObject crown = Teeth[2][0];
