@@ -9,7 +9,7 @@
 
 typedef uint16_t wchar16;
 enum { TI_SUCCESS = 0, TI_NOT_RUNNING = 1, TI_NO_PATIENT = 4, TI_REQUIRED_DATA = 5, TI_FILE_NOT_FOUND = 8 };
-typedef struct { int type; wchar16 teeth[6][3]; int ioeo; int region; char date[9]; char time[17]; char color; } ImageInfo; /* no CharSet on the struct: ANSI date and time */
+typedef struct { int type; wchar16 teeth[6][3]; int ioeo; int region; wchar16 date[9]; wchar16 time[17]; char color; } ImageInfo; /* wide date and time, as the teeth */
 
 static int running, fdi;
 static char patientDir[1024];
@@ -87,7 +87,7 @@ char RALoadImage(const wchar16 *path, ImageInfo *info)
 	memset(info, 0, sizeof *info);
 	info->type = 1; info->ioeo = 1; info->color = *(uint16_t *)(b + 14) >= 24; free(b);
 	strftime(d, sizeof d, "%Y%m%d", localtime(&st.st_mtime)); strftime(t, sizeof t, "%H%M%S", localtime(&st.st_mtime));
-	memcpy(info->date, d, 9); memcpy(info->time, t, 17);
+	widen(d, info->date, 9); widen(t, info->time, 17);
 	strcat(name, ".teeth");
 	if ((f = fopen(name, "r"))) {
 		while (n < 6 && fscanf(f, " %2[0-9],", teeth) == 1) widen(teeth, info->teeth[n++], 3);

@@ -48,6 +48,10 @@ public class ConnectorTests : IDisposable
 		_connector.RequestMetadata();
 		Assert.True(SpinWait.SpinUntil(() => metadata.Count == 1, 30000));
 		Assert.Equal(new[] { 16, 46 }, metadata.Single().ToothNumbers);
+		// The program's wide date and time of the image, and its colour flag.
+		DateTime written = File.GetLastWriteTime(Path.Combine(_root, "42", "a.bmp"));
+		Assert.Equal(written.AddTicks(-(written.Ticks % TimeSpan.TicksPerSecond)).ToUniversalTime(), metadata.Single().AcquisitionDate);
+		Assert.Equal(new[] { AssetCategory.IntraoralColor }, metadata.Single().Categories);
 	}
 
 	[Fact]

@@ -176,7 +176,7 @@ namespace Automator.LanvirioConnector.Lanvirio {
         /// Field order and sizes must match the native struct exactly, because sequential layout is
         /// copied field by field; reordering or resizing any member shifts everything after it.
         /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct ImageInfo {
             public E_IMAGE_TYPE eImageType;
             /// <summary>
