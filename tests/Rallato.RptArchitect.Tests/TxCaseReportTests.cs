@@ -86,6 +86,31 @@ namespace Rallato.RptArchitect.Tests
             Assert.Equal(2250m, data.Tables["TotalsData"].Rows[0]["TreatmentPlan"]);
         }
 
+        /// <summary>All priorities unchecked, the first row (Immediate) selected: the accepted crowns (priority Immediate) alone are listed.</summary>
+        [Fact]
+        public void PatientCaseReportOfImmediateCasesListsThemAlone()
+        {
+            var biz = new PatientCaseReportBiz();
+            DataSet data = null;
+            WithWindows(() => biz.RunReport(new Patient(PatId)), form =>
+            {
+                if (form is PatientCaseReport dlg && dlg.DialogResult == System.Windows.Forms.DialogResult.None)
+                {
+                    dlg.CasePriorityAll = false;
+                    Assert.Equal(new[] { "Immediate" }, Field<System.Windows.Forms.ListBox>(dlg, "listBoxCasePriority").SelectedItems.Cast<string>());
+                    Field<UltraCheckEditor>(dlg, "CheckBoxPrintPreview").Checked = true;
+                    dlg.DialogResult = System.Windows.Forms.DialogResult.OK;
+                }
+                else if (form is Rallato.crPrint.PrintPreviewDlg preview && preview.Visible)
+                {
+                    data = Field<PatTreatmentCaseDataset>(biz, "_patTxCaseDataset").Copy();
+                    preview.Close();
+                }
+            });
+
+            Assert.Equal(new[] { "* Upper crowns" }, data.Tables["CaseData"].Rows.Cast<DataRow>().Select(c => (string)c["CaseName"]));
+        }
+
         // Job: a practice case report for a range of patients picked with From and To prints the To patient's cases.
         [Fact]
         public void APracticeCaseReportForAPickedRangeKeepsItsToPatient()

@@ -432,13 +432,13 @@ namespace Rallato.RptArchitect.TxPlanner
             {
                 switch(priority)
                 {
-                    case ECasePriority.Optional:
+                    case ECasePriority.Immediate:
                         selected = this.listBoxCasePriority.GetSelected(0);
                         break;
                     case ECasePriority.Eventual:
                         selected = this.listBoxCasePriority.GetSelected(1);
                         break;
-                    case ECasePriority.Immediate:
+                    case ECasePriority.Optional:
                         selected = this.listBoxCasePriority.GetSelected(2);
                         break;
                     case ECasePriority.None:
