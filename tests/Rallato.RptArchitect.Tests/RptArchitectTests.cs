@@ -346,5 +346,23 @@ namespace Rallato.RptArchitect.Tests
             Assert.Equal(true, row["ShowPatSig"]);
             Assert.Equal(false, row["BlankSignature"]);
         }
+
+        /// <summary>A consent whose patient signature is marked as ink but holds no ink: the error is shown and the print reported as failed.</summary>
+        [Fact]
+        public void SignedConsentThatCannotBeBuiltReportsAnError()
+        {
+            Sql("INSERT INTO admin.consent (consentformid, name, consenttext, consenttype, active) VALUES (?, ?, ?, ?, ?)", ConsentId, "Filling consent", "I agree to the filling.", 1, true);
+            Sql("INSERT INTO admin.signature (signatureid, name, signdate, width, height, datatype, signaturedata) VALUES (?, ?, ?, ?, ?, ?, ?)",
+                ConsentId, "Mara J. Lane", DateTime.Today, 175, 60, 1, System.Text.Encoding.UTF8.GetBytes("Mara J. Lane"));
+            Sql("INSERT INTO admin.signedconsent (signedconsentid, consenttype, consentformid, ownerobjectid, patsignatureid, praticesignatureid) VALUES (?, ?, ?, ?, ?, ?)",
+                ConsentId, 1, ConsentId, 0, ConsentId, 0);
+
+            var consent = new ElectronicConsent(new SignedConsentRecord(ConsentId));
+            EPrintStatus status = EPrintStatus.Undefined;
+            List<string> captions = ClosingMessageBoxes(() => status = SignedConsentReport.PrintReport(consent, "<Default Printer>"));
+
+            Assert.Equal(new[] { "Error" }, captions);
+            Assert.Equal(EPrintStatus.Error, status);
+        }
     }
 }

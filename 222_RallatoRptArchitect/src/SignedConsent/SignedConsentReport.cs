@@ -121,7 +121,7 @@ namespace Rallato.RptArchitect.SignedConsent
 				string Message = ex.ToString();
 				string Title   = "Error";
 				MessageBox.Show(Message, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-				return EPrintStatus.Printed;
+				return EPrintStatus.Error;
 			}
 			finally
 			{
