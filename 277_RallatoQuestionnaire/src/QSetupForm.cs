@@ -465,7 +465,7 @@ namespace Rallato.Questionnaire
                                 _SavedCursor = Cursor.Current;
                                 Cursor.Current = Cursors.WaitCursor;
                                 Q.SetInactive(cn);
-                                Questionnaire U = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.EditNewVersion, null);
+                                Questionnaire U = Q.MakeCopy(Q.Name, Q.Category, EQNewFormTypes.EditNewVersion, cn);
                                 Cursor.Current = _SavedCursor;
                                 if (QFormSetupDialog.ShowFormSetupDialog(_HTTPManager, U, cn) == DialogResult.OK)
                                 {
