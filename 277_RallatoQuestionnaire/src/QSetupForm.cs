@@ -520,6 +520,10 @@ namespace Rallato.Questionnaire
                         cn.Close();
                         cn = null;
                     }
+                    // The listed records were changed in memory before the rollback, so the list
+                    // is read again from the database.
+                    ListQuestionnaires();
+                    SetActiveQRow(rtnId);
                 }
             }
             catch (Exception ex)

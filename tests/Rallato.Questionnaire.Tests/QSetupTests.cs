@@ -115,6 +115,49 @@ namespace Rallato.Questionnaire.Tests
             }
         }
 
+        /// <summary>Edit Form on a form without responses, a new version chosen, the setup dialog cancelled: the form stays listed active, as it stays in the database.</summary>
+        [Fact]
+        public void CancelledNewVersionLeavesTheFormListedActive()
+        {
+            Questionnaire saved = SavedForm(_name, DateTime.Now.AddYears(7), EQResponseType.YesNo);
+            CategoryManager categories = new CategoryManager();
+            bool added = categories.GetCategoryCount() == 0 && categories.AddCategory();
+            try
+            {
+                using (QSetupForm form = new QSetupForm(new HTTPManager()))
+                using (Timer timer = new Timer { Interval = 300 })
+                {
+                    form.Show();
+                    Call(form, "SetActiveQRow", saved.UniqueId);
+                    timer.Tick += delegate
+                    {
+                        foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            if (open is QSetupForms.EditQFormOptionsForm options && options.DialogResult == DialogResult.None)
+                            {
+                                options.Controls.OfType<RadioButton>().Last().Checked = true;
+                                options.DialogResult = DialogResult.OK;
+                            }
+                            else if (open is QFormSetupDialog setup && setup.Visible && setup.DialogResult == DialogResult.None)
+                                setup.DialogResult = DialogResult.Cancel;
+                        }
+                    };
+                    timer.Start();
+                    Call(form, "EditFormButton_Click", null, EventArgs.Empty);
+                    timer.Stop();
+
+                    RallatoUltraGrid grid = Field<RallatoUltraGrid>(form, "DUGQuestionnairesGrid");
+                    Assert.True(grid.UltraGrid.Rows.Select(r => (QFormRecord)r.ListObject).Single(r => r.FormUniqueId == saved.UniqueId).IsActive);
+                    Assert.True(new Questionnaire(saved.UniqueId).isActive);
+                }
+            }
+            finally
+            {
+                if (added)
+                    categories.DeleteCategory(categories.CurrentCategory, null);
+            }
+        }
+
         [Fact]
         public void NewCategoriesGetTheNextIdAndAFreeName()
         {
