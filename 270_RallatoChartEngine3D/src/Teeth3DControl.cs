@@ -674,11 +674,12 @@ namespace Rallato.Chart.Engine3D
             mgroup[0].Location = m_newToothLocation;
             MeshObject partner = GetPartnerMesh(mgroup);
             partner.Location = m_newToothLocation;
-            // m_positionHasChanged is kept free of duplicates. Entries are tooth numbers, not slot
-            // indices.
-            if (!gWorld.m_positionHasChanged.Contains(m_movingTooth))
+            // m_positionHasChanged is kept free of duplicates. Entries are keyed as rotations are:
+            // slot + 1 in the permanent and mixed arches, the tooth number in the primary arch.
+            int changedTooth = gWorld.Dentition == EToothView.Primary ? m_movingTooth : index + 1;
+            if (!gWorld.m_positionHasChanged.Contains(changedTooth))
             {
-                gWorld.m_positionHasChanged.Add(m_movingTooth);
+                gWorld.m_positionHasChanged.Add(changedTooth);
             }
             if (scaleDepth)
             {

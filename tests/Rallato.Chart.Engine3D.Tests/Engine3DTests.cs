@@ -218,6 +218,34 @@ namespace Rallato.Chart.Engine3D.Tests
         }
 
         [Fact]
+        public void SavesAMovedAndRotatedToothOfAMixedMouthOnceWithItsPlaceAndRotation()
+        {
+            // Position 4 holds the primary tooth A: a mixed mouth. A is moved, then turned.
+            _mouth[EToothPosition.Position4].DentitionState = EDentitionState.Primary;
+            _mouth.OnInfoChanged(EInfoChangedReason.MovedTeeth);
+            MeshObject toothA = Teeth[3][0];
+            Point at = ScreenOf(toothA.Location);
+            HostButton("AdjustTeethBtn").PerformClick();  // moving teeth
+            Mouse(_chart, "OnMouseDown", MouseButtons.Left, at);
+            for (int i = 1; i <= 4; i++)
+                Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(at.X + 3 * i, at.Y + 2 * i));
+            Mouse(_chart, "OnMouseUp", MouseButtons.Left, new Point(at.X + 12, at.Y + 8));
+            HostButton("AdjustTeethBtn").PerformClick();  // rotating the selected teeth
+            Mouse(_chart, "OnMouseMove", MouseButtons.None, new Point(5, 5));
+            Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(9, 7));
+            Vector3 moved = toothA.Location;
+
+            _mouth.OnInfoChanging();
+
+            var rows = new System.Collections.Generic.List<Rallato.PORep.Progress.ToothPlacementRecord>();
+            foreach (Rallato.PORep.Progress.ToothPlacementRecord r in Rallato.PORep.Progress.ToothPlacementRecord.GetToothToothPlacementInfoForPatient(null, PatientId))
+                rows.Add(r);
+            var saved = Assert.Single(rows.FindAll(r => r.ToothNumber == (ERallatoToothNumber)33));
+            Assert.Equal(moved.X, saved.X, 4);
+            Assert.NotEqual(1.0, saved.U, 4);
+        }
+
+        [Fact]
         public void MovesAToothInTheArchAndKeepsItsPlaceForThePatient()
         {
             MeshObject crown = Teeth[2][0];
