@@ -778,7 +778,7 @@ namespace Rallato.Chart.Engine3D
                                             if (!gWorld.m_rotationHasChanged.Contains(toothIndex + NUM_PERM_TEETH + 1))
                                                 gWorld.m_rotationHasChanged.Add(toothIndex + NUM_PERM_TEETH + 1);
                                         }
-                                        else if (World.m_toothTypes == EToothView.Mixed && tooth.ToothNumber > NUM_PERM_TEETH)
+                                        else if (World.m_toothTypes == EToothView.Mixed)
                                         {
                                             if (!gWorld.m_rotationHasChanged.Contains(toothIndex + 1))
                                                 gWorld.m_rotationHasChanged.Add(toothIndex + 1);

@@ -218,7 +218,7 @@ namespace Rallato.Chart.Engine3D.Tests
         }
 
         [Fact]
-        public void SavesAMovedAndRotatedToothOfAMixedMouthOnceWithItsPlaceAndRotation()
+        public void SavesTheMovedAndRotatedTeethOfAMixedMouthOnceWithTheirPlaceAndRotation()
         {
             // Position 4 holds the primary tooth A: a mixed mouth. A is moved, then turned.
             _mouth[EToothPosition.Position4].DentitionState = EDentitionState.Primary;
@@ -234,6 +234,10 @@ namespace Rallato.Chart.Engine3D.Tests
             Mouse(_chart, "OnMouseMove", MouseButtons.None, new Point(5, 5));
             Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(9, 7));
             Vector3 moved = toothA.Location;
+            // Simple rotation (the Z button) turns the permanent tooth 3 as well.
+            HostButton("ArchZBtn").PerformClick();
+            Click(ScreenOf(Teeth[2][0].Location));
+            Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(13, 9));
 
             _mouth.OnInfoChanging();
 
@@ -243,6 +247,7 @@ namespace Rallato.Chart.Engine3D.Tests
             var saved = Assert.Single(rows.FindAll(r => r.ToothNumber == (ERallatoToothNumber)33));
             Assert.Equal(moved.X, saved.X, 4);
             Assert.NotEqual(1.0, saved.U, 4);
+            Assert.NotEqual(1.0, Assert.Single(rows.FindAll(r => r.ToothNumber == (ERallatoToothNumber)3)).U, 4);
         }
 
         [Fact]
