@@ -636,9 +636,12 @@ namespace Rallato.Chart.Engine3D
 								record.Y = (this.m_toothPositions[temp-1] as toothPos).Loc.Y;
 								record.Z = (this.m_toothPositions[temp-1] as toothPos).Loc.Z;
 
-								// For a position-only change the stored rotation is the identity
-								// (0,0,0,1).
-								record.I = 0.0; record.J = 0.0; record.K = 0.0; record.U=1.0;
+								// A position-only change keeps the rotation the tooth holds (the
+								// identity (0,0,0,1) unless one was loaded for the patient).
+								record.I = (this.m_toothPositions[temp-1] as toothPos).Rot.X;
+								record.J = (this.m_toothPositions[temp-1] as toothPos).Rot.Y;
+								record.K = (this.m_toothPositions[temp-1] as toothPos).Rot.Z;
+								record.U = (this.m_toothPositions[temp-1] as toothPos).Rot.W;
 
 								record.PatientId = PatID;
 								record.ToothNumber = m_mouthFilter.AllTeeth[temp-1].PelneroToothNumber;
@@ -650,7 +653,10 @@ namespace Rallato.Chart.Engine3D
 								record.Y = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Loc.Y;
 								record.Z = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Loc.Z;
 
-								record.I = 0.0; record.J = 0.0; record.K = 0.0; record.U=1.0;
+								record.I = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Rot.X;
+								record.J = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Rot.Y;
+								record.K = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Rot.Z;
+								record.U = (this.m_toothPositions[temp-NUM_PERM_TEETH +iOffset] as toothPos).Rot.W;
 
 								record.PatientId = PatID;
 								record.ToothNumber = m_mouthFilter.AllTeeth[temp- NUM_PERM_TEETH +iOffset].PelneroToothNumber;
@@ -663,7 +669,10 @@ namespace Rallato.Chart.Engine3D
 							record.Y = (this.m_toothPositions[temp-33] as toothPos).Loc.Y;
 							record.Z = (this.m_toothPositions[temp-33] as toothPos).Loc.Z;
 
-							record.I = 0.0; record.J = 0.0; record.K = 0.0; record.U=1.0;
+							record.I = (this.m_toothPositions[temp-33] as toothPos).Rot.X;
+							record.J = (this.m_toothPositions[temp-33] as toothPos).Rot.Y;
+							record.K = (this.m_toothPositions[temp-33] as toothPos).Rot.Z;
+							record.U = (this.m_toothPositions[temp-33] as toothPos).Rot.W;
 
 							record.PatientId = PatID;
 							record.ToothNumber = (ERallatoToothNumber)((short)temp);

@@ -251,6 +251,28 @@ namespace Rallato.Chart.Engine3D.Tests
         }
 
         [Fact]
+        public void KeepsASavedRotationOfAToothThatIsMovedLater()
+        {
+            // Tooth 3 was turned at an earlier visit; the patient is opened and the tooth is only moved.
+            new Rallato.PORep.Progress.ToothPlacementRecord { PatientId = PatientId, ToothNumber = (ERallatoToothNumber)3, X = -4.525, Y = 4.392, K = 0.6, U = 0.8 }.Insert();
+            _mouth.OnInfoChanged(EInfoChangedReason.MovedTeeth);
+            Point at = ScreenOf(Teeth[2][0].Location);
+            HostButton("AdjustTeethBtn").PerformClick();  // moving teeth
+            Mouse(_chart, "OnMouseDown", MouseButtons.Left, at);
+            for (int i = 1; i <= 4; i++)
+                Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(at.X + 3 * i, at.Y + 2 * i));
+            Mouse(_chart, "OnMouseUp", MouseButtons.Left, new Point(at.X + 12, at.Y + 8));
+            Vector3 moved = Teeth[2][0].Location;
+
+            _mouth.OnInfoChanging();
+
+            var tooth3 = new Rallato.PORep.Progress.ToothPlacementRecord(PatientId, (ERallatoToothNumber)3);
+            Assert.Equal(moved.X, tooth3.X, 4);
+            Assert.Equal(0.6, tooth3.K, 3);
+            Assert.Equal(0.8, tooth3.U, 3);
+        }
+
+        [Fact]
         public void MovesAToothInTheArchAndKeepsItsPlaceForThePatient()
         {
             MeshObject crown = Teeth[2][0];
