@@ -35,6 +35,9 @@ namespace CalnoVan.ViewModel
             // default value for target dependency property otherwise.
             if (!(parameter is string enumString)) return DependencyProperty.UnsetValue;
 
+            // A button being unchecked pushes false: it leaves the value to the button now checked.
+            if (Equals(value, false)) return Binding.DoNothing;
+
             // Return the enum matching passed enum name ("Visible", "Collapsed" etc).
             return Enum.Parse(targetType, enumString);
         }
