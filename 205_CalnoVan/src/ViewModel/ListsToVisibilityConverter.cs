@@ -22,13 +22,8 @@ namespace CalnoVan.ViewModel
             {
                 foreach (var provider in providersList)
                 {
-                    // Inactive providers are skipped, so only active ones count as changed.
-                    bool haveProvidersBeenAddedRenamedOrInactive = false;
-
-                    if (!provider.Inactive)
-                    {
-                        haveProvidersBeenAddedRenamedOrInactive = SpecialChangesEntity.GetExtention(provider).Action != ChangesActionEnum.None;
-                    }
+                    // Inactive providers count too: inactivating one is itself a pending change.
+                    bool haveProvidersBeenAddedRenamedOrInactive = SpecialChangesEntity.GetExtention(provider).Action != ChangesActionEnum.None;
 
                     if (haveProvidersBeenAddedRenamedOrInactive)
                     {
