@@ -280,7 +280,7 @@ namespace Automator.VALDETIAConnector
                         IsAssetViewset = false,
                         AssetGuids = null,
                         IsDiagnosticAvailable = category == AssetCategory.Photo,
-                        DiagnosticFormat = category == AssetCategory.Photo ? DataFormat.STL : DataFormat.None
+                        DiagnosticFormat = category == AssetCategory.Photo ? DataFormat.Bitmap : DataFormat.None
                     });
                 }
             }, cts.Token).ContinueWith((task) =>

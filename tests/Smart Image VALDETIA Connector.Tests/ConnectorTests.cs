@@ -29,7 +29,10 @@ public class ConnectorTests
 	{
 		List<AssetMetadata> metadata = Metadata();
 		Assert.Equal(new[] { AssetCategory.CBCT, AssetCategory.Photo }, metadata.Select(m => m.Categories[0]).OrderBy(c => c).ToArray());
-		Assert.True(metadata.Single(m => m.Categories[0] == AssetCategory.Photo).IsDiagnosticAvailable);
+		AssetMetadata photo = metadata.Single(m => m.Categories[0] == AssetCategory.Photo);
+		Assert.True(photo.IsDiagnosticAvailable);
+		// A photo's diagnostic is its image, which the host opens in its own viewer.
+		Assert.Equal(DataFormat.Bitmap, photo.DiagnosticFormat);
 	}
 
 	[Fact]
