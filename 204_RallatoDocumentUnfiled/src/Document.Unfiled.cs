@@ -227,8 +227,9 @@ namespace Rallato.Document.Unfiled
                     case "DENTALCARRIER":
                         key.Type = EAttachmentEntityType.DentalCarrier;
                         break;
-                    // The spelling "MEDICALCARRIR" is the exact text matched, so sidecars must use
-                    // it as written.
+                    // The type's own name, as interop writes it, and the spelling
+                    // "MEDICALCARRIR" both name a medical carrier.
+                    case "MEDICALCARRIER":
                     case "MEDICALCARRIR":
                         key.Type = EAttachmentEntityType.MedicalCarrier;
                         break;

@@ -49,5 +49,35 @@ namespace Rallato.Document.Unfiled.Tests
             }
             Directory.Delete(dir, true);
         }
+
+        /// <summary>
+        /// A sidecar naming a medical carrier as interop writes it (the type's own name) files the
+        /// document under that carrier.
+        /// </summary>
+        [Fact]
+        public void CreateUnfiledFilesAMedicalCarriersDocumentUnderTheCarrier()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "unfiled" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "carrier.txt");
+            File.WriteAllText(file, "carrier letter");
+            int carrierId = new Random().Next(1000000, 2000000);
+            var info = new FilingInfo(new FilingInfoAttachment { TypeString = "MedicalCarrier", IdKey = carrierId }) { DocumentTypeString = "SIMPLETEXT" };
+            FilingInfo.WriteToFile(info, Path.Combine(dir, "carrier.XML"));
+
+            Assert.True(DocumentCreator.CreateUnfiled(file, true));
+
+            using (Connection con = Manager.GetNewConnection())
+            {
+                var p = new[] { new SPParamTuple("@id", carrierId) };
+                object docId = con.ExecuteSQLScalarQuery("SELECT docid FROM admin.docattach WHERE attachtoentityid = ?", p);
+                var d = new[] { new SPParamTuple("@doc", Convert.ToInt32(docId)) };
+                Assert.Equal(5, Convert.ToInt32(con.ExecuteSQLScalarQuery("SELECT attachtotype FROM admin.docattach WHERE docid = ?", d)));
+                File.Delete(Path.Combine(Rallato.Shared.Nondb.RegFuncs.GetDocPath(), "DocCenter", docId + ".txt"));
+                con.ExecuteSQLNonQuery("DELETE FROM admin.docattach WHERE docid = ?", d);
+                con.ExecuteSQLNonQuery("DELETE FROM admin.document WHERE docid = ?", new[] { new SPParamTuple("@doc", Convert.ToInt32(docId)) });
+            }
+            Directory.Delete(dir, true);
+        }
     }
 }
