@@ -291,10 +291,10 @@ namespace Rallato.Document.Unfiled
                         argString = string.Format("/PROV:{0}", fileinfo.IdKey);
                         break;
                     case EAttachmentEntityType.MedicalCarrier:
-                        argString = string.Format("/DENTINS{0}", fileinfo.IdKey);
+                        argString = string.Format("/MEDINS{0}", fileinfo.IdKey);
                         break;
                     case EAttachmentEntityType.DentalCarrier:
-                        argString = string.Format("/MEDINS{0}", fileinfo.IdKey);
+                        argString = string.Format("/DENTINS{0}", fileinfo.IdKey);
                         break;
                     default:
                         Console.WriteLine("Auto open Document Center: '"+ (fileinfo.TypeString??"")+"' type is not supported.");

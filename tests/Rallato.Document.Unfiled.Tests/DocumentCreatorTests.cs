@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Rallato.Document.Unfiled;
 using Rallato.Persist.Common;
 using Rallato.Persist.Core;
@@ -52,20 +54,28 @@ namespace Rallato.Document.Unfiled.Tests
 
         /// <summary>
         /// A sidecar naming a medical carrier as interop writes it (the type's own name) files the
-        /// document under that carrier.
+        /// document under that carrier and, when it asks for the viewer, opens Document Center on
+        /// that medical carrier.
         /// </summary>
         [Fact]
-        public void CreateUnfiledFilesAMedicalCarriersDocumentUnderTheCarrier()
+        public void CreateUnfiledFilesAMedicalCarriersDocumentUnderTheCarrierAndOpensItsViewer()
         {
             string dir = Path.Combine(Path.GetTempPath(), "unfiled" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string file = Path.Combine(dir, "carrier.txt");
             File.WriteAllText(file, "carrier letter");
             int carrierId = new Random().Next(1000000, 2000000);
-            var info = new FilingInfo(new FilingInfoAttachment { TypeString = "MedicalCarrier", IdKey = carrierId }) { DocumentTypeString = "SIMPLETEXT" };
+            var info = new FilingInfo(new FilingInfoAttachment { TypeString = "MedicalCarrier", IdKey = carrierId }) { DocumentTypeString = "SIMPLETEXT", OpenDocCenter = true };
             FilingInfo.WriteToFile(info, Path.Combine(dir, "carrier.XML"));
-
-            Assert.True(DocumentCreator.CreateUnfiled(file, true));
+            // The viewer is started by name from the working folder: here a script that logs its arguments.
+            string log = Path.Combine(dir, "viewer.log");
+            File.WriteAllText(Path.Combine(dir, "Document.Center.exe"), "#!/bin/sh\necho \"$@\" > \"" + log + "\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(dir, "Document.Center.exe") + "\"").WaitForExit();
+            string cwd = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { Assert.True(DocumentCreator.CreateUnfiled(file, true)); }
+            finally { Environment.CurrentDirectory = cwd; }
+            Assert.True(SpinWait.SpinUntil(() => File.Exists(log) && File.ReadAllText(log).StartsWith("/MEDINS" + carrierId + " -o"), 10000));
 
             using (Connection con = Manager.GetNewConnection())
             {
