@@ -63,6 +63,15 @@ namespace Rallato.Chart.Engine3D.Tests
             Mouse(_chart, "OnMouseUp", MouseButtons.Left, p);
         }
 
+        /// <summary>Drags the tooth under a point 12 pixels right and 8 down, in four steps.</summary>
+        private void Drag(Point at)
+        {
+            Mouse(_chart, "OnMouseDown", MouseButtons.Left, at);
+            for (int i = 1; i <= 4; i++)
+                Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(at.X + 3 * i, at.Y + 2 * i));
+            Mouse(_chart, "OnMouseUp", MouseButtons.Left, new Point(at.X + 12, at.Y + 8));
+        }
+
         private toothGroup Teeth
         {
             get
@@ -226,10 +235,7 @@ namespace Rallato.Chart.Engine3D.Tests
             MeshObject toothA = Teeth[3][0];
             Point at = ScreenOf(toothA.Location);
             HostButton("AdjustTeethBtn").PerformClick();  // moving teeth
-            Mouse(_chart, "OnMouseDown", MouseButtons.Left, at);
-            for (int i = 1; i <= 4; i++)
-                Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(at.X + 3 * i, at.Y + 2 * i));
-            Mouse(_chart, "OnMouseUp", MouseButtons.Left, new Point(at.X + 12, at.Y + 8));
+            Drag(at);
             HostButton("AdjustTeethBtn").PerformClick();  // rotating the selected teeth
             Mouse(_chart, "OnMouseMove", MouseButtons.None, new Point(5, 5));
             Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(9, 7));
@@ -258,10 +264,7 @@ namespace Rallato.Chart.Engine3D.Tests
             _mouth.OnInfoChanged(EInfoChangedReason.MovedTeeth);
             Point at = ScreenOf(Teeth[2][0].Location);
             HostButton("AdjustTeethBtn").PerformClick();  // moving teeth
-            Mouse(_chart, "OnMouseDown", MouseButtons.Left, at);
-            for (int i = 1; i <= 4; i++)
-                Mouse(_chart, "OnMouseMove", MouseButtons.Left, new Point(at.X + 3 * i, at.Y + 2 * i));
-            Mouse(_chart, "OnMouseUp", MouseButtons.Left, new Point(at.X + 12, at.Y + 8));
+            Drag(at);
             Vector3 moved = Teeth[2][0].Location;
 
             _mouth.OnInfoChanging();
